@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class AutoHide : MonoBehaviour
+{
+
+    public float playTime;
+
+    void OnEnable()
+    {
+        // Hides after playTime seconds of scaled time from each enable.
+        Invoke("Hide", playTime);
+    }
+
+    void OnDisalbe()
+    {
+        if (IsInvoking() == true)
+        {
+            CancelInvoke();
+        }
+    }
+
+    void Hide()
+    {
+        gameObject.SetActive(false);
+    }
+}

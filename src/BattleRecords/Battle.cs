@@ -1,0 +1,9 @@
+namespace BattleRecords
+{
+    /// <summary>
+    /// 战斗场次
+    /// </summary>
+    public class Battle
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace BattleRecords
+{
+    /// <summary>
+    /// 战斗记录播放
+    /// </summary>
+    public class BattleRecordPlayer
+    {
+    }
+}

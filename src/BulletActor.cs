@@ -1,0 +1,13 @@
+using UnityEngine;
+using DataTable;
+
+/// <summary>
+/// Bullet component with no behaviour of its own yet.
+/// </summary>
+internal class BulletActor : MonoBehaviour
+{
+    public BulletActor()
+    {
+
+    }
+}

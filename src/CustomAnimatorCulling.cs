@@ -1,0 +1,96 @@
+using UnityEngine;
+using System.Collections.Generic;
+using System.Linq;
+
+/// <summary>
+/// Animators of every registered Target are enabled only while their one-unit sphere is in this
+/// camera's view, and off otherwise.
+/// </summary>
+[RequireComponent(typeof(Camera))]
+public class CustomAnimatorCulling : MonoBehaviour
+{
+    private CullingGroup group;
+    private int curTargetCount;
+    private float fLastCheckTime;
+
+    public class Target
+    {
+        public Target(GameObject obj, Transform trans)
+        {
+            const float size = 1f;
+            bound = new BoundingSphere(trans.position, size);
+            animator = obj.GetComponent<Animator>();
+        }
+
+        public BoundingSphere bound { get; private set; }
+        public Animator animator { get; private set; }
+    }
+
+    /// <summary>
+    /// Shared by all instances; RegisterCulling adds and removes entries, and culling event indices
+    /// are positions in this list.
+    /// </summary>
+    public static List<Target> targets = new List<Target>();
+
+    void Awake()
+    {
+        group = new CullingGroup();
+        group.targetCamera = GetComponent<Camera>();
+    }
+
+    void Start()
+    {
+        curTargetCount = targets.Count;
+        // Each sphere holds the position its Target had when constructed, so an object that moves
+        // later keeps its old sphere.
+        group.SetBoundingSpheres(targets.Select(c => c.bound).ToArray());
+    }
+
+    void OnEnable()
+    {
+        group.onStateChanged += OnChange;
+    }
+
+    void OnDisable()
+    {
+        group.onStateChanged -= OnChange;
+        // Leaves every animator off, so nothing animates while culling is not running.
+        DisableAllTargets();
+    }
+
+    void OnDestroy()
+    {
+        group.Dispose();
+    }
+
+    void Update()
+    {
+        var nowTime = Time.time;
+        float dt = nowTime - fLastCheckTime;
+        // Spheres are rebuilt at most once per second, and only when the target count has changed.
+        if (dt < 1f)
+            return;
+
+        fLastCheckTime = Time.time;
+
+        if (targets.Count == curTargetCount)
+            return;
+
+        curTargetCount = targets.Count;
+        group.SetBoundingSpheres(targets.Select(c => c.bound).ToArray());
+    }
+
+    void OnChange(CullingGroupEvent ev)
+    {
+        Target tar = targets[ev.index];
+        tar.animator.enabled = ev.isVisible;
+    }
+
+    void DisableAllTargets()
+    {
+        for(int i = 0; i < targets.Count; i++)
+        {
+            targets[i].animator.enabled = false;
+        }
+    }
+}

@@ -1,0 +1,4 @@
+// 事件类型
+public sealed class ECoreEventType
+{
+}

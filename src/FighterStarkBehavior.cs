@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// 角色硬直
+/// </summary>
+public class FighterStarkBehavior : FighterBehavior
+{
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+//角色触发器
+public class FighterTrigger : MonoBehaviour
+{
+}

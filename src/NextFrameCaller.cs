@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives the value supplied when the delayed trigger fires.
+/// </summary>
+public delegate void DelayTriggeredCallback<T>(T val);

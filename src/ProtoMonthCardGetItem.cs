@@ -1,0 +1,31 @@
+using System;
+
+public class ProtoMonthCardGetItem : ProtoBase
+{
+    /// <summary>
+    /// Starts as a one-slot array of defaults; a successful parse replaces it.
+    /// </summary>
+    public ProtoItemInfo[] items = new ProtoItemInfo[1];
+    public override bool ParseFromJSON(JSONObject json)
+    {
+        try
+        {
+            result = (int)json[0].n;
+            if (result == (int)ProtoErrorDefine.SUCCESS)
+            {
+                // json[1] is the item list itself, with no wrapper.
+                items = ProtoItemInfo.ParseArray(json[1]);
+            }
+            else
+            {
+                Log.d("response error: result id {0}", result);
+            }
+            return true;
+        }
+        catch (Exception e)
+        {
+            Log.E("protocol parse from json error : {0}, {1}", e.StackTrace, e.Message);
+            return false;
+        }
+    }
+}

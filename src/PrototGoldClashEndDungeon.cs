@@ -1,0 +1,33 @@
+using System;
+public class PrototGoldClashEndDungeon : ProtoBase
+{
+    public ProtoItemInfo[] items;
+    public ProtoItemInfo[] extraItems;
+    public override bool ParseFromJSON(JSONObject json)
+    {
+        try
+        {
+            result = (int)json[0].n;
+            if (result == (int)ProtoErrorDefine.SUCCESS)
+            {
+                JSONObject temp = json[1];
+                int idx = 0;
+
+                // The extra items come first here, the reverse of the exp and magic dungeon
+                // replies.
+                extraItems = ProtoItemInfo.ParseArray(temp[idx++]);
+                items = ProtoItemInfo.ParseArray(temp[idx++]);
+            }
+            else
+            {
+                Log.d("response error: result id {0}", result);
+            }
+            return true;
+        }
+        catch (Exception e)
+        {
+            Log.E("protocol parse from json error : {0}, {1}", e.StackTrace, e.Message);
+            return false;
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+public class PrototMagicClashEndDungeon : ProtoBase
+{
+    public ProtoItemInfo[] items;
+    public ProtoItemInfo[] extraItems;
+    public override bool ParseFromJSON(JSONObject json)
+    {
+        try
+        {
+            result = (int)json[0].n;
+            if (result == (int)ProtoErrorDefine.SUCCESS)
+            {
+                JSONObject temp = json[1];
+                int idx = 0;
+
+                // Main items first and extra items second, as in the exp dungeon reply.
+                items = ProtoItemInfo.ParseArray(temp[idx++]);
+                extraItems = ProtoItemInfo.ParseArray(temp[idx++]);
+            }
+            else
+            {
+                Log.d("response error: result id {0}", result);
+            }
+            return true;
+        }
+        catch (Exception e)
+        {
+            Log.E("protocol parse from json error : {0}, {1}", e.StackTrace, e.Message);
+            return false;
+        }
+    }
+}

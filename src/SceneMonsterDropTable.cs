@@ -1,0 +1,135 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Drop settings for one id, keyed per item by an integer key.
+/// </summary>
+public class SceneMonsterDropTable : TableBase {
+    public SceneMonsterDropTable() {
+    }
+    public Dictionary<int, SceneMonsterDropTable.stSceneMonsterDropItem> Items { get; private set; }
+
+    /// <summary>
+    /// NoToLua keeps this member out of the tolua# bindings, so it can only be called from C#.
+    /// </summary>
+    [NoToLua]
+    public override void Dispose() {
+        if (Items != null) {
+            Items.Clear();
+        }
+        Items = null;
+    }
+
+    [NoToLua]
+    public override void Serialize(ref System.IO.Stream stream) {
+        this.stream = stream;
+        this.WriteInteger(id);
+        // A null Items is written as count 0.
+        int num = (Items == null) ? 0 : Items.Count;
+        WriteVariant(ref stream, num);
+        foreach (KeyValuePair<int, SceneMonsterDropTable.stSceneMonsterDropItem> current in Items) {
+            this.WriteInteger(current.Key);
+            current.Value.Serialize(ref stream);
+        }
+    }
+
+    [NoToLua]
+    public override void Deserialize(System.IO.Stream stream) {
+        this.id = ReadInteger(stream);
+        int num = ReadVariant(stream);
+        if (Items == null) {
+            Items = new Dictionary<int, SceneMonsterDropTable.stSceneMonsterDropItem>(num);
+        }
+        else {
+            Items.Clear();
+        }
+        for (int i = 0; i < num; i++) {
+            int key = ReadInteger(stream);
+            SceneMonsterDropTable.stSceneMonsterDropItem value = default(SceneMonsterDropTable.stSceneMonsterDropItem);
+            value.Deserialize(stream);
+            // A repeated key in the stream throws from Add.
+            Items.Add(key, value);
+        }
+    }
+
+    [NoToLua]
+    public static Dictionary<int, TableBase> Parser(System.IO.Stream stream) {
+        int num = ReadVariant(stream);
+        Dictionary<int, TableBase> dictionary = new Dictionary<int, TableBase>(num);
+        for (int i = 0; i < num; i++) {
+            SceneMonsterDropTable sceneMonsterDropTable = new SceneMonsterDropTable();
+            sceneMonsterDropTable.Deserialize(stream);
+            dictionary.Add(sceneMonsterDropTable.id, sceneMonsterDropTable);
+        }
+        return dictionary;
+    }
+
+    [NoToLua]
+    public static Dictionary<int, TableBase> Converter(object jsonData) {
+        if (jsonData == null) {
+            return null;
+        }
+        Dictionary<object, object> dictionary = (Dictionary<object, object>)jsonData;
+        Dictionary<int, TableBase> dictionary2 = new Dictionary<int, TableBase>(dictionary.Count);
+        foreach (KeyValuePair<object, object> current in dictionary) {
+            int num = (int)current.Key;
+            Dictionary<object, object> dictionary3 = (Dictionary<object, object>)current.Value;
+            try {
+                SceneMonsterDropTable sceneMonsterDropTable = new SceneMonsterDropTable();
+                sceneMonsterDropTable.id = num;
+                sceneMonsterDropTable.Items = new Dictionary<int, SceneMonsterDropTable.stSceneMonsterDropItem>(dictionary3.Count);
+                foreach (KeyValuePair<object, object> current2 in dictionary3) {
+                    int key = (int)current2.Key;
+                    Dictionary<object, object> jsonObj = (Dictionary<object, object>)current2.Value;
+                    SceneMonsterDropTable.stSceneMonsterDropItem value = default(SceneMonsterDropTable.stSceneMonsterDropItem);
+                    value.Parse(jsonObj);
+                    sceneMonsterDropTable.Items.Add(key, value);
+                }
+                dictionary2.Add(num, sceneMonsterDropTable);
+            }
+            catch (System.Exception ex) {
+                Log.e("解析 AdventureSceneSpecialTable 表格失败：{0}, {1}", new object[] { num, ex.StackTrace });
+            }
+        }
+        return dictionary2;
+    }
+
+    [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 1)]
+    public struct stSceneMonsterDropItem {
+        public int AddRate { get; private set; }
+        public int ItemID { get; private set; }
+        public int ItemNum { get; private set; }
+        public int ItemType { get; private set; }
+        public int MaxRate { get; private set; }
+        public int Rate { get; private set; }
+
+        [NoToLua]
+        public void Serialize(ref System.IO.Stream stream) {
+            TableBase.WriteInteger(ref stream, this.AddRate);
+            TableBase.WriteInteger(ref stream, this.ItemID);
+            TableBase.WriteInteger(ref stream, this.ItemNum);
+            TableBase.WriteInteger(ref stream, this.ItemType);
+            TableBase.WriteInteger(ref stream, this.MaxRate);
+            TableBase.WriteInteger(ref stream, this.Rate);
+        }
+
+        [NoToLua]
+        public void Deserialize(System.IO.Stream stream) {
+            this.AddRate = TableBase.ReadInteger(stream);
+            this.ItemID = TableBase.ReadInteger(stream);
+            this.ItemNum = TableBase.ReadInteger(stream);
+            this.ItemType = TableBase.ReadInteger(stream);
+            this.MaxRate = TableBase.ReadInteger(stream);
+            this.Rate = TableBase.ReadInteger(stream);
+        }
+
+        [NoToLua]
+        public void Parse(Dictionary<object, object> jsonObj) {
+            this.AddRate = ((!jsonObj.ContainsKey("AddRate")) ? 0 : ((int)jsonObj["AddRate"]));
+            this.ItemID = ((!jsonObj.ContainsKey("ItemID")) ? 0 : ((int)jsonObj["ItemID"]));
+            this.ItemNum = ((!jsonObj.ContainsKey("ItemNum")) ? 0 : ((int)jsonObj["ItemNum"]));
+            this.ItemType = ((!jsonObj.ContainsKey("ItemType")) ? 0 : ((int)jsonObj["ItemType"]));
+            this.MaxRate = ((!jsonObj.ContainsKey("MaxRate")) ? 0 : ((int)jsonObj["MaxRate"]));
+            this.Rate = ((!jsonObj.ContainsKey("Rate")) ? 0 : ((int)jsonObj["Rate"]));
+        }
+    }
+}

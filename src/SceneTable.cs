@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Xml.Serialization;
+
+/// <summary>
+/// One table per id, holding stage rows keyed by their row key and also kept in file order in
+/// ArrItems.
+/// </summary>
+public class SceneTable : TableBase
+{
+	public SceneTable()
+	{
+	}
+
+	public Dictionary<int, stSceneItem> Items { get; private set; }
+	public stSceneItem[] ArrItems { get; private set; }
+
+	public override void Dispose()
+	{
+		if (null != this.Items)
+		{
+			foreach (KeyValuePair<int, stSceneItem> item in this.Items)
+			{
+				item.Value.Dispose();
+			}
+			this.Items.Clear();
+			this.Items = null;
+			this.ArrItems = null;
+		}
+	}
+
+	public override void Serialize(ref Stream stream)
+	{
+		// The base class writes through this.stream, so it must be set before WriteInteger is
+		// called.
+		this.stream = stream;
+		this.WriteInteger(this.id);
+		int nCount = (null == this.Items) ? 0 : this.Items.Count;
+		// The row count comes before the rows so Deserialize can size both collections up front.
+		SceneTable.WriteVariant(ref stream, nCount);
+		if (null != this.Items)
+		{
+			foreach (KeyValuePair<int, stSceneItem> kv in this.Items)
+			{
+				this.WriteInteger(kv.Key);
+				kv.Value.Serialize(ref stream);
+			}
+		}
+	}
+
+	public override void Deserialize(Stream stream)
+	{
+		this.id = SceneTable.ReadInteger(stream);
+		int nCount = SceneTable.ReadVariant(stream);
+		// The array is allocated only on first load; a second load into the same object reuses the
+		// old array and needs nCount to fit within its length.
+		if (null == this.Items)
+		{
+			this.Items = new Dictionary<int, stSceneItem>(nCount);
+			this.ArrItems = new stSceneItem[nCount];
+		}
+		else
+		{
+			this.Items.Clear();
+		}
+		for (int idx = 0; idx < nCount; ++idx)
+		{
+			int kkey;
+			stSceneItem value;
+			kkey = SceneTable.ReadInteger(stream);
+			value = new stSceneItem();
+			value.Deserialize(stream);
+			// Add throws on a duplicate row key, which stops the load part way.
+			this.Items.Add(kkey, value);
+			this.ArrItems[idx] = value;
+		}
+	}
+
+	public static Dictionary<int, TableBase> Parser(Stream stream)
+	{
+		int nCount = TableBase.ReadVariant(stream);
+		Dictionary<int, TableBase> xmlList = new Dictionary<int, TableBase>(nCount);
+		for (int idx = 0; idx < nCount; ++idx)
+		{
+			SceneTable table = new SceneTable();
+			table.Deserialize(stream);
+			xmlList.Add(table.id, table);
+		}
+		return xmlList;
+	}
+
+	/// <summary>
+	/// A table whose rows fail to parse is logged and left out, while the other tables are still
+	/// returned.
+	/// </summary>
+	public static Dictionary<int, TableBase> Converter(object jsonData)
+	{
+		if(null == jsonData)
+		{
+			return null;
+		}
+		Dictionary<object, object> jsonList = (Dictionary<object, object>)jsonData;
+		Dictionary<int, TableBase> xmlList = new Dictionary<int, TableBase>(jsonList.Count);
+		foreach (KeyValuePair<object, object> kv in jsonList)
+		{
+			int kkey = (int)kv.Key;
+			Dictionary<object, object> kvalue = (Dictionary<object, object>)kv.Value;
+			try
+			{
+				SceneTable table = new SceneTable();
+				table.id = kkey;
+				table.Items = new Dictionary<int, stSceneItem>(kvalue.Count);
+				table.ArrItems = new stSceneItem[kvalue.Count];
+				int i = 0;
+				foreach (KeyValuePair<object, object> kv2 in kvalue)
+				{
+					int kkkey = (int)kv2.Key;
+					Dictionary<object, object> kvvalue = (Dictionary<object, object>)kv2.Value;
+					stSceneItem item = new stSceneItem();
+					item.Parse(kvvalue);
+					table.Items.Add(kkkey, item);
+					table.ArrItems[i] = item;
+					i++;
+				}
+				xmlList.Add(kkey, table);
+			}
+			catch (Exception ex)
+			{
+				Log.e("解析 SceneTable 表格失败：{0}, {1}", kkey, ex.StackTrace);
+			}
+		}
+
+		return xmlList;
+	}
+
+	public override void Translate()
+	{
+		// Rows are structs, so each one is translated as a copy and stored into a new dictionary;
+		// translating kv.Value in place would change nothing.
+		Dictionary<int, stSceneItem> itemsNew = new Dictionary<int, stSceneItem>();
+		foreach (KeyValuePair<int, stSceneItem> kv in this.Items)
+		{
+			stSceneItem item = kv.Value;
+			item.Translate();
+			itemsNew[kv.Key] = item;
+		}
+		this.Items = itemsNew;
+		// ArrItems holds its own copies of the rows, so it has to be translated separately.
+		if(null != ArrItems)
+		{
+			for(int i = 0; i < ArrItems.Length; ++i)
+			{
+				ArrItems[i].Translate();
+			}
+		}
+	}
+}

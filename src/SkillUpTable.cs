@@ -1,0 +1,219 @@
+using System;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Collections.Generic;
+
+/// <summary>
+/// One id maps to groups, and each group maps a level index to its upgrade cost.
+/// </summary>
+public class SkillUpTable : TableBase
+{
+    public SkillUpTable()
+    {
+    }
+    public Dictionary<int, Dictionary<int, SkillUpTable.stSkillUpTableItem>> data
+    {
+        get;
+        private set;
+    }
+    public override void Dispose()
+    {
+        if (this.data != null)
+        {
+            foreach (var pair in this.data)
+            {
+                var table = pair.Value;
+                foreach (var dataPair in table)
+                {
+                    // Items are structs held by value, so this disposes a copy; the arrays it
+                    // clears are shared with the stored copy.
+                    dataPair.Value.Dispose();
+                }
+                table.Clear();
+            }
+            this.data.Clear();
+
+            this.data = null;
+        }
+    }
+    /// <summary>
+    /// Layout: id, group count, then per group its key, entry count, and key plus item for each
+    /// entry; Deserialize reads in the same order.
+    /// </summary>
+    public override void Serialize(ref Stream stream)
+    {
+        this.stream = stream;
+        this.WriteInteger(this.id);
+        int num = (this.data != null) ? this.data.Count : 0;
+        TableBase.WriteVariant(ref this.stream, num);
+        if (this.data != null)
+        {
+            foreach (var pair in this.data)
+            {
+                WriteInteger(pair.Key);
+                var table = pair.Value;
+                int num2 = (table != null) ? table.Count : 0;
+                TableBase.WriteVariant(ref this.stream, num2);
+                foreach (var dataPair in table)
+                {
+                    WriteInteger(dataPair.Key);
+                    // Writes through the method's stream parameter, which Serialize has already
+                    // stored in this.stream, so both name the same stream.
+                    dataPair.Value.Serialize(ref stream);
+                }
+            }
+        }
+    }
+    public override void Deserialize(Stream stream)
+    {
+        this.id = TableBase.ReadInteger(stream);
+        int num = TableBase.ReadVariant(stream);
+        if (this.data == null)
+        {
+            this.data = new Dictionary<int, Dictionary<int, SkillUpTable.stSkillUpTableItem>>(num);
+        }
+        else
+        {
+            this.data.Clear();
+        }
+        for (int i = 0; i < num; i++)
+        {
+            int key = TableBase.ReadInteger(stream);
+            int num2 = TableBase.ReadVariant(stream);
+            Dictionary<int, SkillUpTable.stSkillUpTableItem> skillupDatas = new Dictionary<int, SkillUpTable.stSkillUpTableItem>(num2);
+            for (int j = 0; j < num2; j++)
+            {
+                int dataKey = TableBase.ReadInteger(stream);
+                SkillUpTable.stSkillUpTableItem skillUpData = default(SkillUpTable.stSkillUpTableItem);
+                skillUpData.Deserialize(stream);
+                skillupDatas.Add(dataKey, skillUpData);
+            }
+            this.data.Add(key, skillupDatas);
+        }
+    }
+
+    public static Dictionary<int, TableBase> Parser(Stream stream)
+    {
+        int count = ReadVariant(stream);
+        Dictionary<int, TableBase> dictionary = new Dictionary<int, TableBase>(count);
+        for (int i = 0; i < count; i++)
+        {
+            SkillUpTable skillUpTable = new SkillUpTable();
+            skillUpTable.Deserialize(stream);
+            dictionary.Add(skillUpTable.id, skillUpTable);
+        }
+        return dictionary;
+    }
+
+    /// <summary>
+    /// Expects id to groups to index dictionaries; a null input returns null.
+    /// </summary>
+    public static Dictionary<int, TableBase> Converter(object jsonData)
+    {
+        if (jsonData == null)
+        {
+            return null;
+        }
+        Dictionary<object, object> dictionary = (Dictionary<object, object>)jsonData;
+        Dictionary<int, TableBase> dictionary2 = new Dictionary<int, TableBase>(dictionary.Count);
+        foreach (KeyValuePair<object, object> current in dictionary)
+        {
+            int num = (int)current.Key;
+            Dictionary<object, object> dictionary3 = (Dictionary<object, object>)current.Value;
+            try
+            {
+                SkillUpTable skillUpTable = new SkillUpTable();
+                skillUpTable.id = num;
+                if (skillUpTable.data == null)
+                {
+                    skillUpTable.data = new Dictionary<int, Dictionary<int, SkillUpTable.stSkillUpTableItem>>(dictionary3.Count);
+                }
+                else
+                {
+                    skillUpTable.data.Clear();
+                }
+                foreach (KeyValuePair<object, object> dictionaryData in dictionary3)
+                {
+                    int groupID = (int)dictionaryData.Key;
+                    Dictionary<object, object> skillUpDict = (Dictionary<object, object>)dictionaryData.Value;
+                    Dictionary<int, stSkillUpTableItem> skillUpData = new Dictionary<int, stSkillUpTableItem>(skillUpDict.Count);
+                    // Entries are looked up by keys 1..Count, so the JSON indexes must be
+                    // consecutive from 1; a gap throws KeyNotFoundException and the whole id is
+                    // logged and skipped.
+                    for (int i = 1; i <= skillUpDict.Count; i++)
+                    {
+                        Dictionary<object, object> ItemDict = (Dictionary<object, object>)skillUpDict[i];
+                        stSkillUpTableItem skillupItem = default(stSkillUpTableItem);
+                        skillupItem.FellowLevel = (int)ItemDict["FellowLevel"];
+
+                        List<object> itemList = (List<object>)ItemDict["ConsumeItem"];
+                        // An empty ConsumeItem list gives a zero-length array, not null.
+                        skillupItem.ConsumeItem = new ItemData[itemList.Count];
+
+                        for (int j = 0; j < itemList.Count; j++)
+                        {
+                            ItemData data = new ItemData();
+                            data.Parse(itemList[j]);
+
+                            skillupItem.ConsumeItem[j] = data;
+                        }
+
+                        skillUpData.Add(i, skillupItem);
+                    }
+                    skillUpTable.data.Add(groupID, skillUpData);
+                }
+                dictionary2.Add(num, skillUpTable);
+            }
+            catch (Exception ex)
+            {
+                Log.e("解析 SkillUpTable 表格失败：{0}, {1}", new object[]
+                {
+                    num,
+                    ex.StackTrace
+                });
+            }
+        }
+        return dictionary2;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Size = 1)]
+    public struct stSkillUpTableItem
+    {
+        public int FellowLevel
+        {
+            get;
+            set;
+        }
+        public ItemData[] ConsumeItem
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// Clears ConsumeItem only on this copy; other copies of the struct keep their reference.
+        /// </summary>
+        public void Dispose()
+        {
+            if (this.ConsumeItem != null)
+            {
+                for (int i = 0; i < this.ConsumeItem.Length; i++)
+                {
+                    this.ConsumeItem[i].Dispose();
+                }
+                this.ConsumeItem = null;
+            }
+        }
+        public void Serialize(ref Stream stream)
+        {
+            WriteInteger(ref stream, this.FellowLevel);
+            ItemData.SerializeArray(ref stream, this.ConsumeItem);
+        }
+
+        public void Deserialize(Stream stream)
+        {
+            this.FellowLevel = ReadInteger(stream);
+            this.ConsumeItem = ItemData.DeserializeArray(stream);
+        }
+    }
+}

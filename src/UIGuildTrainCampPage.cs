@@ -1,0 +1,880 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+public class UIGuildTrainCampPage : UIBasePage
+{
+    private const float Max_Wait_Battle_Time = 15f;
+
+    private LoopHorizontalScrollRect mTrainHeroListScrollRect;
+
+    private GameObject mSelectItemGo;
+
+    private GameObject mCurrentItemGo;
+
+    private GameObject mHeroList;
+
+    private bool mIsDoingFight;
+
+    private bool mIsInitHero;
+
+    private int mMyDepth;
+
+    private int mChangeType;
+
+    /// <summary>
+    /// Shared training state for the player's current guild. Dispose clears it, and Update checks
+    /// for null before using it.
+    /// </summary>
+    private GuildTrainingData mTrainingData;
+
+    private Text mLblTrainingTime;
+
+    /// <summary>
+    /// Time left on the selected slot. It is rewritten by FillBottom and by each once-a-second pass
+    /// in Update.
+    /// </summary>
+    private TimeSpan mRestTimes;
+
+    /// <summary>
+    /// -1 means no slot is selected yet. The first cell the scroll list builds then selects itself,
+    /// in OnUpdateGemItemCellData.
+    /// </summary>
+    private int mCurrentIdx = -1;
+
+    /// <summary>
+    /// Holds the start time and length of the selected slot, so AdjustLastTime can tell whether
+    /// training has finished.
+    /// </summary>
+    private TimeSync mTrainingStartTime = new TimeSync();
+
+    private GameObject mRoot;
+
+    private GameObject mRedPoint;
+
+    private GameObject mRedPointGos;
+
+    /// <summary>
+    /// Handles returned by PopupAnimLoading, one per pending request. Refresh clears only the
+    /// handles that are above zero.
+    /// </summary>
+    private int mIndex1 = -1;
+
+    private int mIndex2 = -1;
+
+    private int mIndex3 = -1;
+
+    private int mIndex7 = -1;
+
+    private int mIndex6 = -1;
+
+    private int mIndex4 = -1;
+
+    private float mDoingBattleTime;
+
+    /// <summary>
+    /// Starts at 1 so the first Update call fills the countdowns at once, without waiting a second.
+    /// </summary>
+    private float mUpdateSeconds = 1f;
+
+    private float mUpdateFightTime;
+
+    /// <summary>
+    /// Factory the UI manager calls to build page 150 from the asset bundle entry
+    /// "ui/guild:GuildTrainUIPage".
+    /// </summary>
+    public static UIBasePage Creator()
+    {
+        UIBasePage uIBasePage = UIManager.Instance.UIRoot.AddComponent<UIGuildTrainCampPage>();
+        uIBasePage.PageID = 150;
+        uIBasePage.PageAnimInType = 1;
+        uIBasePage.IsShow3DBackground = false;
+        uIBasePage.IsTop = true;
+        uIBasePage.IsLoadFromResource = false;
+        uIBasePage.StrAssetBundle = new string[]
+        {
+            "ui/guild:GuildTrainUIPage"
+        };
+        return uIBasePage;
+    }
+
+    /// <summary>
+    /// Clears the request flag after a lost connection, so a new training request can be sent after
+    /// reconnecting.
+    /// </summary>
+    public override void ConnectionLost(int type)
+    {
+        base.ConnectionLost(type);
+        this.mTrainingData.IsRequesting = false;
+    }
+
+    public override void InitOpenParam()
+    {
+        base.InitOpenParam();
+    }
+
+    /// <summary>
+    /// Registers the event listeners and caches the UI elements, then asks the server for the
+    /// training state. The loading spinner is shown only when the request call returns 0.
+    /// </summary>
+    public override void InitializePage()
+    {
+        base.InitializePage();
+        // Each listener added here is removed in Dispose with the same event id and method, so a
+        // closed page no longer receives events.
+        EventMgr.Instance.AddEventListener(533, new CoreEvent.EventCallback(this.OnMoneyChage));
+        EventMgr.Instance.AddEventListener(410, new CoreEvent.EventCallback(this.Refresh));
+        EventMgr.Instance.AddEventListener(125, new CoreEvent.EventCallback(this.CloseGetEvt));
+        this.mTrainingData = GameMgr.Instance.LocalPlayerInfo.GuildMgr.CurGuildItem.TrainingData;
+        this.mMyDepth = UIManager.Instance.PageDepth;
+        this.mRoot = this.FindElementGo("GuildTrainUIPage");
+        this.mLblTrainingTime = base.FindElement<Text>(this.mRoot, "Bottom/Time");
+        UIBasePage.FillText(this.mLblTrainingTime, string.Empty);
+        Button button = base.FindElement<Button>(this.mRoot, "TopMenu/BtnBack");
+        base.AddButtonEventListener(button, new UIBasePage.ButtonListenerNoParam(this.OnClickClose));
+        button = base.FindElement<Button>(this.mRoot, "Bottom/BtnGo");
+        base.AddButtonEventListener(button, new UIBasePage.ButtonListenerNoParam(this.OnClickStartTraining));
+        button = base.FindElement<Button>(this.mRoot, "Bottom/BtnGet");
+        base.AddButtonEventListener(button, new UIBasePage.ButtonListenerNoParam(this.OnClickEndTraining));
+        button = base.FindElement<Button>(this.mRoot, "Bottom/Speed");
+        base.AddButtonEventListener(button, new UIBasePage.ButtonListenerNoParam(this.OnClickOpenAccelerated));
+        button = base.FindElement<Button>(this.mRoot, "Mid/Right/Sparring");
+        base.AddButtonEventListener(button, new UIBasePage.ButtonListenerNoParam(this.OnClickOpenView));
+        GameObject gameObject = base.FindElementGo(this.mRoot, "TopMenu");
+        base.InitMenu(gameObject);
+        // The red-point template is copied from the global point page. It is instantiated later,
+        // under the collect button, once a slot is finished.
+        this.mRedPoint = GameObject.Find("GameUIRoot").transform.Find("PointUIPage").gameObject;
+        int num = this.mTrainingData.RequestTrainingState();
+        if (num == 0)
+        {
+            this.mIndex1 = UIManager.Instance.PopupAnimLoading();
+        }
+        this.mTrainHeroListScrollRect = base.FindElement<LoopHorizontalScrollRect>(this.mRoot, "Mid/GrpSFellow/BG/Mask");
+        // The loop scroll reuses cells and calls this back for each visible index. It never builds
+        // a cell per slot.
+        this.mTrainHeroListScrollRect.CellCallback = new LoopScrollRect.UpdateCellCallback(this.OnUpdateGemItemCellData);
+        this.mHeroList = base.FindElementGo(this.mRoot, "Mid/GrpSFellow/BG/Mask/List");
+    }
+
+    public override void FillContent()
+    {
+        base.FillContent();
+        this.FillTopMenu();
+        this.Show();
+        // Draws the sweep effect on the collect button one sorting order above the page, so the
+        // page canvas does not hide it.
+        GameObject gameObject = base.FindElementGo(this.mRoot, "Bottom/BtnGet/fx_xunlianjieshu_prefab");
+        GameObject gameObject2 = base.FindElementGo(gameObject, "saoguang1");
+        Renderer component = gameObject2.GetComponent<Renderer>();
+        component.sortingOrder = this.SortingOrder + 1;
+    }
+
+    private void FillTopMenu()
+    {
+        GameObject menu = base.FindElementGo(this.mRoot, "TopMenu");
+        base.FillMenu(menu);
+    }
+
+    /// <summary>
+    /// The IsDisposed guard makes a second Dispose call do nothing, so listeners are never removed
+    /// twice.
+    /// </summary>
+    public override void Dispose()
+    {
+        if (this.IsDisposed)
+        {
+            return;
+        }
+        EventMgr.Instance.RemoveEventListener(533, new CoreEvent.EventCallback(this.OnMoneyChage));
+        EventMgr.Instance.RemoveEventListener(410, new CoreEvent.EventCallback(this.Refresh));
+        EventMgr.Instance.RemoveEventListener(125, new CoreEvent.EventCallback(this.CloseGetEvt));
+        this.mTrainingData = null;
+        this.mLblTrainingTime = null;
+        this.mTrainingStartTime = null;
+        this.mRoot = null;
+        this.mRedPoint = null;
+        this.mRedPointGos = null;
+        // The scroll rect may be absent if initialization stopped early, so its cells are
+        // destroyed only when it exists.
+        if (this.mTrainHeroListScrollRect != null)
+        {
+            this.mTrainHeroListScrollRect.DestroyCells();
+        }
+        base.Dispose();
+    }
+
+    /// <summary>
+    /// Restores the main city music and dispatches event 211 with true after this page closes.
+    /// </summary>
+    private void OnClickClose()
+    {
+        UIUtility.SetChildActive(this.mRoot, "ImgBackground", true);
+        BattleShareData.CloseShowBattle();
+        MusicMgr.Instance.PlayBGMusic("Music_Maincity");
+        this.Close(null);
+        EventMgr.Instance.DispatchEvent(new CoreEvent(211, true));
+    }
+
+    /// <summary>
+    /// Fills one reused slot cell. Its state decides which child group is shown: -1 shows Lock, 0
+    /// shows NoHero, 1 (training) and 2 (finished) show GrpFellow.
+    /// </summary>
+    private void OnUpdateGemItemCellData(GameObject go, int idx)
+    {
+        GuildTrainingInfo guildTrainingInfo = this.mTrainingData.GuildTrainingInfos[idx];
+        FellowTrainingFieldLimitsTable fellowTrainingFieldLimitsTable = DataTableMgr.Instance.GetFellowTrainingFieldLimitsTable(guildTrainingInfo.TrainingId);
+        // Cells are named "Item"+index so FillSelectHero, Update and OnClickChooseFellow can find
+        // them by slot index later.
+        go.name = "Item" + idx;
+        Button component = go.GetComponent<Button>();
+        // Recycled cells keep their old listeners, so the listeners are cleared before the click
+        // is bound to this index.
+        UIBasePage.RemoveAllButtonListeners(component);
+        base.AddButtonEventListener(component, new UIBasePage.ButtonListenerWithParam2(this.OnClickHero), idx);
+        // With nothing selected yet, the first cell built is selected automatically. That also
+        // fills the bottom panel.
+        if (this.mCurrentIdx == -1 && this.mSelectItemGo == null)
+        {
+            this.OnClickHero(component, idx);
+        }
+        else if (idx == this.mCurrentIdx)
+        {
+            if (this.mSelectItemGo != null)
+            {
+                UIBasePage.DisActiveGo(this.mSelectItemGo);
+            }
+            this.mCurrentItemGo = go;
+            GameObject gameObject = base.FindElementGo(this.mCurrentItemGo, "Select");
+            this.mSelectItemGo = gameObject;
+            UIBasePage.ActiveGo(gameObject);
+        }
+        GameObject go2 = base.FindElementGo(go, "Lock");
+        GameObject gameObject2 = base.FindElementGo(go, "NoHero");
+        GameObject gameObject3 = base.FindElementGo(go, "GrpFellow");
+        GameObject gameObject4 = base.FindElementGo(go, "Foot");
+        Text uIElement = base.FindElement<Text>(go, "Foot/TrainTime");
+        GameObject go3 = base.FindElementGo(go, "Foot/HeroHeard");
+        UIUtility.FillFellowSkinForEnemy(guildTrainingInfo.NPCFellow, go3, false);
+        DateTime dateTime = new DateTime(0L);
+        UIEffectCfg component2 = go.GetComponent<UIEffectCfg>();
+        GameObject gameObject5 = EffectUtility.Instance.ShowEffectNewSync(go, component2, "EFX_GuidTrainUIPage_prefab", this.SortingOrder, true);
+        UIBasePage.DisActiveGo(gameObject5);
+        // The slot effect plays only once per unlocked slot. IsShowEffect stays set on the shared
+        // info, so scrolling back does not replay it.
+        if (guildTrainingInfo.TrainingState != -1 && !guildTrainingInfo.IsShowEffect)
+        {
+            UIBasePage.ActiveGo(gameObject5);
+            guildTrainingInfo.IsShowEffect = true;
+        }
+        if (guildTrainingInfo.TrainingState == -1)
+        {
+            UIBasePage.DisActiveGo(gameObject2);
+            UIBasePage.DisActiveGo(gameObject3);
+            UIBasePage.ActiveGo(go2);
+            this.FillLock(go2, idx);
+            // Seconds are turned into DateTime ticks, at 10,000,000 per second. For example, 3725
+            // s becomes 37,250,000,000 ticks: TotalHours is about 1.03, which floors to 1, and
+            // "mm:ss" gives "02:05".
+            dateTime = new DateTime(guildTrainingInfo.TrainingTotalTime * 10000000L);
+        }
+        else if (guildTrainingInfo.TrainingState == 0)
+        {
+            UIBasePage.ActiveGo(gameObject2);
+            this.FillNoHero(gameObject2, idx);
+            UIBasePage.DisActiveGo(go2);
+            UIBasePage.DisActiveGo(gameObject3);
+            if (guildTrainingInfo.MyFellow != null)
+            {
+                // An empty slot cannot keep a chosen hero from an earlier state, so any leftover
+                // hero is dropped here.
+                guildTrainingInfo.MyFellow = null;
+            }
+            long num = (long)TimeSync.ServerTimeSeconds;
+            dateTime = new DateTime(guildTrainingInfo.TrainingTotalTime * 10000000L);
+        }
+        else if (guildTrainingInfo.TrainingState == 1)
+        {
+            UIBasePage.DisActiveGo(gameObject2);
+            UIBasePage.DisActiveGo(go2);
+            UIBasePage.ActiveGo(gameObject3);
+            this.FillHeroHref(go, guildTrainingInfo.MyFellow);
+            long num = (long)TimeSync.ServerTimeSeconds;
+            // Time left equals total minus the time since the server-side start. For example,
+            // total 3600, start 1000 and now 1600 leave 3000 s, shown as 0 h plus "50:00".
+            dateTime = new DateTime((guildTrainingInfo.TrainingTotalTime - (num - guildTrainingInfo.TrainingStartTime)) * 10000000L);
+        }
+        else if (guildTrainingInfo.TrainingState == 2)
+        {
+            UIBasePage.DisActiveGo(gameObject2);
+            UIBasePage.DisActiveGo(go2);
+            this.FillHeroHref(go, guildTrainingInfo.MyFellow);
+            UIBasePage.ActiveGo(gameObject3);
+        }
+        string str = KeywordsMgr.T("MSG_GUILD_TRAIN_AFTER");
+        // A zero remaining time (finished, or the state-2 default) shows the "after" text instead
+        // of a countdown. Hours come from TotalHours because "mm:ss" alone drops whole hours.
+        if (dateTime.Ticks > 0L)
+        {
+            TimeSpan timeSpan = new TimeSpan(dateTime.Ticks);
+            str = string.Format(KeywordsMgr.T("MSG_GUILD_TRAIN_DOWN_TIME"), Math.Floor(timeSpan.TotalHours)) + dateTime.ToString("mm:ss");
+        }
+        UIBasePage.FillText(uIElement, str);
+        UIBasePage.ActiveGo(go);
+    }
+
+    /// <summary>
+    /// Empty slot. Its plus button selects the slot through OnClickChooseFellow.
+    /// </summary>
+    private void FillNoHero(GameObject go, int idx)
+    {
+        GuildTrainingInfo guildTrainingInfo = this.mTrainingData.GuildTrainingInfos[idx];
+        Text uIElement = base.FindElement<Text>(go, "Text");
+        UIBasePage.FillText(uIElement, KeywordsMgr.T("MSG_GUILD_TRAIN_ADD_HERO"));
+        Button uIElement2 = base.FindElement<Button>(go, "Plus");
+        UIBasePage.RemoveAllButtonListeners(uIElement2);
+        base.AddButtonEventListener(uIElement2, new UIBasePage.ButtonListenerWithParam(this.OnClickChooseFellow), idx);
+    }
+
+    /// <summary>
+    /// Locked slot. The text shows the required corps and building levels from the limits table for
+    /// this TrainingId.
+    /// </summary>
+    private void FillLock(GameObject go, int idx)
+    {
+        GuildTrainingInfo guildTrainingInfo = this.mTrainingData.GuildTrainingInfos[idx];
+        FellowTrainingFieldLimitsTable fellowTrainingFieldLimitsTable = DataTableMgr.Instance.GetFellowTrainingFieldLimitsTable(guildTrainingInfo.TrainingId);
+        Text uIElement = base.FindElement<Text>(go, "Text");
+        UIBasePage.FillText(uIElement, string.Format(KeywordsMgr.T("MSG_GUILD_TRAIN_LOCK_DES"), fellowTrainingFieldLimitsTable.NeedCropsLevel, fellowTrainingFieldLimitsTable.NeedBuildingLevel));
+    }
+
+    /// <summary>
+    /// Selects a slot. A locked slot only shows the unlock requirement and keeps the previous
+    /// highlight.
+    /// </summary>
+    private void OnClickHero(Button btn, object param)
+    {
+        this.mCurrentIdx = (int)param;
+        GuildTrainingInfo guildTrainingInfo = this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx];
+        if (guildTrainingInfo.TrainingState == -1)
+        {
+            FellowTrainingFieldLimitsTable fellowTrainingFieldLimitsTable = DataTableMgr.Instance.GetFellowTrainingFieldLimitsTable(guildTrainingInfo.TrainingId);
+            UIManager.Instance.MessagePopUp(string.Format(KeywordsMgr.T("MSG_GUILD_TRAIN_LOCK_TIP"), fellowTrainingFieldLimitsTable.NeedCropsLevel, fellowTrainingFieldLimitsTable.NeedBuildingLevel));
+            return;
+        }
+        if (this.mSelectItemGo != null)
+        {
+            UIBasePage.DisActiveGo(this.mSelectItemGo);
+        }
+        // Clicking an empty slot opens page 157 with the slot index to pick a hero. On the first
+        // automatic selection mSelectItemGo is still null, so the page does not open then.
+        if (guildTrainingInfo.TrainingState == 0 && this.mSelectItemGo != null)
+        {
+            JSONObject jSONObject = new JSONObject();
+            jSONObject.AddField("overlap", true);
+            jSONObject.AddField("idx", this.mCurrentIdx);
+            UIManager.Instance.OpenPage(157, jSONObject);
+            this.ScrollRefresh();
+        }
+        GameObject gameObject = base.FindElementGo(((Component)btn).gameObject, "Select");
+        UIBasePage.ActiveGo(gameObject);
+        this.mSelectItemGo = gameObject;
+        this.mCurrentItemGo = ((Component)btn).gameObject;
+        this.FillBottom();
+    }
+
+    private void FillMid()
+    {
+        GameObject go = base.FindElementGo(this.mRoot, "Mid");
+        UIUtility.SetChildActive(this.mRoot, "ImgBackground", true);
+        // Setting totalCount makes the loop scroll rebuild its cells through
+        // OnUpdateGemItemCellData.
+        this.mTrainHeroListScrollRect.totalCount = this.mTrainingData.GuildTrainingInfos.Count;
+    }
+
+    private void ScrollRefresh()
+    {
+        this.mTrainHeroListScrollRect.RefreshCells();
+    }
+
+    /// <summary>
+    /// Updates only the selected cell after a hero is chosen. If no hero is set, only the NPC head
+    /// is refreshed.
+    /// </summary>
+    private void FillSelectHero()
+    {
+        GameObject gameObject = base.FindElementGo(this.mHeroList, "Item" + this.mCurrentIdx);
+        GameObject go = base.FindElementGo(gameObject, "Lock");
+        GameObject go2 = base.FindElementGo(gameObject, "NoHero");
+        GameObject go3 = base.FindElementGo(gameObject, "GrpFellow");
+        GameObject go4 = base.FindElementGo(gameObject, "Foot");
+        GuildTrainingInfo guildTrainingInfo = this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx];
+        PlayerActor myFellow = guildTrainingInfo.MyFellow;
+        if (myFellow != null)
+        {
+            this.FillHeroHref(gameObject, myFellow);
+            UIBasePage.ActiveGo(go3);
+            UIBasePage.DisActiveGo(go);
+            UIBasePage.DisActiveGo(go2);
+        }
+        this.FillSelectNPCHead();
+    }
+
+    /// <summary>
+    /// The cell may be scrolled out of view and missing, so the null check skips it.
+    /// </summary>
+    private void FillSelectNPCHead()
+    {
+        GameObject gameObject = base.FindElementGo(this.mHeroList, "Item" + this.mCurrentIdx);
+        GuildTrainingInfo guildTrainingInfo = this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx];
+        PlayerActor nPCFellow = guildTrainingInfo.NPCFellow;
+        if (nPCFellow != null && gameObject != null)
+        {
+            GameObject go = base.FindElementGo(gameObject, "Foot/HeroHeard");
+            UIUtility.FillFellowSkinForEnemy(nPCFellow, go, false);
+        }
+    }
+
+    private void FillHeroHref(GameObject go, PlayerActor fellow)
+    {
+        if (go != null && fellow != null)
+        {
+            Text uIElement = base.FindElement<Text>(go, "GrpFellow/Name");
+            uIElement.text = fellow.Name;
+            Image uIElement2 = base.FindElement<Image>(go, "GrpFellow/HeroPaint");
+            UIBasePage.FillImage(uIElement2, "res/heropaint", "role-" + fellow.ID);
+            Image uIElement3 = base.FindElement<Image>(go, "GrpFellow/Kind");
+            UIUtility.FillFellowMainType(fellow.CharacterType, uIElement3);
+            GameObject gameObject = base.FindElementGo(go, "GrpFellow/GrpStar");
+            Transform transform = gameObject.transform;
+            GameObject gameObject2 = base.FindElementGo(gameObject, "Star");
+            // Six star slots are kept. Missing ones are cloned from the "Star" template, which is
+            // hidden afterwards so only the numbered copies show.
+            for (int i = 0; i < 6; i++)
+            {
+                GameObject gameObject3 = base.FindElementGo(gameObject, "Star" + i);
+                if (gameObject3 == null)
+                {
+                    gameObject3 = UnityEngine.Object.Instantiate<GameObject>(gameObject2);
+                    gameObject3.name = "Star" + i;
+                    gameObject3.transform.SetParent(transform);
+                    gameObject3.transform.localScale = gameObject2.transform.localScale;
+                }
+                UIUtility.FillNewStar(gameObject3, fellow.Star, i, 0);
+            }
+            UIBasePage.DisActiveGo(gameObject2);
+        }
+    }
+
+    /// <summary>
+    /// Fills the bottom panel for the selected slot: buttons, cost, countdown and reward list.
+    /// Empty slots preview DropShowList, while training or finished slots list the items not yet
+    /// collected.
+    /// </summary>
+    private void FillBottom()
+    {
+        if (this.mCurrentIdx == -1)
+        {
+            return;
+        }
+        GameObject go = base.FindElementGo(this.mRoot, "Bottom");
+        Text uIElement = base.FindElement<Text>(go, "GrpItem/Text");
+        GameObject gameObject = base.FindElementGo(go, "BtnGo");
+        GameObject gameObject2 = base.FindElementGo(go, "BtnGet");
+        Text uIElement2 = base.FindElement<Text>(go, "Text");
+        GameObject gameObject3 = base.FindElementGo(go, "GrpItem/DropTip");
+        UIBasePage.FillText(uIElement, KeywordsMgr.T("MSG_GUILD_TRAIN_SHOW_REWARD"));
+        GuildTrainingInfo guildTrainingInfo = this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx];
+        List<TrainingItem> list = this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx].DropShowList;
+        if (guildTrainingInfo.TrainingState == -1)
+        {
+            UIBasePage.DisActiveGo(gameObject);
+            UIBasePage.DisActiveGo(gameObject2);
+        }
+        else if (guildTrainingInfo.TrainingState == 0)
+        {
+            UIBasePage.ActiveGo(gameObject);
+            UIBasePage.DisActiveGo(gameObject2);
+            UIBasePage.FillText(uIElement2, KeywordsMgr.T("MSG_GUILD_TRAIN_TIME"));
+            UIBasePage.FillText(base.FindElement<Text>(gameObject, "Cost/Amount"), this.mTrainingData.CostCoinCount());
+            DateTime dateTime = new DateTime(guildTrainingInfo.TrainingTotalTime * 10000000L);
+            TimeSpan timeSpan = new TimeSpan(dateTime.Ticks);
+            this.mRestTimes = new TimeSpan(dateTime.Ticks);
+            string str = string.Format("{0:00}:", Math.Floor(timeSpan.TotalHours)) + dateTime.ToString("mm:ss");
+            UIBasePage.FillText(this.mLblTrainingTime, str);
+        }
+        else if (guildTrainingInfo.TrainingState == 1)
+        {
+            this.mTrainingStartTime.LastTimeSeconds = guildTrainingInfo.TrainingStartTime;
+            this.mTrainingStartTime.IntervalSec = guildTrainingInfo.TrainingTotalTime;
+            // If the countdown has already run out, the slot is marked finished here, so the
+            // finished branch below runs in the same pass.
+            if (this.mTrainingStartTime.AdjustLastTime() >= 1)
+            {
+                guildTrainingInfo.TrainingState = 2;
+            }
+            else
+            {
+                this.mRestTimes = new TimeSpan(this.mTrainingStartTime.CountDown.Ticks);
+                UIBasePage.DisActiveGo(gameObject);
+                UIBasePage.DisActiveGo(gameObject2);
+                UIBasePage.FillText(uIElement2, KeywordsMgr.T("MSG_GUILD_TRAIN_TIME"));
+            }
+            long num = (long)TimeSync.ServerTimeSeconds;
+            DateTime dateTime2 = new DateTime((guildTrainingInfo.TrainingTotalTime - (num - guildTrainingInfo.TrainingStartTime)) * 10000000L);
+            TimeSpan timeSpan2 = new TimeSpan(dateTime2.Ticks);
+            this.mRestTimes = new TimeSpan(dateTime2.Ticks);
+            string str2 = string.Format("{0:00}:", Math.Floor(timeSpan2.TotalHours)) + dateTime2.ToString("mm:ss");
+            UIBasePage.FillText(this.mLblTrainingTime, str2);
+            // While training, the reward list shows the pending items with counts in place of the
+            // drop preview.
+            list = new List<TrainingItem>();
+            for (int i = 0; i < this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx].NoGetItemList.Count; i++)
+            {
+                VirtualItem item = this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx].NoGetItemList[i];
+                TrainingItem trainingItem = new TrainingItem(item.ID);
+                trainingItem.Count = item.Count;
+                list.Add(trainingItem);
+            }
+        }
+        if (guildTrainingInfo.TrainingState == 2)
+        {
+            UIBasePage.DisActiveGo(gameObject);
+            UIBasePage.ActiveGo(gameObject2);
+            // Only one red point is created under the collect button. Later calls reuse it.
+            if (this.mRedPoint != null && this.mRedPointGos == null)
+            {
+                GameObject redPointGo = UnityEngine.Object.Instantiate<GameObject>(this.mRedPoint);
+                redPointGo.transform.SetParent(gameObject2.transform);
+                this.mRedPointGos = redPointGo;
+                RectTransform component = redPointGo.transform.GetComponent<RectTransform>();
+                RectTransform component2 = gameObject2.GetComponent<RectTransform>();
+                component.localPosition = new Vector3(component2.rect.width / 2f, component2.rect.height / 2f) + RedPointMgr.Instance.GetRedPointPositon(ERedPointIDs.ERD_GUILD_TRAIN_GET_REWARD);
+                component.localScale = Vector3.one;
+            }
+            UIBasePage.FillText(uIElement2, KeywordsMgr.T("MSG_GUILD_TRAIN_END"));
+            DateTime dateTime3 = new DateTime(0L);
+            TimeSpan timeSpan3 = new TimeSpan(dateTime3.Ticks);
+            this.mRestTimes = new TimeSpan(dateTime3.Ticks);
+            string str3 = string.Format("{0:00}:", Math.Floor(timeSpan3.TotalHours)) + dateTime3.ToString("mm:ss");
+            UIBasePage.FillText(this.mLblTrainingTime, str3);
+            // For a finished slot the pending items are added after the DropShowList entries.
+            for (int j = 0; j < this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx].NoGetItemList.Count; j++)
+            {
+                VirtualItem item2 = this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx].NoGetItemList[j];
+                TrainingItem trainingItem2 = new TrainingItem(item2.ID);
+                trainingItem2.Count = item2.Count;
+                list.Add(trainingItem2);
+            }
+        }
+        if (guildTrainingInfo.IsRestraint)
+        {
+            UIBasePage.ActiveGo(gameObject3);
+        }
+        else
+        {
+            UIBasePage.DisActiveGo(gameObject3);
+        }
+        GameObject gameObject4 = base.FindElementGo(this.mRoot, "Bottom/GrpItem/Mask/List");
+        // ItemYes stays hidden as the template. Its copies are named ItemYes0, ItemYes1 and so on,
+        // and are reused between calls.
+        GameObject gameObject5 = base.FindElementGo(gameObject4, "ItemYes");
+        GameObject gameObject6 = base.FindElementGo(gameObject4, "ItemNo");
+        UIBasePage.DisActiveGo(gameObject5);
+        // The child count is taken before any cloning. It bounds the loop that hides copies left
+        // over from a longer earlier list.
+        int childCount = gameObject5.transform.parent.childCount;
+        for (int k = 0; k < list.Count; k++)
+        {
+            GameObject gameObject7 = base.FindElementGo(gameObject4, "ItemYes" + k);
+            if (gameObject7 == null)
+            {
+                gameObject7 = UnityEngine.Object.Instantiate<GameObject>(gameObject5);
+                gameObject7.name = gameObject5.name + k;
+                gameObject7.transform.SetParent(gameObject5.transform.parent);
+                gameObject7.transform.localScale = Vector3.one;
+            }
+            Image uIElement3 = base.FindElement<Image>(gameObject7, "ImgItem");
+            UIUtility.FillIcon(list[k], uIElement3);
+            UIUtility.FillFrame(list[k], base.FindElement<Image>(gameObject7, "ImgItem/ImgFrame"));
+            if (uIElement3 != null)
+            {
+                uIElement3.raycastTarget = true;
+            }
+            Button button = uIElement3.GetComponent<Button>();
+            if (button == null)
+            {
+                button = uIElement3.gameObject.AddComponent<Button>();
+            }
+            else
+            {
+                UIBasePage.RemoveAllButtonListeners(button);
+            }
+            // Copied into a local on each pass, so each button's callback keeps its own item id.
+            int rewardID = list[k].ID;
+            base.AddButtonEventListener(button, new UIBasePage.ButtonListener(delegate(Button b)
+            {
+                this.OnCilckShowItemInfo(b, rewardID);
+            }));
+            Text uIElement4 = base.FindElement<Text>(gameObject7, "ImgItem/Amount");
+            // Empty slots show the preview without amounts. Other states show the counts.
+            if (this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx].TrainingState == 0)
+            {
+                UIBasePage.DisActiveGo(uIElement4.gameObject);
+            }
+            else
+            {
+                UIBasePage.ActiveGo(uIElement4.gameObject);
+                UIBasePage.FillText(uIElement4, list[k].Count);
+            }
+            GameObject go2 = base.FindElementGo(gameObject7, "ImgItem/Must");
+            if (list[k].IsMustDrop)
+                UIBasePage.ActiveGo(go2);
+            else
+                UIBasePage.DisActiveGo(go2);
+            UIBasePage.ActiveGo(gameObject7);
+        }
+        for (int l = list.Count; l < childCount; l++)
+        {
+            GameObject gameObject8 = base.FindElementGo(gameObject4, "ItemYes" + l);
+            if (gameObject8 != null)
+            {
+                UIBasePage.DisActiveGo(gameObject8);
+            }
+        }
+        // Keeps the ItemNo element after all reward copies.
+        gameObject6.transform.SetAsLastSibling();
+    }
+
+    private void OnClickChooseFellow(object proj)
+    {
+        GameObject gameObject = base.FindElementGo(this.mRoot, "Mid/GrpSFellow/BG/Mask/List");
+        int num = (int)proj;
+        Button uIElement = base.FindElement<Button>(gameObject, "Item" + num);
+        if (uIElement != null)
+        {
+            this.OnClickHero(uIElement, num);
+        }
+    }
+
+    /// <summary>
+    /// Needs a chosen hero and enough guild coin. The spinner appears only when the request call
+    /// returns 0.
+    /// </summary>
+    private void OnClickStartTraining()
+    {
+        if (this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx].MyFellow == null)
+        {
+            UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_GUILD_TRAIN_NEED_CHOOSE_FELLOW"));
+            return;
+        }
+        if (GameMgr.Instance.LocalPlayerInfo.AlliCoin < this.mTrainingData.CostCoinCount())
+        {
+            UITipsMgr.Instance.ShowNotEnoughTip(NotEnoughType.PRESTIGE_NOT_ENOUGH, null);
+            return;
+        }
+        this.mUpdateFightTime = 0f;
+        this.mChangeType = 0;
+        int num = this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx].RequestStartTraining();
+        if (num == 0)
+        {
+            this.mIndex7 = UIManager.Instance.PopupAnimLoading();
+        }
+    }
+
+    private void OnClickEndTraining()
+    {
+        int num = this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx].RequestGetTrainingReward();
+        if (num == 0)
+        {
+            this.mIndex6 = UIManager.Instance.PopupAnimLoading();
+        }
+    }
+
+    private void OnClickOpenAccelerated()
+    {
+        JSONObject jSONObject = new JSONObject();
+        jSONObject.AddField("overlap", true);
+        UIManager.Instance.OpenPage(178, jSONObject);
+    }
+
+    private void OnClickOpenView()
+    {
+        JSONObject jSONObject = new JSONObject();
+        jSONObject.AddField("overlap", true);
+        UIManager.Instance.OpenPage(179, jSONObject);
+    }
+
+    /// <summary>
+    /// Event data 0 means success and refreshes the currency menu. Any other value is passed on as
+    /// a server error code.
+    /// </summary>
+    private void OnMoneyChage(CoreEvent evt)
+    {
+        if ((int)evt.Data == 0)
+        {
+            this.FillTopMenu();
+        }
+        else
+        {
+            UIManager.Instance.DealServerErrorMessage((int)evt.Data);
+        }
+    }
+
+    /// <summary>
+    /// Clears every pending spinner, then redraws according to the event code. Codes 3 and 5 redraw
+    /// the same parts, and any code not listed redraws only the bottom panel.
+    /// </summary>
+    private void Refresh(CoreEvent evt)
+    {
+        if (this.mIndex1 > 0)
+        {
+            UIManager.Instance.CleanAnimLoading(this.mIndex1);
+        }
+        if (this.mIndex2 > 0)
+        {
+            UIManager.Instance.CleanAnimLoading(this.mIndex2);
+        }
+        if (this.mIndex3 > 0)
+        {
+            UIManager.Instance.CleanAnimLoading(this.mIndex3);
+        }
+        if (this.mIndex4 > 0)
+        {
+            UIManager.Instance.CleanAnimLoading(this.mIndex4);
+        }
+        if (this.mIndex6 > 0)
+        {
+            UIManager.Instance.CleanAnimLoading(this.mIndex6);
+        }
+        if (this.mIndex7 > 0)
+        {
+            UIManager.Instance.CleanAnimLoading(this.mIndex7);
+        }
+        if ((int)evt.Data == 0)
+        {
+            this.FillBottom();
+            this.FillMid();
+        }
+        else if ((int)evt.Data == 1)
+        {
+            this.FillMid();
+        }
+        else if ((int)evt.Data == 4)
+        {
+            this.ScrollRefresh();
+        }
+        else if ((int)evt.Data == 5)
+        {
+            this.ScrollRefresh();
+            this.FillBottom();
+        }
+        else if ((int)evt.Data == 3)
+        {
+            this.ScrollRefresh();
+            this.FillBottom();
+        }
+        else if ((int)evt.Data == 6)
+        {
+            this.FillSelectHero();
+            this.FillBottom();
+        }
+        else
+        {
+            this.FillBottom();
+        }
+    }
+
+    /// <summary>
+    /// Code 0 asks for the training NPC of the selected slot. Other codes are shown as server
+    /// errors.
+    /// </summary>
+    private void CloseGetEvt(CoreEvent evt)
+    {
+        if ((int)evt.Data == 0)
+        {
+            int num = this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx].RequestGetTrainingNPC();
+            if (num == 0)
+            {
+                this.mIndex4 = UIManager.Instance.PopupAnimLoading();
+            }
+            this.mChangeType = 2;
+        }
+        else
+        {
+            UIManager.Instance.DealServerErrorMessage((int)evt.Data);
+        }
+    }
+
+    /// <summary>
+    /// Runs once mUpdateSeconds reaches 1. It recomputes every visible cell countdown and the
+    /// bottom timer from server time, using the same seconds-to-ticks rule as the cells.
+    /// </summary>
+    private void Update()
+    {
+        this.mUpdateSeconds += Time.deltaTime;
+        this.mUpdateFightTime += Time.deltaTime;
+        if (this.mUpdateSeconds >= 1f && this.mTrainingData != null)
+        {
+            for (int i = 0; i < this.mTrainingData.GuildTrainingInfos.Count; i++)
+            {
+                GuildTrainingInfo guildTrainingInfo = this.mTrainingData.GuildTrainingInfos[i];
+                GameObject gameObject = base.FindElementGo(this.mHeroList, "Item" + i);
+                if (gameObject != null)
+                {
+                    Text uIElement = base.FindElement<Text>(gameObject, "Foot/TrainTime");
+                    if (uIElement != null)
+                    {
+                        DateTime dateTime = new DateTime(0L);
+                        int trainingState = guildTrainingInfo.TrainingState;
+                        // States -1 and 0 show the full length, state 1 shows the time left, and
+                        // state 2 keeps zero, which shows the "after" text.
+                        if (trainingState != -1 && trainingState != 0)
+                        {
+                            if (trainingState == 1)
+                            {
+                                long num = (long)TimeSync.ServerTimeSeconds;
+                                dateTime = new DateTime((guildTrainingInfo.TrainingTotalTime - (num - guildTrainingInfo.TrainingStartTime)) * 10000000L);
+                            }
+                        }
+                        else
+                        {
+                            dateTime = new DateTime(guildTrainingInfo.TrainingTotalTime * 10000000L);
+                        }
+                        string str = KeywordsMgr.T("MSG_GUILD_TRAIN_AFTER");
+                        if (dateTime.Ticks > 0L)
+                        {
+                            TimeSpan timeSpan = new TimeSpan(dateTime.Ticks);
+                            str = string.Format(KeywordsMgr.T("MSG_GUILD_TRAIN_DOWN_TIME"), Math.Floor(timeSpan.TotalHours)) + dateTime.ToString("mm:ss");
+                        }
+                        UIBasePage.FillText(uIElement, str);
+                    }
+                }
+            }
+            // The bottom timer is redrawn only when a slot is selected.
+            if (this.mCurrentIdx >= 0)
+            {
+                GuildTrainingInfo guildTrainingInfo2 = this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx];
+                long num2 = (long)TimeSync.ServerTimeSeconds;
+                DateTime dateTime2 = new DateTime(0L);
+                int trainingState2 = guildTrainingInfo2.TrainingState;
+                if (trainingState2 != -1 && trainingState2 != 0)
+                {
+                    if (trainingState2 == 1)
+                    {
+                        long num3 = (long)TimeSync.ServerTimeSeconds;
+                        dateTime2 = new DateTime((guildTrainingInfo2.TrainingTotalTime - (num3 - guildTrainingInfo2.TrainingStartTime)) * 10000000L);
+                    }
+                }
+                else
+                {
+                    dateTime2 = new DateTime(guildTrainingInfo2.TrainingTotalTime * 10000000L);
+                }
+                TimeSpan timeSpan2 = new TimeSpan(dateTime2.Ticks);
+                this.mRestTimes = new TimeSpan(dateTime2.Ticks);
+                string str2 = string.Format("{0:00}:", Math.Floor(timeSpan2.TotalHours)) + dateTime2.ToString("mm:ss");
+                UIBasePage.FillText(this.mLblTrainingTime, str2);
+            }
+        }
+    }
+}

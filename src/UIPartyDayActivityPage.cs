@@ -1,0 +1,1387 @@
+using DestMath;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UIPartyDayActivityPage : UIBasePage
+{
+    public UIPartyDayActivityPage()
+    {
+    }
+
+    public static UIBasePage Creator()
+    {
+        UIPartyDayActivityPage uIPartyDayActivityPage = UIManager.Instance.UIRoot.AddComponent<UIPartyDayActivityPage>();
+        uIPartyDayActivityPage.PageID = 365;
+        uIPartyDayActivityPage.PageAnimInType = 1;
+        uIPartyDayActivityPage.PageAnimOutType = 2;
+        uIPartyDayActivityPage.IsLoadFromResource = false;
+        uIPartyDayActivityPage.IsAutoDispose = true;
+        uIPartyDayActivityPage.IsTop = true;
+        uIPartyDayActivityPage.StrAssetBundle = new string[] { "ui/activity:PartyDayUIPage" };
+        return uIPartyDayActivityPage;
+    }
+
+    public override void InitOpenParam()
+    {
+        base.InitOpenParam();
+        base.CanPlaySound = false;
+    }
+
+    public override void Dispose()
+    {
+        EventMgr.Instance.RemoveEventListener(0x34C, new CoreEvent.EventCallback(this.OnRefreshData));
+        UIGameObjectPool.Clear();
+        this.mLblEndTime = null;
+        this.mActivityTog = null;
+        this.mDayTog = null;
+        this.mPrizePart = null;
+        this.mTaskPart = null;
+        this.mBuyPart = null;
+        this.mInstanceWelfareItem = null;
+        this.mInstanceWelfareContainer = null;
+        this.mTaskListScrollRect = null;
+        this.mHalfPriceListScrollRect = null;
+        this.mScroll = null;
+        this.mDayTabs = null;
+        this.mTaskList = null;
+        base.Dispose();
+    }
+
+    /// <summary>
+    /// Loop list cells are destroyed before the base close so pooled rows do not outlive the page.
+    /// </summary>
+    public override int Close(JSONObject parameter)
+    {
+        if (this.mTaskListScrollRect != null)
+        {
+            this.mTaskListScrollRect.DestroyCells();
+        }
+        if (this.mHalfPriceListScrollRect != null)
+        {
+            this.mHalfPriceListScrollRect.DestroyCells();
+        }
+        return base.Close(parameter);
+    }
+
+    public override void InitializePage()
+    {
+        base.InitializePage();
+        GameObject gameObject = base.FindElementGo("PartyDayUIPage/ImgFrame");
+        this.mPrizePart = base.FindElementGo(gameObject, "GrpPrize");
+        this.mTaskPart = base.FindElementGo(gameObject, "GrpTask");
+        this.mBuyPart = base.FindElementGo(gameObject, "GrpBuy");
+        GameObject gameObject2 = base.FindElementGo(this.mTaskPart, "Mask");
+        UIBasePage.DisActiveGo(base.FindElementGo(gameObject2, "Item"));
+        if (gameObject2 != null)
+        {
+            this.mTaskListScrollRect = gameObject2.GetComponent<LoopVerticalScrollRect>();
+            this.mTaskListScrollRect.CellCallback = new LoopScrollRect.UpdateCellCallback(this.OnUpdateTaskCellData);
+        }
+        GameObject gameObject3 = base.FindElementGo(this.mBuyPart, "Mask");
+        UIBasePage.DisActiveGo(base.FindElementGo(gameObject, "BuyItem"));
+        if (gameObject3 != null)
+        {
+            this.mHalfPriceListScrollRect = gameObject3.GetComponent<LoopVerticalScrollRect>();
+            this.mHalfPriceListScrollRect.CellCallback = new LoopScrollRect.UpdateCellCallback(this.OnUpdateHalfPriceItemCellData);
+        }
+        this.mScroll = base.FindElement<ScrollRect>("PartyDayUIPage/ImgFrame/Mask");
+        this.mInstanceWelfareContainer = base.FindElementGo(this.mPrizePart, "GrpReward");
+        this.mInstanceWelfareItem = base.FindElementGo(gameObject, "WelfareItem");
+        this.VisibleGO(this.mInstanceWelfareItem, false);
+        this.mLblEndTime = base.FindElement<Text>(gameObject, "Time");
+        GameObject parent = base.FindElementGo(gameObject, "GrpTap");
+        this.mActivityTog = new Toggle[3];
+        for (int i = 0; i < 3; i++)
+        {
+            Toggle comp = base.FindElement<Toggle>(parent, "Tab" + i);
+            int param = i;
+            this.AddToggleEventListener(comp, new UIBasePage.ToggleListenerWithParam(this.OnActivityToggleChanged), param);
+            this.mActivityTog[i] = comp;
+        }
+        Button comp2 = base.FindElement<Button>(gameObject, "BtnClose");
+        this.AddButtonEventListener(comp2, new UIBasePage.ButtonListenerNoParam(this.OnClickClose));
+        // The welfare template gets its own Canvas sorted two above the page so pooled copies, and
+        // the effect parented to the first one, draw over the page; clones also get a
+        // GraphicRaycaster so their icons stay clickable under the overriding Canvas.
+        Canvas component = this.mInstanceWelfareItem.GetComponent<Canvas>();
+        if (component == null)
+        {
+            component = this.mInstanceWelfareItem.AddComponent<Canvas>();
+        }
+        component.overrideSorting = true;
+        // Effects are sorted at base.SortingOrder with offset 1, so the +2 keeps items above them.
+        component.sortingOrder = base.SortingOrder + 2;
+        UIBasePage.DisActiveGo(this.mInstanceWelfareItem);
+        base.CanPlaySound = true;
+        this.mDayTog = new Toggle[7];
+        this.mDayTabs = base.FindElementGo("PartyDayUIPage/ImgFrame/Mask/GrpDay");
+        if (this.mDayTabs != null)
+        {
+            for (int j = 0; j < this.mDayTog.Length; j++)
+            {
+                this.mDayTog[j] = base.FindElement<Toggle>(this.mDayTabs, "Tab" + j);
+                if (this.mDayTog[j] != null)
+                {
+                    // Tabs beyond max_day_count are hidden but still get a listener, so the loop
+                    // always walks all seven slots.
+                    this.mDayTog[j].gameObject.SetActive(j < PartyDayActivityData.max_day_count);
+                }
+                int param = j;
+                this.AddToggleEventListener(this.mDayTog[j], new UIBasePage.ToggleListenerWithParam(this.OnDayToggleChanged), param);
+                // A day tab is unlocked only for days strictly before CurrentTimeDay as a 0-based
+                // index, e.g. CurrentTimeDay 3 unlocks Tab0 to Tab2 (days 1 to 3).
+                if (PartyDayActivityData.Instance.CurrentTimeDay > j)
+                {
+                    UIUtility.SetVisible(this.mDayTabs.transform, "Tab" + j + "/Lock", false);
+                }
+                else
+                {
+                    UIUtility.SetVisible(this.mDayTabs.transform, "Tab" + j + "/Lock", true);
+                }
+            }
+        }
+        // This listener is removed in Dispose with the same event id; the two must stay in sync or
+        // the page keeps receiving refreshes after disposal.
+        EventMgr.Instance.AddEventListener(0x34C, new CoreEvent.EventCallback(this.OnRefreshData));
+    }
+
+    public override void FillContent()
+    {
+        base.FillContent();
+        this.FillAll();
+        // The page is first filled from cached data, then refilled in OnQuestStatus once the
+        // server status arrives.
+        PartyDayActivityData.Instance.RequestQuestStatus(new PartyDayActivityData.RequestCallback(this.OnQuestStatus));
+    }
+
+    private void OnRefreshData(CoreEvent ev)
+    {
+        this.FillSelectedDay();
+    }
+
+    public override void Show()
+    {
+        base.Show();
+        GameObject effect = base.FindElementGo("PartyDayUIPage/ImgFrame/EFX_SevenDayUI01_perfab");
+        EffectUtility.Instance.SetEffectSortingOrder(effect, base.SortingOrder, 1);
+    }
+
+    private void OnQuestStatus()
+    {
+        this.mSelectedDay = PartyDayActivityData.Instance.CurrentTimeDay;
+        // On first status reply the page opens on today; if today's daily gift is already claimed
+        // it starts on the task tab (1) instead of the gift tab (0).
+        this.mSelectedPart = PartyDayActivityData.Instance.CheckDayRewardGet(this.mSelectedDay) ? 1 : 0;
+        this.FillAll();
+        this.FillAllRedPoint();
+    }
+
+    private void FillAll()
+    {
+        for (int i = 0; i < this.mDayTog.Length; i++)
+        {
+            // mSelectedDay is 1-based while toggle index i is 0-based, so Tab i is on for day i +
+            // 1. Setting isOn only when it differs keeps the assignment from raising
+            // OnDayToggleChanged for toggles already in the right state.
+            if (this.mDayTog[i] != null && this.mDayTog[i].isOn != (i + 1 == this.mSelectedDay))
+            {
+                this.mDayTog[i].isOn = (i + 1 == this.mSelectedDay);
+            }
+        }
+        for (int j = 0; j < this.mActivityTog.Length; j++)
+        {
+            if (this.mActivityTog[j] != null && this.mActivityTog[j].isOn != (j == this.mSelectedPart))
+            {
+                this.mActivityTog[j].isOn = (j == this.mSelectedPart);
+            }
+        }
+        this.FillSelectedDay();
+        // FillAll runs on open and again after the status reply, so the scroll reset and Show also
+        // run twice.
+        base.StartCoroutine(this.ChangeScroll());
+        this.Show();
+    }
+
+    private void FillSelectedDay()
+    {
+        // Exactly one of the three parts is active; SetActivityTabs then picks what to fill by
+        // reading activeSelf, so these must run first.
+        this.mPrizePart.SetActive(this.mSelectedPart == 0);
+        this.mTaskPart.SetActive(this.mSelectedPart == 1);
+        this.mBuyPart.SetActive(this.mSelectedPart == 2);
+        this.SetActivityTabs();
+    }
+
+    /// <summary>
+    /// The short wait lets the layout rebuild after refilling before the outer list is scrolled
+    /// back to the top (1 is the top in normalized coordinates).
+    /// </summary>
+    private IEnumerator ChangeScroll()
+    {
+        yield return new WaitForSeconds(0.1f);
+        this.mScroll.verticalNormalizedPosition = 1f;
+        yield break;
+    }
+
+    /// <summary>
+    /// Anything other than the prize or task part falls through to the buy part, so mSelectedPart
+    /// values above 2 also fill the buy list.
+    /// </summary>
+    private void SetActivityTabs()
+    {
+        if (this.mPrizePart.activeSelf)
+        {
+            this.FillPrizePart();
+        }
+        else if (this.mTaskPart.activeSelf)
+        {
+            this.FillTaskPart();
+        }
+        else
+        {
+            this.FillBuyPart();
+        }
+    }
+
+    private void OnActivityToggleChanged(bool IsOn, object param)
+    {
+        if (IsOn && this.mSelectedPart != (int)param)
+        {
+            this.mSelectedPart = (int)param;
+            this.FillSelectedDay();
+        }
+    }
+
+    private void OnDayToggleChanged(bool IsOn, object param)
+    {
+        // The toggle param is the 0-based tab index; adding 1 turns it into the 1-based day used
+        // by PartyDayActivityData. Re-selecting the current day, or a toggle turning off, does
+        // nothing.
+        if (IsOn && this.mSelectedDay != (int)param + 1)
+        {
+            this.mSelectedDay = (int)param + 1;
+            this.FillSelectedDay();
+            this.FillTaskRedPoint();
+            this.FillWelfareRedPoint();
+            this.FillHalfPriceRedPoint();
+        }
+    }
+
+    private void OnItemEffectLoad(GameObject effect, GameObject parent)
+    {
+        if (parent != null && effect != null)
+        {
+            effect.transform.SetParent(parent.transform);
+            effect.transform.localPosition = Vector3.zero;
+            effect.transform.localScale = Vector3.one;
+            EffectUtility.Instance.SetEffectSortingOrder(effect, base.SortingOrder, 1);
+        }
+        else
+        {
+            this.mIsLoadWelfareEffect = false;
+        }
+    }
+
+    private void OnUpdateTaskCellData(GameObject taskItemGo, int idx)
+    {
+        if (this.mTaskList == null)
+        {
+            return;
+        }
+        // The scroll view may ask for indexes outside the current list while it refills; those
+        // cells are left as they are.
+        if (idx < 0 || idx >= this.mTaskList.Count)
+        {
+            return;
+        }
+        taskItemGo.name = "Item" + idx;
+        int currentTimeDay = PartyDayActivityData.Instance.CurrentTimeDay;
+        TaskItem taskItem = this.mTaskList[idx];
+        GameObject gameObject = base.FindElementGo(taskItemGo, "BtnOperating");
+        Button button = base.FindElement<Button>(taskItemGo, "BtnOperating");
+        Button button2 = base.FindElement<Button>(taskItemGo, "BtnGo");
+        GameObject gameObject2 = base.FindElementGo(taskItemGo, "ImgFinishMark");
+        GameObject gameObject3 = base.FindElementGo(taskItemGo, "LblTaskState");
+        if (gameObject2 != null)
+        {
+            gameObject2.SetActive(taskItem.IsGetReward);
+        }
+        if (button2 != null)
+        {
+            // The receive button shows only for done, unclaimed tasks on days already reached;
+            // listeners are cleared first because cells are reused across rows.
+            button2.gameObject.SetActive(taskItem.IsDone && !taskItem.IsGetReward && PartyDayActivityData.Instance.CurrentTimeDay >= this.mSelectedDay);
+            if (button2.gameObject.activeSelf)
+            {
+                UIBasePage.RemoveAllButtonListeners(button2);
+                this.AddButtonEventListener(button2, new UIBasePage.ButtonListenerWithParam(this.OnBtnReceiveRewards), taskItem);
+            }
+        }
+        // The go button shows only for unfinished tasks whose type TaskIDs reports as trackable,
+        // on days already reached.
+        bool flag = currentTimeDay >= this.mSelectedDay && !taskItem.IsDone && TaskIDs.CanTrack(taskItem.Type);
+        if (button != null)
+        {
+            button.gameObject.SetActive(flag);
+            if (button.gameObject.activeSelf)
+            {
+                UIBasePage.RemoveAllButtonListeners(button);
+                this.AddButtonEventListener(button, new UIBasePage.ButtonListenerWithParam(this.OnBtnTrack), taskItem);
+            }
+        }
+        if (gameObject3 != null)
+        {
+            gameObject3.SetActive(!taskItem.IsDone);
+        }
+        Text text = base.FindElement<Text>(taskItemGo, "ImgNameBG/LblName");
+        Text text2 = base.FindElement<Text>(taskItemGo, "LblTaskState");
+        text.text = taskItem.Name;
+        text2.text = taskItem.GetTaskStatus();
+        VirtualItem[] reward = taskItem.Reward;
+        // Each row has three reward slots; slots past the reward count are hidden, extra rewards
+        // past three are not shown.
+        for (int i = 0; i < 3; i++)
+        {
+            GameObject gameObject4 = base.FindElementGo(taskItemGo, "GrpRewards/GridContent/GrpRewardsDetail" + i);
+            if (i < reward.Length && gameObject4 != null)
+            {
+                VirtualItem vi = reward[i];
+                Text comp = base.FindElement<Text>(gameObject4, "Amount");
+                UIBasePage.FillText(comp, reward[i].Count);
+                Image image = base.FindElement<Image>(gameObject4, "Image");
+                UIUtility.FillIcon(reward[i], image);
+                Image image2 = base.FindElement<Image>(gameObject4, "ImgFrame");
+                UIUtility.FillFrame(reward[i], image2);
+                // The icon doubles as a button that opens item info; the button is added once and
+                // its listeners reset on each reuse.
+                Button button3 = image.GetComponent<Button>();
+                if (button3 == null)
+                {
+                    if (image != null)
+                    {
+                        image.raycastTarget = true;
+                        button3 = image.gameObject.AddComponent<Button>();
+                    }
+                }
+                else
+                {
+                    UIBasePage.RemoveAllButtonListeners(button3);
+                }
+                this.AddButtonEventListener(button3, delegate(Button b)
+                {
+                    this.OnCilckShowItemInfo(b, vi.ID);
+                });
+                UIBasePage.ActiveGo(gameObject4);
+            }
+            else
+            {
+                UIBasePage.DisActiveGo(gameObject4);
+            }
+        }
+    }
+
+    private void OnUpdateHalfPriceItemCellData(GameObject halfPriceItemGo, int idx)
+    {
+        if (this.mHalfPriceItemList == null)
+        {
+            return;
+        }
+        if (idx < 0 || idx >= this.mHalfPriceItemList.Count)
+        {
+            return;
+        }
+        halfPriceItemGo.name = "BuyItem" + idx;
+        SevenDayHalfPriceItem sevenDayHalfPriceItem = this.mHalfPriceItemList[idx];
+        GameObject parent = base.FindElementGo(halfPriceItemGo, "ImgItem");
+        Image image = base.FindElement<Image>(halfPriceItemGo, "ImgItem");
+        Image comp = base.FindElement<Image>(halfPriceItemGo, "ImgItem/ImgFrame");
+        Text comp2 = base.FindElement<Text>(halfPriceItemGo, "ImgItem/LblNumber");
+        ItemData item = sevenDayHalfPriceItem.item;
+        Button button = image.GetComponent<Button>();
+        if (button == null)
+        {
+            if (image != null)
+            {
+                image.raycastTarget = true;
+                button = image.gameObject.AddComponent<Button>();
+            }
+        }
+        else
+        {
+            UIBasePage.RemoveAllButtonListeners(button);
+        }
+        this.AddButtonEventListener(button, delegate(Button b)
+        {
+            this.OnCilckShowItemInfo(b, item.ID);
+        });
+        UIUtility.FillIcon(item.ID, image);
+        UIUtility.FillFrameByID(item.ID, comp);
+        UIBasePage.FillText(comp2, item.Count);
+        Text comp3 = base.FindElement<Text>(halfPriceItemGo, "ImgPriceBeforeBG/PriceAmount");
+        Text comp4 = base.FindElement<Text>(halfPriceItemGo, "ImgPriceAfterBG/PriceAmount");
+        UIBasePage.FillText(comp3, sevenDayHalfPriceItem.beforePrice);
+        UIBasePage.FillText(comp4, sevenDayHalfPriceItem.afterPrice);
+        Button button2 = base.FindElement<Button>(halfPriceItemGo, "BtnBuy");
+        GameObject gameObject = base.FindElementGo(halfPriceItemGo, "BtnBuy");
+        Text comp5 = base.FindElement<Text>(halfPriceItemGo, "BtnBuy/Text");
+        Image comp6 = base.FindElement<Image>(halfPriceItemGo, "BtnBuy/Image");
+        // Offers for future days show no buy button; bought offers keep a grey button with no
+        // listener, unbought ones a yellow one that buys by index.
+        if (PartyDayActivityData.Instance.CurrentTimeDay < this.mSelectedDay)
+        {
+            UIBasePage.DisActiveGo(gameObject);
+        }
+        else if (sevenDayHalfPriceItem.isBuy)
+        {
+            UIBasePage.ActiveGo(gameObject);
+            UIBasePage.RemoveAllButtonListeners(button2);
+            UIBasePage.FillText(comp5, KeywordsMgr.T("MSG_VIP_HAVE_BUY"));
+            UIBasePage.FillImage(comp6, "res/atlas_newcommon", "btn_grey");
+        }
+        else
+        {
+            UIBasePage.ActiveGo(gameObject);
+            UIBasePage.RemoveAllButtonListeners(button2);
+            // The list index is passed, not the item, so OnClickBuy reads mHalfPriceItemList at
+            // click time and the server request uses the same index.
+            this.AddButtonEventListener(button2, new UIBasePage.ButtonListenerWithParam(this.OnClickBuy), idx);
+            UIBasePage.FillText(comp5, KeywordsMgr.T("MSG_VIP_CAN_BUY"));
+            UIBasePage.FillImage(comp6, "res/atlas_newcommon", "btn_yellow");
+        }
+    }
+
+    private void FillPrizePart()
+    {
+        SevenDaysItem dayItem = PartyDayActivityData.Instance.GetDayItem(this.mSelectedDay);
+        if (dayItem == null)
+        {
+            return;
+        }
+        // A day is reachable when CurrentTimeDay is at least the selected day; the claim button
+        // needs that and the reward not yet taken.
+        bool flag = PartyDayActivityData.Instance.CurrentTimeDay >= this.mSelectedDay;
+        bool flag2 = PartyDayActivityData.Instance.CheckDayRewardGet(this.mSelectedDay);
+        bool flag3 = flag && !flag2;
+        GameObject parent = base.FindElementGo(this.mPrizePart, "LblDes");
+        Button button = base.FindElement<Button>(this.mPrizePart, "BtnGet");
+        if (button != null)
+        {
+            button.gameObject.SetActive(flag3);
+            if (flag3)
+            {
+                UIBasePage.RemoveAllButtonListeners(button);
+                this.AddButtonEventListener(button, new UIBasePage.ButtonListenerNoParam(this.OnClickGetPrize));
+            }
+            // The lock text is only updated when the claim button exists.
+            if (flag)
+            {
+                UIBasePage.DisActiveGo(parent);
+            }
+            else
+            {
+                Text component = parent.GetComponent<Text>();
+                UIBasePage.FillText(component, string.Format(KeywordsMgr.T("MSG_SEVEN_LOCK_DES"), this.mSelectedDay));
+                UIBasePage.ActiveGo(parent);
+            }
+        }
+        List<ItemData> welfareItem = dayItem.WelfareItem;
+        if (welfareItem != null)
+        {
+            // The child count is taken before any new items are fetched, so the cleanup loop below
+            // only looks at slots that existed before this fill.
+            int childCount = this.mInstanceWelfareContainer.transform.childCount;
+            for (int i = 0; i < welfareItem.Count; i++)
+            {
+                // Existing items are found by name "WelfareItem" + i, so a renamed template would
+                // break reuse and leak pooled copies.
+                GameObject gameObject = base.FindElementGo(this.mPrizePart, "GrpReward/WelfareItem" + i);
+                if (gameObject == null)
+                {
+                    gameObject = UIGameObjectPool.FetchGameObject(this.mInstanceWelfareItem, this.mInstanceWelfareContainer.transform);
+                    gameObject.name = this.mInstanceWelfareItem.name + i;
+                    GraphicRaycaster graphicRaycaster = gameObject.GetComponent<GraphicRaycaster>();
+                    if (graphicRaycaster == null)
+                    {
+                        graphicRaycaster = gameObject.AddComponent<GraphicRaycaster>();
+                    }
+                }
+                // Only the first reward slot carries the glow effect. It is shown when the gift is
+                // not claimable right now (claimed or still locked) and hidden while the claim
+                // button is up.
+                if (i == 0)
+                {
+                    GameObject gameObject2 = base.FindElementGo(gameObject, "EFX_SevenDayUI02_perfab");
+                    if (!flag3)
+                    {
+                        // mIsLoadWelfareEffect guards against starting a second asynchronous load
+                        // before the first finishes; OnItemEffectLoad clears it only when the load
+                        // returns nothing or the slot is gone, so a later fill can retry.
+                        if (!this.mIsLoadWelfareEffect && gameObject2 == null)
+                        {
+                            this.mIsLoadWelfareEffect = true;
+                            ResMgr.Instance.LoadGameObjectAsset("effect-ui", "EFX_SevenDayUI02_perfab", delegate(GameObject go)
+                            {
+                                this.OnItemEffectLoad(go, gameObject);
+                            });
+                        }
+                        else
+                        {
+                            UIBasePage.ActiveGo(gameObject2);
+                        }
+                    }
+                    else
+                    {
+                        UIBasePage.DisActiveGo(gameObject2);
+                    }
+                }
+                GameObject gameObject3 = base.FindElementGo(gameObject, "Get");
+                if (gameObject3 != null)
+                {
+                    gameObject3.SetActive(flag2);
+                }
+                Image image = base.FindElement<Image>(gameObject, "Image");
+                Image image2 = base.FindElement<Image>(gameObject, "ImgFrame");
+                Text text = base.FindElement<Text>(gameObject, "Amount");
+                Text text2 = base.FindElement<Text>(gameObject, "Name");
+                ItemData itemData = dayItem.WelfareItem[i];
+                VirtualItem vi = VirtualItem.Creator(itemData.ID, itemData.Type, itemData.Count);
+                Button button2 = image.GetComponent<Button>();
+                if (button2 == null)
+                {
+                    if (image != null)
+                    {
+                        image.raycastTarget = true;
+                        button2 = image.gameObject.AddComponent<Button>();
+                    }
+                }
+                else
+                {
+                    UIBasePage.RemoveAllButtonListeners(button2);
+                }
+                this.AddButtonEventListener(button2, delegate(Button b)
+                {
+                    this.OnCilckShowItemInfo(b, vi.ID);
+                });
+                UIUtility.FillIcon(vi, image);
+                UIUtility.FillFrame(vi, image2);
+                UIBasePage.FillText(text, vi.Count);
+                // Quality is 1-based here: quality 1 reads ColorInfo.rank[0].
+                UIBasePage.FillText(text2, string.Format("<color={0}>{1}</color>", ColorInfo.rank[vi.Quality - 1], vi.Name));
+            }
+            // Leftover slots from a day with more rewards go back to the pool, e.g. 4 old items
+            // and 2 new ones return WelfareItem2 and WelfareItem3.
+            for (int j = welfareItem.Count; j < childCount; j++)
+            {
+                GameObject gameObject4 = base.FindElementGo(this.mPrizePart, "GrpReward/WelfareItem" + j);
+                if (gameObject4 != null)
+                {
+                    UIGameObjectPool.GarbageGameObject(this.mInstanceWelfareItem, gameObject4);
+                }
+            }
+        }
+    }
+
+    private void FillTaskPart()
+    {
+        SevenDaysItem dayItem = PartyDayActivityData.Instance.GetDayItem(this.mSelectedDay);
+        if (dayItem == null)
+        {
+            return;
+        }
+        this.mTaskList = dayItem.TodayTarget;
+        // Cells are cleared before the count changes so rows from the previous day are redrawn
+        // from the new list.
+        this.mTaskListScrollRect.ClearCells();
+        this.mTaskListScrollRect.totalCount = ((this.mTaskList != null) ? this.mTaskList.Count : 0);
+    }
+
+    private void FillBuyPart()
+    {
+        SevenDaysItem dayItem = PartyDayActivityData.Instance.GetDayItem(this.mSelectedDay);
+        if (dayItem != null)
+        {
+            this.mHalfPriceItemList = dayItem.HalfPriceItems;
+            this.mHalfPriceListScrollRect.ClearCells();
+            this.mHalfPriceListScrollRect.totalCount = ((this.mHalfPriceItemList != null) ? this.mHalfPriceItemList.Count : 0);
+        }
+    }
+
+    private void FillAllRedPoint()
+    {
+        // Day dots are drawn only for days already reached, capped at the seven tab slots; with
+        // CurrentTimeDay 9 this still stops at Tab6.
+        int num = Mathf.Min(PartyDayActivityData.Instance.CurrentTimeDay, 7);
+        for (int i = 0; i < num; i++)
+        {
+            GameObject parent = base.FindElementGo(this.mDayTabs, "Tab" + i);
+            int day = i + 1;
+            this.FillDayRedPoint(parent, day);
+        }
+        this.FillTaskRedPoint();
+        this.FillWelfareRedPoint();
+        this.FillHalfPriceRedPoint();
+    }
+
+    private void FillDayRedPoint(GameObject parent, int day)
+    {
+        RectTransform component = base.FindElementGo(parent, "Background").GetComponent<RectTransform>();
+        RedPointMgr.Instance.AddRedPoint(parent, component, ERedPointIDs.ERD_PARTY_DAY_DAY, day);
+    }
+
+    private void FillTaskRedPoint()
+    {
+        GameObject parent = base.FindElementGo("PartyDayUIPage/ImgFrame/GrpTap");
+        GameObject gameObject = base.FindElementGo(parent, "Tab1");
+        Text comp = base.FindElement<Text>(gameObject, "LblUp");
+        Text comp2 = base.FindElement<Text>(gameObject, "LblDown");
+        UIBasePage.FillText(comp, KeywordsMgr.T("MSG_SECOND_WEEK_TASK_TAB_" + this.mSelectedDay));
+        UIBasePage.FillText(comp2, KeywordsMgr.T("MSG_SECOND_WEEK_TASK_TAB_" + this.mSelectedDay));
+        RectTransform component = base.FindElementGo(gameObject, "Background").GetComponent<RectTransform>();
+        RedPointMgr.Instance.AddRedPoint(gameObject, ERedPointIDs.ERD_PARTY_DAY_TASK, this.mSelectedDay, component.rect.width, component.rect.height);
+    }
+
+    private void FillWelfareRedPoint()
+    {
+        GameObject parent = base.FindElementGo("PartyDayUIPage/ImgFrame/GrpTap");
+        GameObject gameObject = base.FindElementGo(parent, "Tab0");
+        RectTransform component = base.FindElementGo(gameObject, "Background").GetComponent<RectTransform>();
+        RedPointMgr.Instance.AddRedPoint(gameObject, ERedPointIDs.ERD_PARTY_DAY_WELFARE, this.mSelectedDay, component.rect.width, component.rect.height);
+        Text comp = base.FindElement<Text>(gameObject, "LblUp");
+        Text comp2 = base.FindElement<Text>(gameObject, "LblDown");
+        UIBasePage.FillText(comp, KeywordsMgr.T("MSG_SEVEN_WELFARE"));
+        UIBasePage.FillText(comp2, KeywordsMgr.T("MSG_SEVEN_WELFARE"));
+    }
+
+    private void FillHalfPriceRedPoint()
+    {
+        GameObject parent = base.FindElementGo("PartyDayUIPage/ImgFrame/GrpTap");
+        GameObject gameObject = base.FindElementGo(parent, "Tab2");
+        RectTransform component = base.FindElementGo(gameObject, "Background").GetComponent<RectTransform>();
+        RedPointMgr.Instance.AddRedPoint(gameObject, ERedPointIDs.ERD_PARTY_DAY_HALF_PRICE, this.mSelectedDay, component.rect.width, component.rect.height);
+        Text comp = base.FindElement<Text>(gameObject, "LblUp");
+        Text comp2 = base.FindElement<Text>(gameObject, "LblDown");
+        UIBasePage.FillText(comp, KeywordsMgr.T("MSG_SEVEN_DISCOUNT"));
+        UIBasePage.FillText(comp2, KeywordsMgr.T("MSG_SEVEN_DISCOUNT"));
+    }
+
+    /// <summary>
+    /// Scene list type 2 is requested if not cached, then the coroutine waits a frame at a time
+    /// until it arrives.
+    /// </summary>
+    private IEnumerator GetEliteSceneList(int sceneID, int sceneType)
+    {
+        SceneData sceneMgr = GameMgr.Instance.LocalPlayerInfo.SceneMgr;
+        if (!sceneMgr.IsGotSceneList(2))
+        {
+            sceneMgr.RequestSceneList(2);
+        }
+        while (!sceneMgr.IsGotSceneList(2))
+        {
+            yield return 1;
+        }
+        int scenecount = sceneMgr.GetSceneCount(sceneType);
+        if (scenecount != 0)
+        {
+            // Scene IDs here are read as 10000 plus a position, so the player's scene count must
+            // reach sceneID - 10000; a target beyond the last elite scene reached is lowered to
+            // it.
+            if (scenecount >= sceneID - 10000)
+            {
+                UIGameObjectPool.Clear();
+                this.Close(null);
+                int num = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
+                if (sceneID > num && num > 0)
+                {
+                    sceneID = num;
+                }
+                JSONObject jsonobject = new JSONObject();
+                jsonobject.AddField("sceneId", sceneID);
+                jsonobject.AddField("sceneType", sceneType);
+                UIManager.Instance.OpenPage(204, jsonobject);
+            }
+            else
+            {
+                UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_DUNGEONCHOOSE_LOCKED"));
+            }
+        }
+        else
+        {
+            UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_TASK_NOT_OPEN_ELITE"));
+        }
+        yield return 1;
+    }
+
+    private void OnBtnTrack(object param)
+    {
+        LocalPlayerInfoData localPlayerInfo = GameMgr.Instance.LocalPlayerInfo;
+        SceneData sceneMgr = localPlayerInfo.SceneMgr;
+        TaskItem taskItem = (TaskItem)param;
+        if (taskItem.Type == 1 || taskItem.Type == 14)
+        {
+            UIManager.Instance.OpenPage(108, null);
+        }
+        else if (taskItem.Type == 2 || taskItem.Type == 6 || taskItem.Type == 13 || taskItem.Type == 21 || taskItem.Type == 23 || taskItem.Type == 27)
+        {
+            UIManager.Instance.OpenPage(107, null);
+        }
+        else if (taskItem.Type == 3 || taskItem.Type == 7)
+        {
+            string sceneInfo = TaskMgr.Instance.GetSceneInfo(taskItem.ID);
+            // The first digit of the scene info is used as the scene type and the whole string as
+            // the scene ID; int.Parse throws if the string is empty or not numeric.
+            int num = int.Parse(sceneInfo.Substring(0, 1));
+            int sceneCount = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetSceneCount(num);
+            if (sceneCount >= int.Parse(sceneInfo) - 10000)
+            {
+                int num2 = int.Parse(sceneInfo);
+                int num3 = 0;
+                if (num == 1)
+                {
+                    num3 = sceneMgr.GetLastSceneID();
+                }
+                else if (num == 2)
+                {
+                    num3 = sceneMgr.GetLastEliteSceneID();
+                }
+                if (num2 > num3 && num3 > 0)
+                {
+                    UnLockItem unLockItemBySceneID = UnLockData.Instance.GetUnLockItemBySceneID(num2);
+                    if (unLockItemBySceneID != null)
+                    {
+                        UIManager.Instance.MessagePopUp(unLockItemBySceneID.GetEnterDes());
+                    }
+                    else
+                    {
+                        UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_LOCKED_COPY"));
+                    }
+                }
+                else
+                {
+                    JSONObject jsonobject = new JSONObject();
+                    jsonobject.AddField("sceneId", num2);
+                    jsonobject.AddField("sceneType", num);
+                    UIManager.Instance.OpenPage(204, jsonobject);
+                }
+            }
+            else
+            {
+                UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_DUNGEONCHOOSE_LOCKED"));
+            }
+        }
+        else if (taskItem.Type == 10)
+        {
+            string sceneInfo2 = TaskMgr.Instance.GetSceneInfo(taskItem.ID);
+            int num4 = int.Parse(sceneInfo2);
+            int num5 = int.Parse(sceneInfo2.Substring(0, 1));
+            int num6 = 0;
+            if (num5 == 1)
+            {
+                num6 = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastSceneID();
+            }
+            else if (num5 == 2)
+            {
+                num6 = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
+            }
+            if (num4 > num6 && num6 > 0)
+            {
+                UnLockItem unLockItemBySceneID2 = UnLockData.Instance.GetUnLockItemBySceneID(num4);
+                if (unLockItemBySceneID2 != null)
+                {
+                    UIManager.Instance.MessagePopUp(unLockItemBySceneID2.GetEnterDes());
+                }
+                else
+                {
+                    UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_LOCKED_COPY"));
+                }
+            }
+            else
+            {
+                base.StartCoroutine(this.GetEliteSceneList(num4, num5));
+            }
+        }
+        else if (taskItem.Type == 11 || taskItem.Type == 39)
+        {
+            string sceneInfo3 = TaskMgr.Instance.GetSceneInfo(taskItem.ID);
+            if (int.Parse(sceneInfo3) != 1 && int.Parse(sceneInfo3) != 2)
+            {
+                if (int.Parse(sceneInfo3) == 11)
+                {
+                    if (UIManager.Instance.CheckFunction(0x81))
+                    {
+                        base.StartCoroutine(this.GetDailyPlaying(0x81));
+                    }
+                    else
+                    {
+                        UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x81));
+                    }
+                }
+                else if (int.Parse(sceneInfo3) == 3)
+                {
+                    if (UIManager.Instance.CheckFunction(130))
+                    {
+                        base.StartCoroutine(this.GetDailyPlaying(130));
+                    }
+                    else
+                    {
+                        UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(130));
+                    }
+                }
+            }
+            else
+            {
+                UIGameObjectPool.Clear();
+                int sceneCount2 = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetSceneCount(int.Parse(sceneInfo3));
+                int num7 = 10000 + sceneCount2;
+                int num8 = 0;
+                if (int.Parse(sceneInfo3) == 1)
+                {
+                    num8 = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastSceneID();
+                }
+                else if (int.Parse(sceneInfo3) == 2)
+                {
+                    if (!UIManager.Instance.CheckFunction(0x72))
+                    {
+                        UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x72));
+                        return;
+                    }
+                    num8 = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
+                }
+                if (num7 > num8 && num8 > 0)
+                {
+                    num7 = num8;
+                }
+                this.Close(null);
+                // The page is closed before the next page opens.
+                JSONObject jsonobject2 = new JSONObject();
+                jsonobject2.AddField("sceneId", num8);
+                jsonobject2.AddField("sceneType", int.Parse(sceneInfo3));
+                UIManager.Instance.OpenPage(204, jsonobject2);
+            }
+        }
+        else if (taskItem.Type == 12 || taskItem.Type == 30)
+        {
+            if (UIManager.Instance.CheckFunction(0x66))
+            {
+                UIManager.Instance.OpenPage(0x1ff, null);
+            }
+            else
+            {
+                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x66));
+            }
+        }
+        else if (taskItem.Type == 15)
+        {
+            if (UIManager.Instance.CheckFunction(0x65))
+            {
+                JSONObject jsonobject3 = new JSONObject();
+                jsonobject3.AddField("shopType", 1);
+                UIManager.Instance.OpenPage(0x6d, jsonobject3);
+            }
+            else
+            {
+                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x65));
+            }
+        }
+        else if (taskItem.Type == 0x11)
+        {
+            UITipsMgr.Instance.ShowBuyGoldDlg(false);
+        }
+        else if (taskItem.Type == 0x12)
+        {
+            string sceneInfo4 = TaskMgr.Instance.GetSceneInfo(taskItem.ID);
+            int num9 = int.Parse(sceneInfo4.Substring(0, 5));
+            int num10 = int.Parse(sceneInfo4.Substring(0, 1));
+            int num11 = 0;
+            if (int.Parse(sceneInfo4) == 1)
+            {
+                num11 = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastSceneID();
+            }
+            else if (int.Parse(sceneInfo4) == 2)
+            {
+                num11 = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
+            }
+            if (num9 > num11 && num11 > 0)
+            {
+                UnLockItem unLockItem = UnLockData.Instance.GetUnLockItemBySceneID(num9);
+                if (unLockItem != null)
+                {
+                    UIManager.Instance.MessagePopUp(unLockItem.GetEnterDes());
+                }
+                else
+                {
+                    UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_LOCKED_COPY"));
+                }
+            }
+            else if (num10 == 1)
+            {
+                int num12 = sceneMgr.GetSceneCount(num10);
+                if (num12 >= num9 - 10000)
+                {
+                    UIGameObjectPool.Clear();
+                    this.Close(null);
+                    JSONObject jsonobject4 = new JSONObject();
+                    jsonobject4.AddField("sceneId", num9);
+                    jsonobject4.AddField("sceneType", num10);
+                    UIManager.Instance.OpenPage(204, jsonobject4);
+                }
+                else
+                {
+                    UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_DUNGEONCHOOSE_LOCKED"));
+                }
+            }
+            else
+            {
+                base.StartCoroutine(this.GetEliteSceneList(num9, num10));
+            }
+        }
+        else if (taskItem.Type == 0x13)
+        {
+            string sceneInfo5 = TaskMgr.Instance.GetSceneInfo(taskItem.ID);
+            // Appending "0001" builds the first scene ID of the given type from the type string.
+            int num13 = int.Parse(sceneInfo5 + "0001");
+            int num14 = int.Parse(sceneInfo5);
+            if (num14 == 1)
+            {
+                UIGameObjectPool.Clear();
+                this.Close(null);
+                int num15 = 0;
+                if (int.Parse(sceneInfo5) == 1)
+                {
+                    num15 = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastSceneID();
+                }
+                else if (int.Parse(sceneInfo5) == 2)
+                {
+                    num15 = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
+                }
+                if (num13 > num15 && num15 > 0)
+                {
+                    num13 = num15;
+                }
+                JSONObject jsonobject5 = new JSONObject();
+                jsonobject5.AddField("sceneId", num13);
+                jsonobject5.AddField("sceneType", num14);
+                UIManager.Instance.OpenPage(204, jsonobject5);
+            }
+            else
+            {
+                base.StartCoroutine(this.GetEliteSceneList(num13, num14));
+            }
+        }
+        else if (taskItem.Type == 0x14 || taskItem.Type == 0x18 || taskItem.Type == 0x1a || taskItem.Type == 0x1c || taskItem.Type == 0x1d)
+        {
+            UIManager.Instance.OpenPage(0xcd, null);
+        }
+        else if (taskItem.Type == 0x16)
+        {
+            string sceneInfo6 = TaskMgr.Instance.GetSceneInfo(taskItem.ID);
+            int num16 = int.Parse(sceneInfo6 + "0001");
+            int num17 = int.Parse(sceneInfo6);
+            base.StartCoroutine(this.GetEliteSceneList(num16, num17));
+        }
+        else if (taskItem.Type == 0x20)
+        {
+            if (!UIManager.Instance.CheckFunction(0x69))
+            {
+                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x69));
+            }
+            else if (localPlayerInfo.GuildID == 0L)
+            {
+                UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_SHOP_GUILD_UNLOCK"));
+            }
+            else
+            {
+                UIGameObjectPool.Clear();
+                this.Close(null);
+                UIManager.Instance.OpenPage(0x97, null);
+            }
+        }
+        else if (taskItem.Type == 0x21 || taskItem.Type == 0x22)
+        {
+            if (UIManager.Instance.CheckFunction(0x6b))
+            {
+                UIGameObjectPool.Clear();
+                this.Close(null);
+                UIManager.Instance.OpenPage(0xd8, null);
+            }
+            else
+            {
+                UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_SEVEN_TASK_GEM_NOT_OPEN"));
+            }
+        }
+        else if (taskItem.Type == 0x31 || taskItem.Type == 0x30)
+        {
+            if (UIManager.Instance.CheckFunction(0x73))
+            {
+                UIGameObjectPool.Clear();
+                this.Close(null);
+                JSONObject jsonobject6 = new JSONObject();
+                UIManager.Instance.OpenPage(0x140, jsonobject6);
+            }
+            else
+            {
+                UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_DUNGEONCHOOSE_LOCKED"));
+            }
+        }
+        else if (taskItem.Type == 0x26)
+        {
+            if (UIManager.Instance.CheckFunction(0x68))
+            {
+                UIGameObjectPool.Clear();
+                this.Close(null);
+                UIManager.Instance.OpenPage(0xac, null);
+            }
+            else
+            {
+                UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_SEVEN_TASK_TRADE_NOT_OPEN"));
+            }
+        }
+        else if (taskItem.Type == 0x29)
+        {
+            if (UIManager.Instance.CheckFunction(0x7f))
+            {
+                UIManager.Instance.OpenPage(0xe8, null);
+            }
+            else
+            {
+                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x7f));
+            }
+        }
+        else if (taskItem.Type == 0x2a)
+        {
+            if (UIManager.Instance.CheckFunction(0x7c))
+            {
+                base.StartCoroutine(this.GetDailyPlaying(0x7c));
+            }
+            else
+            {
+                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x7c));
+            }
+        }
+        else if (taskItem.Type == 0x2e)
+        {
+            if (UIManager.Instance.CheckFunction(0x80))
+            {
+                base.StartCoroutine(this.GetDailyPlaying(0x80));
+            }
+            else
+            {
+                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x80));
+            }
+        }
+        else if (taskItem.Type == 0x2f)
+        {
+            if (UIManager.Instance.CheckFunction(0x83))
+            {
+                UIManager.Instance.OpenPage(0x16a, null);
+            }
+            else
+            {
+                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x83));
+            }
+        }
+        else if (taskItem.Type == 50)
+        {
+            if (UIManager.Instance.CheckFunction(0x7f))
+            {
+                UIManager.Instance.OpenPage(0xe8, null);
+            }
+            else
+            {
+                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x7f));
+            }
+        }
+        else if (taskItem.Type == 0x33)
+        {
+            if (UIManager.Instance.CheckFunction(0x7f))
+            {
+                UIManager.Instance.OpenPage(0xe8, null);
+            }
+            else
+            {
+                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x7f));
+            }
+        }
+        else if (taskItem.Type == 0x34)
+        {
+            if (UIManager.Instance.CheckFunction(0x66))
+            {
+                UIManager.Instance.OpenPage(0x1ff, null);
+            }
+            else
+            {
+                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x66));
+            }
+        }
+        else if (taskItem.Type == 0x35)
+        {
+            if (UIManager.Instance.CheckFunction(0x80))
+            {
+                base.StartCoroutine(this.GetDailyPlaying(0x80));
+            }
+            else
+            {
+                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x80));
+            }
+        }
+        else if (taskItem.Type == 0x36)
+        {
+            if (UIManager.Instance.CheckFunction(0x73))
+            {
+                UIGameObjectPool.Clear();
+                this.Close(null);
+                JSONObject jsonobject7 = new JSONObject();
+                UIManager.Instance.OpenPage(0x140, jsonobject7);
+            }
+            else
+            {
+                UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_DUNGEONCHOOSE_LOCKED"));
+            }
+        }
+        else if (taskItem.Type == 0x37)
+        {
+            if (UIManager.Instance.CheckFunction(0x73))
+            {
+                UIGameObjectPool.Clear();
+                this.Close(null);
+                JSONObject jsonobject8 = new JSONObject();
+                UIManager.Instance.OpenPage(0x140, jsonobject8);
+            }
+            else
+            {
+                UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_DUNGEONCHOOSE_LOCKED"));
+            }
+        }
+        else if (taskItem.Type == 0x38)
+        {
+            if (UIManager.Instance.CheckFunction(0x83))
+            {
+                UIManager.Instance.OpenPage(0x16a, null);
+            }
+            else
+            {
+                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x83));
+            }
+        }
+        else if (taskItem.Type == 0x39)
+        {
+            if (UIManager.Instance.CheckFunction(0x83))
+            {
+                UIManager.Instance.OpenPage(0x16a, null);
+            }
+            else
+            {
+                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x83));
+            }
+        }
+        else if (taskItem.Type == 0x3a)
+        {
+            if (UIManager.Instance.CheckFunction(0x83))
+            {
+                UIManager.Instance.OpenPage(0x16a, null);
+            }
+            else
+            {
+                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x83));
+            }
+        }
+        else
+        {
+            // Task types without a branch just close the page.
+            UIGameObjectPool.Clear();
+            this.Close(null);
+        }
+    }
+
+    /// <summary>
+    /// Each branch requests data only if needed, waits frame by frame until it is present, then
+    /// opens the matching page.
+    /// </summary>
+    private IEnumerator GetDailyPlaying(int functionID)
+    {
+        if (functionID == 0x7c)
+        {
+            WorldExploreData.Instance.RequestWorldExploreCount(false);
+            while (!WorldExploreData.Instance.GetExploreCount)
+            {
+                yield return 1;
+            }
+            UIManager.Instance.OpenPage(260, null);
+        }
+        else if (functionID == 0x80)
+        {
+            if (!SeaBattleManager.Instance.HasGetDataFromServer)
+            {
+                SeaBattleManager.Instance.RequestRefresh(-1, null);
+            }
+            while (!SeaBattleManager.Instance.HasGetDataFromServer)
+            {
+                yield return 1;
+            }
+            UIManager.Instance.OpenPage(306, null);
+        }
+        else if (functionID == 130)
+        {
+            GoldResourceSceneData goldResourceScene = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GoldResourceScene;
+            if (!goldResourceScene.IsGetRestCount)
+            {
+                goldResourceScene.RequestGetGoldResourceRestCount();
+            }
+            while (!goldResourceScene.IsGetRestCount)
+            {
+                yield return 1;
+            }
+            JSONObject jsonobject = new JSONObject();
+            jsonobject.AddField("sceneType", 3);
+            UIManager.Instance.OpenPage(240, jsonobject);
+        }
+        else if (functionID == 0x81)
+        {
+            ExpResourceSceneData expResourceScene = GameMgr.Instance.LocalPlayerInfo.SceneMgr.ExpResourceScene;
+            if (!expResourceScene.IsGetRestCount)
+            {
+                expResourceScene.RequestGetExpResourceRestCount();
+            }
+            while (!expResourceScene.IsGetRestCount)
+            {
+                yield return 1;
+            }
+            JSONObject jsonobject2 = new JSONObject();
+            jsonobject2.AddField("sceneType", 11);
+            UIManager.Instance.OpenPage(240, jsonobject2);
+        }
+        yield break;
+    }
+
+    private void OnBtnReceiveRewards(object param)
+    {
+        TaskItem taskItem = (TaskItem)param;
+        // Each reply callback refills the current part and the dots it affects.
+        PartyDayActivityData.Instance.RequestEquipQuestFinish(taskItem.Type, taskItem.ID, taskItem.Sequence, new PartyDayActivityData.RequestCallback(this.OnGetTaskReward));
+    }
+
+    private void OnGetTaskReward()
+    {
+        this.FillSelectedDay();
+        this.FillTaskRedPoint();
+        // mSelectedDay - 1 maps the 1-based day back to its 0-based tab name, e.g. day 4 refreshes
+        // the dot on Tab3.
+        GameObject parent = base.FindElementGo(this.mDayTabs, "Tab" + (this.mSelectedDay - 1));
+        this.FillDayRedPoint(parent, this.mSelectedDay);
+    }
+
+    private void OnClickGetPrize()
+    {
+        PartyDayActivityData.Instance.RequestGetDayReward(this.mSelectedDay, new PartyDayActivityData.RequestCallback(this.OnGetDayReward));
+    }
+
+    private void OnGetDayReward()
+    {
+        this.FillSelectedDay();
+        GameObject parent = base.FindElementGo(this.mDayTabs, "Tab" + (this.mSelectedDay - 1));
+        this.FillDayRedPoint(parent, this.mSelectedDay);
+        this.FillWelfareRedPoint();
+    }
+
+    private void OnClickBuy(object param)
+    {
+        int idx = (int)param;
+        // Credit is checked locally against the discounted price before the request is sent.
+        if (GameMgr.Instance.LocalPlayerInfo.Credit < this.mHalfPriceItemList[idx].afterPrice)
+        {
+            UIManager.Instance.MessagePopUp(KeywordsMgr.T("CURRENCY_CREDIT_NOT_ENOUGH"));
+        }
+        else
+        {
+            PartyDayActivityData.Instance.RequestBuyDayItem(this.mSelectedDay, idx, new PartyDayActivityData.RequestCallback(this.OnBuyItem));
+        }
+    }
+
+    private void OnBuyItem()
+    {
+        this.FillSelectedDay();
+        GameObject parent = base.FindElementGo(this.mDayTabs, "Tab" + (this.mSelectedDay - 1));
+        this.FillDayRedPoint(parent, this.mSelectedDay);
+        this.FillHalfPriceRedPoint();
+    }
+
+    private void OnClickClose()
+    {
+        GameObject gameObject = base.FindElementGo("PartyDayUIPage/ImgFrame/EFX_SevenDayUI01_perfab");
+        UIBasePage.DisActiveGo(gameObject);
+        gameObject = base.FindElementGo("PartyDayUIPage/ImgFrame/EFX_SevenDayUI03_perfab");
+        UIBasePage.DisActiveGo(gameObject);
+        UIGameObjectPool.Clear();
+        this.Close(null);
+    }
+
+    private void Update()
+    {
+        if (!this.mIsShowed)
+        {
+            return;
+        }
+        // The countdown uses the synced local time; at or past EndTime an event is sent and the
+        // page closes itself.
+        TimeSpan timeSpan = PartyDayActivityData.Instance.EndTime.Subtract(TimeSync.LocalDateTime);
+        if (timeSpan.TotalSeconds <= 0.0)
+        {
+            EventMgr.Instance.DispatchEvent(new CoreEvent(0x359, 0));
+            UIGameObjectPool.Clear();
+            this.Close(null);
+        }
+        else
+        {
+            // The format string gets days, hours, minutes and seconds in that order.
+            UIBasePage.FillText(this.mLblEndTime, string.Format(KeywordsMgr.T("MSG_SEVEN_DAY_DATA"), new object[]
+            {
+                timeSpan.Days,
+                timeSpan.Hours,
+                timeSpan.Minutes,
+                timeSpan.Seconds
+            }));
+        }
+    }
+
+    private Text mLblEndTime;
+
+    private Toggle[] mActivityTog;
+
+    private Toggle[] mDayTog;
+
+    private GameObject mPrizePart;
+
+    private GameObject mTaskPart;
+
+    private GameObject mBuyPart;
+
+    private GameObject mInstanceWelfareItem;
+
+    private GameObject mInstanceWelfareContainer;
+
+    private LoopVerticalScrollRect mTaskListScrollRect;
+
+    private LoopVerticalScrollRect mHalfPriceListScrollRect;
+
+    private List<SevenDayHalfPriceItem> mHalfPriceItemList;
+
+    private bool mIsLoadWelfareEffect;
+
+    private ScrollRect mScroll;
+
+    private GameObject mDayTabs;
+
+    private List<TaskItem> mTaskList;
+
+    /// <summary>
+    /// 0 is the gift part, 1 tasks, 2 offers, matching Tab0 to Tab2 of GrpTap.
+    /// </summary>
+    private int mSelectedPart;
+
+    /// <summary>
+    /// Days are 1-based, so the first day is the default until the status reply sets today.
+    /// </summary>
+    private int mSelectedDay = 1;
+}
