@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using DestMath;
 
 // 主将厢房（对应协将位置）
 public class AdjutantCabinItem

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Kpi;
 public class AlrelixSDK
 {
     /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Utility;
 
 //自动返回
 public class AutoReclaim : MonoBehaviour

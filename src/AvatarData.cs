@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 
 /// <summary>
 /// Avatar display data read from the avatar table. It is valid only if the table row existed.

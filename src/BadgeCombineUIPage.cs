@@ -1,5 +1,3 @@
-using EventSystems;
-using GameFramework;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

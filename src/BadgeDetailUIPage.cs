@@ -1,5 +1,3 @@
-using JsonFx.Json;
-using Proto;
 using System;
 using System.Collections;
 using System.Collections.Generic;

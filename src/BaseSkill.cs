@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using DataTable;
 
 /// <summary>
 /// Holds one skill's table data, its frame-ordered action events and its mutual-exclusion locks,

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DestMath;
 
 /// <summary>
 /// Editor emulation of the battle camera. It moves this camera toward a position and focus derived

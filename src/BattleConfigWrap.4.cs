@@ -1,7 +1,6 @@
 using System;
 using LuaInterface;
 using UnityEngine;
-using DestMath;
 
 public partial class BattleConfigWrap {
 	/// <summary>

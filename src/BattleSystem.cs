@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using UnityEngine.SceneManagement;
 
 using UnityEngine;
-using DestMath;
 using LuaInterface;
 
 /// <summary>

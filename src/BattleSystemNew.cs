@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using DestMath;
-using fogs.proto.msg;
-using ccmsg;
 public class BattleSystemNew : MonoBehaviour
 {
     /// <summary>

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using DataConf = Framework.Data.DataConfRepPrefab;
-using MakingaMatch;
 
 
 /// <summary>

@@ -1,6 +1,3 @@
-using GameData;
-using GameResource;
-using GameStat;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

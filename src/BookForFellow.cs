@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using DataTable;
 
 /// <summary>
 /// 测试BOOK总属性管理，测试需要增加的属性，

@@ -1,4 +1,3 @@
-using DestMath;
 using UnityEngine;
 
 public class BookRedPoint : BaseRedPoint

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Analytics;
 
 // 副本挑战场景相关数据
 public class ChallengeSceneData

@@ -3,7 +3,6 @@ using System.IO;
 using System.Collections.Generic;
 using System.Threading;
 using UnityEngine;
-using Module.Log;
 
 /// <summary>
 /// 聊天数据管理

@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using System.Collections.Generic;
 using System.IO;
 
-using DalmebexHelper;
 
 /// <summary>
 /// Dialogue lines for one id, each keyed by its own integer within Items.

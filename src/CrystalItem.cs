@@ -1,4 +1,3 @@
-using FastBuf;
 
 /// <summary>
 /// 属性晶石

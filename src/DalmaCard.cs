@@ -1,5 +1,4 @@
 using System;
-using NPack;
 using System.Collections.Generic;
 using UnityEngine;
 

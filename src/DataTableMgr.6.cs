@@ -2,8 +2,6 @@ using ProtoBuf;
 using System;
 using System.IO;
 using System.Collections.Generic;
-using GameLibrary;
-using GameProtocol;
 using LuaInterface;
 
 public partial class DataTableMgr

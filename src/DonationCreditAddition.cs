@@ -1,4 +1,3 @@
-using DalmebexHelper;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using DestMath;
 
 public class DungeonStartPagePVP : UIBasePage
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using UnityEngine;
-using MarchingBytes;
-using Faith;
 
 
 public class Effect

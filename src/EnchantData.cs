@@ -1,6 +1,4 @@
-using FastBuf;
 using System.Collections.Generic;
-using Nandi;
 
 /// <summary>
 /// 魔化

@@ -1,5 +1,4 @@
 using System;
-using DataTable;
 
 /// <summary>
 /// A badge glyph built from its enchant table row. Each property falls back when the row is

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using QuarorioStruct;
 
 /// <summary>
 /// The constructor ignores its arguments, so Gold and Quality stay 0 and Materials stays empty.

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DataTable;
 
 /// <summary>
 /// Client-side state for the experience resource stages: the daily attempt budget, the stage list

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using GeminiNetRpc;
-using XmlConfig;
 
 /// <summary>
 /// One dungeon inside a battlefield. It holds the enemy team, health ratios and box rewards, and

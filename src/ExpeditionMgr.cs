@@ -1,7 +1,3 @@
-using GameData;
-using GameFramework;
-using GameResource;
-using GameStat;
 using LuaInterface;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using GeminiNetRpc;
-using Privilege;
-using XmlConfig;
 
 public class ExpeditionSceneItem
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DataTable;
 
 /// <summary>
 /// 英雄副官管理类

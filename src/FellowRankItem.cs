@@ -1,5 +1,4 @@
 using UnityEngine;
-using DestinyData;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 

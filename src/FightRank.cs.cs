@@ -1,9 +1,7 @@
 using System.Collections.Generic;
-using AN;
 using UnityEngine;
 using UnityEngine.Serialization;
 using UnityEngine.UI;
-using Cross;
 
 /// <summary>
 /// Ranking view: rank 1 is drawn in a fixed RankFirst slot and the remaining ranks go into a

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System;
-using AN;
 using UnityEngine;
 using UnityEngine.Serialization;
 using UnityEngine.UI;
-using Cross;
 
 /// <summary>
 /// Singleton cache of the combat-power ranking, filled in pages of EachRquestCount up to

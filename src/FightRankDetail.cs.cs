@@ -1,9 +1,7 @@
 using System;
-using AN;
 using UnityEngine;
 using UnityEngine.Serialization;
 using UnityEngine.UI;
-using Cross;
 
 /// <summary>
 /// Profile and lineup of another player for the detail page, built either from a server summary or

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DestMath;
 
 /// <summary>
 /// The attack state's skill is resolved from attackIdx the first time the state is entered and kept

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DestMath;
 
 /// <summary>
 /// Switches the avatar's face to its hurt look on entering a hit-reaction state.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DestMath;
 
 /// <summary>
 /// 战斗单位跳跃

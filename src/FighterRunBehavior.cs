@@ -1,5 +1,4 @@
 using UnityEngine;
-using DestMath;
 using UnityEngine.AI;
 
 /// <summary>

@@ -1,5 +1,3 @@
-using CSProtocol;
-using Networking;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

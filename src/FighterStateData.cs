@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using DestMath;
 
 /// <summary>
 /// Holds life, mana, rage and status timers for one fighter, and tells the current state when a

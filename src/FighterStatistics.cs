@@ -1,4 +1,3 @@
-using SkillSystem;
 using UnityEngine;
 
 /// <summary>

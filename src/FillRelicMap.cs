@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.UI;
 using DarkTonic.MasterAudio;
-using Data;
 
 
 [ExecuteInEditMode]

@@ -1,4 +1,3 @@
-using DesTools;
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,3 @@
-using DataTable;
 
 /// <summary>
 /// Treasure fragment item: one per instance, with its gem and slot read from the fragment table.

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DataTable;
 
 /// <summary>
 /// Client state for the non-competitive gold dungeon mode. Unlike the competitive mode, it stores

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using System.IO;
-using Protocol;
 
 /// <summary>
 /// 金钱副本表格

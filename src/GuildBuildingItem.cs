@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using SG;
 //联盟建筑实体类
 public class GuildBuildingItem
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using SG;
 using DateTime = System.DateTime;
 
 public class GuildData

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UnityEssentials;
 
 /// <summary>
 /// Client state for one guild dungeon: its stages, chest states and the last loaded damage ranking,

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UnityEssentials;
 
     /// <summary>
     /// A dungeon honour task, looked up by type and ID; finish and claim state come from outside

@@ -1,4 +1,3 @@
-using UnityEssentials;
 
     /// <summary>
     /// A daily public guild honour task, with a guild score and the table's reward array.

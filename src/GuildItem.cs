@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Gemini;
 
 public class GuildItem {
     public const int JoinTypeFree = 1;

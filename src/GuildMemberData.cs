@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SGF;
-using SGF.UI;
 using LuaInterface;
 
 /// <summary>

@@ -1,5 +1,3 @@
-using SGF.UI;
-using SGF;
 
 /// <summary>
 /// Display and reward data for one honour level, copied from the alliance honour table.

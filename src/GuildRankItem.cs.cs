@@ -1,4 +1,3 @@
-using AN;
 using UnityEngine;
 using UnityEngine.Serialization;
 using UnityEngine.UI;

@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using SGF_Engine.MagicTable;
-using SGF;
-using SGF.UI;
 
 /// <summary>
 /// Client state for companion training: own training slots, guild mates in training, and speed-up

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System;
 using System.IO;
 using System.Runtime.InteropServices;
-using Protocol;
 
 /// <summary>
 /// 头像开启配置表

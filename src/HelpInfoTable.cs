@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using System.IO;
-using Protocol;
 
 /// <summary>
 /// 帮助界面数据表

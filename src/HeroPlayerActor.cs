@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Linq;
-using DestMath;
 using System.Collections.Generic;
 
 //英雄

@@ -2,7 +2,6 @@ using UnityEngine;
 using LuaInterface;
 using System;
 using System.IO.Compression;
-using DestMath;
 using UnityEngine.Events;
 using UnityEngine.UI;
 

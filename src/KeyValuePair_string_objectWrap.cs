@@ -1,4 +1,3 @@
-using DestMath;
 using LuaInterface;
 using System.Collections.Generic;
 using System;

@@ -3,15 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
-using Common.Data;
-using DataCenter;
-using GCGame.Table;
-using GCGame;
 using LuaInterface;
 
-using Data.CrossServiceResourceData;
 
-using Math = DestMath;
 
 /// <summary>
 /// 记录本地当前选择的服务器信息：设备唯一ID，服务器用户名(id)、密码等

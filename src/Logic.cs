@@ -2,7 +2,6 @@ using ProtoBuf;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Lib.Core;
 using System.Linq;
 
 /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using PocEngine;
 
 /// <summary>
 /// Battle logic for one fight. Runs either with the scene attached or logic-only, where every call

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GameBalance;
 
 public class LotteryData
 {

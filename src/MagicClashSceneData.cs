@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using Analytics;
 
 // 副本挑战场景相关数据
 public class MagicClashSceneData

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 
-using DataTable;
 
 /// <summary>
 /// 时间同步工具

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using LuaInterface;
-using LuaFramework;
 
 /// <summary>
 /// Lua bindings for NewTurnTableBaseConfigTable. Every callback returns how many values it left on

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using LuaInterface;
-using LuaFramework;
 
 /// <summary>
 /// Lua bindings for NewTurnTablePointRewardTable. It has no bound fields, so scripts reach its data

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DestMath;
 
 /// <summary>
 /// Knockback and launch physics with gravity and a ground friction of 20 units per second squared.

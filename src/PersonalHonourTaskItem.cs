@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UnityEssentials;
 
     /// <summary>
     /// A daily personal honour task; its type, aim, honour and rewards come from the table row for

@@ -1,10 +1,8 @@
 using UnityEngine;
 
 using System.Collections.Generic;
-using DataType;
 using System;
 using System.Security.Cryptography;
-using DestMath;
 using LuaInterface;
 
 public partial class PlayerActorWrap

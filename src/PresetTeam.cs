@@ -1,5 +1,4 @@
 using UnityEngine;
-using DestMath;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using UnityEngine.UI;

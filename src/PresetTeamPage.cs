@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using DestMath;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using UnityEngine.UI;

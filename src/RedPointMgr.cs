@@ -2,7 +2,6 @@
 using System.Collections.Generic;
 using LuaInterface;
 using UnityEngine;
-using Data;
 #endregion
 
 /// <summary> 红点管理器 </summary>

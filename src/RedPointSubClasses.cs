@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Module.Log;
-using DataTable;
 using System;
 
 /// <summary>

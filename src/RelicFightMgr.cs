@@ -1,11 +1,8 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using DataTable;
 using System.Collections.Generic;
 
-using DestMath;
-using GM.Net.CrossCity;
 
 public class RelicFightMgr
 {

@@ -1,5 +1,3 @@
-using DestMath.fixpoint;
-using DestMath;
 
 /// <summary>
 /// One battle report. It is created empty, and its fields are set afterwards through the

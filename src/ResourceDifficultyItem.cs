@@ -1,5 +1,3 @@
-using DestMath.fixpoint;
-using DestMath;
 
 public class ResourceDifficultyItem
 {

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DestMath.fixpoint;
-using DestMath;
 
 public class ResourcePortItem
 {

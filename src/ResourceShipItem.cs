@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using DestMath.fixpoint;
-using DestMath;
 
 
 public class ResourceShipItem

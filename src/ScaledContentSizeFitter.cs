@@ -1,5 +1,4 @@
 using UnityEngine;
-using DestMath;
 
 /// <summary>
 /// Copies the scaled on-screen size of another element into this LayoutElement's preferred size, so

@@ -1,9 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using JaldeLio;
-using SocialPoint.IO;
-using DotEngine.GuideSystem;
 
 
 public class SeaBattleGuide : MonoBehaviour 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using bbproto;
 public static class ShopCostInfo
 {
     // 商店花费信息

@@ -1,9 +1,5 @@
 using System;
 using System.Collections.Generic;
-using GScheme;
-using DestMath;
-using ZendeRo;
-using Game.UI;
 
 /// <summary>
 /// Client-side cache of shop state per shop type: goods lists, refresh counts by kind, refresh

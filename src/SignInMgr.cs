@@ -1,4 +1,3 @@
-using DestMath;
 using System.Collections.Generic;
 using System.Linq;
 

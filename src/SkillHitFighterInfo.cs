@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using DestMath;
 
 /// <summary>
 /// Works out the result of one attack hitting one target. Call CalculateDamage once; the flags and

@@ -1,6 +1,5 @@
 using System;
 using LuaInterface;
-using LuaFramework;
 
 public class System_IO_StreamWrap
 {

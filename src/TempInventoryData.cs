@@ -1,9 +1,5 @@
 using System;
 using System.Collections.Generic;
-using GM.Character;
-using GM.PluginScript;
-using GM.Reward;
-using GM.Utility;
 
 /// <summary>
 /// Client-side copy of the temporary item bag. The list stays null until the first successful

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DataTable;
 /// <summary>
 /// Client state for the third week of the seven-day event: seven day slots, each with tasks, a free
 /// reward and discounted items, plus the server requests that change them.

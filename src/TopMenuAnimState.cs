@@ -1,4 +1,3 @@
-using DataTable;
 using UnityEngine;
 
 public class TopMenuAnimState : MonoBehaviour

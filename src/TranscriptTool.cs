@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System;
-using DataTable;
 /// <summary>
 /// Shared navigation and lookup helpers for dungeons and chapters. The lazy singleton is not
 /// thread-safe.

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DarkXLua;
 using LuaInterface;
 using UnityEngine;
 using UnityEngine.UI;

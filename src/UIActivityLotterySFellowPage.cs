@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using AccountInfo;
-using Boomlagoon.JSON;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using System;
-using Boomlagoon.JSON;
-using SG;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections;
 using System;
 using UnityEngine.UI;
-using SG;
 
 public class UIAdjutantAppointmentInfoPage : UIBasePage
 {

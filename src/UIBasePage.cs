@@ -5,10 +5,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using Utility;
-using TooltipFrame;
 using System.Runtime.CompilerServices;
-using StarkSDKSpace;
 using LuaInterface;
 
 public class UIBasePage : MonoBehaviour

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameUtils;
 public class UIFixWordInfo
 {
     public int x;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Config.Battle;
 using Dest.Math;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using DataTable;
-using fogs.proto.msg;
 using UnityEngine;
 using UnityEngine.UI;
 

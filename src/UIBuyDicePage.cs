@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using Cfg;
-using GameUtility;
 using UnityEngine.EventSystems;
 
 public class UIBuyDicePage : UIBasePage

@@ -3,8 +3,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-using Cfg;
-using GameUtility;
 
 public class UIBuyDungeonTimesPage : UIDialogPage
 {

@@ -1,4 +1,3 @@
-using DataTable;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;

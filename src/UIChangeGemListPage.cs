@@ -4,7 +4,6 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 using ProtoBuf;
-using ProtoProp;
 
 public class UIChangeGemListPage : UIBasePage
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DataTable;
 
 /// <summary>
 /// Detail page for one cross-server resource ship; mIsMyShip, set from the open parameters, decides

@@ -1,7 +1,5 @@
-using Engine;
 using LitJson;
 using LuaInterface;
-using Protocol;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
-using Deploy.CrossService.Handler;
 
 public class UIDalmCardPopupGetPage : UIBasePage
 {

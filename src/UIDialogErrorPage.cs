@@ -1,8 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DataTable;
-using AppBst.Struct;
-using DashFire;
 
 /// <summary>
 /// Error dialog with a message, a title and up to three buttons; which buttons show depends on

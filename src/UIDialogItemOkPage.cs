@@ -1,5 +1,4 @@
 using UnityEngine.UI;
-using DataTable;
 
 /// <summary>
 /// Unlock notice showing one item's icon, frame and name, with a single OK button.

@@ -1,4 +1,3 @@
-using Models;
 using System;
 using System.Collections;
 using System.Collections.Generic;

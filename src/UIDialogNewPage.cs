@@ -1,4 +1,3 @@
-using DarkXLua;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DataTable;
 
 /// <summary>
 /// Confirm/cancel prompt: Cancel reports 0 and OK reports 1. "MostTop" keeps it above other pages

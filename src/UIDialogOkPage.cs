@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DataTable;
 
 /// <summary>
 /// Single-button prompt that reports index 0 on OK. "MostTop" keeps it above other pages while it

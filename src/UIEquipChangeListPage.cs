@@ -1,11 +1,8 @@
-using Data.Equip;
-using IXNOREN;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using DestMath;
 
 /// <summary>
 /// Lists the gear a hero can switch to. Recommended pieces come first, then the rest of the

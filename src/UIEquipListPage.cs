@@ -1,6 +1,3 @@
-using Logic;
-using Proto;
-using IXNOREN;
 using System;
 using System.Collections;
 using System.Collections.Generic;

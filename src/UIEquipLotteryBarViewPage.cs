@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using XUtliPoolLib;
 /// <summary>
 /// Lists the lottery prize pool in two tabs, whole equipment (type 7) and equipment fragments (type
 /// 15); each tab builds its item list once and afterwards only toggles its mask.

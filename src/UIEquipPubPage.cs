@@ -1,4 +1,3 @@
-using Poc.ProtoBuff;
 using Spine;
 using Spine.Unity;
 using System;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DestUnityLib;
 using UnityEngine.UI;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using DestUnityLib;
 using UnityEngine;
 using UnityEngine.UI;
 

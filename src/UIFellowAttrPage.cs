@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using DataTable;
-using DestMath;
 
 public class UIFellowAttrPage : UIBasePage
 {

@@ -1,5 +1,3 @@
-using DataTable;
-using Message;
 using System;
 using System.Collections.Generic;
 using System.Threading;

@@ -1,5 +1,3 @@
-using Common;
-using DataCenter;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using SG;
 
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using DataTable;
 
 using UnityEngine;
 using UnityEngine.UI;

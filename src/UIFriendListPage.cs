@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using SocketProtocol;
 
 /// <summary>
 /// Friends screen page: one top menu, four tabs (list, interact, requests, recommend) and a delete

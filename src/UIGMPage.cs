@@ -4,10 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.ImageEffects;
-using DataTable;
-using Role;
 using ProtoBuf;
-using Renvoro.Skill;
 using simulate_test;
 
 public class UIGMPage : UIBasePage

@@ -1,6 +1,3 @@
-using Core;
-using DataTable;
-using ProtoGEM;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

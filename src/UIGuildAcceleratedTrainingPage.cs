@@ -3,8 +3,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
-using DestMath;
-using SG;
 using UnityEngine.Assertions;
 
 /// <summary>

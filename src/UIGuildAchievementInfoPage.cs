@@ -4,8 +4,6 @@ using UnityEngine.UI;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using DestMath;
-using SG;
 using UnityEngine.Assertions;
 
 /// <summary>

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using DestroyerGame;
 
 public class UIGuildBattleFightPage : UIBasePage {
     private Dictionary<int, ShipCtrl> mAllShipCtrl = new Dictionary<int, ShipCtrl>();

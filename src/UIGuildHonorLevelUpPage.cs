@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using UI.GuildConstant;
 
 /// <summary>
 /// Promotion notice showing the member's portrait with the previous rank icon beside the new one.

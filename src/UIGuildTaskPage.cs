@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using SBrickStruct;
 
 /// <summary>
 /// 联盟-联盟活动

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using Logic;
 using UnityEngine;
 using UnityEngine.UI;
-using xc;
 
 
 /// <summary>

@@ -7,7 +7,6 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
 
-using DestMath;
 
 /* 邮箱界面*/
 public class UIMailPage : UIBasePage

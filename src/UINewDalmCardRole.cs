@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
-using DataTable;
 
 /// <summary>
 /// Event page with two tabs: the first shows the event time span and the second lists each reward

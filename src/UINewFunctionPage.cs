@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DestMath;
 
 /* 开启新功能界面 */
 public class UINewFunctionPage : UIBasePage

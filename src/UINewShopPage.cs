@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Message = UI.Message;
 
 internal class UINewShopPage : UIBasePage
 {

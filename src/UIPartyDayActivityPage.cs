@@ -1,4 +1,3 @@
-using DestMath;
 using System;
 using System.Collections;
 using System.Collections.Generic;

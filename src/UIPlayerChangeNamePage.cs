@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using DestMath;
 
 /* 玩家修改名字界面 */
 public class UIPlayerChangeNamePage : UIBasePage

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Carrot;
-using DashFramework;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Fellow;
 using UnityEngine;
 using UnityEngine.UI;
-using DataTable;
-using Logic;
 
 public class UIPublicChatPage : UIBasePage
 {

@@ -1,4 +1,3 @@
-using TelveRix0;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

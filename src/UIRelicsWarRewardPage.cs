@@ -1,4 +1,3 @@
-using Logic;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

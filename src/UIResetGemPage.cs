@@ -1,5 +1,4 @@
 using UnityEngine;
-using DashFire;
 using UnityEngine.UI;
 using System.Collections.Generic;
 

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Carrot;
 using System.Collections.Generic;
-using DashFramework;
 
 /// <summary>
 /// 资源副本

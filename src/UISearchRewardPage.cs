@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using DashFire;
 using UnityEngine.UI;
 using System.Collections.Generic;
 

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using DestMath;
 
 /// <summary>
 /// Page where the player picks spare gems to feed into the upgrade of the gem mGemId; the choice is

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DestinyData;
 
 /// <summary>
 /// Page for opening one selective box: the player picks one reward from the box's item table and

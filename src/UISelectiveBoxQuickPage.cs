@@ -1,4 +1,3 @@
-using DestinyData;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

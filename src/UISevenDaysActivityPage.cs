@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using DataTable;
-using DestMath;
 
 /// <summary>
 ///7日活动

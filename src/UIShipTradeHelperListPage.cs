@@ -1,4 +1,3 @@
-using Red;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

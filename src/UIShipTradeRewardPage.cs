@@ -1,5 +1,3 @@
-using ObviLia;
-using ObviLia.Asset;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,5 +1,3 @@
-using ObviLia;
-using ObviLia.Asset;
 using UnityEngine;
 using UnityEngine.UI;
 

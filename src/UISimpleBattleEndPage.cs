@@ -1,12 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using DataTable;
-using ResData;
-using DestMath;
-using Pathea;
 using System;
-using Main;
 
 public class UISimpleBattleEndPage : UIBasePage
 {

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using DG.Tweening;
 using DarkTonic.MasterAudio;
-using Bravetec;
-using JsonFx.Json;
 
 /// <summary>
 /// Page for raiding treasure fragments: searches once or ten times for opponents, lists them and

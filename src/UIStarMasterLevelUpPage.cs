@@ -1,4 +1,3 @@
-using IXNOREN;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

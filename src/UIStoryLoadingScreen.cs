@@ -3,9 +3,6 @@ using UnityEngine.UI;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using DestinyConnector;
-using Data;
-using DataCenter;
 using Random = UnityEngine.Random;
 
 /// <summary>

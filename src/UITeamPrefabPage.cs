@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
-using DestMath;
 using UnityEngine.UI;
 
 //员工列表界面

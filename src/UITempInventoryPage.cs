@@ -2,10 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
-using Data;
-using DataCenter;
-using DestinyConnector;
-using DashFire;
 
 /// <summary>
 /// Page showing the temporary holding bag; items are claimed into the full inventory only when

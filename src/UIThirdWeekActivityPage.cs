@@ -1,4 +1,3 @@
-using CoreEvent = Core.Event.CoreEvent;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;

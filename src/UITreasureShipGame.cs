@@ -1,6 +1,4 @@
 using UnityEngine;
-using DestroyEngine;
-using ProtoObject;
 using System;
 using UnityEngine.UI;
 using System.Collections.Generic;

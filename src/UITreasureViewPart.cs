@@ -4,7 +4,6 @@ using System;
 using UnityEngine.UI;
 using DG.Tweening;
 using DarkTonic.MasterAudio;
-using Bravetec;
 
 
 /// <summary>

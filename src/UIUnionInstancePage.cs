@@ -1,8 +1,6 @@
 using UnityEngine;
-using DBDataType;
 using System;
 using UnityEngine.UI;
-using Message;
 
 /// <summary>
 /// Guild dungeon open dialog: one dungeon in three difficulties, indexed 0..2 in every

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using Spine.Unity;
 using UnityStandardAssets.ImageEffects;
 using UnityEngine.SceneManagement;
-using Common = GameUtility.Utility;
 using System.Collections;
 
 public static class UIUtility

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Module.Log;
-using SG;
 using UnityEngine;
 using UnityEngine.UI;
 

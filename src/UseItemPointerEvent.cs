@@ -4,8 +4,6 @@ using System;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
-using GM.Character;
-using GM.Utility;
 
 /// <summary>
 /// Feeds one experience item to a companion per tap, or repeatedly while the button is held, and

@@ -3,7 +3,6 @@ using System;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
-using GM.Character;
 
 /// <summary>
 /// Experience potion button on the attribute page. On a tap, or repeatedly while held, it applies

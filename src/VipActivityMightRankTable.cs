@@ -4,7 +4,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Data.Table;
 
 public partial class VipActivityMightRankTable : TableBase
 {

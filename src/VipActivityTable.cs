@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
-using Data.Table;
 
 [StructLayout(LayoutKind.Sequential,Size = 1)]
 public partial struct stVipActivityParam

@@ -1,4 +1,3 @@
-using DestMath;
 using System;
 using UnityEngine;
 

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using ProtoBuf;
 using UnityEngine;
-using Framework.Data;
-using DataConf = Framework.Data.DataConfRepPrefab;
 
 /// <summary>
 /// One battle wave's monster line-up for each side, with a captain id for each; 0 is the initial

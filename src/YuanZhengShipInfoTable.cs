@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using TelneRel;
 
 /// <summary>
 /// Warship info table whose entries are keyed by level. Each entry holds a scene type, buff IDs and

@@ -9,7 +9,6 @@ using System.Threading;
 using System.Net.NetworkInformation;
 using UnityEngine;
 using LuaInterface;
-using DestMath;
 
 namespace SelreNo
 {

@@ -1,5 +1,3 @@
-using DestMath;
-using NPack;
 using System;
 using System.Collections.Generic;
 
