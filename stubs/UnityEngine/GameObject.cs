@@ -11,6 +11,7 @@ namespace UnityEngine
         internal static int s_Suspend;  // while > 0 (copying a hierarchy), no messages are sent
         internal readonly List<Component> m_Components = new List<Component>();
         internal bool m_ActiveSelf = true;
+        internal bool m_IsAsset;  // a prefab loaded from a bundle or Resources: not in the scene, copied by Instantiate
         internal int m_Scene = SceneManagement.SceneManager.ActiveHandle;
         Transform m_Transform;
 
@@ -38,7 +39,7 @@ namespace UnityEngine
         public bool activeSelf { get { return m_ActiveSelf; } }
         public bool activeInHierarchy
         {
-            get { return !m_Destroyed && m_ActiveSelf && (m_Transform.m_Parent == null || m_Transform.m_Parent.gameObject.activeInHierarchy); }
+            get { return !m_Destroyed && !m_IsAsset && m_ActiveSelf && (m_Transform.m_Parent == null || m_Transform.m_Parent.gameObject.activeInHierarchy); }
         }
         public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 

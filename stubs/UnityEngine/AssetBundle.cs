@@ -1,0 +1,81 @@
+// Stand-in for UnityEngine.AssetBundle and its requests (not Unity itself): Unity's packed bundle format is not
+// rebuilt; a bundle is a folder of that name, whose text and bytes files load as TextAssets for real, and whose
+// art loads as a blank placeholder (see AssetFiles in Resources.cs).
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+    public class AssetBundle : Object
+    {
+        readonly string m_Folder;
+        AssetBundle(string folder) { m_Folder = folder; name = Path.GetFileName(folder.TrimEnd('/', '\\')); }
+
+        public static AssetBundle LoadFromFile(string path)
+        {
+            if (path != null && Directory.Exists(path)) return new AssetBundle(path);
+            Debug.LogError("Unable to open archive file: " + path);
+            return null;
+        }
+        public static AssetBundle LoadFromFile(string path, uint crc) { return LoadFromFile(path); }
+        public static AssetBundleCreateRequest LoadFromFileAsync(string path)
+        {
+            var request = new AssetBundleCreateRequest { assetBundle = LoadFromFile(path) };
+            request.FinishNextFrame();
+            return request;
+        }
+
+        public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
+        public T LoadAsset<T>(string name) where T : Object { return (T)LoadAsset(name, typeof(T)); }
+        public Object LoadAsset(string name, Type type) { return AssetFiles.Load(m_Folder, name, type); }
+        public AssetBundleRequest LoadAssetAsync(string name) { return LoadAssetAsync(name, typeof(Object)); }
+        public AssetBundleRequest LoadAssetAsync<T>(string name) { return LoadAssetAsync(name, typeof(T)); }
+        public AssetBundleRequest LoadAssetAsync(string name, Type type) { return Request(LoadAsset(name, type)); }
+        public Object[] LoadAssetWithSubAssets(string name) { return LoadAssetWithSubAssets(name, typeof(Object)); }
+        public T[] LoadAssetWithSubAssets<T>(string name) where T : Object { return Array.ConvertAll(LoadAssetWithSubAssets(name, typeof(T)), o => (T)o); }
+        public Object[] LoadAssetWithSubAssets(string name, Type type) { var a = LoadAsset(name, type); return a == null ? new Object[0] : new[] { a }; }
+        public AssetBundleRequest LoadAssetWithSubAssetsAsync(string name) { return LoadAssetWithSubAssetsAsync(name, typeof(Object)); }
+        public AssetBundleRequest LoadAssetWithSubAssetsAsync(string name, Type type) { return Request(LoadAssetWithSubAssets(name, type)); }
+
+        public Object[] LoadAllAssets() { return LoadAllAssets(typeof(Object)); }
+        public T[] LoadAllAssets<T>() where T : Object { return Array.ConvertAll(LoadAllAssets(typeof(T)), o => (T)o); }
+        public Object[] LoadAllAssets(Type type)
+        {
+            var all = new List<Object>();
+            foreach (var f in Directory.GetFiles(m_Folder, "*", SearchOption.AllDirectories))
+            {
+                var o = AssetFiles.Read(f, type);
+                if (o != null && type.IsInstanceOfType(o)) all.Add(o);
+            }
+            return all.ToArray();
+        }
+        public AssetBundleRequest LoadAllAssetsAsync() { return Request(LoadAllAssets()); }
+        public string[] GetAllAssetNames()
+        {
+            return Array.ConvertAll(Directory.GetFiles(m_Folder, "*", SearchOption.AllDirectories),
+                f => f.Substring(m_Folder.Length).TrimStart('/', '\\').Replace('\\', '/').ToLowerInvariant());
+        }
+
+        public void Unload(bool unloadAllLoadedObjects) { m_Destroyed = true; }
+
+        static AssetBundleRequest Request(params Object[] assets)
+        {
+            var request = new AssetBundleRequest { allAssets = assets, asset = assets.Length > 0 ? assets[0] : null };
+            request.FinishNextFrame();
+            return request;
+        }
+        static AssetBundleRequest Request(Object asset) { return Request(asset == null ? new Object[0] : new[] { asset }); }
+    }
+
+    public sealed class AssetBundleCreateRequest : AsyncOperation
+    {
+        public AssetBundle assetBundle { get; internal set; }
+    }
+
+    public sealed class AssetBundleRequest : AsyncOperation
+    {
+        public Object asset { get; internal set; }
+        public Object[] allAssets { get; internal set; }
+    }
+}
