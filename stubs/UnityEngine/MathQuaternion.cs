@@ -88,6 +88,8 @@ namespace UnityEngine
             var u = Vector3.Cross(f, r);
             return FromBasis(r, u, f);
         }
+        public void SetLookRotation(Vector3 view) { this = LookRotation(view); }
+        public void SetLookRotation(Vector3 view, Vector3 up) { this = LookRotation(view, up); }
         // The rotation whose matrix has the columns r, u, f.
         static Quaternion FromBasis(Vector3 r, Vector3 u, Vector3 f)
         {
