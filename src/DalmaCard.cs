@@ -1,4 +1,5 @@
 using System;
+using NPack;
 using System.Collections.Generic;
 using UnityEngine;
 
