@@ -226,8 +226,8 @@ namespace UnityEngine.UI
 			Rect view = viewport.rect;
 			Rect area = content.rect;
 			Vector2 offset = content.anchoredPosition;
-			Bounds viewBounds = new Bounds(view.center, view.size);
-			Bounds contentBounds = new Bounds(area.center + offset, area.size);
+			Bounds viewBounds = new Bounds(new Vector3(view.center.x, view.center.y, 0f), new Vector3(view.size.x, view.size.y, 0f));
+			Bounds contentBounds = new Bounds(new Vector3(area.center.x + offset.x, area.center.y + offset.y, 0f), new Vector3(area.size.x, area.size.y, 0f));
 			UpdateItems(viewBounds, contentBounds);
 		}
 	}

@@ -119,7 +119,7 @@ namespace Spine
 
 namespace Spine.Unity
 {
-	public class SkeletonAnimation : MonoBehaviour
+	public partial class SkeletonAnimation : MonoBehaviour
 	{
 		public AnimationState state = new AnimationState();
 		public bool loop = true;
