@@ -60,7 +60,7 @@ public class UIBookPage : UIBasePage
         // every ID.
         np.RemoveAll(a =>
         {
-            BasicTableTable table = DataTableMgr.Instance.GetRoleTable(a.ID);
+            RoleTable table = DataTableMgr.Instance.GetRoleTable(a.ID);
             return (int)table.Life < 0;
         });
         mPlayers = np;
@@ -69,7 +69,7 @@ public class UIBookPage : UIBasePage
         np = new List<PlayerActor>(mNPlayers);
         np.RemoveAll(a =>
         {
-            BasicTableTable table = DataTableMgr.Instance.GetRoleTable(a.ID);
+            RoleTable table = DataTableMgr.Instance.GetRoleTable(a.ID);
             return (int)table.Life < 0;
         });
         mNPlayers = np;

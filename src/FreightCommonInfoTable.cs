@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+/// <summary>
+/// Freight settings ("freight_common_info").
+/// </summary>
+public class FreightCommonInfoTable : TableBase
+{
+    public int FreeFightTimes { get; private set; }
+    public int Minutes { get; private set; }
+
+    public override void Dispose()
+    {
+    }
+
+    /// <summary>
+    /// Writes the id, then the columns in the order Deserialize reads them.
+    /// </summary>
+    public override void Serialize(ref Stream stream)
+    {
+        this.stream = stream;
+        WriteInteger(ref stream, id);
+        WriteInteger(ref stream, FreeFightTimes);
+        WriteInteger(ref stream, Minutes);
+    }
+
+    public override void Deserialize(Stream stream)
+    {
+        id = ReadInteger(stream);
+        FreeFightTimes = ReadInteger(stream);
+        Minutes = ReadInteger(stream);
+    }
+
+    public static Dictionary<int, TableBase> Parser(Stream stream)
+    {
+        int count = ReadVariant(stream);
+        Dictionary<int, TableBase> result = new Dictionary<int, TableBase>(count);
+        for (int i = 0; i < count; ++i)
+        {
+            FreightCommonInfoTable table = new FreightCommonInfoTable();
+            table.Deserialize(stream);
+            result.Add(table.id, table);
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// Each row of the source maps column names to values. A malformed row is logged and
+    /// skipped.
+    /// </summary>
+    public static Dictionary<int, TableBase> Converter(object jsonData)
+    {
+        if (jsonData == null)
+        {
+            return null;
+        }
+        Dictionary<object, object> table = (Dictionary<object, object>)jsonData;
+        Dictionary<int, TableBase> result = new Dictionary<int, TableBase>(table.Count);
+        foreach (KeyValuePair<object, object> kv in table)
+        {
+            int key = (int)kv.Key;
+            try
+            {
+                FreightCommonInfoTable this_ = new FreightCommonInfoTable();
+                this_.id = key;
+                Dictionary<object, object> val = (Dictionary<object, object>)kv.Value;
+                this_.FreeFightTimes = (int)val["FreeFightTimes"];
+                this_.Minutes = (int)val["Minutes"];
+                result.Add(key, this_);
+            }
+            catch (Exception e)
+            {
+                Log.e("解析 FreightCommonInfoTable 表格失败：{0}, {1}", key, e.StackTrace);
+            }
+        }
+        return result;
+    }
+}
