@@ -5,7 +5,7 @@ using System;
 /// </summary>
 public class ProtoShipActivityBegin : ProtoBase
 {
-    public ProtoSyncShipActivityData syncData;
+    public ProtoSyncShipActivityData syncData = new ProtoSyncShipActivityData();
     public override bool ParseFromJSON(JSONObject json)
     {
         try
@@ -73,7 +73,7 @@ public class ProtoShipActivityOver : ProtoBase
 /// </summary>
 public class ProtoShipActivityUpdateStepUp : ProtoBase
 {
-    public ProtoSyncShipActivityData syncData;
+    public ProtoSyncShipActivityData syncData = new ProtoSyncShipActivityData();
     public override bool ParseFromJSON(JSONObject json)
     {
         try
