@@ -35,12 +35,12 @@ public class ActionEventTable : TableBase
 
         public static ActionEventParam Parse(Dictionary<object, object> jsonObj)
         {
-            ActionEventParam this_ = new ActionEventParam();
-            this_.ActionFrame = (int)jsonObj["ActionFrame"];
-            this_.EventType = (int)jsonObj["EventType"];
-            this_.Params = (string)jsonObj["Params"];
-            this_.FrameEParams = new List<string>(TableBase.ConvertStringArray(jsonObj["FrameEParams"]));
-            return this_;
+            ActionEventParam row = new ActionEventParam();
+            row.ActionFrame = (int)jsonObj["ActionFrame"];
+            row.EventType = (int)jsonObj["EventType"];
+            row.Params = (string)jsonObj["Params"];
+            row.FrameEParams = new List<string>(TableBase.ConvertStringArray(jsonObj["FrameEParams"]));
+            return row;
         }
     }
 
@@ -107,13 +107,13 @@ public class ActionEventTable : TableBase
             int key = (int)kv.Key;
             try
             {
-                ActionEventTable this_ = new ActionEventTable();
-                this_.id = key;
+                ActionEventTable row = new ActionEventTable();
+                row.id = key;
                 List<object> ActionEventListList = (List<object>)kv.Value;
-                this_.ActionEventList = new List<ActionEventParam>(ActionEventListList.Count);
+                row.ActionEventList = new List<ActionEventParam>(ActionEventListList.Count);
                 for (int i = 0; i < ActionEventListList.Count; ++i)
-                    this_.ActionEventList.Add(ActionEventParam.Parse((Dictionary<object, object>)ActionEventListList[i]));
-                result.Add(key, this_);
+                    row.ActionEventList.Add(ActionEventParam.Parse((Dictionary<object, object>)ActionEventListList[i]));
+                result.Add(key, row);
             }
             catch (Exception e)
             {

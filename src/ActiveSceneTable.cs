@@ -32,11 +32,11 @@ public class ActiveSceneTable : TableBase
 
         public static ActiveSceneData Parse(Dictionary<object, object> jsonObj)
         {
-            ActiveSceneData this_ = new ActiveSceneData();
-            this_.EnterCnt = (int)jsonObj["EnterCnt"];
-            this_.ActiveCD = (int)jsonObj["ActiveCD"];
-            this_.SuperChallengeCredits = (int)jsonObj["SuperChallengeCredits"];
-            return this_;
+            ActiveSceneData row = new ActiveSceneData();
+            row.EnterCnt = (int)jsonObj["EnterCnt"];
+            row.ActiveCD = (int)jsonObj["ActiveCD"];
+            row.SuperChallengeCredits = (int)jsonObj["SuperChallengeCredits"];
+            return row;
         }
     }
 
@@ -110,13 +110,13 @@ public class ActiveSceneTable : TableBase
             int key = (int)kv.Key;
             try
             {
-                ActiveSceneTable this_ = new ActiveSceneTable();
-                this_.id = key;
+                ActiveSceneTable row = new ActiveSceneTable();
+                row.id = key;
                 Dictionary<object, object> ActiveDataDict = (Dictionary<object, object>)kv.Value;
-                this_.ActiveData = new Dictionary<int, ActiveSceneData>(ActiveDataDict.Count);
+                row.ActiveData = new Dictionary<int, ActiveSceneData>(ActiveDataDict.Count);
                 foreach (var pair in ActiveDataDict)
-                    this_.ActiveData.Add((int)pair.Key, ActiveSceneData.Parse((Dictionary<object, object>)pair.Value));
-                result.Add(key, this_);
+                    row.ActiveData.Add((int)pair.Key, ActiveSceneData.Parse((Dictionary<object, object>)pair.Value));
+                result.Add(key, row);
             }
             catch (Exception e)
             {

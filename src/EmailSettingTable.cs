@@ -38,13 +38,13 @@ public class EmailSettingTable : TableBase
 
         public static stEmailSerttingItem Parse(Dictionary<object, object> jsonObj)
         {
-            stEmailSerttingItem this_ = new stEmailSerttingItem();
-            this_.Subject = (string)jsonObj["Subject"];
-            this_.Content = (string)jsonObj["Content"];
-            this_.Sender = (string)jsonObj["Sender"];
-            this_.EndTime = (int)jsonObj["EndTime"];
-            this_.Reward = ItemData.ParseArray(jsonObj["Reward"]);
-            return this_;
+            stEmailSerttingItem row = new stEmailSerttingItem();
+            row.Subject = (string)jsonObj["Subject"];
+            row.Content = (string)jsonObj["Content"];
+            row.Sender = (string)jsonObj["Sender"];
+            row.EndTime = (int)jsonObj["EndTime"];
+            row.Reward = ItemData.ParseArray(jsonObj["Reward"]);
+            return row;
         }
     }
 
@@ -118,13 +118,13 @@ public class EmailSettingTable : TableBase
             int key = (int)kv.Key;
             try
             {
-                EmailSettingTable this_ = new EmailSettingTable();
-                this_.id = key;
+                EmailSettingTable row = new EmailSettingTable();
+                row.id = key;
                 Dictionary<object, object> ItemsDict = (Dictionary<object, object>)kv.Value;
-                this_.Items = new Dictionary<int, stEmailSerttingItem>(ItemsDict.Count);
+                row.Items = new Dictionary<int, stEmailSerttingItem>(ItemsDict.Count);
                 foreach (var pair in ItemsDict)
-                    this_.Items.Add((int)pair.Key, stEmailSerttingItem.Parse((Dictionary<object, object>)pair.Value));
-                result.Add(key, this_);
+                    row.Items.Add((int)pair.Key, stEmailSerttingItem.Parse((Dictionary<object, object>)pair.Value));
+                result.Add(key, row);
             }
             catch (Exception e)
             {

@@ -77,16 +77,16 @@ public class EnchantTable : TableBase
             int key = (int)kv.Key;
             try
             {
-                EnchantTable this_ = new EnchantTable();
-                this_.id = key;
+                EnchantTable row = new EnchantTable();
+                row.id = key;
                 Dictionary<object, object> val = (Dictionary<object, object>)kv.Value;
-                this_.EnchantType = (int)val["EnchantType"];
-                this_.BuffID = (int)val["BuffID"];
-                this_.EnchantDescribe = (string)val["EnchantDescribe"];
-                this_.NeedBadgeStar = (int)val["NeedBadgeStar"];
-                this_.ConsumeItem = ConvertTwoDemensionIntArray(val["ConsumeItem"]);
-                this_.PrefixName = (string)val["PrefixName"];
-                result.Add(key, this_);
+                row.EnchantType = (int)val["EnchantType"];
+                row.BuffID = (int)val["BuffID"];
+                row.EnchantDescribe = (string)val["EnchantDescribe"];
+                row.NeedBadgeStar = (int)val["NeedBadgeStar"];
+                row.ConsumeItem = ConvertTwoDemensionIntArray(val["ConsumeItem"]);
+                row.PrefixName = (string)val["PrefixName"];
+                result.Add(key, row);
             }
             catch (Exception e)
             {

@@ -32,11 +32,11 @@ public class EquipBreakThrouhtTable : TableBase
 
         public static stEquipBreakThrouhtParam Parse(Dictionary<object, object> jsonObj)
         {
-            stEquipBreakThrouhtParam this_ = new stEquipBreakThrouhtParam();
-            this_.ImbueTimes = (int)jsonObj["ImbueTimes"];
-            this_.EquipItemNum = (int)jsonObj["EquipItemNum"];
-            this_.ConsumeItems = ItemData.ParseArray(jsonObj["ConsumeItems"]);
-            return this_;
+            stEquipBreakThrouhtParam row = new stEquipBreakThrouhtParam();
+            row.ImbueTimes = (int)jsonObj["ImbueTimes"];
+            row.EquipItemNum = (int)jsonObj["EquipItemNum"];
+            row.ConsumeItems = ItemData.ParseArray(jsonObj["ConsumeItems"]);
+            return row;
         }
     }
 
@@ -110,13 +110,13 @@ public class EquipBreakThrouhtTable : TableBase
             int key = (int)kv.Key;
             try
             {
-                EquipBreakThrouhtTable this_ = new EquipBreakThrouhtTable();
-                this_.id = key;
+                EquipBreakThrouhtTable row = new EquipBreakThrouhtTable();
+                row.id = key;
                 Dictionary<object, object> dataDict = (Dictionary<object, object>)kv.Value;
-                this_.data = new Dictionary<int, stEquipBreakThrouhtParam>(dataDict.Count);
+                row.data = new Dictionary<int, stEquipBreakThrouhtParam>(dataDict.Count);
                 foreach (var pair in dataDict)
-                    this_.data.Add((int)pair.Key, stEquipBreakThrouhtParam.Parse((Dictionary<object, object>)pair.Value));
-                result.Add(key, this_);
+                    row.data.Add((int)pair.Key, stEquipBreakThrouhtParam.Parse((Dictionary<object, object>)pair.Value));
+                result.Add(key, row);
             }
             catch (Exception e)
             {

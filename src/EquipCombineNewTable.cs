@@ -62,12 +62,12 @@ public class EquipCombineNewTable : TableBase
             int key = (int)kv.Key;
             try
             {
-                EquipCombineNewTable this_ = new EquipCombineNewTable();
-                this_.id = key;
+                EquipCombineNewTable row = new EquipCombineNewTable();
+                row.id = key;
                 Dictionary<object, object> val = (Dictionary<object, object>)kv.Value;
-                this_.CombineTargetID = (int)val["CombineTargetID"];
-                this_.Cnt = (int)val["Cnt"];
-                result.Add(key, this_);
+                row.CombineTargetID = (int)val["CombineTargetID"];
+                row.Cnt = (int)val["Cnt"];
+                result.Add(key, row);
             }
             catch (Exception e)
             {

@@ -29,10 +29,10 @@ public class EquipEnchantConsumptionTable : TableBase
 
         public static stEquipECParam Parse(Dictionary<object, object> jsonObj)
         {
-            stEquipECParam this_ = new stEquipECParam();
-            this_.MaterialCost = new List<int>(TableBase.ConvertIntArray(jsonObj["MaterialCost"]));
-            this_.MoneyCost = new List<int>(TableBase.ConvertIntArray(jsonObj["MoneyCost"]));
-            return this_;
+            stEquipECParam row = new stEquipECParam();
+            row.MaterialCost = new List<int>(TableBase.ConvertIntArray(jsonObj["MaterialCost"]));
+            row.MoneyCost = new List<int>(TableBase.ConvertIntArray(jsonObj["MoneyCost"]));
+            return row;
         }
     }
 
@@ -106,13 +106,13 @@ public class EquipEnchantConsumptionTable : TableBase
             int key = (int)kv.Key;
             try
             {
-                EquipEnchantConsumptionTable this_ = new EquipEnchantConsumptionTable();
-                this_.id = key;
+                EquipEnchantConsumptionTable row = new EquipEnchantConsumptionTable();
+                row.id = key;
                 Dictionary<object, object> dataDict = (Dictionary<object, object>)kv.Value;
-                this_.data = new Dictionary<int, stEquipECParam>(dataDict.Count);
+                row.data = new Dictionary<int, stEquipECParam>(dataDict.Count);
                 foreach (var pair in dataDict)
-                    this_.data.Add((int)pair.Key, stEquipECParam.Parse((Dictionary<object, object>)pair.Value));
-                result.Add(key, this_);
+                    row.data.Add((int)pair.Key, stEquipECParam.Parse((Dictionary<object, object>)pair.Value));
+                result.Add(key, row);
             }
             catch (Exception e)
             {

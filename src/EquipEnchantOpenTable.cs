@@ -59,11 +59,11 @@ public class EquipEnchantOpenTable : TableBase
             int key = (int)kv.Key;
             try
             {
-                EquipEnchantOpenTable this_ = new EquipEnchantOpenTable();
-                this_.id = key;
+                EquipEnchantOpenTable row = new EquipEnchantOpenTable();
+                row.id = key;
                 Dictionary<object, object> val = (Dictionary<object, object>)kv.Value;
-                this_.EquipEnchantLevel = (int)val["EquipEnchantLevel"];
-                result.Add(key, this_);
+                row.EquipEnchantLevel = (int)val["EquipEnchantLevel"];
+                result.Add(key, row);
             }
             catch (Exception e)
             {

@@ -67,13 +67,13 @@ public class ExploreEventTable : TableBase
             int key = (int)kv.Key;
             try
             {
-                ExploreEventTable this_ = new ExploreEventTable();
-                this_.id = key;
+                ExploreEventTable row = new ExploreEventTable();
+                row.id = key;
                 Dictionary<object, object> val = (Dictionary<object, object>)kv.Value;
-                this_.EventName = (string)val["EventName"];
-                this_.Args = ConvertIntArray(val["Args"]);
-                this_.Display = ConvertIntArray(val["Display"]);
-                result.Add(key, this_);
+                row.EventName = (string)val["EventName"];
+                row.Args = ConvertIntArray(val["Args"]);
+                row.Display = ConvertIntArray(val["Display"]);
+                result.Add(key, row);
             }
             catch (Exception e)
             {

@@ -95,23 +95,23 @@ public class ExploreFightGroupTable : TableBase
             int key = (int)kv.Key;
             try
             {
-                ExploreFightGroupTable this_ = new ExploreFightGroupTable();
-                this_.id = key;
+                ExploreFightGroupTable row = new ExploreFightGroupTable();
+                row.id = key;
                 Dictionary<object, object> val = (Dictionary<object, object>)kv.Value;
-                this_.GroupId = (int)val["GroupId"];
-                this_.SceneId = (int)val["SceneId"];
-                this_.Attack = (int)val["Attack"];
-                this_.MagicAttack = (int)val["MagicAttack"];
-                this_.PhysicsDefense = (int)val["PhysicsDefense"];
-                this_.MagicDefense = (int)val["MagicDefense"];
-                this_.Life = (int)val["Life"];
-                this_.Buff1 = (int)val["Buff1"];
-                this_.Buff2 = (int)val["Buff2"];
-                this_.NpcQuality = (int)val["NpcQuality"];
-                this_.NpcStar = (int)val["NpcStar"];
-                this_.MinLevel = (int)val["MinLevel"];
-                this_.MaxLevel = (int)val["MaxLevel"];
-                result.Add(key, this_);
+                row.GroupId = (int)val["GroupId"];
+                row.SceneId = (int)val["SceneId"];
+                row.Attack = (int)val["Attack"];
+                row.MagicAttack = (int)val["MagicAttack"];
+                row.PhysicsDefense = (int)val["PhysicsDefense"];
+                row.MagicDefense = (int)val["MagicDefense"];
+                row.Life = (int)val["Life"];
+                row.Buff1 = (int)val["Buff1"];
+                row.Buff2 = (int)val["Buff2"];
+                row.NpcQuality = (int)val["NpcQuality"];
+                row.NpcStar = (int)val["NpcStar"];
+                row.MinLevel = (int)val["MinLevel"];
+                row.MaxLevel = (int)val["MaxLevel"];
+                result.Add(key, row);
             }
             catch (Exception e)
             {

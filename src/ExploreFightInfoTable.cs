@@ -69,14 +69,14 @@ public class ExploreFightInfoTable : TableBase
             int key = (int)kv.Key;
             try
             {
-                ExploreFightInfoTable this_ = new ExploreFightInfoTable();
-                this_.id = key;
+                ExploreFightInfoTable row = new ExploreFightInfoTable();
+                row.id = key;
                 Dictionary<object, object> val = (Dictionary<object, object>)kv.Value;
-                this_.GroupId = (int)val["GroupId"];
-                this_.MiniGroupId = (int)val["MiniGroupId"];
-                this_.CaptainId = (int)val["CaptainId"];
-                this_.TeamInfo = ConvertIntArray(val["TeamInfo"]);
-                result.Add(key, this_);
+                row.GroupId = (int)val["GroupId"];
+                row.MiniGroupId = (int)val["MiniGroupId"];
+                row.CaptainId = (int)val["CaptainId"];
+                row.TeamInfo = ConvertIntArray(val["TeamInfo"]);
+                result.Add(key, row);
             }
             catch (Exception e)
             {

@@ -60,11 +60,11 @@ public class ExplorePointTable : TableBase
             int key = (int)kv.Key;
             try
             {
-                ExplorePointTable this_ = new ExplorePointTable();
-                this_.id = key;
+                ExplorePointTable row = new ExplorePointTable();
+                row.id = key;
                 Dictionary<object, object> val = (Dictionary<object, object>)kv.Value;
-                this_.Pos = ConvertIntArray(val["Pos"]);
-                result.Add(key, this_);
+                row.Pos = ConvertIntArray(val["Pos"]);
+                result.Add(key, row);
             }
             catch (Exception e)
             {

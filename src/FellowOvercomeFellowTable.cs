@@ -62,12 +62,12 @@ public class FellowOvercomeFellowTable : TableBase
             int key = (int)kv.Key;
             try
             {
-                FellowOvercomeFellowTable this_ = new FellowOvercomeFellowTable();
-                this_.id = key;
+                FellowOvercomeFellowTable row = new FellowOvercomeFellowTable();
+                row.id = key;
                 Dictionary<object, object> val = (Dictionary<object, object>)kv.Value;
-                this_.FellowCampIDOvercomed = (int)val["FellowCampIDOvercomed"];
-                this_.Description = (string)val["Description"];
-                result.Add(key, this_);
+                row.FellowCampIDOvercomed = (int)val["FellowCampIDOvercomed"];
+                row.Description = (string)val["Description"];
+                result.Add(key, row);
             }
             catch (Exception e)
             {

@@ -35,12 +35,12 @@ public class FestivalAchievementScoreTable : TableBase
 
         public static stItemScore Parse(Dictionary<object, object> jsonObj)
         {
-            stItemScore this_ = new stItemScore();
-            this_.FestivalId = (int)jsonObj["FestivalId"];
-            this_.AchievementType = (int)jsonObj["AchievementType"];
-            this_.ItemId = (int)jsonObj["ItemId"];
-            this_.Score = (int)jsonObj["Score"];
-            return this_;
+            stItemScore row = new stItemScore();
+            row.FestivalId = (int)jsonObj["FestivalId"];
+            row.AchievementType = (int)jsonObj["AchievementType"];
+            row.ItemId = (int)jsonObj["ItemId"];
+            row.Score = (int)jsonObj["Score"];
+            return row;
         }
     }
 
@@ -107,13 +107,13 @@ public class FestivalAchievementScoreTable : TableBase
             int key = (int)kv.Key;
             try
             {
-                FestivalAchievementScoreTable this_ = new FestivalAchievementScoreTable();
-                this_.id = key;
+                FestivalAchievementScoreTable row = new FestivalAchievementScoreTable();
+                row.id = key;
                 List<object> itemScoresList = (List<object>)kv.Value;
-                this_.itemScores = new stItemScore[itemScoresList.Count];
+                row.itemScores = new stItemScore[itemScoresList.Count];
                 for (int i = 0; i < itemScoresList.Count; ++i)
-                    this_.itemScores[i] = stItemScore.Parse((Dictionary<object, object>)itemScoresList[i]);
-                result.Add(key, this_);
+                    row.itemScores[i] = stItemScore.Parse((Dictionary<object, object>)itemScoresList[i]);
+                result.Add(key, row);
             }
             catch (Exception e)
             {

@@ -23,9 +23,9 @@ public class FestivalActionRewardItem
 
     public static FestivalActionRewardItem Parse(Dictionary<object, object> jsonObj)
     {
-        FestivalActionRewardItem this_ = new FestivalActionRewardItem();
-        this_.Times = (int)jsonObj["Times"];
-        this_.Rewards = ItemData.ParseArray(jsonObj["Rewards"]);
-        return this_;
+        FestivalActionRewardItem row = new FestivalActionRewardItem();
+        row.Times = (int)jsonObj["Times"];
+        row.Rewards = ItemData.ParseArray(jsonObj["Rewards"]);
+        return row;
     }
 }

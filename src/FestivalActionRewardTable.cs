@@ -70,13 +70,13 @@ public class FestivalActionRewardTable : TableBase
             int key = (int)kv.Key;
             try
             {
-                FestivalActionRewardTable this_ = new FestivalActionRewardTable();
-                this_.id = key;
+                FestivalActionRewardTable row = new FestivalActionRewardTable();
+                row.id = key;
                 List<object> rewardsList = (List<object>)kv.Value;
-                this_.rewards = new List<FestivalActionRewardItem>(rewardsList.Count);
+                row.rewards = new List<FestivalActionRewardItem>(rewardsList.Count);
                 for (int i = 0; i < rewardsList.Count; ++i)
-                    this_.rewards.Add(FestivalActionRewardItem.Parse((Dictionary<object, object>)rewardsList[i]));
-                result.Add(key, this_);
+                    row.rewards.Add(FestivalActionRewardItem.Parse((Dictionary<object, object>)rewardsList[i]));
+                result.Add(key, row);
             }
             catch (Exception e)
             {

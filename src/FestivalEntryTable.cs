@@ -68,14 +68,14 @@ public class FestivalEntryTable : TableBase
             int key = (int)kv.Key;
             try
             {
-                FestivalEntryTable this_ = new FestivalEntryTable();
-                this_.id = key;
+                FestivalEntryTable row = new FestivalEntryTable();
+                row.id = key;
                 Dictionary<object, object> val = (Dictionary<object, object>)kv.Value;
-                this_.Enable = (int)val["Enable"];
-                this_.AnnounceTime = (string)val["AnnounceTime"];
-                this_.StartTime = (string)val["StartTime"];
-                this_.EndTime = (string)val["EndTime"];
-                result.Add(key, this_);
+                row.Enable = (int)val["Enable"];
+                row.AnnounceTime = (string)val["AnnounceTime"];
+                row.StartTime = (string)val["StartTime"];
+                row.EndTime = (string)val["EndTime"];
+                result.Add(key, row);
             }
             catch (Exception e)
             {

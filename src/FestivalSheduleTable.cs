@@ -32,11 +32,11 @@ public class FestivalSheduleTable : TableBase
 
         public static stFestivalSheduleItem Parse(Dictionary<object, object> jsonObj)
         {
-            stFestivalSheduleItem this_ = new stFestivalSheduleItem();
-            this_.ActivityId = (int)jsonObj["ActivityId"];
-            this_.StartTime = (string)jsonObj["StartTime"];
-            this_.EndTime = (string)jsonObj["EndTime"];
-            return this_;
+            stFestivalSheduleItem row = new stFestivalSheduleItem();
+            row.ActivityId = (int)jsonObj["ActivityId"];
+            row.StartTime = (string)jsonObj["StartTime"];
+            row.EndTime = (string)jsonObj["EndTime"];
+            return row;
         }
     }
 
@@ -103,13 +103,13 @@ public class FestivalSheduleTable : TableBase
             int key = (int)kv.Key;
             try
             {
-                FestivalSheduleTable this_ = new FestivalSheduleTable();
-                this_.id = key;
+                FestivalSheduleTable row = new FestivalSheduleTable();
+                row.id = key;
                 List<object> sheduleItemsList = (List<object>)kv.Value;
-                this_.sheduleItems = new List<stFestivalSheduleItem>(sheduleItemsList.Count);
+                row.sheduleItems = new List<stFestivalSheduleItem>(sheduleItemsList.Count);
                 for (int i = 0; i < sheduleItemsList.Count; ++i)
-                    this_.sheduleItems.Add(stFestivalSheduleItem.Parse((Dictionary<object, object>)sheduleItemsList[i]));
-                result.Add(key, this_);
+                    row.sheduleItems.Add(stFestivalSheduleItem.Parse((Dictionary<object, object>)sheduleItemsList[i]));
+                result.Add(key, row);
             }
             catch (Exception e)
             {

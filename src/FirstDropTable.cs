@@ -60,11 +60,11 @@ public class FirstDropTable : TableBase
             int key = (int)kv.Key;
             try
             {
-                FirstDropTable this_ = new FirstDropTable();
-                this_.id = key;
+                FirstDropTable row = new FirstDropTable();
+                row.id = key;
                 Dictionary<object, object> val = (Dictionary<object, object>)kv.Value;
-                this_.FirstDrop = ItemData.ParseArray(val["FirstDrop"]);
-                result.Add(key, this_);
+                row.FirstDrop = ItemData.ParseArray(val["FirstDrop"]);
+                result.Add(key, row);
             }
             catch (Exception e)
             {

@@ -60,11 +60,11 @@ public class FreightCalendarInfoTable : TableBase
             int key = (int)kv.Key;
             try
             {
-                FreightCalendarInfoTable this_ = new FreightCalendarInfoTable();
-                this_.id = key;
+                FreightCalendarInfoTable row = new FreightCalendarInfoTable();
+                row.id = key;
                 Dictionary<object, object> val = (Dictionary<object, object>)kv.Value;
-                this_.DayList = new List<int>(ConvertIntArray(val["DayList"]));
-                result.Add(key, this_);
+                row.DayList = new List<int>(ConvertIntArray(val["DayList"]));
+                result.Add(key, row);
             }
             catch (Exception e)
             {

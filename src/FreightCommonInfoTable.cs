@@ -62,12 +62,12 @@ public class FreightCommonInfoTable : TableBase
             int key = (int)kv.Key;
             try
             {
-                FreightCommonInfoTable this_ = new FreightCommonInfoTable();
-                this_.id = key;
+                FreightCommonInfoTable row = new FreightCommonInfoTable();
+                row.id = key;
                 Dictionary<object, object> val = (Dictionary<object, object>)kv.Value;
-                this_.FreeFightTimes = (int)val["FreeFightTimes"];
-                this_.Minutes = (int)val["Minutes"];
-                result.Add(key, this_);
+                row.FreeFightTimes = (int)val["FreeFightTimes"];
+                row.Minutes = (int)val["Minutes"];
+                result.Add(key, row);
             }
             catch (Exception e)
             {

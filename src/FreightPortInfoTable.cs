@@ -47,16 +47,16 @@ public class FreightPortInfoTable : TableBase
 
         public static stFreightPortInfoParam Parse(Dictionary<object, object> jsonObj)
         {
-            stFreightPortInfoParam this_ = new stFreightPortInfoParam();
-            this_.PortName = (string)jsonObj["PortName"];
-            this_.PortIcon = (string)jsonObj["PortIcon"];
-            this_.DifficultyName = (string)jsonObj["DifficultyName"];
-            this_.QuestQuality = (string)jsonObj["QuestQuality"];
-            this_.UnlockScore = (int)jsonObj["UnlockScore"];
-            this_.SailingTimes = (int)jsonObj["SailingTimes"];
-            this_.BaseScores = (int)jsonObj["BaseScores"];
-            this_.Rewards = ItemData.ParseArray(jsonObj["Rewards"]);
-            return this_;
+            stFreightPortInfoParam row = new stFreightPortInfoParam();
+            row.PortName = (string)jsonObj["PortName"];
+            row.PortIcon = (string)jsonObj["PortIcon"];
+            row.DifficultyName = (string)jsonObj["DifficultyName"];
+            row.QuestQuality = (string)jsonObj["QuestQuality"];
+            row.UnlockScore = (int)jsonObj["UnlockScore"];
+            row.SailingTimes = (int)jsonObj["SailingTimes"];
+            row.BaseScores = (int)jsonObj["BaseScores"];
+            row.Rewards = ItemData.ParseArray(jsonObj["Rewards"]);
+            return row;
         }
     }
 
@@ -130,13 +130,13 @@ public class FreightPortInfoTable : TableBase
             int key = (int)kv.Key;
             try
             {
-                FreightPortInfoTable this_ = new FreightPortInfoTable();
-                this_.id = key;
+                FreightPortInfoTable row = new FreightPortInfoTable();
+                row.id = key;
                 Dictionary<object, object> dataDict = (Dictionary<object, object>)kv.Value;
-                this_.data = new Dictionary<int, stFreightPortInfoParam>(dataDict.Count);
+                row.data = new Dictionary<int, stFreightPortInfoParam>(dataDict.Count);
                 foreach (var pair in dataDict)
-                    this_.data.Add((int)pair.Key, stFreightPortInfoParam.Parse((Dictionary<object, object>)pair.Value));
-                result.Add(key, this_);
+                    row.data.Add((int)pair.Key, stFreightPortInfoParam.Parse((Dictionary<object, object>)pair.Value));
+                result.Add(key, row);
             }
             catch (Exception e)
             {

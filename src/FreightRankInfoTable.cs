@@ -29,10 +29,10 @@ public class FreightRankInfoTable : TableBase
 
         public static stFreightRankInfoParam Parse(Dictionary<object, object> jsonObj)
         {
-            stFreightRankInfoParam this_ = new stFreightRankInfoParam();
-            this_.RankRange = new List<int>(TableBase.ConvertIntArray(jsonObj["RankRange"]));
-            this_.RankRewards = ItemData.ParseArray(jsonObj["RankRewards"]);
-            return this_;
+            stFreightRankInfoParam row = new stFreightRankInfoParam();
+            row.RankRange = new List<int>(TableBase.ConvertIntArray(jsonObj["RankRange"]));
+            row.RankRewards = ItemData.ParseArray(jsonObj["RankRewards"]);
+            return row;
         }
     }
 
@@ -99,13 +99,13 @@ public class FreightRankInfoTable : TableBase
             int key = (int)kv.Key;
             try
             {
-                FreightRankInfoTable this_ = new FreightRankInfoTable();
-                this_.id = key;
+                FreightRankInfoTable row = new FreightRankInfoTable();
+                row.id = key;
                 List<object> dataList = (List<object>)kv.Value;
-                this_.data = new List<stFreightRankInfoParam>(dataList.Count);
+                row.data = new List<stFreightRankInfoParam>(dataList.Count);
                 for (int i = 0; i < dataList.Count; ++i)
-                    this_.data.Add(stFreightRankInfoParam.Parse((Dictionary<object, object>)dataList[i]));
-                result.Add(key, this_);
+                    row.data.Add(stFreightRankInfoParam.Parse((Dictionary<object, object>)dataList[i]));
+                result.Add(key, row);
             }
             catch (Exception e)
             {

@@ -29,10 +29,10 @@ public class MagicClashRewardsTable : TableBase
 
         public static stTimeNodeReward Parse(Dictionary<object, object> jsonObj)
         {
-            stTimeNodeReward this_ = new stTimeNodeReward();
-            this_.TimeNode = (int)jsonObj["TimeNode"];
-            this_.Reward = ItemData.ParseArray(jsonObj["Reward"]);
-            return this_;
+            stTimeNodeReward row = new stTimeNodeReward();
+            row.TimeNode = (int)jsonObj["TimeNode"];
+            row.Reward = ItemData.ParseArray(jsonObj["Reward"]);
+            return row;
         }
     }
 
@@ -114,13 +114,13 @@ public class MagicClashRewardsTable : TableBase
             int key = (int)kv.Key;
             try
             {
-                MagicClashRewardsTable this_ = new MagicClashRewardsTable();
-                this_.id = key;
+                MagicClashRewardsTable row = new MagicClashRewardsTable();
+                row.id = key;
                 List<object> RewardsList = (List<object>)kv.Value;
-                this_.Rewards = new List<stTimeNodeReward>(RewardsList.Count);
+                row.Rewards = new List<stTimeNodeReward>(RewardsList.Count);
                 for (int i = 0; i < RewardsList.Count; ++i)
-                    this_.Rewards.Add(stTimeNodeReward.Parse((Dictionary<object, object>)RewardsList[i]));
-                result.Add(key, this_);
+                    row.Rewards.Add(stTimeNodeReward.Parse((Dictionary<object, object>)RewardsList[i]));
+                result.Add(key, row);
             }
             catch (Exception e)
             {

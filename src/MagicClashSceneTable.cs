@@ -64,14 +64,14 @@ public class MagicClashSceneTable : TableBase
 
         public static stSceneLevel Parse(Dictionary<object, object> jsonObj)
         {
-            stSceneLevel this_ = new stSceneLevel();
-            this_.Weekday = new List<int>(TableBase.ConvertIntArray(jsonObj["Weekday"]));
-            this_.FightSceneID = (int)jsonObj["FightSceneID"];
-            this_.Might = (int)jsonObj["Might"];
-            this_.Description = (string)jsonObj["Description"];
-            this_.Reward = ItemData.ParseArray(jsonObj["Reward"]);
+            stSceneLevel row = new stSceneLevel();
+            row.Weekday = new List<int>(TableBase.ConvertIntArray(jsonObj["Weekday"]));
+            row.FightSceneID = (int)jsonObj["FightSceneID"];
+            row.Might = (int)jsonObj["Might"];
+            row.Description = (string)jsonObj["Description"];
+            row.Reward = ItemData.ParseArray(jsonObj["Reward"]);
             List<object> SceneUnlockConditionsList = (List<object>)jsonObj["SceneUnlockConditions"];
-            this_.SceneUnlockConditions = new List<FunctionOpenTable.stUnlockCondition>(SceneUnlockConditionsList.Count);
+            row.SceneUnlockConditions = new List<FunctionOpenTable.stUnlockCondition>(SceneUnlockConditionsList.Count);
             for (int i = 0; i < SceneUnlockConditionsList.Count; ++i)
             {
                 // A condition is [type, [args]]; shorter entries are dropped, as in GoldSceneTable.
@@ -80,10 +80,10 @@ public class MagicClashSceneTable : TableBase
                     continue;
                 FunctionOpenTable.stUnlockCondition item = new FunctionOpenTable.stUnlockCondition();
                 item.Parse(jsonArray);
-                this_.SceneUnlockConditions.Add(item);
+                row.SceneUnlockConditions.Add(item);
             }
             List<object> SceneQuicklyFightUnlockConditionsList = (List<object>)jsonObj["SceneQuicklyFightUnlockConditions"];
-            this_.SceneQuicklyFightUnlockConditions = new List<FunctionOpenTable.stUnlockCondition>(SceneQuicklyFightUnlockConditionsList.Count);
+            row.SceneQuicklyFightUnlockConditions = new List<FunctionOpenTable.stUnlockCondition>(SceneQuicklyFightUnlockConditionsList.Count);
             for (int i = 0; i < SceneQuicklyFightUnlockConditionsList.Count; ++i)
             {
                 // A condition is [type, [args]]; shorter entries are dropped, as in GoldSceneTable.
@@ -92,9 +92,9 @@ public class MagicClashSceneTable : TableBase
                     continue;
                 FunctionOpenTable.stUnlockCondition item = new FunctionOpenTable.stUnlockCondition();
                 item.Parse(jsonArray);
-                this_.SceneQuicklyFightUnlockConditions.Add(item);
+                row.SceneQuicklyFightUnlockConditions.Add(item);
             }
-            return this_;
+            return row;
         }
     }
 
@@ -196,13 +196,13 @@ public class MagicClashSceneTable : TableBase
             int key = (int)kv.Key;
             try
             {
-                MagicClashSceneTable this_ = new MagicClashSceneTable();
-                this_.id = key;
+                MagicClashSceneTable row = new MagicClashSceneTable();
+                row.id = key;
                 List<object> LevelsList = (List<object>)kv.Value;
-                this_.Levels = new List<stSceneLevel>(LevelsList.Count);
+                row.Levels = new List<stSceneLevel>(LevelsList.Count);
                 for (int i = 0; i < LevelsList.Count; ++i)
-                    this_.Levels.Add(stSceneLevel.Parse((Dictionary<object, object>)LevelsList[i]));
-                result.Add(key, this_);
+                    row.Levels.Add(stSceneLevel.Parse((Dictionary<object, object>)LevelsList[i]));
+                result.Add(key, row);
             }
             catch (Exception e)
             {
