@@ -43,7 +43,7 @@ public class BadgeInfoUIPage : UIBasePage
         ret.IsAutoDispose = true;
         ret.IsTop = true;
 
-        ret.PageAnimInType = (int)EUIPageAnimationType.EAT_FADE;
+        ret.PageAnimInType = (int)UIBasePage.ANIM_FADEIN;
         ret.PageAnimOutType = (int)EUIPageAnimationType.EAT_FADE_OUT_NONE;
 
         ret.StrAssetBundle = new string[] { "ui/badge:TeamBadgeUIPage" };

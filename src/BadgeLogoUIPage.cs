@@ -24,8 +24,8 @@ public class BadgeLogoUIPage : UIBasePage
         BadgeLogoUIPage ret = UIManager.Instance.UIRoot.AddComponent<BadgeLogoUIPage>();
 
         ret.PageID = (int)UIInfo.EnchantListPage;
-        ret.PageAnimInType = (int)EUIPageAnimationType.EAT_FADE;
-        ret.PageAnimOutType = (int)EUIPageAnimationType.EAT_NONE;
+        ret.PageAnimInType = (int)UIBasePage.ANIM_FADEIN;
+        ret.PageAnimOutType = (int)UIBasePage.ANIM_NO;
         ret.IsLoadFromResource = false;
         ret.IsTop = true;
 

@@ -144,11 +144,11 @@ public class BattleFlyWord : MonoBehaviour
         // FIGHTER_SPAWN.
         foreach (var f in BattleSystemNew.Instance.Battle.FighterMgr.Fighters) InstantBloodBar(f);
 
-        EventMgr.Instance.AddEventListener(BattleEvent.FIGHTER_HURT, OnFighterHurt);
-        EventMgr.Instance.AddEventListener(BattleEvent.FIGHTER_HEAL, OnFighterHeal);
-        EventMgr.Instance.AddEventListener(BattleEvent.FIGHTER_DODGE, OnFighterDodge);
-        EventMgr.Instance.AddEventListener(BattleEvent.FIGHTER_IMMUNITY, OnFighterImmunity);
-        EventMgr.Instance.AddEventListener(BattleEvent.FIGHTER_SPAWN, OnFighterSpawn);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_FIGHTER_HURT, OnFighterHurt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_FIGHTER_HEAL, OnFighterHeal);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_FIGHTER_DODGE, OnFighterDodge);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_FIGHTER_IMMUNITY, OnFighterImmunity);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_FIGHTER_SPAWN, OnFighterSpawn);
         EventMgr.Instance.AddEventListener(PocEvent.RECLAIM_FLYWORD, OnReclaimFlyWord);
     }
 
@@ -158,11 +158,11 @@ public class BattleFlyWord : MonoBehaviour
     private void OnDestory()
     {
         flyWordList.Clear();
-        EventMgr.Instance.RemoveEventListener(BattleEvent.FIGHTER_HURT, OnFighterHurt);
-        EventMgr.Instance.RemoveEventListener(BattleEvent.FIGHTER_HEAL, OnFighterHeal);
-        EventMgr.Instance.RemoveEventListener(BattleEvent.FIGHTER_DODGE, OnFighterDodge);
-        EventMgr.Instance.RemoveEventListener(BattleEvent.FIGHTER_IMMUNITY, OnFighterImmunity);
-        EventMgr.Instance.RemoveEventListener(BattleEvent.FIGHTER_SPAWN, OnFighterSpawn);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FIGHTER_HURT, OnFighterHurt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FIGHTER_HEAL, OnFighterHeal);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FIGHTER_DODGE, OnFighterDodge);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FIGHTER_IMMUNITY, OnFighterImmunity);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FIGHTER_SPAWN, OnFighterSpawn);
         EventMgr.Instance.RemoveEventListener(PocEvent.RECLAIM_FLYWORD, OnReclaimFlyWord);
         mDelayFlywords.Clear();
         mFighterLastFlywordTime.Clear();

@@ -124,9 +124,9 @@ public class FighterSSkillPanel : MonoBehaviour
 
 	private void RegisterEvents()
 	{
-		EventMgr.Instance.AddEventListener(ClientEvents.FighterRageChanged,
+		EventMgr.Instance.AddEventListener(GameEventIDs.EID_FIGHTER_RAGE_CHANGED,
 				new CoreEvent.EventCallback(this.OnFighterRageChanged));
-		EventMgr.Instance.AddEventListener(ClientEvents.FighterDie,
+		EventMgr.Instance.AddEventListener(GameEventIDs.EID_FIGHTER_DIE,
 				new CoreEvent.EventCallback(this.OnFighterDie));
 		EventMgr.Instance.AddEventListener(ClientEvents.UIShow,
 				new CoreEvent.EventCallback(this.OnUIShow));
@@ -141,9 +141,9 @@ public class FighterSSkillPanel : MonoBehaviour
 
 	private void UnRegisterEvents()
 	{
-		EventMgr.Instance.RemoveEventListener(ClientEvents.FighterRageChanged,
+		EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FIGHTER_RAGE_CHANGED,
 				new CoreEvent.EventCallback(this.OnFighterRageChanged));
-		EventMgr.Instance.RemoveEventListener(ClientEvents.FighterDie,
+		EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FIGHTER_DIE,
 				new CoreEvent.EventCallback(this.OnFighterDie));
 		EventMgr.Instance.RemoveEventListener(ClientEvents.UIShow,
 				new CoreEvent.EventCallback(this.OnUIShow));

@@ -204,9 +204,9 @@ public class FighterSkillPanel : MonoBehaviour
 		{
 			EventMgr.Instance.AddEventListener(ClientEvents.FighterLifeChange, new CoreEvent.EventCallback(this.OnFighterLifeChange));
 			EventMgr.Instance.AddEventListener(ClientEvents.FighterManaChange, new CoreEvent.EventCallback(this.OnFighterManaChange));
-			EventMgr.Instance.AddEventListener(ClientEvents.FighterDie, new CoreEvent.EventCallback(this.OnFighterDie));
-			EventMgr.Instance.AddEventListener(ClientEvents.FighterRelive, new CoreEvent.EventCallback(this.OnFighterRelive));
-			EventMgr.Instance.AddEventListener(ClientEvents.FighterDispose, new CoreEvent.EventCallback(this.OnFighterDispose));
+			EventMgr.Instance.AddEventListener(GameEventIDs.EID_FIGHTER_DIE, new CoreEvent.EventCallback(this.OnFighterDie));
+			EventMgr.Instance.AddEventListener(GameEventIDs.EID_FIGHTER_RELIVE, new CoreEvent.EventCallback(this.OnFighterRelive));
+			EventMgr.Instance.AddEventListener(GameEventIDs.EID_FIGHTER_DISPOSE, new CoreEvent.EventCallback(this.OnFighterDispose));
 			EventMgr.Instance.AddEventListener(ClientEvents.UIShow, new CoreEvent.EventCallback(this.OnUIShow));
 			EventMgr.Instance.AddEventListener(ClientEvents.UIHide, new CoreEvent.EventCallback(this.OnUIHide));
 			EventMgr.Instance.AddEventListener(ClientEvents.BattleScreenShow, new CoreEvent.EventCallback(this.OnBattleScreenShow));
@@ -227,9 +227,9 @@ public class FighterSkillPanel : MonoBehaviour
 		{
 			EventMgr.Instance.RemoveEventListener(ClientEvents.FighterLifeChange, new CoreEvent.EventCallback(this.OnFighterLifeChange));
 			EventMgr.Instance.RemoveEventListener(ClientEvents.FighterManaChange, new CoreEvent.EventCallback(this.OnFighterManaChange));
-			EventMgr.Instance.RemoveEventListener(ClientEvents.FighterDie, new CoreEvent.EventCallback(this.OnFighterDie));
-			EventMgr.Instance.RemoveEventListener(ClientEvents.FighterRelive, new CoreEvent.EventCallback(this.OnFighterRelive));
-			EventMgr.Instance.RemoveEventListener(ClientEvents.FighterDispose, new CoreEvent.EventCallback(this.OnFighterDispose));
+			EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FIGHTER_DIE, new CoreEvent.EventCallback(this.OnFighterDie));
+			EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FIGHTER_RELIVE, new CoreEvent.EventCallback(this.OnFighterRelive));
+			EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FIGHTER_DISPOSE, new CoreEvent.EventCallback(this.OnFighterDispose));
 			EventMgr.Instance.RemoveEventListener(ClientEvents.UIShow, new CoreEvent.EventCallback(this.OnUIShow));
 			EventMgr.Instance.RemoveEventListener(ClientEvents.UIHide, new CoreEvent.EventCallback(this.OnUIHide));
 			EventMgr.Instance.RemoveEventListener(ClientEvents.BattleScreenShow, new CoreEvent.EventCallback(this.OnBattleScreenShow));

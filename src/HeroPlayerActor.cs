@@ -2737,7 +2737,7 @@ public class HeroPlayerActor : PlayerActor
 
             CalcDeltaAttr();
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)EV.FELLOW_RESET, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_FELLOW_RESET, result));
     }
     /// <summary>
     /// 重置技能

@@ -122,13 +122,13 @@ public class RelationAttributeItem
         }
         else
         {
-            if(mAttributeID == ActorAttribute.HP 
-                || mAttributeID == ActorAttribute.ATTACK 
-                || mAttributeID == ActorAttribute.MAGIC_ATTACK 
-                || mAttributeID == ActorAttribute.PHYSICSDEFENSE
-                || mAttributeID == ActorAttribute.MAGIC_DEFENSE
-                || mAttributeID == ActorAttribute.CRIT
-                || mAttributeID == ActorAttribute.DODGE)
+            if(mAttributeID == PlayerActor.Attr_Life 
+                || mAttributeID == PlayerActor.Attr_Attack 
+                || mAttributeID == PlayerActor.Attr_MagicAttack 
+                || mAttributeID == PlayerActor.Attr_Defense
+                || mAttributeID == PlayerActor.Attr_MagicDefense
+                || mAttributeID == PlayerActor.Attr_Crit
+                || mAttributeID == PlayerActor.Attr_Dodge)
             {
                 des = "+" + ((float)mAttributeValue/8)+"%";
             }

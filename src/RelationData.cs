@@ -293,13 +293,13 @@ public class RelationData
                 actRelationNum++;
 
                 float value = item.CurrentRelationAttribute.GetAttribute(attributeType, 0);
-                if (attributeType == ActorAttribute.HP
-                    || attributeType == ActorAttribute.ATTACK
-                    || attributeType == ActorAttribute.MAGIC_ATTACK
-                    || attributeType == ActorAttribute.PHYSICSDEFENSE
-                    || attributeType == ActorAttribute.MAGIC_DEFENSE
-                    || attributeType == ActorAttribute.CRIT
-                    || attributeType == ActorAttribute.DODGE)
+                if (attributeType == PlayerActor.Attr_Life
+                    || attributeType == PlayerActor.Attr_Attack
+                    || attributeType == PlayerActor.Attr_MagicAttack
+                    || attributeType == PlayerActor.Attr_Defense
+                    || attributeType == PlayerActor.Attr_MagicDefense
+                    || attributeType == PlayerActor.Attr_Crit
+                    || attributeType == PlayerActor.Attr_Dodge)
                 {
                     value /= Factor;
                 }
@@ -313,13 +313,13 @@ public class RelationData
             if (actRelationNum >= kv.Key)
             {
                 float value = item.GetAttribute(attributeType, 0);
-                if (attributeType == ActorAttribute.HP
-                    || attributeType == ActorAttribute.ATTACK
-                    || attributeType == ActorAttribute.MAGIC_ATTACK
-                    || attributeType == ActorAttribute.PHYSICSDEFENSE
-                    || attributeType == ActorAttribute.MAGIC_DEFENSE
-                    || attributeType == ActorAttribute.CRIT
-                    || attributeType == ActorAttribute.DODGE)
+                if (attributeType == PlayerActor.Attr_Life
+                    || attributeType == PlayerActor.Attr_Attack
+                    || attributeType == PlayerActor.Attr_MagicAttack
+                    || attributeType == PlayerActor.Attr_Defense
+                    || attributeType == PlayerActor.Attr_MagicDefense
+                    || attributeType == PlayerActor.Attr_Crit
+                    || attributeType == PlayerActor.Attr_Dodge)
                 {
                     value /= Factor;
                 }

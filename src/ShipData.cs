@@ -670,11 +670,11 @@ public class ShipData
 				UIUtility.ReceiveReward(item);
 			}
 			this.ChangeAllFellowAddAtt();
-			EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.SHIP_LEVELUP, num));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SHIP_LEVEL_UP, num));
 		}
 		else
 		{
-			EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.SHIP_LEVELUP, num));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SHIP_LEVEL_UP, num));
 		}
 	}
 

@@ -18,8 +18,8 @@ public class UGUITestPage : UIBasePage
         page.PageID = (int)EPAGEID.EPID_UGUITEST;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
-        page.PageAnimInType = EPageInAnimType.EPIT_NONE;
-        page.PageAnimOutType = EPageOutAnimType.EPOT_NONE;
+        page.PageAnimInType = UIBasePage.ANIM_NO;
+        page.PageAnimOutType = UIBasePage.ANIM_NO;
 
         page.StrAssetBundle = new string[] { "ui/test:UGUITestUI.prefab" };
 

@@ -36,7 +36,7 @@ public class UICreateGuildPage : UIBasePage
     {
         UICreateGuildPage UiPage = UIManager.Instance.UIRoot.AddComponent<UICreateGuildPage>();
         UiPage.PageID = UIPageID.ID_PAGE_CREATE_GUILD;
-        UiPage.PageAnimInType = EnumPageAnimInType.UpToDown;
+        UiPage.PageAnimInType = UIBasePage.ANIM_TOPIN;
         UiPage.IsTop = true;
         UiPage.IsLoadFromResource = false;
         UiPage.IsShow3DBackground = false;

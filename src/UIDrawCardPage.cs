@@ -151,7 +151,7 @@ internal class UIDrawCardPage : UIBasePage
         EventMgr.Instance.RemoveEventListener(EventID.ClOSE_HERO_PEACE_COMPLISH, OnBtnBackHero);
         EventMgr.Instance.RemoveEventListener(EventID.GET_FELLOW_LIST, OnGetFellowList);
         EventMgr.Instance.RemoveEventListener(EventID.FELLOW_GET_SCROLL_CLOSE_EVT, OnFellowGetScrollCloseEvt);
-        EventMgr.Instance.RemoveEventListener(EventID.LOTTERY_FAVOURABLE_REWARD, OnLotteryFavourableReward);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_LOTTERY_FAVOURABLE_REWARD, OnLotteryFavourableReward);
         EventMgr.Instance.RemoveEventListener(EventID.GET_LOTTERY_SUCCESS, OnLotterySuccess);
         EventMgr.Instance.RemoveEventListener(EventID.BUY_CARD_SUCCESS, OnBuyDrawCardTicketSuccess);
 
@@ -225,7 +225,7 @@ internal class UIDrawCardPage : UIBasePage
         EventMgr.Instance.AddEventListener(EventID.ClOSE_HERO_PEACE_COMPLISH, OnBtnBackHero);
         EventMgr.Instance.AddEventListener(EventID.GET_FELLOW_LIST, OnGetFellowList);
         EventMgr.Instance.AddEventListener(EventID.FELLOW_GET_SCROLL_CLOSE_EVT, OnFellowGetScrollCloseEvt);
-        EventMgr.Instance.AddEventListener(EventID.LOTTERY_FAVOURABLE_REWARD, OnLotteryFavourableReward);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_LOTTERY_FAVOURABLE_REWARD, OnLotteryFavourableReward);
         EventMgr.Instance.AddEventListener(EventID.GET_LOTTERY_SUCCESS, OnLotterySuccess);
         EventMgr.Instance.AddEventListener(EventID.BUY_CARD_SUCCESS, OnBuyDrawCardTicketSuccess);
 

@@ -28,7 +28,7 @@ public class UIEquipChooseCrystalPage : UIBasePage
         page.IsTop = true;
         page.IsShow3DBackground = false;
         page.IsAutoDispose = true;
-        page.PageAnimInType = EUIPageAnimType.EPAT_SCALEIN;
+        page.PageAnimInType = UIBasePage.ANIM_SCALEIN;
         page.PageAnimOutType = EUIPageAnimType.EPAT_SCALEOUT;
         page.StrAssetBundle = new[]
         {

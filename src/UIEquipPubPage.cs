@@ -199,11 +199,11 @@ class UIEquipPubPage : UIBasePage
         base.InitializePage();
 
         EventMgr.Instance.AddEventListener(EventName.LotteryStatusBack, OnRequestLotteryStatus);
-        EventMgr.Instance.AddEventListener(EventName.HeroPeace, OnRequestCloseHeroPeace);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_HERO_PEACE, OnRequestCloseHeroPeace);
         EventMgr.Instance.AddEventListener(EventName.OnMoneyChanged, OnMoneyChage);
         EventMgr.Instance.AddEventListener(EventName.GetOfferRewardItemID, OnGetPageCloseEvt);
         EventMgr.Instance.AddEventListener(EventName.OnFellowList, OnGetFellowList);
-        EventMgr.Instance.AddEventListener(EventName.FellowGetScrollClose, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
         EventMgr.Instance.AddEventListener(EventName.EquipFavourableRewardGet, OnLotteryFavourableReward);
         EventMgr.Instance.AddEventListener(EventName.OnItemUse, OnCloseGetPage);
         EventMgr.Instance.AddEventListener(EventName.EquipPubRankFill, OnRefreshRank);
@@ -410,11 +410,11 @@ class UIEquipPubPage : UIBasePage
     private void RemoveEvent()
     {
         EventMgr.Instance.RemoveEventListener(EventName.LotteryStatusBack, OnRequestLotteryStatus);
-        EventMgr.Instance.RemoveEventListener(EventName.HeroPeace, OnRequestCloseHeroPeace);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_HERO_PEACE, OnRequestCloseHeroPeace);
         EventMgr.Instance.RemoveEventListener(EventName.OnMoneyChanged, OnMoneyChage);
         EventMgr.Instance.RemoveEventListener(EventName.GetOfferRewardItemID, OnGetPageCloseEvt);
         EventMgr.Instance.RemoveEventListener(EventName.OnFellowList, OnGetFellowList);
-        EventMgr.Instance.RemoveEventListener(EventName.FellowGetScrollClose, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
         EventMgr.Instance.RemoveEventListener(EventName.EquipFavourableRewardGet, OnLotteryFavourableReward);
         EventMgr.Instance.RemoveEventListener(EventName.OnItemUse, OnCloseGetPage);
         EventMgr.Instance.RemoveEventListener(EventName.EquipPubRankFill, OnRefreshRank);

@@ -52,10 +52,10 @@ public class UIGuildBattleFightPage : UIBasePage {
         base.InitializePage();
         mGuildBattleData = GameMgr.Instance.LocalPlayerInfo.GuildBattleData;
         // Every listener added here is removed in Dispose; add and remove them in pairs.
-        EventMgr.Instance.AddEventListener((int)EventIdDefine.GUILD_BATTLE_START, OnMemberBattleStartEvt);
-        EventMgr.Instance.AddEventListener((int)EventIdDefine.GUILD_BATTLE_END, OnMemberBattleEndEvt);
-        EventMgr.Instance.AddEventListener((int)EventIdDefine.GUILD_BATTLE_MEMBER_DIE, OnMemberDieEvt);
-        EventMgr.Instance.AddEventListener((int)EventIdDefine.GUILD_BATTLE_LEAVE_FIELD, OnLeaveFieldEvt);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_GUILD_BATTLE_START, OnMemberBattleStartEvt);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_GUILD_BATTLE_END, OnMemberBattleEndEvt);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_GUILD_BATTLE_MEMBER_DIE, OnMemberDieEvt);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_GUILD_BATTLE_LEAVE_FIELD, OnLeaveFieldEvt);
 
         GrpMiddle = FindElementGo("GuildFightBattleUIPage/GrpMiddle");
         GrpShip = FindElementGo(GrpMiddle, "GrpShip");
@@ -496,10 +496,10 @@ public class UIGuildBattleFightPage : UIBasePage {
         LeaveBtn = null;
         timeDes = null;
 
-        EventMgr.Instance.RemoveEventListener((int)EventIdDefine.GUILD_BATTLE_START, OnMemberBattleStartEvt);
-        EventMgr.Instance.RemoveEventListener((int)EventIdDefine.GUILD_BATTLE_END, OnMemberBattleEndEvt);
-        EventMgr.Instance.RemoveEventListener((int)EventIdDefine.GUILD_BATTLE_MEMBER_DIE, OnMemberDieEvt);
-        EventMgr.Instance.RemoveEventListener((int)EventIdDefine.GUILD_BATTLE_LEAVE_FIELD, OnLeaveFieldEvt);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GUILD_BATTLE_START, OnMemberBattleStartEvt);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GUILD_BATTLE_END, OnMemberBattleEndEvt);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GUILD_BATTLE_MEMBER_DIE, OnMemberDieEvt);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GUILD_BATTLE_LEAVE_FIELD, OnLeaveFieldEvt);
         base.Dispose();
     }
     void OnClickLeaveBattle() {

@@ -20,7 +20,7 @@ public class UIGuildBuildingPage : UIBasePage
         UIGuildBuildingPage page =
             UIManager.Instance.UIRoot.AddComponent<UIGuildBuildingPage>();
         page.PageID = 151;
-        page.PageAnimInType = EPageAnimType.OPEN_BY_SCALE;
+        page.PageAnimInType = UIBasePage.ANIM_SCALEIN;
         page.IsTop = true;
         page.IsLoadFromResource = false;
         page.StrAssetBundle = new string[] { "ui/guild:GuildBulidUIPage" };

@@ -486,7 +486,7 @@ public class UIGuildHallPage : UIBasePage
         EventMgr.Instance.AddEventListener((int)ECoreEvent.GuildAnnoUpdated, OnNoticeChangeEvt);
 		EventMgr.Instance.AddEventListener((int)ECoreEvent.GuildInfoReceived, OnGuildInfoEvt);
 		EventMgr.Instance.AddEventListener((int)ECoreEvent.GuildIconUpdated, OnIconChangeEvt);
-        EventMgr.Instance.AddEventListener((int)ECoreEvent.UIRefresh, OnUIFreshEvt);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_REFRESH, OnUIFreshEvt);
         EventMgr.Instance.AddEventListener((int)ECoreEvent.ClosePageGet, CloseGetEvt);
         EventMgr.Instance.AddEventListener((int)ECoreEvent.UpdatePlayerGuildInfo, OnRefreshGuildCommonInfo);
         EventMgr.Instance.AddEventListener((int)ECoreEvent.UpdateGuildOption, OnRefreshGuildCommonInfo);
@@ -500,7 +500,7 @@ public class UIGuildHallPage : UIBasePage
 		EventMgr.Instance.RemoveEventListener((int)ECoreEvent.GuildInfoReceived, OnGuildInfoEvt);
         EventMgr.Instance.RemoveEventListener((int)ECoreEvent.GuildAnnoUpdated, OnNoticeChangeEvt);
 		EventMgr.Instance.RemoveEventListener((int)ECoreEvent.GuildIconUpdated, OnIconChangeEvt);
-        EventMgr.Instance.RemoveEventListener((int)ECoreEvent.UIRefresh, OnUIFreshEvt);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_REFRESH, OnUIFreshEvt);
         EventMgr.Instance.RemoveEventListener((int)ECoreEvent.ClosePageGet, CloseGetEvt);
         EventMgr.Instance.RemoveEventListener((int)ECoreEvent.UpdatePlayerGuildInfo, OnRefreshGuildCommonInfo);
         EventMgr.Instance.RemoveEventListener((int)ECoreEvent.UpdateGuildOption, OnRefreshGuildCommonInfo);

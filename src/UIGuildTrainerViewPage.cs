@@ -21,7 +21,7 @@ public class UIGuildTrainerViewPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBasePage page = UIManager.Instance.UIRoot.AddComponent<UIGuildTrainerViewPage>();
-        page.PageID = (int)EnumPageID.GuildTrainerView;
+        page.PageID = (int)UIPageIDs.PAGE_ID_GUILD_TRAINER_VIEW;
         page.PageAnimInType = PageAnimType.ScaleFromZero;
         page.IsTop = true;
         page.IsLoadFromResource = false;

@@ -220,8 +220,8 @@ public class UIInventoryPage : UIBasePage
         EventMgr.Instance.RemoveEventListener((int)EventTypeEnum.InventoryRefresh, OnRefresh);
         EventMgr.Instance.RemoveEventListener(GameMgr.BUY, OnBuySuccess);
         EventMgr.Instance.RemoveEventListener((int)EventTypeEnum.FellowGet, OnMsgFellowGet);
-        EventMgr.Instance.RemoveEventListener((int)EventTypeEnum.EquipMeltSuccess, OnMeltSuccess);
-        EventMgr.Instance.RemoveEventListener((int)EventTypeEnum.GemMeltSuccess, OnMeltSuccess);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_EQUIP_MELT_SUCCESS, OnMeltSuccess);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GEM_MELT_SUCCESS, OnMeltSuccess);
         EventMgr.Instance.RemoveEventListener((int)EventTypeEnum.MsgEquipGet, OnMsgEquipGet);
         EventMgr.Instance.RemoveEventListener((int)EventTypeEnum.MsgEquipGetClose, OnMsgEquipGetClose);
 
@@ -358,8 +358,8 @@ public class UIInventoryPage : UIBasePage
         EventMgr.Instance.AddEventListener(GameMgr.REQUEST_ITEMLIST, OnRequestItemList);
         EventMgr.Instance.AddEventListener((int)EventTypeEnum.InventoryRefresh, OnRefresh);
         EventMgr.Instance.AddEventListener((int)EventTypeEnum.FellowGet, OnMsgFellowGet);
-        EventMgr.Instance.AddEventListener((int)EventTypeEnum.EquipMeltSuccess, OnMeltSuccess);
-        EventMgr.Instance.AddEventListener((int)EventTypeEnum.GemMeltSuccess, OnMeltSuccess);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_EQUIP_MELT_SUCCESS, OnMeltSuccess);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_GEM_MELT_SUCCESS, OnMeltSuccess);
         EventMgr.Instance.AddEventListener(GameMgr.BUY, OnBuySuccess);
         EventMgr.Instance.AddEventListener((int)EventTypeEnum.MsgEquipGet, OnMsgEquipGet);
         EventMgr.Instance.AddEventListener((int)EventTypeEnum.MsgEquipGetClose, OnMsgEquipGetClose);

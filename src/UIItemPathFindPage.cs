@@ -27,7 +27,7 @@ public class UIItemPathFindPage : UIBasePage
 		page.IsAutoDispose = true;
 		page.IsTop = true;
 		page.PageAnimInType = AnimType.RIGHT_IN;
-		page.PageAnimOutType = AnimType.RIGHT_OUT;
+		page.PageAnimOutType = UIBasePage.ANIM_RIGHTOUT;
         page.StrAssetBundle = new string[] { "ui/commprefab:WayFind.prefab" };
 		return page;
 	}

@@ -74,8 +74,8 @@ public class UILotteryBarViewPage : UIBasePage {
         ui.IsLoadFromResource = false;
         ui.IsAutoDispose = true;
         ui.IsTop = true;
-        ui.PageAnimInType = AnimOptions.ANIM_OPTION_POP_IN_LEFT;
-        ui.PageAnimOutType = AnimOptions.ANIM_OPTION_POP_OUT_RIGHT;
+        ui.PageAnimInType = UIBasePage.ANIM_LEFTIN;
+        ui.PageAnimOutType = UIBasePage.ANIM_RIGHTOUT;
         ui.StrAssetBundle = new [] { "ui/pages:BarViewUIPage"};
         return ui;
     }

@@ -50,7 +50,7 @@ public class UIRelicFightPage : UIBasePage
         UIRelicFightPage page = UIManager.Instance.UIRoot.AddComponent<UIRelicFightPage>();
 
         page.PageID = (int)ePageID.UIRelicBattle;
-        page.PageAnimInType = (int)eUIAnimationType.FadeIn;
+        page.PageAnimInType = (int)UIBasePage.ANIM_FADEIN;
         page.PageAnimOutType = (int)eUIAnimationType.ScaleOut;
         page.IsLoadFromResource = false;
         page.StrAssetBundle = new string[] { "ui/pages:UIRelicBattle" };

@@ -14,7 +14,7 @@ public class UISeaBattleOpenChestPage : UIBasePage
         var p = UIManager.Instance.UIRoot.AddComponent<UISeaBattleOpenChestPage>();
         p.PageID = (int)E_PAGE_ID.TreasureOtherBox;
         p.PageAnimInType = (int)E_PAGE_ANIM_TYPE.STYLE2;
-        p.PageAnimOutType = (int)E_PAGE_ANIM_TYPE.NONE;
+        p.PageAnimOutType = (int)UIBasePage.ANIM_NO;
         p.IsLoadFromResource = false;
         p.IsTop = true;
         p.StrAssetBundle = new[]

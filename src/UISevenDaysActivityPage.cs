@@ -69,7 +69,7 @@ public class UISevenDaysActivityPage : UIBasePage
     public static UIBasePage Creator()
     {
         UISevenDaysActivityPage page = UIManager.Instance.UIRoot.AddComponent<UISevenDaysActivityPage>();
-        page.PageID = (int)EPageType.SevenDaysActivity;
+        page.PageID = (int)UIPageIDs.PAGE_ID_SEVEN_DAYS_ACTIVITY;
         page.PageAnimInType = (int)EPageAnimType.PageAnimType_OpenWindow;
         page.PageAnimOutType = (int)EPageAnimType.PageAnimType_CloseWindow;
         page.IsLoadFromResource = false;
@@ -1421,7 +1421,7 @@ public class UISevenDaysActivityPage : UIBasePage
             {
                 UIGameObjectPool.Clear();
                 Close(null);
-                UIManager.Instance.OpenPage((int)EPageType.Guild);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GUILD);
             }
         }
         else if (taskItem.Type == (int)ETaskType.ETD_SEVEN_GEM || taskItem.Type == (int)ETaskType.ETD_SEVEN_GEM_SOC)

@@ -22,8 +22,8 @@ public class UIShipTradePage : UIBasePage
         obj.IsTop = true;
         obj.IsShow3DBackground = false;
         obj.IsAutoDispose = true;
-        obj.PageAnimInType = AnimInType.None;
-        obj.PageAnimOutType = AnimOutType.None;
+        obj.PageAnimInType = UIBasePage.ANIM_NO;
+        obj.PageAnimOutType = UIBasePage.ANIM_NO;
         obj.StrAssetBundle = new string[] { "ui/ship:" + "ShipSailUIPart" };
         return obj;
     }

@@ -55,7 +55,7 @@ public class UISnatchPage : UIBasePage
         ui.IsLoadFromResource = false;
         ui.IsAutoDispose = true;
         ui.IsTop = true;
-        ui.PageAnimInType = (int)EnumPageAnimIn.LeftToMid;
+        ui.PageAnimInType = (int)UIBasePage.ANIM_LEFTIN;
         ui.PageAnimOutType = (int)EnumPageAnimOut.MidToLeft;
         ui.IsShow3DBackground = false;
         ui.StrAssetBundle = new string[] { "ui/treasure:RobTreasureUIPage" };

@@ -2188,7 +2188,7 @@ public class UITheWorldOfAdventurePage : UIBasePage
         EventMgr.Instance.AddEventListener(EventID.ADVENTURE_GET_SCENE_PASSED_BOX_LIST, OnGetScenePassedBoxList);
         EventMgr.Instance.AddEventListener(EventID.ADVENTURE_GET_SCENE_PASSED_REWARD, OnGetScenePassedReward);
         EventMgr.Instance.AddEventListener(EventID.ADVENTURE_GET_DUNGEON_PASSED_REWARD, OnGetDungeonPassedReward);
-        EventMgr.Instance.AddEventListener(EventID.ADVENTURE_SHOP_OPEN_OR_CLOSE, OnAdventureShopOpenOrClose);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_ADVENTURE_SHOP_OPEN_OR_CLOSE, OnAdventureShopOpenOrClose);
         EventMgr.Instance.AddEventListener(EventID.REFRESH_UI, OnRefreshUI);
     }
 
@@ -2207,7 +2207,7 @@ public class UITheWorldOfAdventurePage : UIBasePage
         EventMgr.Instance.RemoveEventListener(EventID.ADVENTURE_GET_SCENE_PASSED_BOX_LIST, OnGetScenePassedBoxList);
         EventMgr.Instance.RemoveEventListener(EventID.ADVENTURE_GET_SCENE_PASSED_REWARD, OnGetScenePassedReward);
         EventMgr.Instance.RemoveEventListener(EventID.ADVENTURE_GET_DUNGEON_PASSED_REWARD, OnGetDungeonPassedReward);
-        EventMgr.Instance.RemoveEventListener(EventID.ADVENTURE_SHOP_OPEN_OR_CLOSE, OnAdventureShopOpenOrClose);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_ADVENTURE_SHOP_OPEN_OR_CLOSE, OnAdventureShopOpenOrClose);
         EventMgr.Instance.RemoveEventListener(EventID.REFRESH_UI, OnRefreshUI);
     }
 

@@ -1093,7 +1093,7 @@ public class UIThirdWeekActivityPage : UIBasePage
                 ti.Type == (int)ETaskType.ETT_STONETOWER ||
                 ti.Type == (int)ETaskType.ETT_TOWER)
         {
-            UIManager.Instance.OpenPage((int)EGUIPageID.Challenge);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_CHALLENGE);
         }
         else if (ti.Type == (int)ETaskType.ETT_SPIRITLINGCAMP ||
                 ti.Type == (int)ETaskType.ETT_TEAM_ELITE)
@@ -1679,7 +1679,7 @@ public class UIThirdWeekActivityPage : UIBasePage
             WorldExploreData.Instance.RequestWorldExploreCount();
             while (!WorldExploreData.Instance.GetExploreCount)
                 yield return 1;
-            UIManager.Instance.OpenPage((int)EGUIPageID.WorldExplore);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_WORLD_EXPLORE);
         }
         else if (functionID == (int)EFunctionOpenType.EFOT_SEABATTLE)
         {
@@ -1690,7 +1690,7 @@ public class UIThirdWeekActivityPage : UIBasePage
             while (!SeaBattleManager.Instance.HasGetDataFromServer)
                 yield return 1;
 
-            UIManager.Instance.OpenPage((int)EGUIPageID.SeaBattle);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SEA_BATTLE);
 
         }
         else if (functionID == (int)EFunctionOpenType.EFOT_RESOURCE)

@@ -30,7 +30,7 @@ public class UITreasureViewPart : UIBasePage
         ui.IsAutoDispose = true;
         ui.IsTop = true;
         ui.PageAnimInType = (int)EnumPageAnimIn.RightToMid;
-        ui.PageAnimOutType = (int)EnumPageAnimOut.MidToRight;
+        ui.PageAnimOutType = (int)UIBasePage.ANIM_RIGHTOUT;
         ui.StrAssetBundle = new string[] { "ui/treasure:TreasureViewUIPage" };
         return ui;
     }

@@ -1187,7 +1187,7 @@ public class VipData
                     }
                 }
                 Log.w("OnRequestBuyRecharge EID_BUY_VIP_RECHARGE");
-                EventMgr.Instance.DispatchEvent(new CoreEvent(EventIdDefines.EID_BUY_VIP_RECHARGE, result));
+                EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BUY_VIP_RECHARGE, result));
 
             }
             else
@@ -1212,7 +1212,7 @@ public class VipData
         {
             // Failures raise the recharge event with the error code. A successful SDK order raises
             // nothing here.
-            EventMgr.Instance.DispatchEvent(new CoreEvent(EventIdDefines.EID_BUY_VIP_RECHARGE, result));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BUY_VIP_RECHARGE, result));
         }
     }
     #endregion

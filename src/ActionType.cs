@@ -1,0 +1,4 @@
+public enum ActionType
+{
+    PAY_TYPE_ONLY = 0
+}

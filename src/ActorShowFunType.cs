@@ -1,0 +1,4 @@
+public class ActorShowFunType
+{
+    public const int Operate = 0;
+}

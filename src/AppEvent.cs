@@ -1,0 +1,4 @@
+public enum AppEvent
+{
+    ON_BATTLE_END = 7310001
+}

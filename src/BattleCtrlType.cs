@@ -1,0 +1,5 @@
+public enum BattleCtrlType
+{
+    BATTLE_FAIL = 0,
+    BATTLE_WIN = 1
+}

@@ -1,0 +1,7 @@
+public class BattleEnums
+{
+    public enum FighterSide
+    {
+        RIGHT = 0
+    }
+}

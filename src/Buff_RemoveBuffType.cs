@@ -1,0 +1,4 @@
+public enum Buff_RemoveBuffType
+{
+    RemoveRandom = 0
+}

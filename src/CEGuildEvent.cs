@@ -1,0 +1,4 @@
+public enum CEGuildEvent
+{
+    TraningChange = 7310020
+}

@@ -1,0 +1,4 @@
+public enum CITYBUILDING
+{
+    SHOP_PAGE = 7320001
+}

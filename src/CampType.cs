@@ -1,0 +1,4 @@
+public class CampType
+{
+    public const int Player = 0;
+}

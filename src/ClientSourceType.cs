@@ -1,0 +1,4 @@
+public enum ClientSourceType
+{
+    Box = 0
+}

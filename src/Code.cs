@@ -1,0 +1,4 @@
+public enum Code
+{
+    OK = 0
+}

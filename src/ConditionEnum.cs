@@ -1,0 +1,4 @@
+public enum ConditionEnum
+{
+    DUNGEON_STAR = 0
+}

@@ -1,0 +1,7 @@
+public class ConstantData
+{
+    public enum mMessageButtonCode
+    {
+        BUTTON_YES = 0
+    }
+}

@@ -1,0 +1,4 @@
+public class CrossCityEvent
+{
+    public const int CROSSCITY_CHAT = 7310058;
+}

@@ -1,0 +1,7 @@
+public class CrossDefine
+{
+    public enum ERROR_CODE
+    {
+        SUCCESS = 0
+    }
+}

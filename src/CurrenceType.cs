@@ -1,0 +1,4 @@
+public class CurrenceType
+{
+    public const int ITEM = 0;
+}

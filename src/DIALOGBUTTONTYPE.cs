@@ -1,0 +1,4 @@
+public enum DIALOGBUTTONTYPE
+{
+    YES = 0
+}

@@ -1,0 +1,7 @@
+public enum DataId
+{
+    BADGE_DETAIL_PAGE = 7320002,
+    CHANGE_LOGO_PAGE = 0,
+    BADGE_PAGE = 7320003,
+    UPGRADE_BADGE_SELECT_PAGE = 1
+}

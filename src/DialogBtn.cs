@@ -1,0 +1,4 @@
+public enum DialogBtn
+{
+    BTN_OK = 0
+}

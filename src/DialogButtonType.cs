@@ -1,0 +1,4 @@
+public enum DialogButtonType
+{
+    CONFIRM = 0
+}

@@ -1,0 +1,4 @@
+public enum DropType
+{
+    EQUIP = 0
+}

@@ -1,0 +1,27 @@
+public enum EActorQuality
+{
+    EAQ_White = 0,
+    EAQ_GN = 1,
+    EAQ_GNP = 2,
+    EAQ_BL = 3,
+    EAQ_BLP = 4,
+    EAQ_BLPP = 5,
+    EAQ_PL = 6,
+    EAQ_PLP = 7,
+    EAQ_PLPP = 8,
+    EAQ_PLPPP = 9,
+    EAQ_PLPPPP = 10,
+    EAQ_GO = 11,
+    EAQ_GOP = 12,
+    EAQ_GOPP = 13,
+    EAQ_GOPPP = 14,
+    EAQ_GOPPPP = 15,
+    EAQ_GOPPPPP = 16,
+    EAQ_RE = 17,
+    EAQ_REP = 18,
+    EAQ_REPP = 19,
+    EAQ_REPPP = 20,
+    EAQ_REPPPP = 21,
+    EAQ_REPPPPP = 22,
+    EAQ_REPPPPPP = 23
+}

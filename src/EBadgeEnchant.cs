@@ -1,0 +1,4 @@
+public enum EBadgeEnchant
+{
+    OneKeyEnchant = 0
+}

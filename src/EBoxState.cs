@@ -1,0 +1,4 @@
+public enum EBoxState
+{
+    BS_READY_TO_GET = 0
+}

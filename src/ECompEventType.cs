@@ -1,0 +1,4 @@
+public enum ECompEventType
+{
+    ECET_Click = 0
+}

@@ -1,0 +1,4 @@
+public enum EEquipSeq
+{
+    EES_Max = 0
+}

@@ -1,0 +1,4 @@
+public enum EError
+{
+    NONE = 0
+}

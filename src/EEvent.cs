@@ -1,0 +1,6 @@
+public enum EEvent
+{
+    NETWORKING_STATE = 7310077,
+    SHOP_LIST = 7310078,
+    MAIN_UI_STATE_CHANGED = 7310079
+}

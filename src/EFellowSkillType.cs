@@ -1,0 +1,5 @@
+public enum EFellowSkillType
+{
+    EFST_ZHUDONG = 0,
+    EFST_NULI = 1
+}

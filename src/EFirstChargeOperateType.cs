@@ -1,0 +1,4 @@
+public enum EFirstChargeOperateType
+{
+    PERSE_TO_GET = 0
+}

@@ -1,0 +1,4 @@
+public enum EFunction
+{
+    EFUNCTION_ALLIANCE_WORLDMAP = 0
+}

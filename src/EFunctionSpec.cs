@@ -1,0 +1,4 @@
+public class EFunctionSpec
+{
+    public const int EFunctionSpec_Illustrated = 0;
+}

@@ -1,0 +1,5 @@
+public class EGUIPageAnimType
+{
+    public const int AnchoredPosition = 0;
+    public const int Disappear = 1;
+}

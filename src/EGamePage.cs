@@ -1,0 +1,6 @@
+public enum EGamePage
+{
+    GEM_RICHNESS_PAGE = 7320007,
+    GEM_WASH_STRENGTH = 7320008,
+    GEM_CHANGE_PAGE = 7320009
+}

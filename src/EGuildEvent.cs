@@ -1,0 +1,4 @@
+public class EGuildEvent
+{
+    public const int DataInfo = 7310143;
+}

@@ -1,0 +1,4 @@
+public enum EGuildFellowTrainingState
+{
+    EGT_CAN_SIGNUP = 0
+}

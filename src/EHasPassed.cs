@@ -1,0 +1,4 @@
+public enum EHasPassed
+{
+    EHP_Complete = 0
+}

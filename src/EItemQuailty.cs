@@ -1,0 +1,4 @@
+public enum EItemQuailty
+{
+    IQ_ORANGE = 0
+}

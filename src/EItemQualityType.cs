@@ -1,0 +1,4 @@
+public enum EItemQualityType
+{
+    ITEM_QUALITY_WHITE = 0
+}

@@ -1,0 +1,4 @@
+public enum EM_EquipType
+{
+    ET_MAX = 0
+}

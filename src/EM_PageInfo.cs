@@ -1,0 +1,4 @@
+public enum EM_PageInfo
+{
+    UI_PAGE_SEVENDAYTARGET = 0
+}

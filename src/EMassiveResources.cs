@@ -1,0 +1,4 @@
+public enum EMassiveResources
+{
+    ENT_RESOURCE_EXP = 0
+}

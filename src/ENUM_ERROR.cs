@@ -1,0 +1,4 @@
+public enum ENUM_ERROR
+{
+    NONE = 0
+}

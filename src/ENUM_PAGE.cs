@@ -1,0 +1,14 @@
+public enum ENUM_PAGE
+{
+    DUNGEON_CHOOSE = 7320024,
+    ITEM_MSG = 7320025,
+    ITEM_GET_POPUP = 7320026,
+    TEM_FRAME = 7320027,
+    BUY_MSG_BOX = 7320028,
+    SWEEP = 7320029,
+    DUNGEONCHOOSE_BOX = 7320030,
+    UIGetGemPage = 7320031,
+    UIResetGemPage = 7320032,
+    UISearchRewardPage = 7320033,
+    UIGemMainPage = 7320034
+}

@@ -1,0 +1,4 @@
+public enum ENUM_SCREEN_DEF
+{
+    E_SCREEN_SWITCH_CITY = 0
+}

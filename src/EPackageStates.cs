@@ -1,0 +1,4 @@
+public enum EPackageStates
+{
+    BOUGHT = 0
+}

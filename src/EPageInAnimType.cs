@@ -1,0 +1,4 @@
+public class EPageInAnimType
+{
+    public const int EPIT_LIGHT = 0;
+}

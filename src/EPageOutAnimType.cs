@@ -1,0 +1,4 @@
+public class EPageOutAnimType
+{
+    public const int EPOT_LIGHT = 0;
+}

@@ -1,0 +1,26 @@
+public enum EPageType
+{
+    PT_LOTTERYPOOLDETAILTIP = 7320060,
+    PT_LOTTERYFELLOWDETAILTIP = 7320061,
+    PT_DRAWCARDEXTENSIONDLG = 7320062,
+    PT_DRAWCARDDROPSHEROTIP = 7320063,
+    PT_FELLOWGETINFOTIP = 7320064,
+    EPT_GuildBattlePrepare = 7320065,
+    EPT_BoxItem = 7320066,
+    EPT_GuildBattleResult = 7320067,
+    WorldMap = 7320068,
+    ChallengePage = 7320069,
+    MainScene = 7320070,
+    Function1 = 7320071,
+    GemInlayPage = 7320072,
+    Clothing_Store = 7320073,
+    FriendPage = 7320074,
+    AreaGemPage = 7320075,
+    BootyPage = 7320076,
+    TradePage = 7320077,
+    FrontLine = 7320078,
+    TacticsPage = 7320079,
+    WorldExplorePage = 7320080,
+    SeaArena = 7320081,
+    ChallengeGold = 7320082
+}

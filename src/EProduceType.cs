@@ -1,0 +1,4 @@
+public enum EProduceType
+{
+    AdventureScore = 0
+}

@@ -1,0 +1,4 @@
+public enum EQuality
+{
+    EQ_ORANGE = 0
+}

@@ -1,0 +1,5 @@
+public enum ERRORCODE
+{
+    SHUTDOWNSERVER = 1,
+    SUCC = 0
+}

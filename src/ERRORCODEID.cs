@@ -1,0 +1,4 @@
+public enum ERRORCODEID
+{
+    NOERR = 0
+}

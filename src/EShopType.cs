@@ -1,0 +1,16 @@
+public enum EShopType
+{
+    CROSS_SERVICE_ARENA_HIGH_COIN = 0,
+    CROSS_SERVICE_ARENA_LOW_COIN = 1,
+    GUILD_BATTLE = 2,
+    GUILD_WAR = 3,
+    ADVENTURE = 4,
+    GUILD = 5,
+    NORMAL = 6,
+    PVP_TREASURE = 7,
+    GLOBAL_SNATCH = 8,
+    HERO = 9,
+    ARENA = 10,
+    GLOBAL_ARENA = 11,
+    EST_NORMAL = 12
+}

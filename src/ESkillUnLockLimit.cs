@@ -1,0 +1,5 @@
+public enum ESkillUnLockLimit
+{
+    LV_21 = 0,
+    LV_31 = 1
+}

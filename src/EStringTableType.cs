@@ -1,0 +1,4 @@
+public enum EStringTableType
+{
+    EST_FreightScoreList = 0
+}

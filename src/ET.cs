@@ -1,0 +1,4 @@
+public class ET
+{
+    public const int ON_GEM_CHANGE = 7310158;
+}

@@ -1,0 +1,4 @@
+public enum ETaskFilterType
+{
+    ETD_ALL = 0
+}

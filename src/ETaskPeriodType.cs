@@ -1,0 +1,4 @@
+public enum ETaskPeriodType
+{
+    ETPT_THIRD_WEEK = 0
+}

@@ -1,0 +1,4 @@
+public enum ETcpErrno
+{
+    ETCPERR_SUCCESS = 0
+}

@@ -1,0 +1,4 @@
+public enum EUIPageAnimInType
+{
+    PopupOut = 0
+}

@@ -1,0 +1,4 @@
+public class EUIPageAnimType
+{
+    public const int EPAT_SCALEOUT = 0;
+}

@@ -1,0 +1,4 @@
+public enum EUIPageAnimationType
+{
+    EAT_FADE_OUT_NONE = 0
+}

@@ -1,0 +1,5 @@
+public enum EUIPageID
+{
+    UICrossServiceResourceScoreRankPage = 7320087,
+    UICrossServiceResourceScoreRankRewardPage = 7320088
+}

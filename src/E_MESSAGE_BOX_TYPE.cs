@@ -1,0 +1,4 @@
+public enum E_MESSAGE_BOX_TYPE
+{
+    MSG_BOX_RESULT = 7310066
+}

@@ -1,0 +1,4 @@
+public enum E_PAGE_ANIM_TYPE
+{
+    STYLE2 = 0
+}

@@ -1,0 +1,4 @@
+public enum E_RESPONSE_CODE
+{
+    SUCCESSFUL_REQUEST = 0
+}

@@ -1,0 +1,4 @@
+public enum E_SeaBattleStep
+{
+    ExchangeShip = 0
+}

@@ -1,0 +1,7 @@
+public class EidTab
+{
+    public enum TabType
+    {
+        CHAT = 0
+    }
+}

@@ -1,0 +1,7 @@
+namespace EnumInfo
+{
+    public class BattleScentType
+    {
+        public const int Adventure = 0;
+    }
+}

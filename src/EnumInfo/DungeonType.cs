@@ -1,0 +1,8 @@
+namespace EnumInfo
+{
+    public enum DungeonType
+    {
+        NORMAL = 0,
+        ELITE = 1
+    }
+}

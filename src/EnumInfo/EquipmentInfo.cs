@@ -1,0 +1,7 @@
+namespace EnumInfo
+{
+    public class EquipmentInfo
+    {
+        public const int MaxFellowsEquipmentNumber = 0;
+    }
+}

@@ -1,0 +1,7 @@
+namespace EnumInfo
+{
+    public enum ErrorCode
+    {
+        ErrorOK = 0
+    }
+}

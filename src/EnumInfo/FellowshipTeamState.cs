@@ -1,0 +1,8 @@
+namespace EnumInfo
+{
+    public enum FellowshipTeamState
+    {
+        Active = 0,
+        UnActive = 1
+    }
+}

@@ -1,0 +1,7 @@
+namespace EnumInfo
+{
+    public class ItemEventType
+    {
+        public const int FELLOW = 0;
+    }
+}

@@ -1,0 +1,7 @@
+namespace EnumInfo
+{
+    public enum ItemID
+    {
+        TOTEM = 0
+    }
+}

@@ -1,0 +1,7 @@
+namespace EnumInfo
+{
+    public enum PlayerActorInfo
+    {
+        MaxTeamMemberCount = 0
+    }
+}

@@ -1,0 +1,8 @@
+namespace EnumInfo
+{
+    public enum RandomBoxStatus
+    {
+        Opened = 0,
+        GetReward = 1
+    }
+}

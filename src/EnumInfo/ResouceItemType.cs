@@ -1,0 +1,7 @@
+namespace EnumInfo
+{
+    public enum ResouceItemType
+    {
+        Fellow = 0
+    }
+}

@@ -1,0 +1,7 @@
+namespace EnumInfo
+{
+    public enum ShopType
+    {
+        ADVENTURE = 0
+    }
+}

@@ -1,0 +1,7 @@
+namespace EnumInfo
+{
+    public enum SweepType
+    {
+        Free = 0
+    }
+}

@@ -1,0 +1,7 @@
+namespace EnumInfo
+{
+    public enum TranscriptType
+    {
+        TheWorldOfAdventure = 0
+    }
+}

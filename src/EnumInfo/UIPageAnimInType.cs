@@ -1,0 +1,7 @@
+namespace EnumInfo
+{
+    public enum UIPageAnimInType
+    {
+        Pop = 0
+    }
+}

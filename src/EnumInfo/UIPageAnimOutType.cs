@@ -1,0 +1,7 @@
+namespace EnumInfo
+{
+    public enum UIPageAnimOutType
+    {
+        PopOut = 0
+    }
+}

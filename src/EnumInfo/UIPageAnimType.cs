@@ -1,0 +1,8 @@
+namespace EnumInfo
+{
+    public enum UIPageAnimType
+    {
+        ScroolLeft = 0,
+        ScroolUp = 1
+    }
+}

@@ -1,0 +1,7 @@
+namespace EnumInfo
+{
+    public enum VItemType
+    {
+        VIT_Fellow = 0
+    }
+}

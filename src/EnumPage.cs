@@ -1,0 +1,4 @@
+public enum EnumPage
+{
+    EquipmentGetScroll = 7320038
+}

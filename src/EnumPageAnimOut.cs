@@ -1,0 +1,5 @@
+public class EnumPageAnimOut
+{
+    public const int FullToHalf = 0;
+    public const int MidToLeft = 1;
+}

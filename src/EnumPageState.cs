@@ -1,0 +1,4 @@
+public enum EnumPageState
+{
+    PAGE_ON = 0
+}

@@ -1,0 +1,4 @@
+public enum EnumPageType
+{
+    FULL_SCREEN = 0
+}

@@ -1,0 +1,5 @@
+public enum EnumShopRefreshType
+{
+    USED_FREE = 0,
+    USED_COINS = 1
+}

@@ -1,0 +1,4 @@
+public enum EnumUIPage
+{
+    UIADVENTURESHOPPAGE = 7320044
+}

@@ -1,0 +1,4 @@
+public enum EnumUserAttribute
+{
+    WAKE_DUST = 0
+}

@@ -1,0 +1,20 @@
+public class Enums
+{
+    public enum DataCenterEventType
+    {
+        WorldExploreUpdate = 7310157
+    }
+    public enum ItemType
+    {
+        Fellowship = 0
+    }
+    public enum UIPageAnimType
+    {
+        Hide = 0,
+        Show = 1
+    }
+    public enum UIPageDefine
+    {
+        UIWorldExploreChestPage = 0
+    }
+}

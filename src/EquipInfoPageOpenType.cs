@@ -1,0 +1,4 @@
+public enum EquipInfoPageOpenType
+{
+    FROM_MASTER = 0
+}

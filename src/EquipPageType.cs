@@ -1,0 +1,7 @@
+public enum EquipPageType
+{
+    EPT_ALLREADY_WEAR = 0,
+    EPT_CAN_WEAR = 1,
+    EPT_ALLREADY_OTHERWEAR = 2,
+    EPT_ALREADY_OTHERTEAM = 3
+}

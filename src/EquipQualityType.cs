@@ -1,0 +1,6 @@
+public enum EquipQualityType
+{
+    Comp = 0,
+    Rare = 1,
+    Epic = 2
+}

@@ -1,0 +1,4 @@
+public enum EquipStrengthType
+{
+    BY_EQUIP = 0
+}

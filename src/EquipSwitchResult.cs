@@ -1,0 +1,4 @@
+public enum EquipSwitchResult
+{
+    EUSR_SUCCESS = 0
+}

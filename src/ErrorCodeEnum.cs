@@ -1,0 +1,7 @@
+public class ErrorCodeEnum
+{
+    public enum ErrorCode
+    {
+        Success = 0
+    }
+}

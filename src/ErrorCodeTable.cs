@@ -1,0 +1,5 @@
+public class ErrorCodeTable
+{
+    public const int NoError = 0;
+    public const int EC_SUCCESS = 1;
+}

@@ -1,0 +1,4 @@
+public enum ErrorCodeType
+{
+    OK = 0
+}

@@ -1,0 +1,4 @@
+public class ErrorCodes
+{
+    public const int OK = 0;
+}

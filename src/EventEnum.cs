@@ -1,0 +1,40 @@
+public class EventEnum
+{
+    public const int Relic_Battle_Add_Player = 7310194;
+    public const int Relic_Battle_Build_Status = 7310195;
+    public const int Relic_Battle_Move = 7310196;
+    public const int Relic_Battle_Battle = 7310197;
+    public const int Relic_Battle_Player_Arrived = 7310198;
+    public const int Relic_Battle_Mvp_Changed = 7310199;
+    public const int Relic_Battle_Relive = 7310200;
+    public const int Realc_Battle_Player_Notice_Dead = 7310201;
+    public const int Relic_Battle_Select_Player = 7310202;
+    public const int Relic_Battle_Update_Players_Ui = 7310203;
+    public const int FOURTH_WEEK_ACTIVITY_GET_STATUS_BACK = 7310204;
+    public const int FOURTH_WEEK_ACTIVITY_GET_QUEST_DETAIL_BACK = 7310205;
+    public const int FOURTH_WEEK_ACTIVITY_TASK_CHANGED = 7310206;
+    public const int CREATE_FELLOW_SUCCESS = 7310207;
+    public const int MSG_TREASURE_SHIP_INFO_REFRESH = 7310208;
+    public const int MSG_TREASURE_SHIP_GAME_OPP_TALK = 7310209;
+    public const int MSG_TREASURE_SHIP_REFRESH_BYGETDICE = 7310210;
+    public const int UI_TREASURE_SHIP_REFRESH_CASH = 7310211;
+    public const int MSG_TREASURE_SHIP_REFRESH_BYDOCE = 7310212;
+    public const int CLOSE_RELATION_TIP_PAGE = 7310213;
+    public const int GET_SHARD_HERO = 7310214;
+    public const int EVENT_REQUEST_CLOSE_HEROPEACE = 7310215;
+    public const int EVENT_SERVER_PAGE_CLOSE = 7310216;
+    public const int EVENT_FELLOW_GET_SCROLL_CLOSE = 7310217;
+    public const int EVENT_PAGE_SERVERED = 7310218;
+    public const int EVENT_BATTLE_CONTINUE_WON = 7310219;
+    public const int EVENT_HTTP_CHANGE_MONEY = 7310220;
+    public const int EVENT_RESOURCE_SCENE_GOLD_COUNT = 7310221;
+    public const int EVENT_RESOURCE_SCENE_EXP_COUNT = 7310222;
+    public const int EVENT_RESOURCE_SCENE_GOLD_INFO = 7310223;
+    public const int EVENT_RESOURCE_SCENE_EXP_INFO = 7310224;
+    public const int EVENT_BATTLE_RESULT = 7310225;
+    public const int SHIP_TRADE_SHIP_TRADE_HELP_LIST = 7310226;
+    public const int SHIP_TRADE_REFRESH_INFO = 7310227;
+    public const int ShowChargeEffect = 7310228;
+    public const int MonthCardDataAnswer = 7310229;
+    public const int OnGetMonthCardCoin = 7310230;
+}

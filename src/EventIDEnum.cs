@@ -1,0 +1,4 @@
+public class EventIDEnum
+{
+    public const int LocalTimeHeartbeat = 7310367;
+}

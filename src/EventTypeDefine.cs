@@ -1,0 +1,4 @@
+public class EventTypeDefine
+{
+    public const int ActLotteryRankget = 7310397;
+}

@@ -1,0 +1,4 @@
+public enum EventUIHandle
+{
+    UPDATE_MENU = 7310405
+}

@@ -1,0 +1,4 @@
+public class FighterTeamSideState
+{
+    public const int LEFT = 0;
+}

@@ -1,0 +1,5 @@
+public enum eCurrencyType
+{
+    Item = 0,
+    CURRENCY_GEM = 1
+}

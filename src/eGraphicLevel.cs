@@ -1,0 +1,4 @@
+public class eGraphicLevel
+{
+    public const int HIGH = 0;
+}

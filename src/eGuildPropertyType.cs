@@ -1,0 +1,4 @@
+public enum eGuildPropertyType
+{
+    GuildProperty_Icon = 0
+}

@@ -1,0 +1,5 @@
+public enum eItemType
+{
+    IT_EQUIP = 0,
+    IT_EQUIP_COMBINE = 1
+}

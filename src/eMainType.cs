@@ -1,0 +1,4 @@
+public enum eMainType
+{
+    SHIP = 0
+}

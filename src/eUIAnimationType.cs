@@ -1,0 +1,4 @@
+public enum eUIAnimationType
+{
+    ScaleOut = 0
+}
