@@ -25,7 +25,7 @@ public class BadgeCombineUIPage : UIBasePage
 
         page.PageID = 263;
         page.PageAnimInType = PageAnimType.BottomToTop;
-        page.PageAnimOutType = PageAnimType.Null;
+        page.PageAnimOutType = UIBasePage.ANIM_NO;
         page.IsLoadFromResource = false;
         page.IsTop = true;
         page.StrAssetBundle = new string[] { "ui/badge:BadgeCombineUIPage" };

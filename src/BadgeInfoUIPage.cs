@@ -38,7 +38,7 @@ public class BadgeInfoUIPage : UIBasePage
     {
         BadgeInfoUIPage ret = UIManager.Instance.gameObject.AddComponent<BadgeInfoUIPage>();
 
-        ret.PageID = (int)UIInfo.BadgeInfoPage;
+        ret.PageID = (int)UIPageIDs.PAGE_ID_BADGE_INFO;
         ret.IsLoadFromResource = false;
         ret.IsAutoDispose = true;
         ret.IsTop = true;
@@ -172,7 +172,7 @@ public class BadgeInfoUIPage : UIBasePage
 
     void OnClickChange()
     {
-        UIManager.Instance.OpenOverlapPage((int)UIInfo.BadgeListPage, new JSONObject(delegate(JSONObject ojb)
+        UIManager.Instance.OpenOverlapPage((int)UIPageIDs.PAGE_ID_BADGE_LIST, new JSONObject(delegate(JSONObject ojb)
         {
             // The list page is given this badge's owning fellow, not the badge itself.
             ojb.AddField("current_fellow", mBadgeItem.FellowId);

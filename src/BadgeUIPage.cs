@@ -19,8 +19,8 @@ public class BadgeUIPage : UIBasePage
     {
         BadgeUIPage retUIBase = UIManager.Instance.UIRoot.AddComponent<BadgeUIPage>();
         retUIBase.PageID = (int)UIPageName.BadgeUIPage;
-        retUIBase.PageAnimInType = (int)UIMgr.AnimType.Alpha;
-        retUIBase.PageAnimOutType = (int)UIMgr.AnimType.None ;
+        retUIBase.PageAnimInType = (int)UIBasePage.ANIM_FADEIN;
+        retUIBase.PageAnimOutType = (int)UIBasePage.ANIM_NO ;
         retUIBase.IsLoadFromResource = false;
         retUIBase.IsTop = true;
         retUIBase.StrAssetBundle = new string[]{"ui/badge:BadgeUIPage"};
@@ -212,7 +212,7 @@ public class BadgeUIPage : UIBasePage
 
     //合成按钮点击逻辑
     private void OnClickCombine() {
-        UIManager.Instance.OpenOverlapPage(UIPageName.BadgeCombine, null);
+        UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_BADGE_COMBINE, null);
     }
 
     //注灵按钮点击逻辑

@@ -168,7 +168,7 @@ public class DialogManager
 
         JSONObject param = new JSONObject();
         param.AddField("dialog_id", dialogId);
-        mDialogPage = UIManager.Instance.OpenPageWithRet(PageID.UIDialogNew, param) as UIDialogNewPage;
+        mDialogPage = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_DIALOG_NEW, param) as UIDialogNewPage;
 
         while (!mDialogPage.IsOpened)
         {

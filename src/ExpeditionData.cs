@@ -420,7 +420,7 @@ public class ExpeditionData
             }
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventID.EXPEDITION_GET_SCENE_INFO, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_EXPEDITION_GET_SCENE_INFO, result));
     }
 
     //请求获得战船信息
@@ -638,6 +638,6 @@ public class ExpeditionData
             ProtoItemInfo[] items = ProtoItemInfo.ParseArray(response[1][1]);
             RewardProcess.ProcessReward(RewardFrom.Unknown, items , false);
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventID.EXPEDITION_GET_SCENE_INFO, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_EXPEDITION_GET_SCENE_INFO, result));
     }
 }

@@ -33,7 +33,7 @@ public class FightRankDataMgr
 	/// </summary>
 	FightRankDataMgr()
 	{
-		EventMgr.Instance.AddEventListener(NetMessageType.CONNECTION_LOST, OnConnectionLost);
+		EventMgr.Instance.AddEventListener(GameEvent.CONNECTION_LOST, OnConnectionLost);
 	}
 
 	public static FightRankDataMgr Instance

@@ -101,7 +101,7 @@ public class FunctionOpenData
         switch (functionId)
         {
             case FunctionID.Shop:
-                 pageId = PageDefine.SHOP_PAGE;
+                 pageId = UIPageIDs.PAGE_ID_SHOP;
                  param = new JSONObject();
                  param.AddField("shopType", arg);
                 break;
@@ -126,7 +126,7 @@ public class FunctionOpenData
                 {
                     param = new JSONObject();
                     param.AddField("hideAll", true);
-                    pageId = PageDefine.GUILD;
+                    pageId = UIPageIDs.PAGE_ID_GUILD;
                 }
                 break;
             case FunctionID.Tavern:
@@ -164,7 +164,7 @@ public class FunctionOpenData
                 pageId = PageDefine.SEA_WAR;
                 break;
             case FunctionID.TreasureShipGame:
-                pageId = PageDefine.TREASURE_SHIP_GAME;
+                pageId = UIPageIDs.PAGE_ID_TREASURE_SHIP_GAME;
                 break;
             case FunctionID.CoinResourceDungeon:
                 pageId = PageDefine.EXP_ACTIVITY;
@@ -201,7 +201,7 @@ public class FunctionOpenData
                 }
                 break;
             case FunctionID.WorldExplore:
-                pageId = PageDefine.EXPLORE;
+                pageId = UIPageIDs.PAGE_ID_EXPLORE;
 
                 break;
             case FunctionID.MAGICCLASH:

@@ -466,7 +466,7 @@ private void Init()
     EventMgr.Instance.AddEventListener((int)GameEvent.DoThirdSDKLogin, new CoreEvent.EventCallback(OnDoSDKLogin));
     EventMgr.Instance.AddEventListener((int)GameEvent.DoThirdSDKLoginOut, new CoreEvent.EventCallback(OnDoSDKLoginOut));
     EventMgr.Instance.AddEventListener((int)GameEvent.FINISH_ORDER_SUCCESS, new CoreEvent.EventCallback(OnSdkRechargeSuccess));
-    EventMgr.Instance.AddEventListener((int)GameEvent.RELOGIN_OK, OnReloginOk);
+    EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELOGIN_OK, OnReloginOk);
     EventMgr.Instance.AddEventListener((int)GameEvent.ARENA_BATTLE_END, this.OnArenaBattleEnd);
 
     UIProtocol.RegisterUIPages();

@@ -52,7 +52,7 @@ public class MagicClashRankPages : UIBasePage
         mMagicClashSceneData = mLocalPlayer.SceneMgr.MagicClashScene;
         Log.d("rank:  "+this.rank);
         Log.d("SceenId:   "+SceenId);
-        EventMgr.Instance.AddEventListener(GameEvent.MAGIC_CLASH_GET_RANK_DETAIL, OnSetDetail);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_MAGICCLASH_GET_RANKDETAIL, OnSetDetail);
         FirstFill();
         SetButtonEventListener(UIUtility.GetComponentByPath<Button>(PageBody.transform, "GoldClashRankUIPage/ImgFrame/BtnClose"), () =>
         {
@@ -79,7 +79,7 @@ public class MagicClashRankPages : UIBasePage
     public override void Dispose()
     {
 		if (IsDisposed) return;
-		    EventMgr.Instance.RemoveEventListener(GameEvent.MAGIC_CLASH_GET_RANK_DETAIL, OnSetDetail);
+		    EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_MAGICCLASH_GET_RANKDETAIL, OnSetDetail);
 		    base.Dispose();
     }
         public UIBasePage BelongPage

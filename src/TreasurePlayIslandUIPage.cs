@@ -41,7 +41,7 @@ public class TreasurePlayIslandUIPage : UIBasePage
         pInstance.IsTop = true;
         pInstance.IsShow3DBackground = false;
         pInstance.IsAutoDispose = true;
-        pInstance.PageAnimInType = (int)PageAnimType.PopFromCenter;
+        pInstance.PageAnimInType = (int)UIBasePage.ANIM_SCALEIN;
         pInstance.PageAnimOutType = (int)PageAnimType.PushToUp;
         pInstance.StrAssetBundle = new string[]{"ui/treasure:TreasureIslandUIPage"};
         return pInstance;
@@ -344,7 +344,7 @@ public class TreasurePlayIslandUIPage : UIBasePage
         JSONObject obj = new JSONObject();
         obj.AddBoolField("overlap", true);
         obj.AddField("shopType", (int)ShopType.LIMITED);
-        UIManager.Instance.OpenPage((int)PageDefine.UIShopPage, obj);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SHOP, obj);
     }
 
     private void OnBtnGoSweep()

@@ -72,7 +72,7 @@ public class UIAdventureDetailPage : UIBasePage
         UIAdventureDetailPage p = UIManager.Instance.gameObject.AddComponent<UIAdventureDetailPage>();
         // Page flags set here; the open and close animation types are the same pair used by the
         // reward pop-up page.
-        p.PageID = UIPageID.UIAdventureDetailPage;
+        p.PageID = UIPageIDs.PAGE_ID_ADVENTURE_DETAIL_PAGE;
         p.IsLoadFromResource = false;
         p.IsAutoDispose = true;
         p.IsTop = true;

@@ -72,7 +72,7 @@ public class UIAdventurePopGetPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIAdventurePopGetPage p = UIManager.Instance.gameObject.AddComponent<UIAdventurePopGetPage>();
-        p.PageID = UIPageID.UIAdventurePopGetPage;
+        p.PageID = UIPageIDs.PAGE_ID_ADVENTURE_POP_GET;
         p.IsLoadFromResource = false;
         p.IsAutoDispose = true;
         p.IsTop = true;
@@ -348,7 +348,7 @@ public class UIAdventurePopGetPage : UIBasePage
             jsonObj.AddField("fellowID", item.item_id);
 
             FillHeroPanel(item.item_id);
-            UIManager.Instance.OpenPage(UIPageID.UIFellowGetPage, jsonObj);
+            UIManager.Instance.OpenPage(UIPageIDs.PID_FELLOW_GET, jsonObj);
         }
         else
         {

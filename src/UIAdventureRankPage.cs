@@ -44,8 +44,8 @@ public class UIAdventureRankPage : UIBasePage
         rankPage.IsAutoDispose = true;
         rankPage.IsTop = true;
 
-        rankPage.PageAnimInType = PageAnimType.Left_Right;
-        rankPage.PageAnimOutType = PageAnimType.Right_Left;
+        rankPage.PageAnimInType = UIBasePage.ANIM_LEFTIN;
+        rankPage.PageAnimOutType = UIBasePage.ANIM_RIGHTOUT;
 
         rankPage.StrAssetBundle = new string[]{ "ui/adventure:AdventureRankUIPage" };
 

@@ -95,8 +95,8 @@ class UIAdventureShopPage : UIBasePage
 
         (_basePage as UIAdventureShopPage).IsTop = true;
         (_basePage as UIAdventureShopPage).IsShow3DBackground = false;
-        (_basePage as UIAdventureShopPage).PageAnimInType = PageAnimType.FADE_IN;
-        (_basePage as UIAdventureShopPage).PageAnimOutType = PageAnimType.FADE_OUT;
+        (_basePage as UIAdventureShopPage).PageAnimInType = UIBasePage.ANIM_FADEIN;
+        (_basePage as UIAdventureShopPage).PageAnimOutType = UIBasePage.ANIM_FADEOUT;
 
         (_basePage as UIAdventureShopPage).StrAssetBundle = new string[] {
             "ui/Adventure:AdventureShopUIPage.prefab"

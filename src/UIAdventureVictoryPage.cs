@@ -65,8 +65,8 @@ public class UIAdventureVictoryPage : UIBasePage
         battleVictoryPage.IsAutoDispose = true;
         battleVictoryPage.IsTop = true;
 
-        battleVictoryPage.PageAnimInType = PageAnimType.Left_Right;
-        battleVictoryPage.PageAnimOutType = PageAnimType.Right_Left;
+        battleVictoryPage.PageAnimInType = UIBasePage.ANIM_LEFTIN;
+        battleVictoryPage.PageAnimOutType = UIBasePage.ANIM_RIGHTOUT;
 
         battleVictoryPage.StrAssetBundle = new string[] { "ui/adventure:AdventureEndUIPage" };
 

@@ -490,7 +490,7 @@ public class UIBasePage : MonoBehaviour
         }
 
         // 局域网络警告提示弹出中页面不显示
-        if (UIManager.Instance.IsNetworkWarningPopup && (PageID != (int) PAGE_ID.PAGE_ID_ACTIVITY &&
+        if (UIManager.Instance.IsNetworkWarningPopup && (PageID != (int) UIPageIDs.PAGE_ID_ACTIVITY &&
                                                          PageID != (int) PAGE_ID.PAGE_ID_NETWORK_WEARNING))
         {
             return;

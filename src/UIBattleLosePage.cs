@@ -232,7 +232,7 @@ public class UIBattleLosePage : UIBasePage
         JSONObject jsonObject = new JSONObject();
         jsonObject.AddField("overlap",true);
 
-        UIManager.Instance.OpenPage((int)UIPage.UIBattleDataPage,jsonObject);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BATTLE_DATA_PAGE,jsonObject);
     }
 
     void OnExitBattleOk(CoreEvent e)

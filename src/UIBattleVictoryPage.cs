@@ -50,7 +50,7 @@ public class UIBattleVictoryPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBattleVictoryPage page = UIManager.Instance.UIRoot.AddComponent<UIBattleVictoryPage>();
-        page.PageID = (int)UIConfig.UIBATTLEVICTORYPAGE;
+        page.PageID = (int)UIPageIDs.PAGE_ID_BATTLEVICTORYPAGE;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = !page.IsResidentPage;
 
@@ -72,8 +72,8 @@ public class UIBattleVictoryPage : UIBasePage
         EventMgr.Instance.RemoveEventListener((uint)GameEventID.OPEN_FELLOWGET, OnOpenFellowGetPage);
         EventMgr.Instance.RemoveEventListener((uint)GameEventID.CLOSE_FELLOWGET, OnCloseFellowGetPage);
         EventMgr.Instance.RemoveEventListener((uint)GameEventID.REQUESTCLOSEHEROPEACE, OnRequestCloseHeroPeace);
-        EventMgr.Instance.RemoveEventListener((uint)GameEventID.FELLOWGET_CLOSE, OnFellowGetScrollCloseEvt);
-        EventMgr.Instance.RemoveEventListener((uint)GameEventID.EXIT_BATTLE_OK, OnExitBattleOk);
+        EventMgr.Instance.RemoveEventListener((uint)GameEventIDs.EID_FELLOW_GET_CLOSE, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.RemoveEventListener((uint)GameEventIDs.EID_EXIT_BATTLE_OK, OnExitBattleOk);
 
         mLocalPlayer = null;
         mResult = null;
@@ -144,8 +144,8 @@ public class UIBattleVictoryPage : UIBasePage
         EventMgr.Instance.AddEventListener((uint)GameEventID.OPEN_FELLOWGET, OnOpenFellowGetPage);
         EventMgr.Instance.AddEventListener((uint)GameEventID.CLOSE_FELLOWGET, OnCloseFellowGetPage);
         EventMgr.Instance.AddEventListener((uint)GameEventID.REQUESTCLOSEHEROPEACE, OnRequestCloseHeroPeace);
-        EventMgr.Instance.AddEventListener((uint)GameEventID.FELLOWGET_CLOSE, OnFellowGetScrollCloseEvt);
-        EventMgr.Instance.AddEventListener((uint)GameEventID.EXIT_BATTLE_OK, OnExitBattleOk);
+        EventMgr.Instance.AddEventListener((uint)GameEventIDs.EID_FELLOW_GET_CLOSE, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.AddEventListener((uint)GameEventIDs.EID_EXIT_BATTLE_OK, OnExitBattleOk);
     }
 
     public override void FillContent()
@@ -406,7 +406,7 @@ public class UIBattleVictoryPage : UIBasePage
                 param.AddField("overlap", true);
                 param.AddField("fellowID", item.Value.ID);
                 FillHeroPanel(item.Value.ID);
-                UIManager.Instance.OpenPage((int)(UIConfig.UIFELLOWGETSCROLLPAGE), param);
+                UIManager.Instance.OpenPage((int)(UIPageIDs.PAGE_ID_FELLOW_GET_SCROLL), param);
             }
             else
             {
@@ -772,7 +772,7 @@ public class UIBattleVictoryPage : UIBasePage
                 JSONObject param = new JSONObject();
                 param.AddField("overlap", true);
                 param.AddField("fellowID", mHeroID2Peace);
-                UIManager.Instance.OpenPage((int)(UIConfig.UIFELLOWGETPAGE), param);
+                UIManager.Instance.OpenPage((int)(UIPageIDs.PID_FELLOW_GET), param);
             }
             mHeroID2Peace = 0;
         }

@@ -18,7 +18,7 @@ public class UIBookPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBasePage uiPage = UIManager.Instance.gameObject.AddComponent<UIBookPage>();
-        uiPage.PageID = (int)UIPageIds.UIBOOKPAGE;
+        uiPage.PageID = (int)UIPageIDs.PAGE_ID_BOOK;
         uiPage.IsLoadFromResource = false;
         uiPage.IsAutoDispose = true;
         uiPage.IsTop = true;
@@ -660,7 +660,7 @@ public class UIBookPage : UIBasePage
             JSONObject data = new JSONObject();
             data.AddField("ID", ID);
 
-            UIManager.Instance.OpenPage((int)UIPageIds.UIFELLOWINFOPAGE, data);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_INFO, data);
         }
         else
         {
@@ -774,7 +774,7 @@ public class UIBookPage : UIBasePage
                 JSONObject obj = new JSONObject();
                 obj.AddField("overlap", true);
                 obj.AddField("fellowID", mRequestFellowID);
-                UIManager.Instance.OpenPage((int)UIPageIds.UIFELLOWGET, obj);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PID_FELLOW_GET, obj);
                 mRequestFellowID = 0;
             }
         }

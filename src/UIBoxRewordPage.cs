@@ -28,7 +28,7 @@ class UIBoxRewordPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBoxRewordPage obj = UIManager.Instance.UIRoot.AddComponent<UIBoxRewordPage>();
-        obj.PageID = (int)UIConfig.PAGE_BOX_REWORD;
+        obj.PageID = (int)UIPageIDs.PAGE_ID_BOXREWORD;
         obj.PageAnimInType = (int)UIManager.PAGE_ANIM.MIDDLE_IN;
         obj.PageAnimOutType = (int)UIManager.PAGE_ANIM.MIDDLE_OUT;
         obj.IsTop = true;

@@ -12,11 +12,11 @@ public class UIBuyDicePage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBuyDicePage page = UIManager.Instance.gameObject.AddComponent<UIBuyDicePage>();
-        page.PageID = (int)UIPages.BuyDicePage;
+        page.PageID = (int)UIPageIDs.PAGE_ID_BUY_DICE;
         page.IsTop = true;
         page.IsAutoDispose = true;
         page.IsLoadFromResource = false;
-        page.PageAnimInType = UIPageAnimType.CENTER_ZOOM_IN;
+        page.PageAnimInType = UIBasePage.ANIM_SCALEIN;
         page.PageAnimOutType = UIPageAnimType.LEFT_TO_RIGHT;
         page.StrAssetBundle = new string[] { "ui/commprefab:PopupBuyPhysical" };
         return page;

@@ -9,11 +9,11 @@ public class UIBuyDungeonTimesPage : UIDialogPage
     public static UIBasePage Creator()
     {
         UIBuyDungeonTimesPage page = UIManager.Instance.gameObject.AddComponent<UIBuyDungeonTimesPage>();
-        page.PageID = (int)UIPages.BuyDungeonTimesPage;
+        page.PageID = (int)UIPageIDs.PAGE_ID_BUY_DUNGEON_TIMES;
         page.IsAutoDispose = true;
         page.IsLoadFromResource = false;
 
-        page.PageAnimInType = UIPageAnimType.CENTER_ZOOM_IN;
+        page.PageAnimInType = UIBasePage.ANIM_SCALEIN;
         page.PageAnimOutType = UIPageAnimType.LEFT_TO_RIGHT;
         page.StrAssetBundle = new string[] { "ui/commprefab:PopupFresh" };
         return page;

@@ -11,7 +11,7 @@ public class UIBuyEnegyPage : UIDialogPage
         page.IsAutoDispose = true;
         page.IsLoadFromResource = false;
 
-        page.PageAnimInType = UIPageAnimType.CENTER_ZOOM_IN;
+        page.PageAnimInType = UIBasePage.ANIM_SCALEIN;
         page.PageAnimOutType = UIPageAnimType.LEFT_TO_RIGHT;
         page.StrAssetBundle = new string[] { "ui/commprefab:PopupBuyEnergy" };
         return page;

@@ -35,7 +35,7 @@ public class UICreateGuildPage : UIBasePage
     public static UIBasePage Creator()
     {
         UICreateGuildPage UiPage = UIManager.Instance.UIRoot.AddComponent<UICreateGuildPage>();
-        UiPage.PageID = UIPageID.ID_PAGE_CREATE_GUILD;
+        UiPage.PageID = UIPageIDs.PAGE_ID_CREATE_GUILD;
         UiPage.PageAnimInType = EnumPageAnimInType.UpToDown;
         UiPage.IsTop = true;
         UiPage.IsLoadFromResource = false;

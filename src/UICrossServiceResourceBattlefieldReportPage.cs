@@ -18,7 +18,7 @@ public class UICrossServiceResourceBattlefieldReportPage : UIBasePage
     public static UIBasePage Creator()
     {
         UICrossServiceResourceBattlefieldReportPage page = UIManager.Instance.UIRoot.AddComponent<UICrossServiceResourceBattlefieldReportPage>();
-        page.PageID = UIConfig.CROSS_SERVICE_RESOURCE_BATTLEFIELD_REPORT_PAGE;
+        page.PageID = UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_BATTLEFIELD_REPORT;
         page.PageAnimInType = UIAnimInType.ANIM_IN_FULLY_SHOW;
         page.PageAnimOutType = UIAnimOutType.ANIM_OUT_DIRECTLY;
         page.IsLoadFromResource = false;

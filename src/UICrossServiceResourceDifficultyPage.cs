@@ -508,7 +508,7 @@ public class UICrossServiceResourceDifficultyPage : UIBasePage
     {
         JSONObject jsonObj = new JSONObject();
         jsonObj.AddField("overlap", true);
-        UIManager.Instance.OpenPage(UIConfig.CROSS_SERVICE_RESOURCE_BATTLEFIELD_REPORT_PAGE, jsonObj);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_BATTLEFIELD_REPORT, jsonObj);
     }
 
     //排行榜

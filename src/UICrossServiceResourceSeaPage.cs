@@ -81,7 +81,7 @@ public class UICrossServiceResourceSeaPage : UIBasePage
     {
         UICrossServiceResourceSeaPage page = UIManager.Instance.UIRoot.AddComponent<UICrossServiceResourceSeaPage>();
         page.PageID = (int)FunctionUIType.RESOURCE_SEA_PAGE;
-        page.PageAnimInType = PageAnimType.EnumAnimZoomIn;
+        page.PageAnimInType = UIBasePage.ANIM_SCALEIN;
         page.PageAnimOutType = PageAnimType.EnumAnimZoomOut;
         page.IsLoadFromResource = false;
         page.IsTop = true;

@@ -31,9 +31,9 @@ public class UICrossServiceResourceShipInfoPage : UIBasePage
     public static UIBasePage Creator()
     {
         UICrossServiceResourceShipInfoPage kPage = UIManager.Instance.UIRoot.AddComponent<UICrossServiceResourceShipInfoPage>();
-        kPage.PageID = (int)UIPageData.PageDefine.CROSS_SERVICE_RESOURCE_SHIPINFO;
+        kPage.PageID = (int)UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SHIP_INFO;
         kPage.PageAnimInType = 1;
-        kPage.PageAnimOutType = (int)UIPageAnimType.NOANIM;
+        kPage.PageAnimOutType = (int)UIBasePage.ANIM_NO;
         kPage.IsLoadFromResource = false;
         kPage.IsTop = true;
         kPage.IsAutoDispose = true;
@@ -63,8 +63,8 @@ public class UICrossServiceResourceShipInfoPage : UIBasePage
     {
         base.InitializePage();
         
-        EventMgr.Instance.AddEventListener((int)GameEventType.CROSSSERVICERESOURCEGETSEAINFO, OnGetSeaInfo);
-        EventMgr.Instance.AddEventListener((int)GameEventType.CROSSSERVICERESOURCEGETSHIPINFO, OnGetShipInfo);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_SEA_INFO, OnGetSeaInfo);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_SHIP_INFO, OnGetShipInfo);
         EventMgr.Instance.AddEventListener((int)GameEventType.DUNGEON_AUTH_OK, OnRequestEnterDungeon);
 
         mLocalData = GameMgr.Instance.LocalPlayerInfo;
@@ -99,8 +99,8 @@ public class UICrossServiceResourceShipInfoPage : UIBasePage
         if (this.IsDisposed)
             return;
 
-        EventMgr.Instance.RemoveEventListener((int)GameEventType.CROSSSERVICERESOURCEGETSEAINFO, OnGetSeaInfo);
-        EventMgr.Instance.RemoveEventListener((int)GameEventType.CROSSSERVICERESOURCEGETSHIPINFO, OnGetShipInfo);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_SEA_INFO, OnGetSeaInfo);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_SHIP_INFO, OnGetShipInfo);
         EventMgr.Instance.RemoveEventListener((int)GameEventType.DUNGEON_AUTH_OK, OnRequestEnterDungeon);
 
         mRoot = null;

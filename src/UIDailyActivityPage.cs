@@ -55,7 +55,7 @@ public class UIDailyActivityPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIDailyActivityPage page = UIManager.Instance.gameObject.AddComponent<UIDailyActivityPage>();
-        page.PageID = PAGE_ID.UI_DAILY_ACTIVITY;
+        page.PageID = UIPageIDs.PAGE_ID_DAILY_ACTIVITY;
 
         page.IsLoadFromResource = false;
         page.IsTop = true;
@@ -693,7 +693,7 @@ public class UIDailyActivityPage : UIBasePage
     {
         LocalPlayerInfoData local = GameMgr.Instance.LocalPlayerInfo;
 
-        if (UIManager.Instance.CheckFunction(PAGE_ID.UI_GUILD_COPY))
+        if (UIManager.Instance.CheckFunction(FunctionID.GuildCopy))
         {
             // Guild copy has no C# page; the scene switch is handed to Lua.
             string LuaCode = @"
@@ -706,7 +706,7 @@ public class UIDailyActivityPage : UIBasePage
         {
             // When locked, guild copy shows its own unlock description instead of the shared
             // locked message.
-            UIManager.Instance.MessagePopUp(local.FunctionOpen.FunctionSpecUnLockDes(PAGE_ID.UI_GUILD_COPY));
+            UIManager.Instance.MessagePopUp(local.FunctionOpen.FunctionSpecUnLockDes(FunctionID.GuildCopy));
         }
     }
 
@@ -1149,9 +1149,9 @@ public class UIDailyActivityPage : UIBasePage
         Text lbTip = FindElement<Text>(guildCopyActivity, "Tip");
         FillText(lbTip, KeywordsMgr.T("MSG_DAILY_ACTIVITY_GUILD_COPY"));
 
-        if (!UIManager.Instance.CheckFunction(PAGE_ID.UI_GUILD_COPY))
+        if (!UIManager.Instance.CheckFunction(FunctionID.GuildCopy))
         {
-            FillText(FindElement<Text>(item2, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(PAGE_ID.UI_GUILD_COPY));
+            FillText(FindElement<Text>(item2, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.GuildCopy));
             DisActiveGo(item1);
             ActiveGo(item2);
             ActiveGo(FindElementGo(item2, "Image"));
@@ -1560,7 +1560,7 @@ public class UIDailyActivityPage : UIBasePage
         if (UIManager.Instance.CheckFunction(131))
         {
             JSONObject data = new JSONObject();
-            UIManager.Instance.OpenPage(PAGE_ID.UI_TREASURE_SHIP_GAME, data);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_SHIP_GAME, data);
         }
         else
         {

@@ -32,8 +32,8 @@ public class UIDialogErrorPage : UIDialogPage
         // earlier values.
         ret.IsAutoDispose = false;
         ret.IsLoadFromResource = false;
-        ret.PageAnimInType = UIPageAnimType.Alhpa;
-        ret.PageAnimOutType = UIPageAnimType.Null;
+        ret.PageAnimInType = UIBasePage.ANIM_FADEIN;
+        ret.PageAnimOutType = UIBasePage.ANIM_NO;
         ret.StrAssetBundle = new string[] { "ui/dialogs:ErrorUIDialog" };
 
         return ret;

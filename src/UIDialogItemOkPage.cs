@@ -15,8 +15,8 @@ public class UIDialogItemOkPage : UIDialogPage
         ret.PageID = (int)UIPageEnum.kPageIDDialogItemOkPage;
         ret.IsAutoDispose = false;
         ret.IsLoadFromResource = false;
-        ret.PageAnimInType = UIPageAnimType.Alhpa;
-        ret.PageAnimOutType = UIPageAnimType.Null;
+        ret.PageAnimInType = UIBasePage.ANIM_FADEIN;
+        ret.PageAnimOutType = UIBasePage.ANIM_NO;
         ret.StrAssetBundle = new string[] { "ui/commprefab:PopupUnlock" };
         return ret;
     }

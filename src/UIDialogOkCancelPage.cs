@@ -29,8 +29,8 @@ public class UIDialogOkCancelPage : UIDialogPage
         ret.PageID = (int)UIPageEnum.kPageIDDialogOKCancelPage;
         ret.IsAutoDispose = true;
         ret.IsLoadFromResource = false;
-        ret.PageAnimInType = UIPageAnimType.Alhpa;
-        ret.PageAnimOutType = UIPageAnimType.Null;
+        ret.PageAnimInType = UIBasePage.ANIM_FADEIN;
+        ret.PageAnimOutType = UIBasePage.ANIM_NO;
         ret.StrAssetBundle = new string[] { "ui/commprefab:PopupAgainOK" };
         return ret;
     }

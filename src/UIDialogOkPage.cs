@@ -21,8 +21,8 @@ public class UIDialogOkPage : UIDialogPage
         ret.PageID = (int)UIPageEnum.kPageIDDialogOKPage;
         ret.IsAutoDispose = true;
         ret.IsLoadFromResource = false;
-        ret.PageAnimInType = UIPageAnimType.Alhpa;
-        ret.PageAnimOutType = UIPageAnimType.Null;
+        ret.PageAnimInType = UIBasePage.ANIM_FADEIN;
+        ret.PageAnimOutType = UIBasePage.ANIM_NO;
         ret.StrAssetBundle = new string[] { "ui/commprefab:PopupOnlyOK" };
         
         return ret;

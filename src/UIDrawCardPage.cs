@@ -115,8 +115,8 @@ internal class UIDrawCardPage : UIBasePage
         page.IsAutoDispose = true;
         page.IsTop = true;
         page.IsShow3DBackground = false;
-        page.PageAnimInType = SceneAnimType.None;
-        page.PageAnimOutType = SceneAnimType.None;
+        page.PageAnimInType = UIBasePage.ANIM_NO;
+        page.PageAnimOutType = UIBasePage.ANIM_NO;
         page.StrAssetBundle = new string[]{
 			"ui/pages:DrawCardUIPage",
 		};

@@ -118,7 +118,7 @@ public class UIDungeonChoosePage : UIBasePage
         UIDungeonChoosePage DungeonChoosePage = UIManager.Instance.UIRoot.AddComponent<UIDungeonChoosePage>();
         DungeonChoosePage.PageID = (int)ENUM_PAGE.DUNGEON_CHOOSE;
         DungeonChoosePage.IsTop = true;
-        DungeonChoosePage.PageAnimInType = PageAnimType.FlyFromLeft;
+        DungeonChoosePage.PageAnimInType = UIBasePage.ANIM_LEFTIN;
         DungeonChoosePage.PageAnimOutType = PageAnimType.FlyToLeft;
         DungeonChoosePage.IsShow3DBackground = false;
         DungeonChoosePage.IsLoadFromResource = false;

@@ -16,7 +16,7 @@ public class UIEnemyInfoPage : UIBasePage
 		page.IsLoadFromResource = false;
 		page.IsTop = true;
 		page.PageAnimInType = (int)UIPageAnimation.PageAnimIn.ScaleFromBig1;
-		page.PageAnimOutType = (int)UIPageAnimation.PageAnimOut.FadeOut;
+		page.PageAnimOutType = (int)UIBasePage.ANIM_FADEOUT;
 		page.StrAssetBundle = new string[] { "ui/commprefab:PopupEnemyInfo" };
 		return page;
 	}

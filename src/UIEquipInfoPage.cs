@@ -27,7 +27,7 @@ public class UIEquipInfoPage : UIBasePage
     public static UIBasePage Creator()
     {
 		UIEquipInfoPage t = UIManager.Instance.gameObject.AddComponent<UIEquipInfoPage>();
-        t.PageID = (int)UIConfig.EquipInfoPage;
+        t.PageID = (int)UIPageIDs.PID_EQUIP_INFO;
 		t.IsLoadFromResource = false;
         t.IsTop = true;
         t.IsAutoDispose = true;

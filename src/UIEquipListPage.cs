@@ -47,7 +47,7 @@ public class UIEquipListPage : UIBasePage
     {
         UIEquipListPage page = UIManager.Instance.gameObject.AddComponent<UIEquipListPage>();
 
-        page.PageID = PageIDDefine.UIEquipListPage;
+        page.PageID = UIPageIDs.PID_EQUIP_LIST;
         page.IsLoadFromResource = false;
         page.IsTop = true;
         page.IsAutoDispose = true;

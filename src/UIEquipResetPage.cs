@@ -23,7 +23,7 @@ public class UIEquipResetPage : UIBasePage
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;
-        page.PageAnimInType = (int)UIPageAnimType.CenterScale;
+        page.PageAnimInType = (int)UIBasePage.ANIM_SCALEIN;
         page.PageAnimOutType = (int)UIPageAnimType.Flip3Dh;
         page.StrAssetBundle = new string[] { "ui/equipment:EquipResetUIPage" };
 

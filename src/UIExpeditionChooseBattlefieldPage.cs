@@ -19,7 +19,7 @@ public class UIExpeditionChooseBattlefieldPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIExpeditionChooseBattlefieldPage uiExpedition = UIManager.Instance.UIRoot.AddComponent<UIExpeditionChooseBattlefieldPage>();
-        uiExpedition.PageID = (int)UIConfig.UIExpeditionChooseBattlefieldPage;
+        uiExpedition.PageID = (int)UIPageIDs.PAGE_ID_EXPEDITION_CHOOSE_BATTLEFIELD;
         uiExpedition.PageAnimInType = (int)UIAnimPlayScript.EAnimType.LOOK_AT_TWO_SIDE;
         uiExpedition.PageAnimOutType = (int)UIAnimPlayScript.EAnimType.NONE;
         uiExpedition.IsLoadFromResource = false;
@@ -251,7 +251,7 @@ public class UIExpeditionChooseBattlefieldPage : UIBasePage
     {
         JSONObject param = new JSONObject();
         param.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int)UIConfig.UIRankPage, param);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_RANK, param);
     }
 
     /// <summary>

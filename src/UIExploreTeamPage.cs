@@ -11,7 +11,7 @@ public class UIExploreTeamPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIExploreTeamPage pageScript = UIManager.Instance.gameObject.AddComponent<UIExploreTeamPage>();
-        pageScript.PageID = (int)UIPageManager.UIPage.EXPLORE_TEAM_PAGE;
+        pageScript.PageID = (int)UIPageIDs.PAGE_ID_EXPLORE_TEAM;
         pageScript.IsLoadFromResource = false;
         pageScript.IsTop = true;
         pageScript.IsShow3DBackground = false;

@@ -174,13 +174,13 @@ public class UIFellowAttrPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIFellowAttrPage page = UIManager.Instance.gameObject.AddComponent<UIFellowAttrPage>();
-        page.PageID = (int)UIPageID.ID_PAGE_FELLOW;
+        page.PageID = (int)UIPageIDs.PAGE_ID_FELLOW;
         page.IsLoadFromResource = false;
         page.IsTop = true;
         page.IsAutoDispose = !page.IsResidentPage;
         page.IsShow3DBackground = false;
         page.PageAnimInType = (int)UIPageAnimType.ID_TYPE_FROM_RIGHT;
-        page.PageAnimOutType = (int)UIPageAnimType.ID_TYPE_FADE_OUT;
+        page.PageAnimOutType = (int)UIBasePage.ANIM_FADEOUT;
         page.StrAssetBundle = new string[1] { "ui/fellow:NewFellowDetailUIPage" };
         return page;
     }
@@ -2035,7 +2035,7 @@ public class UIFellowAttrPage : UIBasePage
 
     private void OnClickBadgeEnchant()
     {
-        UIManager.Instance.OpenPage((int)UIPageID.ID_PAGE_BADGE_ENCHANT, new JSONObject(delegate (JSONObject a) { a.AddField("current_fellow", mCurActor.ID); }));
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BADGE_ENCHANT, new JSONObject(delegate (JSONObject a) { a.AddField("current_fellow", mCurActor.ID); }));
     }
 
     private void OnClickBadgeUpgrade()
@@ -2231,7 +2231,7 @@ public class UIFellowAttrPage : UIBasePage
         JSONObject parameter = new JSONObject();
         parameter.AddField("ID", curActor.ID);
 
-        UIManager.Instance.OpenPage((int)UIPageID.ID_PAGE_FELLOW_INFO, parameter);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_INFO, parameter);
     }
 
     private void FillTopMenu()
@@ -4666,7 +4666,7 @@ public class UIFellowAttrPage : UIBasePage
         JSONObject jso = new JSONObject();
         jso.AddField("ID", mCurActor.ID);
         jso.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int)UIPageID.ID_PAGE_FELLOW_RELATION, jso);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_RELATION, jso);
     }
 
     private void CleanAnimLoading()

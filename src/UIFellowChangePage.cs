@@ -32,7 +32,7 @@ public class UIFellowChangePage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBasePage page = UIManager.Instance.gameObject.AddComponent<UIFellowChangePage>();
-        page.PageID = (int)UIPageID.UIFellowChangePage;
+        page.PageID = (int)UIPageIDs.PAGE_ID_FELLOW_CHANGE;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;

@@ -987,7 +987,7 @@ public class UIFellowListPage : UIBasePage
                 JSONObject jsonData = new JSONObject();
                 jsonData.AddField("overlap", true);
                 jsonData.AddField("fellowID", mRequestFellowID);
-                UIManager.Instance.OpenPage((int)UIPageIDDefine.UIFellowGetPage, jsonData);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PID_FELLOW_GET, jsonData);
                 mRequestFellowID = 0;
             }
         }

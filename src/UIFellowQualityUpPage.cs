@@ -25,7 +25,7 @@ public class UIFellowQualityUpPage : UIBasePage
     {
         var page = UIManager.Instance.gameObject.AddComponent<UIFellowQualityUpPage>();
 
-        page.PageID = (int) (UIPageID.PageFellowQualityup);
+        page.PageID = (int) (UIPageIDs.PID_FELLOW_QUALITY_UP);
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;

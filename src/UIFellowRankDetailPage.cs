@@ -17,8 +17,8 @@ public class UIFellowRankDetailPage : UIBasePage
 
         // Page 244 loads two bundles: the detail frame and the shared skill popup prefab.
         oInfo.PageID = 244;
-        oInfo.PageAnimInType = UIAnimationType.UIAnimationLeftToRight;
-        oInfo.PageAnimOutType = UIAnimationType.UIAnimationToRight;
+        oInfo.PageAnimInType = UIBasePage.ANIM_LEFTIN;
+        oInfo.PageAnimOutType = UIBasePage.ANIM_RIGHTOUT;
         oInfo.IsLoadFromResource = false;
         oInfo.IsTop = true;
         oInfo.StrAssetBundle = new string[] { "ui/rank:FellowRankUIPage", "ui/commprefab:PopupSkillInfo" };

@@ -19,7 +19,7 @@ public class UIFellowRelationActivePage : UIBasePage
     public static UIBasePage Creator()
     {
         var page = UIManager.Instance.gameObject.AddComponent<UIFellowRelationActivePage>();
-        page.PageID = (int)(UIPageID.PageFellowRelationActive);
+        page.PageID = (int)(UIPageIDs.PAGE_ID_FELLOW_RELATION_ACTIVE);
         page.IsLoadFromResource = false;
         page.IsTop = true;
         page.IsAutoDispose = !page.IsResidentPage;

@@ -13,7 +13,7 @@ public class UIFellowRelationPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIFellowRelationPage page = UIManager.Instance.gameObject.AddComponent<UIFellowRelationPage>();
-        page.PageID = (ushort)UIConfig.UIFellowRelationPage;
+        page.PageID = (ushort)UIPageIDs.PAGE_ID_FELLOW_RELATION;
         page.IsLoadFromResource = false;
         page.IsTop = true;
         page.IsAutoDispose = !(page.IsResidentPage);

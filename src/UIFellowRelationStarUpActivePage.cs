@@ -13,7 +13,7 @@ public class UIFellowRelationStarUpActivePage : UIBasePage
     public static UIBasePage Creator()
     {
         UIFellowRelationStarUpActivePage page = UIManager.Instance.gameObject.AddComponent<UIFellowRelationStarUpActivePage>();
-        page.PageID = (ushort)UIConfig.UIFellowRelationStarUpActivePage;
+        page.PageID = (ushort)UIPageIDs.PAGE_ID_FELLOW_RELATION_STAR_UP_ACTIVE;
         page.IsLoadFromResource = false;
         page.IsTop = true;
         page.IsAutoDispose = !(page.IsResidentPage);

@@ -29,7 +29,7 @@ public class UIFellowResetPage : UIBasePage
     public static UIBasePage Creator()
     {
         var page = UIManager.Instance.gameObject.AddComponent<UIFellowResetPage>();
-        page.PageID = (int)UIInfo.FellowResetPage;
+        page.PageID = (int)UIPageIDs.PAGE_ID_FELLOW_RESET;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;

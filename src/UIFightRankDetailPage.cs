@@ -15,8 +15,8 @@ public class UIFightRankDetailPage : UIBasePage
         UIFightRankDetailPage oInfo = UIManager.Instance.UIRoot.AddComponent<UIFightRankDetailPage>();
 
         oInfo.PageID = 242;
-        oInfo.PageAnimInType = UIAnimationType.UIAnimationLeftToRight;
-        oInfo.PageAnimOutType = UIAnimationType.UIAnimationToRight;
+        oInfo.PageAnimInType = UIBasePage.ANIM_LEFTIN;
+        oInfo.PageAnimOutType = UIBasePage.ANIM_RIGHTOUT;
         oInfo.IsLoadFromResource = false;
         oInfo.IsTop = true;
         oInfo.StrAssetBundle = new string[] { "ui/rank:FightRankUIPage" };

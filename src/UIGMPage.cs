@@ -27,7 +27,7 @@ public class UIGMPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIGMPage g = UIManager.Instance.UIRoot.AddComponent<UIGMPage>();
-        g.PageID = (int)UIConfig.PageID.GM;
+        g.PageID = (int)UIPageIDs.PAGE_ID_GM;
         g.PageAnimInType = (int)UIMsgPage.PageAnimStyle.PAGE_ANIM_IN_UP;
         g.PageAnimOutType = (int)UIMsgPage.PageAnimStyle.PAGE_ANIM_OUT_DOWN;
         g.IsLoadFromResource = false;

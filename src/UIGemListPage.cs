@@ -98,7 +98,7 @@ public class UIGemListPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIGemListPage page = UIManager.Instance.gameObject.AddComponent<UIGemListPage>();
-        page.PageID = (int)UIConfig.UIGemList;
+        page.PageID = (int)UIPageIDs.PAGE_ID_GEMLIST;
 
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
@@ -681,7 +681,7 @@ public class UIGemListPage : UIBasePage
             JSONObject info = new JSONObject();
             // In list mode the param boxed by FillGemList is a long GemID.
             info.AddField("id", (long)param);
-            UIManager.Instance.OpenPage((int)UIConfig.UIGemInfo, info);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GEM_INFO, info);
         }
         else
         {

@@ -13,7 +13,7 @@ public class UIGetHeroToPeacePage : UIDialogPage
 		page.IsAutoDispose = true;
 		page.IsLoadFromResource = false;
 		page.PageAnimInType = (int)UIPageAnimation.PageAnimIn.ScaleFromBig1;
-		page.PageAnimOutType = (int)UIPageAnimation.PageAnimOut.FadeOut;
+		page.PageAnimOutType = (int)UIBasePage.ANIM_FADEOUT;
 		page.StrAssetBundle = new string[] { "ui/fellow:GetHeroToPeace" };
 		return page;
 	}

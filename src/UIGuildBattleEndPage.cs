@@ -107,7 +107,7 @@ public class UIGuildBattleEndPage : UIBasePage {
     void OnClickClose() {
         JSONObject result = new JSONObject();
         result.AddField("battle", 1);
-        UIManager.Instance.OpenPage((int)UIPageIDDefine.UI_PAGE_GUILD_BATTLE_FIGHT, result);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_GUILD_BATTLE_FIGHT, result);
         BattleSystem.Instance.ShutdownCurrentBattle();
         Close(null);
     }

@@ -30,7 +30,7 @@ public class UIGuildBattleFightPage : UIBasePage {
     private bool mBattleStart = false;
     public static UIBasePage Creator() {
         UIGuildBattleFightPage uiPage = UIManager.Instance.UIRoot.AddComponent<UIGuildBattleFightPage>();
-        uiPage.PageID = (int)UIPageIDDefine.UI_PAGE_GUILD_BATTLE_FIGHT;
+        uiPage.PageID = (int)UIPageIDs.PAGE_GUILD_BATTLE_FIGHT;
         uiPage.PageAnimInType = UIBasePage.UIPageAnimInType.FADE_IN;
         uiPage.PageAnimOutType = UIBasePage.UIPageAnimOutType.FADE_OUT;
         uiPage.IsLoadFromResource = false;

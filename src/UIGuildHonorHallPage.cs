@@ -878,7 +878,7 @@ class UIGuildHonorHallPage : UIBasePage
         JSONObject para = new JSONObject();
         // Opens the guild task page on its first tab.
         para.AddField("tabType", 1);
-        UIManager.Instance.OpenPage((int)(UIPageID.UIGuildTask), para);
+        UIManager.Instance.OpenPage((int)(UIPageIDs.PAGE_ID_GUILD_TASK), para);
     }
     /////
     void OnFreshAchievement(CoreEvent evt)

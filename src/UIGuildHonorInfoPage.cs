@@ -21,8 +21,8 @@ class UIGuildHonorInfoPage : UIBasePage
     public static UIBasePage Creator()
     {
         var ui = UIManager.Instance.UIRoot.AddComponent<UIGuildHonorInfoPage>();
-        ui.PageID = (int)UI_P.PAGE_GUILD_HONOR_INFO_PAGE;
-        ui.PageAnimInType = PageAnimType.PushInLeft;
+        ui.PageID = (int)UIPageIDs.PAGE_ID_GUILD_HONOR_INFO;
+        ui.PageAnimInType = UIBasePage.ANIM_LEFTIN;
         ui.PageAnimOutType = PageAnimType.PullUpRight;
         ui.IsAutoDispose = true;
         ui.IsTop = true;

@@ -17,7 +17,7 @@ class UIGuildHonorLevelUpPage : UIBasePage
     {
         var ui = UIManager.Instance.UIRoot.AddComponent<UIGuildHonorLevelUpPage>();
         ui.PageID = (int)UI_P.PAGE_GUILD_HONOR_LEVEL_ON_PAGE;
-        ui.PageAnimInType = PageAnimType.PushInLeft;
+        ui.PageAnimInType = UIBasePage.ANIM_LEFTIN;
         ui.PageAnimOutType = PageAnimType.PullUpRight;
         ui.IsAutoDispose = true;
         ui.IsTop = true;

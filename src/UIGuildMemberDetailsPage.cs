@@ -25,8 +25,8 @@ public class UIGuildMemberDetailsPage : UIBasePage
     public static UIBasePage Creator()
     {
         var ui = UIManager.Instance.UIRoot.AddComponent<UIGuildMemberDetailsPage>();
-        ui.PageID = (int)UI_P.PAGE_GUILD_MEMBER_DETAILS;
-        ui.PageAnimInType = PageAnimType.PushInLeft;
+        ui.PageID = (int)UIPageIDs.PAGE_ID_GUILD_MEMBER_DETAILS;
+        ui.PageAnimInType = UIBasePage.ANIM_LEFTIN;
         ui.IsTop = true;
         ui.IsLoadFromResource = false;
         ui.StrAssetBundle = new string[] { "ui/guild:GuildMemberDetailsUIPage" };

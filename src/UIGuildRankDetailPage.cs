@@ -11,8 +11,8 @@ public class UIGuildRankDetailPage : UIBasePage
         UIGuildRankDetailPage oInfo = UIManager.Instance.UIRoot.AddComponent<UIGuildRankDetailPage>();
 
         oInfo.PageID = 243;
-        oInfo.PageAnimInType = UIAnimationType.UIAnimationLeftToRight;
-        oInfo.PageAnimOutType = UIAnimationType.UIAnimationToRight;
+        oInfo.PageAnimInType = UIBasePage.ANIM_LEFTIN;
+        oInfo.PageAnimOutType = UIBasePage.ANIM_RIGHTOUT;
         oInfo.IsLoadFromResource = false;
         oInfo.IsTop = true;
         oInfo.StrAssetBundle = new string[] { "ui/rank:GuildRankUIPage" };

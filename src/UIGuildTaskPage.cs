@@ -1188,19 +1188,19 @@ class UIGuildTaskPage : UIBasePage
         //30三場PVP: 使用競技場功能任務完成1次, 參數無;
         else if (task.TaskType == 12 || task.TaskType == 30)
         {
-            if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_ARENA))
+            if (UIManager.Instance.CheckFunction(FunctionID.Arena))
             {
                 UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIPvpArenaPage).Name), null);
             }
             else
             {
-                UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionOpenDefine.ID_ARENA));
+                UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.Arena));
             }
         }
         //15,商品購買:進入商店頁面並購買1次商品任務完成1次, 參數無;
         else if (task.TaskType == 15)
         {
-            if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_SHOP))
+            if (UIManager.Instance.CheckFunction(FunctionID.Shop))
             {
                 JSONObject param1 = new JSONObject();     
                 param1.AddField("shopType", 1); //默认首页是{id=1,name="每日",shopids = {10005,10006,10007,10008,10009,10010}}，可购10005-10010
@@ -1208,7 +1208,7 @@ class UIGuildTaskPage : UIBasePage
             }
             else
             {
-                UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionOpenDefine.ID_SHOP));
+                UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.Shop));
             }
         }
         //17,商品購買:進入商店頁面並購買體力任務完成1次, 參數無;
@@ -1361,7 +1361,7 @@ class UIGuildTaskPage : UIBasePage
         else if (task.TaskType == 33 || task.TaskType == 34)
         {
             // 宝石功能判断
-            if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_GEM))
+            if (UIManager.Instance.CheckFunction(FunctionID.Gem))
             {
                 UIGameObjectPool.Clear();
                 Close();
@@ -1420,13 +1420,13 @@ class UIGuildTaskPage : UIBasePage
         //62, 世界探险限定版
         else if (task.TaskType == 42 || task.TaskType == 62)
         {
-            if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_WORLD_EXPLORE))
+            if (UIManager.Instance.CheckFunction(FunctionID.WorldExplore))
             {
-		        StartCoroutine(GetDailyPlaying((int)FunctionOpenDefine.ID_WORLD_EXPLORE));
+		        StartCoroutine(GetDailyPlaying((int)FunctionID.WorldExplore));
             }
             else
             {
-                UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionOpenDefine.ID_WORLD_EXPLORE));
+                UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.WorldExplore));
             }
         }
         //46, 海贼退治
@@ -1484,13 +1484,13 @@ class UIGuildTaskPage : UIBasePage
         //52Rank提升 -- 7天任务跳转聯盟RANK
         else if (task.TaskType == 52)
         {
-            if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_ARENA))
+            if (UIManager.Instance.CheckFunction(FunctionID.Arena))
             {
                 UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIPvpArenaPage).Name), null);
             }
             else
             {
-                UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionOpenDefine.ID_ARENA));
+                UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.Arena));
             }
         }
         //53贵金属挑战
@@ -1760,19 +1760,19 @@ class UIGuildTaskPage : UIBasePage
         //30三場PVP: 使用競技場功能任務完成1次, 參數無;
         else if (task.TaskType == 12 || task.TaskType == 30)
         {
-            if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_ARENA))
+            if (UIManager.Instance.CheckFunction(FunctionID.Arena))
             {
                 UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIPvpArenaPage).Name), null);
             }
             else
             {
-                UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionOpenDefine.ID_ARENA));
+                UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.Arena));
             }
         }
         //15,商品購買:進入商店頁面並購買1次商品任務完成1次, 參數無;
         else if (task.TaskType == 15)
         {
-            if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_SHOP))
+            if (UIManager.Instance.CheckFunction(FunctionID.Shop))
             {
                 JSONObject param1 = new JSONObject();
                 param1.AddField("shopType", 1); //默认首页是{id=1,name="每日",shopids = {10005,10006,10007,10008,10009,10010}}，可购10005-10010
@@ -1780,7 +1780,7 @@ class UIGuildTaskPage : UIBasePage
             }
             else
             {
-                UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionOpenDefine.ID_SHOP));
+                UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.Shop));
             }
         }
         //17,商品購買:進入商店頁面並購買體力任務完成1次, 參數無;
@@ -1923,7 +1923,7 @@ class UIGuildTaskPage : UIBasePage
         else if (task.TaskType == 33 || task.TaskType == 34)
         {
             // 宝石功能判断
-            if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_GEM))
+            if (UIManager.Instance.CheckFunction(FunctionID.Gem))
             {
                 UIGameObjectPool.Clear();
                 Close();
@@ -1982,13 +1982,13 @@ class UIGuildTaskPage : UIBasePage
         //62, 世界探险限定版
         else if (task.TaskType == 42 || task.TaskType == 62)
         {
-            if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_WORLD_EXPLORE))
+            if (UIManager.Instance.CheckFunction(FunctionID.WorldExplore))
             {
-                StartCoroutine(GetDailyPlaying((int)FunctionOpenDefine.ID_WORLD_EXPLORE));
+                StartCoroutine(GetDailyPlaying((int)FunctionID.WorldExplore));
             }
             else
             {
-                UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionOpenDefine.ID_WORLD_EXPLORE));
+                UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.WorldExplore));
             }
         }
         //46, 海贼退治
@@ -2046,13 +2046,13 @@ class UIGuildTaskPage : UIBasePage
         //52Rank提升 -- 7天任务跳转聯盟RANK
         else if (task.TaskType == 52)
         {
-            if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_ARENA))
+            if (UIManager.Instance.CheckFunction(FunctionID.Arena))
             {
                 UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIPvpArenaPage).Name), null);
             }
             else
             {
-                UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionOpenDefine.ID_ARENA));
+                UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.Arena));
             }
         }
         //53贵金属挑战

@@ -22,7 +22,7 @@ public class UIGuildTrainerViewPage : UIBasePage
     {
         UIBasePage page = UIManager.Instance.UIRoot.AddComponent<UIGuildTrainerViewPage>();
         page.PageID = (int)EnumPageID.GuildTrainerView;
-        page.PageAnimInType = PageAnimType.ScaleFromZero;
+        page.PageAnimInType = UIBasePage.ANIM_SCALEIN;
         page.IsTop = true;
         page.IsLoadFromResource = false;
         page.IsShow3DBackground = false;

@@ -80,7 +80,7 @@ public class UIInventoryPage : UIBasePage
     public static UIBasePage Creator()
     {        
         UIBasePage page = UIManager.Instance.gameObject.AddComponent<UIInventoryPage>();
-        page.PageID = (int)UIPageID.PAGE_INVENTORY;
+        page.PageID = (int)UIPageIDs.PAGE_ID_INVENTORY;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;
@@ -1883,7 +1883,7 @@ public class UIInventoryPage : UIBasePage
         {
             JSONObject jo = new JSONObject();
             jo.AddField("equipid", item.EquipID);
-            UIManager.Instance.OpenPage((int)UIPageID.PAGE_EQUIP_RESET, jo);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PID_EQUIP_RESET, jo);
         }
     }
 
@@ -2205,7 +2205,7 @@ public class UIInventoryPage : UIBasePage
                     }
                     var jsobj = new JSONObject();
                     jsobj.AddField("shopType", (int)SupermarketTableEnum.SupermarketShopType.Tab_Other_Shop);
-                    UIManager.Instance.OpenPage((int)UIPageID.PAGE_SHOP, jsobj);
+                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SHOP, jsobj);
                 }
                 else if (item.ID == (int)DBItemType.ItemBoxID.HELLO_FUN_CARD_ID)
                 {
@@ -2217,7 +2217,7 @@ public class UIInventoryPage : UIBasePage
                     }
                     var jsobj1 = new JSONObject();
                     jsobj1.AddField("shopType", (int)SupermarketTableEnum.SupermarketShopType.Tab_Active_Shop);
-                    UIManager.Instance.OpenPage((int)UIPageID.PAGE_SHOP, jsobj1);
+                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SHOP, jsobj1);
                 }
                 else if (item.ID == (int)DBItemType.ItemBoxID.STRENGTHEN_SCROLL_ID)
                 {
@@ -2229,7 +2229,7 @@ public class UIInventoryPage : UIBasePage
                     }
 
 
-                    if (UIManager.Instance.CheckFunction((int)UIPageID.PAGE_SHIP))
+                    if (UIManager.Instance.CheckFunction((int)FunctionID.Ship))
                     {
                         if (GameMgr.Instance.LocalPlayerInfo.Ship == null || GameMgr.Instance.LocalPlayerInfo.Ship.ActiveShip == null)
                         {
@@ -2243,7 +2243,7 @@ public class UIInventoryPage : UIBasePage
                     }
                     else
                     {
-                        UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes((int)UIPageID.PAGE_SHIP));
+                        UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes((int)FunctionID.Ship));
                     }
                 }
                 else if (item.ID >= (int)DBItemType.ItemBoxID.FELLOW_RANK_ID_MIN
@@ -2463,7 +2463,7 @@ public class UIInventoryPage : UIBasePage
                         }
                     }
                     if (equip != null && equip.EquipQuality >= 3 &&
-                        UIManager.Instance.CheckFunction((int)UIPageID.PAGE_EQUIP_REFINE))
+                        UIManager.Instance.CheckFunction((int)FunctionID.EquipRefine))
                     {
                         mIsOpenOtherPage = true;
                         JSONObject jo = new JSONObject();
@@ -2624,7 +2624,7 @@ public class UIInventoryPage : UIBasePage
                     var jsobj = new JSONObject();
                     jsobj.AddField("shopType", (int)SupermarketTableEnum.SupermarketShopType.Decoration_Shop);
                     jsobj.AddField("showTab",(int)SupermarketTableEnum.DecorationShopType.Magic_Block);
-                    UIManager.Instance.OpenPage((int)UIPageID.PAGE_SHOP, jsobj);
+                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SHOP, jsobj);
                 }
                 // Runs after the id chain above, so these type checks apply even when an id branch
                 // has already run.
@@ -2827,7 +2827,7 @@ public class UIInventoryPage : UIBasePage
                     }
                     var shopObj = new JSONObject();
                     shopObj.AddField("shopType", (int)SupermarketTableEnum.SupermarketShopType.Tab_Other_Shop);
-                    UIManager.Instance.OpenPage((int)UIPageID.PAGE_SHOP, shopObj);
+                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SHOP, shopObj);
                 }
                 else if (item.ID >= (int)DBItemType.ItemBoxID.FELLOW_RANK_ID_MIN
                     && item.ID <= (int)DBItemType.ItemBoxID.FELLOW_RANK_ID_MAX)
@@ -3083,7 +3083,7 @@ public class UIInventoryPage : UIBasePage
                         }
                     }
                     if (targetEquip != null && targetEquip.EquipQuality >= 3 &&
-                        UIManager.Instance.CheckFunction((int)UIPageID.PAGE_EQUIP_REFINE))
+                        UIManager.Instance.CheckFunction((int)FunctionID.EquipRefine))
                     {
                         mIsOpenOtherPage = true;
                         JSONObject jo = new JSONObject();
@@ -3218,14 +3218,14 @@ public class UIInventoryPage : UIBasePage
         if (SeaBattleManager.Instance.ActivityId == 0 ||
             SeaBattleManager.Instance.Step != (int)E_SeaBattleStep.ExchangeShip)
         {
-            UIManager.Instance.OpenPage((int)UIPageID.UI_SEA_BATTLE, null);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SEA_BATTLE, null);
         }
         else
         {
             SeaBattleManager.Instance.ContinueActivity();
         }
         var jsobj = new JSONObject();
-        UIManager.Instance.OpenPage((int)UIPageID.UI_SEA_BATTLE, jsobj);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SEA_BATTLE, jsobj);
     }
 
     void OnMsgFellowGet(CoreEvent evt)
@@ -3238,7 +3238,7 @@ public class UIInventoryPage : UIBasePage
             JSONObject jo = new JSONObject();
             jo.AddField("overlap", true);
             jo.AddField("fellowID", mRequestFellowID);
-            UIManager.Instance.OpenPage((int)UIPageID.PAGE_FELLOW_GET, jo);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PID_FELLOW_GET, jo);
         }
         else
         {

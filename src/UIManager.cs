@@ -1404,7 +1404,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
         param.AddField( "openType", openType );
         param.AddField( "isLose", isLose );
 
-        Instance.OpenPage( ( int )UIPagePath.EUPP_PopupGetPage, param );
+        Instance.OpenPage( ( int )UIPageIDs.PAGE_ID_POPUPGET, param );
         yield return 1;
     }
 
@@ -1434,7 +1434,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
         param.AddField( "openType", openType );
         param.AddField( "isLose", isLose );
 
-        Instance.OpenPage( ( int )UIPagePath.UIDaLmCardPopupPage, param );
+        Instance.OpenPage( ( int )UIPageIDs.PAGE_ID_DalmCardPopupGetPage, param );
         yield return 1;
     }
 
@@ -1465,7 +1465,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
             param.AddField( "recordJson", recordJson );
         }
 
-        Instance.OpenPage( ( int )UIPagePath.UIQuickBattlePopupGetPage, param );
+        Instance.OpenPage( ( int )UIPageIDs.PAGE_ID_QUICK_BATTLE_POPUPGET, param );
         yield return 1;
     }
 
@@ -1488,7 +1488,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
         param.AddField( "overlap", true );
         param.AddField( "Des", des );
 
-        Instance.OpenPage( ( int )UIPagePath.EUPP_BulletPageSkipBattleGet, param );
+        Instance.OpenPage( ( int )UIPageIDs.PAGE_ID_SKIP_BATTLE_GET, param );
         yield return 1;
     }
 
@@ -1541,7 +1541,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
         param.AddField( "overlap", true );
         param.AddField( "openType", 0 );
 
-        Instance.OpenPage( ( int )UIPagePath.EUPP_PopupGetPage, param );
+        Instance.OpenPage( ( int )UIPageIDs.PAGE_ID_POPUPGET, param );
         yield return 1;
     }
 
@@ -1586,7 +1586,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
         param.AddField( "overlap", true );
         param.AddField( "openType", 1 );
 
-        Instance.OpenPage( ( int )UIPagePath.EUPP_PopupGetPage, param );
+        Instance.OpenPage( ( int )UIPageIDs.PAGE_ID_POPUPGET, param );
         yield return 1;
     }
 
@@ -1602,7 +1602,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
         param.AddField( "Ok", KeywordsMgr.T( "BTN_OK" ) );
         param.AddField( "overlap", true );
         param.AddBoolField( "UnderGuide", true );
-        return UIManager.Instance.OpenDialog( ( int )UIPagePath.EUPP_AlertMsgDialogPage, param, null );
+        return UIManager.Instance.OpenDialog( ( int )UIPageIDs.PAGE_ID_DIALOG_OK, param, null );
     }
 
     public UIBasePage MessageItemDialog( int itemID )
@@ -1611,7 +1611,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
         param.AddField( "itemID", itemID );
         param.AddField( "Ok", KeywordsMgr.T( "BTN_OK" ) );
         param.AddField( "overlap", true );
-        return UIManager.Instance.OpenDialog( ( int )UIPagePath.EUPP_ItemMsgDialogPage, param, null );
+        return UIManager.Instance.OpenDialog( ( int )UIPageIDs.PAGE_ID_DIALOG_ITEM_OK, param, null );
     }
 
     /// <summary>
@@ -1627,7 +1627,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
         param.AddField( "Ok", btnOk );
         param.AddField( "overlap", true );
         param.AddBoolField( "UnderGuide", true );
-        return UIManager.Instance.OpenDialog( ( int )UIPagePath.EUPP_AlertMsgDialogPage, param, null );
+        return UIManager.Instance.OpenDialog( ( int )UIPageIDs.PAGE_ID_DIALOG_OK, param, null );
     }
 
     public UIBasePage MessageErrorDialog( string message, string btnOk )
@@ -1639,7 +1639,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
         param.AddBoolField( "UnderGuide", false );
         param.AddBoolField( "MostTop", true );
 
-        return UIManager.Instance.OpenDialog( ( int )UIPagePath.EUPP_AlertMsgDialogPage, param, null );
+        return UIManager.Instance.OpenDialog( ( int )UIPageIDs.PAGE_ID_DIALOG_OK, param, null );
     }
 
     public UIBasePage MessageErrorDialog( string message )
@@ -1651,7 +1651,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
         param.AddBoolField( "UnderGuide", false );
         param.AddBoolField( "MostTop", true );
 
-        return UIManager.Instance.OpenDialog( ( int )UIPagePath.EUPP_AlertMsgDialogPage, param, null );
+        return UIManager.Instance.OpenDialog( ( int )UIPageIDs.PAGE_ID_DIALOG_OK, param, null );
     }
     
     [NoToLua]
@@ -1663,7 +1663,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
         param.AddField( "overlap", true );
         param.AddBoolField( "UnderGuide", underGuide );
         
-        return UIManager.Instance.OpenDialog( ( int )UIPagePath.EUPP_AlertMsgDialogPage, param, cb );
+        return UIManager.Instance.OpenDialog( ( int )UIPageIDs.PAGE_ID_DIALOG_OK, param, cb );
     }
 
     public UIBasePage MessageDialog( string message, string btnOk, string btnCancel, LuaTable self, LuaDialogCallback cb )
@@ -1723,7 +1723,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
         param.AddBoolField( "UnderGuide", false );
 
         // This lambda does not check cb, so this overload expects a non-null callback.
-        return UIManager.Instance.OpenDialog( ( int )UIPagePath.EUPP_CancelAndOkMsgDialogPage, param, ( int b ) =>
+        return UIManager.Instance.OpenDialog( ( int )UIPageIDs.PAGE_ID_DIALOG_OKCANCEL, param, ( int b ) =>
         {
             cb.Invoke( self, b );
         } );
@@ -1747,7 +1747,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
         param.AddBoolField( "UnderGuide", underGuide );
         param.AddBoolField( "MostTop", true );
 
-        return UIManager.Instance.OpenDialog( ( int )UIPagePath.EUPP_CancelAndOkMsgDialogPage, param, db );
+        return UIManager.Instance.OpenDialog( ( int )UIPageIDs.PAGE_ID_DIALOG_OKCANCEL, param, db );
     }
     public UIBasePage MessageMostTopDialog( string message, string btnOk, UIBasePage.DialogCallback db, bool underGuide = false )
     {
@@ -1758,7 +1758,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
         param.AddBoolField( "UnderGuide", underGuide );
         param.AddBoolField( "MostTop", true );
 
-        return UIManager.Instance.OpenDialog( ( int )UIPagePath.EUPP_AlertMsgDialogPage, param, db );
+        return UIManager.Instance.OpenDialog( ( int )UIPageIDs.PAGE_ID_DIALOG_OK, param, db );
     }
 
     public UIBasePage MessageDialog( string message, string btnOk, string btnCancel, UIBasePage.DialogCallback db, bool underGuide = true, int outlineStart = -1, int outlineEnd = -1 )
@@ -1778,7 +1778,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
         {
             param.AddField( "outlineEnd", outlineEnd );
         }
-        return UIManager.Instance.OpenDialog( ( int )UIPagePath.EUPP_CancelAndOkMsgDialogPage, param, db );
+        return UIManager.Instance.OpenDialog( ( int )UIPageIDs.PAGE_ID_DIALOG_OKCANCEL, param, db );
     }
 
     [NoToLua]
@@ -1791,7 +1791,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
         param.AddField( "Ok", btnOk );
         param.AddField( "Cancel", btnCancel );
         param.AddField( "gemid", gemID );
-        return UIManager.Instance.OpenDialog( ( int )UIPagePath.EUPP_OperateGemDialogPage, param, db );
+        return UIManager.Instance.OpenDialog( ( int )UIPageIDs.PAGE_ID_CONFIRM_CONSUME_GEM, param, db );
     }
 
     [NoToLua]
@@ -2877,7 +2877,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
                 var curPage = it.Current;
                 // Only the first alert or OK/cancel dialog from the top is considered. If that
                 // dialog is not MostTop, the result is null even when a lower dialog is.
-                if ( curPage.PageID == ( int )UIPagePath.EUPP_AlertMsgDialogPage || curPage.PageID == ( int )UIPagePath.EUPP_CancelAndOkMsgDialogPage )
+                if ( curPage.PageID == ( int )UIPageIDs.PAGE_ID_DIALOG_OK || curPage.PageID == ( int )UIPageIDs.PAGE_ID_DIALOG_OKCANCEL )
                 {
                     var m = curPage as UIDialogPage;
                     if ( !m.MostTop )

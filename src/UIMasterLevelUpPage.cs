@@ -29,7 +29,7 @@ public class UIMasterLevelUpPage : UIBasePage
         page.IsTop = true;
         page.IsShow3DBackground = false;
         page.IsAutoDispose = true;
-        page.PageAnimInType = (int)UIPageAnimType.CenterScale;
+        page.PageAnimInType = (int)UIBasePage.ANIM_SCALEIN;
         page.PageAnimOutType = (int)UIPageAnimType.Flip3Dh;
         page.StrAssetBundle = new string[] { "ui/equipment:MasterUpUIPage" };
 

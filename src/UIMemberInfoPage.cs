@@ -18,7 +18,7 @@ class UIMemberInfoPage : UIBasePage
     {
         UIBasePage page = UIManager.Instance.UIRoot.AddComponent<UIMemberInfoPage>();
         page.PageID = (int)EnumPageID.GuildMemberInfo;
-        page.PageAnimInType = PageAnimType.ScaleFromZero;
+        page.PageAnimInType = UIBasePage.ANIM_SCALEIN;
         page.IsTop = true;
         page.IsLoadFromResource = false;
         page.StrAssetBundle = new string[] { "ui/commprefab:PopupPlayerInfo" };

@@ -27,7 +27,7 @@ public class UIMysteryPubScoreRankPage : UIBasePage
         UIMysteryPubScoreRankPage _uiPage = UIManager.Instance.UIRoot.AddComponent<UIMysteryPubScoreRankPage>();
         _uiPage.PageID = (int)UIPageDefine.UIMysteryPubScoreRankPage;
         _uiPage.PageAnimInType = (int)UIPageManager.PageAnimDefine.UIAnimLeftIn2Normal;
-        _uiPage.PageAnimOutType = (int)UIPageManager.PageAnimDefine.UIAnimNormal2RightOut;
+        _uiPage.PageAnimOutType = (int)UIBasePage.ANIM_RIGHTOUT;
         _uiPage.IsLoadFromResource = false;
         _uiPage.IsTop = true;
         _uiPage.IsAutoDispose = true;

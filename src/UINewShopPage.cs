@@ -88,7 +88,7 @@ internal class UINewShopPage : UIBasePage
     {
         UIBasePage page = UIManager.Instance.gameObject.AddComponent<UINewShopPage>();
 
-        page.PageID = (int)UIConfig.PageID.SHOP;
+        page.PageID = (int)UIPageIDs.PAGE_ID_SHOP;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;

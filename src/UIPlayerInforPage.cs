@@ -24,7 +24,7 @@ public class UIPlayerInforPage : UIBasePage
     {
         UIPlayerInforPage page = (UIPlayerInforPage)UIManager.Instance.UIRoot.AddComponent(typeof(UIPlayerInforPage));
         page.PageID = PageID.LegionInfo;
-        page.PageAnimInType = PageAnimIn.LeftToRight;
+        page.PageAnimInType = UIBasePage.ANIM_LEFTIN;
         page.PageAnimOutType = PageAnimOut.LeftToRight;
         page.IsLoadFromResource = false;
         page.StrAssetBundle = new string[] { "ui/pages:LegionInfoUIPage" };

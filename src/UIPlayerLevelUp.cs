@@ -28,7 +28,7 @@ public class UIPlayerLevelUp:UIBasePage
     {
         UIPlayerLevelUp page = (UIPlayerLevelUp)UIManager.Instance.UIRoot.AddComponent(typeof(UIPlayerLevelUp));
         page.PageID = PageID.PlayerLevelUp;
-        page.PageAnimInType = PageAnimIn.NONE;
+        page.PageAnimInType = UIBasePage.ANIM_NO;
         page.IsTop = true;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;

@@ -49,7 +49,7 @@ public class UIPopupGetPage : UIBasePage
 	{
 		UIPopupGetPage ui = UIManager.Instance.gameObject.AddComponent<UIPopupGetPage>();
 
-		ui.PageID = (int)UIConfig.PopupGet;
+		ui.PageID = (int)UIPageIDs.PAGE_ID_POPUPGET;
 
 		ui.IsAutoDispose = !ui.IsResidentPage;
 		ui.IsLoadFromResource = false;

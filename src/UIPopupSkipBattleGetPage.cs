@@ -175,7 +175,7 @@ public class UIPopupSkipBattleGetPage : UIBasePage
 
         // A companion reward sets isstop to false and opens the companion reveal page. The loop
         // below then spins until one of the event handlers sets isstop back to true.
-        if (itemInfo.item_type == (int)UIConst.REWARD_TYPE_FELLOW)
+        if (itemInfo.item_type == (int)EItemType.FELLOW)
         {
             isstop = false;
             JSONObject obj = new JSONObject();
@@ -184,7 +184,7 @@ public class UIPopupSkipBattleGetPage : UIBasePage
             // Remembers the companion id so the close handlers can tell whether it turned into
             // fragments.
             FillHeroPanel(itemInfo.item_id);
-            UIManager.Instance.OpenPage((int)UIPageID.ID_UI_FELLOW_GET, obj);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PID_FELLOW_GET, obj);
         }
         else
         {

@@ -48,7 +48,7 @@ public class UIPopupTaskGetPage : UIBasePage
                 (int)OpenPara.GetField("boxItemType" + i).n,
                 (int)OpenPara.GetField("boxItemNumber" + i).n));
             // A companion always counts as one, whatever number was sent.
-            if ((int)OpenPara.GetField("boxItemType" + i).n == (int)UIConst.REWARD_TYPE_FELLOW)
+            if ((int)OpenPara.GetField("boxItemType" + i).n == (int)EItemType.FELLOW)
                 mBoxContent[i].Count = 1;
         }
     }
@@ -98,7 +98,7 @@ public class UIPopupTaskGetPage : UIBasePage
             Text tex = FindElement<Text>(item, "LblNumber");
             FillNumber(tex, mBoxContent[i].Count);
             item.SetActive(true);
-            if (items[i].Type == (int)UIConst.REWARD_TYPE_FELLOW)
+            if (items[i].Type == (int)EItemType.FELLOW)
             {
                 isstop = false;
                 JSONObject obj = new JSONObject();

@@ -589,7 +589,7 @@ public class UIPublicChatPage : UIBasePage
         EventMgr.Instance.AddEventListener((int)LOGIC_EVENT.HIDE_PRIVATE_CHAT_MEMBER, OnRemoveWhisperMember);
         EventMgr.Instance.AddEventListener((int)LOGIC_EVENT.BROADCAST_MARQUEE, OnNewBroadcast);
         EventMgr.Instance.AddEventListener((int)LOGIC_EVENT.ADD_NEW_PRIVATE_PLAYER, OnAddNewPrivatePlayer);
-        EventMgr.Instance.AddEventListener((int)LOGIC_EVENT.HIDE_CHAT_PAGE, OnHideChatPage);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_HIDE_CHAT_PAGE, OnHideChatPage);
     }
 
     private void UnRegisterEvent()
@@ -621,7 +621,7 @@ public class UIPublicChatPage : UIBasePage
         EventMgr.Instance.RemoveEventListener((int)LOGIC_EVENT.HIDE_PRIVATE_CHAT_MEMBER, OnRemoveWhisperMember);
         EventMgr.Instance.RemoveEventListener((int)LOGIC_EVENT.BROADCAST_MARQUEE, OnNewBroadcast);
         EventMgr.Instance.RemoveEventListener((int)LOGIC_EVENT.ADD_NEW_PRIVATE_PLAYER, OnAddNewPrivatePlayer);
-        EventMgr.Instance.RemoveEventListener((int)LOGIC_EVENT.HIDE_CHAT_PAGE, OnHideChatPage);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_HIDE_CHAT_PAGE, OnHideChatPage);
     }
 
     private void ShowError(string error)

@@ -18,7 +18,7 @@ public class UIPublicEnemyInfoPage : UIBasePage
         ui.IsLoadFromResource = false;
         ui.IsAutoDispose = true;
         ui.IsTop = true;
-        ui.PageAnimInType = PageAnimType.ScaleIn;
+        ui.PageAnimInType = UIBasePage.ANIM_SCALEIN;
         ui.PageAnimOutType = PageAnimType.ScaleOut;
         ui.StrAssetBundle = new string[] { "ui/commprefab:PublicEnemyInfo" };
 

@@ -33,7 +33,7 @@ public class UIPublicFellowInfoPage : UIBasePage
 	public static UIBasePage Creator()
 	{
 		UIPublicFellowInfoPage page = UIManager.Instance.gameObject.AddComponent<UIPublicFellowInfoPage>();
-		page.PageID = (int)UIConfig.UIPublicFellowInfoPage;
+		page.PageID = (int)UIPageIDs.PAGE_ID_PUBLIC_FELLOW_INFO;
 		page.IsLoadFromResource = false;
 		page.IsTop = true;
 		page.IsAutoDispose = !page.IsResidentPage;

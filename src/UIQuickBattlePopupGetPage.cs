@@ -54,7 +54,7 @@ public class UIQuickBattlePopupGetPage : UIBasePage
     {
         var page = UIManager.Instance.gameObject.AddComponent<UIQuickBattlePopupGetPage>();
         
-        page.PageID = (int)UIPage.PAGE_ID_QUICK_BATTLE_POPUP_GET;
+        page.PageID = (int)UIPageIDs.PAGE_ID_QUICK_BATTLE_POPUPGET;
         
         page.IsAutoDispose = !page.IsResidentPage;
         page.IsLoadFromResource = false;
@@ -62,7 +62,7 @@ public class UIQuickBattlePopupGetPage : UIBasePage
         page.IsTop = true;
         
         page.PageAnimInType = (int)UIPageAnimType.LeftToScreen;
-        page.PageAnimOutType = (int)UIPageAnimType.FadeOut;
+        page.PageAnimOutType = (int)UIBasePage.ANIM_FADEOUT;
         
         page.StrAssetBundle = new string[] { "ui/commprefab:QuickBattlePopupGet" };
         

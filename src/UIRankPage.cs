@@ -20,8 +20,8 @@ public class UIRankPage : UIBasePage
         UIRankPage oInfo = UIManager.Instance.UIRoot.AddComponent<UIRankPage>();
 
         oInfo.PageID = 241;
-        oInfo.PageAnimInType = UIAnimationType.UIAnimationLeftToRight;
-        oInfo.PageAnimOutType = UIAnimationType.UIAnimationToRight;
+        oInfo.PageAnimInType = UIBasePage.ANIM_LEFTIN;
+        oInfo.PageAnimOutType = UIBasePage.ANIM_RIGHTOUT;
         oInfo.IsLoadFromResource = false;
         oInfo.IsTop = true;
         oInfo.StrAssetBundle = new string[] { "ui/rank:RankUIPage" };

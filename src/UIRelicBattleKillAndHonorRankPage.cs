@@ -13,8 +13,8 @@ public class UIRelicBattleKillAndHonorRankPage : UIBasePage {
     public static UIBasePage Creator () {
         var m = UIManager.Instance.UIRoot.AddComponent<UIRelicBattleKillAndHonorRankPage> ();
         m.PageID = (int)UIPageManager.ePageID.RelicBattleKillAndHonorRankPage;
-        m.PageAnimInType = (int)UIPageManager.eAnimType.FadeIn;
-        m.PageAnimOutType = (int)UIPageManager.eAnimType.FadeOut;
+        m.PageAnimInType = (int)UIBasePage.ANIM_FADEIN;
+        m.PageAnimOutType = (int)UIBasePage.ANIM_FADEOUT;
         m.IsLoadFromResource = false;
         m.IsTop = true;
         m.StrAssetBundle = new string[] { "ui/dungeon:RelicsRankUIPage"};

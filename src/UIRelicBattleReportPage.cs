@@ -9,9 +9,9 @@ public class UIRelicBattleReportPage : UIBasePage {
     public static UIBasePage Creator()
     {
         var m = UIManager.Instance.UIRoot.AddComponent<UIRelicBattleReportPage>();
-        m.PageID = (int)UIPageManager.ePageID.RelicBattleReportPage;
-        m.PageAnimInType = (int)UIPageManager.eAnimType.FadeIn;
-        m.PageAnimOutType = (int)UIPageManager.eAnimType.FadeOut;
+        m.PageID = (int)UIPageIDs.PAGE_ID_RELIC_BATTLEREPORT;
+        m.PageAnimInType = (int)UIBasePage.ANIM_FADEIN;
+        m.PageAnimOutType = (int)UIBasePage.ANIM_FADEOUT;
         m.IsLoadFromResource = false;
         m.StrAssetBundle = new string[] { "ui/dungeon:RelicsBattleInformationPage" };
         return m;

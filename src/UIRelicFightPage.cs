@@ -167,7 +167,7 @@ public class UIRelicFightPage : UIBasePage
     {
         EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_WAR_MSG_NTF, OnPointChanged);
         EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_GET_RANK_RESULT, OnRank);
-        EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_FIGHT_RESULT, OnResult);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELIC_FIGHT_RESULT, OnResult);
         EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_BUILD_TIPS, OnBuildTips);
         EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_BATTLE_REPORT, OnBattleReport);
         EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_FIGHT_CLOSE_RESULT, OnCloseResult);
@@ -190,7 +190,7 @@ public class UIRelicFightPage : UIBasePage
     {
         EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_WAR_MSG_NTF, OnPointChanged);
         EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_GET_RANK_RESULT, OnRank);
-        EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_FIGHT_RESULT, OnResult);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_RELIC_FIGHT_RESULT, OnResult);
         EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_BUILD_TIPS, OnBuildTips);
         EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_FIGHT_CLOSE_RESULT, OnCloseResult);
         EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_BATTLE_REPORT, OnBattleReport);

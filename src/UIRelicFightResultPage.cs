@@ -10,7 +10,7 @@ public class UIRelicFightResultPage:UIBasePage
     public static UIBasePage Creator()
     {
         UIRelicFightResultPage page = UIManager.Instance.UIRoot.AddComponent<UIRelicFightResultPage>();
-        page.PageID = (int)UIPageID.RelicFightResult;
+        page.PageID = (int)UIPageIDs.PAGE_ID_RELIC_FIGHT_RESULT;
         page.PageAnimInType = 1;
         page.PageAnimOutType = 2;
         page.IsLoadFromResource = false;

@@ -29,7 +29,7 @@ public class UIRelicWarPage : UIBasePage
 
         // This assignment replaces the Fade set a few lines above, so the page animates in with
         // Scale.
-        page.PageAnimInType = UIPageAnimType.Scale;
+        page.PageAnimInType = UIBasePage.ANIM_SCALEIN;
         page.PageAnimOutType = UIPageAnimType.Fade;
 
         page.StrAssetBundle = new string[] { "ui/dungeon:RelicsWar" };

@@ -23,7 +23,7 @@ public class UIRelicsWarRewardPage : UIBasePage
     {
         var ui = UIManager.Instance.UIRoot.AddComponent<UIRelicsWarRewardPage>();
         ui.IsTop = true;
-        ui.PageAnimInType = PageAnimType.ScaleIn;
+        ui.PageAnimInType = UIBasePage.ANIM_SCALEIN;
         ui.PageAnimOutType = PageAnimType.ScaleOut;
         ui.IsAutoDispose = true;
         ui.IsShow3DBackground = false;

@@ -10,7 +10,7 @@ public class UISeaBattleActivityDetailPage : UIBasePage
         page.PageID = (int)UIPageID.UIPageSeaBattleDetail;
 
         page.PageAnimInType = (int)PAGE_ANIM_TYPE.UP_RISE;
-        page.PageAnimOutType = (int)PAGE_ANIM_TYPE.FADE_OUT;
+        page.PageAnimOutType = (int)UIBasePage.ANIM_FADEOUT;
 
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;

@@ -38,7 +38,7 @@ public class UISelectiveBoxPage : UIBasePage
     {
         UISelectiveBoxPage page = UIManager.Instance.UIRoot.AddComponent<UISelectiveBoxPage>();
 
-        page.PageID = SLDPageID.UISelectiveBoxPage;
+        page.PageID = UIPageIDs.PAGE_ID_SELECTIVE_BOX;
         page.PageAnimInType = (int)UIBasePage.PageAnimType.DEFAULT;
         page.PageAnimOutType = (int)UIBasePage.PageAnimType.NONE;
         page.IsLoadFromResource = false;

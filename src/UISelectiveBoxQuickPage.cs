@@ -64,7 +64,7 @@ public class UISelectiveBoxQuickPage : UIBasePage
     {
         UISelectiveBoxQuickPage page = UIManager.Instance.UIRoot.AddComponent<UISelectiveBoxQuickPage>();
 
-        page.PageID = SLDPageID.UISelectiveBoxQuickPage;
+        page.PageID = UIPageIDs.PAGE_ID_SELECTIVE_BOX_QUICK;
         page.PageAnimInType = (int)UIBasePage.PageAnimType.DEFAULT;
         page.PageAnimOutType = (int)UIBasePage.PageAnimType.NONE;
         page.IsLoadFromResource = false;

@@ -26,7 +26,7 @@ public class UIShipChangeListPage : UIBasePage
     {
 
         UIShipChangeListPage _page =UIManager.Instance.gameObject.AddComponent<UIShipChangeListPage>();
-        _page.PageID = (int)UIPageID.UIPageShipChangeListPage;
+        _page.PageID = (int)UIPageIDs.PID_SHIP_CHANGE_LIST;
         _page.IsLoadFromResource = false;
         _page.IsTop = true;
         _page.IsAutoDispose = true;

@@ -19,7 +19,7 @@ public class UIShipTradeShipListPage : UIBasePage
         page.IsAutoDispose = true;                    //[4]非必选字段，AutoDisable后自动释放Page
 
         page.PageAnimInType = UIPageAnimType.UPAT_ALPHA_OPACITY;
-        page.PageAnimOutType = UIPageAnimType.UPAT_FADE_OUT;
+        page.PageAnimOutType = UIBasePage.ANIM_FADEOUT;
 
         //[5]必选字段，配置资源
         page.StrAssetBundle = new string[]{"ui/ship:ShipListUIPage"};

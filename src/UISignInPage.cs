@@ -45,7 +45,7 @@ public class UISignInPage : UIBasePage
     {
         UISignInPage page = UIManager.Instance.UIRoot.AddComponent<UISignInPage>();
 
-        page.PageID = UIPageID.page_signin;
+        page.PageID = UIPageIDs.PAGE_ID_SIGN_IN;
         page.PageAnimInType = 1;
         page.PageAnimOutType = 2;
         page.IsLoadFromResource = false;

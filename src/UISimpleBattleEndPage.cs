@@ -196,7 +196,7 @@ public class UISimpleBattleEndPage : UIBasePage
             // source from the current scene type and fall back to the world map.
             if(SeaBattleCtrl.Instance!=null)
             {
-                TranscriptTool.Instance.ReturnToMainCityOrWorldMap((int)UIPageManager.Pages.SeaBattlePage, null);
+                TranscriptTool.Instance.ReturnToMainCityOrWorldMap((int)UIPageIDs.PAGE_ID_SEA_BATTLE, null);
             }
             else
             {

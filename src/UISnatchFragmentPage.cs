@@ -29,7 +29,7 @@ public class UISnatchFragmentPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBasePage page = UIManager.Instance.gameObject.AddComponent<UISnatchFragmentPage>();
-        page.PageID = UIPageID.UISnatchFragmentPage;
+        page.PageID = UIPageIDs.PAGE_ID_SNATCH_FRAGMENT;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;

@@ -1919,7 +1919,7 @@ public class UITeamChoosePage : UIBasePage
                 param.AddField("ID", id);  // 表的 id
                 param.AddField("NotHave", 1);
                 param.AddField("overlap", true);
-                UIManager.Instance.OpenPage(UIPageType.BadgeInfoPage, param);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BADGE_INFO, param);
             }
         }
     }
@@ -4997,7 +4997,7 @@ public class UITeamChoosePage : UIBasePage
         JSONObject json = new JSONObject();
         json.AddField("level_before",oldLevel);
         json.AddField("level_after",newLevel);
-        UIManager.Instance.OpenOverlapPage(UIPageType.MasterLevelUP, json);
+        UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_MASTER_LEVEL_UP, json);
     }
 
     /// <summary>

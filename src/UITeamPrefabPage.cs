@@ -36,7 +36,7 @@ public class UITeamPrefabPage : UIBasePage
         page.IsTop = true;
                                         
         page.PageAnimInType = (int)UIPageAnimType.BackFade;
-        page.PageAnimOutType = (int)UIPageAnimType.ExistFade;
+        page.PageAnimOutType = (int)UIBasePage.ANIM_FADEOUT;
 
         page.StrAssetBundle = new string[] { "ui/equipment:EquipmentListUIPage", };
         return page;

@@ -22,7 +22,7 @@ public class UITempInventoryPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBasePage page = UIManager.Instance.gameObject.AddComponent<UITempInventoryPage>();
-        page.PageID = (int)UIPageID.TempInventory;
+        page.PageID = (int)UIPageIDs.PAGE_ID_TEMP_INVENTORY;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;

@@ -126,7 +126,7 @@ public class UITheWorldOfAdventurePage : UIBasePage
     {
         UITheWorldOfAdventurePage newPageScript;
         newPageScript = UIManager.Instance.gameObject.AddComponent<UITheWorldOfAdventurePage>();
-        newPageScript.PageID = (int)UIPageData.UIPageID.PAGE_THE_WORLD_OF_ADVENTURE;
+        newPageScript.PageID = (int)UIPageIDs.PAGE_ID_THE_WORLD_OF_ADVENTURE;
         newPageScript.IsLoadFromResource = false;
         newPageScript.IsAutoDispose = !newPageScript.IsResidentPage;
         newPageScript.IsTop = true;
@@ -2408,7 +2408,7 @@ public class UITheWorldOfAdventurePage : UIBasePage
         JSONObject jsd = new JSONObject();
         jsd.AddField("overlap", true);
         jsd.AddField("shopType", (int)EnumInfo.ShopType.ADVENTURE);
-        UIManager.Instance.OpenPage((int)UIPageData.UIPageID.PAGE_SHOP, jsd);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SHOP, jsd);
     }
 
     //当冒险商店界面打开时，须将快捷栏和顶部菜单栏都隐藏
@@ -2441,7 +2441,7 @@ public class UITheWorldOfAdventurePage : UIBasePage
     {
         JSONObject jsd = new JSONObject();
         jsd.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int)UIPageData.UIPageID.PAGE_ADVENTURE_RANK, jsd);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_ADVENTURE_RANK, jsd);
     }
 
     private void OnClickBtnTeam()

@@ -60,7 +60,7 @@ public class UITrainingFellowChangePage : UIBasePage
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;
-        page.PageAnimInType = PageAnimType.ScaleFromZero;
+        page.PageAnimInType = UIBasePage.ANIM_SCALEIN;
         page.PageAnimOutType = PageAnimType.FlyToLeftTop;
         page.StrAssetBundle = new string[] { "ui/guild:GuildChangeUIPage" };
         return page;

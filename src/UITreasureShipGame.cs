@@ -11,7 +11,7 @@ public class UITreasureShipGame : UIBasePage
         UITreasureShipGame page = UIManager.Instance.UIRoot.AddComponent<UITreasureShipGame>();
         page.PageID = (int)GameUIPage.ePage_TreasureShipGame;
         page.PageAnimInType = UIAnimMotionType.RightToLeft;
-        page.PageAnimOutType = UIAnimMotionType.None;
+        page.PageAnimOutType = UIBasePage.ANIM_NO;
         page.IsLoadFromResource = false;
         page.IsTop = true;
         page.StrAssetBundle = new string[1] { "ui/dice:DiceUIPage" };

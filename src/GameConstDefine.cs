@@ -1,0 +1,14 @@
+/// <summary>
+/// Values read under this name (SceneData.cs), numbered in declaration order.
+/// </summary>
+public class GameConstDefine
+{
+    public enum ItemType
+    {
+        Item_Hero = 0,
+    }
+    public class TeamType
+    {
+        public const int TeamType_All = 0;
+    }
+}

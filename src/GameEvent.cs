@@ -1,0 +1,62 @@
+/// <summary>
+/// Ids read under this name (BadgeDetailUIPage.cs, BattleTeamData.cs, FellowAdjutant.cs, GameMgr.cs ...). Ids with no GameEventIDs/FunctionID counterpart take numbers from 120001 up, above every existing event and function id, so EventMgr sees no collision.
+/// </summary>
+public class GameEvent
+{
+    public const int BADGE_DETAIL_UPGRADE_SELECT = 120026;
+    public const int BADGE_DETAIL_UPGRADE = 120027;
+    public const int BADGE_DETAIL_ENCHANT_SELECT = 120028;
+    public const int BADGE_DETAIL_ENCHANT = 120029;
+    public const int BADGE_DETAIL_RESET = 120030;
+    public const int Ev_E_EmbattlePrefabReprot = 120031;
+    public const int OnTeamEditFellowAdjutantCabin = 120032;
+    public const int EnableUI = 120033;
+    public const int DoThirdSDKLogin = 120034;
+    public const int DoThirdSDKLoginOut = 120035;
+    public const int FINISH_ORDER_SUCCESS = 120036;
+    public const int ARENA_BATTLE_END = 120037;
+    public const int GotoScreen = 120038;
+    public const int DE_NETWORKINGSTATE = 120039;
+    public const int DE_PLAYQUEUEINFO = 120040;
+    public const int SERVER_RESET_TIME = 120041;
+    public const int NOTIFY_GUILD_BATTLE = 120042;
+    public const int BATTLEPAUSEEVNET = 120043;
+    public const int RELOGIN_RESET = 120044;
+    public const int Game_ShareCallBack = 120045;
+    public const int CONNECTION_LOST = 120046;
+    public const int GUILD_JOIN = 120047;
+    public const int GAME_SERVER_TIME_NOTIFY = 120048;
+    public const int NETWORKING_STATE_REQUEST_FINISHED = 120049;
+    public const int LOTTERY_GET_STATUS_FINISHED = 120050;
+    public const int LOTTERY_FCAROURABLE_RESULT = 120052;
+    public const int LOTTERY_GET_LOTTERY_INFO_FINISHED = 120053;
+    public const int UI_SIGN_INFO_REFRESH = 120054;
+    public const int UI_LOAD_SIGN_INFO = 120055;
+    public const int UI_REQUEST_SIGNIN = 120056;
+    public const int UI_MAIN_HAS_SIGN = 120057;
+    public const int UI_INVENTORY_LIST_CHANGED = 120058;
+    public const int UI_REQUEST_SIGNIN_PRIZE = 120059;
+    public const int SHOW_GUIDE = 120060;
+    public const int ITEM_EQUIPMENT_SWITCH = 120061;
+    public const int MSG_EQUIP_GET = 120062;
+    public const int INVENTORY_CRYSTAL_DATA = 120063;
+    public const int EQUIP_GO_TO_ENCHANT_INFO = 120064;
+    public const int EQUIP_SWITCH = 120065;
+    public const int GET_ARENA_SCENE_INFO = 120066;
+    public const int INVENTORY_HERO_ADD = 120067;
+    public const int UI_FELLOWLIST_SCROLL_CLOSE = 120068;
+    public const int INVENTORY_HERO_FRESH = 120069;
+    public const int UI_LEVELUP = 120070;
+    public const int INVENTORY_SOUL_ADD = 120071;
+    public const int SERV_PLAYER_PROFILE = 120072;
+    public const int EVT_LOCALPLAYER_INFO = 120073;
+    public const int EVT_FUNCOPEN_NOTICE = 120074;
+    public const int NETWORK_RESPONSE_GETSAILINGRANKLIST = 120075;
+    public const int NETWORK_RESPONSE_GETSAILINGMYRANK = 120076;
+    public const int Equip_Select_Consume = 120077;
+    public const int UPDATE_SHIP_ATTRIBUTE = 120078;
+    public class GameServerTimeNotifyT
+    {
+        public const int EVENT_DEBUG = 120051;
+    }
+}

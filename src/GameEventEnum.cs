@@ -1,0 +1,11 @@
+/// <summary>
+/// Ids read under this name (EquipLotteryData.cs). Ids with no GameEventIDs/FunctionID counterpart take numbers from 120001 up, above every existing event and function id, so EventMgr sees no collision.
+/// </summary>
+public class GameEventEnum
+{
+    public const int EQUIP_LOTTERY_STATE_UPDATE = 120081;
+    public const int EQUIP_LOTTERY_RANK_UPDATE = 120082;
+    public const int EQUIP_LOTTERY_GET_LOTTERY_ITEM = 120083;
+    public const int EQUIP_LOTTERY_GET_LOTTERY_ITEM_LIST = 120084;
+    public const int EQUIP_LOTTERY_GET_FAVOURABLE_REWARD = 120085;
+}

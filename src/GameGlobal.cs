@@ -1,0 +1,23 @@
+/// <summary>
+/// Ids read under this name (UIFellowEXPPage.cs, UIUnionSetPage.cs). Ids with no GameEventIDs/FunctionID counterpart take numbers from 120001 up, above every existing event and function id, so EventMgr sees no collision.
+/// </summary>
+public class GameGlobal
+{
+    public class MESSAGEBACK_RETURN
+    {
+        public const int MESSAGEBACK_PLAYER_USEITEM = 120148;
+        public const int MESSAGEBACK_FELLOW_RESPONSE_FELLOWLIST = 120149;
+    }
+    public class EVENT_TYPE
+    {
+        public const int GUILD_LOGO_SETTING_EFFECTIVE = 120150;
+        public const int GUILD_SETTING_EFFECTIVE = 120151;
+        public const int GUILD_LOGO_FRAME_EFFECTIVE = 120152;
+        public const int CHANGE_ANNO_RESULT = 120153;
+        public const int SEND_MAIL = 120154;
+    }
+    public class UNLOCK_TYPE
+    {
+        public const int LEVEL = 120155;
+    }
+}

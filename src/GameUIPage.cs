@@ -1,0 +1,9 @@
+/// <summary>
+/// Page ids read under this name (UITreasureShipGame.cs). Ids with no UIPageIDs counterpart take numbers from 120001 up, above every UIPageIDs value, so UIManager sees no collision.
+/// </summary>
+public class GameUIPage
+{
+    public const int ePage_TreasureShipGame = 120156;
+    public const int ePage_BadgeCombine = 120157;
+    public const int ePage_Shop = 120158;
+}

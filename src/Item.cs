@@ -1,0 +1,30 @@
+/// <summary>
+/// Values read under this name (GemItem.Config.cs, GemItem.cs), numbered in declaration order.
+/// </summary>
+public class Item
+{
+    public enum ATTR_TYPE
+    {
+        PHYSICS_CRITICIAL_DAMAGE_RATED_V = 0,
+        MAGIC_CIRITICIAL_DAMAGE_RATED_V = 1,
+        PHYSICS_CRITICIAL_RECOVER_RATED = 2,
+        MAGIC_CRITICIAL_CURE_RATED = 3,
+        RATED_ESCAPE_DEX = 4,
+        RATED_RESIST_RATED_DEX = 5,
+        RATING_MADE_PER_THOUSAND = 6,
+    }
+    public enum TYPE
+    {
+        TREASURE = 0,
+        MONEY = 1,
+    }
+    public enum SPECIAL_ITEM_ID
+    {
+        COIN1 = 0,
+    }
+    public enum MATERIAL_ID
+    {
+        SPRITE_ANIMA_STONE_ITEM_ID = 0,
+        GEM_BLESS_ITEM_ID = 1,
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Values read under this name (ShopData.cs), numbered in declaration order.
+/// </summary>
+public enum TimeNotifyType
+{
+    Refresh = 0,
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Page ids read under this name (UICaptainExchangePage.cs, UIChangeCaptainPage.cs). Ids with no UIPageIDs counterpart take numbers from 120001 up, above every UIPageIDs value, so UIManager sees no collision.
+/// </summary>
+public class UIDefines
+{
+    public const int ID_PAGE_CAPTAIN_EXCHANGE = 120298;
+    public const int ANIM_TYPE_MIN = 100;
+    public const int ANIM_TYPE_MOUT = 101;
+    public const int ID_PAGE_CHANGECAPTAIN = 120301;
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Page ids read under this name (LocalPlayerInfoData.cs). Ids with no UIPageIDs counterpart take numbers from 120001 up, above every UIPageIDs value, so UIManager sees no collision.
+/// </summary>
+public class UINameConstDefine
+{
+    public const int UIVISUALVIPUP_NAME = 120319;
+    public const int UIRoleLevelUpPage = 120320;
+    public const int Battle_New_Resurrection_Page = 120321;
+    public const int UIActivityHallTaskPage = 120322;
+}

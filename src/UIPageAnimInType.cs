@@ -1,0 +1,7 @@
+/// <summary>
+/// Values read under this name (UIGoldClashDungeonPage.cs), numbered in declaration order; page animation kinds that UIBasePage has no ANIM_* value for start at 100, where UIBasePage plays none.
+/// </summary>
+public class UIPageAnimInType
+{
+    public const int UP = 100;
+}

@@ -1,0 +1,15 @@
+/// <summary>
+/// Page ids read under this name (UIUnionSetPage.cs). Ids with no UIPageIDs counterpart take numbers from 120001 up, above every UIPageIDs value, so UIManager sees no collision.
+/// </summary>
+public class UIPageMgr
+{
+    public class PageID
+    {
+        public const int GUILD_SET_UI_PAGE = 120444;
+        public const int LOGO_SELECT_UI_PAGE = 120446;
+    }
+    public class UIPageAnimationType
+    {
+        public const int RIGHT = 100;
+    }
+}

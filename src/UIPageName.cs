@@ -1,0 +1,10 @@
+/// <summary>
+/// Page ids read under this name (BadgeUIPage.cs). Ids with no UIPageIDs counterpart take numbers from 120001 up, above every UIPageIDs value, so UIManager sees no collision.
+/// </summary>
+public class UIPageName
+{
+    public const int BadgeUIPage = 120447;
+    public const int BadgeLevelUp = 120448;
+    public const int BadgeLogo = 120449;
+    public const int BadgeInfomation = 120450;
+}
