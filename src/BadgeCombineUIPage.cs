@@ -116,7 +116,7 @@ public class BadgeCombineUIPage : UIBasePage
     void OnMoneyChange(CoreEvent ev)
     {
         // Only gold changes affect the cost labels.
-        if((int)ev.Data==(int)MoneyTypeEnum.Gold)
+        if((int)ev.Data==(int)EItemID.GOLD)
             UpdateConsumeGold();
     }
     /// <summary>

@@ -134,7 +134,7 @@ public class BadgeManager
         List<BadgeItem> sortBadgelist = new List<BadgeItem>();
 
         for (int i = 0; i < allBadgeItems.Count; i++) {
-            if (allBadgeItems [i].ID == id && allBadgeItems [i].Type == (int)UserItem.BaseType.BADGE) {
+            if (allBadgeItems [i].ID == id && allBadgeItems [i].Type == (int)EItemType.BADGE_ITEM) {
                 sortBadgelist.Add (allBadgeItems [i]);
             }
         }
@@ -422,7 +422,7 @@ public class BadgeManager
     public void ProcessItemInfo(ProtoItemInfo itemInfo)
     {
         // Non-badge items in the same response are ignored.
-        if (itemInfo.item_type != ((int)UserItem.BaseType.BADGE)) { return; }
+        if (itemInfo.item_type != ((int)EItemType.BADGE_ITEM)) { return; }
         BadgeItem badge = this.GetBadgeItemByInstanceID(itemInfo.UID);
         if (badge != null){
             badge.Update(itemInfo.BadgeLevel, itemInfo.BadgeFellowId, itemInfo.BadgeEnchant);

@@ -723,7 +723,7 @@ public class FourthWeekActivityData
     {
         switch (item.ID)
         {
-            case (int)ResourceTypeEnum.GOLD:
+            case (int)EItemID.GOLD:
                 item.Count = item.Count - GameMgr.Instance.LocalPlayerInfo.Gold;
                 break;
 
@@ -731,7 +731,7 @@ public class FourthWeekActivityData
                 item.Count = item.Count - GameMgr.Instance.LocalPlayerInfo.Credit;
                 break;
 
-            case (int)ResourceTypeEnum.STAMINA:
+            case (int)EItemID.STAMINA:
                 item.Count = item.Count - GameMgr.Instance.LocalPlayerInfo.CurrentStamina;
                 break;
             default:

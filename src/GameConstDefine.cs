@@ -3,10 +3,6 @@
 /// </summary>
 public class GameConstDefine
 {
-    public enum ItemType
-    {
-        Item_Hero = 0,
-    }
     public class TeamType
     {
         public const int TeamType_All = 0;

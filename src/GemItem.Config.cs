@@ -604,7 +604,7 @@ public partial class GemItem : VirtualItem
                 cnt = (item.Count * per) / 10000;
             }
 
-            if (item.ID != (int)Item.SPECIAL_ITEM_ID.COIN1 && cnt != 0)
+            if (item.ID != (int)EItemID.GemLowCoin && cnt != 0)
             {
                 VirtualItem temp = VirtualItem.Creator(item.ID, item.Type, cnt);
                 mLoseResetMaterial.Add(temp);
@@ -666,7 +666,7 @@ public partial class GemItem : VirtualItem
             string name = items[i].Name;
 			if(items[i].Type == (int)Item.TYPE.MONEY){
 				if(GameMgr.Instance.LocalPlayerInfo.GetBaseMoney(items[i].ID) < items[i].Count){
-					if(items[i].ID == (int)Item.SPECIAL_ITEM_ID.COIN1 && showTips)
+					if(items[i].ID == (int)EItemID.GemLowCoin && showTips)
 					{
 						mErrorMsg = string.Empty;
 						UITipsMgr.Instance.ShowBuyGoldDlg(true);
@@ -863,7 +863,7 @@ public partial class GemItem : VirtualItem
             //材料是否不足
             if (cnt < count)
             {
-                if (consumeItems[i].ID == (int)Item.SPECIAL_ITEM_ID.COIN1 && showTips)
+                if (consumeItems[i].ID == (int)EItemID.GemLowCoin && showTips)
                 {
                     UITipsMgr.Instance.ShowBuyGoldDlg(true);
                 }

@@ -2691,7 +2691,7 @@ public class HeroPlayerActor : PlayerActor
                         mResetRewards.Add(VirtualItem.Creator((int)reward[1].n, (int)reward[0].n, (int)reward[2].n - vitem.Count));
                     else
                     {
-                        if((int)reward[0].n == ServerItem.TypeBase) //基础数据是货币，需要map取出本地货币并加上返回给客户端
+                        if((int)reward[0].n == (int)EItemType.BASE) //基础数据是货币，需要map取出本地货币并加上返回给客户端
                         {
                             int moneyVal = GameMgr.Instance.LocalPlayerInfo.GetBaseMoney((int)rewardList[i][1].n);
                             VirtualItem virtualMoney = VirtualItem.Creator((int)rewardList[i][1].n,(int)reward[0].n,(int)rewardList[i][2].n - moneyVal);

@@ -442,7 +442,7 @@ public class InventoryData
     public void SetItem(VirtualItem item)
     {
         // Base resources go to the player info, not to this inventory.
-        if (item.Type == RewardType.REWARD_ITEM_BASE)
+        if (item.Type == (int)EItemType.BASE)
         {
             GameMgr.Instance.LocalPlayerInfo.SetBaseData(item.ID, item.Count);
         }
@@ -494,25 +494,25 @@ public class InventoryData
     /// <param name="type"></param>
     public void CheckRedPoint(int type, int id)
     {
-        if (type == RewardType.REWARD_ITEM_EXP || type == RewardType.REWARD_ITEM_FOOD || type == RewardType.REWARD_ITEM_PARAM)
+        if (type == (int)EItemType.EXP_ITEM || type == RewardType.REWARD_ITEM_FOOD || type == RewardType.REWARD_ITEM_PARAM)
         {
             RedPointMgr.Instance.CheckRedPointStatus(ERedPointIDs.ERD_FELLOW_TOP);
             EventMgr.Instance.DispatchEvent(new CoreEvent(EventId.UpdateModuleHint, 0));
         }
-        else if (type == RewardType.REWARD_ITEM_SOUL || type == RewardType.REWARD_ITEM_EQUIPMENT)
+        else if (type == (int)EItemType.SOUL || type == (int)EItemType.EQUIP)
         {
             RedPointMgr.Instance.CheckRedPointStatus(ERedPointIDs.ERD_EQUIP_TOP);
             EventMgr.Instance.DispatchEvent(new CoreEvent(EventId.UpdateModuleHint, 0));
         }
-        else if (type == RewardType.REWARD_ITEM_HERO)
+        else if (type == (int)EItemType.FELLOW)
         {
             EventMgr.Instance.DispatchEvent(new CoreEvent(EventId.UpdatePortraitHintStatus, 0));
         }
-        else if (id == ItemType.ITEM_ID_COIN || id == ItemType.ITEM_ID_STAMINA || id == ItemType.ITEM_ID_ENERGY)
+        else if (id == (int)EItemID.GOLD || id == (int)EItemID.STAMINA || id == (int)EItemID.ENEGY)
         {
             EventMgr.Instance.DispatchEvent(new CoreEvent(EventId.UpdatePortraitHintStatus, 0));
         }
-        else if (type == RewardType.REWARD_ITEM_CHEST)
+        else if (type == (int)EItemType.CHEST)
         {
             EventMgr.Instance.DispatchEvent(new CoreEvent(EventId.UpdateModuleHint, 0));
         }
@@ -799,7 +799,7 @@ public class InventoryData
                 {
                     // Only the item at i is checked for chest type; the item at j is looked up in
                     // the same table whatever its type.
-                    if (virtualItems[i].Type == RewardType.REWARD_ITEM_CHEST)
+                    if (virtualItems[i].Type == (int)EItemType.CHEST)
                     {
                         EquipCombineNewTable table01 = DataTableMgr.Instance.GetEquipCombineNewTable(virtualItems[i].ID);
                         EquipCombineNewTable table02 = DataTableMgr.Instance.GetEquipCombineNewTable(virtualItems[j].ID);
@@ -1198,15 +1198,15 @@ public class InventoryData
         {
             ItemData item = items[i];
 
-            if (item.Type == RewardType.REWARD_ITEM_EQUIPMENT)
+            if (item.Type == (int)EItemType.EQUIP)
             {
                 mEquipID.Add(item.ID);
             }
-            else if (item.Type == RewardType.REWARD_ITEM_GEM)
+            else if (item.Type == (int)EItemType.GEM)
             {
                 mGemID.Add(item.ID);
             }
-            else if (item.Type == RewardType.REWARD_ITEM_BADGE)
+            else if (item.Type == (int)EItemType.BADGE_ITEM)
             {
                 mBadgeInstanceID.Add(item.ID);
             }

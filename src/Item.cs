@@ -18,10 +18,6 @@ public class Item
         TREASURE = 0,
         MONEY = 1,
     }
-    public enum SPECIAL_ITEM_ID
-    {
-        COIN1 = 0,
-    }
     public enum MATERIAL_ID
     {
         SPRITE_ANIMA_STONE_ITEM_ID = 0,

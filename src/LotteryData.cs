@@ -327,7 +327,7 @@ public class LotteryData
                         actorList.Add(actor);
                     }
                 }
-                else if (item.Type == (int)ItemType.FELLOW)
+                else if (item.Type == (int)EItemType.FELLOW)
                 {
                     // Fellow IDs are offset by 10000 from actor IDs. For example, a fellow item
                     // with ID 10025 creates actor 25.

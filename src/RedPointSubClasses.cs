@@ -1452,7 +1452,7 @@ public class TeamGemChangeRedPoint : BaseRedPoint
 
                     // Only gem-type entries count; if several qualify, the last one enumerated
                     // wins.
-                    if (iTable != null && iTable.ItemType == (int)item_module.EItemType.ITEM_TYPE_GEM)
+                    if (iTable != null && iTable.ItemType == (int)EItemType.GEM)
                     {
                         attrGemID = pair.Key;
                     }

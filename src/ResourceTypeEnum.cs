@@ -3,7 +3,5 @@
 /// </summary>
 public enum ResourceTypeEnum
 {
-    GOLD = 0,
     CREDIT = 1,
-    STAMINA = 2,
 }

@@ -350,7 +350,7 @@ public class SceneData
                     VirtualItem virtualItem = VirtualItem.Creator(item.ID, item.Type, item.Count);
                     // Hero rewards use item ids offset by 10000 from hero ids. The same offset is
                     // removed below for the icon.
-                    if (virtualItem != null && virtualItem.Type == (int)GameConstDefine.ItemType.Item_Hero
+                    if (virtualItem != null && virtualItem.Type == (int)EItemType.FELLOW
                         && player.IsAShowTeamMemberRelation(virtualItem.ID - 10000))
                     {
                         // An item is added only when its quality is at least the best seen so far.

@@ -379,7 +379,7 @@ public class UIBattleVictoryPage : UIBasePage
             
             GameObject numGo = FindElementGo(go, "LblNumber");
             GameObject starGo = FindElementGo(go, "GrpStar");
-            if (item.Value.Type == (int)ResType.RES_EQUIP)
+            if (item.Value.Type == (int)EItemType.EQUIP)
             {
                 DisActiveGo(numGo);
                 ActiveGo(starGo);
@@ -399,7 +399,7 @@ public class UIBattleVictoryPage : UIBasePage
                 FillNumber(lbNumber, item.Value.Count);
             }
 
-            if (item.Value.Type == (int)ResType.RES_FELLOW)
+            if (item.Value.Type == (int)EItemType.FELLOW)
             {
                 isstop = false;
                 JSONObject param = new JSONObject();
@@ -540,7 +540,7 @@ public class UIBattleVictoryPage : UIBasePage
         UIUtility.FillFrame(item, imgFrame);
         GameObject numGo = FindElementGo(go, "LblNumber");
         GameObject starGo = FindElementGo(go, "GrpStar");
-        if (item.Type == (int)ResType.RES_EQUIP)
+        if (item.Type == (int)EItemType.EQUIP)
         {
             DisActiveGo(numGo);
             ActiveGo(starGo);

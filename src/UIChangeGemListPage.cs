@@ -107,7 +107,7 @@ public class UIChangeGemListPage : UIBasePage
 		for (int i = 0; i < relations.Count; i++)
 		{
 			var item = VirtualItem.Creator(relations[i].RelationItemID);
-			if(item.Type == (int)ItemType.ITEM_TYPE_GEM)
+			if(item.Type == (int)EItemType.GEM)
 			{
 				mRelationGemID = item.ID;
 			}

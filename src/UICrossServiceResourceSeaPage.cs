@@ -960,7 +960,7 @@ public class UICrossServiceResourceSeaPage : UIBasePage
             }
             
             logoImg = this.FindElement<Image>(goBtnGo, "GrpCost/CostImg");
-            UIUtility.FillSpesialIcon((int)ItemManager.ItemID.Stamina, logoImg);
+            UIUtility.FillSpesialIcon((int)EItemID.STAMINA, logoImg);
             
             name = this.FindElement<Text>(goBtnGo, "GrpCost/Count");
             FillText(name, mCurrentShip.CostStamina);

@@ -1933,7 +1933,7 @@ internal class UIDrawCardPage : UIBasePage
             mLotteryItems[i] = lotteryGo;
             FillText(lblNum, string.Empty + items[i].Count);
             FillText(lblName, string.Format("<color={0}>{1}</color>", EnumInfo.FontColorInfo.ColorQualitiy[items[i].Quality - 1], items[i].Name));
-            if(items[i].Type == (int)ItemType.FELLOW)
+            if(items[i].Type == (int)EItemType.FELLOW)
             {
                 isstop = false;
                 JSONObject infoObj = new JSONObject();
@@ -1956,7 +1956,7 @@ internal class UIDrawCardPage : UIBasePage
            
 
             //process the discarded fellow
-            if (items[i].Type == (int)ItemType.FELLOW)
+            if (items[i].Type == (int)EItemType.FELLOW)
             {
                 // A fellow the player already owned before this draw is converted to soul stones,
                 // unless it is in the list of fellows new in this reward. A listed id is removed

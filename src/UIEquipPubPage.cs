@@ -1451,7 +1451,7 @@ class UIEquipPubPage : UIBasePage
 
             // An equipment result opens the play page and waits for isstop. It is set by the
             // HeroPeace or FellowGetScrollClose success events. Other items do not wait.
-            if (items[i].Type == (int)ItemType.Equipment)
+            if (items[i].Type == (int)EItemType.EQUIP)
             {
                 isstop = false;
                 JSONObject json = new JSONObject();

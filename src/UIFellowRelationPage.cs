@@ -313,7 +313,7 @@ public class UIFellowRelationPage : UIBasePage
     {
         if (mIsOtherPlayer) return;
         var virtualItem = (VirtualItem)param;
-        if (virtualItem.Type == (int)ItemType.FELLOW)
+        if (virtualItem.Type == (int)EItemType.FELLOW)
         {
             PlayerActor fellow = GameMgr.Instance.LocalPlayerInfo.FellowInventory.GetFellow(virtualItem.ID);
             if (fellow == null)
@@ -332,7 +332,7 @@ public class UIFellowRelationPage : UIBasePage
                 UIManager.Instance.OpenPage((int)UIConfig.FellowSkillPage, obj);
             }
         }
-        else if (virtualItem.Type == (int)ItemType.SHIP)
+        else if (virtualItem.Type == (int)EItemType.SHIP)
         {
             ShipItem ship = GameMgr.Instance.LocalPlayerInfo.Ship.GetShipItemByItemID(virtualItem.ID);
             // A ship item that is not found in the local ship list does nothing.
@@ -495,7 +495,7 @@ public class UIFellowRelationPage : UIBasePage
             }
         }
 
-        if (virtualItem.Type == (int)ItemType.FELLOW)
+        if (virtualItem.Type == (int)EItemType.FELLOW)
         {
             var iconTransform = go.transform.Find("GrpFellow");
             if (iconTransform != null)
@@ -612,7 +612,7 @@ public class UIFellowRelationPage : UIBasePage
         // stays on.
         bool needShowImgOn = false;
         var imgOnGo = FindElementGo(go, "ImgOn");
-        if (!relation.IsActivated && virtualItem.Type == (int)ItemType.GEM)
+        if (!relation.IsActivated && virtualItem.Type == (int)EItemType.GEM)
         {
             var allGems = GameMgr.Instance.LocalPlayerInfo.GemMgr.AllGems;
             for (int i = 0; i < allGems.Count; i++)

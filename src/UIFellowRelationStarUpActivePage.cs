@@ -236,7 +236,7 @@ public class UIFellowRelationStarUpActivePage : UIBasePage
         var virtualItem = VirtualItem.Creator(relation.RelationItemID);
         // The right icon is the bond target. A hero target uses the hero skin and is built from
         // its ID if not owned. Any other type shows an item icon and frame instead.
-        if (virtualItem.Type == (int)ItemType.FELLOW)
+        if (virtualItem.Type == (int)EItemType.FELLOW)
         {
             var iconTransform1 = matObj.transform.Find("GrpFellow");
             if (iconTransform1 != null)

@@ -1349,7 +1349,7 @@ public class UIGMPage : UIBasePage
         int num = int.Parse(numField.text);
 
         VirtualItem item = VirtualItem.Creator(id);
-        if (item.Type == (int)ProtoItem.BagBadge)
+        if (item.Type == (int)EItemType.BADGE_ITEM)
         {
             GameMgr.Instance.rpc.DesCall("gm_add_badge_enchant", new object[] { 0, id, num }, OnGmAddBadgeResponse);
         }

@@ -140,7 +140,7 @@ public class UIItemPathFindPage : UIBasePage
         GameObject goAmount = FindElementGo(mGainWayPage, "Equipment/Amount");
         VirtualItem virtualItem = VirtualItem.Creator(mItemId);
 		// These item types have no stack count, so the amount and its title are hidden.
-		if (virtualItem.Type == (int)ItemType.Destiny || virtualItem.Type == (int)ItemType.Destiny_Exp || virtualItem.Type == (int)ItemType.Ship) 
+		if (virtualItem.Type == (int)ItemType.Destiny || virtualItem.Type == (int)ItemType.Destiny_Exp || virtualItem.Type == (int)EItemType.SHIP) 
         {
             DisActiveGo(goAmount);
             DisActiveGo(textTitle);

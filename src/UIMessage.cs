@@ -340,7 +340,7 @@ public class UIMessage
 		switch (item.Type)
         {
 			// fellow soul
-			case (int)ItemType.Fellow:
+			case (int)EItemType.FELLOW:
 			case (int)ItemType.FellowPiece:
                 {
 					JSONObject obj  = new JSONObject();
@@ -373,7 +373,7 @@ public class UIMessage
                 }
                 break;
 			// equipment confirm
-			case (int)ItemType.Equipment:
+			case (int)EItemType.EQUIP:
 			case (int)ItemType.EquipmentPiece:
                 {
 					JSONObject obj = new JSONObject();
@@ -392,7 +392,7 @@ public class UIMessage
 					UIManager.Instance.OpenPage((int)UIPageEnum.BookDetail, obj);
                 }
 				break;
-			case (int)ItemType.Box:	// box
+			case (int)EItemType.BOX:	// box
 			case (int)ItemType.BoxConsumption:	// box
 				{
 					JSONObject obj = new JSONObject();
@@ -493,7 +493,7 @@ public class UIMessage
 		switch (item.Type)
 		{
 			// fellow soul
-			case (int)ItemType.Fellow:
+			case (int)EItemType.FELLOW:
 			case (int)ItemType.FellowPiece:
                 {
 					JSONObject obj  = new JSONObject();
@@ -510,7 +510,7 @@ public class UIMessage
                 }));
                 break;
 			// equipment confirm
-			case (int)ItemType.Equipment:
+			case (int)EItemType.EQUIP:
 			case (int)ItemType.EquipmentPiece:
                 {
 					JSONObject obj = new JSONObject();
@@ -529,7 +529,7 @@ public class UIMessage
 					UIManager.Instance.OpenPage((int)UIPageEnum.BookDetail, obj);
                 }
 				break;
-			case (int)ItemType.Box:	// box
+			case (int)EItemType.BOX:	// box
 			case (int)ItemType.BoxConsumption:	// box
 				{
 					JSONObject obj = new JSONObject();

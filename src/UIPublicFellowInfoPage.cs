@@ -460,7 +460,7 @@ public class UIPublicFellowInfoPage : UIBasePage
 	void OnClickIcon(Button btn, object param)
 	{
 		VirtualItem virtualItem = (VirtualItem)param;
-		if (virtualItem.Type == (int)ItemDefine.ItemType.Fellow)
+		if (virtualItem.Type == (int)EItemType.FELLOW)
 		{
 			PlayerActor actor = GameMgr.Instance.LocalPlayerInfo.FellowInventory.GetFellow(virtualItem.ID);
 			if (actor == null)
@@ -544,7 +544,7 @@ public class UIPublicFellowInfoPage : UIBasePage
 		Text lblUp = this.FindElement<Text>(go, "LblUp");
 		Text lblDown = this.FindElement<Text>(go, "LblDown");
 		VirtualItem virtual_item = VirtualItem.Creator(relation.RelationItemID);
-		if (virtual_item.Type == (int)ItemDefine.ItemType.Fellow)
+		if (virtual_item.Type == (int)EItemType.FELLOW)
 		{
 			Transform goFellowContainer = go.transform.Find("GrpFellow");
 			// The fellow texts and skin are filled only when "GrpFellow" has a child to draw into.

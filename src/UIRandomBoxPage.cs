@@ -347,11 +347,11 @@ public class UIRandomBoxPage : UIBasePage
                     // dialog is shown.
                     if (mLocal.Inventory.GetItemQuantity(cost.ID) < cost.Count)
                     {
-                        if (cost.ID == (int)ResourceType.Gold)
+                        if (cost.ID == (int)EItemID.GOLD)
                         {
                             UITipsMgr.Instance.ShowBuyGoldDlg(true);
                         }
-                        else if (cost.ID == (int)ResourceType.Diamond)
+                        else if (cost.ID == (int)EItemID.DIAMOND)
                         {
                             UITipsMgr.Instance.ShowPayDlg(1, -1, 1);
                         }

@@ -69,7 +69,7 @@ class UIShopSellGoldItemPage : UIBasePage
             for (int i = 0; i < items.Count; ++i)
             {
                 var item = items[i];
-                if (item.Type == (int)ItemType.GOLD)
+                if (item.Type == (int)EItemType.GOLD_ITEM)
                 {
                     gold += (item.Count * item.SellPrice);
                     // A separate ItemData copy with ID, Type and Count is what gets sent to

@@ -701,7 +701,7 @@ public class UITreasureShipGame : UIBasePage
 
     void OnGetDailyDiceSuccess(CoreEvent evt)
     {
-        VirtualItem virtualItem = VirtualItem.Creator((Int32)VirtualItemSpecialID.ITEM_DICE, (Int32)VirtualItemType.VIRTUAL_ITEM, TreasureShipGameData.Instance.gameInfo.GetDiceNumber);
+        VirtualItem virtualItem = VirtualItem.Creator((Int32)EItemID.Dice, (Int32)VirtualItemType.VIRTUAL_ITEM, TreasureShipGameData.Instance.gameInfo.GetDiceNumber);
         UIMessage.Instance.MessagePopUp(virtualItem);
     }
 
@@ -982,7 +982,7 @@ public class UITreasureShipGame : UIBasePage
                 FillText(nameText, string.Format("<color={0}>{1}</color>", ColorInfo.rank[virtualItem.Quality - 1], virtualItem.Name));
                 GameObject starGrp = FindElementGo(RewardPage, "ImgFrame/Item/Star");
                 Text detailNameText = FindElement<Text>(RewardPage, "ImgFrame/LblNameDescription");
-                if ((Int32)VirtualItemType.ITEM_BADGE == virtualItem.Type)
+                if ((Int32)EItemType.BADGE_ITEM == virtualItem.Type)
                 {
                     BadgeItem badgeItem = new BadgeItem(item.item_id, item.UID, item.BadgeLevel);
                     // Six star slots: a badge shows as many as its Star value, other items show
@@ -1107,7 +1107,7 @@ public class UITreasureShipGame : UIBasePage
                         ProtoItemInfo itemWithNumber = TreasureShipGameData.Instance.gameInfo.itemEveryTime[i];
                         ProtoItemInfo item = TreasureShipGameData.Instance.gameInfo.items[i];
                         VirtualItem virtualItem = null;
-                        if (item.item_type == (Int32)VirtualItemType.ITEM_BADGE)
+                        if (item.item_type == (Int32)EItemType.BADGE_ITEM)
                         {
                             virtualItem = new BadgeItem(item.item_id, item.UID, item.BadgeLevel);
                         }
@@ -1172,7 +1172,7 @@ public class UITreasureShipGame : UIBasePage
         UIUtility.SetVisible(tipItem.transform, "Captain", IsCaptain);
         AddItemInfoClickEvent(tipItem.GetComponent<Image>(), Item);
         Text numberText = FindElement<Text>(tipItem, "LblNumber");
-        if (Item.Type == (Int32)VirtualItemType.ITEM_BADGE)
+        if (Item.Type == (Int32)EItemType.BADGE_ITEM)
         {
             if (numberText != null)
             {
@@ -1228,7 +1228,7 @@ public class UITreasureShipGame : UIBasePage
                 UIUtility.FillIcon(item, itemGo.GetComponent<Image>());
                 UIUtility.FillFrame(item, FindElement<Image>(itemGo, "border"));
                 AddItemInfoClickEvent(itemGo.GetComponent<Image>(), item);
-                if (item.Type == (Int32)VirtualItemType.ITEM_BADGE)
+                if (item.Type == (Int32)EItemType.BADGE_ITEM)
                 {
                     BadgeItem badgeItem = (BadgeItem)item;
                     GameObject starGrp = FindElementGo(itemGo, "Star");

@@ -4,5 +4,4 @@
 public class VirtualItemType
 {
     public const int VIRTUAL_ITEM = 0;
-    public const int ITEM_BADGE = 1;
 }

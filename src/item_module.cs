@@ -6,6 +6,5 @@ public class item_module
     public enum EItemType
     {
         ITEM_TYPE_SPECIAL_GIFT = 0,
-        ITEM_TYPE_GEM = 1,
     }
 }
