@@ -32,7 +32,7 @@ public class ActivityLotteryData
         mbRequesting = false;
         GetGroupID();
         // This listener is never removed in Dispose, unlike the networking one.
-        EventMgr.Instance.AddEventListener((int)GameEventID.SERVER_TIME_EVENT, OnServerTimeNotify);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_SERVER_TIME_NOTIFY, OnServerTimeNotify);
         AddEventListener();
     }
 
@@ -341,11 +341,11 @@ public class ActivityLotteryData
                 LotteryRankItem _Item = new LotteryRankItem(i + 1, _Info[i]);
                 mRankInfoList.Add(_Item);
             }
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int) GameEventID.ACTIVITY_LOTTERY_RANK_RESPONSE, (object) _Result));
+            EventMgr.Instance.DispatchEvent(new CoreEvent((int) GameEventIDs.EID_ACTIVITY_LOTTERY_GET_RANK_LIST, (object) _Result));
         }
         else
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int) GameEventID.ACTIVITY_LOTTERY_RANK_RESPONSE, (object) _Result));
+            EventMgr.Instance.DispatchEvent(new CoreEvent((int) GameEventIDs.EID_ACTIVITY_LOTTERY_GET_RANK_LIST, (object) _Result));
         }
     }
 

@@ -525,7 +525,7 @@ public class EquipLotteryData
             mTotalFavourableExp = tempTotalFavourableExps;
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventEnum.EQUIP_LOTTERY_GET_FAVOURABLE_REWARD, ret));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_LOTTERY_FAVOURABLE_REWARD, ret));
     }
 
     /// <summary>

@@ -223,7 +223,7 @@ public class ExpResourceSceneData
             }
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GAME_EVENT.EXP_RESOURCE_INFO, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_RESOURCE_EXP_GET_INFO, result));
     }
 
     /// <summary>

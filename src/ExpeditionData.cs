@@ -473,7 +473,7 @@ public class ExpeditionData
             }
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventID.EXPEDITION_REFRESH_SHIP, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_EXPEDITION_SHIP_INFO_REFRESH, result));
     }
 
     //请求购买战船修理次数

@@ -4,7 +4,6 @@
 public class GAME_EVENT
 {
     public const int EXP_RESOURCE_REST_COUNT = 120020;
-    public const int EXP_RESOURCE_INFO = 120021;
     public const int EXP_RESOURCE_ENTER_BATTLE = 120022;
     public const int EXP_RESOURCE_END_DUNGEON = 120023;
     public const int EXP_RESOURCE_SWEEP = 120024;

@@ -14,7 +14,6 @@ public class GameEvent
     public const int DoThirdSDKLogin = 120034;
     public const int DoThirdSDKLoginOut = 120035;
     public const int FINISH_ORDER_SUCCESS = 120036;
-    public const int ARENA_BATTLE_END = 120037;
     public const int GotoScreen = 120038;
     public const int DE_NETWORKINGSTATE = 120039;
     public const int DE_PLAYQUEUEINFO = 120040;
@@ -24,8 +23,6 @@ public class GameEvent
     public const int RELOGIN_RESET = 120044;
     public const int Game_ShareCallBack = 120045;
     public const int CONNECTION_LOST = 120046;
-    public const int GUILD_JOIN = 120047;
-    public const int GAME_SERVER_TIME_NOTIFY = 120048;
     public const int NETWORKING_STATE_REQUEST_FINISHED = 120049;
     public const int LOTTERY_GET_STATUS_FINISHED = 120050;
     public const int LOTTERY_FCAROURABLE_RESULT = 120052;
@@ -38,7 +35,6 @@ public class GameEvent
     public const int UI_REQUEST_SIGNIN_PRIZE = 120059;
     public const int SHOW_GUIDE = 120060;
     public const int ITEM_EQUIPMENT_SWITCH = 120061;
-    public const int MSG_EQUIP_GET = 120062;
     public const int INVENTORY_CRYSTAL_DATA = 120063;
     public const int EQUIP_GO_TO_ENCHANT_INFO = 120064;
     public const int EQUIP_SWITCH = 120065;

@@ -7,5 +7,4 @@ public class GameEventEnum
     public const int EQUIP_LOTTERY_RANK_UPDATE = 120082;
     public const int EQUIP_LOTTERY_GET_LOTTERY_ITEM = 120083;
     public const int EQUIP_LOTTERY_GET_LOTTERY_ITEM_LIST = 120084;
-    public const int EQUIP_LOTTERY_GET_FAVOURABLE_REWARD = 120085;
 }

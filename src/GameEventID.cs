@@ -3,10 +3,8 @@
 /// </summary>
 public class GameEventID
 {
-    public const int SERVER_TIME_EVENT = 120086;
     public const int SERVER_NETWORKING_STATE = 120087;
     public const int ACTIVITY_LOTTERY_INFO_RESPONSE = 120088;
-    public const int ACTIVITY_LOTTERY_RANK_RESPONSE = 120089;
     public const int ACTIVITY_LOTTERY_TOTAL_FAVOURABLE_REWARD_RESPONSE = 120090;
     public const int ACTIVITY_LOTTERY_ = 120091;
     public const int ACTIVITY_LOTTERY_RESPONSE = 120092;
@@ -16,7 +14,6 @@ public class GameEventID
     public const int GameEvent_Binding_EG = 120096;
     public const int GameEvent_Binding_Emall = 120097;
     public const int RECLAIM_PARTICLE = 120098;
-    public const int EXPEDITION_REFRESH_SHIP = 120099;
     public const int EXPEDITION_BUY_SHIP_REPAIR = 120100;
     public const int EXPEDITION_ENTER_BATTLE = 120101;
     public const int EXPEDITION_END_BATTLE = 120102;

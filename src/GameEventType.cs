@@ -8,7 +8,6 @@ public class GameEventType
     public const int ITEM_BUY_DRAW_CARD_TICKET = 120141;
     public const int VIP_BUY_STAMINA = 120143;
     public const int DUNGEON_AUTH_OK = 120144;
-    public const int GUILD_BATTLE_BASE_INFO = 120145;
     public const int AfterPlayerFundsChanged = 120146;
     public const int UI_SetRandomBoxPageOpenState = 120147;
 }

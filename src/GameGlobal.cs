@@ -11,9 +11,7 @@ public class GameGlobal
     public class EVENT_TYPE
     {
         public const int GUILD_LOGO_SETTING_EFFECTIVE = 120150;
-        public const int GUILD_SETTING_EFFECTIVE = 120151;
         public const int GUILD_LOGO_FRAME_EFFECTIVE = 120152;
-        public const int CHANGE_ANNO_RESULT = 120153;
         public const int SEND_MAIL = 120154;
     }
     public class UNLOCK_TYPE

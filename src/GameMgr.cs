@@ -467,7 +467,7 @@ private void Init()
     EventMgr.Instance.AddEventListener((int)GameEvent.DoThirdSDKLoginOut, new CoreEvent.EventCallback(OnDoSDKLoginOut));
     EventMgr.Instance.AddEventListener((int)GameEvent.FINISH_ORDER_SUCCESS, new CoreEvent.EventCallback(OnSdkRechargeSuccess));
     EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELOGIN_OK, OnReloginOk);
-    EventMgr.Instance.AddEventListener((int)GameEvent.ARENA_BATTLE_END, this.OnArenaBattleEnd);
+    EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_BATTLE_END_ARENA, this.OnArenaBattleEnd);
 
     UIProtocol.RegisterUIPages();
     TaskMgr.Instance.Initialize();

@@ -4,9 +4,5 @@
 public class GlobalEvent
 {
     public const int UPDATE_RESOURCE_INFO = 120159;
-    public const int SHIP_GAME_INFO = 120160;
-    public const int SHIP_GAME_DICE_OVER = 120161;
-    public const int SHIP_GAME_SWITCH_OPPONENT = 120162;
-    public const int SHIP_GAME_GET_DAILY_DICE_SUCCESS = 120163;
     public const int DICE_SHOW_ANIMATION_COMPLETED = 120164;
 }

@@ -23,12 +23,12 @@ public class GuildRankDetail : MonoBehaviour
             BelongPage.SetButtonEventListener(btnIn, OnClickJoin);
         }
 
-        EventMgr.Instance.AddEventListener(GameEvent.GUILD_JOIN, OnJoinGuild);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_Join_Guild, OnJoinGuild);
     }
 
     void OnDestroy()
     {
-        EventMgr.Instance.RemoveEventListener(GameEvent.GUILD_JOIN, OnJoinGuild);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_Join_Guild, OnJoinGuild);
     }
 
     /// <summary>

@@ -4,11 +4,7 @@
 public class LOGIC_EVENT
 {
     public const int HIDE_CHAT_BUTTON = 120165;
-    public const int NEW_WORLD_CHAT_CONTENT = 120166;
-    public const int NEW_GUILD_CHAT_CONTENT = 120167;
-    public const int NEW_PRIVATE_CHAT_CONTENT = 120168;
     public const int HIDE_PRIVATE_CHAT_MEMBER = 120169;
     public const int BROADCAST_MARQUEE = 120170;
-    public const int ADD_NEW_PRIVATE_PLAYER = 120171;
     public const int SHOW_CHAT_BUTTON = 120172;
 }

@@ -38,7 +38,7 @@ public class LotteryData
     {
         mbRequesting = false;
         mbLotteryStatusGot = false;
-        EventMgr.Instance.AddEventListener(GameEvent.GAME_SERVER_TIME_NOTIFY, OnServerTimeNotify);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_SERVER_TIME_NOTIFY, OnServerTimeNotify);
         AddEventListener();
     }
 

@@ -4,17 +4,10 @@
 public class ProtoErrorDef
 {
     public const int RELIC_WAR_MSG_NTF = 120230;
-    public const int RELIC_GET_RANK_RESULT = 120231;
-    public const int RELIC_BUILD_TIPS = 120232;
-    public const int RELIC_BATTLE_REPORT = 120233;
-    public const int RELIC_FIGHT_CLOSE_RESULT = 120234;
     public const int RELIC_PLAYER_RELIVE_POINT_NTF = 120235;
     public const int RELIC_WAR_STAGE_BATTLE_STOP_NTF = 120236;
     public const int RELIC_WAR_CONTINOUS_KILL_NTF = 120237;
-    public const int RELIC_CHAT_RESULT = 120238;
     public const int RELIC_PLAYER_STATUS_CHG_NTF = 120239;
-    public const int RELIC_PLAYER_SELF_DEAD_NTF = 120240;
     public const int RELIC_REFRESH_RELIVEPOINT_RESULT = 120241;
-    public const int RELIC_WAR_STAGE_BUILD_STATUS = 120242;
     public const int RELIC_WAR_PLAYER_ATTACK_NTF = 120243;
 }

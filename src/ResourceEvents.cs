@@ -3,8 +3,5 @@
 /// </summary>
 public class ResourceEvents
 {
-    public const int EVENT_ON_GET_COMMON_INFO_RESPONSE = 120248;
     public const int EVENT_ON_SAILING_FAIL_RESPONSE = 120249;
-    public const int EVENT_ON_GET_SHIP_INFO_RESPONSE = 120250;
-    public const int EVENT_ON_GET_REPORT_LIST_RESPONSE = 120251;
 }

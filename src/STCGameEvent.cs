@@ -4,5 +4,4 @@
 public class STCGameEvent
 {
     public const int PlayerMoneyInfoChanged = 120255;
-    public const int Battle_EndBattleResult = 120256;
 }

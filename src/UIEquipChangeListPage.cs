@@ -180,7 +180,7 @@ public class UIEquipChangeListPage : UIBasePage
         // These listeners are added in InitializePage and must be removed here, or the events
         // would reach a disposed page.
         EventMgr.Instance.RemoveEventListener(GameEvent.ITEM_EQUIPMENT_SWITCH, OnEquipmentSwitch);
-        EventMgr.Instance.RemoveEventListener(GameEvent.MSG_EQUIP_GET, OnMsgEquipGet);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_EQUIP_GET, OnMsgEquipGet);
         base.Dispose();
     }
 
@@ -230,7 +230,7 @@ public class UIEquipChangeListPage : UIBasePage
         InitVirtualScrollView();
         // The switch and craft results arrive through these events, not through return values.
         EventMgr.Instance.AddEventListener(GameEvent.ITEM_EQUIPMENT_SWITCH, OnEquipmentSwitch);
-        EventMgr.Instance.AddEventListener(GameEvent.MSG_EQUIP_GET, OnMsgEquipGet);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_EQUIP_GET, OnMsgEquipGet);
     }
 
     /// <summary>

@@ -72,7 +72,7 @@ public class UIGoldClashDungeonPage : UIBasePage
         EventMgr.Instance.AddEventListener((int)STCGameEvent.PlayerMoneyInfoChanged, OnMoneyChange);
         EventMgr.Instance.AddEventListener((int) CTCGameEvent.GoldClash_GetCount, OnGetcount);
         EventMgr.Instance.AddEventListener((int) CTCGameEvent.GoldClash_GetGoldClashInfo, OnGetGoldClashInfo);
-        EventMgr.Instance.AddEventListener((int) STCGameEvent.Battle_EndBattleResult, OnBattleResultResponse);
+        EventMgr.Instance.AddEventListener((int) GameEventIDs.EID_BATTLE_END, OnBattleResultResponse);
         EventMgr.Instance.AddEventListener((int) CTCGameEvent.GoldClash_GetGoldClashRank, OnGoldClashRank);
         EventMgr.Instance.AddEventListener((int) CTCGameEvent.GoldClash_RequestGetGoldClashRefresh, OnGoldClashRefresh);
         EventMgr.Instance.AddEventListener((int) CTCGameEvent.GoldClash_GetGoldClashReward, OnGoldClashReward);
@@ -137,7 +137,7 @@ public class UIGoldClashDungeonPage : UIBasePage
         EventMgr.Instance.RemoveEventListener((int)STCGameEvent.PlayerMoneyInfoChanged, OnMoneyChange);
         EventMgr.Instance.RemoveEventListener((int)CTCGameEvent.GoldClash_GetCount, OnGetcount);
         EventMgr.Instance.RemoveEventListener((int)CTCGameEvent.GoldClash_GetGoldClashInfo, OnGetGoldClashInfo);
-        EventMgr.Instance.RemoveEventListener((int) STCGameEvent.Battle_EndBattleResult, OnBattleResultResponse);
+        EventMgr.Instance.RemoveEventListener((int) GameEventIDs.EID_BATTLE_END, OnBattleResultResponse);
         EventMgr.Instance.RemoveEventListener((int) CTCGameEvent.GoldClash_RequestGetGoldClashRefresh, OnGoldClashRefresh);
         EventMgr.Instance.RemoveEventListener((int) CTCGameEvent.GoldClash_GetGoldClashRank, OnGoldClashRank);
         EventMgr.Instance.RemoveEventListener((int)CTCGameEvent.GoldClash_GetGoldClashReward, OnGoldClashReward);

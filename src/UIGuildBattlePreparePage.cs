@@ -81,12 +81,12 @@ public class UIGuildBattlePreparePage : UIBasePage
 
     void RegisterEvents()
     {
-        EventMgr.Instance.AddEventListener((int)GameEventType.GUILD_BATTLE_BASE_INFO, OnBaseInfoEvt);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_GUILD_BATTLE_BASE, OnBaseInfoEvt);
     }
 
     void UnregisterEvents()
     {
-        EventMgr.Instance.RemoveEventListener((int)GameEventType.GUILD_BATTLE_BASE_INFO, OnBaseInfoEvt);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GUILD_BATTLE_BASE, OnBaseInfoEvt);
     }
 
     float mRunTime = 0;

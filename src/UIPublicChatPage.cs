@@ -583,12 +583,12 @@ public class UIPublicChatPage : UIBasePage
             mNoticeText.onHrefClick.AddListener(OnHrefClick);
         }
 
-        EventMgr.Instance.AddEventListener((int) LOGIC_EVENT.NEW_WORLD_CHAT_CONTENT, OnNewWorldChat);
-        EventMgr.Instance.AddEventListener((int)LOGIC_EVENT.NEW_GUILD_CHAT_CONTENT, OnNewGuildChat);
-        EventMgr.Instance.AddEventListener((int)LOGIC_EVENT.NEW_PRIVATE_CHAT_CONTENT, OnNewPrivateChat);
+        EventMgr.Instance.AddEventListener((int) GameEventIDs.EID_CHAT_NEW_WORLD_CHAT, OnNewWorldChat);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_CHAT_NEW_GUILD_CHAT, OnNewGuildChat);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_CHAT_NEW_PRIVATE_CHAT, OnNewPrivateChat);
         EventMgr.Instance.AddEventListener((int)LOGIC_EVENT.HIDE_PRIVATE_CHAT_MEMBER, OnRemoveWhisperMember);
         EventMgr.Instance.AddEventListener((int)LOGIC_EVENT.BROADCAST_MARQUEE, OnNewBroadcast);
-        EventMgr.Instance.AddEventListener((int)LOGIC_EVENT.ADD_NEW_PRIVATE_PLAYER, OnAddNewPrivatePlayer);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_CHAT_ADD_PRIVATE_PLAYER, OnAddNewPrivatePlayer);
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_HIDE_CHAT_PAGE, OnHideChatPage);
     }
 
@@ -615,12 +615,12 @@ public class UIPublicChatPage : UIBasePage
             mNoticeText.onHrefClick.RemoveListener(OnHrefClick);
         }
 
-        EventMgr.Instance.RemoveEventListener((int)LOGIC_EVENT.NEW_WORLD_CHAT_CONTENT, OnNewWorldChat);
-        EventMgr.Instance.RemoveEventListener((int)LOGIC_EVENT.NEW_GUILD_CHAT_CONTENT, OnNewGuildChat);
-        EventMgr.Instance.RemoveEventListener((int)LOGIC_EVENT.NEW_PRIVATE_CHAT_CONTENT, OnNewPrivateChat);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_CHAT_NEW_WORLD_CHAT, OnNewWorldChat);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_CHAT_NEW_GUILD_CHAT, OnNewGuildChat);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_CHAT_NEW_PRIVATE_CHAT, OnNewPrivateChat);
         EventMgr.Instance.RemoveEventListener((int)LOGIC_EVENT.HIDE_PRIVATE_CHAT_MEMBER, OnRemoveWhisperMember);
         EventMgr.Instance.RemoveEventListener((int)LOGIC_EVENT.BROADCAST_MARQUEE, OnNewBroadcast);
-        EventMgr.Instance.RemoveEventListener((int)LOGIC_EVENT.ADD_NEW_PRIVATE_PLAYER, OnAddNewPrivatePlayer);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_CHAT_ADD_PRIVATE_PLAYER, OnAddNewPrivatePlayer);
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_HIDE_CHAT_PAGE, OnHideChatPage);
     }
 

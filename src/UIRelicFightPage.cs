@@ -166,20 +166,20 @@ public class UIRelicFightPage : UIBasePage
     private void RegisterEvents()
     {
         EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_WAR_MSG_NTF, OnPointChanged);
-        EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_GET_RANK_RESULT, OnRank);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELIC_FIGHT_RANK, OnRank);
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELIC_FIGHT_RESULT, OnResult);
-        EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_BUILD_TIPS, OnBuildTips);
-        EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_BATTLE_REPORT, OnBattleReport);
-        EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_FIGHT_CLOSE_RESULT, OnCloseResult);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELIC_FIGHT_BUILD_TIPS, OnBuildTips);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELIC_FIGHT_REPORT, OnBattleReport);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELIC_FIGHT_RESULT_CLOSE, OnCloseResult);
         EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_PLAYER_RELIVE_POINT_NTF, OnReliveCountDown);
         EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_WAR_STAGE_BATTLE_STOP_NTF, OnShowRelst);
         EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_WAR_CONTINOUS_KILL_NTF, OnShowKillInfo);
-        EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_CHAT_RESULT, OnNewGuildChat);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELIC_FIGHT_BATTLE_CHAT, OnNewGuildChat);
 
         EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_PLAYER_STATUS_CHG_NTF, OnDead);
-        EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_PLAYER_SELF_DEAD_NTF, OnMeDead);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELIC_FIGHT_BATTLE_PLAYER_DEAD, OnMeDead);
         EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_REFRESH_RELIVEPOINT_RESULT, OnRefesh);
-        EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_WAR_STAGE_BUILD_STATUS, OnBuildShowEffect);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELIC_FIGHT_BUILD_STATUS, OnBuildShowEffect);
         EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_WAR_PLAYER_ATTACK_NTF, OnShootEffect);
      
 
@@ -189,20 +189,20 @@ public class UIRelicFightPage : UIBasePage
     private void RemoveEvents()
     {
         EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_WAR_MSG_NTF, OnPointChanged);
-        EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_GET_RANK_RESULT, OnRank);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_RELIC_FIGHT_RANK, OnRank);
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_RELIC_FIGHT_RESULT, OnResult);
-        EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_BUILD_TIPS, OnBuildTips);
-        EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_FIGHT_CLOSE_RESULT, OnCloseResult);
-        EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_BATTLE_REPORT, OnBattleReport);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_RELIC_FIGHT_BUILD_TIPS, OnBuildTips);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_RELIC_FIGHT_RESULT_CLOSE, OnCloseResult);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_RELIC_FIGHT_REPORT, OnBattleReport);
         EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_PLAYER_RELIVE_POINT_NTF, OnReliveCountDown);
         EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_WAR_STAGE_BATTLE_STOP_NTF, OnShowRelst);
         EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_WAR_CONTINOUS_KILL_NTF, OnShowKillInfo);
-        EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_CHAT_RESULT, OnNewGuildChat);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_RELIC_FIGHT_BATTLE_CHAT, OnNewGuildChat);
 
         EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_PLAYER_STATUS_CHG_NTF, OnDead);
-        EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_PLAYER_SELF_DEAD_NTF, OnMeDead);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_RELIC_FIGHT_BATTLE_PLAYER_DEAD, OnMeDead);
         EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_REFRESH_RELIVEPOINT_RESULT, OnRefesh);
-        EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_WAR_STAGE_BUILD_STATUS, OnBuildShowEffect);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_RELIC_FIGHT_BUILD_STATUS, OnBuildShowEffect);
         EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_WAR_PLAYER_ATTACK_NTF, OnShootEffect);
        
     }

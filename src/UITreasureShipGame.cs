@@ -45,10 +45,10 @@ public class UITreasureShipGame : UIBasePage
             return;
 
         EventMgr.Instance.RemoveEventListener(GlobalEvent.UPDATE_RESOURCE_INFO, OnMoneyChage);                      //監聽貨幣改變
-        EventMgr.Instance.RemoveEventListener(GlobalEvent.SHIP_GAME_INFO, RefreshUI);                           //刷新寶船
-        EventMgr.Instance.RemoveEventListener(GlobalEvent.SHIP_GAME_DICE_OVER, OnDiceOver);                     //骰子結束
-        EventMgr.Instance.RemoveEventListener(GlobalEvent.SHIP_GAME_SWITCH_OPPONENT, OnSwitchOpponent);         //改變當前對手
-        EventMgr.Instance.RemoveEventListener(GlobalEvent.SHIP_GAME_GET_DAILY_DICE_SUCCESS, OnGetDailyDiceSuccess);         //領取每日骰子成功
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_TREASURE_SHIP_GAME_INFO_CHANGED, RefreshUI);                           //刷新寶船
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_TREASURE_SHIP_GAME_DICE_OVER, OnDiceOver);                     //骰子結束
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_TREASURE_SHIP_GAME_SWITCH_OPPONENT, OnSwitchOpponent);         //改變當前對手
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_TREASURE_SHIP_GAME_GET_DAILY_DICE_SUCCESS, OnGetDailyDiceSuccess);         //領取每日骰子成功
         EventMgr.Instance.RemoveEventListener(GlobalEvent.DICE_SHOW_ANIMATION_COMPLETED, OnDiceShowAnimationCompleted);
 
         if (SpeakContent != null)
@@ -368,10 +368,10 @@ public class UITreasureShipGame : UIBasePage
         }
 
         EventMgr.Instance.AddEventListener(GlobalEvent.UPDATE_RESOURCE_INFO, OnMoneyChage);                      //監聽貨幣改變
-        EventMgr.Instance.AddEventListener(GlobalEvent.SHIP_GAME_INFO, RefreshUI);                              //刷新寶船
-        EventMgr.Instance.AddEventListener(GlobalEvent.SHIP_GAME_DICE_OVER, OnDiceOver);                        //骰子結束
-        EventMgr.Instance.AddEventListener(GlobalEvent.SHIP_GAME_SWITCH_OPPONENT, OnSwitchOpponent);            //改變對手
-        EventMgr.Instance.AddEventListener(GlobalEvent.SHIP_GAME_GET_DAILY_DICE_SUCCESS, OnGetDailyDiceSuccess);        //領取每日骰子成功
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_TREASURE_SHIP_GAME_INFO_CHANGED, RefreshUI);                              //刷新寶船
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_TREASURE_SHIP_GAME_DICE_OVER, OnDiceOver);                        //骰子結束
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_TREASURE_SHIP_GAME_SWITCH_OPPONENT, OnSwitchOpponent);            //改變對手
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_TREASURE_SHIP_GAME_GET_DAILY_DICE_SUCCESS, OnGetDailyDiceSuccess);        //領取每日骰子成功
         EventMgr.Instance.AddEventListener(GlobalEvent.DICE_SHOW_ANIMATION_COMPLETED, OnDiceShowAnimationCompleted);
     }
 

@@ -210,9 +210,9 @@ class UIUnionSetPage : UIBasePage
         // A new delegate for the same instance method compares equal to the one added in
         // InitializePage, so these calls remove the original listeners.
         EventMgr.Instance.RemoveEventListener((int)GameGlobal.EVENT_TYPE.GUILD_LOGO_SETTING_EFFECTIVE, new CoreEvent.EventCallback(OnLogoChange));
-        EventMgr.Instance.RemoveEventListener((int)GameGlobal.EVENT_TYPE.GUILD_SETTING_EFFECTIVE, new CoreEvent.EventCallback(OnSettingEffective));
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GUILD_SETTING, new CoreEvent.EventCallback(OnSettingEffective));
         EventMgr.Instance.RemoveEventListener((int)GameGlobal.EVENT_TYPE.GUILD_LOGO_FRAME_EFFECTIVE, new CoreEvent.EventCallback(OnFrameChange));
-        EventMgr.Instance.RemoveEventListener((int)GameGlobal.EVENT_TYPE.CHANGE_ANNO_RESULT, new CoreEvent.EventCallback(OnChangeAnno));
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_CHANGE_ANNO, new CoreEvent.EventCallback(OnChangeAnno));
         EventMgr.Instance.RemoveEventListener((int)GameGlobal.EVENT_TYPE.SEND_MAIL, new CoreEvent.EventCallback(OnSendMailSuccess));
 
         base.Dispose();
@@ -220,10 +220,10 @@ class UIUnionSetPage : UIBasePage
 
     public override void InitializePage()
     {
-        EventMgr.Instance.AddEventListener((int)GameGlobal.EVENT_TYPE.GUILD_SETTING_EFFECTIVE, new CoreEvent.EventCallback(OnSettingEffective));
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_GUILD_SETTING, new CoreEvent.EventCallback(OnSettingEffective));
         EventMgr.Instance.AddEventListener((int)GameGlobal.EVENT_TYPE.GUILD_LOGO_SETTING_EFFECTIVE, new CoreEvent.EventCallback(OnLogoChange));
         EventMgr.Instance.AddEventListener((int)GameGlobal.EVENT_TYPE.GUILD_LOGO_FRAME_EFFECTIVE, new CoreEvent.EventCallback(OnFrameChange));
-        EventMgr.Instance.AddEventListener((int)GameGlobal.EVENT_TYPE.CHANGE_ANNO_RESULT, new CoreEvent.EventCallback(OnChangeAnno));
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_CHANGE_ANNO, new CoreEvent.EventCallback(OnChangeAnno));
         EventMgr.Instance.AddEventListener((int)GameGlobal.EVENT_TYPE.SEND_MAIL, new CoreEvent.EventCallback(OnSendMailSuccess));
 
         mAllGuildIcon = PortraitData.Instance.GuildIcons;

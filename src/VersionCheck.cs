@@ -860,21 +860,21 @@ public class VersionCheck : MonoBehaviour
 
 	private void RegisterEvent()
 	{
-		EventMgr.Instance.AddEventListener(LoginEvent.ON_GET_CHECK_RES_FAIL, OnGetCheckResFail);
-		EventMgr.Instance.AddEventListener(LoginEvent.ON_CHECK_PKG_UPDATE_OK, OnCheckPkgUpdateOk);
-		EventMgr.Instance.AddEventListener(LoginEvent.ON_CHECK_PKG_LIST_OK, OnCheckPkgListOk);
-		EventMgr.Instance.AddEventListener(LoginEvent.ON_CHECK_AUTH_OK, OnCheckAuth);
-		EventMgr.Instance.AddEventListener(LoginEvent.ON_SYNC_NTP_FAIL, OnSyncNTPFail);
+		EventMgr.Instance.AddEventListener(GameEventIDs.EID_GET_CHECK_RES_FAIL, OnGetCheckResFail);
+		EventMgr.Instance.AddEventListener(GameEventIDs.EID_CHECK_PACKAGE_UPDATE_OK, OnCheckPkgUpdateOk);
+		EventMgr.Instance.AddEventListener(GameEventIDs.EID_CHECK_PACKAGE_LIST_OK, OnCheckPkgListOk);
+		EventMgr.Instance.AddEventListener(GameEventIDs.EID_CHECK_AUTH, OnCheckAuth);
+		EventMgr.Instance.AddEventListener(GameEventIDs.EID_SYNC_NTP_FAIL, OnSyncNTPFail);
 	}
 
 	public void UnRegisterEvent()
 	{
-		EventMgr.Instance.RemoveEventListener(LoginEvent.ON_GET_CHECK_RES_FAIL, OnGetCheckResFail);
-		EventMgr.Instance.RemoveEventListener(LoginEvent.ON_CHECK_PKG_UPDATE_OK, OnCheckPkgUpdateOk);
-		EventMgr.Instance.RemoveEventListener(LoginEvent.ON_CHECK_PKG_LIST_OK, OnCheckPkgListOk);
+		EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GET_CHECK_RES_FAIL, OnGetCheckResFail);
+		EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CHECK_PACKAGE_UPDATE_OK, OnCheckPkgUpdateOk);
+		EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CHECK_PACKAGE_LIST_OK, OnCheckPkgListOk);
 
-		EventMgr.Instance.RemoveEventListener(LoginEvent.ON_CHECK_AUTH_OK, OnCheckAuth);
-		EventMgr.Instance.RemoveEventListener(LoginEvent.ON_SYNC_NTP_FAIL, OnSyncNTPFail);
+		EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CHECK_AUTH, OnCheckAuth);
+		EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_SYNC_NTP_FAIL, OnSyncNTPFail);
 	}
 
 	private void CheckSysConfig()
