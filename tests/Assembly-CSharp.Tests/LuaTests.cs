@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using LuaInterface;
+using UnityEngine;
+using Xunit;
+
+public class LuaTests : IDisposable
+{
+    readonly LuaScriptMgr mgr = new LuaScriptMgr(LuaScriptMgr.LuaPath());
+
+    public LuaTests()
+    {
+        mgr.Start();
+        ResultFellowItemWrap.Register(mgr.lua.L);
+        InputAgentWrap.Register(mgr.lua.L);
+        Dictionary_string_objectWrap.Register(mgr.lua.L);
+    }
+
+    public void Dispose() { mgr.Destroy(); }
+
+    [Fact]
+    public void ScriptCreatesAnObjectReadsAndSetsFieldsAndCallsMethods()
+    {
+        object[] r = mgr.DoString(@"
+            local f = ResultFellowItem.New(7, 10, 250, 2)
+            f.LevelUp = 5
+            local d = DictDataTable.New(4)
+            d:Add('fleet', f.PreExp)
+            InputAgent.Instance:PushPoint({ x = 1, y = 2, z = 3 })
+            return f.Id, f.LevelUp, d:ContainsKey('fleet'), d.Count, d, InputAgent.Instance.TouchPoints");
+        Assert.Equal(7.0, r[0]);
+        Assert.Equal(5.0, r[1]);
+        Assert.Equal(true, r[2]);
+        Assert.Equal(1.0, r[3]);
+        Assert.Equal(250.0, ((Dictionary<string, object>)r[4])["fleet"]);
+        Vector3 point = ((Vector3[])r[5])[0];
+        Assert.Equal(3f, point.z);
+    }
+
+    [Fact]
+    public void BadCallsRaiseLuaErrorsThatPcallCatches()
+    {
+        object[] r = mgr.DoString(@"
+            local ok1, e1 = pcall(ResultFellowItem.New, 1)
+            local ok2, e2 = pcall(ResultFellowItem.New, 'a', 1, 2, 3)
+            local ok3, e3 = pcall(function() InputAgent.Instance.PushPoint({}) end)
+            local ok4, e4 = pcall(function() InputAgent.New() end)
+            local ok5, e5 = pcall(function() InputAgent.Instance.TouchPoints = nil end)
+            return ok1, e1, ok2, e2, ok3, e3, ok4, e4, ok5, e5");
+        Assert.Equal(false, r[0]);
+        Assert.Contains("invalid arguments to method: ResultFellowItem.New", (string)r[1]);
+        Assert.Equal(false, r[2]);
+        Assert.Contains("number expected", (string)r[3]);
+        Assert.Equal(false, r[4]);
+        Assert.Contains("arguments", (string)r[5]);
+        Assert.Equal(false, r[6]);
+        Assert.Contains("does not have a constructor", (string)r[7]);
+        Assert.Equal(false, r[8]);
+        Assert.Contains("read-only", (string)r[9]);
+        Assert.Throws<LuaException>(() => mgr.DoString("ResultFellowItem.New(1)"));
+    }
+
+    [Fact]
+    public void CheckTypesPicksTheOverloadTheArgumentsFit()
+    {
+        object[] r = mgr.DoString(@"
+            local src = DictDataTable.New()
+            src:Add('a', 1)
+            local copy = DictDataTable.New(src)
+            local ok, e = pcall(DictDataTable.New, 'x')
+            return copy:ContainsKey('a'), copy == src, ok, e");
+        Assert.Equal(true, r[0]);
+        Assert.Equal(false, r[1]);
+        Assert.Equal(false, r[2]);
+        Assert.Contains("invalid arguments to method: Dictionary<string,object>.New", (string)r[3]);
+    }
+
+    [Fact]
+    public void ACSharpExceptionInACallbackBecomesALuaError()
+    {
+        object[] r = mgr.DoString(@"
+            local d = DictDataTable.New()
+            d:Add('k', 1)
+            return pcall(d.Add, d, 'k', 2)");
+        Assert.Equal(false, r[0]);
+        Assert.Contains("ArgumentException", (string)r[1]);
+    }
+}
