@@ -1,0 +1,13 @@
+using System;
+using LuaInterface;
+
+/// <summary>
+/// Lua binding for System.Collections.Generic.Dictionary&lt;int, NpcTable&gt;: registers the class as "DictDataTable" on NpcTable. LuaBinder calls Register; no other member is called.
+/// </summary>
+public class Dictionary_int_NpcTableWrap
+{
+	public static void Register(IntPtr L)
+	{
+		LuaScriptMgr.RegisterLib(L, "DictDataTable", typeof(System.Collections.Generic.Dictionary<int, NpcTable>), new LuaMethod[0], new LuaField[0], typeof(NpcTable));
+	}
+}
