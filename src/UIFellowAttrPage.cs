@@ -3802,7 +3802,7 @@ public class UIFellowAttrPage : UIBasePage
         }
         if (mCurActor != null)
         {
-            Cabin cabin = mCurActor.Cabin;
+            AdjutantCabinItem cabin = mCurActor.Cabin;
             if (cabin != null)
             {
                 PlayerActor mainFellow = cabin.MainFellow;

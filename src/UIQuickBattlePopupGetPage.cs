@@ -732,7 +732,7 @@ public class UIQuickBattlePopupGetPage : UIBasePage
     /// </summary>
     void OnFellowGetScrollCloseEvt(CoreEvent evt)
     {
-        if (IsShowed == false)
+        if (mIsShowed == false)
         {
             return;
         }
@@ -769,7 +769,7 @@ public class UIQuickBattlePopupGetPage : UIBasePage
     /// </summary>
     void OnGetPageCloseEvt(CoreEvent evt)
     {
-        if ( IsShowed == false )
+        if ( mIsShowed == false )
         {
             return;
         }
@@ -793,7 +793,7 @@ public class UIQuickBattlePopupGetPage : UIBasePage
     
     void OnRequestCloseHeroPeace(CoreEvent evt)
     {
-        if ( IsShowed == false )
+        if ( mIsShowed == false )
         {
             return;
         }
