@@ -81,7 +81,7 @@ public class UICrossServiceResourceSeaPage : UIBasePage
     {
         UICrossServiceResourceSeaPage page = UIManager.Instance.UIRoot.AddComponent<UICrossServiceResourceSeaPage>();
         page.PageID = (int)FunctionUIType.RESOURCE_SEA_PAGE;
-        page.PageAnimInType = PageAnimType.EnumAnimZoomIn;
+        page.PageAnimInType = UIBasePage.ANIM_SCALEIN;
         page.PageAnimOutType = PageAnimType.EnumAnimZoomOut;
         page.IsLoadFromResource = false;
         page.IsTop = true;
@@ -960,7 +960,7 @@ public class UICrossServiceResourceSeaPage : UIBasePage
             }
             
             logoImg = this.FindElement<Image>(goBtnGo, "GrpCost/CostImg");
-            UIUtility.FillSpesialIcon((int)ItemManager.ItemID.Stamina, logoImg);
+            UIUtility.FillSpesialIcon((int)EItemID.STAMINA, logoImg);
             
             name = this.FindElement<Text>(goBtnGo, "GrpCost/Count");
             FillText(name, mCurrentShip.CostStamina);

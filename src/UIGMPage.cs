@@ -27,7 +27,7 @@ public class UIGMPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIGMPage g = UIManager.Instance.UIRoot.AddComponent<UIGMPage>();
-        g.PageID = (int)UIConfig.PageID.GM;
+        g.PageID = (int)UIPageIDs.PAGE_ID_GM;
         g.PageAnimInType = (int)UIMsgPage.PageAnimStyle.PAGE_ANIM_IN_UP;
         g.PageAnimOutType = (int)UIMsgPage.PageAnimStyle.PAGE_ANIM_OUT_DOWN;
         g.IsLoadFromResource = false;
@@ -1349,7 +1349,7 @@ public class UIGMPage : UIBasePage
         int num = int.Parse(numField.text);
 
         VirtualItem item = VirtualItem.Creator(id);
-        if (item.Type == (int)ProtoItem.BagBadge)
+        if (item.Type == (int)EItemType.BADGE_ITEM)
         {
             GameMgr.Instance.rpc.DesCall("gm_add_badge_enchant", new object[] { 0, id, num }, OnGmAddBadgeResponse);
         }

@@ -1,0 +1,17 @@
+/// <summary>
+/// Values read under this name (InventoryData.cs, LotteryData.cs, UIChangeGemListPage.cs, UIDrawCardPage.cs ...), numbered in declaration order from 100, clear of the EItemType and EItemID values the same fields are compared with.
+/// </summary>
+public class ItemType
+{
+    public const int HEAD_ITEM_ID = 100;
+    public const int ACTOR = 101;
+    public const int Destiny = 102;
+    public const int Destiny_Exp = 103;
+    public const int FellowPiece = 104;
+    public const int Gift = 105;
+    public const int EquipmentPiece = 106;
+    public const int TalentBook = 107;
+    public const int TalentBookPiece = 108;
+    public const int BoxConsumption = 109;
+    public const int Joker = 110;
+}
