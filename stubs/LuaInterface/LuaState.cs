@@ -88,6 +88,48 @@ namespace LuaInterface
             set { Set(() => LuaDLL.lua_pushnumber(L, index), value); }
         }
 
+        /// <summary>The length of the array part, as Lua's # gives it.</summary>
+        public int Count
+        {
+            get
+            {
+                Push(L);
+                int n = (int)LuaDLL.lua_objlen(L, -1);
+                LuaDLL.lua_pop(L, 1);
+                return n;
+            }
+        }
+
+        /// <summary>The function stored under name in this table itself (no metatable), or null.</summary>
+        public LuaFunction RawGetFunc(string name)
+        {
+            int top = LuaDLL.lua_gettop(L);
+            Push(L);
+            LuaDLL.lua_pushstring(L, name);
+            LuaDLL.lua_rawget(L, -2);
+            LuaFunction f = LuaDLL.lua_type(L, -1) == LuaTypes.LUA_TFUNCTION ? new LuaFunction(LuaDLL.luaL_ref(L, (int)LuaIndexes.LUA_REGISTRYINDEX), L) : null;
+            LuaDLL.lua_settop(L, top);
+            return f;
+        }
+
+        /// <summary>Items 1..Count, a nested table again as an array of its items.</summary>
+        public object[] ToArrayDepth()
+        {
+            object[] items = new object[Count];
+            for (int i = 0; i < items.Length; i++)
+            {
+                object o = this[i + 1];
+                LuaTable t = o as LuaTable;
+                if (t != null)
+                {
+                    o = t.ToArrayDepth();
+                    t.Dispose();
+                }
+                items[i] = o;
+            }
+            return items;
+        }
+
         object Get(Action pushKey)
         {
             int top = LuaDLL.lua_gettop(L);
