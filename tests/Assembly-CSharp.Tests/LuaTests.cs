@@ -14,6 +14,7 @@ public class LuaTests : IDisposable
         ResultFellowItemWrap.Register(mgr.lua.L);
         InputAgentWrap.Register(mgr.lua.L);
         Dictionary_string_objectWrap.Register(mgr.lua.L);
+        EItemTypeWrap.Register(mgr.lua.L);
     }
 
     public void Dispose() { mgr.Destroy(); }
@@ -73,6 +74,15 @@ public class LuaTests : IDisposable
         Assert.Equal(false, r[1]);
         Assert.Equal(false, r[2]);
         Assert.Contains("invalid arguments to method: Dictionary<string,object>.New", (string)r[3]);
+    }
+
+    [Fact]
+    public void EnumValuesAreFieldsAndIntToEnumGivesTheSameValue()
+    {
+        object[] r = mgr.DoString("return EItemType.GEM, EItemType.IntToEnum(3) == EItemType.GEM, EItemType.IntToEnum(3) == EItemType.BASE");
+        Assert.Equal(EItemType.GEM, r[0]);
+        Assert.Equal(true, r[1]);
+        Assert.Equal(false, r[2]);
     }
 
     [Fact]
