@@ -44,7 +44,7 @@ public class UICrossServiceResourceDifficultyPage : UIBasePage
     {
         base.InitializePage();
         // 添加事件监听
-        EventMgr.Instance.AddEventListener((int)SocialityEventCode.MSG_SOCIALITY_RESOURCE_GET_REWARD, OnGetReward);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_REWARD, OnGetReward);
 
         //Root
         mRoot = FindElementGo("CrossServiceResourceDifficultyUIPage");
@@ -214,7 +214,7 @@ public class UICrossServiceResourceDifficultyPage : UIBasePage
         }
 
         // 移除事件监听
-        EventMgr.Instance.RemoveEventListener((int)SocialityEventCode.MSG_SOCIALITY_RESOURCE_GET_REWARD, OnGetReward);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_REWARD, OnGetReward);
 
         mRoot = null;
         mBottomGo = null;
@@ -508,7 +508,7 @@ public class UICrossServiceResourceDifficultyPage : UIBasePage
     {
         JSONObject jsonObj = new JSONObject();
         jsonObj.AddField("overlap", true);
-        UIManager.Instance.OpenPage(UIConfig.CROSS_SERVICE_RESOURCE_BATTLEFIELD_REPORT_PAGE, jsonObj);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_BATTLEFIELD_REPORT, jsonObj);
     }
 
     //排行榜

@@ -23,12 +23,12 @@ public class UIEquipChooseCrystalPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIEquipChooseCrystalPage page = UIManager.Instance.gameObject.AddComponent<UIEquipChooseCrystalPage>();
-        page.PageID = (int)UIPageID.ID_UIEQUIPCHOOSECRYSTAL;
+        page.PageID = (int)UIPageIDs.PAGE_ID_EQUIP_CHOOSE_CRYSTAL;
         page.IsLoadFromResource = false;
         page.IsTop = true;
         page.IsShow3DBackground = false;
         page.IsAutoDispose = true;
-        page.PageAnimInType = EUIPageAnimType.EPAT_SCALEIN;
+        page.PageAnimInType = UIBasePage.ANIM_SCALEIN;
         page.PageAnimOutType = EUIPageAnimType.EPAT_SCALEOUT;
         page.StrAssetBundle = new[]
         {

@@ -11,7 +11,7 @@ public class UITreasureShipGame : UIBasePage
         UITreasureShipGame page = UIManager.Instance.UIRoot.AddComponent<UITreasureShipGame>();
         page.PageID = (int)GameUIPage.ePage_TreasureShipGame;
         page.PageAnimInType = UIAnimMotionType.RightToLeft;
-        page.PageAnimOutType = UIAnimMotionType.None;
+        page.PageAnimOutType = UIBasePage.ANIM_NO;
         page.IsLoadFromResource = false;
         page.IsTop = true;
         page.StrAssetBundle = new string[1] { "ui/dice:DiceUIPage" };
@@ -45,10 +45,10 @@ public class UITreasureShipGame : UIBasePage
             return;
 
         EventMgr.Instance.RemoveEventListener(GlobalEvent.UPDATE_RESOURCE_INFO, OnMoneyChage);                      //監聽貨幣改變
-        EventMgr.Instance.RemoveEventListener(GlobalEvent.SHIP_GAME_INFO, RefreshUI);                           //刷新寶船
-        EventMgr.Instance.RemoveEventListener(GlobalEvent.SHIP_GAME_DICE_OVER, OnDiceOver);                     //骰子結束
-        EventMgr.Instance.RemoveEventListener(GlobalEvent.SHIP_GAME_SWITCH_OPPONENT, OnSwitchOpponent);         //改變當前對手
-        EventMgr.Instance.RemoveEventListener(GlobalEvent.SHIP_GAME_GET_DAILY_DICE_SUCCESS, OnGetDailyDiceSuccess);         //領取每日骰子成功
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_TREASURE_SHIP_GAME_INFO_CHANGED, RefreshUI);                           //刷新寶船
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_TREASURE_SHIP_GAME_DICE_OVER, OnDiceOver);                     //骰子結束
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_TREASURE_SHIP_GAME_SWITCH_OPPONENT, OnSwitchOpponent);         //改變當前對手
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_TREASURE_SHIP_GAME_GET_DAILY_DICE_SUCCESS, OnGetDailyDiceSuccess);         //領取每日骰子成功
         EventMgr.Instance.RemoveEventListener(GlobalEvent.DICE_SHOW_ANIMATION_COMPLETED, OnDiceShowAnimationCompleted);
 
         if (SpeakContent != null)
@@ -368,10 +368,10 @@ public class UITreasureShipGame : UIBasePage
         }
 
         EventMgr.Instance.AddEventListener(GlobalEvent.UPDATE_RESOURCE_INFO, OnMoneyChage);                      //監聽貨幣改變
-        EventMgr.Instance.AddEventListener(GlobalEvent.SHIP_GAME_INFO, RefreshUI);                              //刷新寶船
-        EventMgr.Instance.AddEventListener(GlobalEvent.SHIP_GAME_DICE_OVER, OnDiceOver);                        //骰子結束
-        EventMgr.Instance.AddEventListener(GlobalEvent.SHIP_GAME_SWITCH_OPPONENT, OnSwitchOpponent);            //改變對手
-        EventMgr.Instance.AddEventListener(GlobalEvent.SHIP_GAME_GET_DAILY_DICE_SUCCESS, OnGetDailyDiceSuccess);        //領取每日骰子成功
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_TREASURE_SHIP_GAME_INFO_CHANGED, RefreshUI);                              //刷新寶船
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_TREASURE_SHIP_GAME_DICE_OVER, OnDiceOver);                        //骰子結束
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_TREASURE_SHIP_GAME_SWITCH_OPPONENT, OnSwitchOpponent);            //改變對手
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_TREASURE_SHIP_GAME_GET_DAILY_DICE_SUCCESS, OnGetDailyDiceSuccess);        //領取每日骰子成功
         EventMgr.Instance.AddEventListener(GlobalEvent.DICE_SHOW_ANIMATION_COMPLETED, OnDiceShowAnimationCompleted);
     }
 
@@ -701,7 +701,7 @@ public class UITreasureShipGame : UIBasePage
 
     void OnGetDailyDiceSuccess(CoreEvent evt)
     {
-        VirtualItem virtualItem = VirtualItem.Creator((Int32)VirtualItemSpecialID.ITEM_DICE, (Int32)VirtualItemType.VIRTUAL_ITEM, TreasureShipGameData.Instance.gameInfo.GetDiceNumber);
+        VirtualItem virtualItem = VirtualItem.Creator((Int32)EItemID.Dice, (Int32)VirtualItemType.VIRTUAL_ITEM, TreasureShipGameData.Instance.gameInfo.GetDiceNumber);
         UIMessage.Instance.MessagePopUp(virtualItem);
     }
 
@@ -982,7 +982,7 @@ public class UITreasureShipGame : UIBasePage
                 FillText(nameText, string.Format("<color={0}>{1}</color>", ColorInfo.rank[virtualItem.Quality - 1], virtualItem.Name));
                 GameObject starGrp = FindElementGo(RewardPage, "ImgFrame/Item/Star");
                 Text detailNameText = FindElement<Text>(RewardPage, "ImgFrame/LblNameDescription");
-                if ((Int32)VirtualItemType.ITEM_BADGE == virtualItem.Type)
+                if ((Int32)EItemType.BADGE_ITEM == virtualItem.Type)
                 {
                     BadgeItem badgeItem = new BadgeItem(item.item_id, item.UID, item.BadgeLevel);
                     // Six star slots: a badge shows as many as its Star value, other items show
@@ -1107,7 +1107,7 @@ public class UITreasureShipGame : UIBasePage
                         ProtoItemInfo itemWithNumber = TreasureShipGameData.Instance.gameInfo.itemEveryTime[i];
                         ProtoItemInfo item = TreasureShipGameData.Instance.gameInfo.items[i];
                         VirtualItem virtualItem = null;
-                        if (item.item_type == (Int32)VirtualItemType.ITEM_BADGE)
+                        if (item.item_type == (Int32)EItemType.BADGE_ITEM)
                         {
                             virtualItem = new BadgeItem(item.item_id, item.UID, item.BadgeLevel);
                         }
@@ -1172,7 +1172,7 @@ public class UITreasureShipGame : UIBasePage
         UIUtility.SetVisible(tipItem.transform, "Captain", IsCaptain);
         AddItemInfoClickEvent(tipItem.GetComponent<Image>(), Item);
         Text numberText = FindElement<Text>(tipItem, "LblNumber");
-        if (Item.Type == (Int32)VirtualItemType.ITEM_BADGE)
+        if (Item.Type == (Int32)EItemType.BADGE_ITEM)
         {
             if (numberText != null)
             {
@@ -1228,7 +1228,7 @@ public class UITreasureShipGame : UIBasePage
                 UIUtility.FillIcon(item, itemGo.GetComponent<Image>());
                 UIUtility.FillFrame(item, FindElement<Image>(itemGo, "border"));
                 AddItemInfoClickEvent(itemGo.GetComponent<Image>(), item);
-                if (item.Type == (Int32)VirtualItemType.ITEM_BADGE)
+                if (item.Type == (Int32)EItemType.BADGE_ITEM)
                 {
                     BadgeItem badgeItem = (BadgeItem)item;
                     GameObject starGrp = FindElementGo(itemGo, "Star");
