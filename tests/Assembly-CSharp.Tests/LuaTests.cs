@@ -14,7 +14,7 @@ public class LuaTests : IDisposable
         ResultFellowItemWrap.Register(mgr.lua.L);
         InputAgentWrap.Register(mgr.lua.L);
         Dictionary_string_objectWrap.Register(mgr.lua.L);
-        EItemTypeWrap.Register(mgr.lua.L);
+        RewardFromWrap.Register(mgr.lua.L);
     }
 
     public void Dispose() { mgr.Destroy(); }
@@ -79,8 +79,8 @@ public class LuaTests : IDisposable
     [Fact]
     public void EnumValuesAreFieldsAndIntToEnumGivesTheSameValue()
     {
-        object[] r = mgr.DoString("return EItemType.GEM, EItemType.IntToEnum(3) == EItemType.GEM, EItemType.IntToEnum(3) == EItemType.BASE");
-        Assert.Equal(EItemType.GEM, r[0]);
+        object[] r = mgr.DoString("return RewardFrom.ShippingTrade, RewardFrom.IntToEnum(2) == RewardFrom.ShippingTrade, RewardFrom.IntToEnum(2) == RewardFrom.SevenDays");
+        Assert.Equal(RewardFrom.ShippingTrade, r[0]);
         Assert.Equal(true, r[1]);
         Assert.Equal(false, r[2]);
     }
