@@ -115,8 +115,8 @@ internal class UIDrawCardPage : UIBasePage
         page.IsAutoDispose = true;
         page.IsTop = true;
         page.IsShow3DBackground = false;
-        page.PageAnimInType = SceneAnimType.None;
-        page.PageAnimOutType = SceneAnimType.None;
+        page.PageAnimInType = UIBasePage.ANIM_NO;
+        page.PageAnimOutType = UIBasePage.ANIM_NO;
         page.StrAssetBundle = new string[]{
 			"ui/pages:DrawCardUIPage",
 		};
@@ -151,7 +151,7 @@ internal class UIDrawCardPage : UIBasePage
         EventMgr.Instance.RemoveEventListener(EventID.ClOSE_HERO_PEACE_COMPLISH, OnBtnBackHero);
         EventMgr.Instance.RemoveEventListener(EventID.GET_FELLOW_LIST, OnGetFellowList);
         EventMgr.Instance.RemoveEventListener(EventID.FELLOW_GET_SCROLL_CLOSE_EVT, OnFellowGetScrollCloseEvt);
-        EventMgr.Instance.RemoveEventListener(EventID.LOTTERY_FAVOURABLE_REWARD, OnLotteryFavourableReward);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_LOTTERY_FAVOURABLE_REWARD, OnLotteryFavourableReward);
         EventMgr.Instance.RemoveEventListener(EventID.GET_LOTTERY_SUCCESS, OnLotterySuccess);
         EventMgr.Instance.RemoveEventListener(EventID.BUY_CARD_SUCCESS, OnBuyDrawCardTicketSuccess);
 
@@ -225,7 +225,7 @@ internal class UIDrawCardPage : UIBasePage
         EventMgr.Instance.AddEventListener(EventID.ClOSE_HERO_PEACE_COMPLISH, OnBtnBackHero);
         EventMgr.Instance.AddEventListener(EventID.GET_FELLOW_LIST, OnGetFellowList);
         EventMgr.Instance.AddEventListener(EventID.FELLOW_GET_SCROLL_CLOSE_EVT, OnFellowGetScrollCloseEvt);
-        EventMgr.Instance.AddEventListener(EventID.LOTTERY_FAVOURABLE_REWARD, OnLotteryFavourableReward);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_LOTTERY_FAVOURABLE_REWARD, OnLotteryFavourableReward);
         EventMgr.Instance.AddEventListener(EventID.GET_LOTTERY_SUCCESS, OnLotterySuccess);
         EventMgr.Instance.AddEventListener(EventID.BUY_CARD_SUCCESS, OnBuyDrawCardTicketSuccess);
 
@@ -1933,7 +1933,7 @@ internal class UIDrawCardPage : UIBasePage
             mLotteryItems[i] = lotteryGo;
             FillText(lblNum, string.Empty + items[i].Count);
             FillText(lblName, string.Format("<color={0}>{1}</color>", EnumInfo.FontColorInfo.ColorQualitiy[items[i].Quality - 1], items[i].Name));
-            if(items[i].Type == (int)ItemType.FELLOW)
+            if(items[i].Type == (int)EItemType.FELLOW)
             {
                 isstop = false;
                 JSONObject infoObj = new JSONObject();
@@ -1956,7 +1956,7 @@ internal class UIDrawCardPage : UIBasePage
            
 
             //process the discarded fellow
-            if (items[i].Type == (int)ItemType.FELLOW)
+            if (items[i].Type == (int)EItemType.FELLOW)
             {
                 // A fellow the player already owned before this draw is converted to soul stones,
                 // unless it is in the list of fellows new in this reward. A listed id is removed
