@@ -106,6 +106,7 @@ public class JSONObject
 	public static JSONObject Create(long val) { return new JSONObject(val); }
 	public static JSONObject Create(AddJSONConents content) { return new JSONObject(content); }
 	public static JSONObject Create(Dictionary<string, string> dic) { return new JSONObject(dic); }
+	public static JSONObject Create(int[] vals) { return CreateArrayJson(vals); }
 	public static JSONObject Create(string val, int maxDepth = -2, bool storeExcessLevels = false, bool strict = false)
 	{
 		return new JSONObject(val, maxDepth, storeExcessLevels, strict);

@@ -1,15 +1,9 @@
 // Replacement for the tween components of the NGUI-style tween library (Tweener and TweenAlpha,
-// TweenPosition, TweenRotation, TweenScale, TweenFOV, TweenVolume) and the AnimationOrTween
-// namespace: each moves its value from `from` to `to` over `duration` seconds in the player loop
-// (Update), eased by `method` or `animationCurve`, once, looping or ping-ponging, and calls its
-// finished callbacks when a run ends.
+// TweenPosition, TweenRotation, TweenScale, TweenFOV, TweenVolume): each moves its value from
+// `from` to `to` over `duration` seconds in the player loop (Update), eased by `method` or
+// `animationCurve`, once, looping or ping-ponging, and calls its finished callbacks when a run ends.
 using System.Collections.Generic;
 using UnityEngine;
-
-// The namespaces of the tween library's helpers and of DOTween: the pages that import them call
-// none of their types.
-namespace AnimationOrTween { }
-namespace DG.Tweening { }
 
 public abstract class Tweener : MonoBehaviour
 {
