@@ -321,7 +321,7 @@ public class DungeonStartPagePVP : UIBasePage
 				// Keys are only ids of fellows that had an item created, so GetFellow is expected
 				// to find each one.
 				PlayerActor actor = fellowData.GetFellow (enumerator.Current.Key);
-				if (mTabPage == (int)PositionRuleType.ALL || actor.PositionRule == (PositionRuleType)mTabPage) {
+				if (mTabPage == (int)PositionRuleType.ALL || (int)actor.PositionRule == mTabPage) {
 					GameObject go = enumerator.Current.Value;
 					enumerator.Current.Value.SetActive(true);
 					FillHeroItemSelection (go, false);

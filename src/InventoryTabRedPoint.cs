@@ -92,7 +92,7 @@ public class InventoryTabRedPoint : BaseRedPoint
                 {
                     // Badges are wrapped as single-quantity inventory items. The instance ID is
                     // kept so that each badge stays distinct.
-                    InventoryItem ii = new InventoryItem(a.ID, (EM_ItemType)a.Type, 1, 0, 0, false);
+                    InventoryItem ii = new InventoryItem(a.ID, a.Type, 1, 0, 0, false);
                     ii.BadgeInstanceID = a.InstanceId;
                     return ii;
                 }));

@@ -1,5 +1,12 @@
-using UnityEngine;
+using System;
 
+/// <summary>
+/// An event a scene queues on its SceneSetting for the battle to handle, with its text argument
+/// (the sound to play for PlayEffect).
+/// </summary>
+[Serializable]
 public class SceneSettingEventEx
 {
+    public SceneSettingEvent eventType;
+    public string strData;
 }

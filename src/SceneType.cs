@@ -1,0 +1,32 @@
+/// <summary>
+/// Scene types (SceneItem.Type and the "sceneType" open parameter of the dungeon pages), and the
+/// gold chapter's scene and first dungeon. Names that the pages use for one type share its value.
+/// </summary>
+public static class SceneType
+{
+    public const int None = 0;
+    public const int SCENE_TYPE_COMMON = 1;
+    public const int GoldResource = 3;
+    public const int Resource = 4;
+    public const int RESOURCE = Resource;
+    public const int Experience = 5;
+    public const int EXPERIENCE_SCENE = Experience;
+    public const int EXP_DUNGEON = Experience;
+    public const int GOLD_SCENE = 6;
+    public const int COIN_DUNGEON = GOLD_SCENE;
+    public const int GoldClash = 7;
+    public const int CLASH_TYPE_GOLD = GoldClash;
+    public const int MagicClash = 8;
+    public const int CLASH_TYPE_MAGIC = MagicClash;
+    public const int STORY_SCENE = 9;
+    public const int SINGLE_UNION = 10;
+    /// <summary>The daily activity page's exp button hands 11 on as the exp resource scene type.</summary>
+    public const int ExpResource = 11;
+    public const int DeathScene = 12;
+    public const int LastAreaScene = 13;
+    /// <summary>The cross service resource scenes (19001 ...).</summary>
+    public const int SceneType_19 = 19;
+
+    public const int CHAPTLE_GOLD_ID = 40001;
+    public const int CHAPTLE_GOLD_LEVEL1 = 1;
+}
