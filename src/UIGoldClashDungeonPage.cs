@@ -72,7 +72,7 @@ public class UIGoldClashDungeonPage : UIBasePage
         EventMgr.Instance.AddEventListener((int)STCGameEvent.PlayerMoneyInfoChanged, OnMoneyChange);
         EventMgr.Instance.AddEventListener((int) CTCGameEvent.GoldClash_GetCount, OnGetcount);
         EventMgr.Instance.AddEventListener((int) CTCGameEvent.GoldClash_GetGoldClashInfo, OnGetGoldClashInfo);
-        EventMgr.Instance.AddEventListener((int) STCGameEvent.Battle_EndBattleResult, OnBattleResultResponse);
+        EventMgr.Instance.AddEventListener((int) GameEventIDs.EID_BATTLE_END, OnBattleResultResponse);
         EventMgr.Instance.AddEventListener((int) CTCGameEvent.GoldClash_GetGoldClashRank, OnGoldClashRank);
         EventMgr.Instance.AddEventListener((int) CTCGameEvent.GoldClash_RequestGetGoldClashRefresh, OnGoldClashRefresh);
         EventMgr.Instance.AddEventListener((int) CTCGameEvent.GoldClash_GetGoldClashReward, OnGoldClashReward);
@@ -137,7 +137,7 @@ public class UIGoldClashDungeonPage : UIBasePage
         EventMgr.Instance.RemoveEventListener((int)STCGameEvent.PlayerMoneyInfoChanged, OnMoneyChange);
         EventMgr.Instance.RemoveEventListener((int)CTCGameEvent.GoldClash_GetCount, OnGetcount);
         EventMgr.Instance.RemoveEventListener((int)CTCGameEvent.GoldClash_GetGoldClashInfo, OnGetGoldClashInfo);
-        EventMgr.Instance.RemoveEventListener((int) STCGameEvent.Battle_EndBattleResult, OnBattleResultResponse);
+        EventMgr.Instance.RemoveEventListener((int) GameEventIDs.EID_BATTLE_END, OnBattleResultResponse);
         EventMgr.Instance.RemoveEventListener((int) CTCGameEvent.GoldClash_RequestGetGoldClashRefresh, OnGoldClashRefresh);
         EventMgr.Instance.RemoveEventListener((int) CTCGameEvent.GoldClash_GetGoldClashRank, OnGoldClashRank);
         EventMgr.Instance.RemoveEventListener((int)CTCGameEvent.GoldClash_GetGoldClashReward, OnGoldClashReward);
@@ -1152,8 +1152,8 @@ public class UIGoldClashDungeonPage : UIBasePage
                     // built before the team page opens. Setting jd.n to 1 marks the open as a
                     // sweep.
                     mGoldClashData.CurrentScene = mCurSceneItem;
-                    SceneItem sceneItem = new SceneItem((int)UIPageID.ID_GOLD_CLASH_PAGE, (int)SceneType.RESOURCE);
-                    DungeonItem dungeonItem = new DungeonItem((int)UIPageID.ID_GOLD_CLASH_PAGE, mCurSceneItem.FightDungeonID);
+                    SceneItem sceneItem = new SceneItem((int)UIPageIDs.PAGE_ID_GOLDCLASH, (int)SceneType.RESOURCE);
+                    DungeonItem dungeonItem = new DungeonItem((int)UIPageIDs.PAGE_ID_GOLDCLASH, mCurSceneItem.FightDungeonID);
                     sceneItem.CurrentDungeon = dungeonItem;
                     mLocalPlayer.SceneMgr.CurSceneItem = sceneItem;
 
@@ -1185,8 +1185,8 @@ public class UIGoldClashDungeonPage : UIBasePage
             // The current scene is stored before the battle starts, so the battle flow and this
             // page's return refill see the chosen level.
             mGoldClashData.CurrentScene = mCurSceneItem;
-            sceneItem = new SceneItem((int)UIPageID.ID_GOLD_CLASH_PAGE, (int)SceneType.RESOURCE);
-            dungeonItem = new DungeonItem((int)UIPageID.ID_GOLD_CLASH_PAGE, mCurSceneItem.FightDungeonID);
+            sceneItem = new SceneItem((int)UIPageIDs.PAGE_ID_GOLDCLASH, (int)SceneType.RESOURCE);
+            dungeonItem = new DungeonItem((int)UIPageIDs.PAGE_ID_GOLDCLASH, mCurSceneItem.FightDungeonID);
 
         }
 
