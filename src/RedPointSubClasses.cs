@@ -493,7 +493,7 @@ public class ShipAdventureLogRedPoint : BaseRedPoint
 
         mResStateRef = 0;
 
-        ShipTradingData tradingData = GameMgr.Instance.LocalPlayerInfo.Ship.ShipTrade;
+        ShipTradeData tradingData = GameMgr.Instance.LocalPlayerInfo.Ship.ShipTrade;
 
         // Any positive ShowRedPointIndex gives a single count, not one per index.
         if (tradingData.ShowRedPointIndex > 0)
