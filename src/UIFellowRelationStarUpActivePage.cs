@@ -13,7 +13,7 @@ public class UIFellowRelationStarUpActivePage : UIBasePage
     public static UIBasePage Creator()
     {
         UIFellowRelationStarUpActivePage page = UIManager.Instance.gameObject.AddComponent<UIFellowRelationStarUpActivePage>();
-        page.PageID = (ushort)UIConfig.UIFellowRelationStarUpActivePage;
+        page.PageID = (ushort)UIPageIDs.PAGE_ID_FELLOW_RELATION_STAR_UP_ACTIVE;
         page.IsLoadFromResource = false;
         page.IsTop = true;
         page.IsAutoDispose = !(page.IsResidentPage);
@@ -236,7 +236,7 @@ public class UIFellowRelationStarUpActivePage : UIBasePage
         var virtualItem = VirtualItem.Creator(relation.RelationItemID);
         // The right icon is the bond target. A hero target uses the hero skin and is built from
         // its ID if not owned. Any other type shows an item icon and frame instead.
-        if (virtualItem.Type == (int)ItemType.FELLOW)
+        if (virtualItem.Type == (int)EItemType.FELLOW)
         {
             var iconTransform1 = matObj.transform.Find("GrpFellow");
             if (iconTransform1 != null)
