@@ -80,7 +80,7 @@ public class BadgeCombineUIPage : UIBasePage
         if (mScrollRect != null)
             mScrollRect.CellCallback = UpdateCellItem;
 
-        EventMgr.Instance.AddEventListener(E_EVENTS.E_EVENTS_BADGE_COMBINE, OnBadgeCombine);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_BADGE_COMBINE, OnBadgeCombine);
         EventMgr.Instance.AddEventListener(E_EVENTS.E_EVENTS_MONEY_CHANGE, OnMoneyChange);
         UpdateContent();
         Show();
@@ -93,7 +93,7 @@ public class BadgeCombineUIPage : UIBasePage
         if (IsDisposed)
             return;
 
-        EventMgr.Instance.RemoveEventListener(E_EVENTS.E_EVENTS_BADGE_COMBINE, OnBadgeCombine);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BADGE_COMBINE, OnBadgeCombine);
         EventMgr.Instance.RemoveEventListener(E_EVENTS.E_EVENTS_MONEY_CHANGE, OnMoneyChange);
         selectItems = null;
         mScrollRect = null;

@@ -10,7 +10,7 @@ public class BadgeDetailUIPage : UIBasePage
 	public static UIBasePage Creator()
 	{
 		BadgeDetailUIPage page = UIManager.Instance.UIRoot.AddComponent<BadgeDetailUIPage>();
-		page.PageID = (int)DataId.BADGE_DETAIL_PAGE;
+		page.PageID = (int)UIPageIDs.PAGE_ID_BADGE_DETAIL;
 		page.PageAnimInType = 1;
 		page.PageAnimOutType = 0;
 		page.IsLoadFromResource = false;

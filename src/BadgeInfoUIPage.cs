@@ -88,12 +88,12 @@ public class BadgeInfoUIPage : UIBasePage
 
         // Any badge equip event closes the page, since the shown badge may have changed owner. The
         // listener is removed in Dispose, so keep the two paired.
-        EventMgr.Instance.AddEventListener(EVENT_CORE.HERO_BADGE_EQUIP, OnBadgeEquip);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_BADGE_EQUIP, OnBadgeEquip);
     }
 
     public override void Dispose()
     {
-        EventMgr.Instance.RemoveEventListener(EVENT_CORE.HERO_BADGE_EQUIP, OnBadgeEquip);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BADGE_EQUIP, OnBadgeEquip);
         mBadgeItem = null;
         base.Dispose();
     }

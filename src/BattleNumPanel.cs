@@ -59,10 +59,10 @@ public class BattleNumPanel : MonoBehaviour
 
 		mIsUIShow = true;
 		// Each listener added here is removed in OnDestroy; add and remove them in pairs.
-		EventMgr.Instance.AddEventListener(BattleEventDef.Battle_UI_Show, OnUIShow);
-		EventMgr.Instance.AddEventListener(BattleEventDef.Battle_UI_Hide, OnUIHide);
-		EventMgr.Instance.AddEventListener(BattleEventDef.Battle_Disposed, OnBattleDisposed);
-		EventMgr.Instance.AddEventListener(BattleEventDef.Battle_Restart, OnBattleRestart);
+		EventMgr.Instance.AddEventListener(GameEventIDs.EID_BATTLE_NEW_SHOW_BATTLE_UI, OnUIShow);
+		EventMgr.Instance.AddEventListener(GameEventIDs.EID_BATTLE_NEW_HIDE_BATTLE_UI, OnUIHide);
+		EventMgr.Instance.AddEventListener(GameEventIDs.EID_BATTLE_NEW_DISPOSED, OnBattleDisposed);
+		EventMgr.Instance.AddEventListener(GameEventIDs.EID_BATTLE_NEW_RESTART, OnBattleRestart);
 	}
 
 	/// <summary>
@@ -86,10 +86,10 @@ public class BattleNumPanel : MonoBehaviour
 			CustomMatMgr.RemoveCustomMat(mUseCustomMatList);
 			mUseCustomMatList = null;
 		}
-		EventMgr.Instance.RemoveEventListener(BattleEventDef.Battle_UI_Show, OnUIShow);
-		EventMgr.Instance.RemoveEventListener(BattleEventDef.Battle_UI_Hide, OnUIHide);
-		EventMgr.Instance.RemoveEventListener(BattleEventDef.Battle_Disposed, OnBattleDisposed);
-		EventMgr.Instance.RemoveEventListener(BattleEventDef.Battle_Restart, OnBattleRestart);
+		EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BATTLE_NEW_SHOW_BATTLE_UI, OnUIShow);
+		EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BATTLE_NEW_HIDE_BATTLE_UI, OnUIHide);
+		EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BATTLE_NEW_DISPOSED, OnBattleDisposed);
+		EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BATTLE_NEW_RESTART, OnBattleRestart);
 		mComboMgr = null;
 	}
 

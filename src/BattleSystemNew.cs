@@ -384,7 +384,7 @@ public class BattleSystemNew : MonoBehaviour
         else if (UIManager.Instance.CurrentScreen.IsShow == false)
         {
             UIManager.Instance.CurrentScreen.Show();
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)BattleEvent.BATTLE_UI_SHOW_CHANGED));
+            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_NEW_SHOW_BATTLE_UI));
         }
     }
 
@@ -394,7 +394,7 @@ public class BattleSystemNew : MonoBehaviour
             UIManager.Instance.CurrentScreen.IsShow == true)
         {
             UIManager.Instance.CurrentScreen.Hide();
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)BattleEvent.BATTLE_UI_HIDE_CHANGED));
+            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_NEW_HIDE_BATTLE_UI));
         }
     }
 
@@ -404,7 +404,7 @@ public class BattleSystemNew : MonoBehaviour
         if (battleScreen != null)
         {
             battleScreen.SetBattleScreenVisible(true);
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)BattleEvent.BATTLE_SCREEN_SHOW_CHANGED));
+            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_NEW_SHOW_BATTLE_SCREEN));
         }
     }
 
@@ -414,14 +414,14 @@ public class BattleSystemNew : MonoBehaviour
         if (battleScreen)
         {
             (UIManager.Instance.CurrentScreen as UIBattleScreen).SetBattleScreenVisible(false);
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)BattleEvent.BATTLE_SCREEN_HIDE_CHANGED));
+            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_NEW_HIDE_BATTLE_SCREEN));
         }
     }
 
     public void ShowStartFighting()
     {
         ShowBattleUI();
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)BattleEvent.BATTLE_START_ROUND_FIGHTING));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_NEW_START_FIGHTING));
     }
 
     public void OnAutoModeChange()
@@ -757,7 +757,7 @@ public class BattleSystemNew : MonoBehaviour
 
     public void OnFightingStart()
     {
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)BattleEvent.BATTLE_FIGHTING_START));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_NEW_FIGHTING_START));
     }
 
     public void DelayDoSomething(DoSomethingCallback cb, float delayTime, object arg = null)

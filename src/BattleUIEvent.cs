@@ -1,5 +1,5 @@
 public class BattleUIEvent
 {
-    public const int OpenHeroGetPage = 7310018;
-    public const int CloseHeroGetPage = 7310019;
+    public const int OpenHeroGetPage = 7310004;
+    public const int CloseHeroGetPage = 7310005;
 }

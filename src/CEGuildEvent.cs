@@ -1,4 +1,4 @@
 public enum CEGuildEvent
 {
-    TraningChange = 7310020
+    TraningChange = 7310006
 }

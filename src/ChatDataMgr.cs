@@ -179,8 +179,8 @@ internal class ChatDataMgr
         GameMgr.Instance.rpc.AddRemoteMethod("sync_chat", OnRecieveMsg);
 
         EventMgr.Instance.AddEventListener((int)EventID.EVENT_SYSTEM_MERRY_SEND_CHAT, OnGMBroadcast);
-        EventMgr.Instance.AddEventListener((int)EventID.EVENT_ADD_FORBIDDEN_PLAYER, OnForbiddenPlayer);
-        EventMgr.Instance.AddEventListener((int)EventID.EVENT_GUILD_JOIN_GUILD, OnJoinGuild);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_ADD_FORBIDDEN_PLAYER, OnForbiddenPlayer);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_Join_Guild, OnJoinGuild);
     }
     void InitKeyWords()
     {

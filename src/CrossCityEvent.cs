@@ -1,4 +1,4 @@
 public class CrossCityEvent
 {
-    public const int CROSSCITY_CHAT = 7310058;
+    public const int CROSSCITY_CHAT = 7310034;
 }

@@ -473,7 +473,7 @@ public class DalmaCard
             MaxCorrectRoundPlayerHead = response.max_correct_round_headid;
             MaxCorrectRoundPlayerServer = response.max_correct_round_serverid;
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent(EventId.DalmaCardGotCards));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_DALMA_CARD_GET_CARDS));
     }
 
     public void RequestValidateResult(int idx1, int idx2, int idx3)
@@ -518,7 +518,7 @@ public class DalmaCard
             mLastRequestCheckRewards = response.rewards;
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent(EventId.DalmaCardValidResult, response.Result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_DALMA_CARD_VALIDATE_RESULT, response.Result));
     }
 
     public void ShowRewards()
@@ -556,7 +556,7 @@ public class DalmaCard
                                                                     mRankItems.Add(new ProtoDalmaCardRankItem());
                                                                 for (int i = 0; i < response.rankItems.Length; i++)
                                                                     mRankItems.Add(response.rankItems[i]);
-                                                                EventMgr.Instance.DispatchEvent(new CoreEvent(EventId.DalmaCardGotRankList, response.rankItems));
+                                                                EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_DALMA_CARD_RANK_LIST, response.rankItems));
                                                             }
                                                         }, false);
     }

@@ -102,7 +102,7 @@ public class DanmuManager : MonoBehaviour
         }
 
         // Starting a battle stops the overlay; StopDanmu removes this listener again.
-        EventMgr.Instance.AddEventListener(EventID.DungeonBattleStart, OnDungeonBattleStart);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_BATTLE_START_DUNGEON, OnDungeonBattleStart);
     }
 
     private void OnDungeonBattleStart(CoreEvent evt)
@@ -145,7 +145,7 @@ public class DanmuManager : MonoBehaviour
         UIUtility.SetChildActive(gameObject, "BtnDanmu", false);
         mIsStart = false;
 
-        EventMgr.Instance.RemoveEventListener(EventID.DungeonBattleStart, OnDungeonBattleStart);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BATTLE_START_DUNGEON, OnDungeonBattleStart);
     }
 
     void Update()

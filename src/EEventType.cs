@@ -1,7 +1,7 @@
 public enum EEventType
 {
-    ThirdWeekActivityRefresh = 7310080,
-    GetRequestThirdWeekStatus = 7310081,
-    GetTasks = 7310082,
-    CloseThirdWeekPage = 7310083
+    ThirdWeekActivityRefresh = 7310047,
+    GetRequestThirdWeekStatus = 7310048,
+    GetTasks = 7310049,
+    CloseThirdWeekPage = 7310050
 }

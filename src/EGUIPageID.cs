@@ -1,17 +1,15 @@
 public enum EGUIPageID
 {
-    ThirdAnniversaryActivity = 7320010,
-    NormalDungeonEnterConfirm = 7320011,
-    ChallengeList = 7320012,
-    ElitePage = 7320013,
-    ChampionShipEntranceUIPage = 7320014,
-    ConvertShop = 7320015,
-    HeroList = 7320016,
-    Consortia = 7320017,
-    GemLootPage = 7320018,
-    DailyOpen = 7320019,
-    TradePage = 7320020,
-    RankPage = 7320021,
-    WorldBossGropPage = 7320022,
-    AdventureEnter = 7320023
+    NormalDungeonEnterConfirm = 7320006,
+    ChallengeList = 7320007,
+    ElitePage = 7320008,
+    ChampionShipEntranceUIPage = 7320009,
+    ConvertShop = 7320010,
+    HeroList = 7320011,
+    Consortia = 7320012,
+    GemLootPage = 7320013,
+    DailyOpen = 7320014,
+    TradePage = 7320015,
+    WorldBossGropPage = 7320016,
+    AdventureEnter = 7320017
 }

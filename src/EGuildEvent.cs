@@ -1,4 +1,4 @@
 public class EGuildEvent
 {
-    public const int DataInfo = 7310143;
+    public const int DataInfo = 7310109;
 }

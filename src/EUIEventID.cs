@@ -1,6 +1,6 @@
 public enum EUIEventID
 {
-    GetSailingRankList = 7310159,
-    GetSailingTopRank = 7310160,
-    GetSceneInfo = 7310161
+    GetSailingRankList = 7310124,
+    GetSailingTopRank = 7310125,
+    GetSceneInfo = 7310126
 }

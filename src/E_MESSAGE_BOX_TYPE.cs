@@ -1,4 +1,4 @@
 public enum E_MESSAGE_BOX_TYPE
 {
-    MSG_BOX_RESULT = 7310066
+    MSG_BOX_RESULT = 7310037
 }

@@ -18,9 +18,4 @@ public class EnumDef
     {
         Pack_Equip_ItemId = 0
     }
-    public enum UIPageID
-    {
-        UITipsPublicBadgeInfoPage = 0,
-        UITipsPublicEquipInfoPage = 1
-    }
 }

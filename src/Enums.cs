@@ -2,7 +2,7 @@ public class Enums
 {
     public enum DataCenterEventType
     {
-        WorldExploreUpdate = 7310157
+        WorldExploreUpdate = 7310122
     }
     public enum ItemType
     {
@@ -12,9 +12,5 @@ public class Enums
     {
         Hide = 0,
         Show = 1
-    }
-    public enum UIPageDefine
-    {
-        UIWorldExploreChestPage = 0
     }
 }

@@ -1,5 +1,5 @@
 public enum EventDefineConst
 {
-    ReqBuyDice2 = 7310192,
-    ReqBuyEnergy = 7310193
+    ReqBuyDice2 = 7310152,
+    ReqBuyEnergy = 7310153
 }

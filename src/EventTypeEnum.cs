@@ -1,13 +1,14 @@
-public class EventTypeEnum
+public enum EventTypeEnum
 {
-    public enum OnRefreshGuildTrainingAcceleration
+    OnRefreshGuildTrainingAcceleration = 7310314,
+    ResetSuccess = 7310315
+}
+
+public static class EventTypeEnumExtensions
+{
+    // The event id an EventTypeEnum member stands for, as EventMgr takes it.
+    public static int ToInt(this EventTypeEnum e)
     {
-        ToInt = 7310398
+        return (int)e;
     }
-    public const int InventoryRefresh = 7310399;
-    public const int FellowGet = 7310400;
-    public const int MsgEquipGet = 7310401;
-    public const int MsgEquipGetClose = 7310402;
-    public const int ResetSuccess = 7310403;
-    public const int GetMonthCardInfo = 7310404;
 }

@@ -63,9 +63,9 @@ public class FighterLifeBar : MonoBehaviour
 
         scaleBar.localScale = scaleBar.localScale.SetX(1f);
 
-        EventMgr.Instance.AddEventListener(BattleEventDef.Misc_FighterLifeChanged, OnFighterLifeChanged);
-        EventMgr.Instance.AddEventListener(BattleEventDef.Misc_FighterDispose, OnFighterDispose);
-        EventMgr.Instance.AddEventListener(BattleEventDef.BattleNotify_ShowSSkill, OnShowSSkill);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_FIGHTER_LIFE_CHANGED, OnFighterLifeChanged);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_FIGHTER_DISPOSE, OnFighterDispose);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_BATTLE_NEW_SHOW_SSKILL, OnShowSSkill);
 
         // The bar starts hidden and appears only after the first life change for this fighter.
         LifeBarVis = false;
@@ -74,9 +74,9 @@ public class FighterLifeBar : MonoBehaviour
 
     void OnDestroy()
     {
-        EventMgr.Instance.RemoveEventListener(BattleEventDef.Misc_FighterLifeChanged, OnFighterLifeChanged);
-        EventMgr.Instance.RemoveEventListener(BattleEventDef.Misc_FighterDispose, OnFighterDispose);
-        EventMgr.Instance.RemoveEventListener(BattleEventDef.BattleNotify_ShowSSkill, OnShowSSkill);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FIGHTER_LIFE_CHANGED, OnFighterLifeChanged);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FIGHTER_DISPOSE, OnFighterDispose);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BATTLE_NEW_SHOW_SSKILL, OnShowSSkill);
     }
 
     void OnShowSSkill(CoreEvent ev)

@@ -128,15 +128,15 @@ public class FighterSSkillPanel : MonoBehaviour
 				new CoreEvent.EventCallback(this.OnFighterRageChanged));
 		EventMgr.Instance.AddEventListener(GameEventIDs.EID_FIGHTER_DIE,
 				new CoreEvent.EventCallback(this.OnFighterDie));
-		EventMgr.Instance.AddEventListener(ClientEvents.UIShow,
+		EventMgr.Instance.AddEventListener(GameEventIDs.EID_BATTLE_NEW_SHOW_BATTLE_UI,
 				new CoreEvent.EventCallback(this.OnUIShow));
-		EventMgr.Instance.AddEventListener(ClientEvents.UIHide,
+		EventMgr.Instance.AddEventListener(GameEventIDs.EID_BATTLE_NEW_HIDE_BATTLE_UI,
 				new CoreEvent.EventCallback(this.OnUIHide));
-		EventMgr.Instance.AddEventListener(ClientEvents.BattleScreenShow,
+		EventMgr.Instance.AddEventListener(GameEventIDs.EID_BATTLE_NEW_SHOW_BATTLE_SCREEN,
 				new CoreEvent.EventCallback(this.OnBattleScreenShow));
-		EventMgr.Instance.AddEventListener(ClientEvents.BattleScreenHide,
+		EventMgr.Instance.AddEventListener(GameEventIDs.EID_BATTLE_NEW_HIDE_BATTLE_SCREEN,
 				new CoreEvent.EventCallback(this.OnBattleScreenHide));
-		EventMgr.Instance.AddEventListener(ClientEvents.AddRageValue, this.OnAddRageValue);
+		EventMgr.Instance.AddEventListener(GameEventIDs.EID_FIGHTER_ADD_RAGE, this.OnAddRageValue);
 	}
 
 	private void UnRegisterEvents()
@@ -145,15 +145,15 @@ public class FighterSSkillPanel : MonoBehaviour
 				new CoreEvent.EventCallback(this.OnFighterRageChanged));
 		EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FIGHTER_DIE,
 				new CoreEvent.EventCallback(this.OnFighterDie));
-		EventMgr.Instance.RemoveEventListener(ClientEvents.UIShow,
+		EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BATTLE_NEW_SHOW_BATTLE_UI,
 				new CoreEvent.EventCallback(this.OnUIShow));
-		EventMgr.Instance.RemoveEventListener(ClientEvents.UIHide,
+		EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BATTLE_NEW_HIDE_BATTLE_UI,
 				new CoreEvent.EventCallback(this.OnUIHide));
-		EventMgr.Instance.RemoveEventListener(ClientEvents.BattleScreenShow,
+		EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BATTLE_NEW_SHOW_BATTLE_SCREEN,
 				new CoreEvent.EventCallback(this.OnBattleScreenShow));
-		EventMgr.Instance.RemoveEventListener(ClientEvents.BattleScreenHide,
+		EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BATTLE_NEW_HIDE_BATTLE_SCREEN,
 				new CoreEvent.EventCallback(this.OnBattleScreenHide));
-		EventMgr.Instance.RemoveEventListener(ClientEvents.AddRageValue, this.OnAddRageValue);
+		EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FIGHTER_ADD_RAGE, this.OnAddRageValue);
 	}
 
 	private void OnAddRageValue(CoreEvent ev)

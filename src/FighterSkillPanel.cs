@@ -202,15 +202,15 @@ public class FighterSkillPanel : MonoBehaviour
 		bool flag = this.mHasRegistered;
 		if (!flag)
 		{
-			EventMgr.Instance.AddEventListener(ClientEvents.FighterLifeChange, new CoreEvent.EventCallback(this.OnFighterLifeChange));
-			EventMgr.Instance.AddEventListener(ClientEvents.FighterManaChange, new CoreEvent.EventCallback(this.OnFighterManaChange));
+			EventMgr.Instance.AddEventListener(GameEventIDs.EID_FIGHTER_LIFE_CHANGED, new CoreEvent.EventCallback(this.OnFighterLifeChange));
+			EventMgr.Instance.AddEventListener(GameEventIDs.EID_FIGHTER_MANA_CHANGED, new CoreEvent.EventCallback(this.OnFighterManaChange));
 			EventMgr.Instance.AddEventListener(GameEventIDs.EID_FIGHTER_DIE, new CoreEvent.EventCallback(this.OnFighterDie));
 			EventMgr.Instance.AddEventListener(GameEventIDs.EID_FIGHTER_RELIVE, new CoreEvent.EventCallback(this.OnFighterRelive));
 			EventMgr.Instance.AddEventListener(GameEventIDs.EID_FIGHTER_DISPOSE, new CoreEvent.EventCallback(this.OnFighterDispose));
-			EventMgr.Instance.AddEventListener(ClientEvents.UIShow, new CoreEvent.EventCallback(this.OnUIShow));
-			EventMgr.Instance.AddEventListener(ClientEvents.UIHide, new CoreEvent.EventCallback(this.OnUIHide));
-			EventMgr.Instance.AddEventListener(ClientEvents.BattleScreenShow, new CoreEvent.EventCallback(this.OnBattleScreenShow));
-			EventMgr.Instance.AddEventListener(ClientEvents.BattleScreenHide, new CoreEvent.EventCallback(this.OnBattleScreenHide));
+			EventMgr.Instance.AddEventListener(GameEventIDs.EID_BATTLE_NEW_SHOW_BATTLE_UI, new CoreEvent.EventCallback(this.OnUIShow));
+			EventMgr.Instance.AddEventListener(GameEventIDs.EID_BATTLE_NEW_HIDE_BATTLE_UI, new CoreEvent.EventCallback(this.OnUIHide));
+			EventMgr.Instance.AddEventListener(GameEventIDs.EID_BATTLE_NEW_SHOW_BATTLE_SCREEN, new CoreEvent.EventCallback(this.OnBattleScreenShow));
+			EventMgr.Instance.AddEventListener(GameEventIDs.EID_BATTLE_NEW_HIDE_BATTLE_SCREEN, new CoreEvent.EventCallback(this.OnBattleScreenHide));
 			
 			EventMgr.Instance.AddEventListener(ClientEvents.FighterEnterSkill, OnEnterSkill);
 			EventMgr.Instance.AddEventListener(ClientEvents.FighterCastBuff, OnCastBuff);
@@ -225,15 +225,15 @@ public class FighterSkillPanel : MonoBehaviour
 		bool flag = !this.mHasRegistered;
 		if (!flag)
 		{
-			EventMgr.Instance.RemoveEventListener(ClientEvents.FighterLifeChange, new CoreEvent.EventCallback(this.OnFighterLifeChange));
-			EventMgr.Instance.RemoveEventListener(ClientEvents.FighterManaChange, new CoreEvent.EventCallback(this.OnFighterManaChange));
+			EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FIGHTER_LIFE_CHANGED, new CoreEvent.EventCallback(this.OnFighterLifeChange));
+			EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FIGHTER_MANA_CHANGED, new CoreEvent.EventCallback(this.OnFighterManaChange));
 			EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FIGHTER_DIE, new CoreEvent.EventCallback(this.OnFighterDie));
 			EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FIGHTER_RELIVE, new CoreEvent.EventCallback(this.OnFighterRelive));
 			EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FIGHTER_DISPOSE, new CoreEvent.EventCallback(this.OnFighterDispose));
-			EventMgr.Instance.RemoveEventListener(ClientEvents.UIShow, new CoreEvent.EventCallback(this.OnUIShow));
-			EventMgr.Instance.RemoveEventListener(ClientEvents.UIHide, new CoreEvent.EventCallback(this.OnUIHide));
-			EventMgr.Instance.RemoveEventListener(ClientEvents.BattleScreenShow, new CoreEvent.EventCallback(this.OnBattleScreenShow));
-			EventMgr.Instance.RemoveEventListener(ClientEvents.BattleScreenHide, new CoreEvent.EventCallback(this.OnBattleScreenHide));
+			EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BATTLE_NEW_SHOW_BATTLE_UI, new CoreEvent.EventCallback(this.OnUIShow));
+			EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BATTLE_NEW_HIDE_BATTLE_UI, new CoreEvent.EventCallback(this.OnUIHide));
+			EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BATTLE_NEW_SHOW_BATTLE_SCREEN, new CoreEvent.EventCallback(this.OnBattleScreenShow));
+			EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BATTLE_NEW_HIDE_BATTLE_SCREEN, new CoreEvent.EventCallback(this.OnBattleScreenHide));
 			
 			EventMgr.Instance.RemoveEventListener(ClientEvents.FighterEnterSkill, OnEnterSkill);
 			EventMgr.Instance.RemoveEventListener(ClientEvents.FighterCastBuff, OnCastBuff);

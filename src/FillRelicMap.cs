@@ -55,27 +55,27 @@ public class FillRelicMap : MonoBehaviour {
     void RegisterEvents()
     {
         EventMgr.Instance.AddEventListener(EventEnum.Relic_Battle_Add_Player, OnNewPlayer);
-        EventMgr.Instance.AddEventListener(EventEnum.Relic_Battle_Build_Status, OnBuildStatus);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_RELIC_FIGHT_BUILD_STATUS, OnBuildStatus);
 
-        EventMgr.Instance.AddEventListener(EventEnum.Relic_Battle_Move, OnPlayerMove);
-        EventMgr.Instance.AddEventListener(EventEnum.Relic_Battle_Battle, OnBattle);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_RELIC_FIGHT_MOVE, OnPlayerMove);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_RELIC_FIGHT_BATTLE, OnBattle);
         EventMgr.Instance.AddEventListener(EventEnum.Relic_Battle_Player_Arrived, OnPlayerArrived);
 
         EventMgr.Instance.AddEventListener(EventEnum.Relic_Battle_Mvp_Changed, OnMvpChanged);
-        EventMgr.Instance.AddEventListener(EventEnum.Relic_Battle_Relive, OnPlayerRelive);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_RELIC_FIGHT_RELIVE, OnPlayerRelive);
     }
 
     void RemoveEvents()
     {
         EventMgr.Instance.RemoveEventListener(EventEnum.Relic_Battle_Add_Player, OnNewPlayer);
-        EventMgr.Instance.RemoveEventListener(EventEnum.Relic_Battle_Build_Status, OnBuildStatus);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_RELIC_FIGHT_BUILD_STATUS, OnBuildStatus);
 
-        EventMgr.Instance.RemoveEventListener(EventEnum.Relic_Battle_Move, OnPlayerMove);
-        EventMgr.Instance.RemoveEventListener(EventEnum.Relic_Battle_Battle, OnBattle);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_RELIC_FIGHT_MOVE, OnPlayerMove);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_RELIC_FIGHT_BATTLE, OnBattle);
         EventMgr.Instance.RemoveEventListener(EventEnum.Relic_Battle_Player_Arrived, OnPlayerArrived);
 
         EventMgr.Instance.RemoveEventListener(EventEnum.Relic_Battle_Mvp_Changed, OnMvpChanged);
-        EventMgr.Instance.RemoveEventListener(EventEnum.Relic_Battle_Relive, OnPlayerRelive);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_RELIC_FIGHT_RELIVE, OnPlayerRelive);
     }
 
     void OnPlayerRelive(CoreEvent ev)

@@ -1123,7 +1123,7 @@ public class GuildBattleMemberData
     {
         mbRequesting = false;
         int ret = (int)response[0].n;    // result
-        EventMgr.Instance.DispatchEvent(new CoreEvent(EGuildBattleEvent.RequestEnterBattleField, ret));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_GUILD_BATTLE_ENTER_FIELD, ret));
     }
 
     public void DisPose()

@@ -2546,7 +2546,7 @@ public class HeroPlayerActor : PlayerActor
 			}
 		}
 
-		EventMgr.Instance.DispatchEvent (new CoreEvent((int)EV.FELLOW_QUALITY_UP, result));
+		EventMgr.Instance.DispatchEvent (new CoreEvent((int)GameEventIDs.EID_UI_FELLOW_QUALITY_UP, result));
 	}
 	/// <summary>
 	/// 请求洗练技能点

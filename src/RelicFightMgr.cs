@@ -541,7 +541,7 @@ public class RelicFightMgr
             // NextStageInfo is null if war_setting has fewer than one valid row, which would throw
             // here.
             Debug.LogError(NextStageInfo.remaining + " 当前遗迹战进度");
-            EventMgr.Instance.DispatchEvent(new CoreEvent(EventId.Relic_Notify_Map, null));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_RELIC_MAP, null));
             EventMgr.Instance.DispatchEvent(new CoreEvent(EventId.RelicFightSatatuSignNotation, null));
 
         });
@@ -565,7 +565,7 @@ public class RelicFightMgr
                 return;
             var newPlayerInfoNotify = ProtoSyncNewAllianceWarNewPlayerJoin.CreateFromJson(data);
             ProtoNewAllianceWarJoin_player_info newPlayerInfo = SyncNewPlayerInfo(newPlayerInfoNotify);
-            EventMgr.Instance.DispatchEvent(new CoreEvent(EventId.Relic_Notify_NewPlayer, newPlayerInfo));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_RELIC_FIGHT_NEW_PLAYER, newPlayerInfo));
         });
 
         GameMgr.Instance.rpc.AddRemoteMethod("sync_new_alliance_war_build_status", (data) =>
@@ -575,7 +575,7 @@ public class RelicFightMgr
                 return;
             var buildStatusNotify = ProtoSyncNewAllianceWarBuildStatus.CreateFromJson(data);
             ProtoSyncNewAllianceWarBuildStatus buildStatusInfo = SyncBuildStatus(buildStatusNotify);
-            EventMgr.Instance.DispatchEvent(new CoreEvent(EventId.Relic_Notify_BuildStatus, buildStatusInfo));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_RELIC_FIGHT_BUILD_STATUS, buildStatusInfo));
         });
 
         GameMgr.Instance.rpc.AddRemoteMethod("sync_new_alliance_war_point", (data) =>
@@ -585,7 +585,7 @@ public class RelicFightMgr
                 return;
             var pointNotify = ProtoSyncNewAllianceWarPoint.CreateFromJson(data);
             ProtoSyncNewAllianceWarPoint pointInfo = SyncPoint(pointNotify);
-            EventMgr.Instance.DispatchEvent(new CoreEvent(EventId.Relic_Notify_Point, pointInfo));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_RELIC_FIGHT_POINT, pointInfo));
         });
 
         GameMgr.Instance.rpc.AddRemoteMethod("sync_new_alliance_war_battle_info", (data) =>
@@ -615,7 +615,7 @@ public class RelicFightMgr
                 return;
             var mvpInfoNotify = ProtoSyncNewAllianceWarMvp.CreateFromJson(data);
             ProtoSyncNewAllianceWarMvp mvpInfo = SyncMvp(mvpInfoNotify);
-            EventMgr.Instance.DispatchEvent(new CoreEvent(EventId.Relic_Notify_Mvp, mvpInfo));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_RELIC_FIGHT_MVP, mvpInfo));
         });
     }
 	public void RequestMap()
@@ -627,7 +627,7 @@ public class RelicFightMgr
 				RelicMapId = response.map_id;
                 RecalculateCurrentStage();
                 RecalculateNextStage();
-				EventMgr.Instance.DispatchEvent(new CoreEvent(EventId.Relic_Notify_Map, null));
+				EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_RELIC_MAP, null));
 			}
 		});
 	}
@@ -711,7 +711,7 @@ public class RelicFightMgr
 					}
 				}
 
-				EventMgr.Instance.DispatchEvent(new CoreEvent(EventId.Relic_Notify_Join, null));
+				EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_RELIC_FIGHT_JOIN, null));
 			});
 
 		});
@@ -739,7 +739,7 @@ public class RelicFightMgr
 			}
 					
 			RankData = response;
-			EventMgr.Instance.DispatchEvent(new CoreEvent(EventId.Relic_Notify_Rank, response));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_RELIC_FIGHT_RANK, response));
 		});
 	}
 	/// <summary>
@@ -855,7 +855,7 @@ public class RelicFightMgr
 			}
 			
 			BattleReportData = response;
-			EventMgr.Instance.DispatchEvent(new CoreEvent(EventId.Relic_Notify_Report, response));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_RELIC_FIGHT_REPORT, response));
 		});
 	}
 

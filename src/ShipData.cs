@@ -859,7 +859,7 @@ public class ShipData
 			int shipID = (int)array[0];
 			int fellowID = (int)array[1];
 			this.GetShipItemByShipID(shipID).ActiveUltraFellowID = fellowID;
-			EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.SET_SHIP_CAPTAIN, 0));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SHIP_CAPTAIN_SET, 0));
 		}
 		else
 		{

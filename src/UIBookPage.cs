@@ -132,7 +132,7 @@ public class UIBookPage : UIBasePage
 
         // These three listeners are removed in Dispose. Any listener added here needs a matching
         // removal there, or the event manager keeps calling this page after it is destroyed.
-        EventMgr.Instance.AddEventListener((uint)CoreEvents.BookFellowGetScrollClose, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.AddEventListener((uint)GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
         EventMgr.Instance.AddEventListener((uint)CoreEvents.MoneyCountChanged, OnMoneyChage);
         EventMgr.Instance.AddEventListener((uint)CoreEvents.CloseToMaincity, OnCloseToMainCity);
 
@@ -840,7 +840,7 @@ public class UIBookPage : UIBasePage
         mBaseEffect = null;
 
 
-        EventMgr.Instance.RemoveEventListener((uint)CoreEvents.BookFellowGetScrollClose, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.RemoveEventListener((uint)GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
         EventMgr.Instance.RemoveEventListener((uint)CoreEvents.MoneyCountChanged, OnMoneyChage);
         EventMgr.Instance.RemoveEventListener((uint)CoreEvents.CloseToMaincity, OnCloseToMainCity);
         base.Dispose();

@@ -218,7 +218,7 @@ class UIBoxRewordPage : UIBasePage
     {
         // Removes the listener added in InitializePage, so a disposed page no longer receives
         // claim results.
-        EventMgr.Instance.RemoveEventListener(EventID.SC_BOX_REWORD, OnBoxReword);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BOX_REWORD, OnBoxReword);
         InforPanel = null;
         TPGetGiftFrame = null;
         Lblctrl = null;
@@ -257,7 +257,7 @@ class UIBoxRewordPage : UIBasePage
         base.InitializePage();
         Button closeButton;
         closeButton=FindElement<Button>("PopupRewardList/BtnClose");
-        EventMgr.Instance.AddEventListener(EventID.SC_BOX_REWORD, OnBoxReword);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_BOX_REWORD, OnBoxReword);
         AddButtonEventListener(closeButton, OnClickBtnCtrl);
         Text lblTitle=this.FindElement<Text>("PopupRewardList/GrpFrame/GrpTop/LblTitle");
         FillText(lblTitle, mTitle);

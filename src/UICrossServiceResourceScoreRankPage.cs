@@ -53,7 +53,7 @@ public class UICrossServiceResourceScoreRankPage : UIBasePage
     public static UIBasePage Creator()
     {
         UICrossServiceResourceScoreRankPage page = UIManager.Instance.UIRoot.AddComponent<UICrossServiceResourceScoreRankPage>();
-        page.PageID = (int)EUIPageID.UICrossServiceResourceScoreRankPage;
+        page.PageID = (int)UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SCORE_RANK;
         page.PageAnimInType = (int)EUIPageAnimInType.PopupOut;
         page.PageAnimOutType = 0;
         page.IsLoadFromResource = false;
@@ -426,7 +426,7 @@ public class UICrossServiceResourceScoreRankPage : UIBasePage
 
     private void OnClickRewardRule(Button btn)
     {
-        UIManager.Instance.OpenPage((int)EUIPageID.UICrossServiceResourceScoreRankRewardPage, null);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SCORE_RANK_REWARD, null);
     }
 
     private void OnClickClose()

@@ -150,7 +150,7 @@ internal class UIDrawCardPage : UIBasePage
         EventMgr.Instance.RemoveEventListener(EventID.GET_PAGE_CLOSE, OnGetPageCloseEvt);
         EventMgr.Instance.RemoveEventListener(EventID.ClOSE_HERO_PEACE_COMPLISH, OnBtnBackHero);
         EventMgr.Instance.RemoveEventListener(EventID.GET_FELLOW_LIST, OnGetFellowList);
-        EventMgr.Instance.RemoveEventListener(EventID.FELLOW_GET_SCROLL_CLOSE_EVT, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_LOTTERY_FAVOURABLE_REWARD, OnLotteryFavourableReward);
         EventMgr.Instance.RemoveEventListener(EventID.GET_LOTTERY_SUCCESS, OnLotterySuccess);
         EventMgr.Instance.RemoveEventListener(EventID.BUY_CARD_SUCCESS, OnBuyDrawCardTicketSuccess);
@@ -224,7 +224,7 @@ internal class UIDrawCardPage : UIBasePage
         EventMgr.Instance.AddEventListener(EventID.GET_PAGE_CLOSE, OnGetPageCloseEvt);
         EventMgr.Instance.AddEventListener(EventID.ClOSE_HERO_PEACE_COMPLISH, OnBtnBackHero);
         EventMgr.Instance.AddEventListener(EventID.GET_FELLOW_LIST, OnGetFellowList);
-        EventMgr.Instance.AddEventListener(EventID.FELLOW_GET_SCROLL_CLOSE_EVT, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
         EventMgr.Instance.AddEventListener(GameEventIDs.EID_LOTTERY_FAVOURABLE_REWARD, OnLotteryFavourableReward);
         EventMgr.Instance.AddEventListener(EventID.GET_LOTTERY_SUCCESS, OnLotterySuccess);
         EventMgr.Instance.AddEventListener(EventID.BUY_CARD_SUCCESS, OnBuyDrawCardTicketSuccess);

@@ -116,7 +116,7 @@ public class UIDungeonChoosePage : UIBasePage
     public static UIBasePage Creator()
     {
         UIDungeonChoosePage DungeonChoosePage = UIManager.Instance.UIRoot.AddComponent<UIDungeonChoosePage>();
-        DungeonChoosePage.PageID = (int)ENUM_PAGE.DUNGEON_CHOOSE;
+        DungeonChoosePage.PageID = (int)UIPageIDs.PAGE_ID_DUNGEON_SCENE;
         DungeonChoosePage.IsTop = true;
         DungeonChoosePage.PageAnimInType = PageAnimType.FlyFromLeft;
         DungeonChoosePage.PageAnimOutType = PageAnimType.FlyToLeft;
@@ -2155,7 +2155,7 @@ public class UIDungeonChoosePage : UIBasePage
                     jsonObject.AddField("needCount", mNeedCount);
                 }
             }
-            UIManager.Instance.OpenPage((int)ENUM_PAGE.SWEEP, jsonObject);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SWEEP, jsonObject);
         }
         else
         {
@@ -2194,7 +2194,7 @@ public class UIDungeonChoosePage : UIBasePage
             {
                 jsonObject.AddField("needCount", mNeedCount);
             }
-            UIManager.Instance.OpenPage((int)ENUM_PAGE.SWEEP, jsonObject);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SWEEP, jsonObject);
         }
     }
 

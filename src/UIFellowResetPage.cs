@@ -75,7 +75,7 @@ public class UIFellowResetPage : UIBasePage
         // Both listeners are removed in Dispose. Keep the two lists matching so no handler runs on
         // a disposed page.
         EventMgr.Instance.AddEventListener((int)ENUM_EVENT.FELLOW_GET_DATA_NOTIFY, OnDataEvt);
-        EventMgr.Instance.AddEventListener((int)ENUM_EVENT.FELLOW_RESET_NOTIFY, OnReSetEvt);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_FELLOW_RESET, OnReSetEvt);
 
         GrpFrame = FindElementGo("FellowFreshUIPage/ImgFrame");
 
@@ -391,7 +391,7 @@ public class UIFellowResetPage : UIBasePage
 
         // remove event listeners
         EventMgr.Instance.RemoveEventListener((int)ENUM_EVENT.FELLOW_GET_DATA_NOTIFY, OnDataEvt);
-        EventMgr.Instance.RemoveEventListener((int)ENUM_EVENT.FELLOW_RESET_NOTIFY, OnReSetEvt);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_FELLOW_RESET, OnReSetEvt);
 
         base.Dispose();
     }

@@ -13,7 +13,7 @@ public class UIGemInfoPage : UIBasePage
     public static UIBasePage Creator()
     {
         var newPage = UIManager.Instance.gameObject.AddComponent<UIGemInfoPage>();
-        newPage.PageID = (int)EGamePage.GEM_RICHNESS_PAGE;
+        newPage.PageID = (int)UIPageIDs.PAGE_ID_GEM_INFO;
         newPage.IsLoadFromResource = false;
         newPage.IsAutoDispose = true;
         newPage.IsTop = true;

@@ -70,12 +70,12 @@ public class UIGoldClashDungeonPage : UIBasePage
         base.InitializePage();
 
         EventMgr.Instance.AddEventListener((int)STCGameEvent.PlayerMoneyInfoChanged, OnMoneyChange);
-        EventMgr.Instance.AddEventListener((int) CTCGameEvent.GoldClash_GetCount, OnGetcount);
-        EventMgr.Instance.AddEventListener((int) CTCGameEvent.GoldClash_GetGoldClashInfo, OnGetGoldClashInfo);
+        EventMgr.Instance.AddEventListener((int) GameEventIDs.EID_GOLDCLASH_GET_FINISH_COUNT, OnGetcount);
+        EventMgr.Instance.AddEventListener((int) GameEventIDs.EID_GOLDCLASH_GET_INFO, OnGetGoldClashInfo);
         EventMgr.Instance.AddEventListener((int) STCGameEvent.Battle_EndBattleResult, OnBattleResultResponse);
-        EventMgr.Instance.AddEventListener((int) CTCGameEvent.GoldClash_GetGoldClashRank, OnGoldClashRank);
+        EventMgr.Instance.AddEventListener((int) GameEventIDs.EID_GOLDCLASH_RANK, OnGoldClashRank);
         EventMgr.Instance.AddEventListener((int) CTCGameEvent.GoldClash_RequestGetGoldClashRefresh, OnGoldClashRefresh);
-        EventMgr.Instance.AddEventListener((int) CTCGameEvent.GoldClash_GetGoldClashReward, OnGoldClashReward);
+        EventMgr.Instance.AddEventListener((int) GameEventIDs.EID_GOLDCLASH_REWARD, OnGoldClashReward);
         mRoot = FindElementGo("NewGoldClashUIPage");
 
         mRank = FindElementGo("NewGoldClashUIPage/ImgFrame/GrpRank");
@@ -135,12 +135,12 @@ public class UIGoldClashDungeonPage : UIBasePage
             return;
 
         EventMgr.Instance.RemoveEventListener((int)STCGameEvent.PlayerMoneyInfoChanged, OnMoneyChange);
-        EventMgr.Instance.RemoveEventListener((int)CTCGameEvent.GoldClash_GetCount, OnGetcount);
-        EventMgr.Instance.RemoveEventListener((int)CTCGameEvent.GoldClash_GetGoldClashInfo, OnGetGoldClashInfo);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GOLDCLASH_GET_FINISH_COUNT, OnGetcount);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GOLDCLASH_GET_INFO, OnGetGoldClashInfo);
         EventMgr.Instance.RemoveEventListener((int) STCGameEvent.Battle_EndBattleResult, OnBattleResultResponse);
         EventMgr.Instance.RemoveEventListener((int) CTCGameEvent.GoldClash_RequestGetGoldClashRefresh, OnGoldClashRefresh);
-        EventMgr.Instance.RemoveEventListener((int) CTCGameEvent.GoldClash_GetGoldClashRank, OnGoldClashRank);
-        EventMgr.Instance.RemoveEventListener((int)CTCGameEvent.GoldClash_GetGoldClashReward, OnGoldClashReward);
+        EventMgr.Instance.RemoveEventListener((int) GameEventIDs.EID_GOLDCLASH_RANK, OnGoldClashRank);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GOLDCLASH_REWARD, OnGoldClashReward);
 
         mBuyCntPart = null;
         mLocalPlayer = null;

@@ -17,7 +17,7 @@ public class UIGuildBattlePreparePage : UIBasePage
     public static UIBasePage Creator()
     {
         UIGuildBattlePreparePage page = UIManager.Instance.UIRoot.AddComponent<UIGuildBattlePreparePage>();
-        page.PageID = (int)EPageType.EPT_GuildBattlePrepare;
+        page.PageID = (int)UIPageIDs.PAGE_GUILD_BATTLE_PREPARE;
         page.PageAnimInType = (int)UIAnimPageType.UIAnim_SCALE;
         page.PageAnimOutType = (int)UIAnimPageType.UIAnim_None;
         page.IsLoadFromResource = false;

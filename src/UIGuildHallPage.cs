@@ -484,28 +484,28 @@ public class UIGuildHallPage : UIBasePage
 	{
 		EventMgr.Instance.AddEventListener((int)ECoreEvent.GuildLeave, OnLeaveGuildEvt);
         EventMgr.Instance.AddEventListener((int)ECoreEvent.GuildAnnoUpdated, OnNoticeChangeEvt);
-		EventMgr.Instance.AddEventListener((int)ECoreEvent.GuildInfoReceived, OnGuildInfoEvt);
+		EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_Guild_Info, OnGuildInfoEvt);
 		EventMgr.Instance.AddEventListener((int)ECoreEvent.GuildIconUpdated, OnIconChangeEvt);
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_REFRESH, OnUIFreshEvt);
         EventMgr.Instance.AddEventListener((int)ECoreEvent.ClosePageGet, CloseGetEvt);
         EventMgr.Instance.AddEventListener((int)ECoreEvent.UpdatePlayerGuildInfo, OnRefreshGuildCommonInfo);
         EventMgr.Instance.AddEventListener((int)ECoreEvent.UpdateGuildOption, OnRefreshGuildCommonInfo);
-        EventMgr.Instance.AddEventListener((int)ECoreEvent.RefreshGuildMember, OnRefreshGuildMember);
-        EventMgr.Instance.AddEventListener((int)ECoreEvent.CloseTraining, OnCloseTraining);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_GUILD_REFRESH_MEMBER, OnRefreshGuildMember);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_CLOSE_GUILD_TRAINING, OnCloseTraining);
     }
 
 	void UnregisterEvents()
 	{
 		EventMgr.Instance.RemoveEventListener((int)ECoreEvent.GuildLeave, OnLeaveGuildEvt);
-		EventMgr.Instance.RemoveEventListener((int)ECoreEvent.GuildInfoReceived, OnGuildInfoEvt);
+		EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_Guild_Info, OnGuildInfoEvt);
         EventMgr.Instance.RemoveEventListener((int)ECoreEvent.GuildAnnoUpdated, OnNoticeChangeEvt);
 		EventMgr.Instance.RemoveEventListener((int)ECoreEvent.GuildIconUpdated, OnIconChangeEvt);
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_REFRESH, OnUIFreshEvt);
         EventMgr.Instance.RemoveEventListener((int)ECoreEvent.ClosePageGet, CloseGetEvt);
         EventMgr.Instance.RemoveEventListener((int)ECoreEvent.UpdatePlayerGuildInfo, OnRefreshGuildCommonInfo);
         EventMgr.Instance.RemoveEventListener((int)ECoreEvent.UpdateGuildOption, OnRefreshGuildCommonInfo);
-        EventMgr.Instance.RemoveEventListener((int)ECoreEvent.RefreshGuildMember, OnRefreshGuildMember);
-        EventMgr.Instance.RemoveEventListener((int)ECoreEvent.CloseTraining, OnCloseTraining);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GUILD_REFRESH_MEMBER, OnRefreshGuildMember);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_CLOSE_GUILD_TRAINING, OnCloseTraining);
     }
 
 	void FillGuildInfo()

@@ -90,9 +90,9 @@ class UIGuildTaskPage : UIBasePage
 
         // Every listener added here is removed in Dispose. Leaving one out would keep calling a
         // destroyed page.
-        EventMgr.Instance.AddEventListener(EventName.Event_Fresh_Personal_Task, OnFreshPersonalTask);
-        EventMgr.Instance.AddEventListener(EventName.Event_Fresh_Guild_Task, OnFreshGuildTask);
-        EventMgr.Instance.AddEventListener(EventName.Event_Fresh_Guild_Dungeon_Task, OnFreshGuildDungeonTask);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GUILD_PERSONAL_TASK_FRESH, OnFreshPersonalTask);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GUILD_GUILD_TASK_FRESH, OnFreshGuildTask);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GUILD_GUILD_DUNGEON_TASK_FRESH, OnFreshGuildDungeonTask);
         EventMgr.Instance.AddEventListener(EventName.ReGetInfo, OnReGetInfoEvt);
 
         this.mRoot = this.FindElementGo("GuildQuestUIPage");
@@ -164,9 +164,9 @@ class UIGuildTaskPage : UIBasePage
             return;
         }
 
-        EventMgr.Instance.RemoveEventListener(EventName.Event_Fresh_Personal_Task, OnFreshPersonalTask);
-        EventMgr.Instance.RemoveEventListener(EventName.Event_Fresh_Guild_Task, OnFreshGuildTask);
-        EventMgr.Instance.RemoveEventListener(EventName.Event_Fresh_Guild_Dungeon_Task, OnFreshGuildDungeonTask);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GUILD_PERSONAL_TASK_FRESH, OnFreshPersonalTask);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GUILD_GUILD_TASK_FRESH, OnFreshGuildTask);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GUILD_GUILD_DUNGEON_TASK_FRESH, OnFreshGuildDungeonTask);
         EventMgr.Instance.RemoveEventListener(EventName.ReGetInfo, OnReGetInfoEvt);
 
         this.mRoot = null;

@@ -217,13 +217,13 @@ public class UIInventoryPage : UIBasePage
         }
 
         EventMgr.Instance.RemoveEventListener(GameMgr.REQUEST_ITEMLIST, OnRequestItemList);
-        EventMgr.Instance.RemoveEventListener((int)EventTypeEnum.InventoryRefresh, OnRefresh);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_INVENTORY_REFRESH, OnRefresh);
         EventMgr.Instance.RemoveEventListener(GameMgr.BUY, OnBuySuccess);
-        EventMgr.Instance.RemoveEventListener((int)EventTypeEnum.FellowGet, OnMsgFellowGet);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_FELLOW_GET, OnMsgFellowGet);
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_EQUIP_MELT_SUCCESS, OnMeltSuccess);
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GEM_MELT_SUCCESS, OnMeltSuccess);
-        EventMgr.Instance.RemoveEventListener((int)EventTypeEnum.MsgEquipGet, OnMsgEquipGet);
-        EventMgr.Instance.RemoveEventListener((int)EventTypeEnum.MsgEquipGetClose, OnMsgEquipGetClose);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_EQUIP_GET, OnMsgEquipGet);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_EQUIP_GET_CLOSE, OnMsgEquipGetClose);
 
         EventMgr.Instance.RemoveEventListener((int)EventTypeEnum.ResetSuccess, OnResetSuccess);
         base.Dispose();
@@ -356,13 +356,13 @@ public class UIInventoryPage : UIBasePage
         mToggleIndex = 0;
 
         EventMgr.Instance.AddEventListener(GameMgr.REQUEST_ITEMLIST, OnRequestItemList);
-        EventMgr.Instance.AddEventListener((int)EventTypeEnum.InventoryRefresh, OnRefresh);
-        EventMgr.Instance.AddEventListener((int)EventTypeEnum.FellowGet, OnMsgFellowGet);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_INVENTORY_REFRESH, OnRefresh);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_FELLOW_GET, OnMsgFellowGet);
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_EQUIP_MELT_SUCCESS, OnMeltSuccess);
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_GEM_MELT_SUCCESS, OnMeltSuccess);
         EventMgr.Instance.AddEventListener(GameMgr.BUY, OnBuySuccess);
-        EventMgr.Instance.AddEventListener((int)EventTypeEnum.MsgEquipGet, OnMsgEquipGet);
-        EventMgr.Instance.AddEventListener((int)EventTypeEnum.MsgEquipGetClose, OnMsgEquipGetClose);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_EQUIP_GET, OnMsgEquipGet);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_EQUIP_GET_CLOSE, OnMsgEquipGetClose);
 
         EventMgr.Instance.AddEventListener((int)EventTypeEnum.ResetSuccess, OnResetSuccess);
         FillTopMenu();

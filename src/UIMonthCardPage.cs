@@ -44,7 +44,7 @@ internal class UIMonthCardPage : UIBasePage
 
     // Removes the listener added in InitializePage so a disposed page is not refreshed by later
     // events.
-    EventMgr.Instance.RemoveEventListener(EventTypeEnum.GetMonthCardInfo, OnGetMonthCardInfo);
+    EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_MONTH_CARD_INFO, OnGetMonthCardInfo);
 
     mRoot = null;
     mMonthCardTables = null;
@@ -57,7 +57,7 @@ internal class UIMonthCardPage : UIBasePage
   {
     base.InitializePage();
 
-    EventMgr.Instance.AddEventListener(EventTypeEnum.GetMonthCardInfo, OnGetMonthCardInfo);
+    EventMgr.Instance.AddEventListener(GameEventIDs.EID_MONTH_CARD_INFO, OnGetMonthCardInfo);
 
     mRoot = FindElementGo("MonthCardUIPage/GameObject/Image/Image");
 

@@ -136,7 +136,7 @@ internal class UINewShopPage : UIBasePage
         EventMgr.Instance.AddEventListener(EventID.ITEM_SHOP_GET_LIST, OnRequestShopList);
         EventMgr.Instance.AddEventListener(EventID.LOCAL_PLAYER_MONEY_CHANGE, OnMoneyChange);
         EventMgr.Instance.AddEventListener(EventID.LEAVE_GUILD, OnLeaveGuildEvt);
-        EventMgr.Instance.AddEventListener(EventID.GET_ADVENTURE_SCENE_LIST, OnGetSceneList);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_GET_SCENE_LIST, OnGetSceneList);
 
         mRoot = FindElementGo("ShopUIPage");
 
@@ -415,7 +415,7 @@ internal class UINewShopPage : UIBasePage
         EventMgr.Instance.RemoveEventListener(EventID.ITEM_SHOP_GET_LIST, OnRequestShopList);
         EventMgr.Instance.RemoveEventListener(EventID.LOCAL_PLAYER_MONEY_CHANGE, OnMoneyChange);
         EventMgr.Instance.RemoveEventListener(EventID.LEAVE_GUILD, OnLeaveGuildEvt);
-        EventMgr.Instance.RemoveEventListener(EventID.GET_ADVENTURE_SCENE_LIST, OnGetSceneList);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_GET_SCENE_LIST, OnGetSceneList);
 
         // Pooled rows are released with the page.
         UIGameObjectPool.Clear();

@@ -160,7 +160,7 @@ public class UIProtocolTest : MonoBehaviour
     {
         if (GUI.Button(new Rect(10, 30, 150, 30), "Open UGUITestUI"))
         {
-            UIManager.Instance.OpenPage((int)EPAGEID.EPID_UGUITEST);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_TEST);
         }
     }
 

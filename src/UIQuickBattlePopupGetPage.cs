@@ -129,7 +129,7 @@ public class UIQuickBattlePopupGetPage : UIBasePage
         
         EventMgr.Instance.RemoveEventListener(EventEnum.EVENT_REQUEST_CLOSE_HEROPEACE, OnRequestCloseHeroPeace);
         EventMgr.Instance.RemoveEventListener(EventEnum.EVENT_SERVER_PAGE_CLOSE, OnGetPageCloseEvt);
-        EventMgr.Instance.RemoveEventListener(EventEnum.EVENT_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
 
         mRoot = null;
         mMask = null;
@@ -147,7 +147,7 @@ public class UIQuickBattlePopupGetPage : UIBasePage
         
         EventMgr.Instance.AddEventListener(EventEnum.EVENT_REQUEST_CLOSE_HEROPEACE, OnRequestCloseHeroPeace);
         EventMgr.Instance.AddEventListener(EventEnum.EVENT_SERVER_PAGE_CLOSE, OnGetPageCloseEvt);
-        EventMgr.Instance.AddEventListener(EventEnum.EVENT_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
         
         mRoot = FindElementGo("QuickBattlePopupGet");
         

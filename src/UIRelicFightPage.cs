@@ -49,7 +49,7 @@ public class UIRelicFightPage : UIBasePage
     {
         UIRelicFightPage page = UIManager.Instance.UIRoot.AddComponent<UIRelicFightPage>();
 
-        page.PageID = (int)ePageID.UIRelicBattle;
+        page.PageID = (int)UIPageIDs.PAGE_ID_RELIC_FIGHT;
         page.PageAnimInType = (int)UIBasePage.ANIM_FADEIN;
         page.PageAnimOutType = (int)eUIAnimationType.ScaleOut;
         page.IsLoadFromResource = false;
@@ -75,7 +75,7 @@ public class UIRelicFightPage : UIBasePage
             // The war page is opened only if no instance of it is already under the UI root.
             if (UIManager.Instance.UIRoot.transform.Find("UIRelicWarPage") == null)
             {
-                UIManager.Instance.OpenPage((int)ePageID.UIRelicWarPage);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_RELIC_START);
             }
         });
 
@@ -334,7 +334,7 @@ public class UIRelicFightPage : UIBasePage
 
     private void OnResult(CoreEvent evt)
     {
-        UIManager.Instance.OpenOverlapPage((int)ePageID.UIRelicFightResult);
+        UIManager.Instance.OpenOverlapPage((int)UIPageIDs.PAGE_ID_RELIC_FIGHT_RESULT);
     }
 
     void OnBuildShowEffect(CoreEvent ev)

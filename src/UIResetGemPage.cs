@@ -38,7 +38,7 @@ public class UIResetGemPage : UIBasePage
     {
         UIResetGemPage page = UIManager.Instance.gameObject.AddComponent<UIResetGemPage>() as UIResetGemPage;
 
-        page.PageID = (int)ENUM_PAGE.UIResetGemPage;
+        page.PageID = (int)UIPageIDs.PAGE_ID_GEM_RESET;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;

@@ -89,10 +89,10 @@ public class UIResourceDungeonPage : UIBasePage
 
         EventMgr.Instance.AddEventListener(EventEnum.EVENT_HTTP_CHANGE_MONEY, OnMoneyChange);
         //detail 信息回调
-        EventMgr.Instance.AddEventListener(EventEnum.EVENT_RESOURCE_SCENE_GOLD_COUNT, OnGetResourceGoldCount);
-        EventMgr.Instance.AddEventListener(EventEnum.EVENT_RESOURCE_SCENE_EXP_COUNT, OnGetResourceExpCount);
-        EventMgr.Instance.AddEventListener(EventEnum.EVENT_RESOURCE_SCENE_GOLD_INFO, OnGetGoldResourceInfo);
-        EventMgr.Instance.AddEventListener(EventEnum.EVENT_RESOURCE_SCENE_EXP_INFO, OnGetExpResourceInfo);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_RESOURCE_GOLD_GET_FINISH_COUNT, OnGetResourceGoldCount);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_RESOURCE_EXP_GET_FINISH_COUNT, OnGetResourceExpCount);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_RESOURCE_GOLD_GET_INFO, OnGetGoldResourceInfo);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_RESOURCE_EXP_GET_INFO, OnGetExpResourceInfo);
         //副本操作
         EventMgr.Instance.AddEventListener(EventEnum.EVENT_BATTLE_RESULT, OnBattleResultResponse);
 
@@ -175,10 +175,10 @@ public class UIResourceDungeonPage : UIBasePage
         // disposed page.
         EventMgr.Instance.RemoveEventListener(EventEnum.EVENT_HTTP_CHANGE_MONEY, OnMoneyChange);
         //detail 信息回调
-        EventMgr.Instance.RemoveEventListener(EventEnum.EVENT_RESOURCE_SCENE_GOLD_COUNT, OnGetResourceGoldCount);
-        EventMgr.Instance.RemoveEventListener(EventEnum.EVENT_RESOURCE_SCENE_EXP_COUNT, OnGetResourceExpCount);
-        EventMgr.Instance.RemoveEventListener(EventEnum.EVENT_RESOURCE_SCENE_GOLD_INFO, OnGetGoldResourceInfo);
-        EventMgr.Instance.RemoveEventListener(EventEnum.EVENT_RESOURCE_SCENE_EXP_INFO, OnGetExpResourceInfo);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_RESOURCE_GOLD_GET_FINISH_COUNT, OnGetResourceGoldCount);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_RESOURCE_EXP_GET_FINISH_COUNT, OnGetResourceExpCount);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_RESOURCE_GOLD_GET_INFO, OnGetGoldResourceInfo);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_RESOURCE_EXP_GET_INFO, OnGetExpResourceInfo);
         //副本操作
         EventMgr.Instance.RemoveEventListener(EventEnum.EVENT_BATTLE_RESULT, OnBattleResultResponse);
 

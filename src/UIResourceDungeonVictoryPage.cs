@@ -57,7 +57,7 @@ public class UIResourceDungeonVictoryPage : UIBasePage
 
     public override void Dispose()
     {
-        EventMgr.Instance.RemoveEventListener((int)CEvent.ExitBatttleOk, OnExitBattleOk);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_EXIT_BATTLE_OK, OnExitBattleOk);
         mResult = null;
         mGrpItemParent = null;
         mGrpExtraItemParent = null;
@@ -214,7 +214,7 @@ public class UIResourceDungeonVictoryPage : UIBasePage
         goTemplateItem = FindElementGo(mGrpExtraItemParent, "Item");
         VisibleGO(goTemplateItem, false);
 
-        EventMgr.Instance.AddEventListener((int)CEvent.ExitBatttleOk, OnExitBattleOk);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_EXIT_BATTLE_OK, OnExitBattleOk);
     }
 
     public override void FillContent()

@@ -22,7 +22,7 @@ public class UISeaBattleActivity : UIBasePage
     public static UIBasePage Creator()
     {
         UISeaBattleActivity c = UIManager.Instance.UIRoot.AddComponent<UISeaBattleActivity>();
-        c.PageID = (int)eUIID.UIPageShipWarMain;
+        c.PageID = (int)UIPageIDs.PAGE_ID_SEA_BATTLE_ACTIVITY;
         c.PageAnimInType = 1;
         c.PageAnimOutType = 2;
         c.IsLoadFromResource = false;

@@ -15,7 +15,7 @@ public class UISearchRewardPage : UIBasePage
     {
         UISearchRewardPage page = UIManager.Instance.gameObject.AddComponent<UISearchRewardPage>() as UISearchRewardPage;
 
-        page.PageID = (int)ENUM_PAGE.UISearchRewardPage;
+        page.PageID = (int)UIPageIDs.PAGE_ID_SEARCH_REWARD;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;

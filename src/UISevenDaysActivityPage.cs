@@ -1046,7 +1046,7 @@ public class UISevenDaysActivityPage : UIBasePage
         }
 
         //显示挑战页面
-        UIManager.Instance.OpenPage((int)EPageType.ChallengePage);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_CHALLENGE);
     }
 
     /// <summary>
@@ -1523,7 +1523,7 @@ public class UISevenDaysActivityPage : UIBasePage
             {
                 yield return 1;
             }
-            UIManager.Instance.OpenPage((int)EPageType.WorldExplorePage);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_WORLD_EXPLORE);
 
         }
         else if (functionID == (int)EFucntionID.EFT_SEABATTLE)

@@ -316,11 +316,11 @@ public class UIShipPage : UIBasePage
         EventMgr.Instance.RemoveEventListener(EventID.AddCurrency, OnMoneyChage);
         EventMgr.Instance.RemoveEventListener(EventID.UnHandled_ResShipInfo, OnGetShipInfo);
         EventMgr.Instance.RemoveEventListener(EventID.UnHandled_ResShipPartsLevelUp, OnGetShipPartInfo);
-        EventMgr.Instance.RemoveEventListener(EventID.UnHandled_ResShipLevelUp, OnGetShipLevelUp);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_SHIP_LEVEL_UP, OnGetShipLevelUp);
         EventMgr.Instance.RemoveEventListener(EventID.UnHandled_ResActiveShip, OnShipRefreshInfo);
-        EventMgr.Instance.RemoveEventListener(EventID.UnHandled_GotShip, OnGotShip);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_SHIP_GOT_SHIP, OnGotShip);
         EventMgr.Instance.RemoveEventListener((int)EventID.UnHandled_ClosePopup_RelationActive, OnCloseRelationActivePage);
-        EventMgr.Instance.RemoveEventListener(EventID.FellowCaptainSet, OnShipCaptainSet);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_SHIP_CAPTAIN_SET, OnShipCaptainSet);
         EventMgr.Instance.RemoveEventListener(EventID.SkillLevelUp, OnSkillUpRefresh);
 
         if (mShipAvatarInstance != null)
@@ -485,11 +485,11 @@ public class UIShipPage : UIBasePage
         EventMgr.Instance.AddEventListener(EventID.AddCurrency, OnMoneyChage);
         EventMgr.Instance.AddEventListener(EventID.UnHandled_ResShipInfo, OnGetShipInfo);
         EventMgr.Instance.AddEventListener(EventID.UnHandled_ResShipPartsLevelUp, OnGetShipPartInfo);
-        EventMgr.Instance.AddEventListener(EventID.UnHandled_ResShipLevelUp, OnGetShipLevelUp);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_SHIP_LEVEL_UP, OnGetShipLevelUp);
         EventMgr.Instance.AddEventListener(EventID.UnHandled_ResActiveShip, OnShipRefreshInfo);
-        EventMgr.Instance.AddEventListener(EventID.UnHandled_GotShip, OnGotShip);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_SHIP_GOT_SHIP, OnGotShip);
         EventMgr.Instance.AddEventListener((int)EventID.UnHandled_ClosePopup_RelationActive, OnCloseRelationActivePage);
-        EventMgr.Instance.AddEventListener(EventID.FellowCaptainSet, OnShipCaptainSet);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_SHIP_CAPTAIN_SET, OnShipCaptainSet);
         EventMgr.Instance.AddEventListener(EventID.SkillLevelUp, OnSkillUpRefresh);
         #endregion
 

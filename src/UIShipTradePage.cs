@@ -40,9 +40,9 @@ public class UIShipTradePage : UIBasePage
             return;
         }
         EventMgr.Instance.RemoveEventListener((int)EventDefine.ShipTrade_Win_Ref_Sell_Price, OnCreditChage);
-        EventMgr.Instance.RemoveEventListener((int)EventDefine.ShipTrade_Win_Ref_Bottom, OnRefreshBottom);
-        EventMgr.Instance.RemoveEventListener((int)EventDefine.ShipTrade_Win_Ref_Mid, OnRefreshMid);
-        EventMgr.Instance.RemoveEventListener((int)EventDefine.ShipTrade_Win_Ref_Buy_Or_Sell, OnBuyOrSellSuccess);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_SHIP_TRADE_REFRESH_BOTTOM, OnRefreshBottom);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_SHIP_TRADE_REFRESH_MID, OnRefreshMid);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_SHIP_TRADE_SELL_OR_BUY_SUCCESS, OnBuyOrSellSuccess);
         EventMgr.Instance.RemoveEventListener((int)EventDefine.ShipTrade_Win_Ref_Goods_No_Best, OnRefreshGoodsNoBest);
         EventMgr.Instance.RemoveEventListener((int)EventDefine.Global_Open_SceneMenu_Trade, OnOpenSea);
         mGroup1 = null;
@@ -75,9 +75,9 @@ public class UIShipTradePage : UIBasePage
     {
         base.InitializePage();
         EventMgr.Instance.AddEventListener((int)EventDefine.ShipTrade_Win_Ref_Sell_Price, OnCreditChage);
-        EventMgr.Instance.AddEventListener((int)EventDefine.ShipTrade_Win_Ref_Bottom, OnRefreshBottom);
-        EventMgr.Instance.AddEventListener((int)EventDefine.ShipTrade_Win_Ref_Mid, OnRefreshMid);
-        EventMgr.Instance.AddEventListener((int)EventDefine.ShipTrade_Win_Ref_Buy_Or_Sell, OnBuyOrSellSuccess);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_SHIP_TRADE_REFRESH_BOTTOM, OnRefreshBottom);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_SHIP_TRADE_REFRESH_MID, OnRefreshMid);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_SHIP_TRADE_SELL_OR_BUY_SUCCESS, OnBuyOrSellSuccess);
         EventMgr.Instance.AddEventListener((int)EventDefine.ShipTrade_Win_Ref_Goods_No_Best, OnRefreshGoodsNoBest);
         // Global_Close_Main_No_Close_Other is added here but not removed in Dispose.
         EventMgr.Instance.AddEventListener((int)EventDefine.Global_Close_Main_No_Close_Other, OnClose);

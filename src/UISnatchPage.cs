@@ -51,7 +51,7 @@ public class UISnatchPage : UIBasePage
     {
         var ui = UIManager.Instance.gameObject.AddComponent<UISnatchPage>();
 
-        ui.PageID = (int)EnumPageID.UISnatchPage;
+        ui.PageID = (int)UIPageIDs.PAGE_ID_SNATCH;
         ui.IsLoadFromResource = false;
         ui.IsAutoDispose = true;
         ui.IsTop = true;

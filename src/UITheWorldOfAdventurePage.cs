@@ -2179,17 +2179,17 @@ public class UITheWorldOfAdventurePage : UIBasePage
     private void RegisterEvent()
     {
         EventMgr.Instance.AddEventListener(EventID.SUB_MAP_DRAGGING, OnSubMapDrag);
-        EventMgr.Instance.AddEventListener(EventID.ADVENTURE_GET_SCENE_LIST, OnGetSceneList);
-        EventMgr.Instance.AddEventListener(EventID.ADVENTURE_GET_SWEEP_LIST, OnGetSweepList);
-        EventMgr.Instance.AddEventListener(EventID.ADVENTURE_GET_OPEN_NEW_SCENE, OnOpenNewScene);
-        EventMgr.Instance.AddEventListener(EventID.ADVENTURE_START_SWEEP, OnStartSweep);
-        EventMgr.Instance.AddEventListener(EventID.ADVENTURE_BUY_SWEEP, OnBuySweep);
-        EventMgr.Instance.AddEventListener(EventID.ADVENTURE_GET_SWEEP_REWARD, OnGetSweepReward);
-        EventMgr.Instance.AddEventListener(EventID.ADVENTURE_GET_SCENE_PASSED_BOX_LIST, OnGetScenePassedBoxList);
-        EventMgr.Instance.AddEventListener(EventID.ADVENTURE_GET_SCENE_PASSED_REWARD, OnGetScenePassedReward);
-        EventMgr.Instance.AddEventListener(EventID.ADVENTURE_GET_DUNGEON_PASSED_REWARD, OnGetDungeonPassedReward);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_GET_SCENE_LIST, OnGetSceneList);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_GET_SWEEP_LIST, OnGetSweepList);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_OPEN_NEW_SCENE, OnOpenNewScene);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_START_SWEEP, OnStartSweep);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_BUY_SWEEP, OnBuySweep);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_GET_SWEEP_REWARD, OnGetSweepReward);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_GET_SCENE_PASSED_BOX_LIST, OnGetScenePassedBoxList);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_GET_SCENE_PASSED_REWARD, OnGetScenePassedReward);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_GET_DUNGEON_PASSED_REWARD, OnGetDungeonPassedReward);
         EventMgr.Instance.AddEventListener(GameEventIDs.EID_ADVENTURE_SHOP_OPEN_OR_CLOSE, OnAdventureShopOpenOrClose);
-        EventMgr.Instance.AddEventListener(EventID.REFRESH_UI, OnRefreshUI);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_REFRESH, OnRefreshUI);
     }
 
     /// <summary>
@@ -2198,17 +2198,17 @@ public class UITheWorldOfAdventurePage : UIBasePage
     private void UnregisterEvent()
     {
         EventMgr.Instance.RemoveEventListener(EventID.SUB_MAP_DRAGGING, OnSubMapDrag);
-        EventMgr.Instance.RemoveEventListener(EventID.ADVENTURE_GET_SCENE_LIST, OnGetSceneList);
-        EventMgr.Instance.RemoveEventListener(EventID.ADVENTURE_GET_SWEEP_LIST, OnGetSweepList);
-        EventMgr.Instance.RemoveEventListener(EventID.ADVENTURE_GET_OPEN_NEW_SCENE, OnOpenNewScene);
-        EventMgr.Instance.RemoveEventListener(EventID.ADVENTURE_START_SWEEP, OnStartSweep);
-        EventMgr.Instance.RemoveEventListener(EventID.ADVENTURE_BUY_SWEEP, OnBuySweep);
-        EventMgr.Instance.RemoveEventListener(EventID.ADVENTURE_GET_SWEEP_REWARD, OnGetSweepReward);
-        EventMgr.Instance.RemoveEventListener(EventID.ADVENTURE_GET_SCENE_PASSED_BOX_LIST, OnGetScenePassedBoxList);
-        EventMgr.Instance.RemoveEventListener(EventID.ADVENTURE_GET_SCENE_PASSED_REWARD, OnGetScenePassedReward);
-        EventMgr.Instance.RemoveEventListener(EventID.ADVENTURE_GET_DUNGEON_PASSED_REWARD, OnGetDungeonPassedReward);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_GET_SCENE_LIST, OnGetSceneList);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_GET_SWEEP_LIST, OnGetSweepList);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_OPEN_NEW_SCENE, OnOpenNewScene);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_START_SWEEP, OnStartSweep);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_BUY_SWEEP, OnBuySweep);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_GET_SWEEP_REWARD, OnGetSweepReward);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_GET_SCENE_PASSED_BOX_LIST, OnGetScenePassedBoxList);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_GET_SCENE_PASSED_REWARD, OnGetScenePassedReward);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_GET_DUNGEON_PASSED_REWARD, OnGetDungeonPassedReward);
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_ADVENTURE_SHOP_OPEN_OR_CLOSE, OnAdventureShopOpenOrClose);
-        EventMgr.Instance.RemoveEventListener(EventID.REFRESH_UI, OnRefreshUI);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_REFRESH, OnRefreshUI);
     }
 
     /// <summary>

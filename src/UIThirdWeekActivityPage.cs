@@ -59,7 +59,7 @@ public class UIThirdWeekActivityPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIThirdWeekActivityPage a = UIManager.Instance.UIRoot.AddComponent<UIThirdWeekActivityPage>();
-        a.PageID = (int)EGUIPageID.ThirdAnniversaryActivity;
+        a.PageID = (int)UIPageIDs.PAGE_ID_THIRD_WEEK_ACTIVITY;
         a.PageAnimInType = EGUIPageAnimType.AnchoredPosition;
         a.PageAnimOutType = EGUIPageAnimType.Disappear;
         a.IsLoadFromResource = false;
@@ -1516,7 +1516,7 @@ public class UIThirdWeekActivityPage : UIBasePage
         {
             if (UIManager.Instance.CheckFunction((int)EFunctionOpenType.EFOT_RANK))
             {
-                UIManager.Instance.OpenPage((int)EGUIPageID.RankPage);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_RANK);
             }
             else
             {
@@ -1560,7 +1560,7 @@ public class UIThirdWeekActivityPage : UIBasePage
         {
             if (UIManager.Instance.CheckFunction((int)EFunctionOpenType.EFOT_RANK))
             {
-                UIManager.Instance.OpenPage((int)EGUIPageID.RankPage);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_RANK);
             }
             else
             {
@@ -1571,7 +1571,7 @@ public class UIThirdWeekActivityPage : UIBasePage
         {
             if (UIManager.Instance.CheckFunction((int)EFunctionOpenType.EFOT_RANK))
             {
-                UIManager.Instance.OpenPage((int)EGUIPageID.RankPage);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_RANK);
             }
             else
             {

@@ -33,7 +33,7 @@ public class UITipsPublicBadgeInfoPage : UIBasePage
 	public static UIBasePage Creator()
 	{ 
 			UITipsPublicBadgeInfoPage pageNewAddScript = UIManager.Instance.gameObject.AddComponent<UITipsPublicBadgeInfoPage>();
-			pageNewAddScript.PageID = (int)EnumDef.UIPageID.UITipsPublicBadgeInfoPage;
+			pageNewAddScript.PageID = UIPageIDs.PAGE_ID_PUBLIC_BADGE_INFO;
 			pageNewAddScript.IsLoadFromResource = false;
 			pageNewAddScript.IsAutoDispose = true;
 			pageNewAddScript.IsTop = true;

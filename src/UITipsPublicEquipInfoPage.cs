@@ -22,7 +22,7 @@ public class UITipsPublicEquipInfoPage : UIBasePage
     public static UIBasePage Creator()
 	{ 
         UITipsPublicEquipInfoPage pageNewAddScript = UIManager.Instance.gameObject.AddComponent<UITipsPublicEquipInfoPage>();
-        pageNewAddScript.PageID = (int)EnumDef.UIPageID.UITipsPublicEquipInfoPage;
+        pageNewAddScript.PageID = UIPageIDs.PAGE_ID_PUBLIC_EQUIP_INFO;
         pageNewAddScript.IsLoadFromResource = false;
         pageNewAddScript.IsAutoDispose = true;
         pageNewAddScript.IsTop = true;

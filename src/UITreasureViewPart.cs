@@ -25,7 +25,7 @@ public class UITreasureViewPart : UIBasePage
     {
         var ui = UIManager.Instance.gameObject.AddComponent<UITreasureViewPart>();
 
-        ui.PageID = (int)EnumPageID.UITreasureViewPart;
+        ui.PageID = (int)UIPageIDs.PAGE_ID_TREASURE_VIEW;
         ui.IsLoadFromResource = false;
         ui.IsAutoDispose = true;
         ui.IsTop = true;

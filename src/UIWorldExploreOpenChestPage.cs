@@ -22,7 +22,7 @@ public class UIWorldExploreOpenChestPage : UIBasePage {
 
     public static UIBasePage Creator() {
         UIWorldExploreOpenChestPage page = UIManager.Instance.UIRoot.AddComponent<UIWorldExploreOpenChestPage>() as UIWorldExploreOpenChestPage;
-        page.PageID = (int)Enums.UIPageDefine.UIWorldExploreChestPage;
+        page.PageID = UIPageIDs.PAGE_ID_WORLD_EXPLORE_OPEN_CHEST;
         page.PageAnimInType = (int)Enums.UIPageAnimType.Hide;
         page.PageAnimOutType = (int)Enums.UIPageAnimType.Show;
         page.IsLoadFromResource = false;

@@ -1,8 +1,5 @@
 public enum eUIID
 {
-    UIPageShipWarMain = 7320083,
     UIScreenMainPage = 0,
-    UIPageSeaBattleActivityDetail = 7320084,
-    UIScreenSeaBattleFight = 7320085,
-    UISeaBattleFailPage = 7320086
+    UIPageSeaBattleActivityDetail = 7320055
 }

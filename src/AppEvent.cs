@@ -1,4 +1,0 @@
-public enum AppEvent
-{
-    ON_BATTLE_END = 7310001
-}

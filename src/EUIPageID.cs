@@ -1,5 +1,0 @@
-public enum EUIPageID
-{
-    UICrossServiceResourceScoreRankPage = 7320087,
-    UICrossServiceResourceScoreRankRewardPage = 7320088
-}

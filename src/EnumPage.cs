@@ -1,4 +1,0 @@
-public enum EnumPage
-{
-    EquipmentGetScroll = 7320038
-}

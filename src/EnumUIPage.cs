@@ -1,4 +1,0 @@
-public enum EnumUIPage
-{
-    UIADVENTURESHOPPAGE = 7320044
-}
