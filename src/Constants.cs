@@ -145,7 +145,7 @@ public sealed class Constants
 
     // 预设测试的技能动作类型
     [NoToLua]
-    public static Battle.CastSkillMode PRESET_SKILL_MODE = Battle.CastSkillMode.CastMode_NONE;
+    public static CastSkillMode PRESET_SKILL_MODE = CastSkillMode.CastMode_NONE;
     // 系统默认的表名到表id的映射表
     [NoToLua]
     public static readonly string SYS_TABLE_MAPPING = "systablemapping.ab";

@@ -608,7 +608,7 @@ class UIAdventureShopPage : UIBasePage
             // price, before discount.
             if (playCount < _costCount)
             {
-                if (_costItem.ID == (int)EnumUserAttribute.WAKE_DUST)
+                if (_costItem.ID == (int)EItemID.WAKE_DUST)
                 {
                     UITipsMgr.Instance.ShowNotEnoughTip(NotEnoughType.WAKE_DUST_NOT_ENOUGH);
 

@@ -2161,14 +2161,14 @@ class UIGuildTaskPage : UIBasePage
     /// </summary>
     private IEnumerator GetEliteSceneList(int sceneID, int sceneType)
     {
-        if (!mSceneMgr.IsGotSceneList((int)eSceneType.SceneType_Elite))
+        if (!mSceneMgr.IsGotSceneList((int)SceneData.SCENE_TYPE_ELITE))
         {
-            mSceneMgr.RequestSceneList((int)eSceneType.SceneType_Elite);
+            mSceneMgr.RequestSceneList((int)SceneData.SCENE_TYPE_ELITE);
         }
 
         // The wait is always on the elite list, even when sceneType is 1. The count check below
         // still uses the sceneType that was passed in.
-        while (!(mSceneMgr.IsGotSceneList((int)eSceneType.SceneType_Elite)))
+        while (!(mSceneMgr.IsGotSceneList((int)SceneData.SCENE_TYPE_ELITE)))
             yield return 1;
 
         int scenecount = mSceneMgr.GetSceneCount(sceneType);

@@ -2049,7 +2049,7 @@ public class UIInventoryPage : UIBasePage
                 jObject.AddField("needCount", equipCombinNum);
             }
         }
-        else if (item.Type == (int)DBItemType.ItemType.Fellow)
+        else if (item.Type == (int)EItemType.FELLOW)
         {
             PlayerActor fellow = GameMgr.Instance.LocalPlayerInfo.FellowInventory.GetFellow(item.ID - 10000);
 
@@ -2737,7 +2737,7 @@ public class UIInventoryPage : UIBasePage
                     TeamMember tm = teamMembers[i];
                     if (tm != null && tm.Actor != null)
                     {
-                        if (item.Type == (int)DBItemType.ItemType.Gem)
+                        if (item.Type == (int)EItemType.GEM)
                         {
                             if (tm.Actor.Gem == null)
                             {
@@ -3554,7 +3554,7 @@ public class UIInventoryPage : UIBasePage
         }
         if (num != null)
         {
-            if (mCurItem.Type == (int)DBItemType.ItemType.Equip || mCurItem.Type == (int)DBItemType.ItemType.Gem || mCurItem.Type == (int)DBItemType.ItemType.Badge)
+            if (mCurItem.Type == (int)EItemType.EQUIP || mCurItem.Type == (int)EItemType.GEM || mCurItem.Type == (int)EItemType.BADGE_ITEM)
             {
                 DisActiveGo(num.gameObject);
             }
@@ -3571,7 +3571,7 @@ public class UIInventoryPage : UIBasePage
                         needCount = equipCombin.Cnt;
                     }
                 }
-                else if (mCurItem.Type == (int)DBItemType.ItemType.Fellow
+                else if (mCurItem.Type == (int)EItemType.FELLOW
                     && GameMgr.Instance.LocalPlayerInfo.FellowInventory.GetFellow(mCurItem.ID - 10000) == null)
                 {
                     PlayerActor fellow = PlayerActor.CreatePlayerActor(mCurItem.ID);

@@ -759,7 +759,7 @@ public class UIShipTradeSeaPage : UIBasePage
                 GameObject log5 = FindElementGo(itemGo, "Log5");
 
                 // A BeRob event always uses Log1 and does not advance idx.
-                if (robEvent.Type == (int)EShipTradeEventRobType.BeRob) // 被打劫成功日志
+                if (robEvent.Type == (int)RobInfoData.BeRobSuccess) // 被打劫成功日志
                 {
                     FillBeRobSuccessLog(log1, item[j]);
                     ActiveGo(log1);
@@ -780,7 +780,7 @@ public class UIShipTradeSeaPage : UIBasePage
 
                         // Any type other than RobSuccess in this branch is drawn with the failure
                         // layout.
-                        if (robEvent.Type == (int)EShipTradeEventRobType.RobSuccess)
+                        if (robEvent.Type == (int)RobInfoData.RobSuccess)
                         {
                             FillRobSuccessLog(log2, item[j]);
                             ActiveGo(log2);
@@ -798,7 +798,7 @@ public class UIShipTradeSeaPage : UIBasePage
                         DisActiveGo(log2);
                         DisActiveGo(log3);
 
-                        if (robEvent.Type == (int)EShipTradeEventRobType.RobSuccess)
+                        if (robEvent.Type == (int)RobInfoData.RobSuccess)
                         {
                             FillRobSuccessLog(log4, item[j]);
                             ActiveGo(log4);
@@ -1021,19 +1021,19 @@ public class UIShipTradeSeaPage : UIBasePage
     {
         RobInfoData robEvent = mShipTrade.RobEvent;
         // 劫掠成功界面
-        if (robEvent.Type == (int)EShipTradeEventRobType.BeRob || robEvent.Type == (int)EShipTradeEventRobType.RobSuccess)
+        if (robEvent.Type == (int)RobInfoData.BeRobSuccess || robEvent.Type == (int)RobInfoData.RobSuccess)
         {
             GameObject go = FindElementGo(mGroup3, "RobText");
             Text detail = FindElement<Text>(go, "Detail");
             GameObject win = FindElementGo(go, "Get");
             GameObject lose = FindElementGo(go, "Lose");
-            if (robEvent.Type == (int)EShipTradeEventRobType.BeRob)
+            if (robEvent.Type == (int)RobInfoData.BeRobSuccess)
             {
                 ActiveGo(lose);
                 DisActiveGo(win);
                 FillText(detail, string.Format(KeywordsMgr.T("MSG_SHIP_TRADE_BE_ROB_SUCCESS_LOG"), robEvent.AttackName));
             }
-            else if (robEvent.Type == (int)EShipTradeEventRobType.RobSuccess)
+            else if (robEvent.Type == (int)RobInfoData.RobSuccess)
             {
                 DisActiveGo(lose);
                 ActiveGo(win);
@@ -1071,11 +1071,11 @@ public class UIShipTradeSeaPage : UIBasePage
             GameObject go = FindElementGo(mGroup3, "FailText");
             // RobFail uses the attacker's name and BeRobFail uses the defender's, which is the
             // reverse of the success texts.
-            if (robEvent.Type == (int)EShipTradeEventRobType.RobFail)
+            if (robEvent.Type == (int)RobInfoData.RobFail)
             {
                 FillText(FindElement<Text>(go, "Detail"), string.Format(KeywordsMgr.T("MSG_SHIP_TRADE_BE_ROB_FAIL_LOG2"), robEvent.AttackName));
             }
-            else if (robEvent.Type == (int)EShipTradeEventRobType.BeRobFail)
+            else if (robEvent.Type == (int)RobInfoData.BeRobFail)
             {
                 FillText(FindElement<Text>(go, "Detail"), string.Format(KeywordsMgr.T("MSG_SHIP_TRADE_ROB_FAIL_LOG"), robEvent.DefenseName));
             }

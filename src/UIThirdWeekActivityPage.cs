@@ -1110,14 +1110,14 @@ public class UIThirdWeekActivityPage : UIBasePage
             int mLastSceneID = 0;
             int scenecount = 0;
 
-            if (sceneType == (int)eSceneType.ST_NORMAL)
+            if (sceneType == (int)SceneData.SCENE_TYPE_COMMON)
             {
                 mLastSceneID = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastSceneID();
                 // Normal scene IDs start at 10000 and elite ones at 20000, so subtracting gives
                 // the number of scenes the player must have open.
                 scenecount = mTaskSceneID - 10000;
             }
-            else if (sceneType == (int)eSceneType.ST_ELITE)
+            else if (sceneType == (int)SceneData.SCENE_TYPE_ELITE)
             {
                 mLastSceneID = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
                 scenecount = mTaskSceneID - 20000;
@@ -1141,7 +1141,7 @@ public class UIThirdWeekActivityPage : UIBasePage
                 }
                 else
                 {
-                    if (sceneType == (int)eSceneType.ST_NORMAL)
+                    if (sceneType == (int)SceneData.SCENE_TYPE_COMMON)
                     {
                         UIGameObjectPool.Clear();
                         this.Close();
@@ -1152,7 +1152,7 @@ public class UIThirdWeekActivityPage : UIBasePage
 
                         UIManager.Instance.OpenPage((int)EGUIPageID.NormalDungeonEnterConfirm, jsonData);
                     }
-                    else if (sceneType == (int)eSceneType.ST_ELITE)
+                    else if (sceneType == (int)SceneData.SCENE_TYPE_ELITE)
                     {
                         StartCoroutine(GetEliteSceneList(mTaskSceneID, sceneType));
                     }
@@ -1171,11 +1171,11 @@ public class UIThirdWeekActivityPage : UIBasePage
 
             int mLastSceneID = 0;
 
-            if (sceneType == (int)eSceneType.ST_NORMAL)
+            if (sceneType == (int)SceneData.SCENE_TYPE_COMMON)
             {
                 mLastSceneID = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastSceneID();
             }
-            else if (sceneType == (int)eSceneType.ST_ELITE)
+            else if (sceneType == (int)SceneData.SCENE_TYPE_ELITE)
             {
                 mLastSceneID = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
             }
@@ -1194,7 +1194,7 @@ public class UIThirdWeekActivityPage : UIBasePage
             }
             else
             {
-                if (sceneType == (int)eSceneType.ST_NORMAL)
+                if (sceneType == (int)SceneData.SCENE_TYPE_COMMON)
                 {
                     int sceneCount = mSceneMgr.GetSceneCount(sceneType);
 
@@ -1226,9 +1226,9 @@ public class UIThirdWeekActivityPage : UIBasePage
         {
             string sceneInfo = TaskMgr.Instance.GetSceneInfo(ti.ID);
 
-            if (int.Parse(sceneInfo) != (int)eSceneType.ST_NORMAL)
+            if (int.Parse(sceneInfo) != (int)SceneData.SCENE_TYPE_COMMON)
             {
-                if (int.Parse(sceneInfo) == (int)eSceneType.ST_Exp)
+                if (int.Parse(sceneInfo) == (int)SceneData.SCENE_TYPE_RESOURCE_EXP)
                 {
                     if (UIManager.Instance.CheckFunction((int)EFunctionOpenType.EFOT_GOLD_LEASE))
                     {
@@ -1239,7 +1239,7 @@ public class UIThirdWeekActivityPage : UIBasePage
                         UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes((int)EFunctionOpenType.EFOT_GOLD_LEASE));
                     }
                 }
-                else if (int.Parse(sceneInfo) == (int)eSceneType.ST_GOLD)
+                else if (int.Parse(sceneInfo) == (int)SceneData.SCENE_TYPE_RESOURCE_GOLD)
                 {
                     if (UIManager.Instance.CheckFunction((int)EFunctionOpenType.EFOT_RESOURCE))
                     {
@@ -1262,11 +1262,11 @@ public class UIThirdWeekActivityPage : UIBasePage
                 int mTaskSceneID = 10000 + sceneCount;
                 int mLastSceneID = 0;
 
-                if (int.Parse(sceneInfo) == (int)eSceneType.ST_NORMAL)
+                if (int.Parse(sceneInfo) == (int)SceneData.SCENE_TYPE_COMMON)
                 {
                     mLastSceneID = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastSceneID();
                 }
-                else if (int.Parse(sceneInfo) == (int)eSceneType.ST_ELITE)
+                else if (int.Parse(sceneInfo) == (int)SceneData.SCENE_TYPE_ELITE)
                 {
                     mLastSceneID = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
                 }
@@ -1335,12 +1335,12 @@ public class UIThirdWeekActivityPage : UIBasePage
 
             int mLastSceneID = 0;
 
-            if (int.Parse(sceneInfo) == (int)eSceneType.ST_NORMAL)
+            if (int.Parse(sceneInfo) == (int)SceneData.SCENE_TYPE_COMMON)
             {
                 mLastSceneID = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastSceneID();
 
             }
-            else if (int.Parse(sceneInfo) == (int)eSceneType.ST_ELITE)
+            else if (int.Parse(sceneInfo) == (int)SceneData.SCENE_TYPE_ELITE)
             {
                 mLastSceneID = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
             }
@@ -1359,7 +1359,7 @@ public class UIThirdWeekActivityPage : UIBasePage
             }
             else
             {
-                if (sceneType == (int)eSceneType.ST_NORMAL)
+                if (sceneType == (int)SceneData.SCENE_TYPE_COMMON)
                 {
                     int sceneCount = mSceneMgr.GetSceneCount(sceneType);
 
@@ -1396,11 +1396,11 @@ public class UIThirdWeekActivityPage : UIBasePage
 
             int mLastSceneID = 0;
 
-            if (int.Parse(sceneInfo) == (int)eSceneType.ST_NORMAL)
+            if (int.Parse(sceneInfo) == (int)SceneData.SCENE_TYPE_COMMON)
             {
                 mLastSceneID = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastSceneID();
             }
-            else if (int.Parse(sceneInfo) == (int)eSceneType.ST_ELITE)
+            else if (int.Parse(sceneInfo) == (int)SceneData.SCENE_TYPE_ELITE)
             {
                 mLastSceneID = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
             }
@@ -1411,7 +1411,7 @@ public class UIThirdWeekActivityPage : UIBasePage
                 mTaskSceneID = mLastSceneID;
             }
 
-            if (sceneType == (int)eSceneType.ST_NORMAL)
+            if (sceneType == (int)SceneData.SCENE_TYPE_COMMON)
             {
                 UIGameObjectPool.Clear();
                 this.Close();
@@ -1439,7 +1439,7 @@ public class UIThirdWeekActivityPage : UIBasePage
             int mTaskSceneID = int.Parse(sceneInfo + "0001");
             int sceneType = int.Parse(sceneInfo);
 
-            if (sceneType == (int)eSceneType.ST_NORMAL)
+            if (sceneType == (int)SceneData.SCENE_TYPE_COMMON)
             {
                 UIGameObjectPool.Clear();
                 this.Close();
@@ -1704,7 +1704,7 @@ public class UIThirdWeekActivityPage : UIBasePage
                 yield return 1;
 
             JSONObject param = new JSONObject();
-            param.AddField("sceneType", (int)eSceneType.ST_GOLD);
+            param.AddField("sceneType", (int)SceneData.SCENE_TYPE_RESOURCE_GOLD);
             UIManager.Instance.OpenPage((int)EGUIPageID.AdventureEnter, param);
         }
         else if (functionID == (int)EFunctionOpenType.EFOT_GOLD_LEASE)
@@ -1717,7 +1717,7 @@ public class UIThirdWeekActivityPage : UIBasePage
             while (!expResourceData.IsGetRestCount)
                 yield return 1;
             JSONObject param = new JSONObject();
-            param.AddField("sceneType", (int)eSceneType.ST_Exp);
+            param.AddField("sceneType", (int)SceneData.SCENE_TYPE_RESOURCE_EXP);
             UIManager.Instance.OpenPage((int)EGUIPageID.AdventureEnter, param);
         }
     }

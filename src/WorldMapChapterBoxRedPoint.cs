@@ -35,7 +35,7 @@ public class WorldMapChapterBoxRedPoint : BaseRedPoint
         SceneItem sceneItem = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetSceneItem(mRedHostID / 10000, mRedHostID);
         for (int i = 0; sceneItem != null && i < sceneItem.Chest.Count; i++)
         {
-            if (sceneItem.Chest[i].State == (int)ChapterChestInfo.ChapterChestState.CanOpen)
+            if (sceneItem.Chest[i].State == (int)EnumInfo.SceneBoxStatus.BoxCanOpen)
             {
                 mResStateRef++;
             }

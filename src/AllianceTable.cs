@@ -1,0 +1,7 @@
+public partial class AllianceTable
+{
+    public enum eStructureID
+    {
+        BUILD
+    }
+}

@@ -1,0 +1,8 @@
+public partial class ChapterUnlockData
+{
+    public enum UnLockTypeEnum
+    {
+        Koroko,
+        DungeonChoose
+    }
+}

@@ -1,0 +1,7 @@
+public partial class ChatMessage
+{
+    public enum ChatChannel
+    {
+        CHANNEL_WHISPER
+    }
+}

@@ -1,4 +1,0 @@
-public enum EnumUserAttribute
-{
-    WAKE_DUST = 0
-}

@@ -1,0 +1,7 @@
+public partial class FreightWorldConfig
+{
+    public enum State
+    {
+        CROSS_SERVICE_RESOURCE
+    }
+}
