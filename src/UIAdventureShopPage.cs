@@ -89,7 +89,7 @@ class UIAdventureShopPage : UIBasePage
     {
         UIBasePage _basePage = UIManager.Instance.gameObject.AddComponent<UIAdventureShopPage>();
 
-        _basePage.PageID = (int)EnumUIPage.UIADVENTURESHOPPAGE;
+        _basePage.PageID = (int)UIPageIDs.PID_ADVENTURE_SHOP;
         _basePage.IsLoadFromResource = false;
         _basePage.IsAutoDispose = true;
 
@@ -608,7 +608,7 @@ class UIAdventureShopPage : UIBasePage
             // price, before discount.
             if (playCount < _costCount)
             {
-                if (_costItem.ID == (int)EnumUserAttribute.WAKE_DUST)
+                if (_costItem.ID == (int)EItemID.WAKE_DUST)
                 {
                     UITipsMgr.Instance.ShowNotEnoughTip(NotEnoughType.WAKE_DUST_NOT_ENOUGH);
 
