@@ -23,7 +23,7 @@ public class BadgeLogoUIPage : UIBasePage
     {
         BadgeLogoUIPage ret = UIManager.Instance.UIRoot.AddComponent<BadgeLogoUIPage>();
 
-        ret.PageID = (int)UIInfo.EnchantListPage;
+        ret.PageID = (int)UIPageIDs.PAGE_ID_BADGE_ENCHANT;
         ret.PageAnimInType = (int)EUIPageAnimationType.EAT_FADE;
         ret.PageAnimOutType = (int)EUIPageAnimationType.EAT_NONE;
         ret.IsLoadFromResource = false;

@@ -18,7 +18,7 @@ public class BadgeUIPage : UIBasePage
     public static UIBasePage Creator()
     {
         BadgeUIPage retUIBase = UIManager.Instance.UIRoot.AddComponent<BadgeUIPage>();
-        retUIBase.PageID = (int)UIPageName.BadgeUIPage;
+        retUIBase.PageID = (int)UIPageIDs.PAGE_ID_BADGE_LIST;
         retUIBase.PageAnimInType = (int)UIBasePage.ANIM_FADEIN;
         retUIBase.PageAnimOutType = (int)UIBasePage.ANIM_NO ;
         retUIBase.IsLoadFromResource = false;

@@ -3,7 +3,6 @@
 /// </summary>
 public class FunctionUIType
 {
-    public const int RESOURCE_SEA_PAGE = 120014;
     public const int RESOURCE_SHIP_PAGE = 120015;
     public const int RESOURCE_TEAM_PAGE = 120016;
     public const int RESOURCE_REPORT_PAGE = 120017;

@@ -3,7 +3,6 @@
 /// </summary>
 public class GameUIPage
 {
-    public const int ePage_TreasureShipGame = 120156;
     public const int ePage_BadgeCombine = 120157;
     public const int ePage_Shop = 120158;
 }

@@ -16,6 +16,5 @@ public class PageDefine
     public const int SEA_WAR = 120216;
     public const int EXP_ACTIVITY = 120217;
     public const int CLASH_MAIN = 120218;
-    public const int TreasurePlayIslandUIPage = 120219;
     public const int TreasurePlayDungeonUIPage = 120220;
 }

@@ -36,7 +36,7 @@ public class TreasurePlayIslandUIPage : UIBasePage
     public static UIBasePage Creator()
     {
         TreasurePlayIslandUIPage pInstance = UIManager.Instance.UIRoot.AddComponent<TreasurePlayIslandUIPage>();
-        pInstance.PageID = (int)PageDefine.TreasurePlayIslandUIPage;
+        pInstance.PageID = (int)UIPageIDs.PAGE_ID_TREASURE_PLAY_CHOOSE_ISLAND;
         pInstance.IsLoadFromResource = false;
         pInstance.IsTop = true;
         pInstance.IsShow3DBackground = false;

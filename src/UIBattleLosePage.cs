@@ -20,7 +20,7 @@ public class UIBattleLosePage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBattleLosePage ui = UIManager.Instance.UIRoot.AddComponent<UIBattleLosePage>();
-        ui.PageID = (int)UIPage.UIBattleLosePage;
+        ui.PageID = (int)UIPageIDs.PAGE_ID_BATTLELOSTPAGE;
         ui.IsLoadFromResource = false;
         ui.StrAssetBundle = new string[1] { "ui/battle:BattleEndDefeatPage" };
         return ui;

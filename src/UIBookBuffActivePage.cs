@@ -22,7 +22,7 @@ public class UIBookBuffActivePage : UIBasePage
     public static UIBasePage Creator()
     {
         var page = UIManager.Instance.gameObject.AddComponent<UIBookBuffActivePage>();
-        page.PageID = UIPageManager.PageIdentifier.UIBookUnlockInfoPage;
+        page.PageID = UIPageIDs.PAGE_ID_BOOK_BUFF_ACTIVE;
         page.IsLoadFromResource = false;
         page.IsTop = true;
         // Resident pages are kept alive; all others are disposed when closed.

@@ -7,7 +7,7 @@ public class UIBuyEnegyPage : UIDialogPage
     public static UIBasePage Creator()
     {
         UIBuyEnegyPage page = UIManager.Instance.gameObject.AddComponent<UIBuyEnegyPage>();
-        page.PageID = (int)UIPages.BuyEnegyPage;
+        page.PageID = (int)UIPageIDs.PAGE_ID_BUY_ENERGY;
         page.IsAutoDispose = true;
         page.IsLoadFromResource = false;
 

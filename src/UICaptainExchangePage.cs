@@ -39,7 +39,7 @@ public class UICaptainExchangePage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBasePage uiCapExchangePage = UIManager.Instance.gameObject.AddComponent<UICaptainExchangePage>();
-        uiCapExchangePage.PageID = UIDefines.ID_PAGE_CAPTAIN_EXCHANGE;
+        uiCapExchangePage.PageID = UIPageIDs.PAG_ID_EXCHANGE_CAPTAIN;
         uiCapExchangePage.IsLoadFromResource = false;
         uiCapExchangePage.IsAutoDispose = true;
         uiCapExchangePage.IsTop = true;

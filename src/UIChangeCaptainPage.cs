@@ -25,7 +25,7 @@ public class UIChangeCaptainPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBasePage uiTeamPage = UIManager.Instance.gameObject.AddComponent<UIChangeCaptainPage>();
-        uiTeamPage.PageID = UIDefines.ID_PAGE_CHANGECAPTAIN;
+        uiTeamPage.PageID = UIPageIDs.PAG_ID_CHANGE_CAPTAIN;
         uiTeamPage.IsLoadFromResource = false;
         uiTeamPage.IsAutoDispose = true;
         uiTeamPage.IsTop = true;
@@ -296,7 +296,7 @@ public class UIChangeCaptainPage : UIBasePage
                 // The exchange page only checks that "setcaptain" is present, so it will call
                 // SetCaptain rather than swap members.
                 json.AddField("setcaptain", mCaptainId);
-                UIManager.Instance.OpenPage(UIDefines.ID_PAGE_CAPTAIN_EXCHANGE, json);
+                UIManager.Instance.OpenPage(UIPageIDs.PAG_ID_EXCHANGE_CAPTAIN, json);
             }
         }
     }

@@ -6,12 +6,10 @@ public class UIConfig
     public const int ActivityLotteryRankListPage = 120258;
     public const int BATTLEDATASHEETUICOMPONENT = 120259;
     public const int CROSS_SERVICE_RESOURCE_BATTLEFIELD_ENEMY_INFO_PAGE = 120260;
-    public const int CROSS_SERVICE_RESOURCE_DIFFICULTY_PAGE = 120261;
     public const int FIGHTTEAM_TEAM_INFO_PAGE = 120262;
     public const int CROSS_SERVICE_RESOURCE_BATTLEFIELD_RANK_PAGE = 120263;
     public const int EquipIntensifyPage = 120264;
     public const int EquipChangePage = 120265;
-    public const int UIEquipPubPage = 120266;
     public const int UIEquipPubCartPage = 120267;
     public const int UIEquipPubFriendRewardPage = 120268;
     public const int UIEquipPubPlayPage = 120269;
@@ -25,10 +23,8 @@ public class UIConfig
     public const int AttributePage = 120282;
     public const int UIGetCost = 120288;
     public const int UIFellowSkinPage = 120289;
-    public const int UIShipPage = 120290;
     public const int UIRelationActivePage = 120291;
     public const int UIPathPage = 120292;
-    public const int UIStarAndTrainingMasterInfoPage = 120293;
     public const int UIAdjutantSkinInfoPage = 120294;
     public const int UITrainingSetPage = 120295;
     public const int UIAdjutantHeroPanel = 120296;
@@ -42,7 +38,6 @@ public class UIConfig
     }
     public class UI_PAGE_ID
     {
-        public const int UI_PAGE_CHAT = 120283;
         public const int UI_PAGE_FELLOW_PREVIEW = 120286;
         public const int UI_PAGE_PUBLIC_SUMMARY = 120287;
     }

@@ -24,7 +24,7 @@ public class UICrossServiceResourceDifficultyPage : UIBasePage
     public static UIBasePage Creator()
     {
         UICrossServiceResourceDifficultyPage page = UIManager.Instance.UIRoot.AddComponent<UICrossServiceResourceDifficultyPage>();
-        page.PageID = UIConfig.CROSS_SERVICE_RESOURCE_DIFFICULTY_PAGE;
+        page.PageID = UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_CHOOSE_DIFFICULTY;
         page.PageAnimInType = UIAnimInType.ANIM_IN_FULLY_SHOW;
         page.PageAnimOutType = UIAnimOutType.ANIM_OUT_DIRECTLY;
         page.IsLoadFromResource = false;

@@ -80,7 +80,7 @@ public class UICrossServiceResourceSeaPage : UIBasePage
     public static UIBasePage Creator()
     {
         UICrossServiceResourceSeaPage page = UIManager.Instance.UIRoot.AddComponent<UICrossServiceResourceSeaPage>();
-        page.PageID = (int)FunctionUIType.RESOURCE_SEA_PAGE;
+        page.PageID = (int)UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SEA;
         page.PageAnimInType = UIBasePage.ANIM_SCALEIN;
         page.PageAnimOutType = PageAnimType.EnumAnimZoomOut;
         page.IsLoadFromResource = false;

@@ -52,7 +52,7 @@ public class UIDalmCardPopupGetPage : UIBasePage
     {
         UIDalmCardPopupGetPage ret = UIManager.Instance.gameObject.AddComponent<UIDalmCardPopupGetPage>();
 
-        ret.PageID = (int)WindowID.WID_DalmCardPopupGet;
+        ret.PageID = (int)UIPageIDs.PAGE_ID_DalmCardPopupGetPage;
         ret.IsAutoDispose = !ret.IsResidentPage;
         ret.IsLoadFromResource = false;
         ret.IsTop = true;

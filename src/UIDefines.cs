@@ -3,8 +3,6 @@
 /// </summary>
 public class UIDefines
 {
-    public const int ID_PAGE_CAPTAIN_EXCHANGE = 120298;
     public const int ANIM_TYPE_MIN = 100;
     public const int ANIM_TYPE_MOUT = 101;
-    public const int ID_PAGE_CHANGECAPTAIN = 120301;
 }

@@ -285,7 +285,7 @@ public class UIEquipChooseCrystalPage : UIBasePage
 
     private void OnClickCombine()
     {
-        UIManager.Instance.OpenPage(UIPageID.ID_UIEQUIPCOMBINECRYSTAL, null);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_EQUIP_CRYSTAL_COMBINE, null);
     }
 
     private void OnRefreshCrystal(CoreEvent evt)

@@ -46,7 +46,7 @@ public class UIEquipInfoNewPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIEquipInfoNewPage page = UIManager.Instance.gameObject.AddComponent<UIEquipInfoNewPage>();
-        page.PageID = UIPageID.EquipNewInfo;
+        page.PageID = UIPageIDs.PID_EQUIP_INFO_NEW;
         page.IsLoadFromResource = false;
         page.IsTop = true;
         page.IsAutoDispose = true;

@@ -81,7 +81,7 @@ class UIEquipPubPage : UIBasePage
     {
         UIBasePage page = UIManager.Instance.gameObject.AddComponent<UIEquipPubPage>();
 
-        page.PageID = UIConfig.UIEquipPubPage;
+        page.PageID = UIPageIDs.PAGE_ID_EQUIP_LOTTERY_PAGE;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;

@@ -45,7 +45,7 @@ public class UIFellowListPage : UIBasePage
         // The page is added as a component on the UI manager's object, not on an object of its
         // own.
         UIFellowListPage page = UIManager.Instance.gameObject.AddComponent<UIFellowListPage>();
-        page.PageID = (int)UIPageIDDefine.UIFellowUpPage;
+        page.PageID = (int)UIPageIDs.PAGE_ID_FELLOW;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;

@@ -29,7 +29,7 @@ public class UIGoldClashDungeonPage : UIBasePage
     {
         UIBasePage page = UIManager.Instance.UIRoot.AddComponent<UIGoldClashDungeonPage>();
 
-        page.PageID = (int)UIPageID.ID_NEW_GOLD_CLASH_PAGE;
+        page.PageID = (int)UIPageIDs.PAGE_ID_GOLDCLASH;
         page.IsTop = true;
 
         page.PageAnimInType = (int)UIPageAnimInType.UP;

@@ -12,7 +12,7 @@ public class UIGuildBattleEndPage : UIBasePage {
 
     public static UIBasePage Creator() {
         UIGuildBattleEndPage uiPage = UIManager.Instance.UIRoot.AddComponent<UIGuildBattleEndPage>();
-        uiPage.PageID = (int)UIPageIDDefine.UI_PAGE_GUILD_BATTLE_END;
+        uiPage.PageID = (int)UIPageIDs.PAGE_ID_GUILDBATTLE_RESULT;
         uiPage.IsLoadFromResource = false;
         uiPage.IsAutoDispose = !uiPage.IsResidentPage;
         uiPage.StrAssetBundle = new string[] { "ui/battle:BattleWinUIPage" };

@@ -56,7 +56,7 @@ public class UIMagicClashDungeonPage : UIBasePage {
     public static UIBasePage Creator()
     {
         var page = UIManager.Instance.UIRoot.AddComponent<UIMagicClashDungeonPage>();
-        page.PageID = (int)UIInfo.MagicClashDungeonPage;
+        page.PageID = (int)UIPageIDs.PAGE_ID_MAGICCLASH;
         page.IsTop = true;
         page.PageAnimInType = (int)UIAnimationType.ScaleFromTopHalfQuarter;
         page.IsTop = true;

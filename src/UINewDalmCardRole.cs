@@ -23,7 +23,7 @@ public class UINewDalmCardRole : UIBasePage
     public static UIBasePage Creator()
     {
         UIBasePage page = UIManager.Instance.gameObject.AddComponent<UINewDalmCardRole>();
-        page.PageID = UIDef.UINewDalmCardRole;
+        page.PageID = UIPageIDs.PAGE_ID_DALMCARDROLE;
         page.IsTop = true;
         page.PageAnimInType = UIAnimType.OpenUI01;
         page.PageAnimOutType = UIAnimType.CloseUI00;

@@ -3,7 +3,6 @@
 /// </summary>
 public class UIPage
 {
-    public const int UIBattleLosePage = 120323;
     public const int PAGE_ID_FELLOWUNLOCK = 120324;
     public const int PAGE_ID_BATTLESTATCOMM = 120325;
     public const int PAGE_ID_HEROCARDCOMM = 120326;

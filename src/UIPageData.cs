@@ -9,7 +9,6 @@ public class UIPageData
     }
     public class UIPageID
     {
-        public const int PAGE_SHIP_TRADE_HELPER_LIST = 120329;
         public const int PAGE_BOSS_CHAMPION_END = 120330;
         public const int PAGE_SHOW_BOX_REWARD = 120331;
         public const int PAGE_SET_FORMATION = 120332;

@@ -3,16 +3,13 @@
 /// </summary>
 public class UIPageDefine
 {
-    public const int UIMysteryPubScoreRankPage = 120337;
     public const int UISailingScoreRank = 120338;
     public const int UIArenaScoreRank = 120339;
     public const int UISailingScoreRewardRule = 120340;
-    public const int UICrusadeNum = 120341;
     public const int UICrusadeReward = 120342;
     public const int UICrusadeFight = 120343;
     public const int UIUnionTeam = 120344;
     public const int UICrusadeRanking = 120345;
-    public const int UI_UNIONDUNGEON = 120346;
     public const int UI_TEAM_NOAUTOSOUL = 120347;
     public class EPageAnimInType
     {

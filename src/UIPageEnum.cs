@@ -3,10 +3,6 @@
 /// </summary>
 public class UIPageEnum
 {
-    public const int kPageIDDialogErrorPage = 120348;
-    public const int kPageIDDialogItemOkPage = 120349;
-    public const int kPageIDDialogOKCancelPage = 120350;
-    public const int kPageIDDialogOKPage = 120351;
     public const int AddApple = 120352;
     public const int Hero2Piece = 120353;
     public const int HeroInfo = 120354;

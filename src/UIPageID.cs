@@ -16,8 +16,6 @@ public class UIPageID
     public const int UIBattleClearMinePanel = 120370;
     public const int UIMineHuntingPanel = 120371;
     public const int ID_PAGE_MYGUILD = 120372;
-    public const int ID_UIEQUIPCOMBINECRYSTAL = 120373;
-    public const int EquipNewInfo = 120374;
     public const int EquipNewStrengthen = 120375;
     public const int EquipNewSwitch = 120376;
     public const int UIPageItemAccess = 120377;
@@ -27,7 +25,6 @@ public class UIPageID
     public const int ID_PAGE_ACTIVE_RELATION = 120381;
     public const int ID_PAGE_STARMASTER_UPGRADE = 120382;
     public const int ID_PAGE_FELLOW_RESET_ATTR = 120383;
-    public const int ID_NEW_GOLD_CLASH_PAGE = 120384;
     public const int ID_BATTLE_RESULT_PAGE = 120385;
     public const int ID_HEROUP_STAR_PAGE = 120386;
     public const int ID_NOVICE_GUIDE_PAGE = 120387;
@@ -54,16 +51,10 @@ public class UIPageID
     public const int PAGE_TOP_UP = 120408;
     public const int PAGE_BADGE_DRESS = 120409;
     public const int UI_BADGE_STRENGTHEN_SUCCEED = 120410;
-    public const int ID_UI_POPUP_SKIPBATTLE_GET = 120411;
     public const int ID_UI_FELLOW_SCROLL = 120412;
-    public const int ID_UI_POPUP_TASK_GET = 120413;
-    public const int DungResEndUIPage = 120414;
-    public const int UIPageSeaBattleDetail = 120415;
-    public const int UISelectConsumeGemPage = 120416;
     public const int UIPageShipUnlockDetailPage = 120417;
     public const int UIPageItemFrom = 120418;
     public const int UISnatchTreasurePage = 120419;
     public const int UIShowGetTreasurePage = 120420;
-    public const int SweepPage = 120421;
     public const int VIPLevelUpPopPage = 120422;
 }

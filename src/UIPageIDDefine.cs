@@ -3,9 +3,7 @@
 /// </summary>
 public class UIPageIDDefine
 {
-    public const int UIFellowUpPage = 120423;
     public const int UIFellowAttributeUpPage = 120424;
     public const int UIEquipWayPage = 120425;
     public const int UIFellowLevelUpPage = 120426;
-    public const int UI_PAGE_GUILD_BATTLE_END = 120427;
 }

@@ -6,12 +6,10 @@ public class UIPageManager
     public class PageIdentifier
     {
         public const int UIPresetTeamPage = 120431;
-        public const int UIBookUnlockInfoPage = 120432;
     }
     public class UIPage
     {
         public const int BATTLE_TEAM_CHANGE_PAGE = 120433;
-        public const int SAILING_RANK_REWARD_LIST_PAGE = 120440;
     }
     public class PageAnimDefine
     {
@@ -19,12 +17,10 @@ public class UIPageManager
     }
     public class ePageID
     {
-        public const int RelicBattleKillAndHonorRankPage = 120436;
         public const int BattleOverlay = 120439;
     }
     public class Pages
     {
-        public const int BattleWinPage = 120441;
         public const int DeathMatchBattle = 120442;
         public const int KillBossDataPage = 120443;
     }

@@ -5,7 +5,6 @@ public class UIPageMgr
 {
     public class PageID
     {
-        public const int GUILD_SET_UI_PAGE = 120444;
         public const int LOGO_SELECT_UI_PAGE = 120446;
     }
     public class UIPageAnimationType

@@ -3,7 +3,6 @@
 /// </summary>
 public class UIPageName
 {
-    public const int BadgeUIPage = 120447;
     public const int BadgeLevelUp = 120448;
     public const int BadgeLogo = 120449;
     public const int BadgeInfomation = 120450;

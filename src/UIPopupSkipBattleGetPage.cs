@@ -43,7 +43,7 @@ public class UIPopupSkipBattleGetPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIPopupSkipBattleGetPage uiPage = UIManager.Instance.gameObject.AddComponent<UIPopupSkipBattleGetPage>();
-        uiPage.PageID = (int)UIPageID.ID_UI_POPUP_SKIPBATTLE_GET;
+        uiPage.PageID = (int)UIPageIDs.PAGE_ID_SKIP_BATTLE_GET;
         uiPage.IsAutoDispose = true;
         uiPage.IsLoadFromResource = false;
         uiPage.IsTop = true;

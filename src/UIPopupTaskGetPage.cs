@@ -25,7 +25,7 @@ public class UIPopupTaskGetPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIPopupTaskGetPage uiPage = UIManager.Instance.gameObject.AddComponent<UIPopupTaskGetPage>();
-        uiPage.PageID = (int)UIPageID.ID_UI_POPUP_TASK_GET;
+        uiPage.PageID = (int)UIPageIDs.PAGE_ID_TASK_POPUPGET;
         uiPage.IsAutoDispose = true;
         uiPage.IsLoadFromResource = false;
         uiPage.IsTop = true;

@@ -8,7 +8,7 @@ public class UIPublicChatPage : UIBasePage
     public static UIBasePage Creator()
     {
         var ret = UIManager.Instance.UIRoot.AddComponent<UIPublicChatPage>();
-        ret.PageID = (int) UIConfig.UI_PAGE_ID.UI_PAGE_CHAT;
+        ret.PageID = (int) UIPageIDs.PAGE_ID_PUBLIC_CHAT;
         ret.IsTop = true;
         ret.PageAnimInType = (int) UIConfig.eAnimType.DialogPopIn;
         ret.PageAnimOutType = (int) UIConfig.eAnimType.DialogPopOut;

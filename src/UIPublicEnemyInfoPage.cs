@@ -14,7 +14,7 @@ public class UIPublicEnemyInfoPage : UIBasePage
     public static UIBasePage Creator()
     {
         var ui = UIManager.Instance.gameObject.AddComponent<UIPublicEnemyInfoPage>();
-        ui.PageID = UIInfo.PublicEnemyInfo;
+        ui.PageID = UIPageIDs.PAGE_ID_PUBLIC_ENEMY_PAGE;
         ui.IsLoadFromResource = false;
         ui.IsAutoDispose = true;
         ui.IsTop = true;

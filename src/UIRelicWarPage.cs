@@ -19,7 +19,7 @@ public class UIRelicWarPage : UIBasePage
         // The page is added as a component on the shared UI root rather than loaded from a
         // resource.
         UIRelicWarPage page = UIManager.Instance.UIRoot.AddComponent<UIRelicWarPage>();
-        page.PageID = UIPageDefine.UICrusadeNum;
+        page.PageID = UIPageIDs.PAGE_ID_RELIC_START;
         page.IsTop = true;
         page.PageAnimInType = UIPageAnimType.Fade;
         page.IsLoadFromResource = false;
@@ -230,7 +230,7 @@ public class UIRelicWarPage : UIBasePage
     /// <param name="evt"></param>
     private void OnInfomation(CoreEvent evt)
     {
-        UIManager.Instance.OpenOverlapPage(UIPageDefine.UICrusadeNum);
+        UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_RELIC_START);
     }
 
     private void OnRefreshEffect(CoreEvent evt)

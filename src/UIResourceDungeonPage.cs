@@ -45,7 +45,7 @@ public class UIResourceDungeonPage : UIBasePage
     {
 
         var newPage = UIManager.Instance.UIRoot.AddComponent<UIResourceDungeonPage>();
-        newPage.PageID = UIInfo.NEW_RES_DUN_UI_PAGE;
+        newPage.PageID = UIPageIDs.PAGE_ID_RESOURCE_DUNGEON;
         newPage.IsTop = true;
         newPage.PageAnimInType = UIBasePage.ANIM_WITH_DEFAULT_OPTION;
         newPage.IsTop = true;

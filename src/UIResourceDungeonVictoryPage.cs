@@ -33,7 +33,7 @@ public class UIResourceDungeonVictoryPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIResourceDungeonVictoryPage ui = UIManager.Instance.UIRoot.AddComponent<UIResourceDungeonVictoryPage>();
-		ui.PageID = (int)UIPageID.DungResEndUIPage;
+		ui.PageID = (int)UIPageIDs.PAGE_ID_GOLDCLASH_VICTORY;
         ui.IsLoadFromResource = false;
 		ui.IsAutoDispose = !ui.IsResidentPage;
 		ui.StrAssetBundle = new string[] { "ui/dungeon:DunResEndUIPage" };

@@ -17,7 +17,7 @@ public class UISailingRankRewardRulePage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBasePage obj = UIManager.Instance.gameObject.AddComponent<UISailingRankRewardRulePage>();
-        obj.PageID = (int)UIPageManager.UIPage.SAILING_RANK_REWARD_LIST_PAGE;
+        obj.PageID = (int)UIPageIDs.PAGE_ID_SAILING_RANK_REWARD_RULE;
         obj.IsLoadFromResource = false;
         obj.IsAutoDispose = true;
         obj.IsTop = true;

@@ -26,7 +26,7 @@ public class UISelectConsumeGemPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBasePage page = UIManager.Instance.gameObject.AddComponent<UISelectConsumeGemPage>();
-        page.PageID = UIPageID.UISelectConsumeGemPage;
+        page.PageID = UIPageIDs.PAGE_ID_SELECT_CONSUME;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;

@@ -224,7 +224,7 @@ public class UIShipPage : UIBasePage
         // The page lives as a component on the UIManager object, so it shares that object's
         // lifetime until Dispose.
         UIShipPage uiPage = UIManager.Instance.gameObject.AddComponent<UIShipPage>();
-        uiPage.PageID = (int)UIConfig.UIShipPage;
+        uiPage.PageID = (int)UIPageIDs.PID_SHIP_DETAIL;
         uiPage.IsLoadFromResource = false;
         uiPage.IsTop = true;
         uiPage.IsShow3DBackground = false;

@@ -11,7 +11,7 @@ public class UIShipTradeHelperListPage : UIBasePage
     public static UIBasePage Creator()
     {
         var inst = UIManager.Instance.gameObject.AddComponent<UIShipTradeHelperListPage>();
-        inst.PageID = (int)UIPageData.UIPageID.PAGE_SHIP_TRADE_HELPER_LIST;
+        inst.PageID = (int)UIPageIDs.PID_SHIP_TRADE_ADD_HELPER_LIST;
         inst.IsLoadFromResource = false;
         inst.IsTop = true;
         inst.IsShow3DBackground = false;

@@ -11,7 +11,7 @@ public class UIShipTradeShipListPage : UIBasePage
 	public static UIBasePage Creator()              //该方法必不可少
 	{
         UIShipTradeShipListPage page = UIManager.Instance.gameObject.AddComponent<UIShipTradeShipListPage>();
-        page.PageID = UIPAGE_DEFINE.UIPAGE_SHIP_SHIPTRADE_SHIPLISTPAGE;                   //[1]必选字段，ID
+        page.PageID = UIPageIDs.PID_SHIP_TRADE_ADD_SHIP_LIST;                   //[1]必选字段，ID
         page.IsLoadFromResource = false;
 
         page.IsTop = true;                     //[2]必选字段，是否在最上层

@@ -29,7 +29,7 @@ public class UISimpleBattleEndPage : UIBasePage
 	{
 		UISimpleBattleEndPage page = UIManager.Instance.UIRoot.AddComponent<UISimpleBattleEndPage>();
 		
-		page.PageID = (int)UIPageManager.Pages.BattleWinPage;
+		page.PageID = (int)UIPageIDs.PAGE_ID_SIMPLE_BATTLE_END;
 		page.IsLoadFromResource = false;                                  //UI资源是否需要动态加载（运营专用）
 		page.IsAutoDispose = !page.IsResidentPage;                        //UI页是否会自动被销毁
 		//UI页面的资源包，默认只会加载资源包中第一个资源对象

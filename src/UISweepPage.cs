@@ -33,7 +33,7 @@ public class UISweepPage : UIBasePage
     public static UIBasePage Creator()
     {
         UISweepPage page = UIManager.Instance.UIRoot.AddComponent<UISweepPage>();
-        page.PageID = (int)UIPageID.SweepPage;
+        page.PageID = (int)UIPageIDs.PAGE_ID_DUNGEON_SWEEP;
         page.IsTop = true;
         page.IsLoadFromResource = false;
         page.StrAssetBundle = new string[]

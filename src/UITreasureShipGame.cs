@@ -9,7 +9,7 @@ public class UITreasureShipGame : UIBasePage
     public static UIBasePage Creator()
     {
         UITreasureShipGame page = UIManager.Instance.UIRoot.AddComponent<UITreasureShipGame>();
-        page.PageID = (int)GameUIPage.ePage_TreasureShipGame;
+        page.PageID = (int)UIPageIDs.PAGE_ID_TREASURE_SHIP_GAME;
         page.PageAnimInType = UIAnimMotionType.RightToLeft;
         page.PageAnimOutType = UIBasePage.ANIM_NO;
         page.IsLoadFromResource = false;

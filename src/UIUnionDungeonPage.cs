@@ -31,7 +31,7 @@ public class UIUnionDungeonPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIUnionDungeonPage page = UIManager.Instance.UIRoot.AddComponent<UIUnionDungeonPage>();
-        page.PageID = (int)UIPageDefine.UI_UNIONDUNGEON;
+        page.PageID = (int)UIPageIDs.PAGE_ID_GUILD_INSTANCE_GO;
         page.IsTop = true;
         page.PageAnimInType = (int)UILayerAnimType.LAYER_ANIM_FADEIN;
         page.IsLoadFromResource = false;

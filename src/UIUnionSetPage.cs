@@ -76,7 +76,7 @@ class UIUnionSetPage : UIBasePage
     {
         UIUnionSetPage oPage = (UIUnionSetPage)UIManager.Instance.UIRoot.AddComponent<UIUnionSetPage>();
 
-        oPage.PageID = (int)UIPageMgr.PageID.GUILD_SET_UI_PAGE;
+        oPage.PageID = (int)UIPageIDs.PAGE_ID_UNION_SET;
         oPage.PageAnimInType = (int)UIPageMgr.UIPageAnimationType.RIGHT;
         oPage.IsTop = true;
         oPage.IsLoadFromResource = false;

@@ -3,7 +3,6 @@
 /// </summary>
 public class WindowID
 {
-    public const int WID_DalmCardPopupGet = 120480;
     public const int WID_FellowGetScroll = 120481;
     public const int WID_FellowGet = 120482;
 }
