@@ -217,7 +217,7 @@ public class BadgeUIPage : UIBasePage
 
     //注灵按钮点击逻辑
     private void OnClickLogo() {
-        UIManager.Instance.OpenOverlapPage(UIPageName.BadgeLogo, null);
+        UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_BADGE_ENCHANT, null);
     }
     
     private void UpdateCellItem(GameObject go, int idx)

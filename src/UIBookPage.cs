@@ -879,7 +879,7 @@ public class UIBookPage : UIBasePage
         NoNeedShowAgain = true;
         JSONObject obj = new JSONObject();
         obj.AddField("sortingOrder", SortingOrder + 1);
-        UIManager.Instance.OpenPage((int)UIPageIds.UIFELLOWATTRPAGE, obj);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_DETAIL, obj);
     }
 
     void OnClickEquipReward()

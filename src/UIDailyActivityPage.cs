@@ -218,7 +218,7 @@ public class UIDailyActivityPage : UIBasePage
             UIBasePage.DisActiveGo(grpActivityUnLock);
         }
 
-        InitActivity(FindElement<Transform>(mCommonContentPart, "GrpActivity/GrpActivityShipWar"), PAGE_ID.UI_SHIP_ACTIVITY);
+        InitActivity(FindElement<Transform>(mCommonContentPart, "GrpActivity/GrpActivityShipWar"), FunctionID.SeaBattleActivity);
 
         GameObject crossServiceActivity = FindElementGo(mCrossServiceContentPart, "GrpActivity");
         Button btn8 = FindElement<Button>(crossServiceActivity, "GrpCrossServiceArena/GrpFunction/ButtonGo");
@@ -298,7 +298,7 @@ public class UIDailyActivityPage : UIBasePage
             return;
         }
 
-        if (functionType == PAGE_ID.UI_SHIP_ACTIVITY)
+        if (functionType == FunctionID.SeaBattleActivity)
         {
             SeaBattleManager.Instance.RequestRefresh(-1, (ProtoGetUserShipActivity response) =>
             {
@@ -387,7 +387,7 @@ public class UIDailyActivityPage : UIBasePage
         Transform trans = this.FindElement<Transform>(mCommonContentPart, "GrpActivity/GrpActivityShipWar");
         // This overwrites the same LblTime with the same value and also binds the Go button, so it
         // matters more than the FillText above.
-        SetActivityUnlocked(trans, PAGE_ID.UI_SHIP_ACTIVITY,
+        SetActivityUnlocked(trans, FunctionID.SeaBattleActivity,
             SeaBattleManager.GetSeaBattleMaxEnterCount() - SeaBattleManager.Instance.ActivityNum, SeaBattleManager.GetSeaBattleMaxEnterCount(), OnBtnGoSeaBattleActivity);
     }
 
@@ -406,7 +406,7 @@ public class UIDailyActivityPage : UIBasePage
                  && SeaBattleManager.Instance.Step != SeaBattleManager.SEA_ACTIVITY_STEP_DIVIDED
                  && SeaBattleManager.Instance.Step != SeaBattleManager.SEA_ACTIVITY_STEP_FINISHED))
             {
-                UIManager.Instance.OpenPage(PAGE_ID.UI_SEA_BATTLE_ENTER, null);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SEA_BATTLE_ACTIVITY, null);
             }
             else
             {
@@ -468,7 +468,7 @@ public class UIDailyActivityPage : UIBasePage
             Toggle toggle = FindElement<Toggle>(mRoot, "GrpTap/Tab1");
             toggle.isOn = true;
 
-            UIManager.Instance.OpenPage(PAGE_ID.UI_EXPEDITION_PLAY, null);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_EXPEDITION_CHOOSE_BATTLEFIELD, null);
             mFromExpedition = false;
         }
         else if (mFromFreight)
@@ -478,7 +478,7 @@ public class UIDailyActivityPage : UIBasePage
 
             if (!mLocal.CrossServiceResourceMgr.IsSailing)
             {
-                UIManager.Instance.OpenPage(PAGE_ID.UI_CROSS_SERVICE_RESOURCE, null);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_CHOOSE_DIFFICULTY, null);
             }
 
             mFromFreight = false;
@@ -530,14 +530,14 @@ public class UIDailyActivityPage : UIBasePage
                     if (SeaBattleManager.Instance.ActivityId == 0 ||
                         SeaBattleManager.Instance.Step != SeaBattleManager.SEA_ACTIVITY_STEP_READY)
                     {
-                        UIManager.Instance.OpenPage(PAGE_ID.UI_SEA_BATTLE_ENTER, null);
+                        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SEA_BATTLE_ACTIVITY, null);
                     }
                     break;
                 case SceneState.SCENE_TYPE_SCENE_BADGE:
                     // Cleared only for the badge path, so closing from another battle route still
                     // goes through ReturnToMainCityOrWorldMap in OnClickClose.
                     mFromBattle = false;
-                    UIManager.Instance.OpenPage(PAGE_ID.UI_TREASURE_PLAY, null);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_PLAY_CHOOSE_ISLAND, null);
                     break;
                 default:
                     break;
@@ -564,7 +564,7 @@ public class UIDailyActivityPage : UIBasePage
         switch (sceneType)
         {
             case SceneState.SCENE_TYPE_SCENE_GOLD:
-                if (UIManager.Instance.CheckFunction(PAGE_ID.UI_GOLD_RESOURCE_SCENE))
+                if (UIManager.Instance.CheckFunction(FunctionID.CoinResourceDungeon))
                 {
                     JSONObject data = new JSONObject();
                     data.AddField("sceneType", sceneType);
@@ -576,7 +576,7 @@ public class UIDailyActivityPage : UIBasePage
                 }
                 break;
             case SceneState.SCENE_TYPE_SCENE_RESOURCE:
-                if (UIManager.Instance.CheckFunction(PAGE_ID.UI_EXP_RESOURCE_SCENE))
+                if (UIManager.Instance.CheckFunction(FunctionID.ExpResourceDungeon))
                 {
                     JSONObject data = new JSONObject();
                     data.AddField("sceneType", sceneType);
@@ -592,7 +592,7 @@ public class UIDailyActivityPage : UIBasePage
 
     private void OnBtnMagicClash()
     {
-        if (UIManager.Instance.CheckFunction(PAGE_ID.UI_MAGIC_CLASH_SCENE))
+        if (UIManager.Instance.CheckFunction(FunctionID.MAGICCLASH))
         {
             JSONObject data = new JSONObject();
             data.AddField("sceneType", SceneState.SCENE_TYPE_MAGIC_CLASH);
@@ -606,7 +606,7 @@ public class UIDailyActivityPage : UIBasePage
 
     private void OnBtnGoChallenge()
     {
-        if (UIManager.Instance.CheckFunction(PAGE_ID.UI_CHALLENGE_SCENE))
+        if (UIManager.Instance.CheckFunction(FunctionID.Challenge))
         {
             JSONObject data = new JSONObject();
             UIManager.Instance.OpenPage(PAGE_ID.UI_CHALLENGE_BATTLEPREPARE, data);
@@ -619,7 +619,7 @@ public class UIDailyActivityPage : UIBasePage
 
     private void OnBtnGoShipTrade()
     {
-        if (UIManager.Instance.CheckFunction(PAGE_ID.UI_SHIP_TRADE))
+        if (UIManager.Instance.CheckFunction(FunctionID.Ship))
         {
             // With no trade runs left, no page opens at all.
             if (mShipTrade.TradeRestTimes <= 0)
@@ -655,7 +655,7 @@ public class UIDailyActivityPage : UIBasePage
         if (UIManager.Instance.CheckFunction(127))
         {
             JSONObject data = new JSONObject();
-            UIManager.Instance.OpenPage(PAGE_ID.UI_TREASURE_PLAY, data);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_PLAY_CHOOSE_ISLAND, data);
         }
         else
         {
@@ -669,7 +669,7 @@ public class UIDailyActivityPage : UIBasePage
         {
             JSONObject data = new JSONObject();
             data.AddField("globalArena", 1);
-            UIManager.Instance.OpenPage(PAGE_ID.UI_ARENA, data);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_ARENA_MAIN, data);
         }
         else
         {
@@ -681,7 +681,7 @@ public class UIDailyActivityPage : UIBasePage
     {
         if (UIManager.Instance.CheckFunction(135))
         {
-            UIManager.Instance.OpenPage(PAGE_ID.UI_EXPEDITION_PLAY, null);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_EXPEDITION_CHOOSE_BATTLEFIELD, null);
         }
         else
         {
@@ -742,7 +742,7 @@ public class UIDailyActivityPage : UIBasePage
         {
             mainscreenTrans.gameObject.SetActive(false);
         }
-        UIManager.Instance.OpenPage(PAGE_ID.UI_WORLD_ADVENTURE, null);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_THE_WORLD_OF_ADVENTURE, null);
     }
 
     private void OnRequestShipTrade(CoreEvent evt)
@@ -934,13 +934,13 @@ public class UIDailyActivityPage : UIBasePage
         }
 
         GameObject goChallenge = FindElementGo(activity, "GrpActivityChallenge");
-        FillActivityInfo(goChallenge, PAGE_ID.UI_CHALLENGE_SCENE);
+        FillActivityInfo(goChallenge, FunctionID.Challenge);
             Text lbFreeChallenge = this.FindElement<Text>(goChallenge, "Tip");
     // The challenge entry always shows its tip and hides its count line.
     FillText(lbFreeChallenge, KeywordsMgr.T("MSG_DAILY_ACTIVITY_CHALLENGE"));
         UIUtility.SetVisible(goChallenge.transform, "GrpFunction/LblTimeText", false);
 
-        if (UIManager.Instance.CheckFunction(PAGE_ID.UI_SHIP_TRADE))
+        if (UIManager.Instance.CheckFunction(FunctionID.Ship))
         {
             // The loading popup is skipped while a request is already pending, so two overlapping
             // popups are not stacked on one shared id.
@@ -951,7 +951,7 @@ public class UIDailyActivityPage : UIBasePage
             mShipTrade.RequestShipTradeState();
         }
         GameObject goShipTrade = FindElementGo(activity, "GrpActivityTrade");
-        FillActivityInfo(goShipTrade, PAGE_ID.UI_SHIP_TRADE);
+        FillActivityInfo(goShipTrade, FunctionID.Ship);
 
         bool availableExplore = UIManager.Instance.CheckFunction(124);
         if (!availableExplore)
@@ -1226,9 +1226,9 @@ public class UIDailyActivityPage : UIBasePage
         Image img2 = FindElement<Image>(activity, "ImgPaint/ImgText");
         Text lbTip = FindElement<Text>(activity, "Tip");
         FillText(lbTip, KeywordsMgr.T("MSG_DAILY_ACTIVITY_COIN"));
-        if (!UIManager.Instance.CheckFunction(PAGE_ID.UI_GOLD_RESOURCE_SCENE))
+        if (!UIManager.Instance.CheckFunction(FunctionID.CoinResourceDungeon))
         {
-            FillText(FindElement<Text>(item2, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(PAGE_ID.UI_GOLD_RESOURCE_SCENE));
+            FillText(FindElement<Text>(item2, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.CoinResourceDungeon));
             DisActiveGo(item1);
             ActiveGo(item2);
             ActiveGo(FindElementGo(item2, "Image"));
@@ -1280,9 +1280,9 @@ public class UIDailyActivityPage : UIBasePage
         + "sceneData.HaveBuyCount:" + magicClashData.HaveBuyCount
         + "mCurVipItem.MagicClashBuyTimes:" + mCurVipItem.MagicClashBuyTimes);
 
-        if (!UIManager.Instance.CheckFunction(PAGE_ID.UI_MAGIC_CLASH_SCENE))
+        if (!UIManager.Instance.CheckFunction(FunctionID.MAGICCLASH))
         {
-            FillText(FindElement<Text>(item2, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(PAGE_ID.UI_MAGIC_CLASH_SCENE));
+            FillText(FindElement<Text>(item2, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.MAGICCLASH));
             DisActiveGo(item1);
             ActiveGo(item2);
             ActiveGo(FindElementGo(item2, "Image"));
@@ -1320,9 +1320,9 @@ public class UIDailyActivityPage : UIBasePage
         Image img2 = FindElement<Image>(activity, "ImgPaint/ImgText");
         Text lbTip = FindElement<Text>(activity, "Tip");
         FillText(lbTip, KeywordsMgr.T("MSG_DAILY_ACTIVITY_EXP"));
-        if (!UIManager.Instance.CheckFunction(PAGE_ID.UI_EXP_RESOURCE_SCENE))
+        if (!UIManager.Instance.CheckFunction(FunctionID.ExpResourceDungeon))
         {
-            FillText(FindElement<Text>(item2, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(PAGE_ID.UI_EXP_RESOURCE_SCENE));
+            FillText(FindElement<Text>(item2, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.ExpResourceDungeon));
             DisActiveGo(item1);
             ActiveGo(item2);
             ActiveGo(FindElementGo(item2, "Image"));
@@ -1605,7 +1605,7 @@ public class UIDailyActivityPage : UIBasePage
             }
             else
             {
-                UIManager.Instance.OpenPage(PAGE_ID.UI_CROSS_SERVICE_RESOURCE, null);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_CHOOSE_DIFFICULTY, null);
             }
         }
         else

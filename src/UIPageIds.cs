@@ -5,5 +5,4 @@ public class UIPageIds
 {
     public const int UIFELLOWBOXREWARDINFO = 120428;
     public const int UIGETFELLOWPAGE = 120429;
-    public const int UIFELLOWATTRPAGE = 120430;
 }

@@ -4,6 +4,5 @@
 public class UIPageName
 {
     public const int BadgeLevelUp = 120448;
-    public const int BadgeLogo = 120449;
     public const int BadgeInfomation = 120450;
 }

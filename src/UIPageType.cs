@@ -3,7 +3,6 @@
 /// </summary>
 public class UIPageType
 {
-    public const int ChangeCaptainPage = 120463;
     public const int BadgeEquipPage = 120464;
     public const int BadgeEquipDetailPage = 120465;
     public const int UpGradePage = 120466;

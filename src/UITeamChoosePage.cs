@@ -294,7 +294,7 @@ public class UITeamChoosePage : UIBasePage
             parameter.AddField("previd", mCaptainID);
             parameter.AddField("curid", actor.ID);
             parameter.AddField("setcaptain", mCaptainID);
-            UIManager.Instance.OpenPage(UIPageType.ChangeCaptainPage, parameter);
+            UIManager.Instance.OpenPage(UIPageIDs.PAG_ID_CHANGE_CAPTAIN, parameter);
         }
     }
     private void RegisteEvent()
