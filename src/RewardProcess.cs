@@ -158,20 +158,20 @@ public sealed class RewardProcess
         {
             case RewardFrom.Task:
             case RewardFrom.TaskAll:
-                UIManager.Instance.MessageQuickBattlePopupItemInfos(rewards, (int)ItemPopupAnimator.AnimateType.MissionTips, recordJson, isWon);
+                UIManager.Instance.MessageQuickBattlePopupItemInfos(rewards, UIQuickBattlePopupGetPage.OpenTypeTask, recordJson, isWon);
                 break;
             case RewardFrom.BadgeCombine:
-                UIManager.Instance.MessageQuickBattlePopupItemInfos(rewards, (int)ItemPopupAnimator.AnimateType.DiaryReward, recordJson, isWon);
+                UIManager.Instance.MessageQuickBattlePopupItemInfos(rewards, UIQuickBattlePopupGetPage.OpenTypeBadge, recordJson, isWon);
                 break;
             case RewardFrom.CrystalCombine:
-                UIManager.Instance.MessageQuickBattlePopupItemInfos(rewards, (int)ItemPopupAnimator.AnimateType.GemCombineTips, recordJson, isWon);
+                UIManager.Instance.MessageQuickBattlePopupItemInfos(rewards, UIQuickBattlePopupGetPage.OpenTypeCrystal, recordJson, isWon);
                 break;
             case RewardFrom.ExpeditionQuick:
-                UIManager.Instance.MessageQuickBattlePopupItemInfos(rewards, (int)ItemPopupAnimator.AnimateType.ExpeditionTips, recordJson, isWon);
+                UIManager.Instance.MessageQuickBattlePopupItemInfos(rewards, UIQuickBattlePopupGetPage.OpenTypeExpeditionQuick, recordJson, isWon);
                 break;
 
             default:
-                UIManager.Instance.MessageQuickBattlePopupItemInfos(rewards, (int)ItemPopupAnimator.AnimateType.Common, recordJson, isWon);
+                UIManager.Instance.MessageQuickBattlePopupItemInfos(rewards, UIQuickBattlePopupGetPage.OpenTypeCommon, recordJson, isWon);
                 break;
         }
     }
@@ -270,19 +270,19 @@ public sealed class RewardProcess
         {
             case RewardFrom.Task:
             case RewardFrom.TaskAll:
-                UIManager.Instance.MessagePopupItemInfos(rewards, (int)ItemPopupAnimator.AnimateType.MissionTips);
+                UIManager.Instance.MessagePopupItemInfos(rewards, UIPopupGetPage.OpenTypeTask);
                 break;
             case RewardFrom.BadgeCombine:
-                UIManager.Instance.MessagePopupItemInfos(rewards, (int)ItemPopupAnimator.AnimateType.DiaryReward);
+                UIManager.Instance.MessagePopupItemInfos(rewards, UIPopupGetPage.OpenTypeBadge);
                 break;
             case RewardFrom.CrystalCombine:
-                UIManager.Instance.MessagePopupItemInfos(rewards, (int)ItemPopupAnimator.AnimateType.GemCombineTips);
+                UIManager.Instance.MessagePopupItemInfos(rewards, UIPopupGetPage.OpenTypeCrystal);
                 break;
             case RewardFrom.ShippingTrade:
                 ShowShippingReward(rewards);
                 break;
             default:
-                UIManager.Instance.MessagePopupItemInfos(rewards, (int)ItemPopupAnimator.AnimateType.Common);
+                UIManager.Instance.MessagePopupItemInfos(rewards, UIPopupGetPage.OpenTypeCommon);
                 break;
         }
     }

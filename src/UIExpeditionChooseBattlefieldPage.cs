@@ -21,7 +21,7 @@ public class UIExpeditionChooseBattlefieldPage : UIBasePage
         UIExpeditionChooseBattlefieldPage uiExpedition = UIManager.Instance.UIRoot.AddComponent<UIExpeditionChooseBattlefieldPage>();
         uiExpedition.PageID = (int)UIPageIDs.PAGE_ID_EXPEDITION_CHOOSE_BATTLEFIELD;
         uiExpedition.PageAnimInType = (int)UIAnimPlayScript.EAnimType.LOOK_AT_TWO_SIDE;
-        uiExpedition.PageAnimOutType = (int)UIAnimPlayScript.EAnimType.NONE;
+        uiExpedition.PageAnimOutType = UIBasePage.ANIM_NO;
         uiExpedition.IsLoadFromResource = false;
         uiExpedition.IsTop = true;
         uiExpedition.StrAssetBundle = new string[] { "ui/expedition:ExpeditionChooseBattlefieldUIPage" };

@@ -193,8 +193,8 @@ public class UITempInventoryPage : UIBasePage
     {
         if (type == (int)GameLogic.GameItem.ItemInventoryType.Type_Inventory)
         {
-            List<GameLogic.InventoryItem> sortedWeaponList = GameMgr.Instance.LocalPlayerInfo.Equip.SortEquipItemForInventory();
-            List<GameLogic.InventoryItem> sortedGemList = GameMgr.Instance.LocalPlayerInfo.GemMgr.SortGemItemForInventory();
+            List<InventoryItem> sortedWeaponList = GameMgr.Instance.LocalPlayerInfo.Equip.SortEquipItemForInventory();
+            List<InventoryItem> sortedGemList = GameMgr.Instance.LocalPlayerInfo.GemMgr.SortGemItemForInventory();
             if (itemType == 3)
             {
                 // An empty or null sorted list falls through to the general check against
