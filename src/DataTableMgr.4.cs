@@ -5,15 +5,6 @@ using System.ComponentModel;
 
 public partial class DataTableMgr
 {
-    /// <summary>
-    /// Names of the tables that are treated as not dynamic. It starts as null and must be assigned
-    /// before IsDynamicTable is used.
-    /// </summary>
-    private HashSet<string> mCommonTableList = null;
-    /// <summary>
-    /// Registration order of parsed tables. RegisterParser keeps it without duplicates.
-    /// </summary>
-    private List<string> mTableNameList = null;
 
     /// <summary>
     /// Registering a name that already exists replaces its parser. The name is removed from

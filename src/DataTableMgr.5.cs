@@ -3,12 +3,6 @@ using UnityEngine;
 
 public partial class DataTableMgr
 {
-    /// <summary>
-    /// Maps each table name to its rows keyed by id. Every getter below goes through GetTableByName
-    /// with a fixed name and casts the row to the expected type, so a name must stay in step with
-    /// the type its rows are parsed into.
-    /// </summary>
-    private Dictionary<string, Dictionary<int, TableBase>> mTableData;
 
     /// <summary>
     /// 

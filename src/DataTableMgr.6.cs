@@ -6,28 +6,7 @@ using LuaInterface;
 
 public partial class DataTableMgr
 {
-    /// <summary>
-    /// Single shared instance. It is null after Dispose until something assigns it again.
-    /// </summary>
-    public static DataTableMgr Instance
-    {
-        get
-        {
-            return m_Instance;
-        }
-    }
 
-    /// <summary>
-    /// Outer key is the table name and inner key is the row id. Every table loaded by ParseTable or
-    /// ConvertJsonData2Table lands here, and a reload of the same name replaces the whole inner
-    /// dictionary.
-    /// </summary>
-    private Dictionary<string, Dictionary<int, TableBase>> mTableData = null;
-    /// <summary>
-    /// Names of tables loaded with the common flag set. The name is recorded before parsing, so it
-    /// stays here even when the parse then fails.
-    /// </summary>
-    private HashSet<string> mCommonTableList = null;
 
     /// <summary>
     /// Disposes every row, then empties each table and the outer map, and finally clears the shared

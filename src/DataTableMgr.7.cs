@@ -10,11 +10,6 @@ public partial class DataTableMgr
     private static Dictionary<string, TableBase.TableParser> mTableParserDict = new Dictionary<string, TableBase.TableParser>();
     private static Dictionary<string, TableBase.TableConverter> mTableConverterDict = new Dictionary<string, TableBase.TableConverter>();
 
-    /// <summary>
-    /// Table name to rows keyed by row id. Translate assumes this has been assigned, and it throws
-    /// if it is still null.
-    /// </summary>
-    private Dictionary<string, Dictionary<int, TableBase>> mTableData;
 
     // 获取排行榜的分组区间列表
     public List<int> GetYuanzhengRankRangeLsit(int rank)

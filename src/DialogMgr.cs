@@ -3,11 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using LuaInterface;
 
-/// <summary>
-/// A callback given the id of the dialog that ended.
-/// </summary>
-public delegate void DialogEndCallback(int dialog_id);
-public delegate void LuaDialogCallback(LuaTable table, int dialog_id);
 
 /// <summary>
 /// Lazy singleton that plays story dialogs one at a time; requests made during a dialog are queued,

@@ -1,7 +1,6 @@
 /// <summary>
-/// Builds a battle state; the enum lists the stages in the order they run.
+/// The stages of a battle, in the order they run.
 /// </summary>
-internal delegate LogicBattleState LogicBattleStateCreator(LogicBattle battle);
 public enum LogicBattleStateType
 {
     None = 0,

@@ -30,8 +30,4 @@ public class Node
 	}
 }
 
-public enum State{
-	None,
-	Open,
-	Closed
-}
+

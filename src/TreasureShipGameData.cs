@@ -3,11 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 
-public struct ConditionParam{
-    public int type;
-    public int argument;
-    public int exArgument;
-}
 
 /// <summary>
 /// Client state for the dice treasure event: server calls, unlock conditions and free-roll timing.
