@@ -57,6 +57,7 @@ namespace UnityEngine
                 f => f.Substring(m_Folder.Length).TrimStart('/', '\\').Replace('\\', '/').ToLowerInvariant());
         }
 
+        public bool Contains(string name) { return AssetFiles.Find(m_Folder, name) != null; }
         public void Unload(bool unloadAllLoadedObjects) { m_Destroyed = true; }
 
         static AssetBundleRequest Request(params Object[] assets)
