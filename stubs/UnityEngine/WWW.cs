@@ -81,6 +81,9 @@ namespace UnityEngine
                 return m_Bundle;
             }
         }
+        // Images are art: not decoded here, the texture is a blank placeholder.
+        public Texture2D texture { get { return new Texture2D(8, 8) { name = url }; } }
+        public void LoadImageIntoTexture(Texture2D texture) { }
         public void Dispose() { }
     }
 }
