@@ -62,7 +62,8 @@ namespace UnityEngine
                 {
                     if (f.IsInitOnly || f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
                     if (!engine && !f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) continue;
-                    f.SetValue(this, Remap(f.GetValue(src), map));
+                    var value = Remap(f.GetValue(src), map);
+                    if (value != Keep) f.SetValue(this, value);
                 }
             }
         }

@@ -57,7 +57,6 @@ namespace UnityEngine
             foreach (var c in m_Components.ToArray()) if (Alive(c)) c.Refresh();
             foreach (var child in m_Transform.m_Children.ToArray()) child.gameObject.RefreshTree();
         }
-        internal void ActivateTree(bool unused) { RefreshTree(); }
 
         public static GameObject Find(string name)
         {
@@ -162,7 +161,7 @@ namespace UnityEngine
         }
 
         // ---- copying and destroying ----
-        internal GameObject CloneTree(Dictionary<Object, Object> map, bool unused)
+        internal GameObject CloneTree(Dictionary<Object, Object> map)
         {
             s_Suspend++;
             try
@@ -173,7 +172,7 @@ namespace UnityEngine
                 foreach (var c in m_Components) if (Alive(c)) map[c] = copy.AddCopyOf(c);
                 foreach (var child in m_Transform.m_Children)
                 {
-                    var cc = child.gameObject.CloneTree(map, false);
+                    var cc = child.gameObject.CloneTree(map);
                     cc.m_Transform.m_Parent = copy.m_Transform;
                     copy.m_Transform.m_Children.Add(cc.m_Transform);
                 }

@@ -109,35 +109,54 @@ namespace UnityEngine
                 return copy;
             }
             var map = new Dictionary<Object, Object>();
-            var clone = srcGo.CloneTree(map, false);
+            var clone = srcGo.CloneTree(map);
             foreach (var pair in map) (pair.Value as Component)?.CopyFieldsFrom((Component)pair.Key, map);
             var t = clone.transform;
-            t.SetParent(parent, worldStays);
-            if (position.HasValue) t.position = position.Value;
-            if (rotation.HasValue) t.rotation = rotation.Value;
-            clone.name = srcGo.name + "(Clone)";
-            clone.ActivateTree(true);
+            GameObject.s_Suspend++;  // Awake and OnEnable come once the copy is placed and named
+            try
+            {
+                t.SetParent(parent, worldStays);
+                if (position.HasValue) t.position = position.Value;
+                if (rotation.HasValue) t.rotation = rotation.Value;
+                clone.name = srcGo.name + "(Clone)";
+            }
+            finally { GameObject.s_Suspend--; }
+            clone.RefreshTree();
             return map[original];
         }
 
-        // Copies the serialized state of a component (public and [SerializeField] fields; for engine types all of
-        // their own fields), pointing references inside the copied hierarchy at the copies.
-        internal static object Remap(object v, Dictionary<Object, Object> map)
+        // What Instantiate's copy puts in a field: Unity copies what it serializes. References to objects inside
+        // the copied hierarchy point at the copies; arrays, lists and the [Serializable] classes of the project
+        // and the engine are copied in depth; any other class is not serialized, so the copy keeps its own value (Keep).
+        internal static readonly object Keep = new object();
+        internal static object Remap(object v, Dictionary<Object, Object> map, int depth = 0)
         {
-            if (v is Object o) return (object)o != null && map.TryGetValue(o, out var m) ? m : v;
+            if (v == null || v is string || v.GetType().IsValueType) return v;
+            if (v is Object o) return map.TryGetValue(o, out var m) ? m : v;
+            if (depth > 7 || v is Delegate) return Keep;
+            var type = v.GetType();
             if (v is Array a)
             {
                 var copy = (Array)a.Clone();
-                for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
+                for (int i = 0; i < copy.Length; i++) { var e = Remap(copy.GetValue(i), map, depth + 1); copy.SetValue(e == Keep ? null : e, i); }
                 return copy;
             }
-            if (v is IList list && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>))
+            if (v is IList list && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
             {
-                var copy = (IList)Activator.CreateInstance(v.GetType());
-                foreach (var e in list) copy.Add(Remap(e, map));
+                var copy = (IList)Activator.CreateInstance(type);
+                foreach (var e in list) { var r = Remap(e, map, depth + 1); copy.Add(r == Keep ? null : r); }
                 return copy;
             }
-            return v;
+            if (!type.IsSerializable || type.Assembly == typeof(object).Assembly || type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) return Keep;
+            var clone = Activator.CreateInstance(type, true);
+            for (var t = type; t != null && t != typeof(object); t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsInitOnly || f.IsNotSerialized) continue;
+                    var r = Remap(f.GetValue(v), map, depth + 1);
+                    if (r != Keep) f.SetValue(clone, r);
+                }
+            return clone;
         }
     }
 }
