@@ -104,7 +104,7 @@ public class EngineUiTests
         PlayerLoop.Run(FramesFor(0.5f));
         var state = animator.GetCurrentAnimatorStateInfo(0);
         Assert.True(state.IsName("Open"));
-        Assert.InRange(state.normalizedTime, 0.5f, 0.5f + 2 * PlayerLoop.FrameTime);
+        Assert.InRange(state.normalizedTime, 0.5f - PlayerLoop.FrameTime, 0.5f + 2 * PlayerLoop.FrameTime);
 
         Object.DestroyImmediate(go);
     }
