@@ -23,7 +23,7 @@ public class BadgeLogoUIPage : UIBasePage
     {
         BadgeLogoUIPage ret = UIManager.Instance.UIRoot.AddComponent<BadgeLogoUIPage>();
 
-        ret.PageID = (int)UIInfo.EnchantListPage;
+        ret.PageID = (int)UIPageIDs.PAGE_ID_BADGE_ENCHANT;
         ret.PageAnimInType = (int)UIBasePage.ANIM_FADEIN;
         ret.PageAnimOutType = (int)UIBasePage.ANIM_NO;
         ret.IsLoadFromResource = false;

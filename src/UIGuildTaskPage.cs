@@ -90,9 +90,9 @@ class UIGuildTaskPage : UIBasePage
 
         // Every listener added here is removed in Dispose. Leaving one out would keep calling a
         // destroyed page.
-        EventMgr.Instance.AddEventListener(EventName.Event_Fresh_Personal_Task, OnFreshPersonalTask);
-        EventMgr.Instance.AddEventListener(EventName.Event_Fresh_Guild_Task, OnFreshGuildTask);
-        EventMgr.Instance.AddEventListener(EventName.Event_Fresh_Guild_Dungeon_Task, OnFreshGuildDungeonTask);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GUILD_PERSONAL_TASK_FRESH, OnFreshPersonalTask);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GUILD_GUILD_TASK_FRESH, OnFreshGuildTask);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GUILD_GUILD_DUNGEON_TASK_FRESH, OnFreshGuildDungeonTask);
         EventMgr.Instance.AddEventListener(EventName.ReGetInfo, OnReGetInfoEvt);
 
         this.mRoot = this.FindElementGo("GuildQuestUIPage");
@@ -164,9 +164,9 @@ class UIGuildTaskPage : UIBasePage
             return;
         }
 
-        EventMgr.Instance.RemoveEventListener(EventName.Event_Fresh_Personal_Task, OnFreshPersonalTask);
-        EventMgr.Instance.RemoveEventListener(EventName.Event_Fresh_Guild_Task, OnFreshGuildTask);
-        EventMgr.Instance.RemoveEventListener(EventName.Event_Fresh_Guild_Dungeon_Task, OnFreshGuildDungeonTask);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GUILD_PERSONAL_TASK_FRESH, OnFreshPersonalTask);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GUILD_GUILD_TASK_FRESH, OnFreshGuildTask);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GUILD_GUILD_DUNGEON_TASK_FRESH, OnFreshGuildDungeonTask);
         EventMgr.Instance.RemoveEventListener(EventName.ReGetInfo, OnReGetInfoEvt);
 
         this.mRoot = null;
@@ -2161,14 +2161,14 @@ class UIGuildTaskPage : UIBasePage
     /// </summary>
     private IEnumerator GetEliteSceneList(int sceneID, int sceneType)
     {
-        if (!mSceneMgr.IsGotSceneList((int)eSceneType.SceneType_Elite))
+        if (!mSceneMgr.IsGotSceneList((int)SceneData.SCENE_TYPE_ELITE))
         {
-            mSceneMgr.RequestSceneList((int)eSceneType.SceneType_Elite);
+            mSceneMgr.RequestSceneList((int)SceneData.SCENE_TYPE_ELITE);
         }
 
         // The wait is always on the elite list, even when sceneType is 1. The count check below
         // still uses the sceneType that was passed in.
-        while (!(mSceneMgr.IsGotSceneList((int)eSceneType.SceneType_Elite)))
+        while (!(mSceneMgr.IsGotSceneList((int)SceneData.SCENE_TYPE_ELITE)))
             yield return 1;
 
         int scenecount = mSceneMgr.GetSceneCount(sceneType);
