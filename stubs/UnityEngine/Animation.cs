@@ -85,6 +85,7 @@ namespace UnityEngine
         public AnimatorUpdateMode updateMode { get; set; }
         public AnimatorCullingMode cullingMode { get; set; }
         public bool applyRootMotion { get; set; }
+        public bool logWarnings { get; set; } = true;
         public bool isInitialized { get { return isActiveAndEnabled; } }
         public int layerCount { get { return 1; } }
         public float speed

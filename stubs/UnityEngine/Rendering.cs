@@ -141,6 +141,27 @@ namespace UnityEngine
         public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
         public bool Resize(int width, int height) { this.width = width; this.height = height; m_Pixels = new Color[Math.Max(0, width * height)]; return true; }
         bool In(int x, int y) { return x >= 0 && y >= 0 && x < width && y < height; }
+
+        // The pixels as a JPEG file, row 0 at the bottom as Unity keeps them.
+        public byte[] EncodeToJPG() { return EncodeToJPG(75); }
+        public byte[] EncodeToJPG(int quality)
+        {
+            using (var bitmap = new System.Drawing.Bitmap(Math.Max(1, width), Math.Max(1, height)))
+            using (var stream = new System.IO.MemoryStream())
+            {
+                for (int y = 0; y < height; y++)
+                    for (int x = 0; x < width; x++)
+                    {
+                        Color32 c = m_Pixels[y * width + x];
+                        bitmap.SetPixel(x, height - 1 - y, System.Drawing.Color.FromArgb(c.a, c.r, c.g, c.b));
+                    }
+                var jpeg = Array.Find(System.Drawing.Imaging.ImageCodecInfo.GetImageEncoders(), e => e.FormatID == System.Drawing.Imaging.ImageFormat.Jpeg.Guid);
+                var options = new System.Drawing.Imaging.EncoderParameters(1);
+                options.Param[0] = new System.Drawing.Imaging.EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)quality);
+                bitmap.Save(stream, jpeg, options);
+                return stream.ToArray();
+            }
+        }
     }
 
     public class RenderTexture : Texture
@@ -195,13 +216,15 @@ namespace UnityEngine
     {
         public Vector3[] vertices { get; set; } = new Vector3[0];
         public Vector3[] normals { get; set; } = new Vector3[0];
+        public Vector4[] tangents { get; set; } = new Vector4[0];
         public Vector2[] uv { get; set; } = new Vector2[0];
+        public Vector2[] uv2 { get; set; } = new Vector2[0];
         public Color[] colors { get; set; } = new Color[0];
         public int[] triangles { get; set; } = new int[0];
         public Bounds bounds { get; set; }
         public int vertexCount { get { return vertices.Length; } }
 
-        public void Clear() { vertices = new Vector3[0]; normals = new Vector3[0]; uv = new Vector2[0]; colors = new Color[0]; triangles = new int[0]; }
+        public void Clear() { vertices = new Vector3[0]; normals = new Vector3[0]; tangents = new Vector4[0]; uv = uv2 = new Vector2[0]; colors = new Color[0]; triangles = new int[0]; }
         public void RecalculateNormals() { }
         public void RecalculateBounds()
         {
