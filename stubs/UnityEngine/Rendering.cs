@@ -54,25 +54,37 @@ namespace UnityEngine
     public class Material : Object
     {
         // Properties by Shader.PropertyToID, so names and ids reach the same value.
-        readonly Dictionary<int, object> m_Properties = new Dictionary<int, object>();
-        readonly HashSet<string> m_Keywords = new HashSet<string>();
+        Dictionary<int, object> m_Properties = new Dictionary<int, object>();
+        HashSet<string> m_Keywords = new HashSet<string>();
+        Material m_Owner;  // this material; after Instantiate's memberwise copy, the original, until the copy takes its own values
 
-        public Material(Shader shader) { this.shader = shader; }
+        public Material(Shader shader) { this.shader = shader; m_Owner = this; }
         public Material(Material source)
         {
             shader = source.shader;
             renderQueue = source.renderQueue;
             name = source.name;
+            m_Owner = this;
             foreach (var p in source.m_Properties) m_Properties[p.Key] = p.Value;
             m_Keywords.UnionWith(source.m_Keywords);
         }
+
+        // A copy made by Instantiate takes its own properties before its first change, so the original keeps its own.
+        void Own()
+        {
+            if (ReferenceEquals(m_Owner, this)) return;
+            m_Properties = new Dictionary<int, object>(m_Properties);
+            m_Keywords = new HashSet<string>(m_Keywords);
+            m_Owner = this;
+        }
+        void Set(int id, object value) { Own(); m_Properties[id] = value; }
 
         public Shader shader { get; set; }
         public int renderQueue { get; set; } = -1;
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
         public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-        public string[] shaderKeywords { get { return new List<string>(m_Keywords).ToArray(); } set { m_Keywords.Clear(); if (value != null) m_Keywords.UnionWith(value); } }
+        public string[] shaderKeywords { get { return new List<string>(m_Keywords).ToArray(); } set { Own(); m_Keywords.Clear(); if (value != null) m_Keywords.UnionWith(value); } }
 
         T Get<T>(int id, T fallback) { object v; return m_Properties.TryGetValue(id, out v) && v is T t ? t : fallback; }
         static int Id(string name) { return Shader.PropertyToID(name); }
@@ -80,7 +92,7 @@ namespace UnityEngine
         public bool HasProperty(string name) { return m_Properties.ContainsKey(Id(name)); }
         public bool HasProperty(int nameID) { return m_Properties.ContainsKey(nameID); }
         public void SetFloat(string name, float value) { SetFloat(Id(name), value); }
-        public void SetFloat(int nameID, float value) { m_Properties[nameID] = value; }
+        public void SetFloat(int nameID, float value) { Set(nameID, value); }
         public float GetFloat(string name) { return GetFloat(Id(name)); }
         public float GetFloat(int nameID) { return Get(nameID, 0f); }
         public void SetInt(string name, int value) { SetFloat(name, value); }
@@ -88,20 +100,20 @@ namespace UnityEngine
         public int GetInt(string name) { return (int)GetFloat(name); }
         public int GetInt(int nameID) { return (int)GetFloat(nameID); }
         public void SetColor(string name, Color value) { SetColor(Id(name), value); }
-        public void SetColor(int nameID, Color value) { m_Properties[nameID] = value; }
+        public void SetColor(int nameID, Color value) { Set(nameID, value); }
         public Color GetColor(string name) { return GetColor(Id(name)); }
         public Color GetColor(int nameID) { return Get(nameID, Color.white); }
         public void SetVector(string name, Vector4 value) { SetVector(Id(name), value); }
-        public void SetVector(int nameID, Vector4 value) { m_Properties[nameID] = value; }
+        public void SetVector(int nameID, Vector4 value) { Set(nameID, value); }
         public Vector4 GetVector(string name) { return Get(Id(name), Vector4.zero); }
         public void SetTexture(string name, Texture value) { SetTexture(Id(name), value); }
-        public void SetTexture(int nameID, Texture value) { m_Properties[nameID] = value; }
+        public void SetTexture(int nameID, Texture value) { Set(nameID, value); }
         public Texture GetTexture(string name) { return Get<Texture>(Id(name), null); }
         public Texture GetTexture(int nameID) { return Get<Texture>(nameID, null); }
-        public void SetTextureOffset(string name, Vector2 value) { m_Properties[Id(name + "_ST_Offset")] = value; }
+        public void SetTextureOffset(string name, Vector2 value) { Set(Id(name + "_ST_Offset"), value); }
         public Vector2 GetTextureOffset(string name) { return Get(Id(name + "_ST_Offset"), Vector2.zero); }
-        public void EnableKeyword(string keyword) { m_Keywords.Add(keyword); }
-        public void DisableKeyword(string keyword) { m_Keywords.Remove(keyword); }
+        public void EnableKeyword(string keyword) { Own(); m_Keywords.Add(keyword); }
+        public void DisableKeyword(string keyword) { Own(); m_Keywords.Remove(keyword); }
         public bool IsKeywordEnabled(string keyword) { return m_Keywords.Contains(keyword); }
     }
 
