@@ -14,6 +14,7 @@ namespace UnityEngine
 
 namespace UnityEngine.UI
 {
+    [RequireComponent(typeof(RectTransform), typeof(CanvasRenderer))]
     public abstract class Graphic : UIBehaviour
     {
         static Material s_DefaultMaterial;
@@ -31,10 +32,7 @@ namespace UnityEngine.UI
         public int depth { get { return -1; } }
         public RectTransform rectTransform { get { return transform as RectTransform; } }
         public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
-        public CanvasRenderer canvasRenderer
-        {
-            get { var r = GetComponent<CanvasRenderer>(); return r != null ? r : gameObject.AddComponent<CanvasRenderer>(); }
-        }
+        public CanvasRenderer canvasRenderer { get { return GetComponent<CanvasRenderer>(); } }
 
         public virtual void SetAllDirty() { SetLayoutDirty(); SetVerticesDirty(); SetMaterialDirty(); }
         public virtual void SetLayoutDirty() { }

@@ -22,6 +22,7 @@ namespace UnityEngine
 
 namespace UnityEngine.UI
 {
+    [RequireComponent(typeof(RectTransform))]
     public abstract class LayoutGroup : UIBehaviour
     {
         [SerializeField] protected RectOffset m_Padding = new RectOffset();
@@ -68,6 +69,7 @@ namespace UnityEngine.UI
         public float flexibleHeight { get; set; } = -1f;
     }
 
+    [RequireComponent(typeof(RectTransform))]
     public class ContentSizeFitter : UIBehaviour
     {
         public enum FitMode { Unconstrained, MinSize, PreferredSize }
@@ -102,6 +104,7 @@ namespace UnityEngine.UI
         }
     }
 
+    [RequireComponent(typeof(RectTransform))]
     public class ScrollRect : UIBehaviour, IInitializePotentialDragHandler, IBeginDragHandler, IDragHandler, IEndDragHandler, IScrollHandler
     {
         public enum MovementType { Unrestricted, Elastic, Clamped }
@@ -145,6 +148,7 @@ namespace UnityEngine.UI
         public virtual void OnScroll(PointerEventData data) { }
     }
 
+    [RequireComponent(typeof(RectTransform))]
     public class Mask : UIBehaviour
     {
         public bool showMaskGraphic { get; set; } = true;
@@ -152,6 +156,7 @@ namespace UnityEngine.UI
         public RectTransform rectTransform { get { return transform as RectTransform; } }
     }
 
+    [RequireComponent(typeof(RectTransform))]
     public class RectMask2D : UIBehaviour { }
 
     public class CanvasScaler : UIBehaviour
