@@ -39,6 +39,31 @@ public class LuaTests : IDisposable
     }
 
     [Fact]
+    public void ScriptsLoadFromTheScriptFolderAndAreCalledByDottedName()
+    {
+        string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "luatests-" + Guid.NewGuid().ToString("N"));
+        System.IO.Directory.CreateDirectory(System.IO.Path.Combine(dir, "common"));
+        System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "common", "Base.lua"), "return { scale = 3 }");
+        System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "common", "City.lua"),
+            "local base = require 'common/Base'\nCity = { name = 'port' }\nfunction City.Tax(gold) return gold * base.scale end");
+        LuaScriptMgr scripts = new LuaScriptMgr(dir);
+        try
+        {
+            scripts.Start();
+            scripts.DoFile("common/City");
+            Assert.Equal(30.0, scripts.CallLuaFunction("City.Tax", 10)[0]);
+            Assert.Equal("port", scripts.GetLuaTable("City")["name"]);
+            Assert.Null(scripts.GetLuaFunction("City.Missing"));
+            Assert.Throws<LuaException>(() => scripts.DoFile("common/Missing"));
+        }
+        finally
+        {
+            scripts.Destroy();
+            System.IO.Directory.Delete(dir, true);
+        }
+    }
+
+    [Fact]
     public void BadCallsRaiseLuaErrorsThatPcallCatches()
     {
         object[] r = mgr.DoString(@"
