@@ -29,7 +29,7 @@ public class UIGoldClashDungeonPage : UIBasePage
     {
         UIBasePage page = UIManager.Instance.UIRoot.AddComponent<UIGoldClashDungeonPage>();
 
-        page.PageID = (int)UIPageID.ID_NEW_GOLD_CLASH_PAGE;
+        page.PageID = (int)UIPageIDs.PAGE_ID_GOLDCLASH;
         page.IsTop = true;
 
         page.PageAnimInType = (int)UIPageAnimInType.UP;
@@ -70,12 +70,12 @@ public class UIGoldClashDungeonPage : UIBasePage
         base.InitializePage();
 
         EventMgr.Instance.AddEventListener((int)STCGameEvent.PlayerMoneyInfoChanged, OnMoneyChange);
-        EventMgr.Instance.AddEventListener((int) CTCGameEvent.GoldClash_GetCount, OnGetcount);
-        EventMgr.Instance.AddEventListener((int) CTCGameEvent.GoldClash_GetGoldClashInfo, OnGetGoldClashInfo);
+        EventMgr.Instance.AddEventListener((int) GameEventIDs.EID_GOLDCLASH_GET_FINISH_COUNT, OnGetcount);
+        EventMgr.Instance.AddEventListener((int) GameEventIDs.EID_GOLDCLASH_GET_INFO, OnGetGoldClashInfo);
         EventMgr.Instance.AddEventListener((int) GameEventIDs.EID_BATTLE_END, OnBattleResultResponse);
-        EventMgr.Instance.AddEventListener((int) CTCGameEvent.GoldClash_GetGoldClashRank, OnGoldClashRank);
+        EventMgr.Instance.AddEventListener((int) GameEventIDs.EID_GOLDCLASH_RANK, OnGoldClashRank);
         EventMgr.Instance.AddEventListener((int) CTCGameEvent.GoldClash_RequestGetGoldClashRefresh, OnGoldClashRefresh);
-        EventMgr.Instance.AddEventListener((int) CTCGameEvent.GoldClash_GetGoldClashReward, OnGoldClashReward);
+        EventMgr.Instance.AddEventListener((int) GameEventIDs.EID_GOLDCLASH_REWARD, OnGoldClashReward);
         mRoot = FindElementGo("NewGoldClashUIPage");
 
         mRank = FindElementGo("NewGoldClashUIPage/ImgFrame/GrpRank");
@@ -135,12 +135,12 @@ public class UIGoldClashDungeonPage : UIBasePage
             return;
 
         EventMgr.Instance.RemoveEventListener((int)STCGameEvent.PlayerMoneyInfoChanged, OnMoneyChange);
-        EventMgr.Instance.RemoveEventListener((int)CTCGameEvent.GoldClash_GetCount, OnGetcount);
-        EventMgr.Instance.RemoveEventListener((int)CTCGameEvent.GoldClash_GetGoldClashInfo, OnGetGoldClashInfo);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GOLDCLASH_GET_FINISH_COUNT, OnGetcount);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GOLDCLASH_GET_INFO, OnGetGoldClashInfo);
         EventMgr.Instance.RemoveEventListener((int) GameEventIDs.EID_BATTLE_END, OnBattleResultResponse);
         EventMgr.Instance.RemoveEventListener((int) CTCGameEvent.GoldClash_RequestGetGoldClashRefresh, OnGoldClashRefresh);
-        EventMgr.Instance.RemoveEventListener((int) CTCGameEvent.GoldClash_GetGoldClashRank, OnGoldClashRank);
-        EventMgr.Instance.RemoveEventListener((int)CTCGameEvent.GoldClash_GetGoldClashReward, OnGoldClashReward);
+        EventMgr.Instance.RemoveEventListener((int) GameEventIDs.EID_GOLDCLASH_RANK, OnGoldClashRank);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GOLDCLASH_REWARD, OnGoldClashReward);
 
         mBuyCntPart = null;
         mLocalPlayer = null;
