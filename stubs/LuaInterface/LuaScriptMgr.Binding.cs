@@ -16,7 +16,7 @@ public partial class LuaScriptMgr
     const string Bootstrap = @"
 local types, cache, gc, eq, tostr = ...
 setmetatable(cache, { __mode = 'v' })
-local rawget, rawset, getmetatable, setmetatable, tostring, type, error = rawget, rawset, getmetatable, setmetatable, tostring, type, error
+local rawget, rawset, getmetatable, setmetatable, tostring, type, error, pairs = rawget, rawset, getmetatable, setmetatable, tostring, type, error, pairs
 local function index(self, k)
   local mt = getmetatable(self)
   local chain = mt['.c']
@@ -59,6 +59,10 @@ local function register(name, key, methods, getters, setters, chain)
       t = n
     end
     last = part
+  end
+  local old = rawget(t, last)
+  if type(old) == 'table' and old ~= methods then
+    for k, v in pairs(old) do if rawget(methods, k) == nil then rawset(methods, k, v) end end
   end
   rawset(t, last, methods)
 end

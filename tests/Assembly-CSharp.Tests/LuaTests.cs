@@ -111,6 +111,16 @@ public class LuaTests : IDisposable
     }
 
     [Fact]
+    public void AClassRegisteredAfterItsNestedTypeKeepsIt()
+    {
+        JSONObject_TypeWrap.Register(mgr.lua.L);
+        JSONObjectWrap.Register(mgr.lua.L);
+        object[] r = mgr.DoString("return JSONObject.Type.STRING, type(JSONObject.New)");
+        Assert.Equal(JSONObject.Type.STRING, r[0]);
+        Assert.Equal("function", r[1]);
+    }
+
+    [Fact]
     public void ACSharpExceptionInACallbackBecomesALuaError()
     {
         object[] r = mgr.DoString(@"
