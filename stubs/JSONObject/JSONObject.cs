@@ -205,7 +205,7 @@ public class JSONObject
 		set { n = value; }
 	}
 
-	public long i { get { return n; } }
+	public int i { get { return (int)n; } }
 
 	public float f
 	{
@@ -252,7 +252,14 @@ public class JSONObject
 	public void AddField(string name, long val) { AddField(name, new JSONObject(val)); }
 	public void AddField(string name, string val) { AddField(name, CreateStringObject(val)); }
 	public void AddField(string name, AddJSONConents content) { AddField(name, new JSONObject(content)); }
-	public void AddField(string name, object val) { AddField(name, val as JSONObject ?? CreateObj(val)); }
+	/// <summary>Strings, numbers, bools and enums become values; any other object travels as obj.</summary>
+	public void AddField(string name, object val)
+	{
+		if (val == null || val is JSONObject || val is string || val is bool || val is Enum || (val is IConvertible && !(val is DateTime)))
+			AddField(name, toJSONObject(val));
+		else
+			AddField(name, CreateObj(val));
+	}
 
 	public void AddField(string name, JSONObject val)
 	{
