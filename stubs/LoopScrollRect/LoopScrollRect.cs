@@ -38,7 +38,6 @@ namespace UnityEngine.UI
 		private readonly List<GameObject> m_Cells = new List<GameObject>();
 		private LuaTable m_LuaParam;
 		private LuaUpdateCellCallback m_LuaCallback;
-		private bool m_ForbidMove;
 		private Vector2 m_NormalizedPosition;
 
 		protected abstract float GetSize(RectTransform item);
@@ -91,10 +90,9 @@ namespace UnityEngine.UI
 			m_LuaCallback = callback;
 		}
 
-		/// <summary>While forbidden, scrolling no longer adds or removes cells.</summary>
-		public void ForbidMove(bool forbid)
+		/// <summary>Stops the list's scrolling motion; this list moves only when its position is set, so there is none to stop.</summary>
+		public void ForbidMove()
 		{
-			m_ForbidMove = forbid;
 		}
 
 		/// <summary>Shows the list again from the first entry, refilling every cell.</summary>
@@ -221,7 +219,7 @@ namespace UnityEngine.UI
 		/// <summary>Each frame the shown cells follow what the view covers of the content.</summary>
 		protected virtual void LateUpdate()
 		{
-			if (m_ForbidMove || content == null || viewport == null)
+			if (content == null || viewport == null)
 				return;
 			Rect view = viewport.rect;
 			Rect area = content.rect;
