@@ -1,5 +1,207 @@
-using UnityEngine;
+using System.Collections.Generic;
 
+/// <summary>
+/// The local player's gems (treasures) by their unique id, and the gem fragments by item id.
+/// The server's treasure list fills it (SyncGemInfo); rewards and upgrades add and remove gems.
+/// </summary>
 public class GemData
 {
+    private Dictionary<long, GemItem> m_Gems = new Dictionary<long, GemItem>();
+    private List<GemItem> m_AllGems = new List<GemItem>();
+    private Dictionary<int, int> m_Fragments = new Dictionary<int, int>();
+    private bool m_Sorted;
+
+    public bool IsRequesting { get; set; }
+
+    /// <summary>Free draws left in the treasure box.</summary>
+    public int BoxFreeCnt { get; set; }
+
+    /// <summary>
+    /// Every gem, the best first (higher quality, then higher level, then lower item id).
+    /// </summary>
+    public List<GemItem> AllGems
+    {
+        get
+        {
+            if (!m_Sorted)
+            {
+                m_AllGems.Sort(Compare);
+                m_Sorted = true;
+            }
+            return m_AllGems;
+        }
+    }
+
+    /// <summary>
+    /// The gems the upgrade guide offers: those no fellow wears, the best first.
+    /// </summary>
+    public List<GemItem> AllGemGuide
+    {
+        get { return GetAllGemsNotWear(); }
+    }
+
+    /// <summary>
+    /// The server's treasure list: one entry per gem, in GemItem's layout.
+    /// </summary>
+    public void SyncGemInfo(JSONObject response)
+    {
+        if (response == null || !response.IsArray)
+        {
+            return;
+        }
+        m_Gems.Clear();
+        m_AllGems.Clear();
+        for (int i = 0; i < response.Count; i++)
+        {
+            AddGem(new GemItem(response[i]), false);
+        }
+        m_Sorted = false;
+        IsRequesting = false;
+    }
+
+    /// <summary>
+    /// Adds a gem, or puts it in the place of the gem with its unique id.
+    /// </summary>
+    public void AddGem(GemItem gem, bool sort = true)
+    {
+        if (gem == null)
+        {
+            return;
+        }
+        GemItem old;
+        if (m_Gems.TryGetValue(gem.GemID, out old))
+        {
+            m_AllGems.Remove(old);
+        }
+        m_Gems[gem.GemID] = gem;
+        m_AllGems.Add(gem);
+        m_Sorted = false;
+        if (sort)
+        {
+            m_AllGems.Sort(Compare);
+            m_Sorted = true;
+        }
+    }
+
+    public void RemoveGem(long gemId)
+    {
+        GemItem gem;
+        if (m_Gems.TryGetValue(gemId, out gem))
+        {
+            m_Gems.Remove(gemId);
+            m_AllGems.Remove(gem);
+        }
+    }
+
+    public GemItem GetGem(long gemId)
+    {
+        GemItem gem;
+        m_Gems.TryGetValue(gemId, out gem);
+        return gem;
+    }
+
+    public List<GemItem> GetAllGemsNotWear()
+    {
+        return AllGems.FindAll(g => g.WearFellow == 0);
+    }
+
+    /// <summary>
+    /// The gems that can be used up to upgrade gem gemId: unworn gems of item itemId, the gem itself left out.
+    /// </summary>
+    public List<GemItem> GetCanUseGems(long gemId, int itemId)
+    {
+        return AllGems.FindAll(g => g.ID == itemId && g.WearFellow == 0 && g.GemID != gemId);
+    }
+
+    public int GetCanUseGemCount(long gemId, int itemId)
+    {
+        return GetCanUseGems(gemId, itemId).Count;
+    }
+
+    /// <summary>
+    /// Sets how many fragments of an item the player has; none removes it.
+    /// </summary>
+    public void SetFragment(int itemId, int count)
+    {
+        if (count > 0)
+        {
+            m_Fragments[itemId] = count;
+        }
+        else
+        {
+            m_Fragments.Remove(itemId);
+        }
+    }
+
+    public int GetFragmentCount(int itemId)
+    {
+        int count;
+        return m_Fragments.TryGetValue(itemId, out count) ? count : 0;
+    }
+
+    /// <summary>
+    /// The fragments of an item the player has, as one item with their count (empty when none).
+    /// </summary>
+    public List<FragmentItem> GetFragment(int itemId)
+    {
+        List<FragmentItem> list = new List<FragmentItem>();
+        int count = GetFragmentCount(itemId);
+        if (count > 0)
+        {
+            FragmentItem item = new FragmentItem(itemId);
+            item.Count = count;
+            list.Add(item);
+        }
+        return list;
+    }
+
+    public void ResetSorted()
+    {
+        m_Sorted = false;
+    }
+
+    public void ResetGemItemsSort()
+    {
+        m_AllGems.Sort(Compare);
+        m_Sorted = true;
+    }
+
+    /// <summary>
+    /// The unworn gems as inventory items, in the order AllGems keeps.
+    /// </summary>
+    public List<InventoryItem> SortGemItemForInventory()
+    {
+        List<InventoryItem> list = new List<InventoryItem>();
+        foreach (GemItem gem in GetAllGemsNotWear())
+        {
+            list.Add(new InventoryItem(gem.ID, gem.Type, 1, 0L, gem.GemID, gem.IsNew));
+        }
+        return list;
+    }
+
+    public void Dispose()
+    {
+        foreach (GemItem gem in m_AllGems)
+        {
+            gem.Dispose();
+        }
+        m_Gems.Clear();
+        m_AllGems.Clear();
+        m_Fragments.Clear();
+        BoxFreeCnt = 0;
+        IsRequesting = false;
+    }
+
+    private static int Compare(GemItem a, GemItem b)
+    {
+        if (a.Quality != b.Quality)
+        {
+            return b.Quality.CompareTo(a.Quality);
+        }
+        if (a.Level != b.Level)
+        {
+            return b.Level.CompareTo(a.Level);
+        }
+        return a.ID.CompareTo(b.ID);
+    }
 }
