@@ -18,7 +18,7 @@ public class BadgeUIPage : UIBasePage
     public static UIBasePage Creator()
     {
         BadgeUIPage retUIBase = UIManager.Instance.UIRoot.AddComponent<BadgeUIPage>();
-        retUIBase.PageID = (int)UIPageName.BadgeUIPage;
+        retUIBase.PageID = (int)UIPageIDs.PAGE_ID_BADGE_LIST;
         retUIBase.PageAnimInType = (int)UIBasePage.ANIM_FADEIN;
         retUIBase.PageAnimOutType = (int)UIBasePage.ANIM_NO ;
         retUIBase.IsLoadFromResource = false;
@@ -217,7 +217,7 @@ public class BadgeUIPage : UIBasePage
 
     //注灵按钮点击逻辑
     private void OnClickLogo() {
-        UIManager.Instance.OpenOverlapPage(UIPageName.BadgeLogo, null);
+        UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_BADGE_ENCHANT, null);
     }
     
     private void UpdateCellItem(GameObject go, int idx)

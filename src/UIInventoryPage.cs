@@ -217,13 +217,13 @@ public class UIInventoryPage : UIBasePage
         }
 
         EventMgr.Instance.RemoveEventListener(GameMgr.REQUEST_ITEMLIST, OnRequestItemList);
-        EventMgr.Instance.RemoveEventListener((int)EventTypeEnum.InventoryRefresh, OnRefresh);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_INVENTORY_REFRESH, OnRefresh);
         EventMgr.Instance.RemoveEventListener(GameMgr.BUY, OnBuySuccess);
-        EventMgr.Instance.RemoveEventListener((int)EventTypeEnum.FellowGet, OnMsgFellowGet);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_FELLOW_GET, OnMsgFellowGet);
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_EQUIP_MELT_SUCCESS, OnMeltSuccess);
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GEM_MELT_SUCCESS, OnMeltSuccess);
-        EventMgr.Instance.RemoveEventListener((int)EventTypeEnum.MsgEquipGet, OnMsgEquipGet);
-        EventMgr.Instance.RemoveEventListener((int)EventTypeEnum.MsgEquipGetClose, OnMsgEquipGetClose);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_EQUIP_GET, OnMsgEquipGet);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_EQUIP_GET_CLOSE, OnMsgEquipGetClose);
 
         EventMgr.Instance.RemoveEventListener((int)EventTypeEnum.ResetSuccess, OnResetSuccess);
         base.Dispose();
@@ -356,13 +356,13 @@ public class UIInventoryPage : UIBasePage
         mToggleIndex = 0;
 
         EventMgr.Instance.AddEventListener(GameMgr.REQUEST_ITEMLIST, OnRequestItemList);
-        EventMgr.Instance.AddEventListener((int)EventTypeEnum.InventoryRefresh, OnRefresh);
-        EventMgr.Instance.AddEventListener((int)EventTypeEnum.FellowGet, OnMsgFellowGet);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_INVENTORY_REFRESH, OnRefresh);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_FELLOW_GET, OnMsgFellowGet);
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_EQUIP_MELT_SUCCESS, OnMeltSuccess);
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_GEM_MELT_SUCCESS, OnMeltSuccess);
         EventMgr.Instance.AddEventListener(GameMgr.BUY, OnBuySuccess);
-        EventMgr.Instance.AddEventListener((int)EventTypeEnum.MsgEquipGet, OnMsgEquipGet);
-        EventMgr.Instance.AddEventListener((int)EventTypeEnum.MsgEquipGetClose, OnMsgEquipGetClose);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_EQUIP_GET, OnMsgEquipGet);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_EQUIP_GET_CLOSE, OnMsgEquipGetClose);
 
         EventMgr.Instance.AddEventListener((int)EventTypeEnum.ResetSuccess, OnResetSuccess);
         FillTopMenu();
@@ -2049,7 +2049,7 @@ public class UIInventoryPage : UIBasePage
                 jObject.AddField("needCount", equipCombinNum);
             }
         }
-        else if (item.Type == (int)DBItemType.ItemType.Fellow)
+        else if (item.Type == (int)EItemType.FELLOW)
         {
             PlayerActor fellow = GameMgr.Instance.LocalPlayerInfo.FellowInventory.GetFellow(item.ID - 10000);
 
@@ -2737,7 +2737,7 @@ public class UIInventoryPage : UIBasePage
                     TeamMember tm = teamMembers[i];
                     if (tm != null && tm.Actor != null)
                     {
-                        if (item.Type == (int)DBItemType.ItemType.Gem)
+                        if (item.Type == (int)EItemType.GEM)
                         {
                             if (tm.Actor.Gem == null)
                             {
@@ -3554,7 +3554,7 @@ public class UIInventoryPage : UIBasePage
         }
         if (num != null)
         {
-            if (mCurItem.Type == (int)DBItemType.ItemType.Equip || mCurItem.Type == (int)DBItemType.ItemType.Gem || mCurItem.Type == (int)DBItemType.ItemType.Badge)
+            if (mCurItem.Type == (int)EItemType.EQUIP || mCurItem.Type == (int)EItemType.GEM || mCurItem.Type == (int)EItemType.BADGE_ITEM)
             {
                 DisActiveGo(num.gameObject);
             }
@@ -3571,7 +3571,7 @@ public class UIInventoryPage : UIBasePage
                         needCount = equipCombin.Cnt;
                     }
                 }
-                else if (mCurItem.Type == (int)DBItemType.ItemType.Fellow
+                else if (mCurItem.Type == (int)EItemType.FELLOW
                     && GameMgr.Instance.LocalPlayerInfo.FellowInventory.GetFellow(mCurItem.ID - 10000) == null)
                 {
                     PlayerActor fellow = PlayerActor.CreatePlayerActor(mCurItem.ID);

@@ -21,10 +21,10 @@ public partial class LuaScriptMgr
         m_LuaPath = luaPath;
     }
 
-    /// <summary>The folder the game's scripts are read from.</summary>
+    /// <summary>The folder the game's scripts are read from: Lua under the data folder.</summary>
     public static string LuaPath()
     {
-        return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Lua");
+        return Application.dataPath + "/Lua";
     }
 
     /// <summary>Opens the state, lets require find the script folder, and binds the first group of classes.</summary>
