@@ -59,4 +59,43 @@ public class OwnClassesATests
         Assert.Same(shake, stopped);
         Object.DestroyImmediate(go);
     }
+
+    [Fact]
+    public void DialogTextTypesInUntilTheLineEndsOrIsShownAtOnce()
+    {
+        var go = new GameObject("DialogText");
+        var label = go.AddComponent<UnityEngine.UI.Text>();
+        var typer = go.AddComponent<TextShowController>();
+        typer.charsPerSecond = 10f;
+        typer.content = "Hello there";
+        Assert.False(typer.IsEnd);
+        PlayerLoop.Run(Mathf.CeilToInt(0.3f / PlayerLoop.FrameTime));
+        Assert.True(label.text.Length > 0 && label.text.Length < 11);
+        Assert.StartsWith(label.text, "Hello there");
+        typer.ShowImmediately();
+        Assert.True(typer.IsEnd);
+        Assert.Equal("Hello there", label.text);
+        Object.DestroyImmediate(go);
+    }
+
+    [Fact]
+    public void LongPressFiresOnceWhenHeldAndNotWhenReleasedEarly()
+    {
+        var go = new GameObject("LongPress");
+        var button = go.AddComponent<LongPressButton>();
+        int fired = 0;
+        button.onLongPress.AddListener(() => fired++);
+        int holdFrames = Mathf.CeilToInt(button.longPressTime / PlayerLoop.FrameTime) + 1;
+
+        button.OnPointerDown(null);
+        PlayerLoop.Run(holdFrames / 2);
+        button.OnPointerUp(null);
+        PlayerLoop.Run(holdFrames);
+        Assert.Equal(0, fired);
+
+        button.OnPointerDown(null);
+        PlayerLoop.Run(holdFrames * 2);
+        Assert.Equal(1, fired);
+        Object.DestroyImmediate(go);
+    }
 }
