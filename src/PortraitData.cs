@@ -150,12 +150,12 @@ public class PortraitData
     /// </summary>
     private void InitData()
     {
-        DataTable.HeadProtraitOpenTable opt = DataTableMgr.Instance.GetHeadProtraitOpenTable((int)DataTable.PortraitOpenType.PortraitOpenType_Portrait);
+        HeadProtraitOpenTable opt = DataTableMgr.Instance.GetHeadProtraitOpenTable((int)DataTable.PortraitOpenType.PortraitOpenType_Portrait);
         if (opt != null)
         {
             foreach (var item in opt.Items)
             {
-                DataTable.HeadProtraitOpenTable.stHeadProtraitOpenItem msg = item.Value;
+                HeadProtraitOpenTable.stHeadProtraitOpenItem msg = item.Value;
                 string des = msg.Description;
                 int openArg = msg.OpenArgument;
                 int openReq = msg.OpenRequired;
@@ -172,7 +172,7 @@ public class PortraitData
         {
             foreach (var item in opt.Items)
             {
-                DataTable.HeadProtraitOpenTable.stHeadProtraitOpenItem msg = item.Value;
+                HeadProtraitOpenTable.stHeadProtraitOpenItem msg = item.Value;
                 string des = msg.Description;
                 int openRequired = msg.OpenRequired;
                 int openArgument = msg.OpenArgument;
@@ -186,7 +186,7 @@ public class PortraitData
         {
             foreach (var item in opt.Items)
             {
-                DataTable.HeadProtraitOpenTable.stHeadProtraitOpenItem msg = item.Value;
+                HeadProtraitOpenTable.stHeadProtraitOpenItem msg = item.Value;
                 string des = msg.Description;
                 int openRequired = msg.OpenRequired;
                 int openArgument = msg.OpenArgument;

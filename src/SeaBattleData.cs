@@ -18,7 +18,7 @@ public class SeaBattleData
     {
         get
         {
-            DataTable.ShipLevelupConsumptionTable table = DataTableMgr.Instance.GetShipLevelupConsumptionTable(LeftShipId);
+            ShipLevelupConsumptionTable table = DataTableMgr.Instance.GetShipLevelupConsumptionTable(LeftShipId);
             if (table != null && table.data.ContainsKey(LeftShipLevel))
             {
                 return table.data[LeftShipLevel].ShipModel;
@@ -31,7 +31,7 @@ public class SeaBattleData
     {
         get
         {
-            DataTable.ShipLevelupConsumptionTable table = DataTableMgr.Instance.GetShipLevelupConsumptionTable(RightShipId);
+            ShipLevelupConsumptionTable table = DataTableMgr.Instance.GetShipLevelupConsumptionTable(RightShipId);
             if (table != null && table.data.ContainsKey(RightShipLevel))
             {
                 return table.data[RightShipLevel].ShipModel;

@@ -171,7 +171,7 @@ public class UICrossServiceResourceShipInfoPage : UIBasePage
                 ItemData item = profits[i];
                 
                 string itemName = string.Empty;
-                DataTable.ItemTable itemTable = DataTableMgr.Instance.GetItemTable(item.ID);
+                ItemTable itemTable = DataTableMgr.Instance.GetItemTable(item.ID);
                 if (itemTable != null)
                     itemName = itemTable.Name;
 

@@ -96,7 +96,7 @@ public partial class VipActivityRouletteRewardTable : TableBase
     /// <param name="stream">流</param>
     /// <returns>反序列化完成的对象列表</returns>
 #if UNITY_EDITOR
-	public static Dictionary<Int32, Data.Table.TableBase> Processer(UnityEngine.TextAsset asset)
+	public static Dictionary<Int32, TableBase> Processer(UnityEngine.TextAsset asset)
 	{
 		try
 		{
@@ -116,10 +116,10 @@ public partial class VipActivityRouletteRewardTable : TableBase
 		}
 	}
 #endif
-	public static Dictionary<Int32, Data.Table.TableBase> Parser(Stream stream)
+	public static Dictionary<Int32, TableBase> Parser(Stream stream)
 	{
         Int32 count = ReadVariant(stream);
-		var dic = new Dictionary<Int32, Data.Table.TableBase>(count);
+		var dic = new Dictionary<Int32, TableBase>(count);
         for (int i = 0; i < count; i++)
         {
             var data = new VipActivityRouletteRewardTable();
@@ -129,7 +129,7 @@ public partial class VipActivityRouletteRewardTable : TableBase
         return dic;
 	}
 
-	public static Dictionary<Int32, Data.Table.TableBase> Converter(object jsonData)
+	public static Dictionary<Int32, TableBase> Converter(object jsonData)
 	{
 		if(jsonData == null)
 		{
@@ -138,7 +138,7 @@ public partial class VipActivityRouletteRewardTable : TableBase
 
 		var dicObj = (System.Collections.Generic.Dictionary<object, object>)jsonData;
 
-		var dic = new Dictionary<int, Data.Table.TableBase>(dicObj.Count);
+		var dic = new Dictionary<int, TableBase>(dicObj.Count);
 		foreach(var kv in dicObj)
 		{
 			int key = (int)kv.Key;

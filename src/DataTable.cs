@@ -1,0 +1,20 @@
+/// <summary>
+/// Kinds that table rows carry and the code reads as DataTable.X: the condition types of
+/// function-open conditions and the kinds of head portrait unlock rows.
+/// </summary>
+public static class DataTable
+{
+    public enum DTConditionKey
+    {
+        Cond_PassDungeonSceneType,
+        Cond_Level,
+        Cond_Vip
+    }
+
+    public enum PortraitOpenType
+    {
+        PortraitOpenType_Portrait,
+        PortraitOpenType_Frame,
+        PortraitOpenType_Guild
+    }
+}
