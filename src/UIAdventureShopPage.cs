@@ -913,7 +913,7 @@ class UIAdventureShopPage : UIBasePage
 
     void RefreshShopConfirm(int btnCode, int currencyID)
     {
-        if (btnCode == (int)DialogButtonType.CONFIRM)
+        if (btnCode == (int)UIDialogPage.BUTTON_OK)
         {
             if (!GameMgr.Instance.LocalPlayerInfo.Shop.IsRequesting)
             {

@@ -511,7 +511,7 @@ public class UIGuildBattleFightPage : UIBasePage {
     }
 
     void OnMakeChoice(int btn) {
-        if(btn == (int)DialogBtn.BTN_OK) {
+        if(btn == (int)UIDialogPage.BUTTON_OK) {
             mGuildBattleData.RequestQuiteBattleField();
         }
     }

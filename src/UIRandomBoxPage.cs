@@ -393,7 +393,7 @@ public class UIRandomBoxPage : UIBasePage
 
     private void OnConfirmClose(int btnCode)
     {
-        if(btnCode==(int)ConstantData.mMessageButtonCode.BUTTON_YES)
+        if(btnCode==(int)UIDialogPage.BUTTON_OK)
         {
             EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventType.UI_SetRandomBoxPageOpenState, 0));
             this.Close();

@@ -1,7 +1,0 @@
-public class ConstantData
-{
-    public enum mMessageButtonCode
-    {
-        BUTTON_YES = 0
-    }
-}

@@ -1,4 +1,0 @@
-public enum DIALOGBUTTONTYPE
-{
-    YES = 0
-}

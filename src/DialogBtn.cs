@@ -1,4 +1,0 @@
-public enum DialogBtn
-{
-    BTN_OK = 0
-}

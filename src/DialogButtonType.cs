@@ -1,4 +1,0 @@
-public enum DialogButtonType
-{
-    CONFIRM = 0
-}
