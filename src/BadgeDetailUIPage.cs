@@ -758,7 +758,7 @@ public class BadgeDetailUIPage : UIBasePage
 		JSONObject para = new JSONObject();
 		para.AddField("overlap", true);
 		para.AddField("ID", mCurrentItem.ID);
-		UIManager.Instance.OpenPage((int)DataId.BADGE_PAGE, para);
+		UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BADGE_LIST, para);
 	}
 
 	private void OnClickUpgradeAdd()

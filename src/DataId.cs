@@ -1,6 +1,5 @@
 public enum DataId
 {
     CHANGE_LOGO_PAGE = 0,
-    BADGE_PAGE = 7320002,
     UPGRADE_BADGE_SELECT_PAGE = 1
 }

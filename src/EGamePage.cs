@@ -1,5 +1,4 @@
 public enum EGamePage
 {
-    GEM_WASH_STRENGTH = 7320004,
-    GEM_CHANGE_PAGE = 7320005
+    GEM_WASH_STRENGTH = 7320002
 }

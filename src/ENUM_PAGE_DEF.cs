@@ -1,4 +1,4 @@
 public enum ENUM_PAGE_DEF
 {
-    E_PAGE_SHIP_START = 7320024
+    E_PAGE_SHIP_START = 7320019
 }

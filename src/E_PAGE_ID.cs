@@ -1,4 +1,4 @@
 public class E_PAGE_ID
 {
-    public const int SucaiPause = 7320003;
+    public const int SucaiPause = 7320001;
 }

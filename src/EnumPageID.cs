@@ -1,4 +1,4 @@
 public enum EnumPageID
 {
-    ChapterGoldResultPage = 7320025
+    ChapterGoldResultPage = 7320020
 }

@@ -338,7 +338,7 @@ public class UIDungeonChoosePage : UIBasePage
                 UIManager.Instance.OpenPage((int)ENUM_PAGE.ITEM_MSG);
                 openOther = true;
                 break;
-            case (int)ENUM_PAGE.ITEM_GET_POPUP:
+            case (int)UIPageIDs.PAGE_ID_POPUPGET:
                 GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
 
                 List<PlayerActor> fellows = GameMgr.Instance.LocalPlayerInfo.FellowInventory.GetAllFellow();
@@ -346,7 +346,7 @@ public class UIDungeonChoosePage : UIBasePage
                 {
                     JSONObject param = new JSONObject();
                     param.AddField("starLevelUp", fellows[0].ID);
-                    UIManager.Instance.OpenPage((int)ENUM_PAGE.ITEM_GET_POPUP, param);
+                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_POPUPGET, param);
                 }
                 openOther = true;
                 break;

@@ -219,7 +219,7 @@ public class UIGemInfoPage : UIBasePage
         JSONObject para = new JSONObject();
         para.AddField("actorid", mGemItem.WearFellow);
         para.AddField("prevgemid", mGemItem.GemID);
-        UIManager.Instance.OpenPage((int)EGamePage.GEM_CHANGE_PAGE, para);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_CHANGE_GEM_LIST, para);
 
         // The change page takes over using the actor id and gem id passed to it, so this page
         // closes itself straight away.

@@ -364,7 +364,7 @@ public class UIRelicFightPage : UIBasePage
 
     private void OnBattleReport(CoreEvent evt)
     {
-        UIManager.Instance.OpenOverlapPage((int)ePageID.UIRelicReport);
+        UIManager.Instance.OpenOverlapPage((int)UIPageIDs.PAGE_ID_RELIC_BATTLEREPORT);
     }
     private void OnClickReport()
     {

@@ -343,7 +343,7 @@ public class UISeaBattleActivity : UIBasePage
         JSONObject param = new JSONObject();
         param.AddField("overlap", true);
         param.AddField("activityId", activityid);
-        UIManager.Instance.OpenPage((int)eUIID.UIPageSeaBattleActivityDetail, param);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SEA_BATTLE_ACTIVITY_DETAIL, param);
     }
 
     /// <summary>

@@ -1457,7 +1457,7 @@ public class UISevenDaysActivityPage : UIBasePage
             {
                 UIGameObjectPool.Clear();
                 Close(null);
-                UIManager.Instance.OpenPage((int)EPageType.TradePage, null);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PID_SHIP_TRADE, null);
             }
             else
             {

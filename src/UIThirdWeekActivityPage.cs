@@ -1505,7 +1505,7 @@ public class UIThirdWeekActivityPage : UIBasePage
             {
                 UIGameObjectPool.Clear();
                 this.Close();
-                UIManager.Instance.OpenPage((int)EGUIPageID.TradePage);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PID_SHIP_TRADE);
             }
             else
             {

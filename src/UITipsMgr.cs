@@ -55,7 +55,7 @@ public class UITipsMgr
         param.AddField("ID", itemId);
         param.AddField("needCount", needCount);
         param.AddField("overlap", overlap);
-        UIManager.Instance.OpenPage((int)EPAGEID.EPID_FIND_MATERIALS_PATH, param);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, param);
     }
 
     public void ShowFindPathDlg(int itemId, bool overlap = true)
@@ -63,7 +63,7 @@ public class UITipsMgr
         JSONObject param = new JSONObject();
         param.AddField("ID", itemId);
         param.AddField("overlap", overlap);
-        UIManager.Instance.OpenPage((int)EPAGEID.EPID_FIND_MATERIALS_PATH, param);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, param);
     }
 
     /// <summary>
@@ -130,7 +130,7 @@ public class UITipsMgr
             param = new JSONObject();
             param.AddBoolField("overlap", true);
         }
-        UIManager.Instance.OpenPage((int)EPAGEID.EPID_BUY_DICE, param);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BUY_DICE, param);
     }
 
     public void ShowBuyEnergyDlg(bool overlap)

@@ -1,5 +1,4 @@
 public enum ePageID
 {
-    UIRelicRankPop = 7320034,
-    UIRelicReport = 7320035
+    UIRelicRankPop = 7320027
 }

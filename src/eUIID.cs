@@ -1,5 +1,4 @@
 public enum eUIID
 {
-    UIScreenMainPage = 0,
-    UIPageSeaBattleActivityDetail = 7320055
+    UIScreenMainPage = 0
 }

@@ -1,4 +1,0 @@
-public enum CITYBUILDING
-{
-    SHOP_PAGE = 7320001
-}
