@@ -190,7 +190,7 @@ public class UIShipInfoPage : UIBasePage
                         Transform t = tsTmp.Find("Item" + i);
                         if (t == null)
                         {
-                            gos[i] = GameTableManager.Instantiate<GameObject>(tempItem.gameObject);
+                            gos[i] = GameObject.Instantiate<GameObject>(tempItem.gameObject);
                             gos[i].name = "Item" + i;
                             gos[i].transform.SetParent(tempItem.parent);
                             // Copy the template's scale after reparenting so the clone matches
@@ -270,7 +270,7 @@ public class UIShipInfoPage : UIBasePage
                             Transform t1 = tsTmp.Find("GrpPart/Item" + i);
                             if (t1 == null)
                             {
-                                t = GameTableManager.Instantiate<GameObject>(temp.gameObject);
+                                t = GameObject.Instantiate<GameObject>(temp.gameObject);
                                 t.name = "Item" + i;
                                 t.transform.SetParent(temp.parent);
                                 t.transform.localScale = temp.localScale;
