@@ -1,11 +1,12 @@
 /// <summary>
-/// Values read under this name (UIGuildMemberDetailsPage.cs), numbered in declaration order.
+/// Guild positions, numbered as UIGuildMemberDetailsPage numbers them (a lower number is a higher
+/// rank: 2 vice president, 3 manager, 4 member), with removal after the lowest.
 /// </summary>
 public enum MemberPos
 {
-    PRESIDENT = 0,
-    MANAGER = 1,
+    PRESIDENT = 1,
     VICE_PRESIDENT = 2,
-    LOWLY_MEMBER = 3,
-    KICK_OUT = 4,
+    MANAGER = 3,
+    LOWLY_MEMBER = 4,
+    KICK_OUT = 5,
 }

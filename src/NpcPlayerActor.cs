@@ -29,27 +29,27 @@ public class NpcPlayerActor : PlayerActor
     {
         // This holds only when every bit of the flag is set in npcType. It is false whenever IsNpc
         // is false.
-        get { return IsNpc && ((NpcData.npcType & (int)NpcType.NT_Elite) == (int)NpcType.NT_Elite); }
+        get { return IsNpc && ((NpcData.npcType & (int)NpcTypeFlag.IsElite) == (int)NpcTypeFlag.IsElite); }
     }
 
     public override bool IsBoss
     {
-        get { return IsNpc && ((NpcData.npcType & (int)NpcType.NT_Boss) == (int)NpcType.NT_Boss); }
+        get { return IsNpc && ((NpcData.npcType & (int)NpcTypeFlag.IsBoss) == (int)NpcTypeFlag.IsBoss); }
     }
 
     public override bool IsImmunityHitFly
     {
-        get { return IsNpc && ((NpcData.npcType & (int)NpcType.NT_ImmunityHitFly) == (int)NpcType.NT_ImmunityHitFly); }
+        get { return IsNpc && ((NpcData.npcType & (int)NpcTypeFlag.IsImmunityHitFly) == (int)NpcTypeFlag.IsImmunityHitFly); }
     }
 
     public override bool IsImmunityHitBack
     {
-        get { return IsNpc && ((NpcData.npcType & (int)NpcType.NT_ImmunityHitBack) == (int)NpcType.NT_ImmunityHitBack); }
+        get { return IsNpc && ((NpcData.npcType & (int)NpcTypeFlag.IsImmunityHitBack) == (int)NpcTypeFlag.IsImmunityHitBack); }
     }
 
     public override bool IsDisableMove
     {
-        get { return IsNpc && ((NpcData.npcType & (int)NpcType.NT_DisableMove) == (int)NpcType.NT_DisableMove); }
+        get { return IsNpc && ((NpcData.npcType & (int)NpcTypeFlag.IsDisableMove) == (int)NpcTypeFlag.IsDisableMove); }
     }
 
     public override float Power
