@@ -180,6 +180,8 @@ namespace UnityEngine.AI
 
         public bool SetDestination(Vector3 target) { destination = target; return false; }
         public void ResetPath() { }
+        public void Stop() { isStopped = true; }
+        public void Resume() { isStopped = false; }
         public bool Warp(Vector3 newPosition) { transform.position = newPosition; return true; }
     }
 }
