@@ -1,4 +1,4 @@
 public class EventIDEnum
 {
-    public const int LocalTimeHeartbeat = 7310286;
+    public const int LocalTimeHeartbeat = 7310281;
 }

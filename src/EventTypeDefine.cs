@@ -1,4 +1,4 @@
 public class EventTypeDefine
 {
-    public const int ActLotteryRankget = 7310313;
+    public const int ActLotteryRankget = 7310308;
 }

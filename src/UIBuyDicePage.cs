@@ -32,7 +32,7 @@ public class UIBuyDicePage : UIBasePage
     {
         // Removes the listener added in InitializePage, so a disposed page no longer receives
         // ReqBuyDice2 results.
-        EventMgr.Instance.RemoveEventListener ((int)EventDefineConst.ReqBuyDice2, OnBuySuccess);
+        EventMgr.Instance.RemoveEventListener ((int)GameEventIDs.EID_BUY_DICE_SUCCESS, OnBuySuccess);
         base.Dispose ();
     }
 
@@ -60,7 +60,7 @@ public class UIBuyDicePage : UIBasePage
         Button btnClose = this.FindElement<Button> ( BuyDicePage, "GrpFrame/BtnClose" );
         AddButtonEventListener ( btnClose, OnClickBtnClose );
 
-        EventMgr.Instance.AddEventListener ( (int)EventDefineConst.ReqBuyDice2, OnBuySuccess );
+        EventMgr.Instance.AddEventListener ( (int)GameEventIDs.EID_BUY_DICE_SUCCESS, OnBuySuccess );
 
         FillInfo ();
 

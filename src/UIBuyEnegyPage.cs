@@ -24,7 +24,7 @@ public class UIBuyEnegyPage : UIDialogPage
 
     public override void Dispose()
     {
-        EventMgr.Instance.RemoveEventListener((int)EventDefineConst.ReqBuyEnergy, OnBuySuccess);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_BUY_ENERGY_SUCCESS, OnBuySuccess);
         base.Dispose();
     }
 
@@ -41,7 +41,7 @@ public class UIBuyEnegyPage : UIDialogPage
         base.InitializePage();
 
         // Removed again in Dispose, so only a live page handles ReqBuyEnergy results.
-        EventMgr.Instance.AddEventListener ( (int)EventDefineConst.ReqBuyEnergy, OnBuySuccess );
+        EventMgr.Instance.AddEventListener ( (int)GameEventIDs.EID_BUY_ENERGY_SUCCESS, OnBuySuccess );
         Button btnCancel = this.FindElement<Button>("PopupBuyEnergy/GrpFrame/BtnBuy");
         AddButtonEventListener(btnCancel, OnClickBtnOK);
 

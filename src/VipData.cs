@@ -711,7 +711,7 @@ public class VipData
             iTmp1 = (int)resBody[2].n;//credit            
             player.Credit = iTmp1;
             // The event is raised only on success, so listeners never see failures from this call.
-            EventMgr.Instance.DispatchEvent(new CoreEvent(EventIdDefines.EID_BUY_STAMINA, result));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BUY_STAMINA_SUCCESS, result));
         }
     }
 
@@ -748,7 +748,7 @@ public class VipData
             iTmp1 = (int)resBody[2].n;//credit            
             player.Credit = iTmp1;
             GoldCritical = (int)resBody[3].n;//goldCritical
-            EventMgr.Instance.DispatchEvent(new CoreEvent(EventIdDefines.EID_BUY_ENERGY, result));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BUY_ENERGY_SUCCESS, result));
         }
     }
 
@@ -796,7 +796,7 @@ public class VipData
 
             iTmp1 = (int)resBody[2].n;//credit            
             player.Credit = iTmp1;
-            EventMgr.Instance.DispatchEvent(new CoreEvent(EventIdDefines.EID_BUY_GOLD, result));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BUY_GOLD_SUCCESS, result));
         }
     }
 

@@ -1,5 +1,0 @@
-public enum EventDefineConst
-{
-    ReqBuyDice2 = 7310152,
-    ReqBuyEnergy = 7310153
-}
