@@ -2,9 +2,6 @@ public class CoreEventType
 {
     public const int UpdateSystableEnd = 7310022;
     public const int UpdateSysConfigEnd = 7310023;
-    public const int MAP_DRAG = 0;
-    public const int MAP_ELEMENT_CLICK = 1;
-    public const int MAP_END_DRAG = 2;
     public const int AFTER_LOGIN_SDK_VERIFY_CHECK = 7310024;
     public const int ALL_MESSAGE_BOX_REMOVE = 7310025;
     public const int OPEN_NEW_SCENE_RESPONSE = 7310026;

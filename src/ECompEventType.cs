@@ -1,4 +1,4 @@
 public enum ECompEventType
 {
-    ECET_Click = 0
+    ECET_Click = 7310038
 }

@@ -1,10 +1,10 @@
 public enum ECoreEvent
 {
-    AddStory = 7310038,
-    GuildLeave = 7310039,
-    GuildAnnoUpdated = 7310040,
-    GuildIconUpdated = 7310041,
-    ClosePageGet = 7310042,
-    UpdatePlayerGuildInfo = 7310043,
-    UpdateGuildOption = 7310044
+    AddStory = 7310039,
+    GuildLeave = 7310040,
+    GuildAnnoUpdated = 7310041,
+    GuildIconUpdated = 7310042,
+    ClosePageGet = 7310043,
+    UpdatePlayerGuildInfo = 7310044,
+    UpdateGuildOption = 7310045
 }

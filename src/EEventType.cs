@@ -1,7 +1,7 @@
 public enum EEventType
 {
-    ThirdWeekActivityRefresh = 7310047,
-    GetRequestThirdWeekStatus = 7310048,
-    GetTasks = 7310049,
-    CloseThirdWeekPage = 7310050
+    ThirdWeekActivityRefresh = 7310048,
+    GetRequestThirdWeekStatus = 7310049,
+    GetTasks = 7310050,
+    CloseThirdWeekPage = 7310051
 }

@@ -1,4 +1,4 @@
 public class EGuildEvent
 {
-    public const int DataInfo = 7310109;
+    public const int DataInfo = 7310111;
 }

@@ -1,6 +1,6 @@
 public enum EUIEventID
 {
-    GetSailingRankList = 7310124,
-    GetSailingTopRank = 7310125,
-    GetSceneInfo = 7310126
+    GetSailingRankList = 7310126,
+    GetSailingTopRank = 7310127,
+    GetSceneInfo = 7310128
 }

@@ -1,4 +1,4 @@
 public class EnumEventId
 {
-    public const int EID_RECEIVE_BUY_TICKET = 7310120;
+    public const int EID_RECEIVE_BUY_TICKET = 7310122;
 }

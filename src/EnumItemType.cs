@@ -1,6 +1,6 @@
 public enum EnumItemType
 {
-    HoardItem = 7310121,
+    HoardItem = 7310123,
     SoulItem = 0,
     SoulMixFragment = 1
 }

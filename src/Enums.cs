@@ -2,7 +2,7 @@ public class Enums
 {
     public enum DataCenterEventType
     {
-        WorldExploreUpdate = 7310122
+        WorldExploreUpdate = 7310124
     }
     public enum ItemType
     {

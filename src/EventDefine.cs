@@ -1,10 +1,10 @@
 public class EventDefine
 {
-    public const int OnDataChanged_EquipChanged = 7310145;
-    public const int INSTANCE_HERO_PIECE_GET_FINISH = 7310146;
-    public const int ShipTrade_Win_Ref_Sell_Price = 7310147;
-    public const int ShipTrade_Win_Ref_Goods_No_Best = 7310148;
-    public const int Global_Open_SceneMenu_Trade = 7310149;
-    public const int Global_Close_Main_No_Close_Other = 7310150;
-    public const int ShipTrade_Win_TopView = 7310151;
+    public const int OnDataChanged_EquipChanged = 7310147;
+    public const int INSTANCE_HERO_PIECE_GET_FINISH = 7310148;
+    public const int ShipTrade_Win_Ref_Sell_Price = 7310149;
+    public const int ShipTrade_Win_Ref_Goods_No_Best = 7310150;
+    public const int Global_Open_SceneMenu_Trade = 7310151;
+    public const int Global_Close_Main_No_Close_Other = 7310152;
+    public const int ShipTrade_Win_TopView = 7310153;
 }

@@ -1,4 +1,4 @@
 public class EventIDEnum
 {
-    public const int LocalTimeHeartbeat = 7310281;
+    public const int LocalTimeHeartbeat = 7310283;
 }

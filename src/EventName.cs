@@ -1,19 +1,19 @@
 public class EventName
 {
-    public const int GemChange = 7310282;
-    public const int TreasureListShow = 7310283;
-    public const int LotteryStatusBack = 7310284;
-    public const int OnMoneyChanged = 7310285;
-    public const int GetOfferRewardItemID = 7310286;
-    public const int OnFellowList = 7310287;
-    public const int EquipFavourableRewardGet = 7310288;
-    public const int OnItemUse = 7310289;
-    public const int EquipPubRankFill = 7310290;
-    public const int EquipLotteryBack = 7310291;
-    public const int EquipUpgradeMaterialRefresh = 7310292;
-    public const int SetMoreHelp = 7310293;
-    public const int OnFinishReward = 7310294;
-    public const int RefreshActivities2 = 7310295;
-    public const int ReGetInfo = 7310296;
-    public const int ChangeMainTaskPanelState = 7310297;
+    public const int GemChange = 7310284;
+    public const int TreasureListShow = 7310285;
+    public const int LotteryStatusBack = 7310286;
+    public const int OnMoneyChanged = 7310287;
+    public const int GetOfferRewardItemID = 7310288;
+    public const int OnFellowList = 7310289;
+    public const int EquipFavourableRewardGet = 7310290;
+    public const int OnItemUse = 7310291;
+    public const int EquipPubRankFill = 7310292;
+    public const int EquipLotteryBack = 7310293;
+    public const int EquipUpgradeMaterialRefresh = 7310294;
+    public const int SetMoreHelp = 7310295;
+    public const int OnFinishReward = 7310296;
+    public const int RefreshActivities2 = 7310297;
+    public const int ReGetInfo = 7310298;
+    public const int ChangeMainTaskPanelState = 7310299;
 }

@@ -1,4 +1,4 @@
 public class EventTypeDefine
 {
-    public const int ActLotteryRankget = 7310308;
+    public const int ActLotteryRankget = 7310310;
 }

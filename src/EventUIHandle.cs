@@ -1,4 +1,4 @@
 public enum EventUIHandle
 {
-    UPDATE_MENU = 7310311
+    UPDATE_MENU = 7310313
 }

@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 /// </summary>
 public class MapDragEvent : CoreEvent
 {
-    public MapDragEvent(PointerEventData data) : base(CoreEventType.MAP_DRAG, data)
+    public MapDragEvent(PointerEventData data) : base(GameEventIDs.EID_MAP_DRAG, data)
     {
     }
 }
@@ -15,14 +15,14 @@ public class MapDragEvent : CoreEvent
 /// </summary>
 public class MapElementEvent : CoreEvent
 {
-    public MapElementEvent(int id) : base(CoreEventType.MAP_ELEMENT_CLICK, id)
+    public MapElementEvent(int id) : base(GameEventIDs.EID_MAP_ELEMENT_CLICK, id)
     {
     }
 }
 
 public class MapEndDragEvent : CoreEvent
 {
-    public MapEndDragEvent(PointerEventData data) : base(CoreEventType.MAP_END_DRAG, data)
+    public MapEndDragEvent(PointerEventData data) : base(GameEventIDs.EID_MAP_END_DRAG, data)
     {
     }
 }
