@@ -143,7 +143,7 @@ public class DialogManager
 
         if (mDialogPage != null)
         {
-            mDialogPage.Close();
+            mDialogPage.Close(null);
             mDialogPage = null;
         }
     }
@@ -177,7 +177,7 @@ public class DialogManager
             yield return 1;
         }
 
-        mDialogPage.Close();
+        mDialogPage.Close(null);
         mDialogPage = null;
 
         if(needRestoreStoryBlackLine&&storyBlackLine!=null)

@@ -551,7 +551,7 @@ public class DungeonItem : IComparable<DungeonItem>
                     stSceneMonsterItem item = sceneMonsterTable.Items[i];
                     WaveMonsterData waveData = GetWaveMonsterData(item.Wave);
                     int team = item.Team;
-                    if (team == (int)SceneManager.ESceneTeam.eST_OWN)
+                    if (team == (int)SpawnTeam.SpawnTeam_Left)
                     {
                         waveData.leftMonsterCaptain = item.MonstersCaptain;
                         waveData.leftMonsters.AddRange(item.Monsters);

@@ -1,5 +1,6 @@
 public enum EItemType
 {
+    NOT_SPECIFIED = 0,     //no table row (VirtualItem.GetItemType)
     BASE = 1,              //基础物品
     CONSUMABLE = 2,        //消耗品
     GEM = 3,               //宝石

@@ -188,6 +188,11 @@ public class EventMgr
     /// A listener exception is logged, not rethrown. Listeners after the one that threw get nothing
     /// for this event, and that includes all script listeners.
     /// </summary>
+    public void DispatchEvent<T>(T e) where T : CoreEvent
+    {
+        DispatchEvent((CoreEvent)e);
+    }
+
     public void DispatchEvent(CoreEvent e)
     {
         try

@@ -1051,7 +1051,7 @@ private void CheckNetUpdate()
     {
         if (rpc != null && rpc.ShutDownServer)
         {
-            rpc.quabeviaPing();
+            rpc.pocPing();
         }
         bPopRelogin = false;
         this.mLostConnected = false;

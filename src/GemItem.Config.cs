@@ -963,7 +963,7 @@ public partial class GemItem : VirtualItem
 		EventMgr.Instance.DispatchEvent(new CoreEvent((int)EVENT_TYPE.ONSAVEBLESS_COMPLETE, condition));
 	}
 
-	public static int GetGemQuality(int id, int level)
+	public static int GetGemQuality(int id, int level = 1)
 	{
 		RoleTreasureTable table = DataTableMgr.Instance.GetRoleTreasureTable(id);
 		if (null == table)

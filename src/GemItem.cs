@@ -61,7 +61,7 @@ public partial class GemItem : VirtualItem,IComparable<GemItem>
     /// Builds a gem from a table ID and enhance level; bless values and bless count start at zero,
     /// and stats, quality, icons and star descriptions are loaded from the tables for this level.
     /// </summary>
-    public GemItem(int ItemID, int level, long GemID = 0):base(ItemID)
+    public GemItem(int ItemID, int level = 1, long GemID = 0):base(ItemID)
     {
         Type = (int)Item.TYPE.TREASURE;
         Count = 1;

@@ -1341,7 +1341,7 @@ public class LocalPlayerInfoData
     }
 
     public int GetItemCount(int id, int type) {
-        if(type == (int)EItemType.EIT_Currency) {
+        if(type == (int)EItemType.BASE) {
             return GetBaseMoney(id);
         }
         return Inventory.GetItemQuantity(id);
@@ -1380,7 +1380,7 @@ public class LocalPlayerInfoData
     /// <param name="count"></param>
     /// <returns></returns>
     public bool SimulateCostItem(int id, int type, int count) {
-        if(type == (int)EItemType.EIT_Currency) {
+        if(type == (int)EItemType.BASE) {
             return SimulateCostBaseMoney(id, count);
         } else {
         

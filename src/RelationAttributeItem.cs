@@ -5,6 +5,32 @@ public class RelationAttributeItem
 {
     public const int TYPE_FELLOW_STAR = 0;     //羁绊达到星级条件
     public const int TYPE_ACTIVE_NUM = 1;      //激活数量条件
+    public const int CONDITION_TYPE_FELLOW = TYPE_FELLOW_STAR; //条件为英雄 (HeroPlayerActor)
+
+    // The attribute ids a bond raises (HeroPlayerActor reads them under these names): PlayerActor's Attr_* ids.
+    public const int ATTR_FORCE = PlayerActor.Attr_Power;
+    public const int ATTR_AGILITY = PlayerActor.Attr_Agility;
+    public const int ATTR_INTELLIGENCE = PlayerActor.Attr_Intelligence;
+    public const int ATTR_LIFE = PlayerActor.Attr_Life;
+    public const int ATTR_ATTACK = PlayerActor.Attr_Attack;
+    public const int ATTR_MAGICATTACK = PlayerActor.Attr_MagicAttack;
+    public const int ATTR_DEFENCE = PlayerActor.Attr_Defense;
+    public const int ATTR_MAGIC_DEFENCE = PlayerActor.Attr_MagicDefense;
+    public const int ATTR_ARMOR_PENETRATION = PlayerActor.Attr_ArmorPenetration;
+    public const int ATTR_CRIT = PlayerActor.Attr_Crit;
+    public const int ATTR_MAGIC_CRIT = PlayerActor.Attr_MagicCrit;
+    public const int ATTR_CRITRESISTANCE = PlayerActor.Attr_CritResistance;
+    public const int ATTR_DODGE = PlayerActor.Attr_Dodge;
+    public const int ATTR_ACCURACY = PlayerActor.Attr_Accuracy;
+    public const int ATTR_LIFE_STEAL = PlayerActor.Attr_Lifesteal;
+    public const int ATTR_HEAL = PlayerActor.Attr_Heal;
+    public const int ATTR_COUNTER = PlayerActor.Attr_Counter;
+    public const int ATTR_MANA_REGENERATION = PlayerActor.Attr_ManaRegeneration;
+    public const int ATTR_RAGE_REGENERATION = PlayerActor.Attr_RageRegeneration;
+    public const int ATTR_CHAPTER_EXP = PlayerActor.Attr_SkillLvUp;
+    public const int ATTR_MAGIC_PENETRATION = PlayerActor.Attr_MagicPenetration;
+    public const int ATTR_PHYSIQUE = PlayerActor.Attr_Physique;
+    public const int ATTR_PERCEPTION = PlayerActor.Attr_Perception;
 
     PlayerActor mFellow;
 

@@ -1954,7 +1954,7 @@ public class ResMgr : MonoBehaviour
 
     private void ProcessAssetLoaderProxyItem(AssetLoaderProxy.GameObjectLoaderItem item)
     {
-        LoadGameObjectAsset(item.packageName, item.assetName, item.cb as GameObjectLoaderCallback);
+        LoadGameObjectAsset(item.packageName, item.assetName, item.cb == null ? null : new GameObjectLoaderCallback(item.cb));
     }
 
     public void ClearCache()

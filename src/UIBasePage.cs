@@ -34,6 +34,11 @@ public class UIBasePage : MonoBehaviour
     public const int ANIM_LEFTIN = 8;
     public const int ANIM_SCALEIN = 16;
     public const int ANIM_RIGHTOUT = 32;
+    // The page animations by their animator controller (UIManager.GetAnimatorController).
+    public enum AnimatorType { FadeInMoving = ANIM_FADEIN, FadeOutMoving = ANIM_FADEOUT, TopMoving = ANIM_TOPIN, RightOutMoving = ANIM_LEFTIN, ScaleMoving = ANIM_SCALEIN, RightOutMoving1 = ANIM_RIGHTOUT }
+    // A page event's value (CorePageEvent.IsPageOpened reads 1 as opened) and the type it names.
+    public enum UIPageActionMode { EUPA_ClosePage = 0, EUPA_OpenPage = 1 }
+    public enum UIPageType { EUPT_Page = 1 }
     protected bool mIsEnabled = true;
     private static string mPrevMusic = string.Empty;
     private int mPageID;

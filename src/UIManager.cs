@@ -14,6 +14,8 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
 {
     const string TAG = "UIMgr";
     const int MAX_PAGES = 12;
+    // A page whose loading covers the whole screen (UIBasePage shows the loading animation for it).
+    public enum MSG_BOX_TYPE { FULL_BOX = (int)EnumPageType.FULL_SCREEN }
 
     public int showNotifyFlag;
 

@@ -20,6 +20,9 @@ public class UISwitchTable: TableBase
     public const int STATE_REYUN =                      0x00000008;// REYUN
     public const int STATE_TIPCATPAY =                  0x00000009;// alrelix
 
+    // The switch GameMgr.alrelixSDKPay reads: the alrelix payment row.
+    public enum SwitchTableID { IOS_QQ = STATE_TIPCATPAY }
+
     public UISwitchTable()
     {
     }

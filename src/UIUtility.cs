@@ -454,7 +454,7 @@ public static class UIUtility
         {
             return "ui/comm/equiplib";
         }
-        else if (itemType == (int)EItemType.LOOTSHIP || itemType == (int)EItemType.SHIP)
+        else if (itemType == (int)EItemType.SHIP_UP_FRAGMENT || itemType == (int)EItemType.SHIP)
         {
             return "ui/icon/ship";
         }
@@ -462,7 +462,7 @@ public static class UIUtility
         {
             return "ui/icon/treasure";
         }
-        else if (itemType == (int)EItemType.PLAYERIMAGE)
+        else if (itemType == (int)EItemType.PORTRAIT_ITEM)
         {
             return "ui/comm/playerlib";
         }
@@ -547,7 +547,7 @@ public static class UIUtility
             return;
         }
 
-        if (tableItem.ItemType == (int)EItemType.PLAYERIMAGE)
+        if (tableItem.ItemType == (int)EItemType.PORTRAIT_ITEM)
         {
             imgFrame.sprite = ResMgr.Instance.LoadSprite("ui/comm/framelib", "icon_txjb");
             return;
@@ -634,7 +634,7 @@ public static class UIUtility
             Sprite sp = ResMgr.Instance.LoadSprite("ui/comm/skin", "Mark_Nothing");
             if (sp != null) imgFrame.sprite = sp;
         }
-        else if (item.Type == (int)EItemType.PLAYERIMAGE)
+        else if (item.Type == (int)EItemType.PORTRAIT_ITEM)
         {
             MLManager.SetImage(imgFrame, "icon_txjb");
         }

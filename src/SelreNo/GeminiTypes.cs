@@ -57,6 +57,9 @@ namespace SelreNo
         REGISTER = 1,
         LOGINWAITING = 2,
         FAILED = 3,
+        SUCCESSED = 4,
+        LOGINFORBID = 5,
+        MAINTAINSERVER = 6,
     }
 
     public delegate void LuaRPCCallback(LuaInterface.LuaTable self, JSONObject response);
@@ -71,8 +74,9 @@ namespace SelreNo
         DATA = 5,
         SESSIONERROR = 6,
         SHUTDOWNSERVER = 7,
+        CONNECTIONMADE = 8,
         /// <summary>
-        /// MAX is 255, far above the last event (7); the values between are unnamed.
+        /// MAX is 255, far above the last event (8); the values between are unnamed.
         /// </summary>
         MAX = 255,
     }

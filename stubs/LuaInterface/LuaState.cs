@@ -130,6 +130,18 @@ namespace LuaInterface
             return items;
         }
 
+        /// <summary>Items 1..Count, each converted to T (CacheResPoolMgr reads string lists so).</summary>
+        public T[] ToArray<T>()
+        {
+            T[] items = new T[Count];
+            for (int i = 0; i < items.Length; i++)
+            {
+                object o = this[i + 1];
+                items[i] = o is T ? (T)o : (T)Convert.ChangeType(o, typeof(T));
+            }
+            return items;
+        }
+
         object Get(Action pushKey)
         {
             int top = LuaDLL.lua_gettop(L);
