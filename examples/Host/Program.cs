@@ -1,0 +1,49 @@
+// The start: does Unity's part for the game's start class GameMgr, as the first scene does (no scene file):
+// it creates the objects the start reaches by name and cannot create itself, then plays the engine stand-in's
+// player loop, one frame per frame time, until Application.Quit or for the frames ("300") or seconds ("10s")
+// given on the command line. The game's own log (Log, Debug.Log) goes to the console.
+using System;
+using System.Diagnostics;
+using System.Threading;
+using UnityEngine;
+
+static class Program
+{
+    static int Main(string[] args)
+    {
+        int frames = int.MaxValue;
+        double seconds = double.MaxValue;
+        if (args.Length > 0 && !(args[0].EndsWith("s") ? double.TryParse(args[0].TrimEnd('s'), out seconds) : int.TryParse(args[0], out frames)))
+        {
+            Console.Error.WriteLine("usage: Host.exe [frames | seconds followed by s]");
+            return 2;
+        }
+        Console.CancelKeyPress += (sender, e) => { e.Cancel = true; Application.Quit(); };
+
+        // The first scene: GameMgr with the asset manager it loads through (ResMgr.Instance is set in ResMgr's
+        // Awake), and the page manager it registers the pages with (UIManager.Instance, set in its Awake).
+        var game = new GameObject("GameMgr");
+        Add(game, "ResMgr");
+        Add(game, "GameMgr");
+        Add(new GameObject("UIManager"), "UIManager");
+
+        var clock = Stopwatch.StartNew();
+        double due = 0;
+        for (int frame = 0; frame < frames && clock.Elapsed.TotalSeconds < seconds && !PlayerLoop.QuitRequested; frame++)
+        {
+            PlayerLoop.Step();
+            due += PlayerLoop.FrameTime;
+            int wait = (int)((due - clock.Elapsed.TotalSeconds) * 1000);
+            if (wait > 0) Thread.Sleep(wait);
+        }
+        PlayerLoop.ApplicationQuit();
+        return 0;
+    }
+
+    static void Add(GameObject go, string script)
+    {
+        Type type = Type.GetType(script + ", Assembly-CSharp");
+        if (type == null) throw new TypeLoadException(script + " is not built into Assembly-CSharp");
+        go.AddComponent(type);
+    }
+}
