@@ -1,6 +1,487 @@
+using System.Collections.Generic;
+
 /// <summary>
-/// An equipment item of the player (EquipDataNew keeps them; EquipItemNewWrap lists its members). Only the class stands so far; its members are not written yet.
+/// An equipment item of the player (EquipDataNew keeps them; EquipItemNewWrap lists its members).
+/// Its base and hidden attributes come from its EquipTable row; the attribute ids are those of
+/// EquipAttributeDate (1..23).
 /// </summary>
 public class EquipItemNew : VirtualItem
 {
+    public const int EQUIP_POS_COUNT = 6;
+
+    private long mEquipID;
+    private int mEquipLevel;
+    private int mEquipSeq;
+    private int mEquipQuality;
+    private int mGroupID;
+    private int mWearFellow;
+    private int mExclusiveFellowID;
+    private int mEquipRefineCount;
+    private int mBreakthroughLevel;
+    private int mIntensifyIndex;
+    private bool mLockState;
+    private bool mIsNew;
+    private string mImageName = string.Empty;
+    private string mPrefix = string.Empty;
+    private int mCrystalUpperLimit;
+    private int mQualityForBreakthough;
+    private List<int> mAttrHave = new List<int>();
+    private List<int> mHideAttrHave = new List<int>();
+    private EquipAttributeDate mBaseAttr = new EquipAttributeDate();
+    private EquipAttributeDate mGrowAttr = new EquipAttributeDate();
+    private EquipAttributeDate mHideAttr = new EquipAttributeDate();
+    private EquipAttributeDate mBreakthoughBaseAttr = new EquipAttributeDate();
+    private EquipAttributeDate mBreakthoughDeltaAttr = new EquipAttributeDate();
+    private bool mRequesting;
+
+    public Dictionary<int, int> OpenHideLevel { get; set; }
+    public Dictionary<int, int> ExclusiveAddScale { get; set; }
+    public Dictionary<int, float> ExclusiveAddValue { get; set; }
+    public EquipAttributeDate StrengthAdd { get; set; }
+    public EquipAttributeDate IntensifyBaseAdd { get; set; }
+    public EquipAttributeDate IntensifyHideAdd { get; set; }
+    public EquipAttributeDate IntensifyHideBase { get; set; }
+    public EnchantData EnchantData { get; set; }
+    public List<long> EquipForConsume { get; set; }
+
+    public EquipItemNew(int id, int level)
+        : base(id)
+    {
+        mItemType = (int)EItemType.EQUIP;
+        mCount = (SInt)1;
+        OpenHideLevel = new Dictionary<int, int>();
+        ExclusiveAddScale = new Dictionary<int, int>();
+        ExclusiveAddValue = new Dictionary<int, float>();
+        StrengthAdd = new EquipAttributeDate();
+        IntensifyBaseAdd = new EquipAttributeDate();
+        IntensifyHideAdd = new EquipAttributeDate();
+        IntensifyHideBase = new EquipAttributeDate();
+        EquipForConsume = new List<long>();
+        ConfigEquip(id);
+        mEquipLevel = level;
+    }
+
+    public EquipItemNew(int id, long equipID, int level)
+        : this(id, level)
+    {
+        mEquipID = equipID;
+        InstanceId = equipID;
+    }
+
+    public EquipItemNew(int fellowID, int id, int level, int seq)
+        : this(id, level)
+    {
+        mWearFellow = fellowID;
+        mEquipSeq = seq;
+    }
+
+    private void ConfigEquip(int id)
+    {
+        EquipTable table = DataTableMgr.Instance.GetEquipTable(id);
+        if (table == null)
+        {
+            return;
+        }
+        mEquipSeq = table.Pos;
+        mEquipQuality = table.Quality;
+        mQualityForBreakthough = table.Quality;
+        mGroupID = table.EquipGroupId;
+        mExclusiveFellowID = table.ExclusiveId;
+        mImageName = table.BigImage;
+        mPrefix = table.PreName;
+        mCrystalUpperLimit = table.CrystalLevel;
+        // A row is [attribute id, value at level 1, growth a level].
+        ReadAttrs(table.BaseAttr, mAttrHave, mBaseAttr, mGrowAttr);
+        ReadAttrs(table.HiddenAttr, mHideAttrHave, mHideAttr, null);
+        ReadAttrs(table.BaseBreakAttributes, null, mBreakthoughBaseAttr, null);
+        ReadAttrs(table.DeltaBreakAttributes, null, mBreakthoughDeltaAttr, null);
+    }
+
+    private static void ReadAttrs(List<List<int>> rows, List<int> ids, EquipAttributeDate values, EquipAttributeDate grow)
+    {
+        if (rows == null)
+        {
+            return;
+        }
+        for (int i = 0; i < rows.Count; i++)
+        {
+            List<int> row = rows[i];
+            if (row == null || row.Count < 2)
+            {
+                continue;
+            }
+            if (ids != null)
+            {
+                ids.Add(row[0]);
+            }
+            values.SetAttr(row[0], row[1]);
+            if (grow != null && row.Count > 2)
+            {
+                grow.SetAttr(row[0], row[2]);
+            }
+        }
+    }
+
+    #region attributes
+    public float Power { get { return GetCurAttrVal(1); } }
+    public float Agility { get { return GetCurAttrVal(2); } }
+    public float Intelligence { get { return GetCurAttrVal(3); } }
+    public float Life { get { return GetCurAttrVal(4); } }
+    public float Attack { get { return GetCurAttrVal(5); } }
+    public float MagicAttack { get { return GetCurAttrVal(6); } }
+    public float Defense { get { return GetCurAttrVal(7); } }
+    public float MagicDefense { get { return GetCurAttrVal(8); } }
+    public float ArmorPenetration { get { return GetCurAttrVal(9); } }
+    public float Crit { get { return GetCurAttrVal(10); } }
+    public float MagicCrit { get { return GetCurAttrVal(11); } }
+    public float CritResistance { get { return GetCurAttrVal(12); } }
+    public float Dodge { get { return GetCurAttrVal(13); } }
+    public float Accuracy { get { return GetCurAttrVal(14); } }
+    public float Lifesteal { get { return GetCurAttrVal(15); } }
+    public float Heal { get { return GetCurAttrVal(16); } }
+    public float Counter { get { return GetCurAttrVal(17); } }
+    public float ManaRegeneration { get { return GetCurAttrVal(18); } }
+    public float RageRegeneration { get { return GetCurAttrVal(19); } }
+    public float SkillLvUp { get { return GetCurAttrVal(20); } }
+    public float MagicPenetration { get { return GetCurAttrVal(21); } }
+    public float Physique { get { return GetCurAttrVal(22); } }
+    public float Perception { get { return GetCurAttrVal(23); } }
+    #endregion
+
+    public long EquipID { get { return mEquipID; } set { mEquipID = value; InstanceId = value; } }
+    public int EquipLevel { get { return mEquipLevel; } set { mEquipLevel = value; } }
+    public int EquipSeq { get { return mEquipSeq; } set { mEquipSeq = value; } }
+    public int EquipRefineCount { get { return mEquipRefineCount; } set { mEquipRefineCount = value; } }
+    public int ExclusiveFellowID { get { return mExclusiveFellowID; } set { mExclusiveFellowID = value; } }
+    public int BreakthroughLevel { get { return mBreakthroughLevel; } set { mBreakthroughLevel = value; } }
+    public bool LockState { get { return mLockState; } set { mLockState = value; } }
+    public bool IsNew { get { return mIsNew; } set { mIsNew = value; } }
+    public int GroupID { get { return mGroupID; } set { mGroupID = value; } }
+    public int WearFellow { get { return mWearFellow; } }
+    public bool IsEquipped { get { return mWearFellow != 0; } }
+    public int EquipQuality { get { return mEquipQuality; } }
+    public int QualityForBreakthough { get { return mQualityForBreakthough; } }
+    public string ImageName { get { return mImageName; } }
+    public string Prefix { get { return mPrefix; } }
+    public int CrystalUpperLimit { get { return mCrystalUpperLimit; } }
+    public int AttackType { get { return mEquipSeq; } }
+    public List<int> AttrHave { get { return mAttrHave; } }
+    public List<int> HideAttrHave { get { return mHideAttrHave; } }
+    public int AttrCount { get { return mAttrHave.Count; } }
+    public int HideAttrCount { get { return mHideAttrHave.Count; } }
+    public EquipAttributeDate BreakthoughBaseAttr { get { return mBreakthoughBaseAttr; } }
+    public EquipAttributeDate BreakthoughDeltaAttr { get { return mBreakthoughDeltaAttr; } }
+    public int IntensifyIndex { get { return mIntensifyIndex; } }
+
+    /// <summary>The exclusive fellow wears it: its exclusive attributes are active.</summary>
+    public bool Activated { get { return mExclusiveFellowID != 0 && mExclusiveFellowID == mWearFellow; } }
+
+    public string FullName
+    {
+        get { return string.IsNullOrEmpty(mPrefix) ? Name : mPrefix + Name; }
+    }
+
+    public PlayerActor WearActor
+    {
+        get
+        {
+            if (mWearFellow == 0 || GameMgr.Instance == null || GameMgr.Instance.LocalPlayerInfo == null)
+            {
+                return null;
+            }
+            return GameMgr.Instance.LocalPlayerInfo.FellowInventory.GetFellow(mWearFellow);
+        }
+    }
+
+    public int StrengthMax { get { return EquipDataNew.LevelMax; } }
+    public int EquipLVNeed { get { return UseLevel; } }
+
+    public int IntensifyMax
+    {
+        get
+        {
+            EquipLevelupConsumptionTable table = DataTableMgr.Instance.GetEquipLevelupConsumptionTable(mEquipQuality);
+            return (table != null && table.data != null) ? table.data.Count : 0;
+        }
+    }
+
+    public int CanRefineCount
+    {
+        get
+        {
+            if (GameMgr.Instance == null || GameMgr.Instance.LocalPlayerInfo == null)
+            {
+                return 0;
+            }
+            List<int> counts = GameMgr.Instance.LocalPlayerInfo.Equip.CanRefineCount;
+            return (counts != null && mEquipLevel > 0 && mEquipLevel <= counts.Count) ? counts[mEquipLevel - 1] : 0;
+        }
+    }
+
+    public int BreakthroughMax
+    {
+        get
+        {
+            EquipBreakThrouhtTable table = DataTableMgr.Instance.GetEquipBreakThrouhtTable(mQualityForBreakthough);
+            return (table != null && table.data != null) ? table.data.Count : 0;
+        }
+    }
+
+    /// <summary>The materials the next strengthen level costs, from the level-up consumption row.</summary>
+    public List<VirtualItem> StrengthMaterials
+    {
+        get { return CostOfLevel(mEquipLevel + 1, true); }
+    }
+
+    public List<VirtualItem> RefineMaterials
+    {
+        get { return CostOfLevel(mEquipRefineCount + 1, false); }
+    }
+
+    private List<VirtualItem> CostOfLevel(int level, bool material)
+    {
+        List<VirtualItem> list = new List<VirtualItem>();
+        EquipLevelupConsumptionTable table = DataTableMgr.Instance.GetEquipLevelupConsumptionTable(mEquipQuality);
+        EquipLevelupConsumptionTable.stEquipECParam param;
+        if (table == null || table.data == null || !table.data.TryGetValue(level, out param))
+        {
+            return list;
+        }
+        List<int> cost = material ? param.MaterialCost : param.MoneyCost;
+        // The cost list is [item id, count] pairs.
+        for (int i = 0; cost != null && i + 1 < cost.Count; i += 2)
+        {
+            VirtualItem item = VirtualItem.Creator(cost[i]);
+            if (item != null)
+            {
+                item.Count = cost[i + 1];
+                list.Add(item);
+            }
+        }
+        return list;
+    }
+
+    private int MoneyOfLevel(int level)
+    {
+        EquipLevelupConsumptionTable table = DataTableMgr.Instance.GetEquipLevelupConsumptionTable(mEquipQuality);
+        EquipLevelupConsumptionTable.stEquipECParam param;
+        if (table == null || table.data == null || !table.data.TryGetValue(level, out param) || param.MoneyCost == null)
+        {
+            return 0;
+        }
+        int money = 0;
+        for (int i = 1; i < param.MoneyCost.Count; i += 2)
+        {
+            money += param.MoneyCost[i];
+        }
+        return money;
+    }
+
+    public int EquipFight
+    {
+        get
+        {
+            float fight = 0;
+            for (int id = 1; id <= 23; id++)
+            {
+                fight += GetCurAttrVal(id);
+            }
+            return (int)fight;
+        }
+    }
+
+    public void SetWearFellow(int fellowID)
+    {
+        mWearFellow = fellowID;
+    }
+
+    /// <summary>Base value plus growth for each level above the first, plus strengthen and intensify adds.</summary>
+    public float GetCurAttrVal(int id)
+    {
+        float value = mBaseAttr.GetAttrVal(id) + mGrowAttr.GetAttrVal(id) * System.Math.Max(0, mEquipLevel - 1);
+        if (StrengthAdd != null) value += StrengthAdd.GetAttrVal(id);
+        if (IntensifyBaseAdd != null) value += IntensifyBaseAdd.GetAttrVal(id);
+        if (mHideAttrHave.Contains(id) && IsHideAttrOpen(id))
+        {
+            value += mHideAttr.GetAttrVal(id);
+            if (IntensifyHideAdd != null) value += IntensifyHideAdd.GetAttrVal(id);
+        }
+        if (mBreakthroughLevel > 0)
+        {
+            value += mBreakthoughBaseAttr.GetAttrVal(id) + mBreakthoughDeltaAttr.GetAttrVal(id) * (mBreakthroughLevel - 1);
+        }
+        return value;
+    }
+
+    private bool IsHideAttrOpen(int id)
+    {
+        int level;
+        return OpenHideLevel == null || !OpenHideLevel.TryGetValue(id, out level) || mEquipRefineCount >= level;
+    }
+
+    public float GetAttr(int id)
+    {
+        return GetCurAttrVal(id);
+    }
+
+    public void GetAttr(int id, out float value, out string des, out string fill)
+    {
+        mBaseAttr.GetAttr(id, out value, out des, out fill);
+        if (mHideAttrHave.Contains(id) && !mAttrHave.Contains(id))
+        {
+            mHideAttr.GetAttr(id, out value, out des, out fill);
+        }
+    }
+
+    public void GetTotalAttr(int id, out float value, out string des, out string fill)
+    {
+        EquipAttributeDate total = new EquipAttributeDate();
+        GetAttr(id, out value, out des, out fill);
+        total.SetAttr(id, 0);
+        value = GetCurAttrVal(id);
+        if (fill == "%")
+        {
+            value = value * 100;
+        }
+    }
+
+    public void GetAttrDes(int id, out string des)
+    {
+        des = EquipAttributeDate.GetAttrName(id);
+    }
+
+    /// <summary>0: can level up, 1: at its top level, 2: not enough gold, 3: not enough material.</summary>
+    public int CanEquipLevelUp()
+    {
+        if (mEquipLevel >= StrengthMax)
+        {
+            return 1;
+        }
+        if (GameMgr.Instance == null || GameMgr.Instance.LocalPlayerInfo == null)
+        {
+            return 2;
+        }
+        LocalPlayerInfoData local = GameMgr.Instance.LocalPlayerInfo;
+        if (local.Gold < MoneyOfLevel(mEquipLevel + 1))
+        {
+            return 2;
+        }
+        List<VirtualItem> materials = StrengthMaterials;
+        for (int i = 0; i < materials.Count; i++)
+        {
+            if (local.GetItemCount(materials[i].ID) < materials[i].Count)
+            {
+                return 3;
+            }
+        }
+        return 0;
+    }
+
+    public bool CanStrength()
+    {
+        return CanEquipLevelUp() == 0;
+    }
+
+    public bool CanRefine()
+    {
+        return mEquipRefineCount < CanRefineCount;
+    }
+
+    public void SetIntensifyIndex()
+    {
+        mIntensifyIndex = mEquipRefineCount;
+    }
+
+    public void LevelUpTo(int level)
+    {
+        mEquipLevel = level;
+    }
+
+    public bool GetIsGroup()
+    {
+        return mGroupID != 0 && DataTableMgr.Instance.GetEquipGroupTable(mGroupID) != null;
+    }
+
+    public int GetRefineFiveMoney()
+    {
+        int money = 0;
+        for (int i = 1; i <= 5; i++)
+        {
+            money += MoneyOfLevel(mEquipRefineCount + i);
+        }
+        return money;
+    }
+
+    public int GetStrengthAutoMoney()
+    {
+        int money = 0;
+        for (int level = mEquipLevel + 1; level <= StrengthMax; level++)
+        {
+            money += MoneyOfLevel(level);
+        }
+        return money;
+    }
+
+    /// <summary>The combine row whose target is this equipment; 0 when none.</summary>
+    public int GetCombineID()
+    {
+        Dictionary<int, TableBase> rows = DataTableMgr.Instance.GetTableByName("EquipCombineNewTable");
+        if (rows == null)
+        {
+            return 0;
+        }
+        foreach (KeyValuePair<int, TableBase> item in rows)
+        {
+            EquipCombineNewTable row = item.Value as EquipCombineNewTable;
+            if (row != null && row.CombineTargetID == ID)
+            {
+                return item.Key;
+            }
+        }
+        return 0;
+    }
+
+    /// <summary>Maps the server's slot order (1..6) to the client's slot; an unknown slot gives 0.</summary>
+    public static void SwitchEquipPos(int pos, out int x)
+    {
+        x = (pos >= 1 && pos <= EQUIP_POS_COUNT) ? pos : 0;
+    }
+
+    public int RequestEquipBreakthough()
+    {
+        return Request("equip_breakthrough", 583);
+    }
+
+    public int RequestEquipEnchant()
+    {
+        return Request("equip_enchant", 585);
+    }
+
+    public int RequestEquipReset()
+    {
+        return Request("equip_reset", 584);
+    }
+
+    /// <summary>1 while a request is out; else sends it and dispatches the server's code as event eventId.</summary>
+    private int Request(string func, int eventId)
+    {
+        if (mRequesting)
+        {
+            return 1;
+        }
+        mRequesting = true;
+        GameMgr.Instance.rpc.DesCall(func, new object[1] { mEquipID }, delegate(JSONObject response)
+        {
+            mRequesting = false;
+            EventMgr.Instance.DispatchEvent(new CoreEvent(eventId, (int)response[0].n));
+        });
+        return 0;
+    }
+
+    public override void Dispose()
+    {
+        mAttrHave.Clear();
+        mHideAttrHave.Clear();
+        base.Dispose();
+    }
 }

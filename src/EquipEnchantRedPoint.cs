@@ -1,0 +1,53 @@
+/// <summary>
+/// One worn equipment's enchant red point (host: its EquipID): lit when its enchant level is open at its refine count.
+/// </summary>
+public class EquipEnchantRedPoint : BaseRedPoint
+{
+    public EquipEnchantRedPoint(int id)
+        : base(id)
+    {
+    }
+
+    public static BaseRedPoint Creator()
+    {
+        EquipEnchantRedPoint logic = new EquipEnchantRedPoint(ERedPointIDs.ERD_EQUIP_ENCHANT);
+        return logic;
+    }
+
+    public override void Initialize()
+    {
+        base.Initialize();
+        mChildID = new int[] {  };
+    }
+
+    protected override void RegisterEventListner()
+    {
+        base.RegisterEventListner();
+    }
+
+    public override void InitRedPointStatus()
+    {
+        base.InitRedPointStatus();
+    }
+
+    public override void CheckRedPointStatus()
+    {
+        base.CheckRedPointStatus();
+        mResStateRef = 0;
+        EquipItemNew equip = GameMgr.Instance.LocalPlayerInfo.Equip.GetEquipItemByEquipID(mLongRedHostID != 0 ? mLongRedHostID : mRedHostID);
+        if (equip == null)
+        {
+            return;
+        }
+        EquipEnchantOpenTable open = DataTableMgr.Instance.GetEquipEnchantOpenTable(equip.EquipQuality);
+        if (equip.IsEquipped && open != null && equip.EnchantData == null && equip.EquipRefineCount >= open.EquipEnchantLevel)
+        {
+            mResStateRef++;
+        }
+    }
+
+    public override void Dispose()
+    {
+        base.Dispose();
+    }
+}
