@@ -2,6 +2,6 @@ public class BattleEnums
 {
     public enum FighterSide
     {
-        RIGHT = 0
+        RIGHT = 1
     }
 }

@@ -276,7 +276,7 @@ public class BattleSystemNew : MonoBehaviour
             // reached the win state; DoBattleEnd is called either way, so by the win state the
             // script is expected to be already loaded.
             if (mBattle.CurrentBattleField == null
-                || mBattle.CurrentBattleField.CurrentState < LogicBattleFieldStateType.BattleWin)
+                || mBattle.CurrentBattleField.CurrentState < LogicBattleFieldStateType.Win)
                 LuaScriptMgr.Instance.DoFile("battle/FirstBattle_Guide01");
             LuaScriptMgr.Instance.CallLuaFunction("FirstBattle_Guide01.DoBattleEnd");
 

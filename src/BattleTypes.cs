@@ -69,6 +69,7 @@ public enum SimulateRecordType
     LifeChange = 5,
     ManaChange = 6,
     RageChange = 7,
+    ApplyForce = 8,
 }
 
 /// <summary>
@@ -171,6 +172,9 @@ public static class SkillType
     public const int Advance = 4;
     public const int Ultra = 5;
     public const int TypeCount = 6;
+    public const int ST_Ghost = Auto2;
+    public const int ST_Common = Advance;
+    public const int ST_Ultra = Ultra;
 }
 
 public enum Skill_Select_Type

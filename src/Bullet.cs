@@ -251,7 +251,7 @@ public class Bullet : LogicTransform
             return;
         }
         BulletHitDestroyType hitDestroyType = mData.hitDestroyType;
-        if (hitDestroyType == BulletHitDestroyType.SecondActor_HitDestroy_All)
+        if (hitDestroyType == BulletHitDestroyType.SecondActor_HitDestroy_Fighter)
         {
             List<Fighter> beHitFighters = GetBeHitFighters();
             if (beHitFighters.Count > 0)

@@ -51,7 +51,7 @@ public class BulletMoveProcessor
     {
         switch (mBullet.BulletData.moveType)
         {
-            case SecondActorMoveType.SecondActor_Move_Default:
+            case SecondActorMoveType.SecondActor_Move_Target_Toward:
                 {
                     mVelocity = mBullet.Forward * bullet_move_speed;
                     mBullet.LookAt(mBullet.TargetPosition);

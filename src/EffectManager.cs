@@ -434,7 +434,7 @@ public class EffectManager
     /// Plays the effect only after it has been precached. The callback's ID is the one that gets
     /// played.
     /// </summary>
-    public void PlayUnloadEffect(int effectid, Transform selfTransform, Transform targetTransform, Transform bulletTransform = null, bool ignoreTimescale = false, bool fixFloor = false, int lookType = 0, bool mirrorable = true, string forceLayer = "")
+    public void PlayUnloadEffect(int effectid, Transform selfTransform = null, Transform targetTransform = null, Transform bulletTransform = null, bool ignoreTimescale = false, bool fixFloor = false, int lookType = 0, bool mirrorable = true, string forceLayer = "")
     {
 
         BattlePrecacheManager.Instance.PrecacheEffect(effectid, (id) => 

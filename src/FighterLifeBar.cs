@@ -53,7 +53,7 @@ public class FighterLifeBar : MonoBehaviour
 
         if (fighter != null)
         {
-            gameObject.name = "LifeBar_" + fighter.Id + (fighter.TeamSide == BattleEnums.FighterSide.RIGHT ? "_R" : "_L");
+            gameObject.name = "LifeBar_" + fighter.Id + (fighter.TeamSide == (int)BattleEnums.FighterSide.RIGHT ? "_R" : "_L");
             if (captain != null)
             {
                 captain.gameObject.SetActive(fighter.IsCaptain);

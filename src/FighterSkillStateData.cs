@@ -928,7 +928,7 @@ public class FighterSkillStateData
 
         Target_Team_Type tt = mSkillInfo.targetTeamType;
 
-        if (tt == Target_Team_Type.TTT_SELF)
+        if (tt == Target_Team_Type.Team_Type_Self)
         {
             return mFighter;
         }

@@ -437,12 +437,12 @@ public class FighterStateData
         }
         else if(!IsAlive)
         {
-            return IsGround ? FighterStateType.Die : FighterStateType.Dying;
+            return IsGround ? FighterStateType.Die : FighterStateType.BeHitDown;
         }
         else if(IsVertigo)
         {
-            // A dizzy fighter that is in the air falls into Dying rather than Vertigo.
-            return IsGround ? FighterStateType.Vertigo : FighterStateType.Dying;
+            // A dizzy fighter that is in the air falls (BeHitDown) rather than Vertigo.
+            return IsGround ? FighterStateType.Vertigo : FighterStateType.BeHitDown;
         }
         return IsGround ? FighterStateType.Idle : FighterStateType.Down;
     }

@@ -364,7 +364,7 @@ public class LogicBattle
             if (mState != null) mState.OnEnter();
 
             if (!IsLogicOnly)
-                EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(20027, new int[] { oldState, (int)CurrentState }));
+                EventMgr.Instance.DispatchEvent(new CoreEvent(20027, new int[] { oldState, (int)CurrentState }));
         }
     }
 
@@ -707,7 +707,7 @@ public class LogicBattle
 
         if (!IsLogicOnly)
         {
-            EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(20017, null));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(20017, null));
         }
     }
 
@@ -717,7 +717,7 @@ public class LogicBattle
         Start(0);
         if (!IsLogicOnly)
         {
-            EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(20017, null));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(20017, null));
         }
     }
 
@@ -931,7 +931,7 @@ public class LogicBattle
     /// <summary>
     /// 初始化战斗逻辑；
     /// </summary>
-    public LogicBattle(LogicBattleStartInfo startData, bool logicOnly)
+    public LogicBattle(LogicBattleStartInfo startData, bool logicOnly = false)
     {
         // The trigger queue is created before mStartInfo is set. DungeonType reads mStartInfo, so
         // EnableBloodMode must be computed last.
@@ -948,7 +948,7 @@ public class LogicBattle
     /// </summary>
     /// <param name="recorder"></param>
     /// <param name="isLogicOnly"></param>
-    public LogicBattle(LogicBattleRecorder recorder, bool isLogicOnly)
+    public LogicBattle(LogicBattleRecorder recorder, bool isLogicOnly = false)
     {
         mTriggerEvents = new TimeDelayManager<TriggerEvent>(ProcessTriggerEvent);
         IsLogicOnly = isLogicOnly;

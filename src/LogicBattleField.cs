@@ -340,7 +340,7 @@ public class LogicBattleField : LogicField
             if (mState != null) mState.OnEnter();
 
             if (!mBattle.IsLogicOnly)
-                EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(20028, new int[] { oldState, (int)CurrentState }));
+                EventMgr.Instance.DispatchEvent(new CoreEvent(20028, new int[] { oldState, (int)CurrentState }));
         }
     }
     #endregion
@@ -369,7 +369,7 @@ public class LogicBattleField : LogicField
     {
         Result = FightingResult.Timeout;
         if (!mBattle.IsLogicOnly)
-            EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(20020, null));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(20020, null));
     }
 
     /// <summary>

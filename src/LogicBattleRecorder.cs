@@ -682,7 +682,7 @@ public class LogicBattleRecorder
 
         if (leftAliveFighters > 0 && rightAliveFighters > 0 && mBattle.CurrentBattleField!=null
             &&  mBattle.CurrentBattleField.CurrentState == LogicBattleFieldStateType.Fighting
-            && mBattle.CurrentBattleField.Result == LogicBattleField.BattleResult.None)
+            && mBattle.CurrentBattleField.Result == LogicBattleField.FightingResult.None)
         {
             mBattle.CurrentBattleField.OnTimeout();
         }

@@ -4,6 +4,7 @@
 public enum LogicBattleStateType
 {
     None = 0,
+    EnterBattle = 0,
     Start,
     Preloading,
     Prepare,

@@ -7,6 +7,6 @@ using System;
 [Serializable]
 public class SceneSettingEventEx
 {
-    public SceneSettingEvent eventType;
+    public int eventType;
     public string strData;
 }

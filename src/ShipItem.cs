@@ -365,12 +365,12 @@ public class ShipItem : VirtualItem
             for (int i = 0; i < unlockRequirements.Count; i++)
             {
                 List<int> requirement = unlockRequirements[i];
-                ConditionParam param;
+                ConditionParam param = new ConditionParam();
                 param.type = requirement[0];
                 param.argument = requirement[1];
                 UnLockCondition.Add(param);
             }
-            List<ItemData> unlockRequiredItems = shipTable.UnlockRequiredItems;
+            ItemData[] unlockRequiredItems = shipTable.UnlockRequiredItems;
             foreach (ItemData itemData in unlockRequiredItems)
             {
                 ConditionItemParam itemParam = new ConditionItemParam(itemData.Type, itemData.ID, itemData.Count);

@@ -162,31 +162,31 @@ public sealed class SkillSelectHelper
             }
             return (distance1 < distance2) ? -1 : ((distance1 > distance2) ? 1 : 0);
         }
-        else if (selectRule == (int)Target_Select_Rule.Target_Select_Rule_Max_Hp)
+        else if (selectRule == (int)Target_Select_Rule.Target_Select_Rule_Hp_More)
         {
             return (fighter1.Life < fighter2.Life) ? -1 : ((fighter1.Life > fighter2.Life) ? 1 : 0);
         }
-        else if (selectRule == (int)Target_Select_Rule.Target_Select_Rule_Min_Hp)
+        else if (selectRule == (int)Target_Select_Rule.Target_Select_Rule_Hp_Less)
         {
             return (fighter1.Life < fighter2.Life) ? 1 : ((fighter1.Life > fighter2.Life) ? -1 : 0);
         }
-        else if (selectRule == (int)Target_Select_Rule.Target_Select_Rule_Lost_Hp_Per)
+        else if (selectRule == (int)Target_Select_Rule.Target_Select_Rule_Hp_Lost)
         {
             return (fighter1.LostLifePercent > fighter2.LostLifePercent) ? 1 : ((fighter1.LostLifePercent < fighter2.LostLifePercent) ? -1 : 0);
         }
-        else if (selectRule == (int)Target_Select_Rule.Target_Select_Rule_Max_Ep)
+        else if (selectRule == (int)Target_Select_Rule.Target_Select_Rule_Mana_More)
         {
             return (fighter1.Mana < fighter2.Mana) ? -1 : ((fighter1.Mana > fighter2.Mana) ? 1 : 0);
         }
-        else if (selectRule == (int)Target_Select_Rule.Target_Select_Rule_Min_Ep)
+        else if (selectRule == (int)Target_Select_Rule.Target_Select_Rule_Mana_Less)
         {
             return (fighter1.Mana < fighter2.Mana) ? 1 : ((fighter1.Mana > fighter2.Mana) ? -1 : 0);
         }
-        else if (selectRule == (int)Target_Select_Rule.Target_Select_Rule_Max_Sp)
+        else if (selectRule == (int)Target_Select_Rule.Target_Select_Rule_Rage_More)
         {
             return (fighter1.Rage < fighter2.Rage) ? -1 : ((fighter1.Rage > fighter2.Rage) ? 1 : 0);
         }
-        else if (selectRule == (int)Target_Select_Rule.Target_Select_Rule_Min_Sp)
+        else if (selectRule == (int)Target_Select_Rule.Target_Select_Rule_Rage_Less)
         {
             return (fighter1.Rage < fighter2.Rage) ? 1 : ((fighter1.Rage > fighter2.Rage) ? -1 : 0);
         }
@@ -272,7 +272,7 @@ public sealed class SkillSelectHelper
 
     private static bool CheckTargetGround(BaseSkill skill, Fighter target)
     {
-        return skill.SkillDataInfo.targetFloorType == Skill_Target_Floor_Type.Skill_Target_Any ||
+        return skill.SkillDataInfo.targetFloorType == Skill_Target_Floor_Type.Skill_Target_Floor_Sky ||
             (skill.SkillDataInfo.targetFloorType == Skill_Target_Floor_Type.Skill_Target_Floor && target.IsGround) ||
             (skill.SkillDataInfo.targetFloorType == Skill_Target_Floor_Type.Skill_Target_Sky && !target.IsGround);
     }

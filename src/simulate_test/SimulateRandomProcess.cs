@@ -633,7 +633,7 @@ namespace simulate_test
         /// </summary>
         int RandomSelectFromIntArray(int[] array, float noneRate = 0.0f, int noneValue = -1)
         {
-            if(noneRate > 0.00001f && _rand.Next() < noneRate)
+            if(noneRate > 0.00001f && _rand.NextSingle() < noneRate)
             {
                 return noneValue;
             }
