@@ -767,7 +767,7 @@ public class BattleSystemNew : MonoBehaviour
 
     public void ShowArenaStarting()
     {
-        UIManager.Instance.OpenLuaPage("PID_ARENA_START_FIGHT_PAGE");
+        UIManager.Instance.OpenLuaPage("PID_ARENA_START_FIGHT_PAGE", null);
     }
 
     public void CloseArenaStarting()

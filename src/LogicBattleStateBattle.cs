@@ -261,7 +261,7 @@ public class LogicBattleStateEnd : LogicBattleState
 				ArHelper.Instance.EnableAr &&
 				ArHelper.Instance.IsSupport &&
 				GameMgr.Instance.LocalPlayerInfo != null) {
-				ProtocolProxy.Notify("save_ar_model_log");
+				ProtocolProxy.Notify("save_ar_model_log", null);
 			}
 		}
 

@@ -25,6 +25,7 @@ public class SkillActionAttackInfo
     public float damagePercent = 1f;
     public float hitrate;
     public int multiHitCount = 1;
+    public float multiHitIntervalTime;
     public int repeatCount = 1;
     public int repeatIntervalFrame;
     public int targetInterval;

@@ -82,6 +82,7 @@ public class SkillActionFrameEvent
             info.damagePercent = Number("damagepercent", 1f);
             info.hitrate = GetN("hitrate");
             info.multiHitCount = Math.Max(1, (int)GetN("multihitcount"));
+            info.multiHitIntervalTime = GetN("multihitintervaltime");
             info.repeatCount = Math.Max(1, (int)GetN("repeatcount"));
             info.repeatIntervalFrame = (int)GetN("repeatintervalframe");
             info.targetInterval = (int)GetN("targetinterval");

@@ -1294,7 +1294,7 @@ namespace UnityEngine
                 ps.startSize = (float)ps.startSize * 1.0f * (screenRatio / ratio);
             }
         }
-        public static void ResumeEffectParticle(GameObject effectGameObject)
+        public static void ResumeEffectParticle(this GameObject effectGameObject)
         {
             if (effectGameObject == null)
             {
@@ -1308,7 +1308,7 @@ namespace UnityEngine
             }
         }
 
-        public static void PauseEffectParticle(GameObject effectGameObject)
+        public static void PauseEffectParticle(this GameObject effectGameObject)
         {
             if (effectGameObject == null)
             {
@@ -1322,7 +1322,7 @@ namespace UnityEngine
             }
         }
 
-        public static void SetUnscalTimePartical(GameObject effectGameObject)
+        public static void SetUnscalTimePartical(this GameObject effectGameObject)
         {
             if (effectGameObject != null)
             {
