@@ -162,7 +162,7 @@ public class SeaBattleManager
     /// <summary>
     /// 请求刷新活动
     /// </summary>
-    public void RequestRefresh(int quality, ResponseCallBack<ProtoGetUserShipActivity> cb)
+    public void RequestRefresh(int quality = -1, ResponseCallBack<ProtoGetUserShipActivity> cb = null)
     {
         // isRequesting is never set to true here, so this guard only blocks while an over or
         // update-step request is pending.

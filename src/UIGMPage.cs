@@ -350,14 +350,14 @@ public class UIGMPage : UIBasePage
     /// </summary>
     void TestRelicFight()
     {
-        EventMgr.Instance.AddEventListener((uint)CoreEvent.EVT_ENUM.EVT_RELIC_FIGHT_JOIN_SUCCESS, OnJoinRelicFight);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_RELIC_FIGHT_JOIN, OnJoinRelicFight);
         RelicFightMgr.Instance.RequestMap();
         RelicFightMgr.Instance.RequestJoin();
     }
 
     void OnJoinRelicFight(CoreEvent ev)
     {
-        EventMgr.Instance.RemoveEventListener((uint)CoreEvent.EVT_ENUM.EVT_RELIC_FIGHT_JOIN_SUCCESS, OnJoinRelicFight);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_RELIC_FIGHT_JOIN, OnJoinRelicFight);
         UIManager.Instance.OpenPage((int)UIConfig.PageID.RELIC_FIGHT_PREPARE_BATTLE);
     }
 
@@ -1552,7 +1552,7 @@ public class UIGMPage : UIBasePage
             }
             GameMgr.Instance.LocalPlayerInfo.FellowInventory.AddFellow(mActorId);
 
-            EventMgr.Instance.DispatchEvent(new CoreEvent(CoreEvent.EVT_ENUM.EVT_ROLE_CHANGE, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SYNC_FELLOW_LIST, 0));
         }
     }
 

@@ -31,8 +31,8 @@ public class UIGuildBattleFightPage : UIBasePage {
     public static UIBasePage Creator() {
         UIGuildBattleFightPage uiPage = UIManager.Instance.UIRoot.AddComponent<UIGuildBattleFightPage>();
         uiPage.PageID = (int)UIPageIDs.PAGE_GUILD_BATTLE_FIGHT;
-        uiPage.PageAnimInType = UIBasePage.UIPageAnimInType.FADE_IN;
-        uiPage.PageAnimOutType = UIBasePage.UIPageAnimOutType.FADE_OUT;
+        uiPage.PageAnimInType = UIBasePage.ANIM_FADEIN;
+        uiPage.PageAnimOutType = UIBasePage.ANIM_FADEOUT;
         uiPage.IsLoadFromResource = false;
         uiPage.IsAutoDispose = true;
         uiPage.IsTop = true;

@@ -51,7 +51,7 @@ public class UIGuildHallPage : UIBasePage
     {
         UIGuildHallPage ret = UIManager.Instance.UIRoot.AddComponent<UIGuildHallPage>();
 
-        ret.PageID = (int)EUIPage.ePageGuildHall;
+        ret.PageID = (int)UIPageIDs.PAGE_ID_GUILD;
         ret.PageAnimInType = (int)EPageAnimType.ePageAnimType_Custom;
         ret.PageAnimOutType = (int)EPageAnimType.ePageAnimType_Left;
         ret.IsAutoDispose = true;
@@ -765,7 +765,7 @@ public class UIGuildHallPage : UIBasePage
         {
             return;
         }
-		UIManager.Instance.OpenPage((int)EUIPage.ePageGuildHallMemberList, null);
+		UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_MANAGE_MEMBER, null);
     }
 
 	void OnClickBuildingHall()
@@ -774,7 +774,7 @@ public class UIGuildHallPage : UIBasePage
 		{
 			return;
 		}
-        UIManager.Instance.OpenPage((int)EUIPage.ePageGuildHallBuilding, null);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GUILD_BUILDING, null);
 	}
 
 	void OnClickTraining()
@@ -789,7 +789,7 @@ public class UIGuildHallPage : UIBasePage
         {
             backBtn.interactable = false;
             mOpeningTraining = true;
-            UIManager.Instance.OpenPage((int)EUIPage.ePageGuildHallTraining, null);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GUILD_TRAIN_CAMP, null);
         }
 	}
 
@@ -816,7 +816,7 @@ public class UIGuildHallPage : UIBasePage
 		}
         JSONObject info = new JSONObject();
         info.AddField("shopType", 4);
-        UIManager.Instance.OpenPage((int)EUIPage.ePageShop, info);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SHOP, info);
 	}
 
     void OnClickGuildHonorHall()
@@ -828,7 +828,7 @@ public class UIGuildHallPage : UIBasePage
 
         JSONObject json = new JSONObject();
         json.AddField("tabType", 2);
-        UIManager.Instance.OpenPage((int)EUIPage.ePageGuildHonor, json);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GUILD_HONOR_HALL, json);
     }
 
     void OnClickGuildTask()
@@ -846,7 +846,7 @@ public class UIGuildHallPage : UIBasePage
 
         JSONObject json = new JSONObject();
         json.AddField("tabType", 2);
-        UIManager.Instance.OpenPage((int)EUIPage.ePageGuildTask, json);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GUILD_TASK, json);
     }
 
     void OnClickGuildFight()
@@ -1012,7 +1012,7 @@ public class UIGuildHallPage : UIBasePage
         // when the request was actually sent (error 0).
         if (mCurLogoID != mCurGuild.IconId)
         {
-            int err = mCurGuild.RequestSetGuild((int)eGuildPropertyType.GuildProperty_Icon,mCurLogoID);
+            int err = mCurGuild.RequestSetGuild((int)eGuildPropertyType.GuildProperty_Icon,mCurLogoID, mCurGuild.ColorId);
             if (err == 0)
             {
                 mIndex4 = UIManager.Instance.PopupAnimLoading();
@@ -1075,7 +1075,7 @@ public class UIGuildHallPage : UIBasePage
         {
             JSONObject json = new JSONObject();
             json.AddBoolField("overlap", true);
-            UIManager.Instance.OpenPage((int)EUIPage.ePageGuildHallStatus, json);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_CREATE_GUILD, json);
             OnClickClose();
         }
         else

@@ -42,7 +42,7 @@ class UIGuildHonorHallPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIGuildHonorHallPage page = UIManager.Instance.UIRoot.AddComponent<UIGuildHonorHallPage>();
-        page.PageID = UIManager.UIPageID.UIGuildHonorHall;
+        page.PageID = UIPageIDs.PAGE_ID_GUILD_HONOR_HALL;
 
         page.PageAnimInType = PageAnimionType.PageOpenType_MoveIn;
         page.PageAnimOutType = PageAnimionType.PageCloseType_MoveOut;

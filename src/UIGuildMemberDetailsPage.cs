@@ -216,7 +216,7 @@ public class UIGuildMemberDetailsPage : UIBasePage
         // page stays open so the message can be read.
         if (mCurGuild.CurrentViceNumber == mCurGuild.ViceNumber)
         {
-            UIManager.Instance.MessagePopUp("MSG_GUILD_VICE_PRESIDENT_FULL".T());
+            UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_GUILD_VICE_PRESIDENT_FULL"));
         }
         else
         {
@@ -237,7 +237,7 @@ public class UIGuildMemberDetailsPage : UIBasePage
         // is free.
         if (mCurGuild.CurrentManagerNumber == mCurGuild.ManagerNumber)
         {
-            UIManager.Instance.MessagePopUp("MSG_GUILD_MANAGER_FULL".T());
+            UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_GUILD_MANAGER_FULL"));
         }
         else
         {

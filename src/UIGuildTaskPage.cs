@@ -50,8 +50,8 @@ class UIGuildTaskPage : UIBasePage
         var ui = UIManager.Instance.UIRoot.AddComponent<UIGuildTaskPage>();
 
         ui.PageID = UIManager.ParseUIPageName(typeof(UIGuildTaskPage).Name);
-        ui.PageAnimInType = UIManager.UIAnimationType.BottomToCenter;
-        ui.PageAnimOutType = UIManager.UIAnimationType.CenterToBottom;
+        ui.PageAnimInType = UIBasePage.ANIM_TOPIN;
+        ui.PageAnimOutType = UIBasePage.ANIM_NO;
         ui.IsAutoDispose = true;
         ui.IsTop = true;
         ui.IsLoadFromResource = false;

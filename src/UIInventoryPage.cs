@@ -216,9 +216,9 @@ public class UIInventoryPage : UIBasePage
             mCacheItems = null;
         }
 
-        EventMgr.Instance.RemoveEventListener(GameMgr.REQUEST_ITEMLIST, OnRequestItemList);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_ITEM_LIST_INFO, OnRequestItemList);
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_INVENTORY_REFRESH, OnRefresh);
-        EventMgr.Instance.RemoveEventListener(GameMgr.BUY, OnBuySuccess);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BUY_SPECIAL_ITEM, OnBuySuccess);
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_FELLOW_GET, OnMsgFellowGet);
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_EQUIP_MELT_SUCCESS, OnMeltSuccess);
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GEM_MELT_SUCCESS, OnMeltSuccess);
@@ -355,12 +355,12 @@ public class UIInventoryPage : UIBasePage
         }
         mToggleIndex = 0;
 
-        EventMgr.Instance.AddEventListener(GameMgr.REQUEST_ITEMLIST, OnRequestItemList);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_ITEM_LIST_INFO, OnRequestItemList);
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_INVENTORY_REFRESH, OnRefresh);
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_FELLOW_GET, OnMsgFellowGet);
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_EQUIP_MELT_SUCCESS, OnMeltSuccess);
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_GEM_MELT_SUCCESS, OnMeltSuccess);
-        EventMgr.Instance.AddEventListener(GameMgr.BUY, OnBuySuccess);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_BUY_SPECIAL_ITEM, OnBuySuccess);
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_EQUIP_GET, OnMsgEquipGet);
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_EQUIP_GET_CLOSE, OnMsgEquipGetClose);
 
@@ -952,18 +952,18 @@ public class UIInventoryPage : UIBasePage
                 }
                 else
                 {
-                    this.DisActiveGo(strengthLevel);
+                    DisActiveGo(strengthLevel);
                 }
             }
             else
             {
-                this.DisActiveGo(strengthLevel);
+                DisActiveGo(strengthLevel);
             }
         }
         else
         {
-            this.DisActiveGo(strengthLevel);
-            this.DisActiveGo(goNew);
+            DisActiveGo(strengthLevel);
+            DisActiveGo(goNew);
             if (item.InventoryType == (int)InventoryType.Badge)
             {
                 DisActiveGo(txtNum.gameObject);
@@ -2129,7 +2129,7 @@ public class UIInventoryPage : UIBasePage
             {
                 if (item.Type == (int)DBItemType.ItemType.IncreaseHireCount && item.IsUsable)
                 {
-                    int result = mInventory.RequestUseItem(item.Type, item.ID, 1);
+                    int result = mInventory.RequestUseItem(item.Type, item.ID, 1, 0);
                     if (result == 0)
                     {
                         mAnimActionId = UIManager.Instance.PopupAnimLoading();
@@ -2176,7 +2176,7 @@ public class UIInventoryPage : UIBasePage
                             return;
                         }
                     }
-                    int result = mInventory.RequestUseItem(item.Type, item.ID, 1);
+                    int result = mInventory.RequestUseItem(item.Type, item.ID, 1, 0);
                     if (result == 0)
                     {
                         mAnimActionId = UIManager.Instance.PopupAnimLoading();
@@ -2634,7 +2634,7 @@ public class UIInventoryPage : UIBasePage
                 }
                 else if (item.Type == (int)DBItemType.ItemType.FellowHeadpiece)
                 {
-                    int result = mInventory.RequestUseItem(item.Type, item.ID, 1);
+                    int result = mInventory.RequestUseItem(item.Type, item.ID, 1, 0);
                     if (result == 0)
                     {
                         mAnimActionId = UIManager.Instance.PopupAnimLoading();
@@ -3205,7 +3205,7 @@ public class UIInventoryPage : UIBasePage
     {
         if (btnCode == 1)
         {
-            int result = mInventory.RequestUseItem(item.Type, item.ID, 1);
+            int result = mInventory.RequestUseItem(item.Type, item.ID, 1, 0);
             if (result == 0)
             {
                 mAnimActionId = UIManager.Instance.PopupAnimLoading();
@@ -3882,7 +3882,7 @@ public class UIInventoryPage : UIBasePage
         if (mSellOrUse == 1)
         {
             yield return new WaitForSeconds(0.5f);
-            this.DisActiveGo(mAniImage);
+            DisActiveGo(mAniImage);
         }
         FillTopMenu();
         yield return 1;

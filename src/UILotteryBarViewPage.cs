@@ -380,7 +380,7 @@ public class UILotteryBarViewPage : UIBasePage {
             {
                 // Each hero entry becomes a reference actor so that its RoleMark can group it. An
                 // ID for which no actor can be created is dropped from the preview.
-                tempPlayerActor = PlayerActor.CreatePlayerActor(tempVirtualItem.ID, (int) (PlayerActor.ACTOR_CREATE_TYPE.ACT_REFERENCE));
+                tempPlayerActor = PlayerActor.CreatePlayerActor(tempVirtualItem.ID);
                 if (tempPlayerActor != null)
                 {
                     if (!mDicFellow.ContainsKey(tempPlayerActor.RoleMark))

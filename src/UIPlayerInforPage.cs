@@ -23,7 +23,7 @@ public class UIPlayerInforPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIPlayerInforPage page = (UIPlayerInforPage)UIManager.Instance.UIRoot.AddComponent(typeof(UIPlayerInforPage));
-        page.PageID = PageID.LegionInfo;
+        page.PageID = UIPageIDs.PAGE_ID_PLAYER_INFOR;
         page.PageAnimInType = UIBasePage.ANIM_LEFTIN;
         page.PageAnimOutType = PageAnimOut.LeftToRight;
         page.IsLoadFromResource = false;

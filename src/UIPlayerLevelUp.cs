@@ -27,7 +27,7 @@ public class UIPlayerLevelUp:UIBasePage
     public static UIBasePage Creator()
     {
         UIPlayerLevelUp page = (UIPlayerLevelUp)UIManager.Instance.UIRoot.AddComponent(typeof(UIPlayerLevelUp));
-        page.PageID = PageID.PlayerLevelUp;
+        page.PageID = UIPageIDs.PAGE_ID_PLAYER_LEVEL_UP;
         page.PageAnimInType = UIBasePage.ANIM_NO;
         page.IsTop = true;
         page.IsLoadFromResource = false;

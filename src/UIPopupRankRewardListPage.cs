@@ -19,8 +19,8 @@ class UIPopupRankRewardListPage : UIBasePage
 
 		newPage.PageID = 384;
 
-		newPage.PageAnimInType = UIBasePage.ANIM_WITH_DEFAULT_OPTION;
-		newPage.PageAnimOutType = UIBasePage.ANIM_CLOSE_PERISH;
+		newPage.PageAnimInType = UIBasePage.ANIM_SCALEIN;
+		newPage.PageAnimOutType = UIBasePage.ANIM_NO;
 		newPage.IsTop = true;
 
 		newPage.IsLoadFromResource = false;

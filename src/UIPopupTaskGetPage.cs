@@ -29,8 +29,8 @@ public class UIPopupTaskGetPage : UIBasePage
         uiPage.IsAutoDispose = true;
         uiPage.IsLoadFromResource = false;
         uiPage.IsTop = true;
-        uiPage.PageAnimInType = UIManager.PAGE_ANIM_IN_TYPE.PAGE_ANIM_IN_TYPE_UP;
-        uiPage.PageAnimOutType = UIManager.PAGE_ANIM_OUT_TYPE.PAGE_ANIM_OUT_TYPE_SCALE;
+        uiPage.PageAnimInType = UIBasePage.ANIM_TOPIN;
+        uiPage.PageAnimOutType = UIBasePage.ANIM_NO;
         uiPage.StrAssetBundle = new string[] { UIConstCommon.BundleUITask + "TaskRewardUIPage" };
         return uiPage;
     }

@@ -37,7 +37,7 @@ public class UIRelicBattleKillAndHonorRankPage : UIBasePage {
         base.InitializePage ();
         // Lets the page close on an event as well as on its close button. The listener is removed
         // in Dispose.
-        EventMgr.Instance.AddEventListener ((uint)InnerEventType.RelicBattlePanelClose,OnClose);
+        EventMgr.Instance.AddEventListener ((int)InnerEventType.RelicBattlePanelClose,OnClose);
         // The rank data is read once here. Data that arrives later does not show until the page is
         // opened again.
         kill_Rank = RelicFightMgr.Instance.RankData.kill_rank;
@@ -80,7 +80,7 @@ public class UIRelicBattleKillAndHonorRankPage : UIBasePage {
     }
     public override void Dispose ()
     {
-		EventMgr.Instance.RemoveEventListener ((uint)InnerEventType.RelicBattlePanelClose,OnClose);
+		EventMgr.Instance.RemoveEventListener ((int)InnerEventType.RelicBattlePanelClose,OnClose);
         base.Dispose ();
     }
 

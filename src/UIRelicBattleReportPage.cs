@@ -32,7 +32,7 @@ public class UIRelicBattleReportPage : UIBasePage {
     {
         base.InitializePage();
         // Closes on this event as well as on its close button. The listener is removed in Dispose.
-        EventMgr.Instance.AddEventListener((uint)InnerEventType.RelicBattleReportPanelClose,OnClose);
+        EventMgr.Instance.AddEventListener((int)InnerEventType.RelicBattleReportPanelClose,OnClose);
         mRoot = FindElementGo("RelicsBattleInformationPage");
         mLeft = FindElementGo(mRoot, "ImgFrame/Left");
         mRight = FindElementGo(mRoot, "ImgFrame/Right");
@@ -238,7 +238,7 @@ public class UIRelicBattleReportPage : UIBasePage {
     public override void Dispose()
     {
         base.Dispose();
-        EventMgr.Instance.RemoveEventListener((uint)InnerEventType.RelicBattleReportPanelClose,OnClose);
+        EventMgr.Instance.RemoveEventListener((int)InnerEventType.RelicBattleReportPanelClose,OnClose);
     }
 	void OnClose(CoreEvent evt)
 	{

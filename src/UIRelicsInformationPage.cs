@@ -21,8 +21,8 @@ public class UIRelicsInformationPage : UIBasePage
     {
         UIRelicsInformationPage uibp = UIManager.Instance.UIRoot.AddComponent<UIRelicsInformationPage>();
         uibp.IsTop = true;
-        uibp.PageAnimInType = UIManager.UIAnimType.ZOOM;
-        uibp.PageAnimOutType = UIManager.UIAnimType.K;
+        uibp.PageAnimInType = UIBasePage.ANIM_SCALEIN;
+        uibp.PageAnimOutType = UIBasePage.ANIM_NO;
         uibp.IsLoadFromResource = false;
         uibp.IsAutoDispose = true;
         uibp.mIsShow3DBackground = false;

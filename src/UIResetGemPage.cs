@@ -42,8 +42,8 @@ public class UIResetGemPage : UIBasePage
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;
-        page.PageAnimInType = UIBasePage.PAGE_ANIM.ScaleInFull;
-        page.PageAnimOutType = UIBasePage.PAGE_ANIM.ScaleOut;
+        page.PageAnimInType = UIBasePage.ANIM_SCALEIN;
+        page.PageAnimOutType = UIBasePage.ANIM_NO;
         page.StrAssetBundle = new string[] { "ui/treasure:RelifeUIPage" };
 
         return page;

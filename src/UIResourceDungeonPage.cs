@@ -47,7 +47,7 @@ public class UIResourceDungeonPage : UIBasePage
         var newPage = UIManager.Instance.UIRoot.AddComponent<UIResourceDungeonPage>();
         newPage.PageID = UIPageIDs.PAGE_ID_RESOURCE_DUNGEON;
         newPage.IsTop = true;
-        newPage.PageAnimInType = UIBasePage.ANIM_WITH_DEFAULT_OPTION;
+        newPage.PageAnimInType = UIBasePage.ANIM_SCALEIN;
         newPage.IsTop = true;
         newPage.IsLoadFromResource = false;
         newPage.IsAutoDispose = true;

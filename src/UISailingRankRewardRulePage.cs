@@ -21,8 +21,8 @@ public class UISailingRankRewardRulePage : UIBasePage
         obj.IsLoadFromResource = false;
         obj.IsAutoDispose = true;
         obj.IsTop = true;
-        obj.PageAnimInType = UIManager.PageAnimInType.PAGE_ANIM_PANEL;
-        obj.PageAnimOutType = UIManager.PageAnimOutType.PAGE_ANIM_PANEL_OUT;
+        obj.PageAnimInType = UIBasePage.ANIM_SCALEIN;
+        obj.PageAnimOutType = UIBasePage.ANIM_NO;
         obj.StrAssetBundle = new string[] { "ui/Expedition:SailingRankRewardRulePage" };
         return obj;
     }

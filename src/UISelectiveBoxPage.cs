@@ -39,8 +39,8 @@ public class UISelectiveBoxPage : UIBasePage
         UISelectiveBoxPage page = UIManager.Instance.UIRoot.AddComponent<UISelectiveBoxPage>();
 
         page.PageID = UIPageIDs.PAGE_ID_SELECTIVE_BOX;
-        page.PageAnimInType = (int)UIBasePage.PageAnimType.DEFAULT;
-        page.PageAnimOutType = (int)UIBasePage.PageAnimType.NONE;
+        page.PageAnimInType = UIBasePage.ANIM_SCALEIN;
+        page.PageAnimOutType = UIBasePage.ANIM_NO;
         page.IsLoadFromResource = false;
         page.IsTop = true;
 

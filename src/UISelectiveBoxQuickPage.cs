@@ -65,8 +65,8 @@ public class UISelectiveBoxQuickPage : UIBasePage
         UISelectiveBoxQuickPage page = UIManager.Instance.UIRoot.AddComponent<UISelectiveBoxQuickPage>();
 
         page.PageID = UIPageIDs.PAGE_ID_SELECTIVE_BOX_QUICK;
-        page.PageAnimInType = (int)UIBasePage.PageAnimType.DEFAULT;
-        page.PageAnimOutType = (int)UIBasePage.PageAnimType.NONE;
+        page.PageAnimInType = UIBasePage.ANIM_SCALEIN;
+        page.PageAnimOutType = UIBasePage.ANIM_NO;
         page.IsLoadFromResource = false;
         page.IsTop = true;
 

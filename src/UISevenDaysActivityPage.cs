@@ -91,9 +91,9 @@ public class UISevenDaysActivityPage : UIBasePage
     }
     public override void Dispose()
     {
-        EventMgr.Instance.RemoveEventListener((uint)EGameEvent.EVT_GET_SEVENDAY_INFO_REFRESH, OnSevenDayInfoRefresh);
-        EventMgr.Instance.RemoveEventListener((uint)EGameEvent.EVT_SEVEN_DAY_INFO, OnSevenDayTaskRefresh);
-        EventMgr.Instance.RemoveEventListener((uint)EGameEvent.EVT_GET_TASK_INFO, OnGetTaskInfo);
+        EventMgr.Instance.RemoveEventListener((int)EGameEvent.EVT_GET_SEVENDAY_INFO_REFRESH, OnSevenDayInfoRefresh);
+        EventMgr.Instance.RemoveEventListener((int)EGameEvent.EVT_SEVEN_DAY_INFO, OnSevenDayTaskRefresh);
+        EventMgr.Instance.RemoveEventListener((int)EGameEvent.EVT_GET_TASK_INFO, OnGetTaskInfo);
         UIGameObjectPool.Clear();
         mLblEndTime = null;
         mLocal = null;
@@ -138,9 +138,9 @@ public class UISevenDaysActivityPage : UIBasePage
     public override void InitializePage()
     {
         base.InitializePage();
-        EventMgr.Instance.AddEventListener((uint)EGameEvent.EVT_GET_SEVENDAY_INFO_REFRESH, OnSevenDayInfoRefresh);
-        EventMgr.Instance.AddEventListener((uint)EGameEvent.EVT_SEVEN_DAY_INFO, OnSevenDayTaskRefresh);
-        EventMgr.Instance.AddEventListener((uint)EGameEvent.EVT_GET_TASK_INFO, OnGetTaskInfo);
+        EventMgr.Instance.AddEventListener((int)EGameEvent.EVT_GET_SEVENDAY_INFO_REFRESH, OnSevenDayInfoRefresh);
+        EventMgr.Instance.AddEventListener((int)EGameEvent.EVT_SEVEN_DAY_INFO, OnSevenDayTaskRefresh);
+        EventMgr.Instance.AddEventListener((int)EGameEvent.EVT_GET_TASK_INFO, OnGetTaskInfo);
 
         mRoot = FindElementGo("SevenDayUIPage");
 

@@ -33,8 +33,8 @@ public class UISnatchFragmentPage : UIBasePage
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;
-        page.PageAnimInType = UIManager.UI_PAGE_ANIM.UI_ANIM_TOP;
-        page.PageAnimOutType = UIManager.UI_PAGE_ANIM.UI_ANIM_BOTTOM;
+        page.PageAnimInType = UIBasePage.ANIM_TOPIN;
+        page.PageAnimOutType = UIBasePage.ANIM_NO;
         page.IsShow3DBackground = false;
         page.StrAssetBundle = new string[] { "ui/treasure:GetTreasureUIPage" };
         return page;

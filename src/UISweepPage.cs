@@ -66,8 +66,8 @@ public class UISweepPage : UIBasePage
             return;
         // These remove the two listeners added in InitializePage, so a disposed page no longer
         // receives sweep or level-up events.
-        EventMgr.Instance.RemoveEventListener((uint)GameEventID.Scene.gSweep, OnSweepResult);
-        EventMgr.Instance.RemoveEventListener((uint)GameEventID.UI.Player.MSG_LEVEL_UP_END, OnLevelUpPopResult);
+        EventMgr.Instance.RemoveEventListener((int)GameEventID.Scene.gSweep, OnSweepResult);
+        EventMgr.Instance.RemoveEventListener((int)GameEventID.UI.Player.MSG_LEVEL_UP_END, OnLevelUpPopResult);
         OrigeItem = null;
         OrigeExItem = null;
         ExGo = null;
@@ -94,8 +94,8 @@ public class UISweepPage : UIBasePage
         Button sweepAgainBtn = FindElement<Button>("SweepRewardsSPage/ImgFrame/BtnSweepAgain");
         AddButtonEventListener(sweepAgainBtn, this.OnClickSweepAgain);
 
-        EventMgr.Instance.AddEventListener((uint)GameEventID.Scene.gSweep, OnSweepResult);
-        EventMgr.Instance.AddEventListener((uint)GameEventID.UI.Player.MSG_LEVEL_UP_END, OnLevelUpPopResult);
+        EventMgr.Instance.AddEventListener((int)GameEventID.Scene.gSweep, OnSweepResult);
+        EventMgr.Instance.AddEventListener((int)GameEventID.UI.Player.MSG_LEVEL_UP_END, OnLevelUpPopResult);
         InitSweepTimes();
         base.InitializePage();
     }
@@ -598,7 +598,7 @@ public class UISweepPage : UIBasePage
     void OnClickClose()
     {
         // Closing with OK also asks for the first UI page to be opened.
-        EventMgr.Instance.DispatchEvent(new CoreEvent((uint)GameEventID.UI.Setting.MSG_OPEN_UI_FIRST_PAGE, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventID.UI.Setting.MSG_OPEN_UI_FIRST_PAGE, 0));
         Close();
     }
     #endregion

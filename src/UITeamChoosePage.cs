@@ -299,27 +299,27 @@ public class UITeamChoosePage : UIBasePage
     }
     private void RegisteEvent()
     {
-        EventMgr.Instance.AddEventListener(CoreEvent.EventID.UI_QUALITY_UP, OnQualityEvt);
-        EventMgr.Instance.AddEventListener(CoreEvent.EventID.TEAM_MEMBER_CHANGE, OnTeamMemberChangeEvt);
-        EventMgr.Instance.AddEventListener(CoreEvent.EventID.TEAM_CHANGE, OnTeamChangeEvt);
-        EventMgr.Instance.AddEventListener(CoreEvent.EventID.TEAM_CAPTAIN_CHANGE, OnCaptainChangeEvt);
-        EventMgr.Instance.AddEventListener(CoreEvent.EventID.TEAM_EQUIP_CHANGE, OnEquipChangedEvt);
-        EventMgr.Instance.AddEventListener(CoreEvent.EventID.UI_FELLOW_DETAIL_HIDE, OnFellowDetailCloseEvt);
-        EventMgr.Instance.AddEventListener(CoreEvent.EventID.UI_FELLOW_DETAIL_SHOWED, OnFellowDetailOpenEvt);
-        EventMgr.Instance.AddEventListener(CoreEvent.EventID.UI_VISUAL_FRESH, OnUIFreshEvt);
-        EventMgr.Instance.AddEventListener(CoreEvent.EventID.EQUIP_LEVEL_UP, OnEquipLevelUp);
-        EventMgr.Instance.AddEventListener(CoreEvent.EventID.EQUIP_REFINE_UP, OnEquipRefine);
-        EventMgr.Instance.AddEventListener(CoreEvent.EventID.TEAM_GEM_CHANGED, OnGemChangeEvt);
-        EventMgr.Instance.AddEventListener(CoreEvent.EventID.NETWORK_RECONNECTION_EVT, OnConnectionEvt);
-        EventMgr.Instance.AddEventListener(CoreEvent.EventID.EQUIP_ALL_LEVELUP, OnAllEquipUp);
-        EventMgr.Instance.AddEventListener(CoreEvent.EventID.ACTOR_GEM_CHANGED, OnGemChangeEvt);
-        EventMgr.Instance.AddEventListener(CoreEvent.EventID.ACTOR_DATA_UPDATE, OnFellowRefreshInfo);
-        EventMgr.Instance.AddEventListener(CoreEvent.EventID.ACTOR_QUALITY_UP, OnFellowRefreshInfo);
-        EventMgr.Instance.AddEventListener(CoreEvent.EventID.BADGE_ITEM_EQUIP, OnBadgeEquip);
-        EventMgr.Instance.AddEventListener(CoreEvent.EventID.ADJUTANT_INFO_CHANGE, OnAdjutantInfoChange);
-        EventMgr.Instance.AddEventListener(CoreEvent.EventID.ADJUTANT_ADD_REMOVE, OnRefreshAdjutantInfo);
-        EventMgr.Instance.AddEventListener(CoreEvent.EventID.CLOSE_ADJUTANT_CABIN_PAGE, OnCLoseCabinPage);
-        EventMgr.Instance.AddEventListener(CoreEvent.EventID.EQUIP_UPGRADE, OnEquipUpgrade);
+        EventMgr.Instance.AddEventListener(EventID.UI_QUALITY_UP, OnQualityEvt);
+        EventMgr.Instance.AddEventListener(EventID.TEAM_MEMBER_CHANGE, OnTeamMemberChangeEvt);
+        EventMgr.Instance.AddEventListener(EventID.TEAM_CHANGE, OnTeamChangeEvt);
+        EventMgr.Instance.AddEventListener(EventID.TEAM_CAPTAIN_CHANGE, OnCaptainChangeEvt);
+        EventMgr.Instance.AddEventListener(EventID.TEAM_EQUIP_CHANGE, OnEquipChangedEvt);
+        EventMgr.Instance.AddEventListener(EventID.UI_FELLOW_DETAIL_HIDE, OnFellowDetailCloseEvt);
+        EventMgr.Instance.AddEventListener(EventID.UI_FELLOW_DETAIL_SHOWED, OnFellowDetailOpenEvt);
+        EventMgr.Instance.AddEventListener(EventID.UI_VISUAL_FRESH, OnUIFreshEvt);
+        EventMgr.Instance.AddEventListener(EventID.EQUIP_LEVEL_UP, OnEquipLevelUp);
+        EventMgr.Instance.AddEventListener(EventID.EQUIP_REFINE_UP, OnEquipRefine);
+        EventMgr.Instance.AddEventListener(EventID.TEAM_GEM_CHANGED, OnGemChangeEvt);
+        EventMgr.Instance.AddEventListener(EventID.NETWORK_RECONNECTION_EVT, OnConnectionEvt);
+        EventMgr.Instance.AddEventListener(EventID.EQUIP_ALL_LEVELUP, OnAllEquipUp);
+        EventMgr.Instance.AddEventListener(EventID.ACTOR_GEM_CHANGED, OnGemChangeEvt);
+        EventMgr.Instance.AddEventListener(EventID.ACTOR_DATA_UPDATE, OnFellowRefreshInfo);
+        EventMgr.Instance.AddEventListener(EventID.ACTOR_QUALITY_UP, OnFellowRefreshInfo);
+        EventMgr.Instance.AddEventListener(EventID.BADGE_ITEM_EQUIP, OnBadgeEquip);
+        EventMgr.Instance.AddEventListener(EventID.ADJUTANT_INFO_CHANGE, OnAdjutantInfoChange);
+        EventMgr.Instance.AddEventListener(EventID.ADJUTANT_ADD_REMOVE, OnRefreshAdjutantInfo);
+        EventMgr.Instance.AddEventListener(EventID.CLOSE_ADJUTANT_CABIN_PAGE, OnCLoseCabinPage);
+        EventMgr.Instance.AddEventListener(EventID.EQUIP_UPGRADE, OnEquipUpgrade);
     }
     /// <summary>
     /// Binds the middle equipment panel. Every lookup hangs off GrpMiddlePart, so this must run
@@ -1160,7 +1160,7 @@ public class UITeamChoosePage : UIBasePage
 
         // Always asks the scene to reset the avatar position and always starts the model load,
         // even if attaching the panel failed.
-        EventMgr.Instance.DispatchEvent(new CoreEvent(CoreEvent.EventID.UI_FUNC_RETURN_DEF, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.UI_FUNC_RETURN_DEF, 0));
         if (mLoadAvartar == null)
         {
             mLoadAvartar = StartCoroutine(LoadAvatar());
@@ -1209,7 +1209,7 @@ public class UITeamChoosePage : UIBasePage
         base.FillContent();
         if (mFromDungeon)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent(CoreEvent.EventID.CLEAR_NEW_TAG, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.CLEAR_NEW_TAG, 0));
         }
         InitPlatForm();
         FillTopMenu();
@@ -1220,11 +1220,11 @@ public class UITeamChoosePage : UIBasePage
             SetFellowAttrScrollToOrige();
             FillEquip();
 
-            EventMgr.Instance.DispatchEvent(new CoreEvent(CoreEvent.EventID.UI_FUNC_RETURN_DEF, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.UI_FUNC_RETURN_DEF, 0));
             Invoke("FillRedPoint", 0.1f);
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent(CoreEvent.EventID.CLOSE_ALL_EQUIP_INFOTIP_POINT_EFFECT, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.CLOSE_ALL_EQUIP_INFOTIP_POINT_EFFECT, 0));
 
     }
 
@@ -2493,7 +2493,7 @@ public class UITeamChoosePage : UIBasePage
             UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionUnLockDesWithFun(FunctionOpenTable.FunctionType.SHIP));
         }
         //设置scene的avatar位置
-        EventMgr.Instance.DispatchEvent(new CoreEvent(CoreEvent.EventID.UI_FUNC_RETURN_DEF, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.UI_FUNC_RETURN_DEF, 0));
     }
 
     /// <summary>
@@ -4021,27 +4021,27 @@ public class UITeamChoosePage : UIBasePage
 
     private void RemoveEvent()
     {
-        EventMgr.Instance.RemoveEventListener(CoreEvent.EventID.UI_QUALITY_UP, OnQualityEvt);
-        EventMgr.Instance.RemoveEventListener(CoreEvent.EventID.TEAM_MEMBER_CHANGE, OnTeamMemberChangeEvt);
-        EventMgr.Instance.RemoveEventListener(CoreEvent.EventID.TEAM_CHANGE, OnTeamChangeEvt);
-        EventMgr.Instance.RemoveEventListener(CoreEvent.EventID.TEAM_CAPTAIN_CHANGE, OnCaptainChangeEvt);
-        EventMgr.Instance.RemoveEventListener(CoreEvent.EventID.TEAM_EQUIP_CHANGE, OnEquipChangedEvt);
-        EventMgr.Instance.RemoveEventListener(CoreEvent.EventID.UI_FELLOW_DETAIL_HIDE, OnFellowDetailCloseEvt);
-        EventMgr.Instance.RemoveEventListener(CoreEvent.EventID.UI_FELLOW_DETAIL_SHOWED, OnFellowDetailOpenEvt);
-        EventMgr.Instance.RemoveEventListener(CoreEvent.EventID.UI_VISUAL_FRESH, OnUIFreshEvt);
-        EventMgr.Instance.RemoveEventListener(CoreEvent.EventID.EQUIP_LEVEL_UP, OnEquipLevelUp);
-        EventMgr.Instance.RemoveEventListener(CoreEvent.EventID.EQUIP_REFINE_UP, OnEquipRefine);
-        EventMgr.Instance.RemoveEventListener(CoreEvent.EventID.TEAM_GEM_CHANGED, OnGemChangeEvt);
-        EventMgr.Instance.RemoveEventListener(CoreEvent.EventID.NETWORK_RECONNECTION_EVT, OnConnectionEvt);
-        EventMgr.Instance.RemoveEventListener(CoreEvent.EventID.EQUIP_ALL_LEVELUP, OnAllEquipUp);
-        EventMgr.Instance.RemoveEventListener(CoreEvent.EventID.ACTOR_GEM_CHANGED, OnGemChangeEvt);
-        EventMgr.Instance.RemoveEventListener(CoreEvent.EventID.ACTOR_DATA_UPDATE, OnFellowRefreshInfo);
-        EventMgr.Instance.RemoveEventListener(CoreEvent.EventID.ACTOR_QUALITY_UP, OnFellowRefreshInfo);
-        EventMgr.Instance.RemoveEventListener(CoreEvent.EventID.BADGE_ITEM_EQUIP, OnBadgeEquip);
-        EventMgr.Instance.RemoveEventListener(CoreEvent.EventID.ADJUTANT_INFO_CHANGE, OnAdjutantInfoChange);
-        EventMgr.Instance.RemoveEventListener(CoreEvent.EventID.ADJUTANT_ADD_REMOVE, OnRefreshAdjutantInfo);
-        EventMgr.Instance.RemoveEventListener(CoreEvent.EventID.CLOSE_ADJUTANT_CABIN_PAGE, OnCLoseCabinPage);
-        EventMgr.Instance.RemoveEventListener(CoreEvent.EventID.EQUIP_UPGRADE, OnEquipUpgrade);
+        EventMgr.Instance.RemoveEventListener(EventID.UI_QUALITY_UP, OnQualityEvt);
+        EventMgr.Instance.RemoveEventListener(EventID.TEAM_MEMBER_CHANGE, OnTeamMemberChangeEvt);
+        EventMgr.Instance.RemoveEventListener(EventID.TEAM_CHANGE, OnTeamChangeEvt);
+        EventMgr.Instance.RemoveEventListener(EventID.TEAM_CAPTAIN_CHANGE, OnCaptainChangeEvt);
+        EventMgr.Instance.RemoveEventListener(EventID.TEAM_EQUIP_CHANGE, OnEquipChangedEvt);
+        EventMgr.Instance.RemoveEventListener(EventID.UI_FELLOW_DETAIL_HIDE, OnFellowDetailCloseEvt);
+        EventMgr.Instance.RemoveEventListener(EventID.UI_FELLOW_DETAIL_SHOWED, OnFellowDetailOpenEvt);
+        EventMgr.Instance.RemoveEventListener(EventID.UI_VISUAL_FRESH, OnUIFreshEvt);
+        EventMgr.Instance.RemoveEventListener(EventID.EQUIP_LEVEL_UP, OnEquipLevelUp);
+        EventMgr.Instance.RemoveEventListener(EventID.EQUIP_REFINE_UP, OnEquipRefine);
+        EventMgr.Instance.RemoveEventListener(EventID.TEAM_GEM_CHANGED, OnGemChangeEvt);
+        EventMgr.Instance.RemoveEventListener(EventID.NETWORK_RECONNECTION_EVT, OnConnectionEvt);
+        EventMgr.Instance.RemoveEventListener(EventID.EQUIP_ALL_LEVELUP, OnAllEquipUp);
+        EventMgr.Instance.RemoveEventListener(EventID.ACTOR_GEM_CHANGED, OnGemChangeEvt);
+        EventMgr.Instance.RemoveEventListener(EventID.ACTOR_DATA_UPDATE, OnFellowRefreshInfo);
+        EventMgr.Instance.RemoveEventListener(EventID.ACTOR_QUALITY_UP, OnFellowRefreshInfo);
+        EventMgr.Instance.RemoveEventListener(EventID.BADGE_ITEM_EQUIP, OnBadgeEquip);
+        EventMgr.Instance.RemoveEventListener(EventID.ADJUTANT_INFO_CHANGE, OnAdjutantInfoChange);
+        EventMgr.Instance.RemoveEventListener(EventID.ADJUTANT_ADD_REMOVE, OnRefreshAdjutantInfo);
+        EventMgr.Instance.RemoveEventListener(EventID.CLOSE_ADJUTANT_CABIN_PAGE, OnCLoseCabinPage);
+        EventMgr.Instance.RemoveEventListener(EventID.EQUIP_UPGRADE, OnEquipUpgrade);
     }
 
     /// <summary>
@@ -4135,7 +4135,7 @@ public class UITeamChoosePage : UIBasePage
     {
         if (mFromRelicWarPage)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent(CoreEvent.EventID.FROM_TEAMPAGE_OPEN_RELIQUARY_PANEL, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.FROM_TEAMPAGE_OPEN_RELIQUARY_PANEL, 0));
         }
 
 
@@ -4188,8 +4188,8 @@ public class UITeamChoosePage : UIBasePage
         if (!mbLoading)
         {
             DisActiveGo(SceneParent);
-            EventMgr.Instance.DispatchEvent(new CoreEvent(CoreEvent.EventID.UI_TEAM_PAGE_CLOSE, 0));
-            EventMgr.Instance.DispatchEvent(new CoreEvent(CoreEvent.EventID.UI_VISUAL_FRESH, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.UI_TEAM_PAGE_CLOSE, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.UI_VISUAL_FRESH, 0));
 
             if (GameMgr.Instance.Logined && mLocal.FightPower != mOldFightPower)
             {

@@ -26,8 +26,8 @@ public class UITempInventoryPage : UIBasePage
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;
-        page.PageAnimInType = (byte)UIManager.PageAnimType.FadeIn;
-        page.PageAnimOutType = (byte)UIManager.PageAnimType.FadeOut;
+        page.PageAnimInType = UIBasePage.ANIM_FADEIN;
+        page.PageAnimOutType = UIBasePage.ANIM_FADEOUT;
         page.StrAssetBundle = new string[]
         {
             "ui/pages:TempBagPage.prefab"

@@ -69,7 +69,7 @@ public class UITipsMgr
     /// <summary>
     /// Without overlap no parameters are sent at all, so the page opens with its defaults.
     /// </summary>
-    public void ShowBuyGoldDlg(bool overlap)
+    public void ShowBuyGoldDlg(bool overlap = false)
     {
         JSONObject param = null;
         if(overlap)
@@ -98,7 +98,7 @@ public class UITipsMgr
         UIManager.Instance.OpenPage((int)EPAGEID.EPID_STORE_EXCHANGE, param);
     }
 
-    public void ShowBuyStaminaDlg(bool overlap)
+    public void ShowBuyStaminaDlg(bool overlap = false)
     {
         JSONObject param = null;
         if (overlap)

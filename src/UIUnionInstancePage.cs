@@ -24,7 +24,7 @@ public class UIUnionInstancePage : UIBasePage
     {
         UIUnionInstancePage unionBaseInfoPage = UIManager.Instance.UIRoot.AddComponent<UIUnionInstancePage>();
         unionBaseInfoPage.PageID = 163;
-        unionBaseInfoPage.PageAnimInType = UIBasePage.ScreenAnimType.ScaleBig;
+        unionBaseInfoPage.PageAnimInType = UIBasePage.ANIM_SCALEIN;
         unionBaseInfoPage.IsTop = true;
         unionBaseInfoPage.IsLoadFromResource = false;
         unionBaseInfoPage.StrAssetBundle = new string[] { "ui/union:GuildDungeonOpenUIPage" };

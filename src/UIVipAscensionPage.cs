@@ -33,7 +33,7 @@ class UIVipAscensionPage : UIBasePage
     {
         UIBasePage page = UIManager.Instance.gameObject.AddComponent<UIVipAscensionPage>();
 
-        page.PageID = (int)PageID.VipAscension;
+        page.PageID = UIPageIDs.PAGE_ID_VIP_UP;
         page.IsLoadFromResource = false;
 
         page.IsAutoDispose = true;

@@ -62,8 +62,8 @@ public class UIWholeFamilyPage : UIBasePage
         mSelf.IsTop = true;
         mSelf.IsAutoDispose = !mSelf.IsResidentPage;                                                                        //是否自动释放
         mSelf.IsShow3DBackground = false;                                                                                   //是否有3D的背景
-        mSelf.PageAnimInType = (int)UIBasePage.PageAnimType.PageAnim_Zoom;                                                  //动画播放设定
-        mSelf.PageAnimOutType = (int)UIBasePage.PageAnimType.PageAnim_ZoomLargen;
+        mSelf.PageAnimInType = UIBasePage.ANIM_SCALEIN;                                                 //动画播放设定
+        mSelf.PageAnimOutType = UIBasePage.ANIM_NO;
         mSelf.StrAssetBundle = new string[] { "ui/fellow:WholeFamilyUIPage" };
         return mSelf;
     }

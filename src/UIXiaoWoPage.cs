@@ -28,7 +28,7 @@ class UIXiaoWoPage : UIBasePage
     {
         UIBasePage page = UIManager.Instance.gameObject.AddComponent<UIXiaoWoPage>();
 
-        page.PageID = (int)PageID.LianTongPackage;
+        page.PageID = UIPageIDs.PAGE_ID_XIAO_WO;
         page.IsLoadFromResource = false;
 
         page.IsAutoDispose = true;
@@ -160,7 +160,7 @@ class UIXiaoWoPage : UIBasePage
             }
             GameObject alreadyGetGo = FindElementGo(rowGo, "ImgGet");
             GameObject payBtnGo = FindElementGo(rowGo, "BtnBuy");
-            if (packageItem.PackageState == LianTongPackageItem.STATE_FINISHED)
+            if (packageItem.PackageState == LianTongPackageData.HaveGet)
             {
                 ActiveGo(alreadyGetGo);
                 DisActiveGo(payBtnGo);
@@ -177,7 +177,7 @@ class UIXiaoWoPage : UIBasePage
                 {
                     FillImage(img, "res/atlas_newcommon", "btn_grey");
                     FillText(nameText, string.Format(KeywordsMgr.T("MSG_XIAOWO_PACKAGE_NO_OPEN"), packageItem.OpenLevel));
-                }else if(packageItem.PackageState == LianTongPackageItem.STATE_CAN_RECEIVE)
+                }else if(packageItem.PackageState == LianTongPackageData.HaveBuy)
                 {
                     FillImage(img, "res/atlas_newcommon", "btn_yellow");
                     FillText(nameText, KeywordsMgr.T("MSG_VIP_MONTH_GET"));
@@ -243,14 +243,14 @@ class UIXiaoWoPage : UIBasePage
     private void OnClickPay(object param)
     {
         LianTongPackageItem packageItem = (LianTongPackageItem)param;
-        if (packageItem.PackageState == LianTongPackageItem.STATE_FINISHED)
+        if (packageItem.PackageState == LianTongPackageData.HaveGet)
         {
             UIManager.Instance.MessagePopUp(KeywordsMgr.T(string.Empty));
         }else if(mLocal.Level < packageItem.OpenLevel)
         {
             UIManager.Instance.MessagePopUp(string.Format(KeywordsMgr.T("MSG_XIAOWO_PACKAGE_NO_OPEN_POPUP"), packageItem.OpenLevel));
 
-        }else if(packageItem.PackageState == LianTongPackageItem.STATE_CAN_RECEIVE)
+        }else if(packageItem.PackageState == LianTongPackageData.HaveBuy)
         {
             int res = packageItem.RequestPackageReceive();
             if (res == GameCode.OK)

@@ -10,6 +10,8 @@ public class Ocean : MonoBehaviour
 	public static bool playing_game;
 
 	public int detailLevel = 2;
+	public bool renderReflection = true;
+	public bool renderRefraction = true;
 	public List<Transform> followFoamTargets = new List<Transform>();
 
 	void Awake()
