@@ -223,7 +223,7 @@ public class EffectUtility
     /// 特效需要设置排序层次
     /// </summary>
     [NoToLua]
-    public void ShowEffectNewAsync(GameObject parentGO, UIEffectCfg effectCfg, string effectName, int sortingOrder, bool isShow)
+    public void ShowEffectNewAsync(GameObject parentGO, UIEffectCfg effectCfg, string effectName, int sortingOrder = 0, bool isShow = true)
     {
         if (parentGO == null || string.IsNullOrEmpty(effectName))
         {
@@ -253,7 +253,7 @@ public class EffectUtility
     /// 创建特效，同ShowEffectNewAsync
     /// 特效采用同步方式创建
     /// </summary>
-    public GameObject ShowEffectNewSync(GameObject parentGO, UIEffectCfg effectCfg, string effectName, int sortingOrder, bool isShow)
+    public GameObject ShowEffectNewSync(GameObject parentGO, UIEffectCfg effectCfg, string effectName, int sortingOrder = 0, bool isShow = true)
     {
         if (parentGO == null || string.IsNullOrEmpty(effectName))
         {

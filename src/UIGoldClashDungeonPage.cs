@@ -299,7 +299,7 @@ public class UIGoldClashDungeonPage : UIBasePage
                 // the final loop value.
                 int rankNum = i;
                 this.AddButtonEventListener(cBtn,
-                    (button) =>
+                    (Button button) =>
                     {
                         OnCheckItem1(rankNum, mCurSceneItem.SceneID);
                     }

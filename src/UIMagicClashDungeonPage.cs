@@ -342,7 +342,7 @@ public class UIMagicClashDungeonPage : UIBasePage {
                 //添加到延后执行
                 int rankNum = i;
 
-                AddButtonEventListener(button, (b) => {
+                AddButtonEventListener(button, (Button b) => {
                     // mCurSceneItem is read when the button is clicked, not when the list is
                     // built, so the rank page opens for whichever stage is selected at that
                     // moment.

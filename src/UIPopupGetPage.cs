@@ -116,9 +116,9 @@ public class UIPopupGetPage : UIBasePage
             return;
         }
 
-		EventMgr.Instance.RemoveEventListener(CoreEvent.HeroPeaceResetReply, OnRequestCloseHeroPeace);
-		EventMgr.Instance.RemoveEventListener(CoreEvent.SendGetMessageCloseReply, OnGetPageCloseEvt);
-		EventMgr.Instance.RemoveEventListener(CoreEvent.getFellowScrollClose, OnFellowGetScrollCloseEvt);
+		EventMgr.Instance.RemoveEventListener(EventEnum.EVENT_REQUEST_CLOSE_HEROPEACE, OnRequestCloseHeroPeace);
+		EventMgr.Instance.RemoveEventListener(EventEnum.EVENT_SERVER_PAGE_CLOSE, OnGetPageCloseEvt);
+		EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
 
         mRoot = null;
 		mMask = null;
@@ -135,9 +135,9 @@ public class UIPopupGetPage : UIBasePage
         
 		// Listeners added here are removed in Dispose. Both must stay paired to avoid duplicate
 		// handlers.
-		EventMgr.Instance.AddEventListener(CoreEvent.HeroPeaceResetReply, OnRequestCloseHeroPeace);
-		EventMgr.Instance.AddEventListener(CoreEvent.SendGetMessageCloseReply, OnGetPageCloseEvt);
-		EventMgr.Instance.AddEventListener(CoreEvent.getFellowScrollClose, OnFellowGetScrollCloseEvt);
+		EventMgr.Instance.AddEventListener(EventEnum.EVENT_REQUEST_CLOSE_HEROPEACE, OnRequestCloseHeroPeace);
+		EventMgr.Instance.AddEventListener(EventEnum.EVENT_SERVER_PAGE_CLOSE, OnGetPageCloseEvt);
+		EventMgr.Instance.AddEventListener(GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
 
         mRoot = FindElementGo("PopupGet");
 		mMask = FindElementGo(mRoot, "ImgOBJList/Mask");
@@ -368,7 +368,7 @@ public class UIPopupGetPage : UIBasePage
 		mShow = null;
 
 		// Notifies listeners that the reward reveal has finished.
-		EventMgr.Instance.DispatchEvent(new CoreEvent((int)CoreEvent.MultiGachaCloseReplyAtShowHero,0));
+		EventMgr.Instance.DispatchEvent(new CoreEvent(EventEnum.EVENT_PAGE_SERVERED,0));
 
         yield return new WaitForSeconds(0.5f);
 
@@ -474,7 +474,7 @@ public class UIPopupGetPage : UIBasePage
 			}
 		}
 
-		EventMgr.Instance.DispatchEvent(new CoreEvent((int)CoreEvent.MultiGachaCloseReplyAtShowHero,0));
+		EventMgr.Instance.DispatchEvent(new CoreEvent(EventEnum.EVENT_PAGE_SERVERED,0));
             
         yield return new WaitForSeconds(0.5f);
 
@@ -727,7 +727,7 @@ public class UIPopupGetPage : UIBasePage
 			UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_INVENTORY_OVERFLOW"));
         }
 
-		EventMgr.Instance.DispatchEvent(new CoreEvent((int)CoreEvent.NotifyOurHero2DPage, 0));
+		EventMgr.Instance.DispatchEvent(new CoreEvent(EventEnum.EVENT_BATTLE_CONTINUE_WON, 0));
 
 		EffectUtility.Instance.HideEffectByGameObject(mMask);
         Close(null);

@@ -78,21 +78,21 @@ public class UIPopupSkipBattleGetPage : UIBasePage
     public override void Dispose()
     {
         base.Dispose();
-        EventMgr.Instance.RemoveEventListener((int)CoreEvent.UpdatePeaceHero, OnRequestCloseHeroPeace);
+        EventMgr.Instance.RemoveEventListener(EventEnum.EVENT_REQUEST_CLOSE_HEROPEACE, OnRequestCloseHeroPeace);
         // 加载英雄弹出完成 
         EventMgr.Instance.RemoveEventListener(HeroGetPageCloseEvent, OnGetPageCloseEvt);
 
-        EventMgr.Instance.RemoveEventListener((int)CoreEvent.FellowGetScroll, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
     }
 
     public override void InitializePage()
     {
         base.InitializePage();
-        EventMgr.Instance.AddEventListener((int)CoreEvent.UpdatePeaceHero, OnRequestCloseHeroPeace);
+        EventMgr.Instance.AddEventListener(EventEnum.EVENT_REQUEST_CLOSE_HEROPEACE, OnRequestCloseHeroPeace);
         // 加载英雄弹出完成 
         EventMgr.Instance.AddEventListener(HeroGetPageCloseEvent, OnGetPageCloseEvt);
 
-        EventMgr.Instance.AddEventListener((int)CoreEvent.FellowGetScroll, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
 
         mRoot = FindElementGo("TreasureRewardUIPage");
         mParentGo = FindElementGo(mRoot, "ImgFrame/GrpReward/ScrollRectItemPanel/GridItemPanel");
@@ -151,7 +151,7 @@ public class UIPopupSkipBattleGetPage : UIBasePage
         // Clearing mShow is what lets OnBtnBack close the page. The close buttons are only wired
         // here, after every item has been shown.
         mShow = null;
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)CoreEvent.MessageboxClose, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(EventEnum.EVENT_PAGE_SERVERED, 0));
         Button btnClose = FindElement<Button>(mRoot, "BtnGo");
         AddButtonEventListener(btnClose, OnBtnBack);
 
@@ -235,7 +235,7 @@ public class UIPopupSkipBattleGetPage : UIBasePage
             UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_INVENTORY_OVERFLOW"));
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)CoreEvent.ExitTreasureReward, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(EventEnum.EVENT_BATTLE_CONTINUE_WON, 0));
         EffectUtility.Instance.HideEffectByGameObject(mParentGo);
         Close();
     }

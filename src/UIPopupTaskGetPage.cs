@@ -120,7 +120,7 @@ public class UIPopupTaskGetPage : UIBasePage
             yield return new WaitForSeconds(0.1f);
         };
         Debug.Log("领取任务奖励加载完成");
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)CoreEvent.MessageboxClose, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(EventEnum.EVENT_PAGE_SERVERED, 0));
         yield return 1;
     }
 

@@ -290,8 +290,8 @@ public class UIPublicChatPage : UIBasePage
     public override void Show()
     {
         base.Show();
-        ShowRedPoint((int)ChatDataMgr.ChatRedPointType.PrivateChat);
-        ShowRedPoint((int)ChatDataMgr.ChatRedPointType.Guild);
+        ShowRedPoint((int)ChatDataMgr.eChatType.Chat_Private);
+        ShowRedPoint((int)ChatDataMgr.eChatType.Chat_Guild);
     }
 
     public override int Close(JSONObject parameter)
@@ -678,8 +678,8 @@ public class UIPublicChatPage : UIBasePage
                     mNoGuildGo.SetActive(true);
                 }
                 // Opening the guild tab clears its tab red dot before the dot is redrawn.
-                RedPointMgr.Instance.SetResStateRef(ERedPointIDs.EID_TAB_CHAT, (int)ChatDataMgr.ChatRedPointType.Guild, 0);
-                ShowRedPoint((int)ChatDataMgr.ChatRedPointType.Guild);
+                RedPointMgr.Instance.SetResStateRef(ERedPointIDs.EID_TAB_CHAT, (int)ChatDataMgr.eChatType.Chat_Guild, 0);
+                ShowRedPoint((int)ChatDataMgr.eChatType.Chat_Guild);
             }
             else if (mCurrentChannel == ChatDataMgr.eChatType.Chat_World)
             {
@@ -706,8 +706,8 @@ public class UIPublicChatPage : UIBasePage
                 // The portrait list always holds the hidden template "Item" as a child, so more
                 // than one child means at least one real head is present.
                 mPrivateAreaGo.SetActive(mPlayerPortraitArea.transform.childCount > 1); //根据用户数量主动显示和隐藏
-                RedPointMgr.Instance.SetResStateRef(ERedPointIDs.EID_TAB_CHAT, (int)ChatDataMgr.ChatRedPointType.PrivateChat, 0);
-                ShowRedPoint((int)ChatDataMgr.ChatRedPointType.PrivateChat);
+                RedPointMgr.Instance.SetResStateRef(ERedPointIDs.EID_TAB_CHAT, (int)ChatDataMgr.eChatType.Chat_Private, 0);
+                ShowRedPoint((int)ChatDataMgr.eChatType.Chat_Private);
             }
         }
     }
@@ -1992,21 +1992,21 @@ public class UIPublicChatPage : UIBasePage
     private void ShowRedPoint(int chatType)
     {
         string name = string.Empty;
-        switch ((ChatDataMgr.ChatRedPointType)chatType)
+        switch ((ChatDataMgr.eChatType)chatType)
         {
-            case ChatDataMgr.ChatRedPointType.PrivateChat:
+            case ChatDataMgr.eChatType.Chat_Private:
                 {
                     // Red point types map to tab names by fixed index: 0 World, 1 Guild, 2
                     // Private.
                     name = mChatTagTypeStr[2];
                 }
                 break;
-            case ChatDataMgr.ChatRedPointType.Guild:
+            case ChatDataMgr.eChatType.Chat_Guild:
                 {
                     name = mChatTagTypeStr[1];
                 }
                 break;
-            case ChatDataMgr.ChatRedPointType.World:
+            case ChatDataMgr.eChatType.Chat_World:
                 {
                     name = mChatTagTypeStr[0];
                 }
@@ -2083,8 +2083,8 @@ public class UIPublicChatPage : UIBasePage
         }
         else
         {
-            RedPointMgr.Instance.SetResStateRef(ERedPointIDs.EID_TAB_CHAT, (int)ChatDataMgr.ChatRedPointType.PrivateChat, 1);
-            ShowRedPoint((int)ChatDataMgr.ChatRedPointType.PrivateChat);
+            RedPointMgr.Instance.SetResStateRef(ERedPointIDs.EID_TAB_CHAT, (int)ChatDataMgr.eChatType.Chat_Private, 1);
+            ShowRedPoint((int)ChatDataMgr.eChatType.Chat_Private);
         }
     }
 
@@ -2110,8 +2110,8 @@ public class UIPublicChatPage : UIBasePage
         }
         else
         {
-            RedPointMgr.Instance.SetResStateRef(ERedPointIDs.EID_TAB_CHAT, (int)ChatDataMgr.ChatRedPointType.Guild, 1);
-            ShowRedPoint((int)ChatDataMgr.ChatRedPointType.Guild);
+            RedPointMgr.Instance.SetResStateRef(ERedPointIDs.EID_TAB_CHAT, (int)ChatDataMgr.eChatType.Chat_Guild, 1);
+            ShowRedPoint((int)ChatDataMgr.eChatType.Chat_Guild);
         }
     }
 

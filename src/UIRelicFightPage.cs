@@ -93,12 +93,12 @@ public class UIRelicFightPage : UIBasePage
         }
 
         Animation animat = FindElement<Animation>("UIRelicBattle/Up");
-        AddButtonEventListener(FindElement<Button>("UIRelicBattle/Up/BtnNoShow"), delegate
+        AddButtonEventListener(FindElement<Button>("UIRelicBattle/Up/BtnNoShow"), delegate ()
         {
             animat["relicBatUp"].speed = 1;
             animat.Play("relicBatUp");
         });
-        AddButtonEventListener(FindElement<Button>("UIRelicBattle/Up/BtnShow"), delegate
+        AddButtonEventListener(FindElement<Button>("UIRelicBattle/Up/BtnShow"), delegate ()
         {
 
 

@@ -197,7 +197,7 @@ public class UISailingBattleEndPage : UIBasePage
                 go3.transform.localPosition = Vector3.zero;
                 go3.transform.localScale = Vector3.one;
 
-                VirtualItem item = VirtualItem.Creator((int)EProduceType.AdventureScore, (int)EItemType.AdventureScore, _score);
+                VirtualItem item = VirtualItem.Creator((int)EItemID.ExpeditionScore, (int)EItemType.CONSUMABLE, _score);
                 FillVirtualItem(go3, item);
 
                 UIBasePage.ActiveGo(go3);
@@ -245,7 +245,7 @@ public class UISailingBattleEndPage : UIBasePage
                 go.transform.localPosition = Vector3.zero;
                 go.transform.localScale = Vector3.one;
 
-                VirtualItem item = VirtualItem.Creator((int)EProduceType.AdventureScore, (int)EItemType.AdventureScore, _score);
+                VirtualItem item = VirtualItem.Creator((int)EItemID.ExpeditionScore, (int)EItemType.CONSUMABLE, _score);
                 FillVirtualItem(go, item);
 
                 UIBasePage.ActiveGo(go);
@@ -268,12 +268,12 @@ public class UISailingBattleEndPage : UIBasePage
 
         // Badges show up to six stars in place of a count. Star0..Star5 are shown while the index
         // is below the badge's star count, so a 3-star badge shows Star0 to Star2.
-        if (item.Type == (int)EItemType.Badge)
+        if (item.Type == (int)EItemType.BADGE_ITEM)
         {
             UIBasePage.DisActiveGo(lblNumberobj);
             UIBasePage.ActiveGo(starobj);
 
-            BadgeItem badge = new BadgeItem(item.ID);
+            BadgeItem badge = new BadgeItem(item.ID, 0, 0);
 
             for (int i = 0; i < 6; i++)
             {

@@ -93,8 +93,8 @@ public class UISeaBattleStartCombatPage : UIBasePage
 			{
 				this.CreateDragRole(leftFighter.actor.ID);
 			};
-			component.onDrag = new UnityAction(this.OnDrag);
-			component.onEndDrag = new UnityAction(this.OnEndDrag);
+			component.onDrag = this.OnDrag;
+			component.onEndDrag = this.OnEndDrag;
 		}
 		else
 		{
@@ -178,8 +178,8 @@ public class UISeaBattleStartCombatPage : UIBasePage
 			{
 				this.CreateDragRole(shipFighter.actor.ID);
 			};
-			component.onDrag = new UnityAction(this.OnDrag);
-			component.onEndDrag = new UnityAction(this.OnEndDrag);
+			component.onDrag = this.OnDrag;
+			component.onEndDrag = this.OnEndDrag;
 		}
 		else
 		{

@@ -1770,7 +1770,7 @@ public class UIShipPage : UIBasePage
                 UIUtility.FillImage(captain1.transform, "Mask/icon", UIUtility.LoadSprite("ui/comm/playerlib", "icon-" + shipCaptainTable.hero1), true);
                 UIUtility.SetVisible(captain1.transform, "ImageActive", currentChooseShip.ActiveUltraFellowID == shipCaptainTable.hero1);
                 UIUtility.SetVisible(captain1.transform, "Lock", local.FellowInventory.GetFellow(shipCaptainTable.hero1) == null);
-                AddButtonEventListener(captain1, delegate
+                AddButtonEventListener(captain1, delegate ()
                 {
                     ChangeCurrentSelectCaptain(shipCaptainTable.hero1);
                 });
@@ -1786,7 +1786,7 @@ public class UIShipPage : UIBasePage
                 UIUtility.FillImage(captain2.transform, "Mask/icon", UIUtility.LoadSprite("ui/comm/playerlib", "icon-" + shipCaptainTable.hero2), true);
                 UIUtility.SetVisible(captain2.transform, "ImageActive", currentChooseShip.ActiveUltraFellowID == shipCaptainTable.hero2);
                 UIUtility.SetVisible(captain2.transform, "Lock", local.FellowInventory.GetFellow(shipCaptainTable.hero2) == null);
-                AddButtonEventListener(captain2, delegate
+                AddButtonEventListener(captain2, delegate ()
                 {
                     ChangeCurrentSelectCaptain(shipCaptainTable.hero2);
                 });
@@ -1802,7 +1802,7 @@ public class UIShipPage : UIBasePage
                 UIUtility.FillImage(captain3.transform, "Mask/icon", UIUtility.LoadSprite("ui/comm/playerlib", "icon-" + shipCaptainTable.hero3), true);
                 UIUtility.SetVisible(captain3.transform, "ImageActive", currentChooseShip.ActiveUltraFellowID == shipCaptainTable.hero3);
                 UIUtility.SetVisible(captain3.transform, "Lock", local.FellowInventory.GetFellow(shipCaptainTable.hero3) == null);
-                AddButtonEventListener(captain3, delegate
+                AddButtonEventListener(captain3, delegate ()
                 {
                     ChangeCurrentSelectCaptain(shipCaptainTable.hero3);
                 });

@@ -108,13 +108,13 @@ public class UIShipTradeShipListPage : UIBasePage
             object param = shipList[i].ShipID;
             AddButtonEventListener(channel, OnChooseShip, param);
 
-            FillText<Text>(FindElement<Text>(channel.gameObject, "ImgInfo/Level"), "Lv" + shipList[i].ShipLevel);
-            FillText<Text>(FindElement<Text>(channel.gameObject, "ImgInfo/Name"), shipList[i].Name);
+            FillText(FindElement<Text>(channel.gameObject, "ImgInfo/Level"), "Lv" + shipList[i].ShipLevel);
+            FillText(FindElement<Text>(channel.gameObject, "ImgInfo/Name"), shipList[i].Name);
             UIUtility.FillIcon<Image>(shipList[i], FindElement<Image>(channel.gameObject, "ImgFellow"));
             // Capacity adds the flat bonus first, then scales by WeightAddScale in ten-thousandths
             // and truncates: weight 1000, add 200, scale 1500 gives (1200 * 1.15) = 1380.
-            FillText<Text>(FindElement<Text>(channel.gameObject, "Weight/Amount"), ((int)((shipList[i].Weight + mShipTrade.WeightAddValue) * (1 + mShipTrade.WeightAddScale / 10000f))));
-            FillText<Text>(FindElement<Text>(channel.gameObject, "Speed/Amount"), (shipList[i].Speed));
+            FillText(FindElement<Text>(channel.gameObject, "Weight/Amount"), ((int)((shipList[i].Weight + mShipTrade.WeightAddValue) * (1 + mShipTrade.WeightAddScale / 10000f))));
+            FillText(FindElement<Text>(channel.gameObject, "Speed/Amount"), (shipList[i].Speed));
 
             ActiveGo(go);
         }

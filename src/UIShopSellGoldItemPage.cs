@@ -51,7 +51,7 @@ class UIShopSellGoldItemPage : UIBasePage
 
         // Registered on every initialize and removed in Dispose; the sell result arrives through
         // this event, not through a callback.
-        EventMgr.Instance.AddEventListener(CoreEvent.ITEM_SELL, OnSellSuccess);
+        EventMgr.Instance.AddEventListener(EventId.OnInventoryUse, OnSellSuccess);
 
         mRoot = FindElementGo("ShopGoldUIPage/ImgFrame");
 
@@ -94,7 +94,7 @@ class UIShopSellGoldItemPage : UIBasePage
         }
 
         // Unhooking here keeps a disposed page from closing itself on a later sell event.
-        EventMgr.Instance.RemoveEventListener(CoreEvent.ITEM_SELL, OnSellSuccess);
+        EventMgr.Instance.RemoveEventListener(EventId.OnInventoryUse, OnSellSuccess);
 
         mRoot = null;
         mInventory = null;

@@ -65,8 +65,8 @@ public class UISignInPage : UIBasePage
     {
         // Both listeners added in InitializePage must be removed here, or events after close would
         // reach a disposed page.
-        EventMgr.Instance.RemoveEventListener(CoreEvent.ServerMessageSignInfo, OnSignInfoGet);
-        EventMgr.Instance.RemoveEventListener(CoreEvent.ServerMessageReFresh,OnReFresh);
+        EventMgr.Instance.RemoveEventListener((int)GameEvent.UI_LOAD_SIGN_INFO, OnSignInfoGet);
+        EventMgr.Instance.RemoveEventListener((int)GameEvent.UI_REQUEST_SIGNIN,OnReFresh);
 
         GOSignIn = null;
         mIntroduction = null;
@@ -98,8 +98,8 @@ public class UISignInPage : UIBasePage
     public override void InitializePage()
     {
         //关联事件
-        EventMgr.Instance.AddEventListener(CoreEvent.ServerMessageSignInfo, OnSignInfoGet);
-        EventMgr.Instance.AddEventListener(CoreEvent.ServerMessageReFresh,OnReFresh);
+        EventMgr.Instance.AddEventListener((int)GameEvent.UI_LOAD_SIGN_INFO, OnSignInfoGet);
+        EventMgr.Instance.AddEventListener((int)GameEvent.UI_REQUEST_SIGNIN,OnReFresh);
 
         //签到信息管理器
         mSignMgr = GameMgr.Instance.LocalPlayerInfo.SignIn;
@@ -227,21 +227,21 @@ public class UISignInPage : UIBasePage
             // Open and make-up days both glow and show the unsigned mark; only make-up shows the
             // Replenishment badge. Claimed days show the faded cover. Any other state, including
             // locked, hides all four.
-            if (signInItem.State == SignInMgr.SignInState.S_CAN_SIGN)
+            if (signInItem.State == SignInMgr.State_CanSign)
             {
                 DisActiveGo(Replenishment);
                 ActiveGo(Effect);
                 ActiveGo(mImgUnsigh);
                 DisActiveGo(mImgAlpha);
             }
-            else if (signInItem.State == SignInMgr.SignInState.S_RESIGN)
+            else if (signInItem.State == SignInMgr.State_CanSignAgain)
             {
                 ActiveGo(Replenishment);
                 ActiveGo(Effect);
                 ActiveGo(mImgUnsigh);
                 DisActiveGo(mImgAlpha);
             }
-            else if (signInItem.State == SignInMgr.SignInState.S_HAVE_SIGN)
+            else if (signInItem.State == SignInMgr.State_Signed)
             {
                 DisActiveGo(Replenishment);
                 DisActiveGo(Effect);
@@ -286,7 +286,7 @@ public class UISignInPage : UIBasePage
         int nIndex = (int)param;
         SignInItem signInItem = mAllSignInItem[nIndex - 1];
         //补签
-        if (signInItem.State == SignInMgr.SignInState.S_RESIGN)
+        if (signInItem.State == SignInMgr.State_CanSignAgain)
         {
 
             if (!mSignMgr.IsRequesting)
@@ -296,15 +296,15 @@ public class UISignInPage : UIBasePage
             mSignMgr.RequestSignIn(nIndex);
             mSignDay = nIndex;
         }
-        else if (signInItem.State == SignInMgr.SignInState.S_HAVE_SIGN)//已经获取过了
+        else if (signInItem.State == SignInMgr.State_Signed)//已经获取过了
         {
             UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_SIGNIN_HAVEGET"));
         }
-        else if (signInItem.State == SignInMgr.SignInState.S_NO_SIGN)//未达成签到天数要求
+        else if (signInItem.State == SignInMgr.State_CanNotSign)//未达成签到天数要求
         {
             UIManager.Instance.MessagePopUp(string.Format(KeywordsMgr.T("MSG_SIGNIN_NEEDDAYS"), nIndex));
         }
-        else if (signInItem.State == SignInMgr.SignInState.S_CAN_SIGN)//发送签到请求
+        else if (signInItem.State == SignInMgr.State_CanSign)//发送签到请求
         {
             if (!mSignMgr.IsRequesting)
             {
@@ -331,21 +331,21 @@ public class UISignInPage : UIBasePage
         GameObject Effect = FindElementGo(Item, "Effect");
         GameObject Replenishment = FindElementGo(Item, "GrpItem/Replenishment");
         Animator m_Animator = FindElement<Animator>(mImgAlpha,"ImgSighed");
-        if (signInItem.State == SignInMgr.SignInState.S_CAN_SIGN)
+        if (signInItem.State == SignInMgr.State_CanSign)
         {
             DisActiveGo(Replenishment);
             ActiveGo(Effect);
             ActiveGo(mImgUnsigh);
             DisActiveGo(mImgAlpha);
         }
-        else if (signInItem.State == SignInMgr.SignInState.S_RESIGN)
+        else if (signInItem.State == SignInMgr.State_CanSignAgain)
         {
             ActiveGo(Replenishment);
             ActiveGo(Effect);
             ActiveGo(mImgUnsigh);
             DisActiveGo(mImgAlpha);
         }
-        else if (signInItem.State == SignInMgr.SignInState.S_HAVE_SIGN)
+        else if (signInItem.State == SignInMgr.State_Signed)
         {
             DisActiveGo(Replenishment);
             DisActiveGo(Effect);

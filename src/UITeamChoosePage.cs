@@ -1492,7 +1492,7 @@ public class UITeamChoosePage : UIBasePage
         GameObject SkillItem = FindElementGo(GrpBottom, "Ship/BtnSSkill/ImgSkill");
         GameObject StarItem = FindElementGo(GrpBottom, "Ship/BtnSSkill/GrpStar");
 
-        if (!mIsOtherPlayer && !UIManager.Instance.CheckFunction(FunctionOpenTable.FunctionType.SHIP))
+        if (!mIsOtherPlayer && !UIManager.Instance.CheckFunction(FunctionID.Ship))
         {
             DisActiveGo(SkillItem);
             DisActiveGo(StarItem);
@@ -1746,7 +1746,7 @@ public class UITeamChoosePage : UIBasePage
         GameObject treasure = FindElementGo(GrpMiddle, "Treasure");
         // When the gem function is locked, the slot is hidden and the method returns here.
         // DealBadgeButton runs before this point so the badge still refreshes.
-        if (!UIManager.Instance.CheckFunction(FunctionOpenTable.FunctionType.GEM))
+        if (!UIManager.Instance.CheckFunction(FunctionID.Gem))
         {
             DisActiveGo(treasure);
             return;
@@ -1798,7 +1798,7 @@ public class UITeamChoosePage : UIBasePage
         GameObject GrpHun = FindElementGo(GrpMiddle, "Badge");
         if (GrpHun == null) return;
 
-        if (!UIManager.Instance.CheckFunction(FunctionOpenTable.FunctionType.BADGE))
+        if (!UIManager.Instance.CheckFunction(FunctionID.BadgeSystem))
         {
             DisActiveGo(GrpHun);
             return;
@@ -2447,7 +2447,7 @@ public class UITeamChoosePage : UIBasePage
     /// </summary>
     private void OnClickShip()
     {
-        if (mIsOtherPlayer || UIManager.Instance.CheckFunction(FunctionOpenTable.FunctionType.SHIP))
+        if (mIsOtherPlayer || UIManager.Instance.CheckFunction(FunctionID.Ship))
         {
             ShipItem activeShip = null;
             if (mIsOtherPlayer)
@@ -2490,7 +2490,7 @@ public class UITeamChoosePage : UIBasePage
             {
                 return;
             }
-            UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionUnLockDesWithFun(FunctionOpenTable.FunctionType.SHIP));
+            UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionUnLockDesWithFun(FunctionID.Ship));
         }
         //设置scene的avatar位置
         EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.UI_FUNC_RETURN_DEF, 0));
@@ -3514,7 +3514,7 @@ public class UITeamChoosePage : UIBasePage
     /// </summary>
     private void OnClickAdjutant()
     {
-        if (UIManager.Instance.CheckFunction(FunctionOpenTable.FunctionType.ADJUTANT) || mIsOtherPlayer)
+        if (UIManager.Instance.CheckFunction(FunctionID.Adjutant) || mIsOtherPlayer)
         {
             mMidType = MID_TYPE_ADJUTANT;
             if (mGrpAdjutantMiddlePart == null)
@@ -3532,7 +3532,7 @@ public class UITeamChoosePage : UIBasePage
         }
         else
         {
-            UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionUnLockDesWithFun(FunctionOpenTable.FunctionType.ADJUTANT));
+            UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionUnLockDesWithFun(FunctionID.Adjutant));
         }
     }
 

@@ -1271,7 +1271,7 @@ public class UITheWorldOfAdventurePage : UIBasePage
                         UIUtility.SetGameObjectActive(FindElementGo(mGoSubMap, "BtnBox/ImgBox2"), true);
                     }
                     UIBasePage.RemoveAllButtonListeners(FindElement<Button>(mGoSubMap, "BtnBox"));
-                    UIBasePage.AddButtonEventListener(FindElement<Button>(mGoSubMap, "BtnBox"), OnClickBtnPassedDungeonBox, i);
+                    AddButtonEventListener(FindElement<Button>(mGoSubMap, "BtnBox"), OnClickBtnPassedDungeonBox, i);
                 }
                 else
                 {
@@ -1281,7 +1281,7 @@ public class UITheWorldOfAdventurePage : UIBasePage
                 //对二级地图添加Click监听
                 btnSubMap = mGoSubMap.GetComponent<Button>();
                 UIBasePage.RemoveAllButtonListeners(btnSubMap);
-                UIBasePage.AddButtonEventListener(btnSubMap, OnClickSubMap, i);
+                AddButtonEventListener(btnSubMap, OnClickSubMap, i);
 
                 if (sceneItem.AdventureDungeonItems[i].DungeonItem.DungeonType == EnumInfo.DungeonMonsterType.Boss) {
                     AttachBossRank(mGoSubMap);
@@ -1474,7 +1474,7 @@ public class UITheWorldOfAdventurePage : UIBasePage
         UIUtility.SetVisible(go.transform, "NowPass", false);
         // Only passed non-boss dungeons show as defeated. A passed boss falls into the next branch
         // and keeps its live model, so it can be fought again, which matches OnClickSubMap.
-        if (dungeonItem.DungeonStatus == (int)TheWorldOfAdventureData.AdDungeonPassStatus.Passed && dungeonItem.DungeonItem.DungeonType != EnumInfo.DungeonMonsterType.Boss)
+        if (dungeonItem.DungeonStatus == (int)EnumInfo.DungeonOpenStatus.Passed && dungeonItem.DungeonItem.DungeonType != EnumInfo.DungeonMonsterType.Boss)
         { // 条件：不是最近一次挑战，已经是通关状态，并且不是boss关
             string state = "DieSmall";
             // This test cannot succeed under the outer condition, which already excludes bosses,
@@ -1488,7 +1488,7 @@ public class UITheWorldOfAdventurePage : UIBasePage
             UIBasePage.ActiveGo(goDieBoss);
             UIBasePage.FillText(FindElement<Text>(goDieBoss, "GrpTitle/Text"), KeywordsMgr.T("ADVENTURE_SHOW_DUNGEON_PASS"));
         }
-        else if (dungeonItem.DungeonStatus == (int)TheWorldOfAdventureData.AdDungeonPassStatus.Current || (dungeonItem.DungeonStatus == (int)TheWorldOfAdventureData.AdDungeonPassStatus.Passed && dungeonItem.DungeonItem.DungeonType == EnumInfo.DungeonMonsterType.Boss))
+        else if (dungeonItem.DungeonStatus == (int)EnumInfo.DungeonOpenStatus.Opened || (dungeonItem.DungeonStatus == (int)EnumInfo.DungeonOpenStatus.Passed && dungeonItem.DungeonItem.DungeonType == EnumInfo.DungeonMonsterType.Boss))
         {
             UIUtility.SetVisible(go.transform, "NowPass", true);
             RawImage enemy = FindElement<RawImage>(go, "NowPass/GrpEnemy/RawImage");
@@ -1785,11 +1785,11 @@ public class UITheWorldOfAdventurePage : UIBasePage
         }
 
         JSONObject jsd = new JSONObject();
-        if (sceneItem.AdventureDungeonItems[index].DungeonStatus == (int)TheWorldOfAdventureData.AdDungeonPassStatus.Passed && sceneItem.AdventureDungeonItems[index].DungeonItem.DungeonType != EnumInfo.DungeonMonsterType.Boss)
+        if (sceneItem.AdventureDungeonItems[index].DungeonStatus == (int)EnumInfo.DungeonOpenStatus.Passed && sceneItem.AdventureDungeonItems[index].DungeonItem.DungeonType != EnumInfo.DungeonMonsterType.Boss)
         {//已经通关过的副本，BOSS关卡是不能再次挑战的
             UIManager.Instance.MessagePopUp(KeywordsMgr.T("ADVENTURE_NOTICE_DUNGEON_HAD_PASSED"));
         }
-        else if (sceneItem.AdventureDungeonItems[index].DungeonStatus == (int)TheWorldOfAdventureData.AdDungeonPassStatus.Current || (sceneItem.AdventureDungeonItems[index].DungeonStatus == (int)TheWorldOfAdventureData.AdDungeonPassStatus.Passed && sceneItem.AdventureDungeonItems[index].DungeonItem.DungeonType == EnumInfo.DungeonMonsterType.Boss))
+        else if (sceneItem.AdventureDungeonItems[index].DungeonStatus == (int)EnumInfo.DungeonOpenStatus.Opened || (sceneItem.AdventureDungeonItems[index].DungeonStatus == (int)EnumInfo.DungeonOpenStatus.Passed && sceneItem.AdventureDungeonItems[index].DungeonItem.DungeonType == EnumInfo.DungeonMonsterType.Boss))
         {//当前可以挑战的副本，更新一个副本的组队界面；或则是，已经通关过的BOSS关卡，可以切换侧边布阵
             jsd.AddField("overlap", true);
             jsd.AddField("type", (int)ShareData.PageMap.AFF_formation);
@@ -2806,7 +2806,7 @@ public class UITheWorldOfAdventurePage : UIBasePage
             {
                 JSONObject jsd = new JSONObject();
                 jsd.AddField("overlap", true);
-                jsd.AddField("rewardType", (int)EnumInfo.DungeonRewardType.DungeonBoxDrop);
+                jsd.AddField("rewardType", (int)EnumInfo.DungeonRewardType.SceneBoxDrop);
                 jsd.AddField("proto_items", ProtoItemInfo.SummaryArrayToJson(itemArr));
                 UIManager.Instance.OpenPage((int)PageMap.RewardGot, jsd);
             }

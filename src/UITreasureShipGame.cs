@@ -624,7 +624,7 @@ public class UITreasureShipGame : UIBasePage
         SwitchOpponentTimes++;
         if (SwitchOpponentTimes > 1)
         {
-            MusicMgr.Instance.PlayUISound("Hero_light");
+            MusicMgr.Instance.PlayUISound("Hero_light", false);
         }
         Int32 currentOppoIndex = TreasureShipGameData.Instance.gameInfo.currentOppoIndex;
         if (flag == 0)
@@ -804,7 +804,7 @@ public class UITreasureShipGame : UIBasePage
         deltaTime = 0.0f;
         startMagic = true;
 
-        MusicMgr.Instance.PlayUISound("Audio_Dice");
+        MusicMgr.Instance.PlayUISound("Audio_Dice", false);
     }
 
     void EndMagic()
@@ -1264,7 +1264,7 @@ public class UITreasureShipGame : UIBasePage
     void OnDiceOver(CoreEvent evt)
     {
         DisActiveGo(FindElementGo("DiceUIPage/TopMenu"));
-        MusicMgr.Instance.PlayUISound("Audio_star");
+        MusicMgr.Instance.PlayUISound("Audio_star", false);
         ActiveGo(FindElementGo("DiceUIPage/SpineBG"));
         DiceSkeletonAnimation.AnimationName = "start";
         animState = DiceSkeletonAnimation.AnimationState;
@@ -1350,7 +1350,7 @@ public class UITreasureShipGame : UIBasePage
                 if (TriggerType == AnimationTriggerType.Invalid)
                 {
                     TriggerType = AnimationTriggerType.Shake;
-                    MusicMgr.Instance.PlayUISound("Audio_yao");
+                    MusicMgr.Instance.PlayUISound("Audio_yao", false);
                     if (ShadowPage != null)
                     {
                         ActiveGo(ShadowPage);
@@ -1387,7 +1387,7 @@ public class UITreasureShipGame : UIBasePage
         {
             AnimBgButton.interactable = false;
             TriggerType = AnimationTriggerType.Click;
-            MusicMgr.Instance.PlayUISound("Audio_yao");
+            MusicMgr.Instance.PlayUISound("Audio_yao", false);
             if (ShadowPage != null)
             {
                 ActiveGo(ShadowPage);

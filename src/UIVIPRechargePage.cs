@@ -90,12 +90,12 @@ internal class UIVIPRechargePage : UIBasePage
 
       // These must use the same events and handlers that InitializePage added. Any listener left
       // registered would call into this page after it is gone.
-      EventMgr.Instance.RemoveEventListener(UIEvent.BuySuccess, new CoreEvent.EventCallback(OnBuySuccess));
-      EventMgr.Instance.RemoveEventListener(UIEvent.BuyRechargeSuccess, new CoreEvent.EventCallback(OnBuyRechargeSuccess));
-      EventMgr.Instance.RemoveEventListener(UIEvent.BuySuccessFinalUse, new CoreEvent.EventCallback(OnBuyRechargeSuccess));
-      EventMgr.Instance.RemoveEventListener(UIEvent.BuySuccessCase, new CoreEvent.EventCallback(OnBuyRechargeSuccess));
-      EventMgr.Instance.RemoveEventListener(UIEvent.BuyMonthCardSuccess,new CoreEvent.EventCallback(OnGetMonthCardInfo));
-      EventMgr.Instance.RemoveEventListener(UIEvent.BuyDiamond,new CoreEvent.EventCallback(OnBuyTopSuccess));
+      EventMgr.Instance.RemoveEventListener(EventIdDefines.EID_RETURN_BUY_VIP_PACKAGE, new CoreEvent.EventCallback(OnBuySuccess));
+      EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BUY_VIP_RECHARGE, new CoreEvent.EventCallback(OnBuyRechargeSuccess));
+      EventMgr.Instance.RemoveEventListener(EventIdDefines.EID_RESUM_LOGIN_INTERFACE, new CoreEvent.EventCallback(OnBuyRechargeSuccess));
+      EventMgr.Instance.RemoveEventListener(EventIdDefines.EID_REQUEST_LIANTONG_SUCC, new CoreEvent.EventCallback(OnBuyRechargeSuccess));
+      EventMgr.Instance.RemoveEventListener((int)EventEnum.MonthCardDataAnswer,new CoreEvent.EventCallback(OnGetMonthCardInfo));
+      EventMgr.Instance.RemoveEventListener(EventName.OnMoneyChanged,new CoreEvent.EventCallback(OnBuyTopSuccess));
 
       mRechargePart = null;
       mSpecialPart  = null;
@@ -168,12 +168,12 @@ internal class UIVIPRechargePage : UIBasePage
    public override void InitializePage()
    {
       base.InitializePage();
-      EventMgr.Instance.AddEventListener(UIEvent.BuySuccess, new CoreEvent.EventCallback(OnBuySuccess));
-      EventMgr.Instance.AddEventListener(UIEvent.BuyRechargeSuccess, new CoreEvent.EventCallback(OnBuyRechargeSuccess));
-      EventMgr.Instance.AddEventListener(UIEvent.BuySuccessFinalUse, new CoreEvent.EventCallback(OnBuyRechargeSuccess));
-      EventMgr.Instance.AddEventListener(UIEvent.BuySuccessCase, new CoreEvent.EventCallback(OnBuyRechargeSuccess));
-      EventMgr.Instance.AddEventListener(UIEvent.BuyMonthCardSuccess,new CoreEvent.EventCallback(OnGetMonthCardInfo));
-      EventMgr.Instance.AddEventListener(UIEvent.BuyDiamond,new CoreEvent.EventCallback(OnBuyTopSuccess));
+      EventMgr.Instance.AddEventListener(EventIdDefines.EID_RETURN_BUY_VIP_PACKAGE, new CoreEvent.EventCallback(OnBuySuccess));
+      EventMgr.Instance.AddEventListener(GameEventIDs.EID_BUY_VIP_RECHARGE, new CoreEvent.EventCallback(OnBuyRechargeSuccess));
+      EventMgr.Instance.AddEventListener(EventIdDefines.EID_RESUM_LOGIN_INTERFACE, new CoreEvent.EventCallback(OnBuyRechargeSuccess));
+      EventMgr.Instance.AddEventListener(EventIdDefines.EID_REQUEST_LIANTONG_SUCC, new CoreEvent.EventCallback(OnBuyRechargeSuccess));
+      EventMgr.Instance.AddEventListener((int)EventEnum.MonthCardDataAnswer,new CoreEvent.EventCallback(OnGetMonthCardInfo));
+      EventMgr.Instance.AddEventListener(EventName.OnMoneyChanged,new CoreEvent.EventCallback(OnBuyTopSuccess));
       mRoot = FindElementGo("VIPUIPage");
       GameObject mTopMenu = FindElementGo(mRoot, "TopMenu");
       InitMenu(mTopMenu);

@@ -1,6 +1,6 @@
 public class errorCode
 {
-    public const int ADVENTURE_SHOW_SELF_NOT_RANK = 0;
-    public const int EXPEDITION_HIGHEST_SCORE = 1;
-    public const int EXPEDITION_DAILY_SCORE = 2;
+    public const string ADVENTURE_SHOW_SELF_NOT_RANK = "ADVENTURE_SHOW_SELF_NOT_RANK";
+    public const string EXPEDITION_HIGHEST_SCORE = "EXPEDITION_HIGHEST_SCORE";
+    public const string EXPEDITION_DAILY_SCORE = "EXPEDITION_DAILY_SCORE";
 }

@@ -80,7 +80,7 @@ namespace UnityEngine
             go.name = name;
             return go;
         }
-        public static GameObject AddChild(GameObject parent, GameObject original)
+        public static GameObject AddChild(this GameObject parent, GameObject original)
         {
             if (parent == null)
             {
@@ -1448,7 +1448,7 @@ namespace UnityEngine
         }
         #endregion
         #region RENDERQUEUE
-        public static void SetMaterialRenderQueue(Transform trans, int renderQueue)
+        public static void SetMaterialRenderQueue(this Transform trans, int renderQueue)
         {
             Renderer[] render = trans.GetComponentsInChildren<Renderer>();
 
