@@ -3,7 +3,7 @@ using LuaInterface;
 using System.Collections.Generic;
 
 /// <summary>
-/// The BattleConfig accessors that Register lists and no other piece of the class holds.
+/// The BattleConfig accessors and functions that Register lists and no other piece of the class holds.
 /// </summary>
 public partial class BattleConfigWrap
 {
@@ -744,6 +744,20 @@ public partial class BattleConfigWrap
 		}
 
 		LuaScriptMgr.Push(L, obj.startBattleSound);
+		return 1;
+	}
+
+	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
+	static int _CreateBattleConfig(IntPtr L)
+	{
+		LuaDLL.luaL_error(L, "BattleConfig class does not have a constructor function");
+		return 0;
+	}
+
+	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
+	static int GetClassType(IntPtr L)
+	{
+		LuaScriptMgr.Push(L, classType);
 		return 1;
 	}
 }

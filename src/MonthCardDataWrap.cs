@@ -112,22 +112,22 @@ public class MonthCardDataWrap
     private static int get_NotHave(System.IntPtr L)
     {
         // The three states reach Lua as plain integers. Scripts can compare them with the int that
-        // RequestMonthCardStatus returns, so the enum values must stay in step with that result.
-        LuaScriptMgr.Push(L, (int)global::MonthCardData.MCItemStatus.NotHave);
+        // RequestMonthCardStatus returns, so the constants must stay in step with that result.
+        LuaScriptMgr.Push(L, global::MonthCardData.NotHave);
         return 1;
     }
 
     [LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
     private static int get_CanDrawMoney(System.IntPtr L)
     {
-        LuaScriptMgr.Push(L, (int)global::MonthCardData.MCItemStatus.CanDrawMoney);
+        LuaScriptMgr.Push(L, global::MonthCardData.CanDrawMoney);
         return 1;
     }
 
     [LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
     private static int get_GotMoney(System.IntPtr L)
     {
-        LuaScriptMgr.Push(L, (int)global::MonthCardData.MCItemStatus.GotMoney);
+        LuaScriptMgr.Push(L, global::MonthCardData.GotMoney);
         return 1;
     }
 

@@ -3,7 +3,7 @@ using LuaInterface;
 using System.Collections.Generic;
 
 /// <summary>
-/// The PlayerActor accessors that Register lists and no other piece of the class holds.
+/// The PlayerActor accessors and factories that Register lists and no other piece of the class holds.
 /// </summary>
 public partial class PlayerActorWrap
 {
@@ -620,5 +620,44 @@ public partial class PlayerActorWrap
 		PlayerActor obj = GetActor(L, "valid");
 		obj.valid = LuaScriptMgr.GetBoolean(L, 3);
 		return 0;
+	}
+
+	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
+	static int CreateForRewardShow(IntPtr L)
+	{
+		LuaScriptMgr.CheckArgsCount(L, 1);
+		LuaScriptMgr.PushObject(L, PlayerActor.CreateForRewardShow((int)LuaScriptMgr.GetNumber(L, 1)));
+		return 1;
+	}
+
+	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
+	static int CreateNpcPlayerActor(IntPtr L)
+	{
+		LuaScriptMgr.CheckArgsCount(L, 2);
+		LuaScriptMgr.PushObject(L, PlayerActor.CreateNpcPlayerActor((int)LuaScriptMgr.GetNumber(L, 1), (int)LuaScriptMgr.GetNumber(L, 2)));
+		return 1;
+	}
+
+	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
+	static int CreatePlayerActor(IntPtr L)
+	{
+		int count = LuaDLL.lua_gettop(L);
+		PlayerActor o = null;
+
+		if (count == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(int)))
+			o = PlayerActor.CreatePlayerActor((int)LuaDLL.lua_tonumber(L, 1));
+		else if (count == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(PlayerActor)))
+			o = PlayerActor.CreatePlayerActor((PlayerActor)LuaScriptMgr.GetLuaObject(L, 1));
+		else if (count == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(JSONObject)))
+			o = PlayerActor.CreatePlayerActor((JSONObject)LuaScriptMgr.GetLuaObject(L, 1));
+		else if (count == 2 && LuaScriptMgr.CheckTypes(L, 1, typeof(int), typeof(int)))
+			o = PlayerActor.CreatePlayerActor((int)LuaDLL.lua_tonumber(L, 1), (int)LuaDLL.lua_tonumber(L, 2));
+		else if (count == 2 && LuaScriptMgr.CheckTypes(L, 1, typeof(int), typeof(NpcBaseData)))
+			o = PlayerActor.CreatePlayerActor((int)LuaDLL.lua_tonumber(L, 1), (NpcBaseData)LuaScriptMgr.GetLuaObject(L, 2));
+		else
+			LuaDLL.luaL_error(L, "invalid arguments to method: PlayerActor.CreatePlayerActor");
+
+		LuaScriptMgr.PushObject(L, o);
+		return 1;
 	}
 }

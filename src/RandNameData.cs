@@ -43,19 +43,19 @@ public class RandNameData
         return randName;
     }
 
-    [LuaInterface.NoToLua]
+    [NoToLua]
     public static int GetRandIcon()
     {
         return UnityEngine.Random.Range(MinIconNumber, MaxIconNumber);
     }
 
-    [LuaInterface.NoToLua]
+    [NoToLua]
     public static int GetRandFrame()
     {
         return UnityEngine.Random.Range(MinFrameNumber, MaxFrameNumber);
     }
 
-    [LuaInterface.NoToLua]
+    [NoToLua]
     public static string GetRandGuildName()
     {
         Dictionary<int, TableBase> AllianceRandTableBase = DataTableMgr.Instance.GetTableByName("rand_alliance_name");
@@ -77,7 +77,7 @@ public class RandNameData
         return randName;
     }
 
-    [LuaInterface.NoToLua]
+    [NoToLua]
     public static string GetRandArenaNpcName()
     {
         Dictionary<int, TableBase> RankRandTableBase = DataTableMgr.Instance.GetTableByName("rank_rand_name");
@@ -99,7 +99,7 @@ public class RandNameData
         return randName;
     }
 
-    [LuaInterface.NoToLua]
+    [NoToLua]
     public static string GetArenaTopTenName(int rank)
     {
         // The rank is used directly as the row id, so the same row supplies both name parts and
