@@ -1,5 +1,5 @@
 /// <summary>
-/// The red point RedPointMgr registers under ERedPointIDs.ERD_EMBED_ACTIVITY_TOP; it lights when one of its children does.
+/// The embedded activity button's red point: the sum of its tabs'.
 /// </summary>
 public class EmbedActivityRedPoint : BaseRedPoint
 {
@@ -10,12 +10,38 @@ public class EmbedActivityRedPoint : BaseRedPoint
 
     public static BaseRedPoint Creator()
     {
-        return new EmbedActivityRedPoint(ERedPointIDs.ERD_EMBED_ACTIVITY_TOP);
+        EmbedActivityRedPoint logic = new EmbedActivityRedPoint(ERedPointIDs.ERD_EMBED_ACTIVITY_TOP);
+        return logic;
     }
 
     public override void Initialize()
     {
         base.Initialize();
-        mChildID = new int[1] { ERedPointIDs.ERD_EMBED_ACTIVITY_TYPE_TAB };
+        mChildID = new int[] { ERedPointIDs.ERD_EMBED_ACTIVITY_TYPE_TAB };
+    }
+
+    protected override void RegisterEventListner()
+    {
+        base.RegisterEventListner();
+    }
+
+    public override void InitRedPointStatus()
+    {
+        base.InitRedPointStatus();
+    }
+
+    public override void CheckRedPointStatus()
+    {
+        base.CheckRedPointStatus();
+        mResStateRef = 0;
+        if (RedPointMgr.Instance.CheckRedPointStatus(ERedPointIDs.ERD_EMBED_ACTIVITY_TYPE_TAB))
+        {
+            mResStateRef++;
+        }
+    }
+
+    public override void Dispose()
+    {
+        base.Dispose();
     }
 }

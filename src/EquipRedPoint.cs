@@ -1,5 +1,5 @@
 /// <summary>
-/// The red point RedPointMgr registers under ERedPointIDs.ERD_EQUIP_TOP; it lights when one of its children does.
+/// The equipment button's red point: the sum of the equipment list's.
 /// </summary>
 public class EquipRedPoint : BaseRedPoint
 {
@@ -10,12 +10,38 @@ public class EquipRedPoint : BaseRedPoint
 
     public static BaseRedPoint Creator()
     {
-        return new EquipRedPoint(ERedPointIDs.ERD_EQUIP_TOP);
+        EquipRedPoint logic = new EquipRedPoint(ERedPointIDs.ERD_EQUIP_TOP);
+        return logic;
     }
 
     public override void Initialize()
     {
         base.Initialize();
-        mChildID = new int[6] { ERedPointIDs.ERD_EQUIP_ITEM_LIST, ERedPointIDs.ERD_EQUIP_STRENGTH, ERedPointIDs.ERD_EQUIP_UPGRADE, ERedPointIDs.ERD_EQUIP_REFINE, ERedPointIDs.ERD_EQUIP_BREAKTHROUGH, ERedPointIDs.ERD_EQUIP_ENCHANT };
+        mChildID = new int[] { ERedPointIDs.ERD_EQUIP_ITEM_LIST };
+    }
+
+    protected override void RegisterEventListner()
+    {
+        base.RegisterEventListner();
+    }
+
+    public override void InitRedPointStatus()
+    {
+        base.InitRedPointStatus();
+    }
+
+    public override void CheckRedPointStatus()
+    {
+        base.CheckRedPointStatus();
+        mResStateRef = 0;
+        if (RedPointMgr.Instance.CheckRedPointStatus(ERedPointIDs.ERD_EQUIP_ITEM_LIST))
+        {
+            mResStateRef++;
+        }
+    }
+
+    public override void Dispose()
+    {
+        base.Dispose();
     }
 }

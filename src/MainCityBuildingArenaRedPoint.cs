@@ -1,5 +1,5 @@
 /// <summary>
-/// The red point RedPointMgr registers under ERedPointIDs.ERD_MAIN_CITY_BUILDING_ARENA.
+/// The main city arena building's red point: the sum of its children, registered by the arena pages.
 /// </summary>
 public class MainCityBuildingArenaRedPoint : BaseRedPoint
 {
@@ -10,12 +10,35 @@ public class MainCityBuildingArenaRedPoint : BaseRedPoint
 
     public static BaseRedPoint Creator()
     {
-        return new MainCityBuildingArenaRedPoint(ERedPointIDs.ERD_MAIN_CITY_BUILDING_ARENA);
+        MainCityBuildingArenaRedPoint logic = new MainCityBuildingArenaRedPoint(ERedPointIDs.ERD_MAIN_CITY_BUILDING_ARENA);
+        return logic;
     }
 
     public override void Initialize()
     {
         base.Initialize();
-        mChildID = new int[0];
+        mChildID = new int[] {  };
+    }
+
+    protected override void RegisterEventListner()
+    {
+        base.RegisterEventListner();
+    }
+
+    public override void InitRedPointStatus()
+    {
+        base.InitRedPointStatus();
+    }
+
+    public override void CheckRedPointStatus()
+    {
+        base.CheckRedPointStatus();
+        mResStateRef = 0;
+
+    }
+
+    public override void Dispose()
+    {
+        base.Dispose();
     }
 }

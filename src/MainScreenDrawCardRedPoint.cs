@@ -1,5 +1,5 @@
 /// <summary>
-/// The red point RedPointMgr registers under ERedPointIDs.EID_MAINSCREEN_DRAWCARD.
+/// The main screen's draw-card red point: lit while a free gold or diamond draw is left.
 /// </summary>
 public class MainScreenDrawCardRedPoint : BaseRedPoint
 {
@@ -10,12 +10,39 @@ public class MainScreenDrawCardRedPoint : BaseRedPoint
 
     public static BaseRedPoint Creator()
     {
-        return new MainScreenDrawCardRedPoint(ERedPointIDs.EID_MAINSCREEN_DRAWCARD);
+        MainScreenDrawCardRedPoint logic = new MainScreenDrawCardRedPoint(ERedPointIDs.EID_MAINSCREEN_DRAWCARD);
+        return logic;
     }
 
     public override void Initialize()
     {
         base.Initialize();
-        mChildID = new int[0];
+        mChildID = new int[] {  };
+    }
+
+    protected override void RegisterEventListner()
+    {
+        base.RegisterEventListner();
+    }
+
+    public override void InitRedPointStatus()
+    {
+        base.InitRedPointStatus();
+    }
+
+    public override void CheckRedPointStatus()
+    {
+        base.CheckRedPointStatus();
+        mResStateRef = 0;
+        LotteryData lottery = GameMgr.Instance.LocalPlayerInfo.Lottery;
+        if (lottery != null && (lottery.FreeGoldCount > 0 || lottery.FreeDiamondCount > 0))
+        {
+            mResStateRef++;
+        }
+    }
+
+    public override void Dispose()
+    {
+        base.Dispose();
     }
 }
