@@ -44,7 +44,7 @@ public class SkillHitRange
         Vector3 center = new Vector3(0,attackInfo.rangeOffsetY,attackInfo.rangeOffsetX);
         Vector3 size = new Vector3(attackInfo.rangeZ, attackInfo.rangeY, attackInfo.rangeX);
         // 计算攻击判定位置
-        if (attackInfo.rangeType == SkillRangeType.RangeType_Self)
+        if (attackInfo.rangeType == SkillRangeType.RangeType_Caster)
         {
             center = caster.TransformPoint(center);
             forward = caster.Forward;

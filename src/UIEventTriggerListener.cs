@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.Events;
 
 /// <summary>
 /// Turns the pointer events on its object into plain callbacks (click, press, release, drag).
@@ -8,16 +9,14 @@ using UnityEngine.EventSystems;
 public class UIEventTriggerListener : MonoBehaviour, IPointerClickHandler, IPointerDownHandler, IPointerUpHandler,
     IBeginDragHandler, IDragHandler, IEndDragHandler
 {
-    public delegate void VoidDelegate();
-
     public static PointerEventData currentEventData;
 
-    public VoidDelegate onClick;
-    public VoidDelegate onPointerDown;
-    public VoidDelegate onPointerUp;
-    public VoidDelegate onBeginDrag;
-    public VoidDelegate onDrag;
-    public VoidDelegate onEndDrag;
+    public UnityAction onClick;
+    public UnityAction onPointerDown;
+    public UnityAction onPointerUp;
+    public UnityAction onBeginDrag;
+    public UnityAction onDrag;
+    public UnityAction onEndDrag;
 
     /// <summary>
     /// The listener on the object, added when it has none.
@@ -32,7 +31,7 @@ public class UIEventTriggerListener : MonoBehaviour, IPointerClickHandler, IPoin
         return listener;
     }
 
-    private static void Call(VoidDelegate callback, PointerEventData eventData)
+    private static void Call(UnityAction callback, PointerEventData eventData)
     {
         if (callback == null)
         {

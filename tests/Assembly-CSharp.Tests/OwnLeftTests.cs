@@ -1,0 +1,71 @@
+using System.Text;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+// The project's own classes written from their callers in round 2: buff categories, the network
+// body encryption and the pointer listener.
+[Collection("PlayerLoop")]
+public class OwnLeftTests
+{
+    [Fact]
+    public void RemoveAndImmunityValuesMatchBuffCategories()
+    {
+        // 201 names every helpful type, 202 every harmful one, anything else one type; untyped never.
+        Assert.True(BattleBuffDataMgr.IsMatchType(150, 201));
+        Assert.False(BattleBuffDataMgr.IsMatchType(4, 201));
+        Assert.True(BattleBuffDataMgr.IsMatchType(4, 202));
+        Assert.False(BattleBuffDataMgr.IsMatchType(150, 202));
+        Assert.True(BattleBuffDataMgr.IsMatchType(11, 11));
+        Assert.False(BattleBuffDataMgr.IsMatchType(0, 0));
+    }
+
+    [Fact]
+    public void MessageBodiesSurviveEachEncryptionTheClientUses()
+    {
+        SecurityLayer layer = SecurityLayer.Instance;
+        layer.Init();
+        byte[] body = Encoding.UTF8.GetBytes("[1,\"equip_list\",[]] with some length to it");
+        byte[] key = Encoding.UTF8.GetBytes("k3y!fromServer");
+
+        int desLength = 0;
+        byte[] des = layer.DesEncrypt(body, body.Length, key, ref desLength);
+        Assert.Equal(0, desLength % 8);
+        Assert.NotEqual(body, des);
+        int plainLength = 0;
+        Assert.Equal(body, layer.DesDecrypt(des, desLength, key, ref plainLength));
+        Assert.Equal(body.Length, plainLength);
+
+        int rsaLength = 0;
+        byte[] big = new byte[300];
+        new System.Random(3).NextBytes(big);
+        byte[] rsa = layer.RsaEncrypt(big, big.Length, ref rsaLength);
+        Assert.Equal(big, layer.RsaDecrypt(rsa, rsaLength, ref plainLength));
+
+        byte[] xor = (byte[])body.Clone();
+        layer.SetXorKey(new byte[] { 0x5a, 0x13 });
+        layer.XorEncrypt(xor, xor.Length);
+        Assert.NotEqual(body, xor);
+        layer.XorDecrypt(xor, xor.Length);
+        Assert.Equal(body, xor);
+        layer.SetXorKey(null);
+    }
+
+    [Fact]
+    public void PointerListenerHandsDragsToTheAssignedActions()
+    {
+        GameObject go = new GameObject("lane");
+        UIEventTriggerListener listener = UIEventTriggerListener.Get(go);
+        int drags = 0, ends = 0;
+        listener.onDrag = new UnityEngine.Events.UnityAction(() => drags++);
+        listener.onEndDrag = () => ends++;
+        PointerEventData data = new PointerEventData(null);
+        ExecuteEvents.Execute(go, data, ExecuteEvents.dragHandler);
+        ExecuteEvents.Execute(go, data, ExecuteEvents.dragHandler);
+        ExecuteEvents.Execute(go, data, ExecuteEvents.endDragHandler);
+        Assert.Equal(2, drags);
+        Assert.Equal(1, ends);
+        Assert.Same(data, UIEventTriggerListener.currentEventData);
+        Object.DestroyImmediate(go);
+    }
+}
