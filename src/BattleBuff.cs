@@ -2,274 +2,279 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// A buff on a fighter in battle (FighterBuffManager keeps them): its time, its function values at
-/// its level, its shields and the buffs it triggers. Stop only flags it; the manager removes it.
+/// A buff on a fighter in battle (FighterBuffManager keeps them): its time left, its function
+/// values (grown by the badge, equipment or scene level), its shields, the buffs it triggers and
+/// its effect. Stop only flags it; the manager drops it from its list on its next update.
 /// </summary>
 public class BattleBuff
 {
     private readonly BuffData mData;
-    private Fighter mOwner;
+    private Fighter mTarget;
     private Fighter mCaster;
     private BaseSkill mSkill;
-    private BadgeItem mBadgeItem;
-    private int mLevel;
-    private bool mLogicOnly;
-    private int mMaxTime;
+    private readonly bool mLogicOnly;
+    private readonly float[] mValues;
+    private float mMaxTime;
     private float mLeftTime;
     private float mTickTime;
-    private bool mHasBeenStop;
-    private bool mIsHide;
-    private int mShieldValue;
-    private int mTeamShieldValue;
+    private int mShield;
+    private int mTeamShield;
+    private int mEffectInstance = -1;
 
-    public BattleBuff(BuffData data, Fighter owner, Fighter caster, BaseSkill skill, BadgeItem badgeItem, int equipBuffLevel, bool logicOnly, int sceneBuffLevel)
+    public BattleBuff(BuffData data, Fighter target, Fighter caster, BaseSkill skill, BadgeItem badgeItem, int equipBuffLevel, bool logicOnly, int sceneBuffLevel)
     {
         mData = data;
-        mOwner = owner;
+        mTarget = target;
         mCaster = caster;
         mSkill = skill;
-        mBadgeItem = badgeItem;
         mLogicOnly = logicOnly;
-        // The level that grows the values: a scene's, else equipment's, else the casting skill's.
-        mLevel = sceneBuffLevel > 0 ? sceneBuffLevel : (equipBuffLevel > 0 ? equipBuffLevel : (skill != null ? skill.Level : 1));
-        mLevel = Mathf.Max(1, mLevel);
-        mMaxTime = data.time + data.timeGrow * (mLevel - 1);
+        // Time as BadgeItem shows it: BuffTime + level x TimeAdd milliseconds.
+        mMaxTime = data.buffTime + (badgeItem != null ? badgeItem.Level * badgeItem.TimeAdd : 0);
         mLeftTime = mMaxTime * 0.001f;
-        mShieldValue = ShieldFrom(Buff_Function_Type.Shield_From_Attack, Buff_Function_Type.Shield_From_MagicAttack, Buff_Function_Type.Shield_From_MaxLife);
-        mTeamShieldValue = ShieldFrom(Buff_Function_Type.Team_Shield_From_Attack, Buff_Function_Type.Team_Shield_From_MagicAttack, Buff_Function_Type.Team_Shield_From_MaxLife);
+        int count = data.buffFunctions == null ? 0 : data.buffFunctions.Count;
+        mValues = new float[count];
+        int level = Mathf.Max(equipBuffLevel, sceneBuffLevel);
+        for (int i = 0; i < count; i++)
+        {
+            BuffData.BuffFunction f = data.buffFunctions[i];
+            float grow = badgeItem != null ? badgeItem.ValueAdd * 0.0001f : (level > 1 ? level - 1 : 0);
+            mValues[i] = f.value * (1 + grow * (f.addPercent * 0.0001f));
+            switch (f.functionType)
+            {
+                case Buff_Function_Type.Shield_From_Attack:
+                case Buff_Function_Type.Shield_From_MagicAttack:
+                    mShield += Mathf.RoundToInt(mValues[i]);
+                    break;
+                case Buff_Function_Type.Shield_From_MaxLife:
+                    mShield += Mathf.RoundToInt(target.MaxLife * mValues[i] * 0.0001f);
+                    break;
+                case Buff_Function_Type.Shield_From_MaxLife_MultiBy_Enemy_SeaMonster_Cnt:
+                    mShield += Mathf.RoundToInt(target.MaxLife * mValues[i] * 0.0001f);
+                    break;
+                case Buff_Function_Type.Team_Shield_From_Attack:
+                case Buff_Function_Type.Team_Shield_From_MagicAttack:
+                    mTeamShield += Mathf.RoundToInt(mValues[i]);
+                    break;
+                case Buff_Function_Type.Team_Shield_From_MaxLife:
+                    mTeamShield += Mathf.RoundToInt(target.MaxLife * mValues[i] * 0.0001f);
+                    break;
+            }
+        }
+        if (!mLogicOnly && data.effectID > 0)
+        {
+            mEffectInstance = EffectManager.Instance.PlayEffect(data.effectID, target, target);
+        }
     }
 
-    /// <summary>A shield holds the caster's attack, its magic attack or the owner's max life times the value.</summary>
-    private int ShieldFrom(Buff_Function_Type fromAttack, Buff_Function_Type fromMagic, Buff_Function_Type fromLife)
-    {
-        float shield = 0;
-        Fighter source = mCaster ?? mOwner;
-        if (HaveBuffFunction(fromAttack)) shield += source.Attack * GetBuffFunctionValue(fromAttack) * 0.0001f;
-        if (HaveBuffFunction(fromMagic)) shield += source.MagicAttack * GetBuffFunctionValue(fromMagic) * 0.0001f;
-        if (HaveBuffFunction(fromLife)) shield += mOwner.MaxLife * GetBuffFunctionValue(fromLife) * 0.0001f;
-        return Mathf.RoundToInt(shield);
-    }
-
-    public BuffData Data { get { return mData; } }
     public int BuffId { get { return mData.buffID; } }
     public int BuffType { get { return mData.buffType; } }
     public int SortValue { get { return mData.sortValue; } }
     public int EffectId { get { return mData.effectID; } }
     public int AvailablePeriod { get { return mData.availablePeriod; } }
     public Fighter Caster { get { return mCaster; } }
-    public Fighter Owner { get { return mOwner; } }
-    public BadgeItem BadgeItem { get { return mBadgeItem; } }
-    public int Level { get { return mLevel; } }
-    public bool IsLogicOnly { get { return mLogicOnly; } }
-    /// <summary>Duration in milliseconds.</summary>
-    public int MaxTime { get { return mMaxTime; } }
-    /// <summary>Seconds left.</summary>
+    /// <summary>Milliseconds, as the table gives them.</summary>
+    public float MaxTime { get { return mMaxTime; } }
+    /// <summary>Seconds.</summary>
     public float LeftTime { get { return mLeftTime; } }
-    public bool HasBeenStop { get { return mHasBeenStop; } }
-    public bool IsHide { get { return mIsHide; } }
-    public int ShieldValue { get { return mHasBeenStop ? 0 : mShieldValue + mTeamShieldValue; } }
-
-    public bool HaveBuffFunction(Buff_Function_Type type)
-    {
-        if (mData.buffFunctions == null)
-        {
-            return false;
-        }
-        for (int i = 0; i < mData.buffFunctions.Count; i++)
-        {
-            if (mData.buffFunctions[i].functionType == type)
-            {
-                return true;
-            }
-        }
-        return false;
-    }
-
-    /// <summary>The sum of the buff's functions of that type at its level; 0 once stopped.</summary>
-    public float GetBuffFunctionValue(Buff_Function_Type type)
-    {
-        if (mHasBeenStop || mData.buffFunctions == null)
-        {
-            return 0;
-        }
-        float value = 0;
-        for (int i = 0; i < mData.buffFunctions.Count; i++)
-        {
-            BuffData.BuffFunction f = mData.buffFunctions[i];
-            if (f.functionType == type)
-            {
-                value += f.value + f.addPercent * (mLevel - 1);
-            }
-        }
-        return value;
-    }
+    public bool HasBeenStop { get; private set; }
+    public bool IsHide { get; private set; }
+    public int ShieldValue { get { return HasBeenStop ? 0 : mShield + mTeamShield; } }
 
     public void FixedUpdate(float deltaTime)
     {
-        if (mHasBeenStop || mOwner == null || mOwner.IsDisposed)
-        {
+        if (HasBeenStop)
             return;
-        }
-        mTickTime += deltaTime;
-        while (mTickTime >= 1f)
-        {
-            mTickTime -= 1f;
-            ApplyPerSecond();
-        }
-        mLeftTime -= deltaTime;
-        if (mLeftTime <= 0)
+        if (mData.availablePeriod == Buff_AvailablePeriod.AVAILABLE_ONLY_ALIVE_CASTER && mCaster != null && !mCaster.IsAlive)
         {
             Stop();
+            return;
         }
+        mLeftTime -= deltaTime;
+        mTickTime += deltaTime;
+        // The per-second functions act once for every whole second the buff has run.
+        while (mTickTime >= 1f && !HasBeenStop)
+        {
+            mTickTime -= 1f;
+            TickPerSecond();
+        }
+        if (mLeftTime <= 0)
+            Stop();
     }
 
-    /// <summary>Life, mana and rage change once a second; a life change is shown as buff damage or heal.</summary>
-    private void ApplyPerSecond()
+    private void TickPerSecond()
     {
-        float life = GetBuffFunctionValue(Buff_Function_Type.Life_Change_Per_Sec)
-            + mOwner.Life * GetBuffFunctionValue(Buff_Function_Type.Life_Change_Per_Sec_Cur_Life) * 0.001f
-            + mOwner.MaxLife * GetBuffFunctionValue(Buff_Function_Type.Life_Change_Per_Sec_Max_Life) * 0.0001f;
-        int delta = Mathf.RoundToInt(life);
-        if (delta != 0 && mOwner.IsAlive)
+        for (int i = 0; i < mValues.Length; i++)
         {
-            mOwner.Life += delta;
-            if (mOwner.Ctrl != null)
+            float v = mValues[i];
+            switch (mData.buffFunctions[i].functionType)
             {
-                mOwner.Ctrl.OnBuffHurt(-delta);
+                case Buff_Function_Type.Life_Change_Per_Sec:
+                case Buff_Function_Type.Life_Change_Per_Sec_Phyx:
+                    mTarget.ProcessBuffHurt(-Mathf.RoundToInt(v));
+                    break;
+                case Buff_Function_Type.Life_Change_Per_Sec_Value:
+                    mTarget.ProcessBuffHurt(Mathf.RoundToInt(v));
+                    break;
+                case Buff_Function_Type.Life_Change_Per_Sec_Cur_Life:
+                    mTarget.ProcessBuffHurt(-Mathf.RoundToInt(mTarget.Life * v * 0.001f));
+                    break;
+                case Buff_Function_Type.Life_Change_Per_Sec_Max_Life:
+                    mTarget.ProcessBuffHurt(-Mathf.RoundToInt(mTarget.MaxLife * v * 0.0001f));
+                    break;
+                case Buff_Function_Type.Mana_Change_Per_Sec:
+                    mTarget.Mana = Mathf.Max(0, mTarget.Mana + Mathf.RoundToInt(v));
+                    break;
+                case Buff_Function_Type.Rage_Change_Per_Sec:
+                    mTarget.AddRage(Mathf.RoundToInt(v));
+                    break;
             }
-        }
-        int mana = Mathf.RoundToInt(GetBuffFunctionValue(Buff_Function_Type.Mana_Change_Per_Sec));
-        if (mana != 0)
-        {
-            mOwner.Mana += mana;
-        }
-        int rage = Mathf.RoundToInt(GetBuffFunctionValue(Buff_Function_Type.Rage_Change_Per_Sec));
-        if (rage != 0)
-        {
-            mOwner.Rage += rage;
         }
     }
 
     public void Stop()
     {
-        mHasBeenStop = true;
-    }
-
-    public void HideEffect()
-    {
-        mIsHide = true;
-    }
-
-    public void UnhideEffect()
-    {
-        mIsHide = false;
-    }
-
-    /// <summary>Casts, from the owner, the buff each function of that type names by its value.</summary>
-    public void TriggerBuff(Buff_Function_Type type)
-    {
-        if (mHasBeenStop || mData.buffFunctions == null)
-        {
+        if (HasBeenStop)
             return;
-        }
-        for (int i = 0; i < mData.buffFunctions.Count; i++)
+        HasBeenStop = true;
+        if (!mLogicOnly)
         {
-            if (mData.buffFunctions[i].functionType == type && mData.buffFunctions[i].value > 0)
-            {
-                mOwner.CastBuff(mSkill, mData.buffFunctions[i].value, mBadgeItem);
-            }
+            if (mEffectInstance >= 0)
+                EffectManager.Instance.RemoveEffectByInstanceID(mEffectInstance);
+            if (mData.stopBuffEffectID > 0 && mTarget != null && !mTarget.IsDisposed)
+                EffectManager.Instance.PlayEffect(mData.stopBuffEffectID, mTarget, mTarget);
         }
+        mEffectInstance = -1;
     }
 
-    private void RandomTrigger(Buff_Function_Type type, BaseSkill skill)
+    public bool HaveBuffFunction(Buff_Function_Type functionType)
     {
-        if (mHasBeenStop || !HaveBuffFunction(type))
-        {
-            return;
-        }
-        float rate = skill == null ? (mData.rate == 0f ? 1f : mData.rate) : skill.GetBuffRate(mData);
-        if (rate < 0.99999f && mOwner.Battle.RandomValue() > rate)
-        {
-            return;
-        }
-        TriggerBuff(type);
+        return !HasBeenStop && mData.buffFunctions != null && mData.buffFunctions.Exists(a => a.functionType == functionType);
     }
 
-    public void RandomAttackTriggerBuffFollowSkill(BaseSkill skill)
+    public float GetBuffFunctionValue(Buff_Function_Type functionType)
     {
-        if (mData.followSkill)
+        float value = 0;
+        if (HasBeenStop)
+            return value;
+        for (int i = 0; i < mValues.Length; i++)
         {
-            RandomTrigger(Buff_Function_Type.Attack_Random_Trigger, skill);
+            if (mData.buffFunctions[i].functionType == functionType)
+                value += mValues[i];
+        }
+        return value;
+    }
+
+    public bool IsDisableLimit(Buff_Limitation limit)
+    {
+        return HaveBuffFunction(Buff_Function_Type.Disable_Buff_Limit) && Mathf.RoundToInt(GetBuffFunctionValue(Buff_Function_Type.Disable_Buff_Limit)) == (int)limit;
+    }
+
+    /// <summary>Casts the buffs whose id the functions of this type hold (e.g. after death).</summary>
+    public void TriggerBuff(Buff_Function_Type functionType)
+    {
+        if (HasBeenStop)
+            return;
+        for (int i = 0; i < mValues.Length; i++)
+        {
+            if (mData.buffFunctions[i].functionType == functionType)
+                mTarget.CastBuff(mSkill, mData.buffFunctions[i].value);
         }
     }
 
     public void RandomAttackTriggerBuffNotFollowSkill(BaseSkill skill)
     {
-        if (!mData.followSkill)
-        {
-            RandomTrigger(Buff_Function_Type.Attack_Random_Trigger, skill);
-        }
+        RandomTrigger(Buff_Function_Type.Attack_Random_Trigger, skill, false);
+    }
+
+    public void RandomAttackTriggerBuffFollowSkill(BaseSkill skill)
+    {
+        RandomTrigger(Buff_Function_Type.Attack_Random_Trigger, skill, true);
     }
 
     public void RandomBeHitTriggerBuff(BaseSkill skill)
     {
-        RandomTrigger(Buff_Function_Type.BeHit_Random_Trigger, skill);
+        RandomTrigger(Buff_Function_Type.BeHit_Random_Trigger, skill, null);
     }
 
-    /// <summary>A buff that follows its skill ends when its owner starts another skill.</summary>
-    public void OnStartSkill(BaseSkill skill)
+    // The triggered buff rolls its own rate; followSkill, when given, picks the triggered buffs that
+    // follow (or don't follow) the current skill.
+    private void RandomTrigger(Buff_Function_Type functionType, BaseSkill skill, bool? followSkill)
     {
-        if (mData.followSkill && mSkill != null && skill != mSkill && mOwner == mCaster)
+        if (HasBeenStop)
+            return;
+        for (int i = 0; i < mValues.Length; i++)
         {
-            Stop();
+            if (mData.buffFunctions[i].functionType != functionType)
+                continue;
+            int buffId = mData.buffFunctions[i].value;
+            BuffData triggered = BattlePrecacheManager.Instance.PopBuffData(buffId);
+            if (triggered == null || triggered.buffID != buffId)
+                continue;
+            if (followSkill.HasValue && triggered.followSkill != followSkill.Value)
+                continue;
+            if (triggered.rate > 0.00001f && triggered.rate < 0.99999f && mTarget.Battle.RandomValue() > triggered.rate)
+                continue;
+            mTarget.CastBuff(skill, buffId);
         }
     }
 
-    public bool IsDisableLimit(Buff_Limitation limit)
-    {
-        return !mHasBeenStop && mData.HasLimitation(limit);
-    }
-
-    /// <summary>The shield takes what it can; the buff stops once the shield is spent. Returns the damage left.</summary>
+    /// <summary>Returns the damage this buff's shield does not take.</summary>
     public int DamageOnShield(int damage)
     {
-        return Absorb(ref mShieldValue, damage);
+        return TakeOnShield(ref mShield, damage);
     }
 
     public int DamageOnTeamShield(int damage)
     {
-        return Absorb(ref mTeamShieldValue, damage);
+        return TakeOnShield(ref mTeamShield, damage);
     }
 
-    private int Absorb(ref int shield, int damage)
+    private int TakeOnShield(ref int shield, int damage)
     {
-        if (mHasBeenStop || shield <= 0 || damage <= 0)
-        {
+        if (HasBeenStop || shield <= 0 || damage <= 0)
             return damage;
-        }
         int taken = Mathf.Min(shield, damage);
         shield -= taken;
-        if (mShieldValue <= 0 && mTeamShieldValue <= 0)
-        {
+        if (mShield <= 0 && mTeamShield <= 0)
             Stop();
-        }
         return damage - taken;
     }
 
-    #region target rules
-    private static bool CheckTeam(int buffTarget, Fighter caster, int casterTeam, Fighter target)
+    /// <summary>An advance skill's start costs the per-mille of max life the buff names.</summary>
+    public void OnStartSkill(BaseSkill skill)
     {
-        switch ((Target_Team_Type)buffTarget)
-        {
-            case Target_Team_Type.Team_Type_Self:
-                return caster == null ? target.TeamSide == casterTeam : target == caster;
-            case Target_Team_Type.Team_Type_Enemy:
-                return target.TeamSide != casterTeam;
-            case Target_Team_Type.Team_Type_Self_Team:
-                return target.TeamSide == casterTeam;
-            default:
-                return true;
-        }
+        if (HasBeenStop || skill == null || skill.SkillTypeID != SkillType.Advance)
+            return;
+        float v = GetBuffFunctionValue(Buff_Function_Type.Damage_On_Advance_Skill_Start);
+        if (v > 0)
+            mTarget.ProcessBuffHurt(Mathf.RoundToInt(mTarget.MaxLife * v * 0.0001f));
+    }
+
+    public void HideEffect()
+    {
+        IsHide = true;
+        if (mEffectInstance >= 0)
+            EffectManager.Instance.HideEffectByInstanceId(mEffectInstance);
+    }
+
+    public void UnhideEffect()
+    {
+        IsHide = false;
+        if (mEffectInstance >= 0)
+            EffectManager.Instance.UnHideEffectByInstanceId(mEffectInstance);
+    }
+
+    /// <summary>
+    /// Target_Team_Type of BuffTarget, seen from the caster (a scene buff has none and passes),
+    /// then the buff's filter rules.
+    /// </summary>
+    public static bool CheckBuffTarget(Fighter caster, BaseSkill skill, BuffData data, Fighter target)
+    {
+        if (data == null || target == null || target.IsDisposed)
+            return false;
+        if (caster != null && !CheckTeam(data.buffTarget, caster.TeamSide, caster, target))
+            return false;
+        return SkillSelectHelper.CheckFighter(target, data.filterRules);
     }
 
     public static bool CheckBuffTarget(Fighter caster, BaseSkill skill, int buffID, Fighter target)
@@ -277,39 +282,33 @@ public class BattleBuff
         return CheckBuffTarget(caster, skill, BattlePrecacheManager.Instance.PopBuffData(buffID), target);
     }
 
-    /// <summary>The target is on the side the buff goes to and passes its filter rules.</summary>
-    public static bool CheckBuffTarget(Fighter caster, BaseSkill skill, BuffData data, Fighter target)
-    {
-        if (data == null || target == null || target.IsDisposed || caster == null)
-        {
-            return false;
-        }
-        return CheckTeam(data.buffTarget, caster, caster.TeamSide, target)
-            && SkillSelectHelper.CheckFighter(target, data.filterRules);
-    }
-
-    /// <summary>The best fighter by the buff's select rules among those that pass CheckBuffTarget.</summary>
     public static Fighter SelectBuffTarget(Fighter caster, BaseSkill skill, int buffID, List<Fighter> fighters)
     {
         BuffData data = BattlePrecacheManager.Instance.PopBuffData(buffID);
         if (data == null)
-        {
             return null;
-        }
         return SkillSelectHelper.SelectFighterByRules(caster, fighters, data.filterRules, data.selectRules,
-            f => CheckTeam(data.buffTarget, caster, caster.TeamSide, f));
+            f => CheckBuffTarget(caster, skill, data, f));
     }
 
-    /// <summary>A scene buff has no caster: its side is judged from the team it is cast for.</summary>
-    public static bool PreCheckSceneBuffTargetRules(BuffData data, int ownTeam, Fighter fighter)
+    public static bool PreCheckSceneBuffTargetRules(BuffData data, int ownTeam, Fighter target)
     {
-        if (data == null || fighter == null || fighter.IsDisposed)
-        {
-            return false;
-        }
-        return CheckTeam(data.buffTarget, null, ownTeam, fighter)
-            && SkillSelectHelper.CheckFighter(fighter, data.filterRules)
-            && data.PreCheckLimitations(null, fighter, null);
+        return data != null && target != null && !target.IsDisposed && CheckTeam(data.buffTarget, ownTeam, null, target)
+            && SkillSelectHelper.CheckFighter(target, data.filterRules);
     }
-    #endregion
+
+    private static bool CheckTeam(int buffTarget, int team, Fighter caster, Fighter target)
+    {
+        switch ((Target_Team_Type)buffTarget)
+        {
+            case Target_Team_Type.Team_Type_Self:
+                return caster == null ? target.TeamSide == team : target == caster;
+            case Target_Team_Type.Team_Type_Enemy:
+                return target.TeamSide != team;
+            case Target_Team_Type.Team_Type_Self_Team:
+                return target.TeamSide == team;
+            default:
+                return true;
+        }
+    }
 }

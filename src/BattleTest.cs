@@ -1,40 +1,18 @@
 using UnityEngine;
 
 /// <summary>
-/// The settings of a test battle (BattleSystem.testMode): which scene it fights and whether the
-/// level's script runs. A test scene holds it as a component and sets its fields; Instance is that
-/// component, or one made on first use.
+/// The battle test settings BattleSystem reads when its testMode is on: whether level scripts run
+/// (doScript) and which scene the test battle is fought in (sceneId).
 /// </summary>
 public class BattleTest : MonoBehaviour
 {
-    private static BattleTest mInstance;
+    public static BattleTest Instance { get; private set; }
 
-    public int sceneId;
     public bool doScript;
+    public int sceneId;
 
-    public static BattleTest Instance
+    void Awake()
     {
-        get
-        {
-            if (mInstance == null)
-            {
-                GameObject go = new GameObject("BattleTest");
-                mInstance = go.AddComponent<BattleTest>();
-            }
-            return mInstance;
-        }
-    }
-
-    private void Awake()
-    {
-        mInstance = this;
-    }
-
-    private void OnDestroy()
-    {
-        if (mInstance == this)
-        {
-            mInstance = null;
-        }
+        Instance = this;
     }
 }

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// A buff's settings from the role buff tables (BattlePrecacheManager caches them by id): the row
-/// of RoleBuffTable and the functions of RoleBuffFunctionTable. Function values are in ten-thousandths
-/// where they are rates (Fighter.GetBuffPercentValue scales them).
+/// A buff's settings from the role buff tables (BattlePrecacheManager caches them by id): the
+/// role_buff row and its role_buff_function entries. Times are in milliseconds as the table holds
+/// them; rate and the function values keep the table's 1/10000 scale (Fighter.GetBuffPercentValue).
 /// </summary>
 public class BuffData
 {
@@ -11,149 +11,109 @@ public class BuffData
     {
         public Buff_Function_Type functionType;
         public int value;
-        /// <summary>Added to value for each buff level above the first.</summary>
         public int addPercent;
     }
 
     public int buffID;
+    public string name;
     public int buffType;
-    /// <summary>Whom the buff goes to, as Target_Team_Type: 0 self, 1 enemy, 2 own team, 3 all.</summary>
-    public int buffTarget;
-    /// <summary>Duration in milliseconds at level 1, and its growth a level.</summary>
-    public int time;
-    public int timeGrow;
-    /// <summary>Chance to apply, 0..1; 0 always applies.</summary>
     public float rate;
     public bool followSkill;
-    public int[] selectRules = new int[0];
-    public int[] filterRules = new int[0];
-    public int sortValue;
-    public int effectID;
-    public int stopBuffEffectID;
+    public int[] filterRules;
+    public int[] selectRules;
+    public int buffTarget;
     public int availablePeriod;
-    /// <summary>Pairs of (Buff_Limitation, value) read from the row's Limitation text.</summary>
+    public int buffTime;
+    public int buffTimeDe;
+    public int effectID;
+    // No column of role_buff holds a stop effect; 0 plays none.
+    public int stopBuffEffectID;
+    public int sortValue;
     public List<int[]> limitations = new List<int[]>();
     public List<BuffFunction> buffFunctions;
 
     public BuffData(int id)
     {
-        RoleBuffTable row = DataTableMgr.Instance.GetRoleBuffTable(id);
-        if (row == null)
+        RoleBuffTable table = DataTableMgr.Instance.GetRoleBuffTable(id);
+        if (table == null)
         {
+            Log.E("读取Buff数据 {0} 出错", new object[] { id });
             return;
         }
         buffID = id;
-        buffType = row.BuffType;
-        buffTarget = row.BuffTarget;
-        time = row.BuffTime;
-        timeGrow = row.BuffTimeDe;
-        rate = row.Rate * 0.0001f;
-        followSkill = row.FollowSkill;
-        selectRules = row.SelectTargetRule ?? new int[0];
-        filterRules = row.FilterTargetRule ?? new int[0];
-        sortValue = row.SortValue;
-        effectID = row.EffectID;
-        availablePeriod = row.AvilablePeriod;
-        ParseLimitation(row.Limitation);
-
-        RoleBuffFunctionTable functions = DataTableMgr.Instance.GetRoleBuffFunTable(id);
-        buffFunctions = new List<BuffFunction>();
-        if (functions != null && functions.data != null)
+        name = table.Name;
+        buffType = table.BuffType;
+        rate = table.Rate * 0.0001f;
+        followSkill = table.FollowSkill;
+        filterRules = table.FilterTargetRule ?? new int[0];
+        selectRules = table.SelectTargetRule ?? new int[0];
+        buffTarget = table.BuffTarget;
+        availablePeriod = table.AvilablePeriod;
+        buffTime = table.BuffTime;
+        buffTimeDe = table.BuffTimeDe;
+        effectID = table.EffectID;
+        sortValue = table.SortValue;
+        // Limitation holds "type,argument" pairs; any non-digit separates the numbers.
+        if (!string.IsNullOrEmpty(table.Limitation))
         {
-            for (int i = 0; i < functions.data.Count; i++)
+            string[] parts = System.Text.RegularExpressions.Regex.Split(table.Limitation.Trim(), "[^0-9-]+");
+            for (int i = 0; i < parts.Length; i += 2)
             {
-                BuffFunction f = new BuffFunction();
-                f.functionType = (Buff_Function_Type)functions.data[i].BuffFuctionType;
-                f.value = functions.data[i].Value;
-                f.addPercent = functions.data[i].AddPercent;
-                buffFunctions.Add(f);
+                int type, arg = 0;
+                if (int.TryParse(parts[i], out type) && type != 0)
+                {
+                    if (i + 1 < parts.Length) int.TryParse(parts[i + 1], out arg);
+                    limitations.Add(new int[] { type, arg });
+                }
             }
+        }
+        RoleBuffFunctionTable funTable = DataTableMgr.Instance.GetRoleBuffFunTable(id);
+        if (funTable != null && funTable.data != null)
+        {
+            buffFunctions = funTable.data.ConvertAll(a => new BuffFunction { functionType = (Buff_Function_Type)a.BuffFuctionType, value = a.Value, addPercent = a.AddPercent });
         }
     }
 
-    /// <summary>The text holds numbers in pairs, type then value, with any separators ("5,3000;14,0").</summary>
-    private void ParseLimitation(string text)
-    {
-        if (string.IsNullOrEmpty(text))
-        {
-            return;
-        }
-        List<int> numbers = new List<int>();
-        foreach (string part in text.Split(new char[] { ',', ';', '|', ':', ' ', '_' }, System.StringSplitOptions.RemoveEmptyEntries))
-        {
-            int n;
-            if (int.TryParse(part, out n))
-            {
-                numbers.Add(n);
-            }
-        }
-        for (int i = 0; i + 1 < numbers.Count; i += 2)
-        {
-            limitations.Add(new int[] { numbers[i], numbers[i + 1] });
-        }
-        if (numbers.Count % 2 == 1)
-        {
-            limitations.Add(new int[] { numbers[numbers.Count - 1], 0 });
-        }
-    }
-
-    public bool HasLimitation(Buff_Limitation limit)
-    {
-        for (int i = 0; i < limitations.Count; i++)
-        {
-            if (limitations[i][0] == (int)limit)
-            {
-                return true;
-            }
-        }
-        return false;
-    }
-
-    /// <summary>Every limitation of the row must hold for the buff to go on.</summary>
+    /// <summary>
+    /// The checks that decide before adding whether the buff may land on target at all; a
+    /// limitation that one of target's buffs disables (Disable_Buff_Limit) is skipped.
+    /// </summary>
     public bool PreCheckLimitations(Fighter caster, Fighter target, BaseSkill skill)
     {
         for (int i = 0; i < limitations.Count; i++)
         {
-            if (!CheckLimitation((Buff_Limitation)limitations[i][0], limitations[i][1], caster, target, skill))
+            Buff_Limitation type = (Buff_Limitation)limitations[i][0];
+            int arg = limitations[i][1];
+            if (target.IsDisableLimit(type))
+                continue;
+            bool ok = true;
+            switch (type)
             {
-                return false;
+                case Buff_Limitation.Buff_Limit_Attacher_SSkill:
+                    ok = skill != null && skill.SkillTypeID == SkillType.Ultra; break;
+                case Buff_Limitation.Buff_Limit_Attacher_NoSSkill:
+                    ok = skill == null || skill.SkillTypeID != SkillType.Ultra; break;
+                case Buff_Limitation.Buff_Limit_Eneymy_SSkill:
+                    ok = target.CurrentSkill != null && target.CurrentSkill.SkillTypeID == SkillType.Ultra; break;
+                case Buff_Limitation.Buff_Limit_Eneymy_NoSSkill:
+                    ok = target.CurrentSkill == null || target.CurrentSkill.SkillTypeID != SkillType.Ultra; break;
+                case Buff_Limitation.Buff_Limit_Attacher_Life_More_Than_Percent:
+                    ok = caster == null || caster.Life * 10000L >= (long)caster.MaxLife * arg; break;
+                case Buff_Limitation.Buff_Limit_Attacher_Life_Less_Than_Percent:
+                    ok = caster == null || caster.Life * 10000L <= (long)caster.MaxLife * arg; break;
+                case Buff_Limitation.Buff_Limit_AttackTarget_Life_More_Than_Percent:
+                    ok = target.Life * 10000L >= (long)target.MaxLife * arg; break;
+                case Buff_Limitation.Buff_Limit_AttackTarget_Life_Less_Than_Percent:
+                    ok = target.Life * 10000L <= (long)target.MaxLife * arg; break;
+                case Buff_Limitation.Buff_Limit_AttackTarget_BuffType:
+                    ok = target.BuffMgr.HasBuffType(arg); break;
+                case Buff_Limitation.Buff_Limit_MyTeam_Captain:
+                case Buff_Limitation.PreCheck_Buff_Limit_MyTeam_Captain:
+                    ok = target.IsCaptain; break;
             }
+            if (!ok)
+                return false;
         }
         return true;
-    }
-
-    private static float LifeRate(Fighter f)
-    {
-        return f == null || f.MaxLife <= 0 ? 0f : f.Life * 10000f / f.MaxLife;
-    }
-
-    private static bool CheckLimitation(Buff_Limitation limit, int value, Fighter caster, Fighter target, BaseSkill skill)
-    {
-        switch (limit)
-        {
-            case Buff_Limitation.Buff_Limit_Attacher_SSkill:
-                return skill != null && skill.IsManualSkill;
-            case Buff_Limitation.Buff_Limit_Attacher_NoSSkill:
-                return skill == null || !skill.IsManualSkill;
-            case Buff_Limitation.Buff_Limit_Eneymy_SSkill:
-                return target != null && target.CurrentSkill != null && target.CurrentSkill.IsManualSkill;
-            case Buff_Limitation.Buff_Limit_Eneymy_NoSSkill:
-                return target == null || target.CurrentSkill == null || !target.CurrentSkill.IsManualSkill;
-            case Buff_Limitation.Buff_Limit_Attacher_Life_More_Than_Percent:
-                return caster != null && LifeRate(caster) >= value;
-            case Buff_Limitation.Buff_Limit_Attacher_Life_Less_Than_Percent:
-                return caster != null && LifeRate(caster) <= value;
-            case Buff_Limitation.Buff_Limit_AttackTarget_Life_More_Than_Percent:
-                return target != null && LifeRate(target) >= value;
-            case Buff_Limitation.Buff_Limit_AttackTarget_Life_Less_Than_Percent:
-                return target != null && LifeRate(target) <= value;
-            case Buff_Limitation.Buff_Limit_AttackTarget_BuffType:
-                return target != null && target.HaveBuffType(value);
-            case Buff_Limitation.Buff_Limit_MyTeam_Captain:
-            case Buff_Limitation.PreCheck_Buff_Limit_MyTeam_Captain:
-                return target != null && target.IsCaptain;
-            default:
-                return true;
-        }
     }
 }
