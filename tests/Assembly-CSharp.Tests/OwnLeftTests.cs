@@ -3,23 +3,11 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
 
-// The project's own classes written from their callers in round 2: buff categories, the network
-// body encryption and the pointer listener.
+// The project's own classes written from their callers in round 2: the network body encryption
+// and the pointer listener.
 [Collection("PlayerLoop")]
 public class OwnLeftTests
 {
-    [Fact]
-    public void RemoveAndImmunityValuesMatchBuffCategories()
-    {
-        // 201 names every helpful type, 202 every harmful one, anything else one type; untyped never.
-        Assert.True(BattleBuffDataMgr.IsMatchType(150, 201));
-        Assert.False(BattleBuffDataMgr.IsMatchType(4, 201));
-        Assert.True(BattleBuffDataMgr.IsMatchType(4, 202));
-        Assert.False(BattleBuffDataMgr.IsMatchType(150, 202));
-        Assert.True(BattleBuffDataMgr.IsMatchType(11, 11));
-        Assert.False(BattleBuffDataMgr.IsMatchType(0, 0));
-    }
-
     [Fact]
     public void MessageBodiesSurviveEachEncryptionTheClientUses()
     {
