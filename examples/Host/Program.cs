@@ -29,13 +29,15 @@ static class Program
 
         var clock = Stopwatch.StartNew();
         double due = 0;
-        for (int frame = 0; frame < frames && clock.Elapsed.TotalSeconds < seconds && !PlayerLoop.QuitRequested; frame++)
+        int frame = 0;
+        for (; frame < frames && clock.Elapsed.TotalSeconds < seconds && !PlayerLoop.QuitRequested; frame++)
         {
             PlayerLoop.Step();
             due += PlayerLoop.FrameTime;
             int wait = (int)((due - clock.Elapsed.TotalSeconds) * 1000);
             if (wait > 0) Thread.Sleep(wait);
         }
+        Console.WriteLine("Host: {0} frames played{1}", frame, PlayerLoop.QuitRequested ? ", Application.Quit called" : "");
         PlayerLoop.ApplicationQuit();
         return 0;
     }
