@@ -395,7 +395,7 @@ public class BadgeCombineUIPage : UIBasePage
         // The gold check covers only the merges that can actually run, not a full ten.
         if (allCostGold > GameMgr.Instance.LocalPlayerInfo.Gold)
         {
-            UITipsMgr.Instance.ShowBuyGoldDlg();
+            UITipsMgr.Instance.ShowBuyGoldDlg(false);
             return;
         }
         Log.d("当前页面总护符数：" + mBadgeItems.Count);
@@ -427,7 +427,7 @@ public class BadgeCombineUIPage : UIBasePage
         int consumeGold = CombineNeedGold;
         if (consumeGold > GameMgr.Instance.LocalPlayerInfo.Gold)
         {          
-            UITipsMgr.Instance.ShowBuyGoldDlg();
+            UITipsMgr.Instance.ShowBuyGoldDlg(false);
             return;
         }
 

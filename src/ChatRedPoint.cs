@@ -36,7 +36,7 @@ public class ChatRedPoint : BaseRedPoint
         base.CheckRedPointStatus();
         mResStateRef = 0;
 
-        if (RedPointMgr.Instance.CheckRedPointStatus(ERedPointIDs.EID_TAB_CHAT, EidTab.TabType.CHAT))
+        if (RedPointMgr.Instance.CheckRedPointStatus(ERedPointIDs.EID_TAB_CHAT, (int)EidTab.TabType.CHAT))
         {
             mResStateRef++;
         }

@@ -1,7 +1,7 @@
 /// <summary>
 /// Holds an integer event type and an untyped payload. EventType and EventID return the same value.
 /// </summary>
-public class CoreEvent
+public partial class CoreEvent
 {
 
     public delegate void EventCallback(CoreEvent e);
@@ -9,7 +9,7 @@ public class CoreEvent
     protected int m_EventType;
     protected object m_Data;
 
-    public CoreEvent(int type, object data)
+    public CoreEvent(int type, object data = null)
     {
             coreEventDLL(type, data);
     }

@@ -40,8 +40,8 @@ public class DungeonStartPagePVP : UIBasePage
 		DungeonStartPagePVP page = UIManager.Instance.UIRoot.AddComponent<DungeonStartPagePVP> ();
 
 		page.PageID = 211;
-		page.PageAnimInType = (int)PageAnimInType.POP_ANIM;
-		page.PageAnimOutType = (int)PageAnimOutType.NULL_ANIM;
+		page.PageAnimInType = UIBasePage.ANIM_SCALEIN;
+		page.PageAnimOutType = UIBasePage.ANIM_NO;
 		page.IsLoadFromResource = false;
 		page.IsTop = true;
 		

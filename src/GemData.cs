@@ -133,6 +133,19 @@ public class GemData
         }
     }
 
+    /// <summary>
+    /// The item IDs of the fragments the player has.
+    /// </summary>
+    public int[] FragmentGem
+    {
+        get
+        {
+            int[] ids = new int[m_Fragments.Count];
+            m_Fragments.Keys.CopyTo(ids, 0);
+            return ids;
+        }
+    }
+
     public int GetFragmentCount(int itemId)
     {
         int count;

@@ -40,7 +40,7 @@ public class InventoryRedPoint : BaseRedPoint
         // 2.
         if (RedPointMgr.Instance.CheckRedPointStatus(
                 ERedPointIDs.ERD_INVENTORY_TAB,
-                (int)EItemType.GemStone))
+                (int)EItemType.GEM))
         {
             ++mResStateRef;
         }

@@ -130,7 +130,7 @@ public class InventoryTabRedPoint : BaseRedPoint
                 List<BadgeItem> _badgeList = BadgeManager.Instance.SortAllBadgeItemsForInventory();
                 items.AddRange(_badgeList.ConvertAll<InventoryItem>(a =>
                 {
-                    InventoryItem ii = new InventoryItem(a.ID, (EM_ItemType)a.Type, 1, 0, 0, false);
+                    InventoryItem ii = new InventoryItem(a.ID, (int)(EM_ItemType)a.Type, 1, 0, 0, false);
                     ii.BadgeInstanceID = a.InstanceId;
                     return ii;
                 }));

@@ -16,7 +16,7 @@ public class MagicClashRankPages : UIBasePage
     public static UIBasePage Creator()
     {
         MagicClashRankPages instance = UIManager.Instance.UIRoot.AddComponent<MagicClashRankPages>();
-        instance.PageID = PageID.MAGIC_CLASH_RANK;
+        instance.PageID = UIPageIDs.PAGE_ID_MAGICCLASH_RANK;
         instance.PageAnimInType = AnimType.OnCreate;
         instance.PageAnimOutType = AnimType.OnDestroy;
         instance.IsLoadFromResource = false;
@@ -237,7 +237,7 @@ public class MagicClashRankPages : UIBasePage
         jsObj1.AddField("OtherPlayerName", playerName);
         jsObj1.AddField("openIndex", value);
         jsObj1.AddField("hideAll",true);
-        UIManager.Instance.OpenPage(PageID.TEAM_PEEK, jsObj1);
+        UIManager.Instance.OpenPage((int)UIPageID.PageBattleTeamInfo, jsObj1);
         
     }
     #endregion

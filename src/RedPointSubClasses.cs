@@ -912,7 +912,7 @@ public class TaskBoxRedPoint : BaseRedPoint
         // A score with no box entry stays 0 instead of failing the lookup.
         if (boxList.TryGetValue(mRedHostID, out box))
         {
-            if (box.State == (int)BoxData.EState.CAN_DO)
+            if (box.State == BoxData.BoxCanOpen)
             {
                 mResStateRef++;
             }

@@ -154,7 +154,7 @@ public class UIAdventureDetailPage : UIBasePage
         // Existing listeners are removed first so that a page initialised again does not stack
         // duplicate close handlers.
         UIBasePage.RemoveAllButtonListeners(mBtnClose);
-        AddButtonEventListener(mBtnClose, delegate
+        AddButtonEventListener(mBtnClose, delegate ()
             {
                 OnBtnCloseClick();
             });
@@ -169,7 +169,7 @@ public class UIAdventureDetailPage : UIBasePage
 
         mBtnFight = FindElement<Button>(mGoRoot, "ImgFrame/Mask/BtnGo");
         UIBasePage.RemoveAllButtonListeners(mBtnFight);
-        AddButtonEventListener(mBtnFight, delegate
+        AddButtonEventListener(mBtnFight, delegate ()
             {
                 OnBtnFightClick();
             });

@@ -186,7 +186,7 @@ public class UIAdventurePopGetPage : UIBasePage
         EffectUtility.Instance.ShowEffectByVirtualItem(mGoBoxTempItem, null, EffectCfg, mEffectPONames, SortingOrder, true);
 
         RemoveAllButtonListeners(mBtnClose);
-        AddButtonEventListener(mBtnClose, delegate
+        AddButtonEventListener(mBtnClose, delegate ()
         {
             OnBtnCloseClick();
         });

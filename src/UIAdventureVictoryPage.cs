@@ -359,16 +359,16 @@ public class UIAdventureVictoryPage : UIBasePage
     [NoToLua]
     private void RegisterEvent()
     {
-        EventMgr.Instance.AddEventListener((UIEvent)BattleUIEvent.OpenHeroGetPage, OnOpenFellowGetPage);
-        EventMgr.Instance.AddEventListener((UIEvent)BattleUIEvent.CloseHeroGetPage, OnCloseFellowGetPage);
+        EventMgr.Instance.AddEventListener((int)BattleUIEvent.OpenHeroGetPage, OnOpenFellowGetPage);
+        EventMgr.Instance.AddEventListener((int)BattleUIEvent.CloseHeroGetPage, OnCloseFellowGetPage);
         EventMgr.Instance.AddEventListener(UIEvent.ExitBattle_Ok, OnExitBattleOk);
     }
 
     [NoToLua]
     private void UnregisterEvent()
     {
-        EventMgr.Instance.RemoveEventListener((UIEvent)BattleUIEvent.OpenHeroGetPage, OnOpenFellowGetPage);
-        EventMgr.Instance.RemoveEventListener((UIEvent)BattleUIEvent.CloseHeroGetPage, OnCloseFellowGetPage);
+        EventMgr.Instance.RemoveEventListener((int)BattleUIEvent.OpenHeroGetPage, OnOpenFellowGetPage);
+        EventMgr.Instance.RemoveEventListener((int)BattleUIEvent.CloseHeroGetPage, OnCloseFellowGetPage);
         EventMgr.Instance.RemoveEventListener(UIEvent.ExitBattle_Ok, OnExitBattleOk);
     }
 

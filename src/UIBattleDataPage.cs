@@ -93,7 +93,7 @@ public class UIBattleDataPage : UIBasePage
 
         foreach (FighterStatistics ft in stats)
         {
-            if (ft.fighter.TeamSide == (int)Common.TeamSide.Attacker)
+            if (ft.fighter.TeamSide == TeamSide.Left)
             {
                 left.Add(ft);
             }

@@ -36,10 +36,9 @@ public struct UIEventParamFighterHurt
         //! 增加crit的区分
         get
         {
-            // A negative type is passive injury. Otherwise types 0 to 3 map to the Magical fly
-            // types and 4 and above map to the Physical ones, each split on whether the hit was a
-            // crit.
-            return this.mHurtByType >= 0 ? (this.mIsCrit == true ? (this.mHurtByType < 4 ? (FlywordType.NormalAttackCritMagical) : (FlywordType.NormalAttackCritPhysical)) : (this.mHurtByType < 4 ? (FlywordType.PlayerAttackMagical) : (FlywordType.PlayerAttackPhysical))) : (FlywordType.PassiveInjury);
+            // A negative type is passive injury (shown as Dot). Otherwise types 0 to 3 show as skill
+            // hurt and 4 and above as attack hurt, each split on whether the hit was a crit.
+            return this.mHurtByType >= 0 ? (this.mIsCrit == true ? (this.mHurtByType < 4 ? (FlywordType.SkillCrit) : (FlywordType.AttackCrit)) : (this.mHurtByType < 4 ? (FlywordType.SkillHurt) : (FlywordType.AttackHurt))) : (FlywordType.Dot);
         }
     }
 }

@@ -32,7 +32,7 @@ public class UIBattleLosePage : UIBasePage
         mIsTowerMode = false;
         if (OpenPara != null && OpenPara.HasField("tower_mode"))
         {
-            mIsTowerMode = (bool)OpenPara["tower_mode"];
+            mIsTowerMode = OpenPara["tower_mode"].b;
         }
     }
 

@@ -849,7 +849,7 @@ public class UIBattleScreen : UIBaseScreen
     private void OnClickGM()
     {
         BattleSystem.Instance.DoBattlePause(true);
-        UIManager.Instance.OpenPage(998);
+        UIManager.Instance.OpenPage(998, null);
         // This listener is added on each GM click and removed when page 998 closes, and it resumes
         // the battle then.
         EventMgr.Instance.AddEventListener(2, OnUIPageEvent);

@@ -69,11 +69,11 @@ public class UIBattleVictoryPage : UIBasePage
 
     public override void Dispose()
     {
-        EventMgr.Instance.RemoveEventListener((uint)GameEventID.OPEN_FELLOWGET, OnOpenFellowGetPage);
-        EventMgr.Instance.RemoveEventListener((uint)GameEventID.CLOSE_FELLOWGET, OnCloseFellowGetPage);
-        EventMgr.Instance.RemoveEventListener((uint)GameEventID.REQUESTCLOSEHEROPEACE, OnRequestCloseHeroPeace);
-        EventMgr.Instance.RemoveEventListener((uint)GameEventIDs.EID_FELLOW_GET_CLOSE, OnFellowGetScrollCloseEvt);
-        EventMgr.Instance.RemoveEventListener((uint)GameEventIDs.EID_EXIT_BATTLE_OK, OnExitBattleOk);
+        EventMgr.Instance.RemoveEventListener((int)GameEventID.OPEN_FELLOWGET, OnOpenFellowGetPage);
+        EventMgr.Instance.RemoveEventListener((int)GameEventID.CLOSE_FELLOWGET, OnCloseFellowGetPage);
+        EventMgr.Instance.RemoveEventListener((int)GameEventID.REQUESTCLOSEHEROPEACE, OnRequestCloseHeroPeace);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_FELLOW_GET_CLOSE, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_EXIT_BATTLE_OK, OnExitBattleOk);
 
         mLocalPlayer = null;
         mResult = null;
@@ -141,11 +141,11 @@ public class UIBattleVictoryPage : UIBasePage
         }
 
         // Events
-        EventMgr.Instance.AddEventListener((uint)GameEventID.OPEN_FELLOWGET, OnOpenFellowGetPage);
-        EventMgr.Instance.AddEventListener((uint)GameEventID.CLOSE_FELLOWGET, OnCloseFellowGetPage);
-        EventMgr.Instance.AddEventListener((uint)GameEventID.REQUESTCLOSEHEROPEACE, OnRequestCloseHeroPeace);
-        EventMgr.Instance.AddEventListener((uint)GameEventIDs.EID_FELLOW_GET_CLOSE, OnFellowGetScrollCloseEvt);
-        EventMgr.Instance.AddEventListener((uint)GameEventIDs.EID_EXIT_BATTLE_OK, OnExitBattleOk);
+        EventMgr.Instance.AddEventListener((int)GameEventID.OPEN_FELLOWGET, OnOpenFellowGetPage);
+        EventMgr.Instance.AddEventListener((int)GameEventID.CLOSE_FELLOWGET, OnCloseFellowGetPage);
+        EventMgr.Instance.AddEventListener((int)GameEventID.REQUESTCLOSEHEROPEACE, OnRequestCloseHeroPeace);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_FELLOW_GET_CLOSE, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_EXIT_BATTLE_OK, OnExitBattleOk);
     }
 
     public override void FillContent()

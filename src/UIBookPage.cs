@@ -46,7 +46,7 @@ public class UIBookPage : UIBasePage
         mFellowData.Sort();
         mFellowData.SortUnHaveFellow();
         mPlayers = mFellowData.GetAllFellow();
-        mNPlayers = mFellowData.GetAllFellowNotHave();
+        mNPlayers = mFellowData.GetAllFellowNotHave(0);
         FilterInvalidPlayers();
     }
 
@@ -132,9 +132,9 @@ public class UIBookPage : UIBasePage
 
         // These three listeners are removed in Dispose. Any listener added here needs a matching
         // removal there, or the event manager keeps calling this page after it is destroyed.
-        EventMgr.Instance.AddEventListener((uint)GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
-        EventMgr.Instance.AddEventListener((uint)CoreEvents.MoneyCountChanged, OnMoneyChage);
-        EventMgr.Instance.AddEventListener((uint)CoreEvents.CloseToMaincity, OnCloseToMainCity);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.AddEventListener((int)CoreEvents.MoneyCountChanged, OnMoneyChage);
+        EventMgr.Instance.AddEventListener((int)CoreEvents.CloseToMaincity, OnCloseToMainCity);
 
         // The claimed list comes from an asynchronous request. FillEquipRewards can run earlier
         // from FillContent with an empty list, so the callback repaints the markers once the real
@@ -840,9 +840,9 @@ public class UIBookPage : UIBasePage
         mBaseEffect = null;
 
 
-        EventMgr.Instance.RemoveEventListener((uint)GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
-        EventMgr.Instance.RemoveEventListener((uint)CoreEvents.MoneyCountChanged, OnMoneyChage);
-        EventMgr.Instance.RemoveEventListener((uint)CoreEvents.CloseToMaincity, OnCloseToMainCity);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.RemoveEventListener((int)CoreEvents.MoneyCountChanged, OnMoneyChage);
+        EventMgr.Instance.RemoveEventListener((int)CoreEvents.CloseToMaincity, OnCloseToMainCity);
         base.Dispose();
     }
 

@@ -29,8 +29,8 @@ class UIBoxRewordPage : UIBasePage
     {
         UIBoxRewordPage obj = UIManager.Instance.UIRoot.AddComponent<UIBoxRewordPage>();
         obj.PageID = (int)UIPageIDs.PAGE_ID_BOXREWORD;
-        obj.PageAnimInType = (int)UIManager.PAGE_ANIM.MIDDLE_IN;
-        obj.PageAnimOutType = (int)UIManager.PAGE_ANIM.MIDDLE_OUT;
+        obj.PageAnimInType = UIBasePage.ANIM_SCALEIN;
+        obj.PageAnimOutType = UIBasePage.ANIM_FADEOUT;
         obj.IsTop = true;
         obj.IsLoadFromResource = false;
         obj.StrAssetBundle = new string[]

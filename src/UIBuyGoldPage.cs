@@ -31,8 +31,8 @@ public class UIBuyGoldPage : UIDialogPage
         ui_buy_gold_page.PageID = 6;
         ui_buy_gold_page.IsAutoDispose = true;
         ui_buy_gold_page.IsLoadFromResource = false;
-        ui_buy_gold_page.PageAnimInType = UIBasePage.AnimType.LEFT_OUT2CENTER;
-        ui_buy_gold_page.PageAnimOutType = UIBasePage.AnimType.CENTER2LEFT_OUT;
+        ui_buy_gold_page.PageAnimInType = UIBasePage.ANIM_LEFTIN;
+        ui_buy_gold_page.PageAnimOutType = UIBasePage.ANIM_RIGHTOUT;
         ui_buy_gold_page.StrAssetBundle = new string[] { "ui/commprefab:PopupBuyGold" };
         return ui_buy_gold_page;
     }

@@ -20,8 +20,8 @@ public class UIBuyStaminaPage : UIBasePage
         ui_buy_stamina_page.IsTop = true;
         ui_buy_stamina_page.IsAutoDispose = true;
         ui_buy_stamina_page.IsLoadFromResource = false;
-        ui_buy_stamina_page.PageAnimInType = UIBasePage.AnimType.LEFT_OUT2CENTER;
-        ui_buy_stamina_page.PageAnimOutType = UIBasePage.AnimType.CENTER2LEFT_OUT;
+        ui_buy_stamina_page.PageAnimInType = UIBasePage.ANIM_LEFTIN;
+        ui_buy_stamina_page.PageAnimOutType = UIBasePage.ANIM_RIGHTOUT;
         ui_buy_stamina_page.StrAssetBundle = new string[] { "ui/commprefab:PopupBuyPhysical" };
         return ui_buy_stamina_page;
     }

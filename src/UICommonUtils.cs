@@ -35,7 +35,7 @@ public class UICommonUtils
             case (int)UIPageID.UIDailyMissionsPanel:
                 {
                     GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
-                    UIManager.Instance.OpenPage((int)UIPageID.UIDailyMissionsPanel);
+                    UIManager.Instance.OpenPage((int)UIPageID.UIDailyMissionsPanel, null);
                 }
                 break;
             case (int)UIPageID.UIBattleStarLvUpDialog:

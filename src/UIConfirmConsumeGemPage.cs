@@ -38,8 +38,8 @@ public class UIConfirmConsumeGemPage : UIDialogPage
         ui_confirm_consume_gem_page.PageID = 15;
         ui_confirm_consume_gem_page.IsAutoDispose = true;
         ui_confirm_consume_gem_page.IsLoadFromResource = false;
-        ui_confirm_consume_gem_page.PageAnimInType = UIBasePage.AnimType.LEFT_OUT2CENTER;
-        ui_confirm_consume_gem_page.PageAnimOutType = UIBasePage.AnimType.CENTER2LEFT_OUT;
+        ui_confirm_consume_gem_page.PageAnimInType = UIBasePage.ANIM_LEFTIN;
+        ui_confirm_consume_gem_page.PageAnimOutType = UIBasePage.ANIM_RIGHTOUT;
         ui_confirm_consume_gem_page.StrAssetBundle = new string[] { "ui/treasure:TreasureSelectOKUIPage" };
         return ui_confirm_consume_gem_page;
     }

@@ -296,7 +296,7 @@ public class UICrossServiceResourceScoreRankPage : UIBasePage
         // the Cid, and the format's {0} is the area and {1} is the name.
         if (!string.IsNullOrEmpty(item.Name) && item.Cid != 0)
         {
-            int srvid = DataTableMgr.Instance.GetServerAreaIdByCid(item.Cid);
+            string srvid = DataTableMgr.Instance.GetServerAreaIdByCid(item.Cid);
             FillText(text, string.Format(KeywordsMgr.T("MSG_GLOBAL_ARENA_PLAYER_SERVER_AREA") + "{1}", srvid, item.Name));
         }
         else

@@ -84,7 +84,7 @@ public class UICrossServiceResourceShipInfoPage : UIBasePage
         // The loading popup is shown only when the request went out, since only then will a reply
         // event clear it.
         int errorCode = mLocalData.CrossServiceResourceMgr.RequestGetShipInfo(mIsMyShip);
-        if (errorCode == (int)LocalPlayerInfoData.EnumErrorCode.ERR_OK)
+        if (errorCode == (int)PlayerServerErrorCode.OK)
         {
             this.mAnimActionId = UIManager.Instance.PopupAnimLoading();
         }
@@ -303,7 +303,7 @@ public class UICrossServiceResourceShipInfoPage : UIBasePage
         }
 
         int errorCode = crossServiceMgr.RequestSpeedUp();
-        if (errorCode == (int)LocalPlayerInfoData.EnumErrorCode.ERR_OK)
+        if (errorCode == (int)PlayerServerErrorCode.OK)
         {
             this.mAnimActionId = UIManager.Instance.PopupAnimLoading();
         }
@@ -374,7 +374,7 @@ public class UICrossServiceResourceShipInfoPage : UIBasePage
     {
         UIManager.Instance.CleanAnimLoading(mAnimActionId);
         int errorCode = (int)evt.Data;
-        if (errorCode == (int)LocalPlayerInfoData.EnumErrorCode.ERR_OK)
+        if (errorCode == (int)PlayerServerErrorCode.OK)
         {
             GameObject accelerateGroup = this.FindElementGo(mFrameGo, "GrpAccelerate");
             GameObject robBtn = this.FindElementGo(mFrameGo, "BtnRob");
@@ -416,7 +416,7 @@ public class UICrossServiceResourceShipInfoPage : UIBasePage
             
             FillEnemyInfo();
 
-            mRestTime = mCurShipInfo.EndSailingTime - TimeSync.ServerTimeSeconds;
+            mRestTime = mCurShipInfo.EndSailingTime - (long)TimeSync.ServerTimeSeconds;
 
             mbInitialized = true;
         }
@@ -435,7 +435,7 @@ public class UICrossServiceResourceShipInfoPage : UIBasePage
         Close();
 
         int errorCode = (int)evt.Data;
-        if (errorCode == (int)LocalPlayerInfoData.EnumErrorCode.ERR_OK)
+        if (errorCode == (int)PlayerServerErrorCode.OK)
         {
             PlayerActor[] enemys = mLocalData.CrossServiceResourceMgr.EnemyShip.TeamFellows;
             FightTeamPrefab teamPrefab = mLocalData.FightTeamData.CurrentActiveTeamPrefab;
@@ -476,11 +476,11 @@ public class UICrossServiceResourceShipInfoPage : UIBasePage
     {
         UIManager.Instance.CleanAnimLoading(mAnimActionId);
         int errorCode = (int)evt.Data;
-        if (errorCode == (int)LocalPlayerInfoData.EnumErrorCode.ERR_OK)
+        if (errorCode == (int)PlayerServerErrorCode.OK)
         {
             mCurShipInfo = mLocalData.CrossServiceResourceMgr.CurrentShip;
 
-            mRestTime = mCurShipInfo.EndSailingTime - TimeSync.ServerTimeSeconds;
+            mRestTime = mCurShipInfo.EndSailingTime - (long)TimeSync.ServerTimeSeconds;
             Text costText = this.FindElement<Text>(mFrameGo, "GrpAccelerate/BtnBtnAccelerate/Cost");
             UIBasePage.FillText(costText, mLocalData.VIP.GetBuyFreightAccelerateCost(mLocalData.CrossServiceResourceMgr.AccelerateNumber));
 

@@ -193,8 +193,8 @@ public class UIDalmCardPopupGetPage : UIBasePage
         //---------------------------------------------------
         // 特效 
         //
-        EffectUtility.Instance.ShowEffectNewSync(mRoot, EffectCfg, "fx_TreasureWakeUp_2_prefab", SortingOrder);
-        EffectUtility.Instance.ShowEffectNewSync(mRoot, EffectCfg, "fx_hero_zhanshi_prefab", SortingOrder);
+        EffectUtility.Instance.ShowEffectNewSync(mRoot, EffectCfg, "fx_TreasureWakeUp_2_prefab", SortingOrder, true);
+        EffectUtility.Instance.ShowEffectNewSync(mRoot, EffectCfg, "fx_hero_zhanshi_prefab", SortingOrder, true);
         //---------------------------------------------------
         
         Text txt = FindElement<Text>(mRoot, "ImgOBJList/GetFrom");

@@ -335,7 +335,7 @@ public class UIDungeonChoosePage : UIBasePage
         {
             case (int)ENUM_PAGE.ITEM_MSG:
                 GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
-                UIManager.Instance.OpenPage((int)ENUM_PAGE.ITEM_MSG);
+                UIManager.Instance.OpenPage((int)ENUM_PAGE.ITEM_MSG, null);
                 openOther = true;
                 break;
             case (int)UIPageIDs.PAGE_ID_POPUPGET:
@@ -740,7 +740,7 @@ public class UIDungeonChoosePage : UIBasePage
                     showType = 3;
                 }
 
-                if (key.Type == (int)VirtualItem.ItemType.FELLOW)
+                if (key.Type == (int)EItemType.FELLOW)
                 {
                     exId = key.ID;
                     // A fellow drop ID is 10000 above the ID used for team relations and the
@@ -759,7 +759,7 @@ public class UIDungeonChoosePage : UIBasePage
                         }
                     }  //if
                 }
-                else if (key.Type == (int)VirtualItem.ItemType.EQUIP)
+                else if (key.Type == (int)EItemType.EQUIP)
                 {
                     // exId keeps the first fellow or equip drop seen, so the icon shows that item.
                     // Equip table lookups also use it after a fellow has been seen.

@@ -70,7 +70,7 @@ public class UIEquipChooseCrystalPage : UIBasePage
 
         // Removed here because InitializePage added it; leaving it would keep calling
         // OnRefreshCrystal on a disposed page whose list and scroll rect are null.
-        EventMgr.Instance.RemoveEventListener((uint)GameEvent.INVENTORY_CRYSTAL_DATA, OnRefreshCrystal);
+        EventMgr.Instance.RemoveEventListener((int)GameEvent.INVENTORY_CRYSTAL_DATA, OnRefreshCrystal);
         mRoot = null;
         mCrystalItemLists = null;
         mCrystalListScrollRect = null;
@@ -83,7 +83,7 @@ public class UIEquipChooseCrystalPage : UIBasePage
     public override void InitializePage()
     {
         base.InitializePage();
-        EventMgr.Instance.AddEventListener((uint)GameEvent.INVENTORY_CRYSTAL_DATA, OnRefreshCrystal);
+        EventMgr.Instance.AddEventListener((int)GameEvent.INVENTORY_CRYSTAL_DATA, OnRefreshCrystal);
         mRoot = FindElementGo("CrystalUIPage/ImgFrame");
         mInventory = GameMgr.Instance.LocalPlayerInfo.Inventory;
         // Looked up once, after InitOpenParam has set mEquipItemID; if no table row is found every
@@ -274,7 +274,7 @@ public class UIEquipChooseCrystalPage : UIBasePage
         // The choice is written straight onto the equip's enchant data, then the event tells the
         // enchant view to show it before this page closes.
         mCurrentEquip.EnchantData.ChooseCrystal = (CrystalItem)param;
-        EventMgr.Instance.DispatchEvent(new CoreEvent((uint)GameEvent.EQUIP_GO_TO_ENCHANT_INFO, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEvent.EQUIP_GO_TO_ENCHANT_INFO, 0));
         Close(null);
     }
 

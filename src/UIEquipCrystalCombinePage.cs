@@ -71,7 +71,7 @@ public class UIEquipCrystalCombinePage : UIBasePage
         {
             return;
         }
-        EventMgr.Instance.RemoveEventListener((uint)GameEvent.INVENTORY_CRYSTAL_DATA, OnRefreshCrystal);
+        EventMgr.Instance.RemoveEventListener((int)GameEvent.INVENTORY_CRYSTAL_DATA, OnRefreshCrystal);
         mRoot = null;
         mCrystalItemLists = null;
         mCrystalListScrollRect = null;
@@ -84,7 +84,7 @@ public class UIEquipCrystalCombinePage : UIBasePage
     public override void InitializePage()
     {
         base.InitializePage();
-        EventMgr.Instance.AddEventListener((uint)GameEvent.INVENTORY_CRYSTAL_DATA, OnRefreshCrystal);
+        EventMgr.Instance.AddEventListener((int)GameEvent.INVENTORY_CRYSTAL_DATA, OnRefreshCrystal);
         mRoot = FindElementGo("CrystalCombineUIPage/ImgFrame");
         mInventory = GameMgr.Instance.LocalPlayerInfo.Inventory; 
         //退出

@@ -53,8 +53,8 @@ public class UIEquipListPage : UIBasePage
         page.IsAutoDispose = true;
         page.IsShow3DBackground = false;
 
-        page.PageAnimInType = UIBasePage.AnimType.TypeTopIn;
-        page.PageAnimOutType = UIBasePage.AnimType.TypeTopOut;
+        page.PageAnimInType = UIBasePage.ANIM_TOPIN;
+        page.PageAnimOutType = UIBasePage.ANIM_FADEOUT;
 
         page.StrAssetBundle = new string[] { "ui/equipment:ResolveUIPart" };
 

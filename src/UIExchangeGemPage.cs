@@ -485,7 +485,7 @@ public class UIExchangeGemPage : UIBasePage
         {
             if (mPlayerData.Gold < purPrice)
             {
-                UITipsMgr.Instance.ShowBuyGoldDlg();
+                UITipsMgr.Instance.ShowBuyGoldDlg(false);
                 return;
             }
         }

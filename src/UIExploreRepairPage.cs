@@ -16,8 +16,8 @@ public class UIExploreRepairPage : UIBasePage
         obj.IsTop = true;
         obj.IsShow3DBackground = false;
         obj.IsAutoDispose = true;
-        obj.PageAnimInType = UIManager.PageAnimInType.PAGE_ANIM_PANEL;
-        obj.PageAnimOutType = UIManager.PageAnimOutType.PAGE_ANIM_PANEL_OUT;
+        obj.PageAnimInType = UIBasePage.ANIM_FADEIN;
+        obj.PageAnimOutType = UIBasePage.ANIM_FADEOUT;
         obj.StrAssetBundle = new string[] { "ui/explore:ExploreRepairUIPage" };
         return obj;
     }

@@ -16,8 +16,8 @@ public class UIExploreTeamPage : UIBasePage
         pageScript.IsTop = true;
         pageScript.IsShow3DBackground = false;
         pageScript.IsAutoDispose = true;
-        pageScript.PageAnimInType = UIManager.PageAnimInType.PAGE_ANIM_PANEL;
-        pageScript.PageAnimOutType = UIManager.PageAnimOutType.PAGE_ANIM_PANEL_OUT;
+        pageScript.PageAnimInType = UIBasePage.ANIM_FADEIN;
+        pageScript.PageAnimOutType = UIBasePage.ANIM_FADEOUT;
         pageScript.StrAssetBundle = new string[] { "ui/explore:ExploreTeamUIPage" };
         return pageScript as UIBasePage;
     }

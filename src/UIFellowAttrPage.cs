@@ -1994,7 +1994,7 @@ public class UIFellowAttrPage : UIBasePage
 
     private void OnClickBadgeCombine()
     {
-        UIManager.Instance.OpenPage((int)UIPageID.ID_PAGE_BADGE_TOTAL_LIST);
+        UIManager.Instance.OpenPage((int)UIPageID.ID_PAGE_BADGE_TOTAL_LIST, null);
     }
 
     private void OnClickBadgeAdd()

@@ -68,8 +68,8 @@ public class UIFellowEXPPage : UIBasePage
     {
         UIFellowEXPPage page = UIManager.Instance.UIRoot.AddComponent<UIFellowEXPPage>();
         page.PageID = 115;
-        page.PageAnimInType = UIBasePage.PAGE_ANIM_IN_TYPE.GoRightStandard;
-        page.PageAnimOutType = UIBasePage.PAGE_ANIM_OUT_TYPE.GoLeftStandard;
+        page.PageAnimInType = UIBasePage.ANIM_LEFTIN;
+        page.PageAnimOutType = UIBasePage.ANIM_RIGHTOUT;
         page.IsLoadFromResource = false;
         page.IsTop = true;
 

@@ -134,11 +134,11 @@ public class UIFellowListPage : UIBasePage
 
         InitVirtualScrollView();
 
-        EventMgr.Instance.AddEventListener((uint)GameEvent.INVENTORY_HERO_ADD, OnMsgFellowGet);
-        EventMgr.Instance.AddEventListener((uint)GameEvent.UI_FELLOWLIST_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
-        EventMgr.Instance.AddEventListener((uint)GameEvent.INVENTORY_HERO_FRESH, OnRefresh);
-        EventMgr.Instance.AddEventListener((uint)GameEvent.UI_LEVELUP, OnMoneyChage);
-        EventMgr.Instance.AddEventListener((uint)GameEvent.INVENTORY_SOUL_ADD, OnRefresh);
+        EventMgr.Instance.AddEventListener((int)GameEvent.INVENTORY_HERO_ADD, OnMsgFellowGet);
+        EventMgr.Instance.AddEventListener((int)GameEvent.UI_FELLOWLIST_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.AddEventListener((int)GameEvent.INVENTORY_HERO_FRESH, OnRefresh);
+        EventMgr.Instance.AddEventListener((int)GameEvent.UI_LEVELUP, OnMoneyChage);
+        EventMgr.Instance.AddEventListener((int)GameEvent.INVENTORY_SOUL_ADD, OnRefresh);
     }
     List<Vector2> mScrollVirtualView = new List<Vector2>();
 
@@ -1112,11 +1112,11 @@ public class UIFellowListPage : UIBasePage
         mBaseEffect = null;
 
         // remove global event listener
-        EventMgr.Instance.RemoveEventListener((uint)GameEvent.INVENTORY_HERO_ADD, OnMsgFellowGet);
-        EventMgr.Instance.RemoveEventListener((uint)GameEvent.UI_FELLOWLIST_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
-        EventMgr.Instance.RemoveEventListener((uint)GameEvent.INVENTORY_HERO_FRESH, OnRefresh);
-        EventMgr.Instance.RemoveEventListener((uint)GameEvent.UI_LEVELUP, OnMoneyChage);
-        EventMgr.Instance.RemoveEventListener((uint)GameEvent.INVENTORY_SOUL_ADD, OnRefresh);
+        EventMgr.Instance.RemoveEventListener((int)GameEvent.INVENTORY_HERO_ADD, OnMsgFellowGet);
+        EventMgr.Instance.RemoveEventListener((int)GameEvent.UI_FELLOWLIST_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.RemoveEventListener((int)GameEvent.INVENTORY_HERO_FRESH, OnRefresh);
+        EventMgr.Instance.RemoveEventListener((int)GameEvent.UI_LEVELUP, OnMoneyChage);
+        EventMgr.Instance.RemoveEventListener((int)GameEvent.INVENTORY_SOUL_ADD, OnRefresh);
         base.Dispose();
     }
 

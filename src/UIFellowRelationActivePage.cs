@@ -250,7 +250,7 @@ public class UIFellowRelationActivePage : UIBasePage
         VirtualItem item = VirtualItem.Creator(relation.RelationItemID);
 	    // The second slot shows the relation item as a fellow skin when it is a fellow, otherwise
 	    // as an icon with a frame.
-	    if (item.Type == VirtualItem.ItemType.Fellow)
+	    if (item.Type == (int)EItemType.FELLOW)
 	    {
             Transform fellowSP2 = itemGo1.transform.Find("GrpFellow");
             if (fellowSP2 != null && fellowSP2.childCount > 0)

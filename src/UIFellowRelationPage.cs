@@ -18,8 +18,8 @@ public class UIFellowRelationPage : UIBasePage
         page.IsTop = true;
         page.IsAutoDispose = !(page.IsResidentPage);
         page.IsShow3DBackground = false;
-        page.PageAnimInType = (int)TweenPositionGroup.ANIM_IN_PLAT_SPOT;
-        page.PageAnimOutType = (int)TweenPositionGroup.ANIM_OUT_PLAT_BACK;
+        page.PageAnimInType = UIBasePage.ANIM_FADEIN;
+        page.PageAnimOutType = UIBasePage.ANIM_FADEOUT;
         page.StrAssetBundle = new string[] { "ui/fellow:FellowRelationUIPage" };
         return page;
     }
@@ -68,8 +68,8 @@ public class UIFellowRelationPage : UIBasePage
     public override void InitializePage()
     {
         base.InitializePage();
-        EventMgr.Instance.AddEventListener((ushort)EventID.RequestActiveRelation, OnRequestActiveRelation);
-        EventMgr.Instance.AddEventListener((ushort)EventID.CloseRelationActivePage, OnCloseRelationActivePage);
+        EventMgr.Instance.AddEventListener((int)EventID.RequestActiveRelation, OnRequestActiveRelation);
+        EventMgr.Instance.AddEventListener((int)EventID.CloseRelationActivePage, OnCloseRelationActivePage);
 
         var btnClose = FindElement<Button>("FellowRelationUIPage/ImgFrame/BtnClose");
         AddButtonEventListener(btnClose, OnClickClose);
@@ -84,8 +84,8 @@ public class UIFellowRelationPage : UIBasePage
         mFellowData = null;
         mCurActor = null;
         mGreyMaterial = null;
-        EventMgr.Instance.RemoveEventListener((ushort)EventID.RequestActiveRelation, OnRequestActiveRelation);
-        EventMgr.Instance.RemoveEventListener((ushort)EventID.CloseRelationActivePage, OnCloseRelationActivePage);
+        EventMgr.Instance.RemoveEventListener((int)EventID.RequestActiveRelation, OnRequestActiveRelation);
+        EventMgr.Instance.RemoveEventListener((int)EventID.CloseRelationActivePage, OnCloseRelationActivePage);
         base.Dispose();
     }
 
@@ -658,7 +658,7 @@ public class UIFellowRelationPage : UIBasePage
         {
             FillRightInfo();
             FillLeftInfo();
-            EventMgr.Instance.DispatchEvent(new CoreEvent((ushort)EventID.AddRelationAttribute, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent((int)EventID.AddRelationAttribute, 0));
             // The star-up popup is opened only once, until its close event resets the flag. This
             // stops repeated replies from stacking popups.
             if (mIsOpenActivePage) return;

@@ -18,8 +18,8 @@ public class UIFellowRelationStarUpActivePage : UIBasePage
         page.IsTop = true;
         page.IsAutoDispose = !(page.IsResidentPage);
         page.IsShow3DBackground = false;
-        page.PageAnimInType = (int)TweenPositionGroup.ANIM_IN_PLAT_SPOT;
-        page.PageAnimOutType = (int)TweenPositionGroup.ANIM_OUT_PLAT_BACK;
+        page.PageAnimInType = UIBasePage.ANIM_FADEIN;
+        page.PageAnimOutType = UIBasePage.ANIM_FADEOUT;
         page.StrAssetBundle = new string[]{
               "ui/fellow:FellowRelationStarupUIPage"
         };
@@ -115,7 +115,7 @@ public class UIFellowRelationStarUpActivePage : UIBasePage
         VirtualItem item = VirtualItem.Creator(mRelationItemID);
         // Tells the bond page that this popup closed, so it can open the popup again on a later
         // activation.
-        EventMgr.Instance.DispatchEvent(new CoreEvent((ushort)EventID.CloseRelationActivePage, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)EventID.CloseRelationActivePage, 0));
         Close();
     }
 

@@ -74,8 +74,8 @@ public class UIFourthWeekActivityPage : UIBasePage {
 	public static UIBasePage Creator() {
 		UIFourthWeekActivityPage instance = (UIFourthWeekActivityPage)UIManager.Instance.UIRoot.AddComponent<UIFourthWeekActivityPage>();
 		instance.PageID = 269;
-		instance.PageAnimInType = UIBasePage.ANIMATION_TYPE.ANIM_TO_LEFT;
-		instance.PageAnimOutType = UIBasePage.ANIMATION_TYPE.ANIM_FROM_LEFT;
+		instance.PageAnimInType = UIBasePage.ANIM_LEFTIN;
+		instance.PageAnimOutType = UIBasePage.ANIM_RIGHTOUT;
 		instance.IsLoadFromResource = false;
 		instance.IsAutoDispose = true;
 		instance.IsTop = true;
@@ -1496,7 +1496,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 		{
 			if (SeaBattleManager.Instance.HasGetDataFromServer == false)
 			{
-				SeaBattleManager.Instance.RequestRefresh();
+				SeaBattleManager.Instance.RequestRefresh(-1, null);
 			}
 			
 			while (SeaBattleManager.Instance.HasGetDataFromServer == false)

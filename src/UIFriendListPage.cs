@@ -43,8 +43,8 @@ public class UIFriendListPage : UIBasePage
         page.IsTop = true;
         page.IsShow3DBackground = false;
         page.IsAutoDispose = true;
-        page.PageAnimInType = UIManager.UIPageStyle.UI_PAGE_STYLE_SCALE_ADJUST_90_110_100;
-        page.PageAnimOutType = UIManager.UIPageStyle.UI_PAGE_STYLE_NONE;
+        page.PageAnimInType = UIBasePage.ANIM_SCALEIN;
+        page.PageAnimOutType = UIBasePage.ANIM_NO;
         page.StrAssetBundle = new string[] { "ui/friend:FriendUIPage" };
 
         return page;

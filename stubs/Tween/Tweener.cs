@@ -233,6 +233,14 @@ public class TweenScale : Tweener
 	public Vector3 to = new Vector3(1f, 1f, 1f);
 
 	protected override void OnUpdate(float factor, bool isFinished) { transform.localScale = Lerp(from, to, factor); }
+
+	/// <summary>Sets the scales and the time of the next run.</summary>
+	public void SetTweenScale(Vector3 from, Vector3 to, float duration)
+	{
+		this.from = from;
+		this.to = to;
+		this.duration = duration;
+	}
 }
 
 /// <summary>Changes the field of view of the Camera on the object.</summary>
