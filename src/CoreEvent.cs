@@ -9,7 +9,7 @@ public partial class CoreEvent
     protected int m_EventType;
     protected object m_Data;
 
-    public CoreEvent(int type, object data = null)
+    public CoreEvent(int type, object data)
     {
             coreEventDLL(type, data);
     }
