@@ -1,10 +1,8 @@
 /// <summary>
-/// Values read under this name (UINewShopPage.cs), numbered in declaration order.
+/// Values read under this name (UINewShopPage.cs). A is the lowest relation marker code: the shop
+/// floors a relation's class + 2 at it, landing on the markers 3 and 4.
 /// </summary>
 public class RelationType
 {
-    public class A
-    {
-        public const int The = 0;
-    }
+    public const int A = 3;
 }

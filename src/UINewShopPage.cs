@@ -648,7 +648,7 @@ internal class UINewShopPage : UIBasePage
         {
             for (int i = 0; i < itemList.Count; i++)
             {
-                if (itemList[i].Type == (int)ItemTable.eType.GOLD_ITEM)
+                if (itemList[i].Type == (int)EItemType.GOLD_ITEM)
                 {
                     mIsNeedShowSellGoldPage = true;
                     return;
@@ -734,7 +734,7 @@ internal class UINewShopPage : UIBasePage
 
                 if (data != null)
                 {
-                    if (data.ID == (int) EItemID.Cast_Iron || data.ID == (int) EItemID.Golden_Steel)
+                    if (data.ID == (int) EItemID.ShipMaterial1 || data.ID == (int) EItemID.ShipMaterial2)
                     {
                         if (!mNeedItemDic.ContainsKey(data.ID))
                         {
@@ -915,7 +915,7 @@ internal class UINewShopPage : UIBasePage
                     // quality 5, and tab 0 everything that is neither race nor NPC.
                     if (mCurrentShowTabIndex == 1)
                     {
-                        if (m.Type == (int)RoleTable.eType.RACE || m.Type == (int)RoleTable.eType.NPC)
+                        if (m.Type == (int)EItemType.EQUIP_CONBINE_SCROLL || m.Type == (int)EItemType.SCROLL_FRAGMENT)
                         {
                             if (m.Quality == 4)
                             {
@@ -926,7 +926,7 @@ internal class UINewShopPage : UIBasePage
 
                     else if (mCurrentShowTabIndex == 2)
                     {
-                        if (m.Type == (int)RoleTable.eType.RACE || m.Type == (int)RoleTable.eType.NPC)
+                        if (m.Type == (int)EItemType.EQUIP_CONBINE_SCROLL || m.Type == (int)EItemType.SCROLL_FRAGMENT)
                         {
                             if (m.Quality == 5)
                             {
@@ -936,8 +936,8 @@ internal class UINewShopPage : UIBasePage
                     }
                     else
                     {
-                        if (m.Type != (int)RoleTable.eType.RACE
-                            && m.Type != (int)RoleTable.eType.NPC)
+                        if (m.Type != (int)EItemType.EQUIP_CONBINE_SCROLL
+                            && m.Type != (int)EItemType.SCROLL_FRAGMENT)
                         {
                             mTempList.Add(m);
                         }
@@ -1170,7 +1170,7 @@ internal class UINewShopPage : UIBasePage
 
         FillText(gold, mLocal.ShowGold);
         FillText(credit, mLocal.ShowCredit);
-        FillText(delivery, mLocal.Inventory.GetItemQuantity((int)EItemID.FreshCoin));
+        FillText(delivery, mLocal.Inventory.GetItemQuantity((int)EItemID.ShopRefreshItem));
 
         // Currencies shown for the previous shop are switched off before the new set is chosen.
         for (int i = 0; i < mTipGos.Count; i++)
@@ -1461,9 +1461,9 @@ internal class UINewShopPage : UIBasePage
                 && mShopType != (int)EShopType.CROSS_SERVICE_ARENA_HIGH_COIN
                 && mShopType != (int)EShopType.CROSS_SERVICE_ARENA_LOW_COIN
                 && mShopType != (int)EShopType.ADVENTURE
-                && itemData.Type != (int)ItemTable.eType.SKIN
-                && itemData.Type != (int)ItemTable.eType.EQUIPMENT
-                && itemData.Type != (int)RoleTable.eType.BADGE)
+                && itemData.Type != (int)EItemType.PORTRAIT_ITEM
+                && itemData.Type != (int)EItemType.EQUIP
+                && itemData.Type != (int)EItemType.BADGE_ITEM)
             {
                 ActiveGo(countText.gameObject);
                 FillText(countText, string.Empty + itemData.Count);
@@ -1621,7 +1621,7 @@ internal class UINewShopPage : UIBasePage
                 else
                 {
                     ActiveGo(goLockText);
-                    UIUtility.FillText(goLockText.GetComponent<UnityEngine.UI.Text>(), string.Format(KeywordsMgr.T("MSG_SHOP_REST_NUM"), itemData.BuyItemMaxNum - itemData.HasBuyNum));
+                    FillText(goLockText.GetComponent<UnityEngine.UI.Text>(), string.Format(KeywordsMgr.T("MSG_SHOP_REST_NUM"), itemData.BuyItemMaxNum - itemData.HasBuyNum));
                 }
             }
             else
@@ -1634,7 +1634,7 @@ internal class UINewShopPage : UIBasePage
                 SceneSettingTable sceneSet = DataTableMgr.Instance.GetSceneSettingTable(adventureShop.SceneID);
                 if (sceneSet != null)
                 {
-                    UIUtility.FillText(this.FindElement<UnityEngine.UI.Text>(goLock, "Text"), string.Format(KeywordsMgr.T("MSG_UNLOCK_BY_PASS"), sceneSet.Name));
+                    FillText(this.FindElement<UnityEngine.UI.Text>(goLock, "Text"), string.Format(KeywordsMgr.T("MSG_UNLOCK_BY_PASS"), sceneSet.Name));
                 }
             }
         }
@@ -1655,11 +1655,11 @@ internal class UINewShopPage : UIBasePage
                     {
                         achievementName = achievement.Name;
                     }
-                    UIUtility.FillText(this.FindElement<UnityEngine.UI.Text>(goLock, "Text"), string.Format(KeywordsMgr.T("MSG_SHOP_GUILD_ACHIEVEMENT_LEVEL_LIMIT"), achievementName));
+                    FillText(this.FindElement<UnityEngine.UI.Text>(goLock, "Text"), string.Format(KeywordsMgr.T("MSG_SHOP_GUILD_ACHIEVEMENT_LEVEL_LIMIT"), achievementName));
                 }
-                else if (mGuildData.BuildingData.GetBuild(AllianceTable.eStructureID.BUILD).Level < alianceShop.ShopBuildLevel)
+                else if (mGuildData.BuildingData.GetBuild(GuildBuildingItem.Building_MemberHall).Level < alianceShop.ShopBuildLevel)
                 {
-                    UIUtility.FillText(this.FindElement<UnityEngine.UI.Text>(goLock, "Text"), string.Format(KeywordsMgr.T("MSG_SHOP_GUILD_SHOP_LEVEL_LIMIT"), alianceShop.ShopBuildLevel));
+                    FillText(this.FindElement<UnityEngine.UI.Text>(goLock, "Text"), string.Format(KeywordsMgr.T("MSG_SHOP_GUILD_SHOP_LEVEL_LIMIT"), alianceShop.ShopBuildLevel));
                 }
                 else
                 {
@@ -1683,7 +1683,7 @@ internal class UINewShopPage : UIBasePage
                 else
                 {
                     ActiveGo(goLockText);
-                    UIUtility.FillText(goLockText.GetComponent<UnityEngine.UI.Text>(), string.Format(KeywordsMgr.T("MSG_SHOP_REST_NUM"), itemData.BuyItemMaxNum - itemData.HasBuyNum));
+                    FillText(goLockText.GetComponent<UnityEngine.UI.Text>(), string.Format(KeywordsMgr.T("MSG_SHOP_REST_NUM"), itemData.BuyItemMaxNum - itemData.HasBuyNum));
                 }
             }
             else
@@ -1705,7 +1705,7 @@ internal class UINewShopPage : UIBasePage
             else
             {
                 ActiveGo(goLockText);
-                UIUtility.FillText(goLockText.GetComponent<UnityEngine.UI.Text>(), string.Format(KeywordsMgr.T("MSG_SHOP_REST_NUM"), itemData.BuyItemMaxNum - itemData.HasBuyNum));
+                FillText(goLockText.GetComponent<UnityEngine.UI.Text>(), string.Format(KeywordsMgr.T("MSG_SHOP_REST_NUM"), itemData.BuyItemMaxNum - itemData.HasBuyNum));
             }
         }
         else
@@ -1723,9 +1723,9 @@ internal class UINewShopPage : UIBasePage
         UnityEngine.UI.Text lblAmout = this.FindElement<UnityEngine.UI.Text>(root, "lblAmout");
         if (lblAmout != null)
         {
-            if (itemData.Type != (int) RoleTable.eType.RACE
-                && itemData.Type != (int) ItemTable.eType.FELLOW
-                && itemData.Type != (int)RoleTable.eType.SHIP)
+            if (itemData.Type != (int) EItemType.EQUIP_CONBINE_SCROLL
+                && itemData.Type != (int) EItemType.FELLOW
+                && itemData.Type != (int)EItemType.SHIP_UP_FRAGMENT)
             {
                 DisActiveGo(lblAmout.gameObject);
             }
@@ -1734,7 +1734,7 @@ internal class UINewShopPage : UIBasePage
                 ActiveGo(lblAmout.gameObject);
                 int amount = mLocal.GetItemCount(itemData.ID, itemData.Type);
                 int need = 0;
-                if (itemData.Type == (int) RoleTable.eType.RACE)
+                if (itemData.Type == (int) EItemType.EQUIP_CONBINE_SCROLL)
                 {
                     EquipCombineNewTable table = DataTableMgr.Instance.GetEquipCombineNewTable(itemData.ID);
                     if (table != null)
@@ -1742,7 +1742,7 @@ internal class UINewShopPage : UIBasePage
                         need = table.Cnt;
                     }
                 }
-                else if (itemData.Type == (int)RoleTable.eType.SHIP)
+                else if (itemData.Type == (int)EItemType.SHIP_UP_FRAGMENT)
                 {
                     ShipItem ship = mLocal.Ship.GetShipItemByItemID(itemData.ID - 5000);
                     if (ship != null)
@@ -1932,7 +1932,7 @@ internal class UINewShopPage : UIBasePage
         mRelationName = string.Empty;
         mTeamFellowName = string.Empty;
 
-        if (item.Type == (int)ItemTable.eType.EQUIPMENT_PART)
+        if (item.Type == (int)EItemType.EQUIP_CONBINE_SCROLL)
         {
             EquipCombineNewTable table = DataTableMgr.Instance.GetEquipCombineNewTable(
                 item.ID);
@@ -2000,7 +2000,7 @@ internal class UINewShopPage : UIBasePage
                 }
             }
         }
-        else if (item.Type == (int)ItemTable.eType.EQUIPMENT)
+        else if (item.Type == (int)EItemType.EQUIP)
         {
             EquipItemNew equip = new EquipItemNew(item.ID, 1);
             if (mActors != null)
@@ -2052,7 +2052,7 @@ internal class UINewShopPage : UIBasePage
                 }
             }
         }
-        else if (item.Type == (int)ItemTable.eType.FELLOW)
+        else if (item.Type == (int)EItemType.FELLOW)
         {
             if (mActors != null)
             {
@@ -2118,7 +2118,7 @@ internal class UINewShopPage : UIBasePage
                 }
             }
         }
-        else if (item.Type == (int)ItemTable.eType.SKIN && mActors != null)
+        else if (item.Type == (int)EItemType.PORTRAIT_ITEM && mActors != null)
         {
             int index = 3;
             for (int i = 0; i < mActors.Length; i++)
@@ -2380,7 +2380,7 @@ internal class UINewShopPage : UIBasePage
 
     private void RefreshShopConfirm(int btnCode, int type)
     {
-        if (btnCode == (int)UI.Message.EBtnCode.YES)
+        if (btnCode == UIDialogPage.BUTTON_OK)
         {
             int ret = mShopData.RequestShopRefresh(mShopType, type);
             if (ret == (int)ErrorCode.NONE)
@@ -2414,7 +2414,7 @@ internal class UINewShopPage : UIBasePage
                     return;
                 }
             }
-            else if (currencyType == (int)EItemID.CREDIT)
+            else if (currencyType == (int)EItemID.DIAMOND)
             {
                 if (mLocal.Credit < realCost)
                 {
@@ -2754,9 +2754,9 @@ internal class UINewShopPage : UIBasePage
                 mShopType != (int)EShopType.GUILD_BATTLE && 
                 mShopType != (int)EShopType.GUILD_WAR &&
                 mShopType != (int)EShopType.ADVENTURE && 
-                mCurShopItem.Type != (int)ItemTable.eType.SKIN &&
-                mCurShopItem.Type != (int)ItemTable.eType.EQUIPMENT &&
-                mCurShopItem.Type != (int)RoleTable.eType.BADGE)
+                mCurShopItem.Type != (int)EItemType.PORTRAIT_ITEM &&
+                mCurShopItem.Type != (int)EItemType.EQUIP &&
+                mCurShopItem.Type != (int)EItemType.BADGE_ITEM)
             {
                 ActiveGo(countText.gameObject);
                 FillText(countText, string.Empty + mCurShopItem.Count);
@@ -2780,9 +2780,9 @@ internal class UINewShopPage : UIBasePage
 
         if (lblAmout != null)
         {
-            if (mCurShopItem.Type != (int)RoleTable.eType.RACE
-                && mCurShopItem.Type != (int)ItemTable.eType.FELLOW
-                && mCurShopItem.Type != (int)RoleTable.eType.SHIP)
+            if (mCurShopItem.Type != (int)EItemType.EQUIP_CONBINE_SCROLL
+                && mCurShopItem.Type != (int)EItemType.FELLOW
+                && mCurShopItem.Type != (int)EItemType.SHIP_UP_FRAGMENT)
             {
                 DisActiveGo(lblAmout.gameObject);
             }
@@ -2791,7 +2791,7 @@ internal class UINewShopPage : UIBasePage
                 ActiveGo(lblAmout.gameObject);
                 int amount = mLocal.Inventory.GetItemQuantity(mCurShopItem.ID);
                 int need = 0;
-                if (mCurShopItem.Type == (int)RoleTable.eType.RACE)
+                if (mCurShopItem.Type == (int)EItemType.EQUIP_CONBINE_SCROLL)
                 {
                     EquipCombineNewTable table = DataTableMgr.Instance.GetEquipCombineNewTable(mCurShopItem.ID);
                     if (table != null)
@@ -2799,7 +2799,7 @@ internal class UINewShopPage : UIBasePage
                         need = table.Cnt;
                     }
                 }
-                else if (mCurShopItem.Type == (int)RoleTable.eType.SHIP)
+                else if (mCurShopItem.Type == (int)EItemType.SHIP_UP_FRAGMENT)
                 {
                     ShipItem ship = mLocal.Ship.GetShipItemByItemID(mCurShopItem.ID - 5000);
                     if (ship != null)

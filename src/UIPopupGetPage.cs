@@ -72,7 +72,7 @@ public class UIPopupGetPage : UIBasePage
 			                                    (int)OpenPara.GetField("boxItemType"+i).n,
 			                                    (int)OpenPara.GetField("boxItemNumber"+i).n));
 
-			if ((int)OpenPara.GetField("boxItemType"+i).n == (int)ItemTable.eSubType.Fellow)
+			if ((int)OpenPara.GetField("boxItemType"+i).n == (int)EItemType.FELLOW)
 			{
 				// 展示英雄信息的时候每个数量都要写1
 				mBoxContent [i].Count = 1;
@@ -304,7 +304,7 @@ public class UIPopupGetPage : UIBasePage
 
 			// A hero reward opens the hero page above this popup (SortingOrder + 2) and waits for
 			// it. Any other type sets isstop at once, so the wait loop below is skipped.
-			if (vi.Type == ItemTable.eSubType.Fellow)
+			if (vi.Type == (int)EItemType.FELLOW)
 			{
 				isstop = false;
 				JSONObject param = new JSONObject();
@@ -534,7 +534,7 @@ public class UIPopupGetPage : UIBasePage
 			}
 		}
 
-		if(itemInfo.item_type == (int)ItemTable.eSubType.Fellow)
+		if(itemInfo.item_type == (int)EItemType.FELLOW)
 		{
 			isstop = false;
 			JSONObject param = new JSONObject();

@@ -2255,7 +2255,7 @@ public class UIShipPage : UIBasePage
                 this.PartsPageEffectCfg.CreateEffect("EFX_Nunres_open_3_prefab", partsGo.transform, SortingOrder + 1);
             }
 
-            this.DisActiveGo(GrpPartsGo);
+            DisActiveGo(GrpPartsGo);
             while (PartsGoList.Count < MaxPartsNumber)
             {
                 PartsGoList.Add(UIGameObjectPool.FetchGameObject(GrpPartsGo));
@@ -2263,7 +2263,7 @@ public class UIShipPage : UIBasePage
         }
         foreach (GameObject go in PartsGoList)
         {
-            this.DisActiveGo(go);
+            DisActiveGo(go);
         }
         // A locked ship shows only the lock panel; the rows stay hidden.
         if (!currentChooseShip.IsUnLock)

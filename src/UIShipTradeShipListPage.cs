@@ -110,7 +110,7 @@ public class UIShipTradeShipListPage : UIBasePage
 
             FillText(FindElement<Text>(channel.gameObject, "ImgInfo/Level"), "Lv" + shipList[i].ShipLevel);
             FillText(FindElement<Text>(channel.gameObject, "ImgInfo/Name"), shipList[i].Name);
-            UIUtility.FillIcon<Image>(shipList[i], FindElement<Image>(channel.gameObject, "ImgFellow"));
+            UIUtility.FillIcon(shipList[i], FindElement<Image>(channel.gameObject, "ImgFellow"));
             // Capacity adds the flat bonus first, then scales by WeightAddScale in ten-thousandths
             // and truncates: weight 1000, add 200, scale 1500 gives (1200 * 1.15) = 1380.
             FillText(FindElement<Text>(channel.gameObject, "Weight/Amount"), ((int)((shipList[i].Weight + mShipTrade.WeightAddValue) * (1 + mShipTrade.WeightAddScale / 10000f))));

@@ -56,7 +56,7 @@ public class UIWorldExploreOpenChestPage : UIBasePage {
 		if(IsDisposed) {
 			return;
 		}
-		EventMgr.Instance.RemoveEventListener((ushort)Enums.DataCenterEventType.WorldExploreUpdate, OnUpdateEvt);
+		EventMgr.Instance.RemoveEventListener((int)Enums.DataCenterEventType.WorldExploreUpdate, OnUpdateEvt);
 
         woodBox = null;
         silverBox = null;
@@ -192,7 +192,7 @@ public class UIWorldExploreOpenChestPage : UIBasePage {
 
                 GameObject goRelation = FindElementGo(tranAward.gameObject, "ImgRelation");
                 int fellowID = virtualItem.ID;
-                if(virtualItem.Type == Enums.ItemType.Fellowship) {
+                if(virtualItem.Type == (int)EItemType.FELLOW) {
                     // Fellowship item IDs are offset by 10000 from the fellow ID used for relation
                     // checks.
                     fellowID = virtualItem.ID - 10000;
@@ -209,7 +209,7 @@ public class UIWorldExploreOpenChestPage : UIBasePage {
             UIUtility.SetVisible(tranAward, "Amount", false);
         }
 
-		EventMgr.Instance.AddEventListener((ushort)Enums.DataCenterEventType.WorldExploreUpdate, OnUpdateEvt);
+		EventMgr.Instance.AddEventListener((int)Enums.DataCenterEventType.WorldExploreUpdate, OnUpdateEvt);
         UpdateOpenCount();
 
 		Show();
