@@ -875,6 +875,20 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
     }
 
     /// <summary>
+    /// The id a page class is registered under, found by its creator's class name; -1 when no
+    /// registered page has that name.
+    /// </summary>
+    public static int ParseUIPageName( string pageName )
+    {
+        foreach ( KeyValuePair<int, UIBasePage.UIPageCreator> kv in Instance.mUIPageCreators )
+        {
+            if ( kv.Value.Method.DeclaringType.Name == pageName )
+                return kv.Key;
+        }
+        return -1;
+    }
+
+    /// <summary>
     /// Unregisters the page.
     /// </summary>
     /// <param name="pageId">Page identifier.</param>
@@ -965,7 +979,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
         return pageInstance;
     }
 
-    public void OpenPage( int pageid, JSONObject param )
+    public void OpenPage( int pageid, JSONObject param = null )
     {
         // In an offline session that has ended, every page open is replaced by a final message
         // dialog.
