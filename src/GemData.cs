@@ -179,6 +179,157 @@ public class GemData
         return list;
     }
 
+    /// <summary>Whether any gem is worn by no fellow.</summary>
+    public bool HaveUnEquipedGem
+    {
+        get { return GetAllGemsNotWear().Count > 0; }
+    }
+
+    /// <summary>The items the treasure view previews; the data that opens the view sets them.</summary>
+    public VirtualItem[] PreView { get; set; }
+
+    /// <summary>
+    /// What melting the gems gives: their resolve materials, one item per id with the counts added up.
+    /// </summary>
+    public List<VirtualItem> GetMeltMeterials(List<GemItem> gems)
+    {
+        List<VirtualItem> list = new List<VirtualItem>();
+        for (int i = 0; gems != null && i < gems.Count; i++)
+        {
+            List<VirtualItem> materials = gems[i].ResolveMaterial;
+            for (int j = 0; materials != null && j < materials.Count; j++)
+            {
+                VirtualItem sum = list.Find(v => v.ID == materials[j].ID && v.Type == materials[j].Type);
+                if (sum == null)
+                {
+                    list.Add(VirtualItem.Creator(materials[j].ID, materials[j].Type, materials[j].Count));
+                }
+                else
+                {
+                    sum.Count += materials[j].Count;
+                }
+            }
+        }
+        return list;
+    }
+
+    /// <summary>Whether the player holds every fragment of gem item gemItemId.</summary>
+    public bool CanCompoundFragment(int gemItemId)
+    {
+        int[] fragments = new GemItem(gemItemId, 0, 0).Fragment;
+        if (fragments == null || fragments.Length == 0)
+        {
+            return false;
+        }
+        for (int i = 0; i < fragments.Length; i++)
+        {
+            if (GetFragmentCount(fragments[i]) <= 0)
+            {
+                return false;
+            }
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// Asks for the fragments held; the reply ([result, [[itemId, count], ...]]) sets them and
+    /// raises PLAYER_FRAGMENTINFO_GET with the result. 1 while another gem request waits.
+    /// </summary>
+    public int RequestFragmentInfo()
+    {
+        if (IsRequesting) return 1;
+        IsRequesting = true;
+        GameMgr.Instance.rpc.DesCall("treasure_fragment_info", new object[0], OnRequestFragmentInfo);
+        return 0;
+    }
+
+    private void OnRequestFragmentInfo(JSONObject response)
+    {
+        IsRequesting = false;
+        int result = (int)response[0].n;
+        if (result == 0)
+        {
+            m_Fragments.Clear();
+            JSONObject list = response[1];
+            for (int i = 0; list != null && i < list.Count; i++)
+            {
+                SetFragment((int)list[i][0].n, (int)list[i][1].n);
+            }
+        }
+        EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.PLAYER_FRAGMENTINFO_GET, result));
+    }
+
+    /// <summary>
+    /// Melts the gems; the reply ([result, [changed items [type, id, count]]]) removes them, hands
+    /// out the materials and raises PLAYER_GEM_MELT with the result. 1 while another gem request waits.
+    /// </summary>
+    public int RequestGemItemMelt(List<long> gemIds)
+    {
+        if (IsRequesting) return 1;
+        IsRequesting = true;
+        m_MeltGems = gemIds;
+        GameMgr.Instance.rpc.DesCall("treasure_melt", new object[] { gemIds.ToArray() }, OnRequestGemItemMelt);
+        return 0;
+    }
+
+    private List<long> m_MeltGems;
+
+    private void OnRequestGemItemMelt(JSONObject response)
+    {
+        IsRequesting = false;
+        int result = (int)response[0].n;
+        if (result == 0)
+        {
+            for (int i = 0; m_MeltGems != null && i < m_MeltGems.Count; i++)
+            {
+                RemoveGem(m_MeltGems[i]);
+            }
+            ReceiveChangedItems(response[1]);
+        }
+        m_MeltGems = null;
+        EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.PLAYER_GEM_MELT, result));
+    }
+
+    /// <summary>
+    /// Combines gem item gemItemId from its fragments; the reply ([result, [changed items]]) uses
+    /// one of each fragment, hands out the gem and raises event 170 (the fragment page's combine
+    /// event) with the result. 1 while another gem request waits.
+    /// </summary>
+    public int RequestCompoundFragment(int gemItemId)
+    {
+        if (IsRequesting) return 1;
+        IsRequesting = true;
+        m_CompoundGem = gemItemId;
+        GameMgr.Instance.rpc.DesCall("treasure_combine", new object[] { gemItemId }, OnRequestCompoundFragment);
+        return 0;
+    }
+
+    private int m_CompoundGem;
+
+    private void OnRequestCompoundFragment(JSONObject response)
+    {
+        IsRequesting = false;
+        int result = (int)response[0].n;
+        if (result == 0)
+        {
+            int[] fragments = new GemItem(m_CompoundGem, 0, 0).Fragment;
+            for (int i = 0; fragments != null && i < fragments.Length; i++)
+            {
+                SetFragment(fragments[i], GetFragmentCount(fragments[i]) - 1);
+            }
+            ReceiveChangedItems(response[1]);
+        }
+        EventMgr.Instance.DispatchEvent(new CoreEvent(170, result));
+    }
+
+    private static void ReceiveChangedItems(JSONObject items)
+    {
+        for (int i = 0; items != null && i < items.Count; i++)
+        {
+            UIUtility.ReceiveReward(VirtualItem.Creator((int)items[i][1].n, (int)items[i][0].n, (int)items[i][2].n));
+        }
+    }
+
     public void Dispose()
     {
         foreach (GemItem gem in m_AllGems)

@@ -189,7 +189,7 @@ class UIGuildTaskPage : UIBasePage
     /// Scroll cells are destroyed before the base close, and the main task panel is told to change
     /// state.
     /// </summary>
-    public override int Close(JSONObject parameter)
+    public override int Close(JSONObject parameter = null)
     {
         if (null != this.mGuildTaskListScrollRect)
         {

@@ -67,7 +67,7 @@ public class UIRelicFightPage : UIBasePage
         mFloatMessage = FindElement<CommonFloatMessage>("UIRelicBattle/FloatMessage");
         LoadBg();
 
-        AddButtonEventListener(FindElement<Button>("UIRelicBattle/BtnBack"), delegate
+        AddButtonEventListener(FindElement<Button>("UIRelicBattle/BtnBack"), delegate ()
         {
             RelicFightMgr.Instance.RequestLeave();
             MusicMgr.Instance.PlayBGMusic("warPage");

@@ -120,7 +120,7 @@ public class UIThirdWeekActivityPage : UIBasePage
     /// <summary>
     /// Cells of both loop lists are destroyed before the page closes.
     /// </summary>
-    public override int Close(JSONObject parameter)
+    public override int Close(JSONObject parameter = null)
     {
 		if(mTaskListScrollRect!=null)
 		{

@@ -110,7 +110,7 @@ public class UITipsMgr
         UIManager.Instance.OpenPage((int)EPAGEID.EPID_STORE_EXCHANGE_TILI, param);
     }
 
-    public void ShowBuyDiceDlg(bool overlap)
+    public void ShowBuyDiceDlg(bool overlap = false)
     {
         // The buy-count cap is checked only at VIP level 15; at lower levels the dialog always
         // opens.
@@ -133,7 +133,7 @@ public class UITipsMgr
         UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BUY_DICE, param);
     }
 
-    public void ShowBuyEnergyDlg(bool overlap)
+    public void ShowBuyEnergyDlg(bool overlap = false)
     {
         JSONObject param = null;
         if (overlap)
