@@ -27,7 +27,7 @@ public class AnimationEventHelper : MonoBehaviour
             var ev = customEvents[idx];
             switch (ev.evType)
             {
-                case CustomEventType.StateChange:
+                case CustomEventType.ChangeTargetAnimatorState:
                     {
                         ChangeTargetAnimatorState(ev.objs, ev.strParams[0]);
                     }

@@ -192,7 +192,7 @@ public class BadgeItem : VirtualItem
                 //概率
                 float rate = DataTableMgr.Instance.GetRoleBuffTable(BuffID).Rate * 0.0001f;
 
-                return PocHelper.FormatDescription(Describe, (double)time, values, rate, 0, 1, 0);
+                return PocHelper.FormatDescription(Describe, time, values, rate, 0, 1, 0);
             }
             catch (Exception e)
             {
@@ -247,7 +247,7 @@ public class BadgeItem : VirtualItem
                 //概率
                 float rate = DataTableMgr.Instance.GetRoleBuffTable(BuffID).Rate * 0.0001f;
 
-                return PocHelper.FormatDescription(nextLevelItem.Describe, (double)time, values, rate, 0, 1, 0);
+                return PocHelper.FormatDescription(nextLevelItem.Describe, time, values, rate, 0, 1, 0);
             }
             catch (Exception e)
             {
@@ -326,7 +326,7 @@ public class BadgeItem : VirtualItem
     public BadgeItem(int itemid, long instanceid, int level) : base(itemid)
     {
         InstanceId = instanceid;
-        Type = ItemData.EItemType.ITEM_TYPE_BADGE;
+        Type = (int)EItemType.BADGE_ITEM;
         Count = 1;
         Update(level, 0, 0);
     }

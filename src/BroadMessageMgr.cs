@@ -155,7 +155,7 @@ public class BroadMessageMgr
 		if (mHornQueue != null && mHornQueue.Count > 0)
 		{
 			string[] shout  = mHornQueue.Dequeue ();
-			Debugger.Log (shout[0] + "     "+ shout[1] + "    " + shout[2]);
+			Debug.Log (shout[0] + "     "+ shout[1] + "    " + shout[2]);
 			return shout;
 		}
 		return null;

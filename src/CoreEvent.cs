@@ -1,7 +1,7 @@
 /// <summary>
 /// Holds an integer event type and an untyped payload. EventType and EventID return the same value.
 /// </summary>
-public class CoreEvent
+public partial class CoreEvent
 {
 
     public delegate void EventCallback(CoreEvent e);

@@ -11,7 +11,7 @@ public class EnchantItem : VirtualItem
     public EnchantItem(int id)
         : base(id)
     {
-        Type = ItemData.EItemType.ITEM_TYPE_BADGE_GLYPH;
+        Type = (int)EItemType.BADGE_ENCHANT_ITEM;
         Count = 1;
 
         enchantTable = DataTableMgr.Instance.GetEnchantTable(id);

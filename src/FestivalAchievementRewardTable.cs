@@ -54,7 +54,7 @@ public class FestivalAchievementRewardTable : TableBase
 
     public override void Deserialize(System.IO.Stream stream)
     {
-        id = this.ReadInteger(stream);
+        id = ReadInteger(stream);
         int RewardData_n = ReadVariant(stream);
         // Always allocates a new array; a count of 0 gives an empty array rather than null.
         RewardData = new AchievementReward[RewardData_n];

@@ -341,7 +341,7 @@ public class FetchLORLERENConfig : MonoBehaviour
     IEnumerator DownloadCfg()
     {
         eNetType mNetType = DeviceInfo.GetNetType();
-        if (eNetType.NET_NONE == mNetType)
+        if (eNetType.NetType_None == mNetType)
         {
             ReadLocalCfg();
             yield break;

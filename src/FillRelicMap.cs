@@ -749,7 +749,7 @@ public class FillRelicMap : MonoBehaviour {
        
 
         Transform pathsParent = transform.Find("Paths");
-        pathsParent.RemoveAllChildImmediate("PathPoint");
+        pathsParent.RemoveAllChildImmediate(new string[] { "PathPoint" });
     }
 
     public void ClearBuilds()
@@ -757,7 +757,7 @@ public class FillRelicMap : MonoBehaviour {
         if (null != buildInfos)
             buildInfos.Clear();
         Transform builds = transform.Find("Builds");
-        builds.RemoveAllChildImmediate("Build");
+        builds.RemoveAllChildImmediate(new string[] { "Build" });
     }
 
     bool CanMove(int start,int end)

@@ -719,7 +719,7 @@ public class GoldClashSceneData
 
             // This receives the gold value from before the overwrite below, so the result can
             // compare against it.
-            player.BattleResult.UpdateResult(scene.CurrentDungeon, (int)BattleResult.ResultType.AFTER_PVE_RAID, player.Level, player.CurrentExp, player.Gold, response.items, new ProtoFellowInfo[] { }, 0, response.extraItems);
+            player.BattleResult.UpdateResult(scene.CurrentDungeon, (int)BattleResult.BattleResult_Star_3, player.Level, player.CurrentExp, player.Gold, response.items, new ProtoFellowInfo[] { }, 0, response.extraItems);
 
             RewardProcess.ProcessReward(RewardFrom.EndDungeon, response.items, false);
 

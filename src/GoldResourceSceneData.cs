@@ -309,7 +309,7 @@ public class GoldResourceSceneData
             LocalPlayerInfoData player = GameMgr.Instance.LocalPlayerInfo;
             SceneItem scene = player.SceneMgr.CurSceneItem;
 
-            player.BattleResult.UpdateResult(scene.CurrentDungeon, (int)BattleResult.ResultType.AFTER_PVE_RAID, player.Level, player.CurrentExp, player.Gold, response.items, new ProtoFellowInfo[] { }, 0, response.extraItems);
+            player.BattleResult.UpdateResult(scene.CurrentDungeon, (int)BattleResult.BattleResult_Star_3, player.Level, player.CurrentExp, player.Gold, response.items, new ProtoFellowInfo[] { }, 0, response.extraItems);
 
             RewardProcess.ProcessReward(RewardFrom.EndDungeon, response.items, false);
 

@@ -327,11 +327,11 @@ public class GuildData
             // This writes the field directly, bypassing the setter; GuildID is set separately
             // below.
             mCurGuildItem = new GuildItem(alliance);
-            mCurGuildItem.JoinType = GuildItem.TYPE_NEED_AUTHORIZE;
+            mCurGuildItem.JoinType = GuildItem.JoinTypeLimite;
 
             GuildMemberData member = new GuildMemberData();
             member.InitBySelf();
-            member.Position = GuildMemberData.GuildPosition_President;        //默认为盟主
+            member.Position = GuildMemberData.Pos_Boss;        //默认为盟主
             mCurGuildItem.CurrentMember = member;
             mCurGuildItem.OnLineMemberCount = 0;
             mCurGuildItem.AddMember(member);  //添加成员

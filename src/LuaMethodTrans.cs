@@ -45,7 +45,7 @@ public class LuaMethodTrans
 
     public void GetMonthCardStatus()
     {
-        Player.VIP.RequestMonthCardStatus();
+        Player.MonthCard.RequestMonthCardStatus();
     }
 
     public void GetXiaoWoStatus()

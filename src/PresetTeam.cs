@@ -100,7 +100,7 @@ public class PresetTeam : MonoBehaviour
         {
             card = item.gameObject.AddComponent<ActorItemUI>();
         }
-        card.SetActor(actor, iconMode:false, isCaptain: isCaptain);
+        card.SetActor(actor, false, isCaptain);
     }
 
     void OnClickAdjust()

@@ -118,7 +118,7 @@ public class RelationData
                     ItemTable table = DataTableMgr.Instance.GetItemTable(item.RelationItemID);
                     if (table != null)
                     {
-                        if (table.ItemType == (int)EItemType.ITEM_SHIP)
+                        if (table.ItemType == (int)EItemType.SHIP)
                         {
                             item.IsChangeRelation = true;
                         }

@@ -1647,7 +1647,7 @@ public class RelicFightMgr
         // Content flagged as containing a sensitive word is not sent, yet the method still returns
         // true.
         if (!isContainSensitiveWord)
-            GameMgr.Instance.rpc.Call("gs_chat", (int)chatType, content, 0);
+            GameMgr.Instance.rpc.Call("gs_chat", new object[] { (int)chatType, content, 0 });
         return true;
     }
     #endregion Chat

@@ -330,7 +330,7 @@ public sealed class RewardProcess
                 }
 
                 // 伙伴石头累计
-                if(rewards[j].item_type == (int)EItemType.Heroes && rewards[j].item_id + 10000 == returnArray[i].item_id &&
+                if(rewards[j].item_type == (int)EItemType.FELLOW && rewards[j].item_id + 10000 == returnArray[i].item_id &&
                     GameMgr.Instance.LocalPlayerInfo.FellowInventory.ContainsID(rewards[j].item_id))
                 {
                     try
@@ -358,16 +358,16 @@ public sealed class RewardProcess
             }
 
             //跨服这个数值社会上
-            if (returnArray[i].item_id == (int)EItemID.CrossServiceArenaScore)
+            if (returnArray[i].item_id == (int)EItemID.CrossServiceResouceScore)
             {
                 returnArray[i].item_num -= player.CrossServiceResourceMgr.CurrentScore;
             }
-            else if (returnArray[i].item_id != (int)EItemID.Exp)
+            else if (returnArray[i].item_id != (int)EItemID.LEAGUE_EXP)
             {
                 int currentNum = previousNum;
                 if (!isPreviousItem)
                 {
-                    currentNum = returnArray[i].item_type != (int)EItemType.GemFragment
+                    currentNum = returnArray[i].item_type != (int)EItemType.GEM_FRAGMENT
                         ? player.GetItemCount(returnArray[i].item_id, returnArray[i].item_type)
                         : player.GemMgr.GetFragmentCount(returnArray[i].item_id);
                 }
@@ -461,27 +461,27 @@ public sealed class RewardProcess
                 TaskMgr.Instance.TaskScore = itemInfo.item_num;
             }
         }
-        else if (itemInfo.item_type == (int)EItemType.Currency)
+        else if (itemInfo.item_type == (int)EItemType.BASE)
         {
             ProcessBaseItem(itemInfo);
         }
-        else if (itemInfo.item_type == (int)EItemType.Heroes)
+        else if (itemInfo.item_type == (int)EItemType.FELLOW)
         {
             ProcessFellowItem(itemInfo);
         }
-        else if (itemInfo.item_type == (int)EItemType.Equips)
+        else if (itemInfo.item_type == (int)EItemType.EQUIP)
         {
             ProcessEquipItem(itemInfo);
         }
-        else if (itemInfo.item_type == (int)EItemType.Badge)
+        else if (itemInfo.item_type == (int)EItemType.BADGE_ITEM)
         {
             ProcessBadgeItem(itemInfo);
         }
-        else if (itemInfo.item_type == (int)EItemType.Gem)
+        else if (itemInfo.item_type == (int)EItemType.GEM)
         {
             ProcessGemItem(itemInfo);
         }
-        else if (itemInfo.item_type == (int)EItemType.GemFragment)
+        else if (itemInfo.item_type == (int)EItemType.GEM_FRAGMENT)
         {
             ProcessGemFragmentItem(itemInfo);
         }

@@ -3,6 +3,14 @@ using System.Collections.Generic;
 public class ShipTradeData
 {
 	/// <summary>
+	/// TradeState 0: the ship lies in port, anchor not yet lifted; every later state is a trade under way.
+	/// </summary>
+	public static class TRADE_SHIP_STATE
+	{
+		public const int TRADE_SHIP_STATE_LIFTING_ANCHOR = 0;
+	}
+
+	/// <summary>
 	/// The four constants below match the values written into ShowRedPointIndex. ROB_POINT and
 	/// LUCKY_POINT combine into ALL the way bit flags would (1 | 2 = 3).
 	/// </summary>

@@ -154,7 +154,7 @@ public class TaskInfoTable : TableBase
         for (int i = 0; i < _TaskValueSize; ++i)
         {
         int _listitem;
-        _listitem = this.ReadInteger(stream);
+        _listitem = ReadInteger(stream);
             this.TaskValue.Add(_listitem);
         }
         this.TaskReward = ItemData.DeserializeArray(stream);

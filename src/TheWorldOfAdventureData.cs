@@ -563,11 +563,11 @@ public class TheWorldOfAdventureData
             mCurrentDungeonReward.Clear();
                                   
             List<VirtualItem> list = RewardProcess.AddRewardVirtualItemListReturnDifferent(response.dungeonDrops);
-            mCurrentDungeonReward.Add((int)EnumInfo.DungeonRewardType.DropReward, UnRepetitionReward(list));
+            mCurrentDungeonReward.Add((int)EnumInfo.DungeonRewardType.DungeonDrop, UnRepetitionReward(list));
 
             //随机宝箱
             List<VirtualItem> listBoxs = RewardProcess.TransformProtoItemInfoArrayToVirtualItemList(response.randomBoxs);
-            mCurrentDungeonReward.Add((int)EnumInfo.DungeonRewardType.RandomBoxReward, UnRepetitionReward(listBoxs));
+            mCurrentDungeonReward.Add((int)EnumInfo.DungeonRewardType.RandomBoxDrop, UnRepetitionReward(listBoxs));
 
             // Progress only moves on a win. Status 2 is what the lookups below treat as passed,
             // and 1 marks the next dungeon as open.
@@ -1368,7 +1368,7 @@ public class TheWorldOfAdventureData
                     {
                         return 0;
                     }
-                    long tmpCurrentServerTime = TimeSync.ServerTimeSeconds;
+                    long tmpCurrentServerTime = (long)TimeSync.ServerTimeSeconds;
                     // Elapsed time is taken from the first sweeping scene's LastSweepTime and kept
                     // as the run's start time. Later timing in GetCurrentAdventureSweepScene
                     // depends on this value.
@@ -1786,7 +1786,7 @@ public class TheWorldOfAdventureData
                 {
                     foreach (BoxData box in item.BoxDataList)
                     {
-                        if (box.State == (int)EnumInfo.DungeonBoxStatus.CanGet)
+                        if (box.State == (int)EnumInfo.DungeonBoxStatus.Opened)
                         {
                             return true;
                         }
@@ -1796,7 +1796,7 @@ public class TheWorldOfAdventureData
                 {
                     foreach (AdventureDungeonItem a in item.AdventureDungeonItems)
                     {
-                        if (a.BoxData != null && a.BoxData.State == (int)EnumInfo.DungeonBoxStatus.CanGet)
+                        if (a.BoxData != null && a.BoxData.State == (int)EnumInfo.DungeonBoxStatus.Opened)
                         {
                             return true;
                         }
@@ -1812,7 +1812,7 @@ public class TheWorldOfAdventureData
                 {
                     foreach (BoxData box in mSceneItemDic[sceneId].BoxDataList)
                     {
-                        if (box.State == (int)EnumInfo.DungeonBoxStatus.CanGet)
+                        if (box.State == (int)EnumInfo.DungeonBoxStatus.Opened)
                         {
                             return true;
                         }
@@ -1822,7 +1822,7 @@ public class TheWorldOfAdventureData
                 {
                     foreach (AdventureDungeonItem a in mSceneItemDic[sceneId].AdventureDungeonItems)
                     {
-                        if (a.BoxData != null && a.BoxData.State == (int)EnumInfo.DungeonBoxStatus.CanGet)
+                        if (a.BoxData != null && a.BoxData.State == (int)EnumInfo.DungeonBoxStatus.Opened)
                         {
                             return true;
                         }
@@ -1969,7 +1969,7 @@ public class TheWorldOfAdventureData
 
             if (rewardList != null && rewardList.Count > 0)
             {
-                mCurrentDungeonReward.Add((int)EnumInfo.DungeonRewardType.SweepReward, UnRepetitionReward(rewardList));
+                mCurrentDungeonReward.Add((int)EnumInfo.DungeonRewardType.SweepSceneDrop, UnRepetitionReward(rewardList));
             }
             
             // The final reward map is built from the sweep info held before the refresh below, so
@@ -2104,7 +2104,7 @@ public class TheWorldOfAdventureData
 
         if (list != null && list.Count > 0)
         {
-            mCurrentDungeonReward.Add((int)EnumInfo.DungeonRewardType.SweepReward, UnRepetitionReward(list));
+            mCurrentDungeonReward.Add((int)EnumInfo.DungeonRewardType.SweepSceneDrop, UnRepetitionReward(list));
         }
     }
 
@@ -2710,12 +2710,12 @@ public class TheWorldOfAdventureData
             {
                 mCurrentDungeonReward = new Dictionary<int, List<VirtualItem>>();
             }
-            if (!mCurrentDungeonReward.ContainsKey((int)EnumInfo.DungeonRewardType.BoxReward))
+            if (!mCurrentDungeonReward.ContainsKey((int)EnumInfo.DungeonRewardType.SceneBoxDrop))
             {
-                mCurrentDungeonReward.Add((int)EnumInfo.DungeonRewardType.BoxReward, new List<VirtualItem>());
+                mCurrentDungeonReward.Add((int)EnumInfo.DungeonRewardType.SceneBoxDrop, new List<VirtualItem>());
             }
             // The BoxReward entry is replaced, not appended, so only the latest box claim is kept.
-            mCurrentDungeonReward[(int)EnumInfo.DungeonRewardType.BoxReward] = dest;
+            mCurrentDungeonReward[(int)EnumInfo.DungeonRewardType.SceneBoxDrop] = dest;
 
             if (mSceneItemDic.ContainsKey(mGetBoxSceneId))
             {
@@ -2776,11 +2776,11 @@ public class TheWorldOfAdventureData
             {
                 mCurrentDungeonReward = new Dictionary<int, List<VirtualItem>>();
             }
-            if (!mCurrentDungeonReward.ContainsKey((int)EnumInfo.DungeonRewardType.BoxReward))
+            if (!mCurrentDungeonReward.ContainsKey((int)EnumInfo.DungeonRewardType.SceneBoxDrop))
             {
-                mCurrentDungeonReward.Add((int)EnumInfo.DungeonRewardType.BoxReward, new List<VirtualItem>());
+                mCurrentDungeonReward.Add((int)EnumInfo.DungeonRewardType.SceneBoxDrop, new List<VirtualItem>());
             }
-            mCurrentDungeonReward[(int)EnumInfo.DungeonRewardType.BoxReward] = dest;
+            mCurrentDungeonReward[(int)EnumInfo.DungeonRewardType.SceneBoxDrop] = dest;
 
             if (mSceneItemDic.ContainsKey(mGetBoxSceneId))
             {

@@ -89,17 +89,17 @@ public class TimeLimitActivityDetailTable : TableBase
 
     public override void Deserialize(System.IO.Stream stream)
     {
-        this.ActivityId = this.ReadInteger(stream);
+        this.ActivityId = ReadInteger(stream);
 		// After binary loading the row key is the sub id, so two events sharing a sub id make
 		// Parser throw on the duplicate key.
-		this.id = this.ActivitySubId = this.ReadInteger(stream);
-        this.ActivitySubType = this.ReadInteger(stream);
-        this.Price = this.ReadInteger(stream);
-        this.OrigPrice = this.ReadInteger(stream);
-        this.Cost = this.ReadInteger(stream);
-        this.Duration = this.ReadInteger(stream);
+		this.id = this.ActivitySubId = ReadInteger(stream);
+        this.ActivitySubType = ReadInteger(stream);
+        this.Price = ReadInteger(stream);
+        this.OrigPrice = ReadInteger(stream);
+        this.Cost = ReadInteger(stream);
+        this.Duration = ReadInteger(stream);
 
-        this.Icon = this.ReadString(stream);
+        this.Icon = ReadString(stream);
 
         int _RewardssSize = ReadVariant(stream);
         this.Rewards = new ItemData[_RewardssSize];

@@ -65,12 +65,12 @@ public class TimeLimitActivityTable : TableBase
 
     public override void Deserialize(System.IO.Stream stream)
     {
-		this.id = this.ActivityId = this.ReadInteger(stream);
-        this.ActivityName = this.ReadString(stream);
-        this.ActivityType = this.ReadInteger(stream);
-        this.Enable = this.ReadInteger(stream);
-        this.StartTime = this.ReadString(stream);
-        this.EndTime = this.ReadString(stream);
+		this.id = this.ActivityId = ReadInteger(stream);
+        this.ActivityName = ReadString(stream);
+        this.ActivityType = ReadInteger(stream);
+        this.Enable = ReadInteger(stream);
+        this.StartTime = ReadString(stream);
+        this.EndTime = ReadString(stream);
     }
 
     [NoToLua]

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System;
+using UnityEngine;
 /// <summary>
 /// Shared navigation and lookup helpers for dungeons and chapters. The lazy singleton is not
 /// thread-safe.

@@ -13,6 +13,19 @@ public class TreasureAttrFellowTable  : TableBase
     }
 
     /// <summary>
+    /// Slots of an Attribute list (TYPE, ATTR_KEY, ATTR_VALUE_NUM) and the kinds its TYPE slot holds
+    /// (ATTR_VALUE: a flat value, ADD_BUFF_ID: a buff; any other kind is a percentage scale).
+    /// </summary>
+    public enum TYPE
+    {
+        TYPE = 0,
+        ATTR_KEY = 1,
+        ATTR_VALUE_NUM = 2,
+        ATTR_VALUE = 1,
+        ADD_BUFF_ID = 2,
+    }
+
+    /// <summary>
     /// A struct, so a copy taken out of a list is separate; setting its properties on that copy
     /// does not change the list entry, though the lists it holds are shared.
     /// </summary>

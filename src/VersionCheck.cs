@@ -216,7 +216,7 @@ public class VersionCheck : MonoBehaviour
 		mLastCheckNetworkTime = Time.time;
 
 		mNetType = DeviceInfo.GetNetType();
-		if (mNetType == eNetType.NetType_NONE)
+		if (mNetType == eNetType.NetType_None)
 		{
 			OnNetworkError(NET_ERRORMESSAGE);
 		}
@@ -420,7 +420,7 @@ public class VersionCheck : MonoBehaviour
 		if ((Time.time - mLastCheckNetworkTime) >= 1.0f)
 		{
 			mNetType = DeviceInfo.GetNetType();
-			if (mNetType == eNetType.NetType_NONE)
+			if (mNetType == eNetType.NetType_None)
 			{
 				SaveDownloadedFile(mServerVersion);
 				OnNetworkError(NET_ERRORMESSAGE);
@@ -561,7 +561,7 @@ public class VersionCheck : MonoBehaviour
 		}
 
 		// 没有网络啥也不做
-		if (mNetType == eNetType.NetType_NONE)
+		if (mNetType == eNetType.NetType_None)
 			return;
 
 		while (mCurrentDownloadFileCount < conNum && mNeedDownloadFiles.Count > 0)

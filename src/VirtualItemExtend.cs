@@ -8,7 +8,7 @@ public static class VirtualItemExtend
     /// </summary>
     /// <returns>Return the loaded sprite by the target virtual item.</returns>
     /// <param name="item">Item need to loading the icons.</param>
-    public static Sprite LoadItemIconSprite(VirtualItem item)
+    public static Sprite LoadItemIconSprite(this VirtualItem item)
     {
         if(item == null)
             return null;

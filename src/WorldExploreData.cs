@@ -524,7 +524,7 @@ public class WorldExploreData
         {
             // The point being left is marked passed locally, not from the server reply, so
             // HasPassBy blocks going back immediately.
-            WorldExploreInfo.point_infos[CurrentPoint].status = (int)ExplorePointStatus.EXPLORE_MAP_POINT_STATUS_PASSED;
+            WorldExploreInfo.point_infos[CurrentPoint].status = (int)ExplorePointStatus.EXPLORE_MAP_POINT_STATUS_PASS_BY;
             WorldExploreInfo.current_pos = WorldExploreInfo.point_infos[requestingMovePoint].pos;
             CurrentPoint = requestingMovePoint;
 
@@ -542,8 +542,8 @@ public class WorldExploreData
             if (deltaGold != 0)
             {
                 ProtoItemInfo itemInfo = new ProtoItemInfo();
-                itemInfo.item_id = (int)VirtualItem.SpecialItemId.GOLD;
-                itemInfo.item_type = (int)VirtualItem.ItemType.COMMON_ITEM;
+                itemInfo.item_id = (int)EItemID.GOLD;
+                itemInfo.item_type = (int)EItemType.BASE;
                 itemInfo.item_num = deltaGold;
                 items.Add(itemInfo);
             }
@@ -553,7 +553,7 @@ public class WorldExploreData
             {
                 // Gold is skipped here because it was already added above as a delta from the
                 // golds field.
-                if (response.items[i].item_id == (int)VirtualItem.SpecialItemId.GOLD)
+                if (response.items[i].item_id == (int)EItemID.GOLD)
                 {
                     continue;
                 }
@@ -745,7 +745,7 @@ public class WorldExploreData
             return true;
         }
 
-        return WorldExploreInfo.point_infos[point].status == (int)ExplorePointStatus.EXPLORE_MAP_POINT_STATUS_PASSED;
+        return WorldExploreInfo.point_infos[point].status == (int)ExplorePointStatus.EXPLORE_MAP_POINT_STATUS_PASS_BY;
     }
 
     public ExplorePointStatus GetStatus(int point)

@@ -877,7 +877,7 @@ namespace SelreNo
             }
 
             //发送数据
-            if (this.m_oSock != null && this.m_oSock.Connected && DeviceInfo.GetNetType() != eNetType.kNetTypeNone)
+            if (this.m_oSock != null && this.m_oSock.Connected && DeviceInfo.GetNetType() != eNetType.NetType_None)
             {
                 byte[] bytemsg = null;
 
@@ -929,7 +929,7 @@ namespace SelreNo
             }
 
 			//发送数据
-			if (this.m_oSock != null && this.m_oSock.Connected && DeviceInfo.GetNetType() != eNetType.kNetTypeNone) 
+			if (this.m_oSock != null && this.m_oSock.Connected && DeviceInfo.GetNetType() != eNetType.NetType_None) 
 			{
 				byte[] bytemsg = null;
 				bytemsg = MsgPack.SerializeBytes (objs);
@@ -970,7 +970,7 @@ namespace SelreNo
             objs.Add(args);
 
 			//发送数据
-			if (this.m_oSock != null && this.m_oSock.Connected && DeviceInfo.GetNetType() != eNetType.kNetTypeNone) 
+			if (this.m_oSock != null && this.m_oSock.Connected && DeviceInfo.GetNetType() != eNetType.NetType_None) 
 			{
 				byte[] bytemsg = null;
 
@@ -1013,7 +1013,7 @@ namespace SelreNo
             }
 
             //发送数据
-            if (this.m_oSock != null && this.m_oSock.Connected && DeviceInfo.GetNetType() != eNetType.kNetTypeNone)
+            if (this.m_oSock != null && this.m_oSock.Connected && DeviceInfo.GetNetType() != eNetType.NetType_None)
             {
                 byte[] bytemsg = null;
 
@@ -1279,7 +1279,7 @@ namespace SelreNo
 			int current = Mathf.RoundToInt(Time.realtimeSinceStartup * 1000) - m_iLastActiveT;
             eNetType etype = DeviceInfo.GetNetType();
 			//超时或断网.
-			if (current - m_iLastActiveT > TIMEOUT || etype == eNetType.kNetTypeNone)
+			if (current - m_iLastActiveT > TIMEOUT || etype == eNetType.NetType_None)
             {
 				Next(GeminiClientStatus.TIMEOUT);
 			}
@@ -1590,7 +1590,7 @@ namespace SelreNo
 
                             Next(GeminiClientStatus.REGISTERING);   //not we login again...
                         }
-                        else if (result.status == LoginStatus.SUCCESSED && !string.IsNullOrEmpty(result.SessionKey)){
+                        else if (result.status == LoginStatus.LOGIN && !string.IsNullOrEmpty(result.SessionKey)){
                             m_sSessionKey = result.SessionKey;
                             JSONObject data0 = se.Data.data;
                             if (data0.Count > 1)

@@ -30,7 +30,9 @@ namespace UnityEngine
         }
         public int pixelWidth { get { return (int)pixelRect.width; } }
         public int pixelHeight { get { return (int)pixelRect.height; } }
-        public float aspect { get { var r = pixelRect; return r.height > 0f ? r.width / r.height : 1f; } }
+        // A set aspect holds, as in Unity; unset, it follows the pixel rect.
+        private float m_Aspect;
+        public float aspect { get { var r = pixelRect; return m_Aspect > 0f ? m_Aspect : r.height > 0f ? r.width / r.height : 1f; } set { m_Aspect = value; } }
 
         // The enabled camera tagged MainCamera, as Unity finds it.
         public static Camera main
