@@ -594,7 +594,7 @@ public class BookData
             }
         }
         // The HeroIllustration event fires on both success and failure, with the code attached.
-        EventMgr.Instance.DispatchEvent(new CoreEvent(CoreEvents.HeroIllustration, code));
+        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(CoreEvents.HeroIllustration, code));
     }
     #endregion
 
@@ -629,7 +629,7 @@ public class BookData
                 }
             }
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent(CoreEvents.HeroIllustration, code));
+        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(CoreEvents.HeroIllustration, code));
     }
     #endregion
 

@@ -175,7 +175,7 @@ public class ExpeditionShipItem
 
         // The event fires on both success and failure, carrying the server code, so listeners must
         // check the code themselves.
-        EventMgr.Instance.DispatchEvent(new CoreEvent(CoreEvents.OnRequestExpeditionInfo, code));
+        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(CoreEvents.OnRequestExpeditionInfo, code));
     }
     /// <summary>
     /// 修船
@@ -210,7 +210,7 @@ public class ExpeditionShipItem
             GameMgr.Instance.LocalPlayerInfo.ExpeditionMgr.RepairNumber += 1;
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent(CoreEvents.OnRequestExpeditionInfo, code));
+        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(CoreEvents.OnRequestExpeditionInfo, code));
     }
 }
 

@@ -336,7 +336,7 @@ public class MailItem : IComparable<MailItem>
 			RewardProcess.ProcessReward(RewardFrom.Unknown, response.items, true);
 		}
 		// Event 823 fires on failure as well, carrying the result code so listeners can refresh.
-		EventMgr.Instance.DispatchEvent(new CoreEvent(823, response.Result));
+		EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(823, response.Result));
 	}
 
 	private void OnRequestGetMailReward(JSONObject response)
@@ -391,7 +391,7 @@ public class MailItem : IComparable<MailItem>
 				}
 			}
 		}
-		EventMgr.Instance.DispatchEvent(new CoreEvent(823, num));
+		EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(823, num));
 	}
 
 	public void RequestUpdataMailState()
@@ -414,7 +414,7 @@ public class MailItem : IComparable<MailItem>
 		{
 			this.mState = 1;
 		}
-		EventMgr.Instance.DispatchEvent(new CoreEvent(823, num));
+		EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(823, num));
 	}
 
 	public int CompareTo(MailItem other)

@@ -1590,7 +1590,7 @@ namespace SelreNo
 
                             Next(GeminiClientStatus.REGISTERING);   //not we login again...
                         }
-                        else if (result.status == LoginStatus.LOGIN && !string.IsNullOrEmpty(result.SessionKey)){
+                        else if (result.status == LoginStatus.SUCCESSED && !string.IsNullOrEmpty(result.SessionKey)){
                             m_sSessionKey = result.SessionKey;
                             JSONObject data0 = se.Data.data;
                             if (data0.Count > 1)
