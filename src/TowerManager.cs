@@ -244,7 +244,7 @@ public class TowerManager
 
     public void Initialize()
     {
-        UIManager.Instance.AddEventListener(CoreEvent.EventType.PAGE_OPEN, OnScreenLoaded);
+        UIManager.Instance.AddEventListener(CoreEventIDs.EID_PAGE_EVENT, OnScreenLoaded);
     }
 
     /// <summary>
@@ -520,7 +520,7 @@ public class TowerManager
     /// </summary>
     public void ExitTower()
     {
-        UIManager.Instance.RemoveEventListener(CoreEvent.EventType.PAGE_OPEN, OnScreenLoaded);
+        UIManager.Instance.RemoveEventListener(CoreEventIDs.EID_PAGE_EVENT, OnScreenLoaded);
         mIsScreenLoaded = false;
         BattleSystem.Instance.QuitToMainScene();
     }

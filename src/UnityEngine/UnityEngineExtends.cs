@@ -1413,7 +1413,7 @@ namespace UnityEngine
         }
         #endregion
         #region LayerMask
-        public static void SetGameObjectLayerNoShader(GameObject go, string layerName)
+        public static void SetGameObjectLayerNoShader(this GameObject go, string layerName)
         {
             if (go == null)
             {
@@ -1488,7 +1488,7 @@ namespace UnityEngine
         #endregion
 
         #region NGUI
-        public static T AddTween<T>(GameObject go) where T : global::Tweener
+        public static T AddTween<T>(this GameObject go) where T : global::Tweener
         {
             if (go == null)
                 return null;
@@ -1548,7 +1548,7 @@ namespace UnityEngine
         /// <param name="tr">Tr.</param>
         /// <param name="from">From.</param>
         /// <param name="to">To.</param>
-        public static void SetTweenRotation(TweenRotation tr, Vector3 from, Vector3 to, float duration)
+        public static void SetTweenRotation(this TweenRotation tr, Vector3 from, Vector3 to, float duration)
         {
             tr.from = from;
             tr.to = to;
