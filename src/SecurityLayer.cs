@@ -3,42 +3,52 @@ using System.IO;
 using System.Security.Cryptography;
 
 /// <summary>
-/// Encrypts and decrypts the bodies of the messages that SelreNo.Client sends and receives, by the type the message names:
-/// XOR in place with the layer's key, DES with the session key the server hands out, RSA with the layer's key pair.
-/// GameMgr sets it up once with Init.
+/// Encrypts and decrypts the network client's message bodies (SelreNo.Client): XOR in place with
+/// the session's XOR key, DES (ECB, PKCS7) with the key the server hands out at login, and RSA in
+/// PKCS#1 blocks with this client's key pair made by Init.
 /// </summary>
 public class SecurityLayer
 {
-    private static SecurityLayer _instance;
-    private byte[] mXorKey;
+    private static SecurityLayer mInstance;
+
+    private byte[] mXorKey = new byte[0];
     private RSACryptoServiceProvider mRsa;
-    private const int RSA_BLOCK = 117;
-    private const int RSA_OUT_BLOCK = 128;
 
     public static SecurityLayer Instance
     {
         get
         {
-            if (_instance == null)
+            if (mInstance == null)
             {
-                _instance = new SecurityLayer();
+                mInstance = new SecurityLayer();
             }
-            return _instance;
+            return mInstance;
         }
     }
 
     public void Init()
     {
-        mXorKey = System.Text.Encoding.ASCII.GetBytes("SecurityLayer");
         if (mRsa == null)
         {
             mRsa = new RSACryptoServiceProvider(1024);
         }
     }
 
+    /// <summary>This client's RSA public key, for the server to encrypt to.</summary>
+    public string RsaPublicKey
+    {
+        get { Init(); return mRsa.ToXmlString(false); }
+    }
+
+    /// <summary>The XOR key of the session; an empty key leaves bodies as they are.</summary>
+    public void SetXorKey(byte[] key)
+    {
+        mXorKey = key ?? new byte[0];
+    }
+
     public void XorEncrypt(byte[] buf, int length)
     {
-        for (int i = 0; i < length; i++)
+        for (int i = 0; mXorKey.Length > 0 && i < length && i < buf.Length; i++)
         {
             buf[i] ^= mXorKey[i % mXorKey.Length];
         }
@@ -49,54 +59,64 @@ public class SecurityLayer
         XorEncrypt(buf, length);
     }
 
+    private static DES CreateDes(byte[] key)
+    {
+        DES des = DES.Create();
+        des.Mode = CipherMode.ECB;
+        des.Padding = PaddingMode.PKCS7;
+        byte[] k = new byte[8];
+        Array.Copy(key, k, Math.Min(8, key.Length));
+        des.Key = k;
+        return des;
+    }
+
+    /// <summary>The result is padded to whole 8-byte blocks; outLength is its length.</summary>
     public byte[] DesEncrypt(byte[] buf, int length, byte[] key, ref int outLength)
     {
-        return Des(buf, length, key, true, ref outLength);
+        using (DES des = CreateDes(key))
+        using (ICryptoTransform t = des.CreateEncryptor())
+        {
+            byte[] result = t.TransformFinalBlock(buf, 0, length);
+            outLength = result.Length;
+            return result;
+        }
     }
 
     public byte[] DesDecrypt(byte[] buf, int length, byte[] key, ref int outLength)
     {
-        return Des(buf, length, key, false, ref outLength);
-    }
-
-    private static byte[] Des(byte[] buf, int length, byte[] key, bool encrypt, ref int outLength)
-    {
-        using (DES des = DES.Create())
+        using (DES des = CreateDes(key))
+        using (ICryptoTransform t = des.CreateDecryptor())
         {
-            des.Mode = CipherMode.ECB;
-            des.Padding = PaddingMode.PKCS7;
-            des.Key = key;
-            ICryptoTransform t = encrypt ? des.CreateEncryptor() : des.CreateDecryptor();
-            byte[] res = t.TransformFinalBlock(buf, 0, length);
-            outLength = res.Length;
-            return res;
+            byte[] result = t.TransformFinalBlock(buf, 0, length);
+            outLength = result.Length;
+            return result;
         }
     }
 
     public byte[] RsaEncrypt(byte[] buf, int length, ref int outLength)
     {
-        return Rsa(buf, length, RSA_BLOCK, true, ref outLength);
+        Init();
+        int block = mRsa.KeySize / 8 - 11;
+        return Blocks(buf, length, block, b => mRsa.Encrypt(b, false), ref outLength);
     }
 
     public byte[] RsaDecrypt(byte[] buf, int length, ref int outLength)
     {
-        return Rsa(buf, length, RSA_OUT_BLOCK, false, ref outLength);
+        Init();
+        int block = mRsa.KeySize / 8;
+        return Blocks(buf, length, block, b => mRsa.Decrypt(b, false), ref outLength);
     }
 
-    private byte[] Rsa(byte[] buf, int length, int block, bool encrypt, ref int outLength)
+    private static byte[] Blocks(byte[] buf, int length, int block, Func<byte[], byte[]> transform, ref int outLength)
     {
-        if (mRsa == null)
-        {
-            Init();
-        }
         using (MemoryStream ms = new MemoryStream())
         {
-            for (int pos = 0; pos < length; pos += block)
+            for (int offset = 0; offset < length; offset += block)
             {
-                byte[] part = new byte[Math.Min(block, length - pos)];
-                Array.Copy(buf, pos, part, 0, part.Length);
-                byte[] res = encrypt ? mRsa.Encrypt(part, false) : mRsa.Decrypt(part, false);
-                ms.Write(res, 0, res.Length);
+                byte[] part = new byte[Math.Min(block, length - offset)];
+                Array.Copy(buf, offset, part, 0, part.Length);
+                byte[] done = transform(part);
+                ms.Write(done, 0, done.Length);
             }
             outLength = (int)ms.Length;
             return ms.ToArray();
