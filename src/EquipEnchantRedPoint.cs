@@ -1,5 +1,5 @@
 /// <summary>
-/// One worn equipment's enchant red point (host: its EquipID): lit when its enchant level is open at its refine count.
+/// One worn equipment's enchant red point (host: its EquipID): lit when enchanting is open at its refine count and enchants are left.
 /// </summary>
 public class EquipEnchantRedPoint : BaseRedPoint
 {
@@ -40,7 +40,7 @@ public class EquipEnchantRedPoint : BaseRedPoint
             return;
         }
         EquipEnchantOpenTable open = DataTableMgr.Instance.GetEquipEnchantOpenTable(equip.EquipQuality);
-        if (equip.IsEquipped && open != null && equip.EnchantData == null && equip.EquipRefineCount >= open.EquipEnchantLevel)
+        if (equip.IsEquipped && open != null && equip.EquipRefineCount >= open.EquipEnchantLevel && equip.EnchantData.RestEnchantCount > 0)
         {
             mResStateRef++;
         }

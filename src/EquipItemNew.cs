@@ -28,8 +28,6 @@ public class EquipItemNew : VirtualItem
     private List<int> mAttrHave = new List<int>();
     private List<int> mHideAttrHave = new List<int>();
     private EquipAttributeDate mBaseAttr = new EquipAttributeDate();
-    private EquipAttributeDate mGrowAttr = new EquipAttributeDate();
-    private EquipAttributeDate mHideAttr = new EquipAttributeDate();
     private EquipAttributeDate mBreakthoughBaseAttr = new EquipAttributeDate();
     private EquipAttributeDate mBreakthoughDeltaAttr = new EquipAttributeDate();
     private bool mRequesting;
@@ -57,6 +55,7 @@ public class EquipItemNew : VirtualItem
         IntensifyHideAdd = new EquipAttributeDate();
         IntensifyHideBase = new EquipAttributeDate();
         EquipForConsume = new List<long>();
+        EnchantData = new EnchantData(id);
         ConfigEquip(id);
         mEquipLevel = level;
     }
@@ -90,35 +89,47 @@ public class EquipItemNew : VirtualItem
         mImageName = table.BigImage;
         mPrefix = table.PreName;
         mCrystalUpperLimit = table.CrystalLevel;
-        // A row is [attribute id, value at level 1, growth a level].
-        ReadAttrs(table.BaseAttr, mAttrHave, mBaseAttr, mGrowAttr);
-        ReadAttrs(table.HiddenAttr, mHideAttrHave, mHideAttr, null);
-        ReadAttrs(table.BaseBreakAttributes, null, mBreakthoughBaseAttr, null);
-        ReadAttrs(table.DeltaBreakAttributes, null, mBreakthoughDeltaAttr, null);
+        // A base row is [attribute id, base, add a refine, add a level above the first]; a hidden
+        // row is [attribute id, base, add a refine above its opening, refine count it opens at];
+        // an exclusive row is [attribute id, scale in ten-thousandths, value]. Missing entries are 0.
+        for (int i = 0; table.BaseAttr != null && i < table.BaseAttr.Count; i++)
+        {
+            List<int> row = table.BaseAttr[i];
+            int attr = Column(row, 0);
+            mAttrHave.Add(attr);
+            mBaseAttr.SetAttr(attr, Column(row, 1));
+            IntensifyBaseAdd.SetAttr(attr, Column(row, 2));
+            StrengthAdd.SetAttr(attr, Column(row, 3));
+        }
+        for (int i = 0; table.HiddenAttr != null && i < table.HiddenAttr.Count; i++)
+        {
+            List<int> row = table.HiddenAttr[i];
+            int attr = Column(row, 0);
+            mHideAttrHave.Add(attr);
+            IntensifyHideBase.SetAttr(attr, Column(row, 1));
+            IntensifyHideAdd.SetAttr(attr, Column(row, 2));
+            OpenHideLevel[attr] = Column(row, 3);
+        }
+        for (int i = 0; table.ExclusiveAttr != null && i < table.ExclusiveAttr.Count; i++)
+        {
+            List<int> row = table.ExclusiveAttr[i];
+            ExclusiveAddScale[Column(row, 0)] = Column(row, 1);
+            ExclusiveAddValue[Column(row, 0)] = Column(row, 2);
+        }
+        ReadAttrs(table.BaseBreakAttributes, mBreakthoughBaseAttr);
+        ReadAttrs(table.DeltaBreakAttributes, mBreakthoughDeltaAttr);
     }
 
-    private static void ReadAttrs(List<List<int>> rows, List<int> ids, EquipAttributeDate values, EquipAttributeDate grow)
+    private static int Column(List<int> row, int index)
     {
-        if (rows == null)
+        return row != null && index < row.Count ? row[index] : 0;
+    }
+
+    private static void ReadAttrs(List<List<int>> rows, EquipAttributeDate values)
+    {
+        for (int i = 0; rows != null && i < rows.Count; i++)
         {
-            return;
-        }
-        for (int i = 0; i < rows.Count; i++)
-        {
-            List<int> row = rows[i];
-            if (row == null || row.Count < 2)
-            {
-                continue;
-            }
-            if (ids != null)
-            {
-                ids.Add(row[0]);
-            }
-            values.SetAttr(row[0], row[1]);
-            if (grow != null && row.Count > 2)
-            {
-                grow.SetAttr(row[0], row[2]);
-            }
+            values.SetAttr(Column(rows[i], 0), Column(rows[i], 1));
         }
     }
 
@@ -295,16 +306,28 @@ public class EquipItemNew : VirtualItem
         mWearFellow = fellowID;
     }
 
-    /// <summary>Base value plus growth for each level above the first, plus strengthen and intensify adds.</summary>
+    private static bool IsRate(int id)
+    {
+        return (id >= 10 && id <= 14) || id == 16 || id == 17;
+    }
+
+    /// <summary>
+    /// A base attribute: base + refine add x refine count + level add x (level - 1); a hidden one,
+    /// once the refine count reaches its opening: base + refine add x refines since; plus the
+    /// breakthrough's base and its delta for each breakthrough level above the first.
+    /// </summary>
     public float GetCurAttrVal(int id)
     {
-        float value = mBaseAttr.GetAttrVal(id) + mGrowAttr.GetAttrVal(id) * System.Math.Max(0, mEquipLevel - 1);
-        if (StrengthAdd != null) value += StrengthAdd.GetAttrVal(id);
-        if (IntensifyBaseAdd != null) value += IntensifyBaseAdd.GetAttrVal(id);
-        if (mHideAttrHave.Contains(id) && IsHideAttrOpen(id))
+        float value = 0;
+        if (mAttrHave.Contains(id))
         {
-            value += mHideAttr.GetAttrVal(id);
-            if (IntensifyHideAdd != null) value += IntensifyHideAdd.GetAttrVal(id);
+            value += mBaseAttr.GetAttrVal(id) + IntensifyBaseAdd.GetAttrVal(id) * mEquipRefineCount
+                + StrengthAdd.GetAttrVal(id) * System.Math.Max(0, mEquipLevel - 1);
+        }
+        int open;
+        if (mHideAttrHave.Contains(id) && OpenHideLevel.TryGetValue(id, out open) && mEquipRefineCount >= open)
+        {
+            value += IntensifyHideBase.GetAttrVal(id) + IntensifyHideAdd.GetAttrVal(id) * (mEquipRefineCount - open);
         }
         if (mBreakthroughLevel > 0)
         {
@@ -313,35 +336,34 @@ public class EquipItemNew : VirtualItem
         return value;
     }
 
-    private bool IsHideAttrOpen(int id)
-    {
-        int level;
-        return OpenHideLevel == null || !OpenHideLevel.TryGetValue(id, out level) || mEquipRefineCount >= level;
-    }
-
     public float GetAttr(int id)
     {
         return GetCurAttrVal(id);
     }
 
+    /// <summary>The base value of the attribute, as the pages show it (rates in percent, fill "%").</summary>
     public void GetAttr(int id, out float value, out string des, out string fill)
     {
-        mBaseAttr.GetAttr(id, out value, out des, out fill);
-        if (mHideAttrHave.Contains(id) && !mAttrHave.Contains(id))
+        if (mAttrHave.Contains(id))
         {
-            mHideAttr.GetAttr(id, out value, out des, out fill);
+            mBaseAttr.GetAttr(id, out value, out des, out fill);
+        }
+        else
+        {
+            IntensifyHideBase.GetAttr(id, out value, out des, out fill);
         }
     }
 
+    /// <summary>GetCurAttrVal as the pages show it (rates in percent, fill "%").</summary>
     public void GetTotalAttr(int id, out float value, out string des, out string fill)
     {
-        EquipAttributeDate total = new EquipAttributeDate();
-        GetAttr(id, out value, out des, out fill);
-        total.SetAttr(id, 0);
+        des = EquipAttributeDate.GetAttrName(id);
         value = GetCurAttrVal(id);
-        if (fill == "%")
+        fill = string.Empty;
+        if (IsRate(id))
         {
             value = value * 100;
+            fill = "%";
         }
     }
 

@@ -11,6 +11,7 @@ public class UIViewPlayerPage : UIBasePage
         public int fellowId;
         public int quality;
         public int star;
+        public int level;
     }
 
     public static UIBasePage Creator()
