@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Facts about the device the game runs on: the network it reaches, its screen shape, how strong
-/// it is (CheckDevice reads that once at start) and the screen dimming after a minute idle.
+/// What the game knows of the device: its grade (GameSettings and CacheResPoolMgr size their pools and graphics by it),
+/// its network type, its screen shape and the screen dimming after a minute without touch (GameMgr.CheckInput).
 /// </summary>
 public static class DeviceInfo
 {
@@ -13,26 +13,35 @@ public static class DeviceInfo
         GOOD_DEVICE = 3,
     }
 
-    /// <summary>Memory in MB from which a device counts as normal, and as good.</summary>
-    public const int NormalMemorySize = 1536;
-    public const int GoodMemorySize = 3072;
-
     public static eDeviceState m_DeviceState = eDeviceState.NORMAL_DEVICE;
     public static bool s_bSimulator = false;
     public static string s_DeviceDetailStr = string.Empty;
-    private static float s_Brightness = 1f;
-    private const float DimBrightness = 0.3f;
+    // The screen's width against the 16:9 width of its height.
+    public static float s_Ratio = 1f;
+    public static bool bWideScreen = false;
+    private static bool s_bDimmed = false;
 
-    /// <summary>Wider than 16:9 (2:1 and over), as UIManager's canvas check counts it.</summary>
-    public static bool bWideScreen
+    public static void GetDeviceState()
     {
-        get { return Screen.height > 0 && Screen.width / Screen.height >= 2; }
-    }
-
-    /// <summary>Canvas units a screen pixel: the UI's reference width over the screen's width.</summary>
-    public static float s_Ratio
-    {
-        get { return Screen.width > 0 ? (float)UIManager.SCREEN_WIDTH / Screen.width : 1f; }
+        int memory = SystemInfo.systemMemorySize;
+        if (memory >= 3072)
+        {
+            m_DeviceState = eDeviceState.GOOD_DEVICE;
+        }
+        else if (memory >= 1536)
+        {
+            m_DeviceState = eDeviceState.NORMAL_DEVICE;
+        }
+        else
+        {
+            m_DeviceState = eDeviceState.BAD_DEVICE;
+        }
+        if (Screen.height > 0)
+        {
+            s_Ratio = Screen.width / (Screen.height * 16f / 9f);
+        }
+        bWideScreen = s_Ratio > 1.01f;
+        s_DeviceDetailStr = string.Format("{0} {1}MB {2}x{3}", SystemInfo.deviceModel, memory, Screen.width, Screen.height);
     }
 
     public static eNetType GetNetType()
@@ -48,43 +57,19 @@ public static class DeviceInfo
         }
     }
 
-    public static eDeviceState GetDeviceState()
-    {
-        int memory = SystemInfo.systemMemorySize;
-        if (memory >= GoodMemorySize)
-        {
-            m_DeviceState = eDeviceState.GOOD_DEVICE;
-        }
-        else if (memory >= NormalMemorySize)
-        {
-            m_DeviceState = eDeviceState.NORMAL_DEVICE;
-        }
-        else
-        {
-            m_DeviceState = eDeviceState.BAD_DEVICE;
-        }
-        s_DeviceDetailStr = string.Format("{0} / {1} / {2}MB / {3}", SystemInfo.deviceModel, SystemInfo.operatingSystem, memory, m_DeviceState);
-        return m_DeviceState;
-    }
-
-    public static float Brightness
-    {
-        get { return s_Brightness; }
-    }
-
-    /// <summary>Dims the screen; false when it is dimmed already.</summary>
+    // Dims the screen; true when it was dimmed by this call.
     public static bool Dimming()
     {
-        if (s_Brightness <= DimBrightness)
+        if (s_bDimmed)
         {
             return false;
         }
-        s_Brightness = DimBrightness;
+        s_bDimmed = true;
         return true;
     }
 
     public static void RestoreBrightness()
     {
-        s_Brightness = 1f;
+        s_bDimmed = false;
     }
 }

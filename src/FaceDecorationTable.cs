@@ -1,10 +1,10 @@
 using System;
-using System.IO;
 using System.Collections.Generic;
+using System.IO;
+using LuaInterface;
 
 /// <summary>
-/// 脸部装饰表 (face_decoration): the decoration prefab a face wears and what it lines up with
-/// (MeltaNo.FaceDecorationType).
+/// A row of the table "face_decoration", keyed by its id; DataTableMgr registers it and nothing reads more than its id.
 /// </summary>
 public class FaceDecorationTable : TableBase
 {
@@ -12,74 +12,52 @@ public class FaceDecorationTable : TableBase
     {
     }
 
-    public string Resource { get; private set; }
-
-    public int AlignType { get; private set; }
-
+    [NoToLua]
     public override void Dispose()
     {
     }
 
-    /// <summary>
-    /// Writes the id, Resource and AlignType; Deserialize reads them back in that order.
-    /// </summary>
+    [NoToLua]
     public override void Serialize(ref Stream stream)
     {
         this.stream = stream;
-
         this.WriteInteger(id);
-        this.WriteString(Resource);
-        this.WriteInteger(AlignType);
     }
 
+    [NoToLua]
     public override void Deserialize(Stream stream)
     {
-        id = ReadInteger(stream);
-        Resource = ReadString(stream);
-        AlignType = ReadInteger(stream);
+        this.id = TableBase.ReadInteger(stream);
     }
 
+    [NoToLua]
     public static Dictionary<int, TableBase> Parser(Stream stream)
     {
-        int count = ReadVariant(stream);
+        int count = TableBase.ReadVariant(stream);
         Dictionary<int, TableBase> result = new Dictionary<int, TableBase>(count);
-        for (int i = 0; i < count; ++i)
+        for (int i = 0; i < count; i++)
         {
-            FaceDecorationTable t = new FaceDecorationTable();
-            t.Deserialize(stream);
-            result.Add(t.id, t);
+            FaceDecorationTable info = new FaceDecorationTable();
+            info.Deserialize(stream);
+            result.Add(info.id, info);
         }
         return result;
     }
 
-    /// <summary>
-    /// "Resource" is required; a missing "AlignType" means 0 (align with the eyes).
-    /// </summary>
+    [NoToLua]
     public static Dictionary<int, TableBase> Converter(object jsonData)
     {
-        if (jsonData == null)
+        if (jsonData == null) return null;
+
+        Dictionary<object, object> jsonObj = (Dictionary<object, object>)jsonData;
+        Dictionary<int, TableBase> retObj = new Dictionary<int, TableBase>(jsonObj.Count);
+        foreach (KeyValuePair<object, object> pair in jsonObj)
         {
-            return null;
+            int key = (int)pair.Key;
+            FaceDecorationTable info = new FaceDecorationTable();
+            info.id = key;
+            retObj.Add(key, info);
         }
-        Dictionary<object, object> jsonDic = (Dictionary<object, object>)jsonData;
-        Dictionary<int, TableBase> result = new Dictionary<int, TableBase>(jsonDic.Count);
-        foreach (KeyValuePair<object, object> rawInfo in jsonDic)
-        {
-            int id = (int)rawInfo.Key;
-            Dictionary<object, object> rawValues = (Dictionary<object, object>)rawInfo.Value;
-            try
-            {
-                FaceDecorationTable t = new FaceDecorationTable();
-                t.id = id;
-                t.Resource = (string)rawValues["Resource"];
-                t.AlignType = rawValues.ContainsKey("AlignType") ? (int)rawValues["AlignType"] : 0;
-                result.Add(id, t);
-            }
-            catch (Exception exp)
-            {
-                Log.e("解析 FaceDecorationTable 表格失败：{0}, {1}", id, exp.StackTrace);
-            }
-        }
-        return result;
+        return retObj;
     }
 }

@@ -2,62 +2,49 @@ using System.Collections.Generic;
 using System.IO;
 
 /// <summary>
-/// Drop info of the multiple-profit events ("multiple_profit_drop_info"), by activity group: the
-/// entries LocalPlayerInfoData walks to find the extra profit of a function at the current time.
+/// A multiple-profit drop group ("multiple_profit_drop_info"), keyed by its group id: the entries that
+/// LocalPlayerInfoData checks for the current function, week day and hour, and the extra profit they give.
+/// Layout: id, variant entry count, then for each entry FunctionID, WeekList, TimeRange, SweepValid, Profit.
 /// </summary>
 public class MultipleProfitDropInfoTable : TableBase
 {
 	public stMultipleProfitDropInfoParam[] data;
 
-	public MultipleProfitDropInfoTable()
-	{
-		data = new stMultipleProfitDropInfoParam[0];
-	}
-
-	public override void Dispose()
-	{
-		data = null;
-	}
-
-	/// <summary>
-	/// Layout: id, variant entry count, then for each entry FunctionID, WeekList, TimeRange,
-	/// SweepValid and Profit; Deserialize reads them back in that order.
-	/// </summary>
 	public override void Serialize(ref Stream stream)
 	{
 		this.stream = stream;
 		WriteInteger(id);
 		int count = data == null ? 0 : data.Length;
-		WriteVariant(ref stream, count);
+		WriteVariant(ref this.stream, count);
 		for (int i = 0; i < count; i++)
 		{
-			WriteInteger(ref stream, data[i].FunctionID);
-			WriteIntegerArray(ref stream, data[i].WeekList == null ? new int[0] : data[i].WeekList.ToArray());
-			int[][] ranges = new int[data[i].TimeRange == null ? 0 : data[i].TimeRange.Count][];
-			for (int j = 0; j < ranges.Length; j++)
+			stMultipleProfitDropInfoParam p = data[i];
+			WriteInteger(p.FunctionID);
+			WriteIntegerArray(p.WeekList == null ? new int[0] : p.WeekList.ToArray());
+			int ranges = p.TimeRange == null ? 0 : p.TimeRange.Count;
+			WriteVariant(ref this.stream, ranges);
+			for (int j = 0; j < ranges; j++)
 			{
-				ranges[j] = data[i].TimeRange[j].ToArray();
+				WriteIntegerArray(p.TimeRange[j].ToArray());
 			}
-			WriteIntegerArrayArray(ref stream, ranges);
-			WriteInteger(ref stream, data[i].SweepValid);
-			WriteFloat(ref stream, data[i].Profit);
+			WriteInteger(p.SweepValid);
+			WriteFloat(p.Profit);
 		}
 	}
 
 	public override void Deserialize(Stream stream)
 	{
 		id = ReadInteger(stream);
-		int count = ReadVariant(stream);
-		data = new stMultipleProfitDropInfoParam[count];
-		for (int i = 0; i < count; i++)
+		data = new stMultipleProfitDropInfoParam[ReadVariant(stream)];
+		for (int i = 0; i < data.Length; i++)
 		{
 			data[i].FunctionID = ReadInteger(stream);
 			data[i].WeekList = new List<int>(ReadIntegerArray(stream));
-			int[][] ranges = ReadIntegerArrayArray(stream);
-			data[i].TimeRange = new List<List<int>>(ranges.Length);
-			for (int j = 0; j < ranges.Length; j++)
+			int ranges = ReadVariant(stream);
+			data[i].TimeRange = new List<List<int>>(ranges);
+			for (int j = 0; j < ranges; j++)
 			{
-				data[i].TimeRange.Add(new List<int>(ranges[j]));
+				data[i].TimeRange.Add(new List<int>(ReadIntegerArray(stream)));
 			}
 			data[i].SweepValid = ReadInteger(stream);
 			data[i].Profit = ReadFloat(stream);
@@ -78,10 +65,6 @@ public class MultipleProfitDropInfoTable : TableBase
 		return dict;
 	}
 
-	/// <summary>
-	/// Each id maps to a list of entries; "FunctionID", "WeekList", "TimeRange" and "Profit" are
-	/// required, a missing "SweepValid" means 0. A bad entry drops the whole row.
-	/// </summary>
 	public static Dictionary<int, TableBase> Converter(object jsonData)
 	{
 		if (jsonData == null)
@@ -95,26 +78,25 @@ public class MultipleProfitDropInfoTable : TableBase
 		foreach(var item in dict)
 		{
 			var id = (int)item.Key;
-			var entries = (List<object>)item.Value;
+			var rows = (List<object>)item.Value;
 
 			try
 			{
 				var prop = new MultipleProfitDropInfoTable();
 				prop.id = id;
-				prop.data = new stMultipleProfitDropInfoParam[entries.Count];
-				for (int i = 0; i < entries.Count; i++)
+				prop.data = new stMultipleProfitDropInfoParam[rows.Count];
+				for (int i = 0; i < rows.Count; i++)
 				{
-					var entry = (Dictionary<object, object>)entries[i];
-					prop.data[i].FunctionID = (int)entry["FunctionID"];
-					prop.data[i].WeekList = new List<int>(ConvertIntArray(entry["WeekList"]));
-					int[][] ranges = ConvertTwoDemensionIntArray(entry["TimeRange"]);
-					prop.data[i].TimeRange = new List<List<int>>(ranges.Length);
-					for (int j = 0; j < ranges.Length; j++)
+					var row = (Dictionary<object, object>)rows[i];
+					prop.data[i].FunctionID = (int)row["FunctionID"];
+					prop.data[i].WeekList = IntList(row["WeekList"]);
+					prop.data[i].TimeRange = new List<List<int>>();
+					foreach (object range in (List<object>)row["TimeRange"])
 					{
-						prop.data[i].TimeRange.Add(new List<int>(ranges[j]));
+						prop.data[i].TimeRange.Add(IntList(range));
 					}
-					prop.data[i].SweepValid = entry.ContainsKey("SweepValid") ? (int)entry["SweepValid"] : 0;
-					prop.data[i].Profit = System.Convert.ToSingle(entry["Profit"]);
+					prop.data[i].SweepValid = (int)row["SweepValid"];
+					prop.data[i].Profit = System.Convert.ToSingle(row["Profit"]);
 				}
 				res.Add(id, prop);
 			}
@@ -122,6 +104,16 @@ public class MultipleProfitDropInfoTable : TableBase
 			{
 				Log.e("解析 MultipleProfitDropInfoTable 表格失败：{0}, {1}", id, e.StackTrace);
 			}
+		}
+		return res;
+	}
+
+	private static List<int> IntList(object list)
+	{
+		List<int> res = new List<int>();
+		foreach (object o in (List<object>)list)
+		{
+			res.Add(System.Convert.ToInt32(o));
 		}
 		return res;
 	}

@@ -1,14 +1,12 @@
-using UnityEngine;
-
 /// <summary>
-/// The page of what a treasure play has brought in (page 233; UIProtocol registers its Creator).
+/// A page that UIProtocol registers under UIPageIDs.PAGE_ID_TREASURE_PLAY_CHOOSE_DUNGEON; its content is built by its own prefab.
 /// </summary>
 public class TreasurePlayOutputUIPage : UIBasePage
 {
     public static UIBasePage Creator()
     {
-        var page = UIManager.Instance.gameObject.AddComponent<TreasurePlayOutputUIPage>();
-        page.PageID = 233;
+        TreasurePlayOutputUIPage page = UIManager.Instance.gameObject.AddComponent<TreasurePlayOutputUIPage>();
+        page.PageID = UIPageIDs.PAGE_ID_TREASURE_PLAY_CHOOSE_DUNGEON;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.StrAssetBundle = new string[] { "ui/treasure:TreasurePlayOutputUIPage" };

@@ -1,17 +1,15 @@
-using UnityEngine;
-
 /// <summary>
-/// The page of buying a number of one shop item (page 235; UIProtocol registers its Creator).
+/// A page that UIProtocol registers under UIPageIDs.PAGE_ID_BUY_ITEM; its content is built by its own prefab.
 /// </summary>
 public class UIBuyItemPage : UIBasePage
 {
     public static UIBasePage Creator()
     {
-        var page = UIManager.Instance.gameObject.AddComponent<UIBuyItemPage>();
-        page.PageID = 235;
+        UIBuyItemPage page = UIManager.Instance.gameObject.AddComponent<UIBuyItemPage>();
+        page.PageID = UIPageIDs.PAGE_ID_BUY_ITEM;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
-        page.StrAssetBundle = new string[] { "ui/shop:BuyItemUIPage" };
+        page.StrAssetBundle = new string[] { "ui/pages:BuyItemUIPage" };
         return page;
     }
 }

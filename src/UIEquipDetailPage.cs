@@ -1,17 +1,15 @@
-using UnityEngine;
-
 /// <summary>
-/// The page of one equipment's details (UIEquipMasterPage opens it) (page 130; UIProtocol registers its Creator).
+/// A page that UIProtocol registers under UIPageIDs.PID_EQUIP_DETAIL; its content is built by its own prefab.
 /// </summary>
 public class UIEquipDetailPage : UIBasePage
 {
     public static UIBasePage Creator()
     {
-        var page = UIManager.Instance.gameObject.AddComponent<UIEquipDetailPage>();
-        page.PageID = 130;
+        UIEquipDetailPage page = UIManager.Instance.gameObject.AddComponent<UIEquipDetailPage>();
+        page.PageID = UIPageIDs.PID_EQUIP_DETAIL;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
-        page.StrAssetBundle = new string[] { "ui/equipment:EquipDetailUIPage" };
+        page.StrAssetBundle = new string[] { "ui/equip:EquipDetailUIPage" };
         return page;
     }
 }

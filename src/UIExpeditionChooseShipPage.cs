@@ -1,17 +1,15 @@
-using UnityEngine;
-
 /// <summary>
-/// The page of choosing the ship for an expedition scene (page 275; UIProtocol registers its Creator).
+/// A page that UIProtocol registers under UIPageIDs.PAGE_ID_EXPEDITION_CHOOSE_SHIP; its content is built by its own prefab.
 /// </summary>
 public class UIExpeditionChooseShipPage : UIBasePage
 {
     public static UIBasePage Creator()
     {
-        var page = UIManager.Instance.gameObject.AddComponent<UIExpeditionChooseShipPage>();
-        page.PageID = 275;
+        UIExpeditionChooseShipPage page = UIManager.Instance.gameObject.AddComponent<UIExpeditionChooseShipPage>();
+        page.PageID = UIPageIDs.PAGE_ID_EXPEDITION_CHOOSE_SHIP;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
-        page.StrAssetBundle = new string[] { "ui/expedition:ExpeditionChooseShipUIPage" };
+        page.StrAssetBundle = new string[] { "ui/explore:ExpeditionChooseShipUIPage" };
         return page;
     }
 }

@@ -1,17 +1,15 @@
-using UnityEngine;
-
 /// <summary>
-/// The page of an expedition scene's end (page 276; UIProtocol registers its Creator).
+/// A page that UIProtocol registers under UIPageIDs.PAGE_ID_EXPEDITION_END_SCENE; its content is built by its own prefab.
 /// </summary>
 public class UIExpeditionSceneEndPage : UIBasePage
 {
     public static UIBasePage Creator()
     {
-        var page = UIManager.Instance.gameObject.AddComponent<UIExpeditionSceneEndPage>();
-        page.PageID = 276;
+        UIExpeditionSceneEndPage page = UIManager.Instance.gameObject.AddComponent<UIExpeditionSceneEndPage>();
+        page.PageID = UIPageIDs.PAGE_ID_EXPEDITION_END_SCENE;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
-        page.StrAssetBundle = new string[] { "ui/expedition:ExpeditionSceneEndUIPage" };
+        page.StrAssetBundle = new string[] { "ui/explore:ExpeditionSceneEndUIPage" };
         return page;
     }
 }

@@ -1,17 +1,15 @@
-using UnityEngine;
-
 /// <summary>
-/// The page of another player's fellow, read-only (page 302; UIProtocol registers its Creator).
+/// A page that UIProtocol registers under UIPageIDs.PAGE_ID_VIEW_FELLOW; its content is built by its own prefab.
 /// </summary>
 public class UIViewFellowPage : UIBasePage
 {
     public static UIBasePage Creator()
     {
-        var page = UIManager.Instance.gameObject.AddComponent<UIViewFellowPage>();
-        page.PageID = 302;
+        UIViewFellowPage page = UIManager.Instance.gameObject.AddComponent<UIViewFellowPage>();
+        page.PageID = UIPageIDs.PAGE_ID_VIEW_FELLOW;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
-        page.StrAssetBundle = new string[] { "ui/fellow:ViewFellowUIPage" };
+        page.StrAssetBundle = new string[] { "ui/pages:ViewFellowUIPage" };
         return page;
     }
 }

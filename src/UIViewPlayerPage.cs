@@ -1,11 +1,9 @@
-using UnityEngine;
-
 /// <summary>
-/// The page of another player's profile and fellows (page 301; UIProtocol registers its Creator).
+/// A page that UIProtocol registers under UIPageIDs.PAGE_ID_VIEW_PLAYER; its content is built by its own prefab.
 /// </summary>
 public class UIViewPlayerPage : UIBasePage
 {
-    /// <summary>One fellow of the viewed player, as UIUtility.FillFellowSkin shows it.</summary>
+    // One fellow of the viewed player, as UIUtility.FillFellowSkin shows it.
     public struct stPlayerFellowInfo
     {
         public int fellowId;
@@ -16,11 +14,11 @@ public class UIViewPlayerPage : UIBasePage
 
     public static UIBasePage Creator()
     {
-        var page = UIManager.Instance.gameObject.AddComponent<UIViewPlayerPage>();
-        page.PageID = 301;
+        UIViewPlayerPage page = UIManager.Instance.gameObject.AddComponent<UIViewPlayerPage>();
+        page.PageID = UIPageIDs.PAGE_ID_VIEW_PLAYER;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
-        page.StrAssetBundle = new string[] { "ui/player:ViewPlayerUIPage" };
+        page.StrAssetBundle = new string[] { "ui/pages:ViewPlayerUIPage" };
         return page;
     }
 }
