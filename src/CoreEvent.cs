@@ -14,19 +14,12 @@ public partial class CoreEvent
             coreEventDLL(type, data);
     }
 
-    public CoreEvent(int type) : this(type, null)
-    {
-    }
-
     /// <summary>
     /// Several payloads travel together as one object[] in Data, in the order given.
     /// </summary>
-    public CoreEvent(int type, object data, params object[] more)
+    public CoreEvent(int type, params object[] data)
     {
-        object[] all = new object[more.Length + 1];
-        all[0] = data;
-        more.CopyTo(all, 1);
-        coreEventDLL(type, all);
+        coreEventDLL(type, data);
     }
 
     public int EventType
