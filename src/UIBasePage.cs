@@ -469,7 +469,7 @@ public class UIBasePage : MonoBehaviour
         return Close(parameter);
     }
     
-    public virtual int Close(JSONObject parameter)
+    public virtual int Close(JSONObject parameter = null)
     {
 
         OnClose(parameter);

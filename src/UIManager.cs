@@ -874,6 +874,20 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
         if ( mUIPageCreators.ContainsKey( pageId ) )
             return;
         mUIPageCreators.Add( pageId, creator );
+        if ( creator != null && !sPageIdsByName.ContainsKey( creator.Method.DeclaringType.Name ) )
+            sPageIdsByName.Add( creator.Method.DeclaringType.Name, pageId );
+    }
+
+    // The page ids by the class name of their creator, as RegisterPage saw them.
+    static Dictionary<string, int> sPageIdsByName = new Dictionary<string, int>();
+
+    /// <summary>
+    /// The id a page class was registered under (its creator's class name); 0 when it is not registered.
+    /// </summary>
+    public static int ParseUIPageName( string pageClassName )
+    {
+        int pageId;
+        return sPageIdsByName.TryGetValue( pageClassName, out pageId ) ? pageId : 0;
     }
 
     /// <summary>
@@ -967,7 +981,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
         return pageInstance;
     }
 
-    public void OpenPage( int pageid, JSONObject param )
+    public void OpenPage( int pageid, JSONObject param = null )
     {
         // In an offline session that has ended, every page open is replaced by a final message
         // dialog.
@@ -979,7 +993,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
         OpenPageWithRet( pageid, param );
     }
 
-    public UIBasePage OpenPageWithRet( int pageid, JSONObject param )
+    public UIBasePage OpenPageWithRet( int pageid, JSONObject param = null )
     {
         // mPageState 1 means an open is in progress and has not yet been confirmed by the page's
         // open event, which calls ShowPage or ShowScreen. While it is 1, every further open is
