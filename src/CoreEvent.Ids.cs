@@ -111,11 +111,3 @@ public partial class CoreEvent
         public const int ReqTakeAdventureTreasureReward = 7320085;
     }
 }
-
-public partial class CoreEvent
-{
-    // An event that carries no payload (DalmaCard, ...).
-    public CoreEvent(int type) : this(type, null)
-    {
-    }
-}
