@@ -12,4 +12,21 @@ public class CoreEventType
     public const int TEAM_ACTIVE_TEAMID_CHANGED = 7310031;
     public const int TEAM_CAPTAIN_ID_CHANGED = 7310032;
     public const int Book_UnlockWholeFamily_Success = 7310033;
+    // The event names pages call as CoreEvent.EventType.X (EventType there is the instance's code).
+    public const int ANGLE_UP = 7340001;
+    public const int INVENTORY_DATA_FRESH = 7340002;
+    public const int NOTICE_BADGE_MAIN_PAGE_DISABLE = 7340003;
+    public const int NOTICE_NEWER_GUIDE = 7340004;
+    public const int PAGE_OPEN = 7340005;
+    public const int REQ_ITEM_USE = 7340006;
+    public const int REQ_RESET_ATTR = 7340007;
+    public const int RESPONSE_QUALITY_UP = 7340008;
+    public const int RESPONSE_STAR_UP = 7340009;
+    public const int RESPONSE_UPGRADE_POTENTIAL = 7340010;
+    public const int RESPONSE_UPGRADE_SKILL = 7340011;
+    public const int SELL_ITEM = 7340012;
+    public const int SERVER_UPDATE_RESOURCE = 7340013;
+    public const int SHOW_HERO_DETAIL_UI = 7340014;
+    public const int SHOW_TARGET_PARTIAL_UI = 7340015;
+    public const int USE_POTION = 7340016;
 }

@@ -1,7 +1,7 @@
 public enum EquipCampType
 {
-    EPAT_CARIBBEAN = 0,
-    EPAT_NAVY = 1,
-    EPAT_SEA_MONSTER = 2,
-    EPAT_OTHER = 3
+    EPAT_CARIBBEAN = 1,
+    EPAT_NAVY = 2,
+    EPAT_SEA_MONSTER = 3,
+    EPAT_OTHER = 4
 }

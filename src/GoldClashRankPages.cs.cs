@@ -53,7 +53,7 @@ public class GoldClashRankPages : UIBasePage {
 		// the request so the reply cannot be missed.
 		EventMgr.Instance.AddEventListener((int)UIPageIDs.PAGE_ID_GOLDCLASH_RANK,OnSetDetail);
 		FirstFill();
-		SetButtonEventListener(UIUtility.GetComponentByPath<Button>(this.PageBody.transform, "GoldClashRankUIPage/ImgFrame/BtnClose", false), delegate
+		SetButtonEventListener(UIUtility.GetComponentByPath<Button>(this.PageBody.transform, "GoldClashRankUIPage/ImgFrame/BtnClose", false), delegate ()
 		                       {
 			Close();
 		});

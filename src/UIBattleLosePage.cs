@@ -66,7 +66,7 @@ public class UIBattleLosePage : UIBasePage
         AddButtonEventListener(btnFellow, OnClickBtnFellow);
 
         //使用lua关闭界面
-        EventMgr.Instance.AddEventListener((int)Common.Event.CommonCloseUIPage, OnExitBattleOk);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_EXIT_BATTLE_OK, OnExitBattleOk);
         SyncLoadDataPage();
     }
 
@@ -85,7 +85,7 @@ public class UIBattleLosePage : UIBasePage
 
     public override void Dispose()
     {
-        EventMgr.Instance.RemoveEventListener((int)Common.Event.CommonCloseUIPage, OnExitBattleOk);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_EXIT_BATTLE_OK, OnExitBattleOk);
 
         dataPage = null;
         btnData = null;
@@ -136,7 +136,7 @@ public class UIBattleLosePage : UIBasePage
 
         GameMgr.Instance.LocalPlayerInfo.EndBattlePage = !closing;
 
-        MusicMgr.Instance.StopBGMusic();
+        MusicMgr.Instance.StopAllMusic();
 
         // Outside tower mode, closing waits for the CommonCloseUIPage event. In tower mode, the
         // page closes and resets the flag at once.

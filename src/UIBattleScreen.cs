@@ -518,7 +518,7 @@ public class UIBattleScreen : UIBaseScreen
             }
             BattleSystemNew.Instance.DoPause(true);
 
-            UIManager.Instance.OpenPage(203);
+            UIManager.Instance.OpenPage(203, null);
         });
         // With mLastSetTime reset to 0, UpdateTime always redraws here, unless the remaining
         // seconds are exactly 0.

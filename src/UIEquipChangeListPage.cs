@@ -67,8 +67,8 @@ public class UIEquipChangeListPage : UIBasePage
         ui.IsLoadFromResource = false;
         ui.IsTop = true;
         ui.IsAutoDispose = true;
-        ui.PageAnimInType = UIBasePage.UIPageAnim.PAGE_ANIM_RIGHT_IN;
-        ui.PageAnimOutType = UIBasePage.UIPageAnim.PAGE_ANIM_LEFT_OUT;
+        ui.PageAnimInType = UIBasePage.ANIM_LEFTIN;
+        ui.PageAnimOutType = UIBasePage.ANIM_RIGHTOUT;
         ui.StrAssetBundle = new[] { "ui/equipment:EquipmentChangeUIPage" };
         return ui;
     }

@@ -554,7 +554,7 @@ public class UIEquipCrystalCombinePage : UIBasePage
                     {
                         // Only the entry flagged as a crystal is checked against the chosen
                         // crystal's count; the first match decides.
-                        if (items[i].Type == (int)CrystalItem.CrystalItemJumpType.CrystalItemJumpToCrystal)
+                        if (items[i].Type == (int)EItemType.CRYSTAL)
                         {
                             // Uses the count from before the list is rebuilt, minus one combine's
                             // use, as the remaining amount; for example 5 held, 3 per combine

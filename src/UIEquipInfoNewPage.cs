@@ -1193,7 +1193,7 @@ public class UIEquipInfoNewPage : UIBasePage
         {
             JSONObject param = new JSONObject();
             param.AddField("equipID", equip.EquipID);
-            param.AddField("openType", Common.UIEquipFromHeroType.EQUIP_INFO);
+            param.AddField("openType", (int)EquipStrengthType.BY_EQUIP);
             UIManager.Instance.OpenPage(UIPageID.EquipNewStrengthen, param);
             // The page closes after opening the strengthen page, so it does not remain underneath
             // showing old values.
@@ -1209,7 +1209,7 @@ public class UIEquipInfoNewPage : UIBasePage
             JSONObject param = new JSONObject();
             param.AddField("equipID", equip.EquipID);
             param.AddField("openPart", UIStrengthenEquipPart.REFINE);
-            param.AddField("openType", Common.UIEquipFromHeroType.EQUIP_INFO);
+            param.AddField("openType", (int)EquipStrengthType.BY_EQUIP);
             UIManager.Instance.OpenPage(UIPageID.EquipNewStrengthen, param);
             Close();
         }

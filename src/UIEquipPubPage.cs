@@ -1296,7 +1296,7 @@ class UIEquipPubPage : UIBasePage
         if (mCurLotteryResponse == null)
             return;
 
-        RewardProcess.ProcessReward(RewardFrom.Lottery, mCurLotteryResponse.items, true, ShowRewardProtoGetLottery, mCurLotteryResponse.add.item_id);
+        RewardProcess.ProcessReward(RewardFrom.Lottery, mCurLotteryResponse.items, true, ShowRewardProtoGetLottery, new int[] { mCurLotteryResponse.add.item_id });
         RewardProcess.ProcessItemInfo(mCurLotteryResponse.add);
         mCurLotteryResponse = null;
     }

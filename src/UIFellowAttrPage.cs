@@ -310,18 +310,18 @@ public class UIFellowAttrPage : UIBasePage
     #region Event
     private void RegisteEvent()
     {
-        EventMgr.Instance.AddEventListener((int)CoreEvent.EventType.USE_POTION, OnClickPotion);
-        EventMgr.Instance.AddEventListener((int)CoreEvent.EventType.REQ_ITEM_USE, OnRequestItemUsePotion);
-        EventMgr.Instance.AddEventListener((int)CoreEvent.EventType.RESPONSE_UPGRADE_SKILL, OnSkillUpEvt);
-        EventMgr.Instance.AddEventListener((int)CoreEvent.EventType.SELL_ITEM, OnSellItem);
-        EventMgr.Instance.AddEventListener((int)CoreEvent.EventType.RESPONSE_STAR_UP, OnStarUpEvt);
-        EventMgr.Instance.AddEventListener((int)CoreEvent.EventType.ANGLE_UP, OnAngleUpEvt);
-        EventMgr.Instance.AddEventListener((int)CoreEvent.EventType.SERVER_UPDATE_RESOURCE, OnMoneyChage);
-        EventMgr.Instance.AddEventListener((int)CoreEvent.EventType.RESPONSE_QUALITY_UP, OnQualityUpEvt);
-        EventMgr.Instance.AddEventListener((int)CoreEvent.EventType.RESPONSE_UPGRADE_POTENTIAL, OnPotentialEvt);
-        EventMgr.Instance.AddEventListener((int)CoreEvent.EventType.INVENTORY_DATA_FRESH, OnInventoryFresh);
-        EventMgr.Instance.AddEventListener((int)CoreEvent.EventType.REQ_RESET_ATTR, OnReSetEvt);
-        EventMgr.Instance.AddEventListener((int)CoreEvent.EventType.SHOW_HERO_DETAIL_UI, OnFellowRefreshInfo);
+        EventMgr.Instance.AddEventListener((int)CoreEventType.USE_POTION, OnClickPotion);
+        EventMgr.Instance.AddEventListener((int)CoreEventType.REQ_ITEM_USE, OnRequestItemUsePotion);
+        EventMgr.Instance.AddEventListener((int)CoreEventType.RESPONSE_UPGRADE_SKILL, OnSkillUpEvt);
+        EventMgr.Instance.AddEventListener((int)CoreEventType.SELL_ITEM, OnSellItem);
+        EventMgr.Instance.AddEventListener((int)CoreEventType.RESPONSE_STAR_UP, OnStarUpEvt);
+        EventMgr.Instance.AddEventListener((int)CoreEventType.ANGLE_UP, OnAngleUpEvt);
+        EventMgr.Instance.AddEventListener((int)CoreEventType.SERVER_UPDATE_RESOURCE, OnMoneyChage);
+        EventMgr.Instance.AddEventListener((int)CoreEventType.RESPONSE_QUALITY_UP, OnQualityUpEvt);
+        EventMgr.Instance.AddEventListener((int)CoreEventType.RESPONSE_UPGRADE_POTENTIAL, OnPotentialEvt);
+        EventMgr.Instance.AddEventListener((int)CoreEventType.INVENTORY_DATA_FRESH, OnInventoryFresh);
+        EventMgr.Instance.AddEventListener((int)CoreEventType.REQ_RESET_ATTR, OnReSetEvt);
+        EventMgr.Instance.AddEventListener((int)CoreEventType.SHOW_HERO_DETAIL_UI, OnFellowRefreshInfo);
     }
 
     private void OnReSetEvt(CoreEvent evt)
@@ -430,7 +430,7 @@ public class UIFellowAttrPage : UIBasePage
         FillFellowList();
 
         // The tutorial is notified once the tab parts exist, so it can point at them.
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)CoreEvent.EventType.NOTICE_NEWER_GUIDE, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)CoreEventType.NOTICE_NEWER_GUIDE, 0));
         Log.d("7事件-------------InitLaterPart()--------------7777777777777");
         mHasInitLaterPart = true;
     }
@@ -611,7 +611,7 @@ public class UIFellowAttrPage : UIBasePage
     {
         base.Show();
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)CoreEvent.EventType.NOTICE_BADGE_MAIN_PAGE_DISABLE, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)CoreEventType.NOTICE_BADGE_MAIN_PAGE_DISABLE, 0));
         InitHeroScene();
     }
 
@@ -2342,18 +2342,18 @@ public class UIFellowAttrPage : UIBasePage
 
     private void RemoveEvent()
     {
-        EventMgr.Instance.RemoveEventListener((int)CoreEvent.EventType.USE_POTION, OnClickPotion);
-        EventMgr.Instance.RemoveEventListener((int)CoreEvent.EventType.REQ_ITEM_USE, OnRequestItemUsePotion);
-        EventMgr.Instance.RemoveEventListener((int)CoreEvent.EventType.RESPONSE_UPGRADE_SKILL, OnSkillUpEvt);
-        EventMgr.Instance.RemoveEventListener((int)CoreEvent.EventType.RESPONSE_STAR_UP, OnStarUpEvt);
-        EventMgr.Instance.RemoveEventListener((int)CoreEvent.EventType.ANGLE_UP, OnAngleUpEvt);
-        EventMgr.Instance.RemoveEventListener((int)CoreEvent.EventType.SERVER_UPDATE_RESOURCE, OnMoneyChage);
-        EventMgr.Instance.RemoveEventListener((int)CoreEvent.EventType.RESPONSE_QUALITY_UP, OnQualityUpEvt);
-        EventMgr.Instance.RemoveEventListener((int)CoreEvent.EventType.RESPONSE_UPGRADE_POTENTIAL, OnPotentialEvt);
-        EventMgr.Instance.RemoveEventListener((int)CoreEvent.EventType.INVENTORY_DATA_FRESH, OnInventoryFresh);
-        EventMgr.Instance.RemoveEventListener((int)CoreEvent.EventType.SELL_ITEM, OnSellItem);
-        EventMgr.Instance.RemoveEventListener((int)CoreEvent.EventType.REQ_RESET_ATTR, OnReSetEvt);
-        EventMgr.Instance.RemoveEventListener((int)CoreEvent.EventType.SHOW_HERO_DETAIL_UI, OnFellowRefreshInfo);
+        EventMgr.Instance.RemoveEventListener((int)CoreEventType.USE_POTION, OnClickPotion);
+        EventMgr.Instance.RemoveEventListener((int)CoreEventType.REQ_ITEM_USE, OnRequestItemUsePotion);
+        EventMgr.Instance.RemoveEventListener((int)CoreEventType.RESPONSE_UPGRADE_SKILL, OnSkillUpEvt);
+        EventMgr.Instance.RemoveEventListener((int)CoreEventType.RESPONSE_STAR_UP, OnStarUpEvt);
+        EventMgr.Instance.RemoveEventListener((int)CoreEventType.ANGLE_UP, OnAngleUpEvt);
+        EventMgr.Instance.RemoveEventListener((int)CoreEventType.SERVER_UPDATE_RESOURCE, OnMoneyChage);
+        EventMgr.Instance.RemoveEventListener((int)CoreEventType.RESPONSE_QUALITY_UP, OnQualityUpEvt);
+        EventMgr.Instance.RemoveEventListener((int)CoreEventType.RESPONSE_UPGRADE_POTENTIAL, OnPotentialEvt);
+        EventMgr.Instance.RemoveEventListener((int)CoreEventType.INVENTORY_DATA_FRESH, OnInventoryFresh);
+        EventMgr.Instance.RemoveEventListener((int)CoreEventType.SELL_ITEM, OnSellItem);
+        EventMgr.Instance.RemoveEventListener((int)CoreEventType.REQ_RESET_ATTR, OnReSetEvt);
+        EventMgr.Instance.RemoveEventListener((int)CoreEventType.SHOW_HERO_DETAIL_UI, OnFellowRefreshInfo);
     }
 
 
@@ -2565,7 +2565,7 @@ public class UIFellowAttrPage : UIBasePage
             }
         }
         Log.d("OnClickTabLevel");
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)CoreEvent.EventType.NOTICE_NEWER_GUIDE, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)CoreEventType.NOTICE_NEWER_GUIDE, 0));
         Log.d("7事件-------------OnClickTabStar--------------7777777777777");
     }
 
@@ -2597,7 +2597,7 @@ public class UIFellowAttrPage : UIBasePage
             }
         }
         Log.d("OnClickTabLevel");
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)CoreEvent.EventType.NOTICE_NEWER_GUIDE, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)CoreEventType.NOTICE_NEWER_GUIDE, 0));
         Log.d("7事件-------------OnClickTabSkill--------------7777777777777");
 
     }
@@ -2638,7 +2638,7 @@ public class UIFellowAttrPage : UIBasePage
             }
         }
         Log.d("OnClickTabLevel");
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)CoreEvent.EventType.NOTICE_NEWER_GUIDE, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)CoreEventType.NOTICE_NEWER_GUIDE, 0));
         Log.d("7事件-------------OnClickTabPotential--------------7777777777777");
     }
 
@@ -4269,7 +4269,7 @@ public class UIFellowAttrPage : UIBasePage
 
         DisActiveGo(mSceneParent);
         UIMessage.Instance.HideDetailInfo();
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)CoreEvent.EventType.SHOW_TARGET_PARTIAL_UI, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)CoreEventType.SHOW_TARGET_PARTIAL_UI, 0));
 
         foreach (KeyValuePair<string, GameObject> kv in mLoadedAvatars)
         {
