@@ -173,13 +173,13 @@ public class UIDalmCardPopupGetPage : UIBasePage
         mMaskCrystalOrigeItem = FindElementGo(mRoot, "ImgOBJList/Crystal");
         DisActiveGo(mMaskCrystalOrigeItem);
 
-        btnClose = FindElement<Button>(mRoot);
+        btnClose = mRoot.GetComponent<Button>();
         // The close button stays disabled until a show coroutine finishes and waits one more
         // second, so the list cannot be dismissed half drawn.
         btnClose.interactable = false;
         AddButtonEventListener(btnClose, OnBtnBack);
 
-        mScroll = FindElement<ScrollRect>(mMask); 
+        mScroll = mMask.GetComponent<ScrollRect>(); 
     }
 
     public override void FillContent()
