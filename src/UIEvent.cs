@@ -17,15 +17,15 @@ public class UIEvent
     public const int PLAYER_FELLOW_SWITCH_EVENT = GameEventIDs.EID_FTEAM_FELLOWSWITCH;
     public const int PLAYER_FELLOW_CAPTAIN_SET_EVENT = GameEventIDs.EID_FTEAM_SETCAPTAIN;
     public const int ExitBattle_Ok = GameEventIDs.EID_EXIT_BATTLE_OK;
-    public const int GetAdventureRankList = 7320002;
-    public const int SHIP_TRADE_REQUEST = 7320003;
-    public const int SCENE_PASSED_BOX = 7320004;
-    public const int SHIP_ACTIVITY_REFRESH = 7320005;
-    public const int CROSS_SERVICE_RESOURCE_GET = 7320006;
-    public const int BuySuccess = 7320007;
-    public const int BuySuccessCase = 7320008;
-    public const int BuySuccessFinalUse = 7320009;
-    public const int BuyDiamond = 7320010;
-    public const int BuyMonthCardSuccess = 7320011;
-    public const int BuyRechargeSuccess = 7320012;
+    public const int GetAdventureRankList = 7350002;
+    public const int SHIP_TRADE_REQUEST = 7350003;
+    public const int SCENE_PASSED_BOX = 7350004;
+    public const int SHIP_ACTIVITY_REFRESH = 7350005;
+    public const int CROSS_SERVICE_RESOURCE_GET = 7350006;
+    public const int BuySuccess = 7350007;
+    public const int BuySuccessCase = 7350008;
+    public const int BuySuccessFinalUse = 7350009;
+    public const int BuyDiamond = 7350010;
+    public const int BuyMonthCardSuccess = 7350011;
+    public const int BuyRechargeSuccess = 7350012;
 }
