@@ -38,7 +38,8 @@ public class UIBasePage : MonoBehaviour
     public enum AnimatorType { FadeInMoving = ANIM_FADEIN, FadeOutMoving = ANIM_FADEOUT, TopMoving = ANIM_TOPIN, RightOutMoving = ANIM_LEFTIN, ScaleMoving = ANIM_SCALEIN, RightOutMoving1 = ANIM_RIGHTOUT }
     // A page event's value (CorePageEvent.IsPageOpened reads 1 as opened) and the type it names.
     public enum UIPageActionMode { EUPA_ClosePage = 0, EUPA_OpenPage = 1 }
-    public enum UIPageType { EUPT_Page = 1 }
+    // Pages read their ids under this name too (UITeamChoosePage), so it keeps the page ids of the outer UIPageType.
+    public class UIPageType : global::UIPageType { public const int EUPT_Page = 1; }
     protected bool mIsEnabled = true;
     private static string mPrevMusic = string.Empty;
     private int mPageID;
