@@ -339,7 +339,7 @@ public class GuildMemberData : IComparable<GuildMemberData>
 			mHonourLevel = level;
 			JSONObject jsonData = new JSONObject();
 			jsonData.AddField("overlap", true);
-			UIManager.Instance.OpenPage("GuildHonourUpgradePage", jsonData);
+			UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GUILD_HONOR_LEVEL_UP, jsonData);
 		}
 		else
 		{

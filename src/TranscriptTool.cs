@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System;
-using UnityEngine;
 /// <summary>
 /// Shared navigation and lookup helpers for dungeons and chapters. The lazy singleton is not
 /// thread-safe.
@@ -31,12 +30,12 @@ public class TranscriptTool
         JSONObject jsonObj = new JSONObject();
         if (GameMgr.Instance.IsInMainCity)
         {
-            jsonObj.AddField("to", (int)Screen.MAIN_SCREEN);
+            jsonObj.AddField("to", 1); // the main city, as BattleShareData opens the loading screen
             jsonObj.AddField("music", "Music_Maincity");
         }
         else
         {
-            jsonObj.AddField("to", (int)Screen.MAINWORLD_EXPLORE);
+            jsonObj.AddField("to", 2); // the world map
             jsonObj.AddField("music", "Music_Maincity");
         }
         jsonObj.AddField("from", fromType);
@@ -47,7 +46,7 @@ public class TranscriptTool
                 jsonObj.AddField(keyValue.Key, keyValue.Value.ToString());
             }
         }
-        UIManager.Instance.OpenScreen((int)Screen.LOADING_SCREEN, jsonObj);
+        UIManager.Instance.OpenScreen(603, jsonObj); // the loading screen
     }
 
     //获得下一个章节
