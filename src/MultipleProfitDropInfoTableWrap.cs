@@ -2,12 +2,12 @@ using System;
 using LuaInterface;
 
 /// <summary>
-/// Lua binding for MultipleProfitDropInfoTable: registers the class as "MultipleProfitDropInfoTable" on its base ExDropInfoTable. LuaBinder calls Register; no other member is called.
+/// Lua binding for MultipleProfitDropInfoTable: registers the class as "MultipleProfitDropInfoTable" on TableBase. LuaBinder calls Register; no other member is called.
 /// </summary>
 public class MultipleProfitDropInfoTableWrap
 {
 	public static void Register(IntPtr L)
 	{
-		LuaScriptMgr.RegisterLib(L, "MultipleProfitDropInfoTable", typeof(MultipleProfitDropInfoTable), new LuaMethod[0], new LuaField[0], typeof(ExDropInfoTable));
+		LuaScriptMgr.RegisterLib(L, "MultipleProfitDropInfoTable", typeof(MultipleProfitDropInfoTable), new LuaMethod[0], new LuaField[0], typeof(TableBase));
 	}
 }
