@@ -14,7 +14,7 @@ public class OwnLeftTests
         SecurityLayer layer = SecurityLayer.Instance;
         layer.Init();
         byte[] body = Encoding.UTF8.GetBytes("[1,\"equip_list\",[]] with some length to it");
-        byte[] key = Encoding.UTF8.GetBytes("k3y!srv8");
+        byte[] key = Encoding.UTF8.GetBytes("k3y!fromServer");
 
         int desLength = 0;
         byte[] des = layer.DesEncrypt(body, body.Length, key, ref desLength);
@@ -31,10 +31,12 @@ public class OwnLeftTests
         Assert.Equal(big, layer.RsaDecrypt(rsa, rsaLength, ref plainLength));
 
         byte[] xor = (byte[])body.Clone();
+        layer.SetXorKey(new byte[] { 0x5a, 0x13 });
         layer.XorEncrypt(xor, xor.Length);
         Assert.NotEqual(body, xor);
         layer.XorDecrypt(xor, xor.Length);
         Assert.Equal(body, xor);
+        layer.SetXorKey(null);
     }
 
     [Fact]
