@@ -1,20 +1,13 @@
 /// <summary>
 /// Event ids read as CoreEvent.X and CoreEvent.<Group>.X. They take numbers from 7320001 up, above
 /// every other event id (GameEvent, EventName, EventEnum, GameEventIDs), so EventMgr sees no collision.
-/// The nested GameEvent, EventName and EventEnum also hand on the ids of the classes of those names.
+/// The nested EventEnum also hands on the ids of the class of that name. CoreEvent.Names.cs holds the
+/// other names (EventName, GameEvent, ...).
 /// </summary>
 public partial class CoreEvent
 {
-    public const int BackupIDG = 7320001;
-    public const int CrossServiceResourceGetReward = 7320002;
-    public const int CrossServiceResourceGetSeaInfo = 7320003;
-    public const int CrossServiceResourceGetSeaPortInfo = 7320004;
-    public const int CrossServiceResourceGetShipRobNum = 7320005;
-    public const int EquipSwitch = 7320006;
     public const int ExitTreasureReward = 7320007;
     public const int FellowGetScroll = 7320008;
-    public const int FellowShowScrollUnlock = 7320009;
-    public const int GetCloseTip = 7320010;
     public const int GetTrainingAlloState = 7320011;
     public const int GetTraningState = 7320012;
     public const int HeroPeaceResetReply = 7320013;
@@ -25,8 +18,6 @@ public partial class CoreEvent
     public const int NetworkingState = 7320018;
     public const int NotifyOurHero2DPage = 7320019;
     public const int OnConnection = 7320020;
-    public const int OnDrag = 7320021;
-    public const int PrevFlashTip = 7320022;
     public const int RefreshAllianceContribute = 7320023;
     public const int RefreshAllianceContributeSuccess = 7320024;
     public const int RefreshGuildCommonInfoDone = 7320025;
@@ -36,14 +27,10 @@ public partial class CoreEvent
     public const int RefreshGuildList_join = 7320029;
     public const int RefreshGuildList_list = 7320030;
     public const int RefreshGuildList_search = 7320031;
-    public const int RequestCloseHeroPeaceWnd = 7320032;
-    public const int RoleDataChange = 7320033;
     public const int SendGetMessageCloseReply = 7320034;
     public const int ServerMessageReFresh = 7320035;
     public const int ServerMessageSignInfo = 7320036;
-    public const int StopMenuSoundEvent = 7320037;
     public const int UpdatePeaceHero = 7320038;
-    public const int VipChanged = 7320039;
     public const int getFellowScrollClose = 7320040;
 
     public class EVT_ENUM
@@ -62,30 +49,6 @@ public partial class CoreEvent
         public const int EET_OnRequestTeamInfo = 7320048;
         public const int EET_OnSwitchActorGem = 7320049;
         public const int EET_OnTeamMemberSwitch = 7320050;
-    }
-
-    public class EventName : global::EventName
-    {
-        public const int BADGE_ADDENCHANT_RESULT = 7320051;
-        public const int BADGE_COMBINE_RESULT = 7320052;
-        public const int BADGE_FELLOWCHANGE_RESULT = 7320053;
-        public const int BADGE_LEVELUP = 7320054;
-        public const int BADGE_LEVELUP_RESULT = 7320055;
-        public const int BADGE_LIST_REFRESH = 7320056;
-        public const int BADGE_REBORN_RESULT = 7320057;
-        public const int LAZYITEM = 7320058;
-        public const int SOCKET_CONNECTION_LOST = 7320059;
-    }
-
-    public class GameEvent : global::GameEvent
-    {
-        public const int AvatarLoad = 7320060;
-        public const int CurrencyChanged = 7320061;
-        public const int DialogOver = 7320062;
-        public const int NextDialogue = 7320063;
-        public const int NextDialogueFinish = 7320064;
-        public const int PlayerNameChg = 7320065;
-        public const int UILoadOver802 = 7320066;
     }
 
     public class NetType
