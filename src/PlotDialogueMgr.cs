@@ -107,7 +107,7 @@ public class PlotDialogueMgr : MonoBehaviour
 		EventMgr.Instance.AddEventListener ((int)CoreEvent.GameEvent.AvatarLoad, onAvatarLoad);
 		EventMgr.Instance.AddEventListener ((int)CoreEvent.GameEvent.DialogOver, OnDlalogueEnd);
 		EventMgr.Instance.AddEventListener ((int)CoreEvent.GameEvent.NextDialogue, OnNextDialogue);
-		EventMgr.Instance.AddEventListener ((int)CoreEvent.GameEvent.UILoadOver802, onPlotUILoaded);
+		EventMgr.Instance.AddEventListener ((int)CoreEvent.GameEvent.UILoadOver, onPlotUILoaded);
 	}
     
 	void removeEventListener ()
@@ -115,7 +115,7 @@ public class PlotDialogueMgr : MonoBehaviour
 		EventMgr.Instance.RemoveEventListener ((int)CoreEvent.GameEvent.AvatarLoad, onAvatarLoad);
 		EventMgr.Instance.RemoveEventListener ((int)CoreEvent.GameEvent.DialogOver, OnDlalogueEnd);
 		EventMgr.Instance.RemoveEventListener ((int)CoreEvent.GameEvent.NextDialogue, OnNextDialogue);
-		EventMgr.Instance.RemoveEventListener ((int)CoreEvent.GameEvent.UILoadOver802, onPlotUILoaded);
+		EventMgr.Instance.RemoveEventListener ((int)CoreEvent.GameEvent.UILoadOver, onPlotUILoaded);
 	}
 
 	/// <summary>
