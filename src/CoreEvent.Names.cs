@@ -1,0 +1,46 @@
+/// <summary>
+/// Event codes that the pages and managers name on CoreEvent itself (CoreEvent.VipChanged,
+/// CoreEvent.EventName.BADGE_LIST_REFRESH, CoreEvent.GameEvent.CurrencyChanged). Each name has a
+/// code of its own, so senders and listeners that use the same name meet.
+/// </summary>
+public partial class CoreEvent
+{
+    public const int OnDrag = 7330001;
+    public const int VipChanged = 7330002;
+    public const int RoleDataChange = 7330003;
+    public const int CrossServiceResourceGetSeaInfo = 7330004;
+    public const int CrossServiceResourceGetShipRobNum = 7330005;
+    public const int CrossServiceResourceGetSeaPortInfo = 7330006;
+    public const int CrossServiceResourceGetReward = 7330007;
+    public const int RequestCloseHeroPeaceWnd = 7330008;
+    public const int GetCloseTip = 7330009;
+    public const int FellowShowScrollUnlock = 7330010;
+    public const int BackupIDG = 7330011;
+    public const int PrevFlashTip = 7330012;
+    public const int EquipSwitch = 7330013;
+    public const int StopMenuSoundEvent = 7330014;
+
+    public static class EventName
+    {
+        public const int SOCKET_CONNECTION_LOST = 7330101;
+        public const int LAZYITEM = 7330102;
+        public const int BADGE_LIST_REFRESH = 7330103;
+        public const int BADGE_COMBINE_RESULT = 7330104;
+        public const int BADGE_LEVELUP = 7330105;
+        public const int BADGE_LEVELUP_RESULT = 7330106;
+        public const int BADGE_FELLOWCHANGE_RESULT = 7330107;
+        public const int BADGE_ADDENCHANT_RESULT = 7330108;
+        public const int BADGE_REBORN_RESULT = 7330109;
+    }
+
+    public static class GameEvent
+    {
+        public const int CurrencyChanged = 7330201;
+        public const int PlayerNameChg = 7330202;
+        public const int AvatarLoad = 7330203;
+        public const int DialogOver = 7330204;
+        public const int NextDialogue = 7330205;
+        public const int NextDialogueFinish = 7330206;
+        public const int UILoadOver = 7330207;
+    }
+}
