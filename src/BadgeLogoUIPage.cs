@@ -63,8 +63,8 @@ public class BadgeLogoUIPage : UIBasePage
         });
 
         // The as-check in FindAll guarantees that the cast in ConvertAll succeeds.
-        List<EnchantItem> items = GameMgr.Instance.LocalPlayerInfo.Inventory.GetItemsByInventoryType(ItemData.EKnapsackType.EKT_OTHER)
-            .FindAll(a => a.Type == ItemData.EItemType.ITEM_TYPE_BADGE_GLYPH && a as EnchantItem != null).ConvertAll(a => (EnchantItem)a);
+        List<EnchantItem> items = GameMgr.Instance.LocalPlayerInfo.Inventory.GetItemsByInventoryType((int)EInventoryType.BADGE)
+            .FindAll(a => a.Type == (int)EItemType.BADGE_ENCHANT_ITEM && a as EnchantItem != null).ConvertAll(a => (EnchantItem)a);
 
         if (mBadgeToEnchant != null)
         { 

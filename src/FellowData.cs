@@ -103,6 +103,14 @@ public class FellowData
     }
 
     /// <summary>
+    /// The fellows of the list that are not in a battle team.
+    /// </summary>
+    public List<PlayerActor> GetNotPrepareFellows(List<PlayerActor> fellows)
+    {
+        return fellows.FindAll(a => a.FellowState != (int)EnumInfo.PlayerFellowState.FellowInTeam);
+    }
+
+    /// <summary>
     /// The fellows standing in one row (a Position_Type).
     /// </summary>
     public PlayerActor[] GetClassifiedFellow(int position)

@@ -45,7 +45,7 @@ public class QuestOpenInfoTable : TableBase
 	public override void Deserialize(Stream stream)
 	{
 		this.id = TableBase.ReadInteger(stream);
-		this.Enable = TableBase.ReadBoolean(stream);
+		this.Enable = this.ReadBoolean(stream);
 		this.Days = TableBase.ReadInteger(stream);
 	}
 

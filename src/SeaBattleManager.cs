@@ -125,6 +125,13 @@ public class SeaBattleManager
     };
 
     /// <summary>
+    /// The steps before ActivityStep.Begin: ready, crews divided, and the previous run finished.
+    /// </summary>
+    public const int SEA_ACTIVITY_STEP_READY = 0;
+    public const int SEA_ACTIVITY_STEP_DIVIDED = 1;
+    public const int SEA_ACTIVITY_STEP_FINISHED = 2;
+
+    /// <summary>
     /// 伙伴刷新次数
     /// </summary>
     /// <param name="quality"></param>

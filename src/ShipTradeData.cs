@@ -18,6 +18,19 @@ public class ShipTradeData
 	public const int ROB_POINT = 1;
 	public const int LUCKY_POINT = 2;
 	public const int ALL = 3;
+
+	/// <summary>
+	/// Trade states as TradeState holds them; a state above TS_4_IDLE_END is one of them plus
+	/// CRUISE_BACKGROUND (the ship cruising on while the page is away), and IDLE_TIME is the seconds
+	/// after EnterTime the page waits before taking it back to its plain state.
+	/// </summary>
+	public const int TS_0_NOT_START = 0;
+	public const int TS_1_TRADE_GOING = 1;
+	public const int TS_2_TRADE_END = 2;
+	public const int TS_3_IDLE_GOING = 3;
+	public const int TS_4_IDLE_END = 4;
+	public const int CRUISE_BACKGROUND = 10;
+	public const int IDLE_TIME = 60;
 	/// <summary>
 	/// Set just before each RPC and cleared in its callback or by the networking-state event. While
 	/// it is set, every Request method returns at once, so only one trade call is in flight.

@@ -112,18 +112,18 @@ public class UIBattlePausePage : UIBasePage
                 if (curSceneItem != null && 
                     curSceneItem.Type == (int)GameConstant.DungeonType.Opensky)
                 {
-                    BattleShareData.QuitBattle((int)Common.BattleType.Opensky);
+                    BattleShareData.QuitBattle((int)GameConstant.DungeonType.Opensky);
                 }
                 else if (curSceneItem != null &&
                     curSceneItem.Type == (int)GameConstant.DungeonType.VIP)
                 {
-                    BattleShareData.QuitBattle((int)Common.BattleType.Vip);
+                    BattleShareData.QuitBattle((int)GameConstant.DungeonType.VIP);
                 }
                 else
                 {
                     // This covers both a missing scene item and any type other than Opensky or
                     // VIP.
-                    BattleShareData.QuitBattle((int)Common.BattleType.Adventure);
+                    BattleShareData.QuitBattle(0);
                 }
                 return;
             }

@@ -1068,7 +1068,7 @@ public class UIBookPage : UIBasePage
             // Equipment slots are numbered from 1 ("Item1" up to "ItemN"), so the template needs
             // at least as many slots as the group has members.
             var eqGo = goTransform.Find("Equips/Item" + (i + 1));
-            UIUtility.FillComplexItem(innerIds[i], 0, eqGo.gameObject);
+            UIUtility.FillComplexItem(innerIds[i], 0, eqGo.gameObject, "ImgIcon", "ImgFrame", null, null, true);
             bool hasGot = equipData.HaveEquip(innerIds[i]);
             UIUtility.SetVisible(eqGo, "Image", !hasGot);
             if (hasGot)

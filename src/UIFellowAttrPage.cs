@@ -1565,7 +1565,7 @@ public class UIFellowAttrPage : UIBasePage
                     // The five-times cost is always shown in the CI_DENAR currency, using the
                     // FiveCost from the previous fill. The loop below recomputes it and overwrites
                     // the label.
-                    ItemData costFiveItem = new ItemData((int)VirtualItem.Type.VT_CURRENCY, (int)VirtualItem.CurrencyID.CI_DENAR, FiveCost);
+                    ItemData costFiveItem = new ItemData((int)EItemType.GOLD_ITEM, (int)EItemID.GOLD, FiveCost);
                     FillCostVirtualItemText(txtFive, costFiveItem);
                     Log.d("升一级的金币数量为" + costItem.Count);
 
@@ -1680,7 +1680,7 @@ public class UIFellowAttrPage : UIBasePage
                     DisActiveGo(attentionTxt);
                     DisActiveGo(noMaxNoGoFive);
                     SetBtnLightStateFive(grpbtnGo, isLightState);
-                    int vipTimes = GameMgr.Instance.LocalPlayerInfo.GetBaseMoney((int)VirtualItem.CurrencyID.CI_DENAR);
+                    int vipTimes = GameMgr.Instance.LocalPlayerInfo.GetBaseMoney((int)EItemID.GOLD);
                     if (vipTimes >= FiveCost)
                     {
                         SetBtnLightStateFive(grpLblBtnGoFive, true);
@@ -1784,7 +1784,7 @@ public class UIFellowAttrPage : UIBasePage
                 {
                     ItemData overindexItem = itemCost[i];
                     VirtualItem item = VirtualItem.Creator(overindexItem.ID, overindexItem.Type, overindexItem.Count);
-                    if (item.Type == (int)VirtualItem.Type.VT_CURRENCY)
+                    if (item.Type == (int)EItemType.GOLD_ITEM)
                     {
                         Image img = FindElement<Image>(ultraSkill, "LblNoMax/GrpCost/Image");
                         UIUtility.FillSpesialIcon(item.ID, img);
@@ -3038,7 +3038,7 @@ public class UIFellowAttrPage : UIBasePage
     {
         if (mCurActor.Soul > 0)
         {
-            ItemData overindexItem = new ItemData(mCurActor.ID + 10000, (int)VirtualItem.Type.VT_MATERIAL, mCurActor.Soul);
+            ItemData overindexItem = new ItemData(mCurActor.ID + 10000, (int)EItemType.SOUL, mCurActor.Soul);
             List<ItemData> itemlist = new List<ItemData>(new ItemData[] { overindexItem });
             mInventory.RequestSellItem(itemlist);
         }
@@ -3059,7 +3059,7 @@ public class UIFellowAttrPage : UIBasePage
         BaseSkill skill = mCurActor.GetSkill(mCurSkillSeq);
         Log.d("OnClickLearnSkill" + mCurSkillSeq);
 
-        int vipTimes = GameMgr.Instance.LocalPlayerInfo.GetBaseMoney((int)VirtualItem.CurrencyID.CI_DENAR);
+        int vipTimes = GameMgr.Instance.LocalPlayerInfo.GetBaseMoney((int)EItemID.GOLD);
         if (vipTimes < FiveCost)
         {
             UITipsMgr.Instance.ShowBuyGoldDlg(true);

@@ -451,7 +451,7 @@ public class UIFellowChangePage : UIBasePage
         DisActiveGo(goFellow);
 
         goFellow = FindElementGo(goElementItem, "InFightMask");
-        if (mSwitchAdjutantFellows[idx].FellowState == (int)PlayerActor.FellowStateType.InTeam)
+        if (mSwitchAdjutantFellows[idx].FellowState == (int)EnumInfo.PlayerFellowState.FellowInTeam)
         {
             ActiveGo(goFellow);
         }
@@ -618,7 +618,7 @@ public class UIFellowChangePage : UIBasePage
             {
                 // Only idle fellows or fellows in a friend's team may become adjutants. Fellows in
                 // a battle team are refused with a message.
-                if (actor.FellowState == (int)PlayerActor.FellowStateType.Idle || actor.FellowState == (int)PlayerActor.FellowStateType.InFriendTeam)
+                if (actor.FellowState == (int)EnumInfo.PlayerFellowState.FellowInCabin || actor.FellowState == (int)EnumInfo.PlayerFellowState.FellowInHall)
                 {
                     SwitchAdjutantMember(mPrevAdjutantId, id);//替换副官
                     Close(null);

@@ -891,20 +891,6 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
     }
 
     /// <summary>
-    /// The id a page class is registered under, found by its creator's class name; -1 when no
-    /// registered page has that name.
-    /// </summary>
-    public static int ParseUIPageName( string pageName )
-    {
-        foreach ( KeyValuePair<int, UIBasePage.UIPageCreator> kv in Instance.mUIPageCreators )
-        {
-            if ( kv.Value.Method.DeclaringType.Name == pageName )
-                return kv.Key;
-        }
-        return -1;
-    }
-
-    /// <summary>
     /// Unregisters the page.
     /// </summary>
     /// <param name="pageId">Page identifier.</param>
