@@ -113,8 +113,7 @@ public class LuaTests : IDisposable
     [Fact]
     public void AClassRegisteredAfterItsNestedTypeKeepsIt()
     {
-        JSONObject_TypeWrap.Register(mgr.lua.L);
-        JSONObjectWrap.Register(mgr.lua.L);
+        // LuaBinder.FirstBind (run by Start) registers JSONObject_TypeWrap before JSONObjectWrap.
         object[] r = mgr.DoString("return JSONObject.Type.STRING, type(JSONObject.New)");
         Assert.Equal(JSONObject.Type.STRING, r[0]);
         Assert.Equal("function", r[1]);
