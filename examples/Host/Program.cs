@@ -23,9 +23,9 @@ static class Program
         // The first scene: GameMgr with the asset manager it loads through (ResMgr.Instance is set in ResMgr's
         // Awake), and the page manager it registers the pages with (UIManager.Instance, set in its Awake).
         var game = new GameObject("GameMgr");
-        Add(game, "ResMgr");
-        Add(game, "GameMgr");
-        Add(new GameObject("UIManager"), "UIManager");
+        game.AddComponent<ResMgr>();
+        game.AddComponent<GameMgr>();
+        new GameObject("UIManager").AddComponent<UIManager>();
 
         var clock = Stopwatch.StartNew();
         double due = 0;
@@ -40,12 +40,5 @@ static class Program
         Console.WriteLine("Host: {0} frames played{1}", frame, PlayerLoop.QuitRequested ? ", Application.Quit called" : "");
         PlayerLoop.ApplicationQuit();
         return 0;
-    }
-
-    static void Add(GameObject go, string script)
-    {
-        Type type = Type.GetType(script + ", Assembly-CSharp");
-        if (type == null) throw new TypeLoadException(script + " is not built into Assembly-CSharp");
-        go.AddComponent(type);
     }
 }
