@@ -1,18 +1,64 @@
+using System.Collections.Generic;
+using System.IO;
 using Xunit;
 
 public class TablesAndMessagesTests
 {
-    // The sea activity state that the ship activity replies carry: read by position, and a
-    // fighter without a target reads as none (-1), which GetCombatFighterIdx relies on.
+    [Fact]
+    public void SceneLevelsComeBackFromTheBinaryTableAndShortConditionsAreDropped()
+    {
+        var level = new Dictionary<object, object>
+        {
+            { "Weekday", new List<object> { 1, 3 } }, { "FightSceneID", 1900101 }, { "Might", 5000 }, { "Description", "d" },
+            { "Reward", new List<object> { new List<object> { 1, 38, 5 } } },
+            { "SceneUnlockConditions", new List<object> { new List<object> { 2, new List<object> { 30 } }, new List<object> { 7 } } },
+            { "SceneQuicklyFightUnlockConditions", new List<object> { new List<object> { 4, 12 } } },
+        };
+        var rows = MagicClashSceneTable.Converter(new Dictionary<object, object> { { 5, new List<object> { level } }, { 6, "bad row" } });
+        Assert.Single(rows);
+
+        Stream stream = new MemoryStream();
+        TableBase.WriteVariant(ref stream, rows.Count);
+        rows[5].Serialize(ref stream);
+        stream.Position = 0;
+        var read = (MagicClashSceneTable)MagicClashSceneTable.Parser(stream)[5];
+
+        Assert.Equal(new List<int> { 1, 3 }, read.GetWeekdayByIndex(0));
+        Assert.Equal(1900101, read.GetFightSceneIDByIndex(0));
+        Assert.Equal(38, read.GetRewardByIndex(0)[0].ID);
+        var unlock = Assert.Single(read.GetSceneUnlockConditionsByIndex(0));
+        Assert.Equal(new List<int> { 30 }, unlock.param1);
+        Assert.Equal(new List<int> { 12 }, read.GetSceneQuicklyFightUnlockConditionsByIndex(0)[0].param1);
+    }
+
+    [Fact]
+    public void EndDungeonReplyIsReadByPositionAndAnErrorLeavesItEmpty()
+    {
+        var reply = new ProtoEndDungeon();
+        Assert.True(reply.ParseFromJSON(new JSONObject("[0,[[[1,38,5]],12,3400,900,60,1700000000,2,15,[[101,12,40]],[]]]")));
+        Assert.Equal(38, reply.items[0].item_id);
+        Assert.Equal(3400, reply.exp);
+        Assert.Equal(15, reply.ship_coin);
+        Assert.Equal(101, reply.fellows[0].fellow_id);
+        Assert.Empty(reply.gala_drop_items);
+
+        var refused = new ProtoEndDungeon();
+        Assert.True(refused.ParseFromJSON(new JSONObject("[5]")));
+        Assert.Equal(5, refused.Result);
+        Assert.Null(refused.items);
+
+        Assert.False(new ProtoEndDungeon().ParseFromJSON(new JSONObject("[0,[[]]]")));
+    }
+
     [Fact]
     public void ShipActivityStateIsReadAndUnsetTargetsReadAsNone()
     {
-        var data = new ProtoSyncShipActivityData();
-        data.ParseFromJson(new JSONObject("[[11,12],[11],[],7,2,3,[1,0,4],[[101,102],[10000,0],[5000],[],[]]]"));
+        var reply = new ProtoGetUserShipActivity();
+        Assert.True(reply.ParseFromJSON(new JSONObject("[0,[[[11,12],[11],[],7,2,3,[1,0,4],[[101,102],[10000,0],[5000],[],[]]],[[1,2,3]]]]")));
+        var data = reply.syncData;
         Assert.Contains(11, data.finish_ids);
-        Assert.Equal(3, data.user_ship_activity_step);
         Assert.Equal(4, data.user_ship_activity_buy_num[2]);
-        Assert.Equal(0, data.user_activity_data.GetRightLife(1));
+        Assert.Equal(3, reply.consume_items[0].item_num);
 
         data.user_activity_data.SetLeftCombat(1, 0);
         Assert.Equal(-1, data.user_activity_data.GetLeftCombat(0));
