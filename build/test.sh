@@ -4,5 +4,10 @@ set -euo pipefail
 cd "$(dirname "$0")/.."
 dotnet build Game.sln -nologo -v:q -clp:NoSummary
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
+out=$(mktemp)
+trap 'rm -f "$out"' EXIT
 mono "${packages%/}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
-    tests/Assembly-CSharp.Tests/bin/Debug/net48/Assembly-CSharp.Tests.dll -noshadow "$@"
+    tests/Assembly-CSharp.Tests/bin/Debug/net48/Assembly-CSharp.Tests.dll -noshadow "$@" | tee "$out"
+# the plain closing line: passed and failed counts from xunit's summary
+sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' "$out" |
+    awk '{ print $1 - $2 - $3 - $4 " passed, " $2 + $3 " failed, " $4 " skipped" }'
