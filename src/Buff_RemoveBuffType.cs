@@ -1,4 +1,6 @@
 public enum Buff_RemoveBuffType
 {
-    RemoveRandom = 0
+    // FighterBuffManager.RemoveBuffByRemoveType: 202 removes one harmful buff at random
+    // (BattleBuffDataMgr.IsMatchType); RemoveNegativeBuff passes this.
+    RemoveRandom = 202
 }

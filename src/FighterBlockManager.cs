@@ -43,37 +43,37 @@ public class FighterBlockManager
     {
         if (fighter.TeamSide == (int)Camp_Type.Camp_Left) // attacker
         {
-            if (fighter.IsFront && mLeftBlocks[(int)Position_Type.Position_Front].IsFighterInBlock(fighter))
+            if (fighter.IsFront && mLeftBlocks[(int)Position_Type.Position_Front - 1].IsFighterInBlock(fighter))
             {
-                return mFieldFloorCenter + mLeftBlocks[(int)Position_Type.Position_Front].GetFighterPosition(fighter);
+                return mFieldFloorCenter + mLeftBlocks[(int)Position_Type.Position_Front - 1].GetFighterPosition(fighter);
             }
 
-            if (fighter.IsMiddle && mLeftBlocks[(int)Position_Type.Position_Middle].IsFighterInBlock(fighter))
+            if (fighter.IsMiddle && mLeftBlocks[(int)Position_Type.Position_Middle - 1].IsFighterInBlock(fighter))
             {
-                return mFieldFloorCenter + mLeftBlocks[(int)Position_Type.Position_Middle].GetFighterPosition(fighter);
+                return mFieldFloorCenter + mLeftBlocks[(int)Position_Type.Position_Middle - 1].GetFighterPosition(fighter);
             }
 
-            if (fighter.IsBack && mLeftBlocks[(int)Position_Type.Position_Back].IsFighterInBlock(fighter))
+            if (fighter.IsBack && mLeftBlocks[(int)Position_Type.Position_Back - 1].IsFighterInBlock(fighter))
             {
-                return mFieldFloorCenter + mLeftBlocks[(int)Position_Type.Position_Back].GetFighterPosition(fighter);
+                return mFieldFloorCenter + mLeftBlocks[(int)Position_Type.Position_Back - 1].GetFighterPosition(fighter);
             }
             return mField.InverseTransformPoint(fighter.Position);
         }
         else // defender
         {
-            if (fighter.IsFront && mRightBlocks[(int)Position_Type.Position_Front].IsFighterInBlock(fighter))
+            if (fighter.IsFront && mRightBlocks[(int)Position_Type.Position_Front - 1].IsFighterInBlock(fighter))
             {
-                return mFieldFloorCenter + mRightBlocks[(int)Position_Type.Position_Front].GetFighterPosition(fighter);
+                return mFieldFloorCenter + mRightBlocks[(int)Position_Type.Position_Front - 1].GetFighterPosition(fighter);
             }
 
-            if (fighter.IsMiddle && mRightBlocks[(int)Position_Type.Position_Middle].IsFighterInBlock(fighter))
+            if (fighter.IsMiddle && mRightBlocks[(int)Position_Type.Position_Middle - 1].IsFighterInBlock(fighter))
             {
-                return mFieldFloorCenter + mRightBlocks[(int)Position_Type.Position_Middle].GetFighterPosition(fighter);
+                return mFieldFloorCenter + mRightBlocks[(int)Position_Type.Position_Middle - 1].GetFighterPosition(fighter);
             }
 
-            if (fighter.IsBack && mRightBlocks[(int)Position_Type.Position_Back].IsFighterInBlock(fighter))
+            if (fighter.IsBack && mRightBlocks[(int)Position_Type.Position_Back - 1].IsFighterInBlock(fighter))
             {
-                return mFieldFloorCenter + mRightBlocks[(int)Position_Type.Position_Back].GetFighterPosition(fighter);
+                return mFieldFloorCenter + mRightBlocks[(int)Position_Type.Position_Back - 1].GetFighterPosition(fighter);
             }
             return mField.InverseTransformPoint(fighter.Position);
         }
@@ -101,30 +101,30 @@ public class FighterBlockManager
         {
             if (fighter.IsFront)
             {
-                mLeftBlocks[(int)Position_Type.Position_Front].AddFighter(fighter);
+                mLeftBlocks[(int)Position_Type.Position_Front - 1].AddFighter(fighter);
             }
             else if (fighter.IsMiddle)
             {
-                mLeftBlocks[(int)Position_Type.Position_Middle].AddFighter(fighter);
+                mLeftBlocks[(int)Position_Type.Position_Middle - 1].AddFighter(fighter);
             }
             else
             {
-                mLeftBlocks[(int)Position_Type.Position_Back].AddFighter(fighter);
+                mLeftBlocks[(int)Position_Type.Position_Back - 1].AddFighter(fighter);
             }
         }
         else
         {
             if (fighter.IsFront)
             {
-                mRightBlocks[(int)Position_Type.Position_Front].AddFighter(fighter);
+                mRightBlocks[(int)Position_Type.Position_Front - 1].AddFighter(fighter);
             }
             else if (fighter.IsMiddle)
             {
-                mRightBlocks[(int)Position_Type.Position_Middle].AddFighter(fighter);
+                mRightBlocks[(int)Position_Type.Position_Middle - 1].AddFighter(fighter);
             }
             else
             {
-                mRightBlocks[(int)Position_Type.Position_Back].AddFighter(fighter);
+                mRightBlocks[(int)Position_Type.Position_Back - 1].AddFighter(fighter);
             }
         }
 
@@ -141,30 +141,30 @@ public class FighterBlockManager
         {
             if (fighter.IsFront)
             {
-                hasFighterRemoved = mLeftBlocks[(int)Position_Type.Position_Front].RemoveFighter(fighter);
+                hasFighterRemoved = mLeftBlocks[(int)Position_Type.Position_Front - 1].RemoveFighter(fighter);
             }
             else if (fighter.IsMiddle)
             {
-                hasFighterRemoved = mLeftBlocks[(int)Position_Type.Position_Middle].RemoveFighter(fighter);
+                hasFighterRemoved = mLeftBlocks[(int)Position_Type.Position_Middle - 1].RemoveFighter(fighter);
             }
             else
             {
-                hasFighterRemoved = mLeftBlocks[(int)Position_Type.Position_Back].RemoveFighter(fighter);
+                hasFighterRemoved = mLeftBlocks[(int)Position_Type.Position_Back - 1].RemoveFighter(fighter);
             }
         }
         else
         {
             if (fighter.IsFront)
             {
-                hasFighterRemoved = mRightBlocks[(int)Position_Type.Position_Front].RemoveFighter(fighter);
+                hasFighterRemoved = mRightBlocks[(int)Position_Type.Position_Front - 1].RemoveFighter(fighter);
             }
             else if (fighter.IsMiddle)
             {
-                hasFighterRemoved = mRightBlocks[(int)Position_Type.Position_Middle].RemoveFighter(fighter);
+                hasFighterRemoved = mRightBlocks[(int)Position_Type.Position_Middle - 1].RemoveFighter(fighter);
             }
             else
             {
-                hasFighterRemoved = mRightBlocks[(int)Position_Type.Position_Back].RemoveFighter(fighter);
+                hasFighterRemoved = mRightBlocks[(int)Position_Type.Position_Back - 1].RemoveFighter(fighter);
             }
         }
 
@@ -239,8 +239,8 @@ public class FighterBlockManager
         if (mField.CurrentState != LogicBattleFieldStateType.Fighting)
         {
             // Index of the front-most occupied row, or -1 if the side is empty.
-            int leftIndex = mLeftBlocks[(int)Position_Type.Position_Front].FighterCount <= 0 ? mLeftBlocks[(int)Position_Type.Position_Middle].FighterCount <= 0 ? (mLeftBlocks[(int)Position_Type.Position_Back].FighterCount <= 0 ? -1 : (int)Position_Type.Position_Back) : (int)Position_Type.Position_Middle : (int)Position_Type.Position_Front;
-            int rightIndex = mRightBlocks[(int)Position_Type.Position_Front].FighterCount <= 0 ? mRightBlocks[(int)Position_Type.Position_Middle].FighterCount <= 0 ? (mRightBlocks[(int)Position_Type.Position_Back].FighterCount <= 0 ? -1 : (int)Position_Type.Position_Back) : (int)Position_Type.Position_Middle : (int)Position_Type.Position_Front;
+            int leftIndex = mLeftBlocks[(int)Position_Type.Position_Front - 1].FighterCount <= 0 ? mLeftBlocks[(int)Position_Type.Position_Middle - 1].FighterCount <= 0 ? (mLeftBlocks[(int)Position_Type.Position_Back - 1].FighterCount <= 0 ? -1 : (int)Position_Type.Position_Back - 1) : (int)Position_Type.Position_Middle - 1 : (int)Position_Type.Position_Front - 1;
+            int rightIndex = mRightBlocks[(int)Position_Type.Position_Front - 1].FighterCount <= 0 ? mRightBlocks[(int)Position_Type.Position_Middle - 1].FighterCount <= 0 ? (mRightBlocks[(int)Position_Type.Position_Back - 1].FighterCount <= 0 ? -1 : (int)Position_Type.Position_Back - 1) : (int)Position_Type.Position_Middle - 1 : (int)Position_Type.Position_Front - 1;
 
             // Outside fighting both sides are placed symmetrically: the front-most rows sit
             // needDistance apart, e.g. front vs middle gives 2.5, so offsets -1.25 and +1.25.
@@ -270,8 +270,8 @@ public class FighterBlockManager
         }
         else
         {
-            int leftIndex = mLeftBlocks[(int)Position_Type.Position_Front].FighterCount <= 0 ? mLeftBlocks[(int)Position_Type.Position_Middle].FighterCount <= 0 ? (mLeftBlocks[(int)Position_Type.Position_Back].FighterCount <= 0 ? -1 : (int)Position_Type.Position_Back) : (int)Position_Type.Position_Middle : (int)Position_Type.Position_Front;
-            int rightIndex = mRightBlocks[(int)Position_Type.Position_Front].FighterCount <= 0 ? mRightBlocks[(int)Position_Type.Position_Middle].FighterCount <= 0 ? (mRightBlocks[(int)Position_Type.Position_Back].FighterCount <= 0 ? -1 : (int)Position_Type.Position_Back) : (int)Position_Type.Position_Middle : (int)Position_Type.Position_Front;
+            int leftIndex = mLeftBlocks[(int)Position_Type.Position_Front - 1].FighterCount <= 0 ? mLeftBlocks[(int)Position_Type.Position_Middle - 1].FighterCount <= 0 ? (mLeftBlocks[(int)Position_Type.Position_Back - 1].FighterCount <= 0 ? -1 : (int)Position_Type.Position_Back - 1) : (int)Position_Type.Position_Middle - 1 : (int)Position_Type.Position_Front - 1;
+            int rightIndex = mRightBlocks[(int)Position_Type.Position_Front - 1].FighterCount <= 0 ? mRightBlocks[(int)Position_Type.Position_Middle - 1].FighterCount <= 0 ? (mRightBlocks[(int)Position_Type.Position_Back - 1].FighterCount <= 0 ? -1 : (int)Position_Type.Position_Back - 1) : (int)Position_Type.Position_Middle - 1 : (int)Position_Type.Position_Front - 1;
 
             // While fighting, an empty side leaves every offset as it is.
             if (leftIndex < 0 || rightIndex < 0)

@@ -1,13 +1,18 @@
+using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
-// A logic-only battle (LogicBattleSimulator, as the GM page and the cross-server pages run it) played to its
-// result, on one map and the few table rows its NPC fighters read, fed through DataTableMgr.ConvertJsonData2Table.
+// Logic-only battles (LogicBattleSimulator, as the GM page and the cross-server pages run them) played to their
+// result, on one map and the few table rows their NPC fighters read, fed through DataTableMgr.ConvertJsonData2Table.
 [Collection("PlayerLoop")]
 public class BattleTests
 {
+    // role Position as PlayerActor.PositionRule reads it: below 100 front, below 200 middle, else back
+    const int Front = 1, Middle = 150, Back = 250;
+
     static Dictionary<object, object> Row(string[] ints, string[] strings, string[] lists)
     {
         var row = new Dictionary<object, object>();
@@ -17,45 +22,69 @@ public class BattleTests
         return row;
     }
 
-    [Fact]
-    public void SimulatedBattleIsWonWithThreeStarsByTheOnlySideWithLife()
+    static void Table(string name, Dictionary<object, object> rows)
     {
-        var role = Row(new[] { "ActorType", "Agility", "Attack", "AutoSkill01", "AutoSkill02", "AutoSkill03", "AutoSkill04", "AvatarID",
-            "CaptainSkillID", "CharacterType", "Crit", "FellowABS", "FellowCampID", "FragmentNum", "HeadID", "Life", "Magic", "MagicAttack",
-            "MagicDefense", "MainAttr", "PhysicsDefense", "Power", "Sex", "SkillID", "SskillID", "Physique", "Perception" },
-            new[] { "Description", "FellowCampDesc", "Name", "SpecialDesc", "PowerLevel", "ViabilityLevel", "ControlLevel", "AssistLevel" },
-            new[] { "heroic_id_list" });
-        role["Position"] = (int)Position_Type.Position_Front; role["Star"] = 1; role["StarLimit"] = 1;
-        var star = Row(new[] { "Agility", "AgilityExtra", "Magic", "MagicExtra", "Perception", "PerceptionExtra", "Physique", "PhysiqueExtra",
-            "Power", "PowerExtra" }, new[] { "BuffDescription" }, new[] { "ConsumeList", "Buff", "heroic_attr" });
+        DataTableMgr.Instance.ConvertJsonData2Table(name, rows, false);
+    }
+
+    // Roles 990101.. with the given (position, life, attack); arena NPC groups 991 (life 1000) and 992 (life 0).
+    static void Roles(params int[][] roles)
+    {
+        var rows = new Dictionary<object, object>();
+        var stars = new Dictionary<object, object>();
+        for (int i = 0; i < roles.Length; i++)
+        {
+            var role = Row(new[] { "ActorType", "Agility", "Attack", "AutoSkill01", "AutoSkill02", "AutoSkill03", "AutoSkill04", "AvatarID",
+                "CaptainSkillID", "CharacterType", "Crit", "FellowABS", "FellowCampID", "FragmentNum", "HeadID", "Life", "Magic", "MagicAttack",
+                "MagicDefense", "MainAttr", "PhysicsDefense", "Power", "Sex", "SkillID", "SskillID", "Physique", "Perception" },
+                new[] { "Description", "FellowCampDesc", "Name", "SpecialDesc", "PowerLevel", "ViabilityLevel", "ControlLevel", "AssistLevel" },
+                new[] { "heroic_id_list" });
+            role["Position"] = roles[i][0]; role["Life"] = roles[i][1]; role["Attack"] = roles[i][2];
+            role["Star"] = 1; role["StarLimit"] = 1;
+            rows[990101 + i] = role;
+            var star = Row(new[] { "Agility", "AgilityExtra", "Magic", "MagicExtra", "Perception", "PerceptionExtra", "Physique", "PhysiqueExtra",
+                "Power", "PowerExtra" }, new[] { "BuffDescription" }, new[] { "ConsumeList", "Buff", "heroic_attr" });
+            stars[990101 + i] = new Dictionary<object, object> { { 1, star } };
+        }
+        Table("role", rows);
+        var items = new Dictionary<object, object>();   // a replayed actor is built by its item row (VirtualItem)
+        foreach (var id in rows.Keys)
+            items[id] = Row(new[] { "BagType", "EnchantValue", "IsUsed", "ItemType", "MaxCount", "Price", "Quality", "SortVal", "UseLevel", "Value" },
+                new[] { "Description", "Icon", "Name", "Path", "Resource" }, new[] { "ChangeList" });
+        Table("item", items);
+        Table("role_star_up_attr", stars);
         var alive = Row(new[] { "Attack", "Buff_1", "Buff_2", "MagicAttack", "MagicDefense", "NpcQuality", "NpcStar", "PhysicsDefense" }, new string[0], new[] { "SkillLevel" });
         var dead = new Dictionary<object, object>(alive);
         alive["Life"] = 1000; dead["Life"] = 0;
-        DataTableMgr.Instance.ConvertJsonData2Table("role", new Dictionary<object, object> { { 990101, role } }, false);
-        DataTableMgr.Instance.ConvertJsonData2Table("role_star_up_attr", new Dictionary<object, object> { { 990101, new Dictionary<object, object> { { 1, star } } } }, false);
-        DataTableMgr.Instance.ConvertJsonData2Table("rank_npc_attr", new Dictionary<object, object> { { 991, alive }, { 992, dead } }, false);
-        // The map the scene reads: DataMgr caches it from the config bundle's map.bytes, which the shipped data lacks.
-        // Resource mode (gamemode 2) places fighters by BattleConfig's slots.
+        Table("rank_npc_attr", new Dictionary<object, object> { { 991, alive }, { 992, dead } });
+    }
+
+    static PlayerActor[] Npcs(int firstRole, int count, int group)
+    {
+        var actors = new PlayerActor[count];
+        for (int i = 0; i < count; i++)
+        {
+            actors[i] = PlayerActor.CreateNpcPlayerActor(firstRole + i, 1);
+            actors[i].SetAttributeNPC(group);
+        }
+        return actors;
+    }
+
+    // Runs body on map 990001 of the given game mode, with the objects a logic battle reaches (BattleConfig's
+    // slots, ResMgr, UIManager for ShowSSkillController). DataMgr caches maps from the config bundle's map.bytes.
+    static void OnMap(int gameMode, Action<int> body)
+    {
         var mapsField = typeof(DataMgr).GetField("maps", BindingFlags.NonPublic | BindingFlags.Instance);
-        var map = new MapItemData(new JSONObject("{\"id\":990001,\"levelname\":\"t\",\"maxtime\":60,\"gamemode\":2,\"battle\":[{\"field\":1}]}"));
+        var map = new MapItemData(new JSONObject("{\"id\":990001,\"levelname\":\"t\",\"maxtime\":60,\"gamemode\":" + gameMode + ",\"battle\":[{\"field\":1}]}"));
         mapsField.SetValue(DataMgr.Instance, new Dictionary<int, MapItemData> { { map.id, map } });
-        bool hadUiRoot = GameObject.Find("GameUIRoot") != null;   // ShowSSkillController makes UIManager's root
+        bool hadUiRoot = GameObject.Find("GameUIRoot") != null;
         var host = new GameObject("BattleHost");
         host.AddComponent<BattleConfig>();
         host.AddComponent<ResMgr>();
         host.AddComponent<UIManager>();
         try
         {
-            var left = PlayerActor.CreateNpcPlayerActor(990101, 1);
-            var right = PlayerActor.CreateNpcPlayerActor(990101, 1);
-            left.SetAttributeNPC(991);                           // arena NPC groups: their life comes from rank_npc_attr
-            right.SetAttributeNPC(992);
-            var info = new LogicBattleStartInfo(0, map.id, new[] { left }, new[] { right });
-            LogicBattleRecorder recorder = LogicBattleSimulator.SimulateBattle(info, 7);
-
-            Assert.Equal(7, recorder.Seed);
-            Assert.Equal(3 * 100000 + 1000 - 0, recorder.ResultCode);   // 3 stars, then left life minus right life
-            Assert.Equal(recorder.ResultCode, LogicBattleSimulator.ReplayBattle(recorder));
+            body(map.id);
         }
         finally
         {
@@ -63,5 +92,102 @@ public class BattleTests
             if (!hadUiRoot) Object.DestroyImmediate(GameObject.Find("GameUIRoot"));
             mapsField.SetValue(DataMgr.Instance, null);
         }
+    }
+
+    [Fact]
+    public void SimulatedBattleIsWonWithThreeStarsByTheOnlySideWithLife()
+    {
+        Roles(new[] { Front, 0, 0 });
+        OnMap((int)GameMode.GameMode_Resource, map =>    // resource mode places fighters by BattleConfig's slots
+        {
+            var info = new LogicBattleStartInfo(0, map, Npcs(990101, 1, 991), Npcs(990101, 1, 992));
+            LogicBattleRecorder recorder = LogicBattleSimulator.SimulateBattle(info, 7);
+
+            Assert.Equal(7, recorder.Seed);
+            Assert.Equal(3 * 100000 + 1000 - 0, recorder.ResultCode);   // 3 stars, then left life minus right life
+            Assert.Equal(recorder.ResultCode, LogicBattleSimulator.ReplayBattle(recorder));
+        });
+    }
+
+    [Fact]
+    public void NormalModeBattleWithEveryRowOnBothSidesRunsToItsResult()
+    {
+        Roles(new[] { Front, 3000, 300 }, new[] { Middle, 3000, 300 }, new[] { Back, 3000, 300 },
+              new[] { Front, 100, 5 }, new[] { Middle, 100, 5 }, new[] { Back, 100, 5 });
+        OnMap((int)GameMode.GameMode_Normal, map =>
+        {
+            var info = new LogicBattleStartInfo(0, map, Npcs(990101, 3, 992), Npcs(990104, 3, 992));
+            LogicBattleRecorder recorder = LogicBattleSimulator.SimulateBattle(info, 11);
+
+            // No role holds a skill, so every fighter stands until the map's 60 s run out: a timeout is a loss
+            // (100000 off), then left life minus right life.
+            Assert.Equal(3 * 3000 - 3 * 100 - 100000, recorder.ResultCode);
+        });
+    }
+
+    [Fact]
+    public void NpcFightsWithTheLifeItsRoleRowGives()
+    {
+        Roles(new[] { Front, 500, 7 }, new[] { Front, 0, 0 });
+        OnMap((int)GameMode.GameMode_Normal, map =>
+        {
+            PlayerActor[] left = Npcs(990101, 1, 992);
+            Assert.Equal(500, left[0].Life);
+            var info = new LogicBattleStartInfo(0, map, left, Npcs(990102, 1, 992));
+            Assert.Equal(3 * 100000 + 500, LogicBattleSimulator.SimulateBattle(info, 3).ResultCode);
+        });
+    }
+
+    static Dictionary<object, object> Buff(int buffType)
+    {
+        var row = Row(new[] { "AvilablePeriod", "BuffTarget", "BuffTimeDe", "EffectID" }, new[] { "Description", "Limitation", "Name" }, new string[0]);
+        row["BuffTime"] = 60000; row["Rate"] = 10000; row["BuffFunctionType"] = buffType;
+        return row;
+    }
+
+    static List<object> Function(Buff_Function_Type type, int value)
+    {
+        return new List<object> { new Dictionary<object, object> { { "BuffFuctionType", (int)type }, { "Description", "" }, { "Value", value } } };
+    }
+
+    [Fact]
+    public void DispelByCategoryRemovesTheBuffsOfThatCategoryAndOnlyThose()
+    {
+        // 990201 stark (control), 990202 vertigo (control), 990203 burned (damage over time), 990204 a helpful type,
+        // 990205 dispels the controls (203), 990206 grants immunity to damage over time (204), 990207 dispels one
+        // harmful buff at random (202).
+        Table("role_buff", new Dictionary<object, object> { { 990201, Buff((int)BattleBuffType.Stark) }, { 990202, Buff((int)BattleBuffType.Vertigo) },
+            { 990203, Buff((int)BattleBuffType.Burned) }, { 990204, Buff(150) }, { 990205, Buff(0) }, { 990206, Buff(0) }, { 990207, Buff(0) } });
+        Table("role_buff_function", new Dictionary<object, object> { { 990205, Function(Buff_Function_Type.Remove_Buff, 203) },
+            { 990206, Function(Buff_Function_Type.ImmueBuff, 204) }, { 990207, Function(Buff_Function_Type.Remove_Buff, 202) } });
+        Roles(new[] { Front, 1000, 0 }, new[] { Front, 1000, 0 });
+        OnMap((int)GameMode.GameMode_Normal, map =>
+        {
+            var battle = new LogicBattle(new LogicBattleStartInfo(0, map, Npcs(990101, 1, 992), Npcs(990102, 1, 992)), true);
+            battle.Start(1);
+            try
+            {
+                while (battle.FighterMgr.AllFighters.Count == 0) battle.Update(1f / 30f);
+                FighterBuffManager buffs = battle.FighterMgr.AllFighters[0].BuffMgr;
+                Func<int[]> live = () => buffs.BuffList.FindAll(b => !b.HasBeenStop).ConvertAll(b => b.BuffId).ToArray();
+                foreach (int id in new[] { 990201, 990202, 990203, 990204 }) buffs.AddBuff(null, null, id);
+
+                buffs.AddBuff(null, null, 990205);
+                buffs.Update(0);                       // the stopped ones leave the list, as each frame does
+                Assert.Equal(new[] { 990203, 990204, 990205 }, live());
+
+                buffs.AddBuff(null, null, 990207);   // burned is the one harmful buff left
+                Assert.Equal(new[] { 990204, 990205, 990207 }, live());
+
+                buffs.AddBuff(null, null, 990206);
+                buffs.AddBuff(null, null, 990203);
+                buffs.AddBuff(null, null, 990201);
+                Assert.Equal(new[] { 990204, 990205, 990207, 990206, 990201 }, live());
+            }
+            finally
+            {
+                battle.Clear();
+            }
+        });
     }
 }
