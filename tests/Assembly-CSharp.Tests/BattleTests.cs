@@ -138,6 +138,29 @@ public class BattleTests
         });
     }
 
+    [Fact]
+    public void RecordedBattleJsonReplaysToTheSameResult()
+    {
+        Roles(new[] { Front, 2000, 200 }, new[] { Back, 1500, 150 }, new[] { Front, 1800, 180 }, new[] { Middle, 1600, 160 });
+        // The JSON names the dungeon by scene and id (DungeonItem reads the scene row)
+        var dungeon = Row(new[] { "ActiveOpenLevel", "BossFlag", "DropID", "DungeonID", "Energy", "HeroExp", "Money", "MonsterBox", "PosX", "PosY",
+            "PreDungeonID", "RushMax", "ShipCoin", "TeamExp", "Turn", "Type" }, new[] { "Name", "Dialog", "Description", "UnlockDescription", "SweepExp" },
+            new[] { "DropList", "ShowMonster", "StarJudgement", "Waves", "ShowEnemyMonster", "ShowEnemyBoss", "ShowEnemyBossIntro" });
+        dungeon["Type"] = 1;
+        Table("scene", new Dictionary<object, object> { { 9901, new Dictionary<object, object> { { 990001, dungeon } } } });
+        OnMap((int)GameMode.GameMode_Normal, map =>
+        {
+            var info = new LogicBattleStartInfo(9901, map, Npcs(990101, 2, 992), Npcs(990103, 2, 992));
+            LogicBattleRecorder recorder = LogicBattleSimulator.SimulateBattle(info, 5);
+            string json = recorder.ToJson().ToString();
+
+            var replayed = new LogicBattleRecorder(new JSONObject(json));
+            Assert.Equal(recorder.ResultCode, replayed.ResultCode);
+            Assert.Equal(recorder.ResultCode, LogicBattleSimulator.ReplayBattle(replayed));
+        });
+    }
+
+
     static Dictionary<object, object> Buff(int buffType)
     {
         var row = Row(new[] { "AvilablePeriod", "BuffTarget", "BuffTimeDe", "EffectID" }, new[] { "Description", "Limitation", "Name" }, new string[0]);
