@@ -30,6 +30,11 @@ public class BattleTests
     // Roles 990101.. with the given (position, life, attack); arena NPC groups 991 (life 1000) and 992 (life 0).
     static void Roles(params int[][] roles)
     {
+        RolesFrom(990101, roles);
+    }
+
+    static void RolesFrom(int firstId, params int[][] roles)
+    {
         var rows = new Dictionary<object, object>();
         var stars = new Dictionary<object, object>();
         for (int i = 0; i < roles.Length; i++)
@@ -40,23 +45,43 @@ public class BattleTests
                 new[] { "Description", "FellowCampDesc", "Name", "SpecialDesc", "PowerLevel", "ViabilityLevel", "ControlLevel", "AssistLevel" },
                 new[] { "heroic_id_list" });
             role["Position"] = roles[i][0]; role["Life"] = roles[i][1]; role["Attack"] = roles[i][2];
-            role["Star"] = 1; role["StarLimit"] = 1;
-            rows[990101 + i] = role;
+            role["Star"] = 1; role["StarLimit"] = 1; role["AvatarID"] = firstId + i;
+            rows[firstId + i] = role;
             var star = Row(new[] { "Agility", "AgilityExtra", "Magic", "MagicExtra", "Perception", "PerceptionExtra", "Physique", "PhysiqueExtra",
                 "Power", "PowerExtra" }, new[] { "BuffDescription" }, new[] { "ConsumeList", "Buff", "heroic_attr" });
-            stars[990101 + i] = new Dictionary<object, object> { { 1, star } };
+            stars[firstId + i] = new Dictionary<object, object> { { 1, star } };
         }
         Table("role", rows);
+        var avatars = new Dictionary<object, object>();   // a fighter on screen loads its avatar's prefab (FighterGoCtrl)
+        foreach (var id in rows.Keys)
+        {
+            var avatar = Row(new[] { "AvatarScale", "BloodBarX", "BloodBarY", "NamePosX", "NamePosY" }, new[] { "BodyTexture", "HeadTexture",
+                "LeftWeapon", "LeftWeaponNode", "RightWeapon", "RightWeaponNode", "WeaponTexture" }, new[] { "Effects" });
+            avatar["AvatarPrefab"] = "avatar_" + id; avatar["AvatarScale"] = 100;
+            avatars[id] = avatar;
+        }
+        Table("avatar", avatars);
         var items = new Dictionary<object, object>();   // a replayed actor is built by its item row (VirtualItem)
         foreach (var id in rows.Keys)
             items[id] = Row(new[] { "BagType", "EnchantValue", "IsUsed", "ItemType", "MaxCount", "Price", "Quality", "SortVal", "UseLevel", "Value" },
                 new[] { "Description", "Icon", "Name", "Path", "Resource" }, new[] { "ChangeList" });
+        foreach (var id in rows.Keys) ((Dictionary<object, object>)items[id])["ItemType"] = (int)EItemType.FELLOW;
         Table("item", items);
         Table("role_star_up_attr", stars);
         var alive = Row(new[] { "Attack", "Buff_1", "Buff_2", "MagicAttack", "MagicDefense", "NpcQuality", "NpcStar", "PhysicsDefense" }, new string[0], new[] { "SkillLevel" });
         var dead = new Dictionary<object, object>(alive);
         alive["Life"] = 1000; dead["Life"] = 0;
         Table("rank_npc_attr", new Dictionary<object, object> { { 991, alive }, { 992, dead } });
+    }
+
+    // Scene sceneId holding dungeon dungeonId (DungeonItem reads the scene row).
+    static void Scene(int sceneId, int dungeonId)
+    {
+        var dungeon = Row(new[] { "ActiveOpenLevel", "BossFlag", "DropID", "DungeonID", "Energy", "HeroExp", "Money", "MonsterBox", "PosX", "PosY",
+            "PreDungeonID", "RushMax", "ShipCoin", "TeamExp", "Turn", "Type" }, new[] { "Name", "Dialog", "Description", "UnlockDescription", "SweepExp" },
+            new[] { "DropList", "ShowMonster", "StarJudgement", "Waves", "ShowEnemyMonster", "ShowEnemyBoss", "ShowEnemyBossIntro" });
+        dungeon["Type"] = 1;
+        Table("scene", new Dictionary<object, object> { { sceneId, new Dictionary<object, object> { { dungeonId, dungeon } } } });
     }
 
     static PlayerActor[] Npcs(int firstRole, int count, int group)
@@ -70,18 +95,18 @@ public class BattleTests
         return actors;
     }
 
-    // Runs body on map 990001 of the given game mode, with the objects a logic battle reaches (BattleConfig's
+    // Runs body on a map (990001 unless named) of the given game mode, with the objects a logic battle reaches (BattleConfig's
     // slots, ResMgr, UIManager for ShowSSkillController). DataMgr caches maps from the config bundle's map.bytes.
-    static void OnMap(int gameMode, Action<int> body)
+    static void OnMap(int gameMode, Action<int> body, int mapId = 990001)
     {
         var mapsField = typeof(DataMgr).GetField("maps", BindingFlags.NonPublic | BindingFlags.Instance);
-        var map = new MapItemData(new JSONObject("{\"id\":990001,\"levelname\":\"t\",\"maxtime\":60,\"gamemode\":" + gameMode + ",\"battle\":[{\"field\":1}]}"));
+        var map = new MapItemData(new JSONObject("{\"id\":" + mapId + ",\"levelname\":\"t\",\"maxtime\":60,\"gamemode\":" + gameMode + ",\"battle\":[{\"field\":1}]}"));
         mapsField.SetValue(DataMgr.Instance, new Dictionary<int, MapItemData> { { map.id, map } });
         bool hadUiRoot = GameObject.Find("GameUIRoot") != null;
         var host = new GameObject("BattleHost");
         host.AddComponent<BattleConfig>();
-        host.AddComponent<ResMgr>();
-        host.AddComponent<UIManager>();
+        if (ResMgr.Instance == null) host.AddComponent<ResMgr>();
+        if (UIManager.Instance == null) host.AddComponent<UIManager>();
         try
         {
             body(map.id);
@@ -142,12 +167,7 @@ public class BattleTests
     public void RecordedBattleJsonReplaysToTheSameResult()
     {
         Roles(new[] { Front, 2000, 200 }, new[] { Back, 1500, 150 }, new[] { Front, 1800, 180 }, new[] { Middle, 1600, 160 });
-        // The JSON names the dungeon by scene and id (DungeonItem reads the scene row)
-        var dungeon = Row(new[] { "ActiveOpenLevel", "BossFlag", "DropID", "DungeonID", "Energy", "HeroExp", "Money", "MonsterBox", "PosX", "PosY",
-            "PreDungeonID", "RushMax", "ShipCoin", "TeamExp", "Turn", "Type" }, new[] { "Name", "Dialog", "Description", "UnlockDescription", "SweepExp" },
-            new[] { "DropList", "ShowMonster", "StarJudgement", "Waves", "ShowEnemyMonster", "ShowEnemyBoss", "ShowEnemyBossIntro" });
-        dungeon["Type"] = 1;
-        Table("scene", new Dictionary<object, object> { { 9901, new Dictionary<object, object> { { 990001, dungeon } } } });
+        Scene(9901, 990001);   // the JSON names the dungeon by scene and id
         OnMap((int)GameMode.GameMode_Normal, map =>
         {
             var info = new LogicBattleStartInfo(9901, map, Npcs(990101, 2, 992), Npcs(990103, 2, 992));
@@ -160,6 +180,77 @@ public class BattleTests
         });
     }
 
+
+    static void Tables(Dictionary<object, object> rows)
+    {
+        foreach (var table in rows) Table((string)table.Key, (Dictionary<object, object>)table.Value);
+    }
+
+    static object Simulate(string member, object[] args = null)   // simulate_test's classes are internal
+    {
+        Type type = typeof(DataTableMgr).Assembly.GetType(member.Substring(0, member.LastIndexOf('.')));
+        object instance = type.GetProperty("Instance").GetValue(null);
+        string name = member.Substring(member.LastIndexOf('.') + 1);
+        MethodInfo method = type.GetMethod(name);
+        return method != null ? method.Invoke(instance, args) : type.GetProperty(name).GetValue(instance);
+    }
+
+    // The GM page's random-team simulation (UIGMPage): simulate_test reads the shipped config/simulate_cfg.bytes, builds
+    // two random teams from its pools and the equip, relation and ship tables, and a logic battle on its dungeon runs
+    // them to a result that its replay repeats. The game runs (SimulateRandomProcess builds heroes of the local player).
+    [Fact]
+    public void GmSimulationOnTheShippedConfigRunsTwoRandomTeamsToAResult()
+    {
+        bool hadUiRoot = GameObject.Find("GameUIRoot") != null;
+        var game = new GameObject("GameMgr");
+        game.AddComponent<ResMgr>();
+        var gameMgr = game.AddComponent<GameMgr>();
+        var ui = new GameObject("UIManager");
+        ui.AddComponent<UIManager>();
+        try
+        {
+            for (int i = 0; i < 30 && gameMgr.LuaMgr == null; i++) PlayerLoop.Step();
+            // the rows the config's pools name: roles 10001-10005, equip group 1 (six pieces), scene 1 with dungeon 101
+            RolesFrom(10001, new[] { Front, 1200, 90 }, new[] { Middle, 900, 120 }, new[] { Back, 700, 150 }, new[] { Front, 1500, 60 }, new[] { Back, 800, 110 });
+            var equips = new Dictionary<object, object>();
+            for (int i = 0; i < 6; i++)
+            {
+                var equip = Row(new[] { "EquipGroupId", "GemstoneSocketCnt", "GemstoneSocketMaxCnt", "Pos", "Quality" }, new[] { "BigImage" },
+                    new[] { "BaseAttr", "HiddenAttr", "crystal_attr_type" });
+                equip["EquipGroupId"] = 1; equip["Pos"] = i + 1;
+                equips[20001 + i] = equip;
+            }
+            Tables(new Dictionary<object, object> { { "equip", equips }, { "treasure_attr_limit", new Dictionary<object, object>() },
+                { "hero_relation", new Dictionary<object, object>() }, { "ship", new Dictionary<object, object>() },
+                { "equip_levelup_master", new Dictionary<object, object>() },
+                { "equip_enchant_open", new Dictionary<object, object> { { 1, new Dictionary<object, object> { { "EquipEnchantLevel", 10 } } } } },
+                { "equip_group", new Dictionary<object, object> { { 1, new Dictionary<object, object> { { "EquipGroupName", "" },
+                    { "EquipGroupContain", new List<object> { 20001, 20002, 20003, 20004, 20005, 20006 } } } } } } });
+            Scene(1, 101);
+
+            Assert.True((bool)Simulate("simulate_test.SimulateRandomCfg.Load"));
+            var left = (simulate_test.SimulateTeamInfo)Simulate("simulate_test.SimulateRandomProcess.RandomTeam");
+            var right = (simulate_test.SimulateTeamInfo)Simulate("simulate_test.SimulateRandomProcess.RandomTeam");
+            Assert.All(left.actors, a => Assert.InRange(a.ID, 10001, 10005));
+            var info = new LogicBattleStartInfo((int)Simulate("simulate_test.SimulateRandomCfg.SceneId"), (int)Simulate("simulate_test.SimulateRandomCfg.DungeonId"), true);
+            info.overrideLeftFighters = left.StartFighters;
+            info.overrideRightFighters = right.StartFighters;
+            OnMap((int)GameMode.GameMode_Normal, map =>
+            {
+                Assert.Equal(101, info.dungeonItem.Id);
+                LogicBattleRecorder recorder = LogicBattleSimulator.SimulateBattle(info);
+                Assert.Equal(LogicBattleRecorder.RecordType.BattleEnd, recorder.Records[recorder.Records.Count - 1].mRecordType);
+                Assert.Equal(recorder.ResultCode, LogicBattleSimulator.ReplayBattle(recorder));
+            }, 101);
+        }
+        finally
+        {
+            Object.DestroyImmediate(ui);
+            Object.DestroyImmediate(game);
+            if (!hadUiRoot) Object.DestroyImmediate(GameObject.Find("GameUIRoot"));
+            if (LuaScriptMgr.Instance != null) LuaScriptMgr.Instance.Destroy();
+        }
+    }
 
     static Dictionary<object, object> Buff(int buffType)
     {
