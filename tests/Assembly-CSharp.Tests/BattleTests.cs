@@ -6,7 +6,8 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 // Logic-only battles (LogicBattleSimulator, as the GM page and the cross-server pages run them) played to their
-// result, on one map and the few table rows their NPC fighters read, fed through DataTableMgr.ConvertJsonData2Table.
+// result in the started game, on one map and the few table rows their fighters read (role, avatar, item, one strike
+// skill, scene), fed through DataTableMgr.ConvertJsonData2Table.
 [Collection("PlayerLoop")]
 public class BattleTests
 {
@@ -27,7 +28,8 @@ public class BattleTests
         DataTableMgr.Instance.ConvertJsonData2Table(name, rows, false);
     }
 
-    // Roles 990101.. with the given (position, life, attack); arena NPC groups 991 (life 1000) and 992 (life 0).
+    // Roles 990101.. with the given (position, life, attack), each that attacks with skill 990301 (one enemy hit at frame
+    // 3); arena NPC groups 991 (life 1000) and 992 (none).
     static void Roles(params int[][] roles)
     {
         RolesFrom(990101, roles);
@@ -46,6 +48,7 @@ public class BattleTests
                 new[] { "heroic_id_list" });
             role["Position"] = roles[i][0]; role["Life"] = roles[i][1]; role["Attack"] = roles[i][2];
             role["Star"] = 1; role["StarLimit"] = 1; role["AvatarID"] = firstId + i;
+            if (roles[i][2] > 0) role["AutoSkill01"] = 990301;   // whoever attacks strikes one enemy
             rows[firstId + i] = role;
             var star = Row(new[] { "Agility", "AgilityExtra", "Magic", "MagicExtra", "Perception", "PerceptionExtra", "Physique", "PhysiqueExtra",
                 "Power", "PowerExtra" }, new[] { "BuffDescription" }, new[] { "ConsumeList", "Buff", "heroic_attr" });
@@ -68,6 +71,19 @@ public class BattleTests
         foreach (var id in rows.Keys) ((Dictionary<object, object>)items[id])["ItemType"] = (int)EItemType.FELLOW;
         Table("item", items);
         Table("role_star_up_attr", stars);
+        var skill = Row(new[] { "Behurting", "CanBreak", "Downing", "RoleActionID", "SskillScreen", "StartBuff", "TargetFloorType" },
+            new[] { "DestinationDesc", "FullEffectDesc", "Half", "HurtTypeDesc", "SkillCharacteristcDesc", "SkillDesc", "SkillIcon", "SkillName" },
+            new[] { "SelectTargetRule", "FilterTargetRule" });
+        skill["FunctionType"] = (int)SkillFunctionType.FT_Hurt; skill["SelectTargetType"] = (int)Skill_Select_Type.Skill_Select_Fighter;
+        skill["TargetTeamType"] = (int)Target_Team_Type.Team_Type_Enemy; skill["TargetNum"] = 1; skill["SkillDistance"] = 10;
+        var level = Row(new[] { "BuffEffect", "BuffTime", "ComboEffect", "ComboEffectAdd", "CostMP", "CostMP2", "GainMP", "GainMP2", "HurtExtra",
+            "HurtExtraAdd", "InitCD", "Ranges", "RangesAdd" }, new string[0], new string[0]);
+        level["AttackType"] = 1; level["Hurt"] = 100; level["CD"] = 1000; level["GlobalCD"] = 1000;
+        var strike = new Dictionary<object, object> { { "ActionFrame", 3 }, { "EventType", (int)SkillActionFrameEventType.FE_Attack }, { "Params", "" },
+            { "FrameEParams", new List<object> { "rangetype=1", "rangex=1", "rangey=1", "rangez=1", "focustargetonly=1" } } };
+        Tables(new Dictionary<object, object> { { "role_skill", new Dictionary<object, object> { { 990301, skill } } },
+            { "skill_base", new Dictionary<object, object> { { 990301, new List<object> { level } } } },
+            { "action_event", new Dictionary<object, object> { { 990301, new List<object> { strike } } } } });
         var alive = Row(new[] { "Attack", "Buff_1", "Buff_2", "MagicAttack", "MagicDefense", "NpcQuality", "NpcStar", "PhysicsDefense" }, new string[0], new[] { "SkillLevel" });
         var dead = new Dictionary<object, object>(alive);
         alive["Life"] = 1000; dead["Life"] = 0;
@@ -95,36 +111,44 @@ public class BattleTests
         return actors;
     }
 
-    // Runs body on a map (990001 unless named) of the given game mode, with the objects a logic battle reaches (BattleConfig's
-    // slots, ResMgr, UIManager for ShowSSkillController). DataMgr caches maps from the config bundle's map.bytes.
-    static void OnMap(int gameMode, Action<int> body, int mapId = 990001)
+    // Runs body in the started game (GameMgr through GameStart, with ResMgr and UIManager, as StartTests starts it: a
+    // skill's level marks the local player's fight power) on a map (990001 unless named) of the given game mode, with
+    // the battle scene's BattleConfig. DataMgr caches maps from the config bundle's map.bytes.
+    static void InGame(int gameMode, Action<int> body, int mapId = 990001)
     {
-        var mapsField = typeof(DataMgr).GetField("maps", BindingFlags.NonPublic | BindingFlags.Instance);
-        var map = new MapItemData(new JSONObject("{\"id\":" + mapId + ",\"levelname\":\"t\",\"maxtime\":60,\"gamemode\":" + gameMode + ",\"battle\":[{\"field\":1}]}"));
-        mapsField.SetValue(DataMgr.Instance, new Dictionary<int, MapItemData> { { map.id, map } });
         bool hadUiRoot = GameObject.Find("GameUIRoot") != null;
-        var host = new GameObject("BattleHost");
-        host.AddComponent<BattleConfig>();
-        if (ResMgr.Instance == null) host.AddComponent<ResMgr>();
-        if (UIManager.Instance == null) host.AddComponent<UIManager>();
+        var game = new GameObject("GameMgr");
+        game.AddComponent<ResMgr>();
+        var gameMgr = game.AddComponent<GameMgr>();
+        var ui = new GameObject("UIManager");
+        ui.AddComponent<UIManager>();
+        var scene = new GameObject("Battle");
+        scene.AddComponent<BattleConfig>();
+        var mapsField = typeof(DataMgr).GetField("maps", BindingFlags.NonPublic | BindingFlags.Instance);
         try
         {
+            for (int i = 0; i < 30 && gameMgr.LuaMgr == null; i++) PlayerLoop.Step();
+            var map = new MapItemData(new JSONObject("{\"id\":" + mapId + ",\"levelname\":\"t\",\"maxtime\":60,\"gamemode\":" + gameMode + ",\"battle\":[{\"field\":1}]}"));
+            mapsField.SetValue(DataMgr.Instance, new Dictionary<int, MapItemData> { { map.id, map } });
             body(map.id);
         }
         finally
         {
-            Object.DestroyImmediate(host);
-            if (!hadUiRoot) Object.DestroyImmediate(GameObject.Find("GameUIRoot"));
             mapsField.SetValue(DataMgr.Instance, null);
+            Object.DestroyImmediate(scene);
+            Object.DestroyImmediate(ui);
+            Object.DestroyImmediate(game);
+            if (!hadUiRoot) Object.DestroyImmediate(GameObject.Find("GameUIRoot"));
+            if (LuaScriptMgr.Instance != null) LuaScriptMgr.Instance.Destroy();
         }
     }
 
     [Fact]
     public void SimulatedBattleIsWonWithThreeStarsByTheOnlySideWithLife()
     {
-        Roles(new[] { Front, 0, 0 });
-        OnMap((int)GameMode.GameMode_Resource, map =>    // resource mode places fighters by BattleConfig's slots
+        InGame((int)GameMode.GameMode_Resource, map =>    // resource mode places fighters by BattleConfig's slots
         {
+            Roles(new[] { Front, 0, 0 });
             var info = new LogicBattleStartInfo(0, map, Npcs(990101, 1, 991), Npcs(990101, 1, 992));
             LogicBattleRecorder recorder = LogicBattleSimulator.SimulateBattle(info, 7);
 
@@ -137,25 +161,26 @@ public class BattleTests
     [Fact]
     public void NormalModeBattleWithEveryRowOnBothSidesRunsToItsResult()
     {
-        Roles(new[] { Front, 3000, 300 }, new[] { Middle, 3000, 300 }, new[] { Back, 3000, 300 },
-              new[] { Front, 100, 5 }, new[] { Middle, 100, 5 }, new[] { Back, 100, 5 });
-        OnMap((int)GameMode.GameMode_Normal, map =>
+        InGame((int)GameMode.GameMode_Normal, map =>
         {
+            Roles(new[] { Front, 3000, 300 }, new[] { Middle, 3000, 300 }, new[] { Back, 3000, 300 },
+                  new[] { Front, 100, 5 }, new[] { Middle, 100, 5 }, new[] { Back, 100, 5 });
             var info = new LogicBattleStartInfo(0, map, Npcs(990101, 3, 992), Npcs(990104, 3, 992));
             LogicBattleRecorder recorder = LogicBattleSimulator.SimulateBattle(info, 11);
 
-            // No role holds a skill, so every fighter stands until the map's 60 s run out: a timeout is a loss
-            // (100000 off), then left life minus right life.
-            Assert.Equal(3 * 3000 - 3 * 100 - 100000, recorder.ResultCode);
+            // The strong side wins with 3 stars (none of its fighters falls) and keeps part of its 9000 life; the
+            // other side's fighters all fall, so the low digits are the winners' life left.
+            Assert.Equal(3, recorder.ResultCode / 100000);
+            Assert.InRange(recorder.ResultCode % 100000, 1, 3 * 3000 - 1);
         });
     }
 
     [Fact]
     public void NpcFightsWithTheLifeItsRoleRowGives()
     {
-        Roles(new[] { Front, 500, 7 }, new[] { Front, 0, 0 });
-        OnMap((int)GameMode.GameMode_Normal, map =>
+        InGame((int)GameMode.GameMode_Normal, map =>
         {
+            Roles(new[] { Front, 500, 7 }, new[] { Front, 0, 0 });
             PlayerActor[] left = Npcs(990101, 1, 992);
             Assert.Equal(500, left[0].Life);
             var info = new LogicBattleStartInfo(0, map, left, Npcs(990102, 1, 992));
@@ -166,10 +191,10 @@ public class BattleTests
     [Fact]
     public void RecordedBattleJsonReplaysToTheSameResult()
     {
-        Roles(new[] { Front, 2000, 200 }, new[] { Back, 1500, 150 }, new[] { Front, 1800, 180 }, new[] { Middle, 1600, 160 });
-        Scene(9901, 990001);   // the JSON names the dungeon by scene and id
-        OnMap((int)GameMode.GameMode_Normal, map =>
+        InGame((int)GameMode.GameMode_Normal, map =>
         {
+            Roles(new[] { Front, 2000, 200 }, new[] { Back, 1500, 150 }, new[] { Front, 1800, 180 }, new[] { Middle, 1600, 160 });
+            Scene(9901, 990001);   // the JSON names the dungeon by scene and id
             var info = new LogicBattleStartInfo(9901, map, Npcs(990101, 2, 992), Npcs(990103, 2, 992));
             LogicBattleRecorder recorder = LogicBattleSimulator.SimulateBattle(info, 5);
             string json = recorder.ToJson().ToString();
@@ -201,15 +226,8 @@ public class BattleTests
     [Fact]
     public void GmSimulationOnTheShippedConfigRunsTwoRandomTeamsToAResult()
     {
-        bool hadUiRoot = GameObject.Find("GameUIRoot") != null;
-        var game = new GameObject("GameMgr");
-        game.AddComponent<ResMgr>();
-        var gameMgr = game.AddComponent<GameMgr>();
-        var ui = new GameObject("UIManager");
-        ui.AddComponent<UIManager>();
-        try
+        InGame((int)GameMode.GameMode_Normal, map =>
         {
-            for (int i = 0; i < 30 && gameMgr.LuaMgr == null; i++) PlayerLoop.Step();
             // the rows the config's pools name: roles 10001-10005, equip group 1 (six pieces), scene 1 with dungeon 101
             RolesFrom(10001, new[] { Front, 1200, 90 }, new[] { Middle, 900, 120 }, new[] { Back, 700, 150 }, new[] { Front, 1500, 60 }, new[] { Back, 800, 110 });
             var equips = new Dictionary<object, object>();
@@ -235,21 +253,12 @@ public class BattleTests
             var info = new LogicBattleStartInfo((int)Simulate("simulate_test.SimulateRandomCfg.SceneId"), (int)Simulate("simulate_test.SimulateRandomCfg.DungeonId"), true);
             info.overrideLeftFighters = left.StartFighters;
             info.overrideRightFighters = right.StartFighters;
-            OnMap((int)GameMode.GameMode_Normal, map =>
-            {
-                Assert.Equal(101, info.dungeonItem.Id);
-                LogicBattleRecorder recorder = LogicBattleSimulator.SimulateBattle(info);
-                Assert.Equal(LogicBattleRecorder.RecordType.BattleEnd, recorder.Records[recorder.Records.Count - 1].mRecordType);
-                Assert.Equal(recorder.ResultCode, LogicBattleSimulator.ReplayBattle(recorder));
-            }, 101);
-        }
-        finally
-        {
-            Object.DestroyImmediate(ui);
-            Object.DestroyImmediate(game);
-            if (!hadUiRoot) Object.DestroyImmediate(GameObject.Find("GameUIRoot"));
-            if (LuaScriptMgr.Instance != null) LuaScriptMgr.Instance.Destroy();
-        }
+            Assert.Equal(map, info.dungeonItem.Id);
+
+            LogicBattleRecorder recorder = LogicBattleSimulator.SimulateBattle(info);
+            Assert.Equal(LogicBattleRecorder.RecordType.BattleEnd, recorder.Records[recorder.Records.Count - 1].mRecordType);
+            Assert.Equal(recorder.ResultCode, LogicBattleSimulator.ReplayBattle(recorder));
+        }, 101);
     }
 
     static Dictionary<object, object> Buff(int buffType)
@@ -270,13 +279,13 @@ public class BattleTests
         // 990201 stark (control), 990202 vertigo (control), 990203 burned (damage over time), 990204 a helpful type,
         // 990205 dispels the controls (203), 990206 grants immunity to damage over time (204), 990207 dispels one
         // harmful buff at random (202).
-        Table("role_buff", new Dictionary<object, object> { { 990201, Buff((int)BattleBuffType.Stark) }, { 990202, Buff((int)BattleBuffType.Vertigo) },
-            { 990203, Buff((int)BattleBuffType.Burned) }, { 990204, Buff(150) }, { 990205, Buff(0) }, { 990206, Buff(0) }, { 990207, Buff(0) } });
-        Table("role_buff_function", new Dictionary<object, object> { { 990205, Function(Buff_Function_Type.Remove_Buff, 203) },
-            { 990206, Function(Buff_Function_Type.ImmueBuff, 204) }, { 990207, Function(Buff_Function_Type.Remove_Buff, 202) } });
-        Roles(new[] { Front, 1000, 0 }, new[] { Front, 1000, 0 });
-        OnMap((int)GameMode.GameMode_Normal, map =>
+        InGame((int)GameMode.GameMode_Normal, map =>
         {
+            Table("role_buff", new Dictionary<object, object> { { 990201, Buff((int)BattleBuffType.Stark) }, { 990202, Buff((int)BattleBuffType.Vertigo) },
+                { 990203, Buff((int)BattleBuffType.Burned) }, { 990204, Buff(150) }, { 990205, Buff(0) }, { 990206, Buff(0) }, { 990207, Buff(0) } });
+            Table("role_buff_function", new Dictionary<object, object> { { 990205, Function(Buff_Function_Type.Remove_Buff, 203) },
+                { 990206, Function(Buff_Function_Type.ImmueBuff, 204) }, { 990207, Function(Buff_Function_Type.Remove_Buff, 202) } });
+            Roles(new[] { Front, 1000, 0 }, new[] { Front, 1000, 0 });
             var battle = new LogicBattle(new LogicBattleStartInfo(0, map, Npcs(990101, 1, 992), Npcs(990102, 1, 992)), true);
             battle.Start(1);
             try
