@@ -39,7 +39,7 @@ public static class BattleProxy
                         // A zero in the first reply slot means success; on any other code the
                         // battle does not load and nothing more happens here.
                         if (res[0].n == 0) {
-                            BattleShareData.LoadAndStart(sceneItem, dungeonItem);
+                            BattleShareData.LoadAndStart(new LogicBattleStartInfo(sceneItem, dungeonItem, false));
                         }
                     }
                     catch(Exception e) {

@@ -13,6 +13,7 @@ public class BattleTests
 {
     // role Position as PlayerActor.PositionRule reads it: below 100 front, below 200 middle, else back
     const int Front = 1, Middle = 150, Back = 250;
+    const BindingFlags Flags = BindingFlags.NonPublic | BindingFlags.Instance;
 
     static Dictionary<object, object> Row(string[] ints, string[] strings, string[] lists)
     {
@@ -90,14 +91,18 @@ public class BattleTests
         Table("rank_npc_attr", new Dictionary<object, object> { { 991, alive }, { 992, dead } });
     }
 
-    // Scene sceneId holding dungeon dungeonId (DungeonItem reads the scene row).
+    // Common scene sceneId holding dungeon dungeonId (DungeonItem reads the scene row, SceneItem its setting).
     static void Scene(int sceneId, int dungeonId)
     {
         var dungeon = Row(new[] { "ActiveOpenLevel", "BossFlag", "DropID", "DungeonID", "Energy", "HeroExp", "Money", "MonsterBox", "PosX", "PosY",
             "PreDungeonID", "RushMax", "ShipCoin", "TeamExp", "Turn", "Type" }, new[] { "Name", "Dialog", "Description", "UnlockDescription", "SweepExp" },
             new[] { "DropList", "ShowMonster", "StarJudgement", "Waves", "ShowEnemyMonster", "ShowEnemyBoss", "ShowEnemyBossIntro" });
-        dungeon["Type"] = 1;
+        dungeon["Type"] = SceneData.SCENE_TYPE_COMMON;
         Table("scene", new Dictionary<object, object> { { sceneId, new Dictionary<object, object> { { dungeonId, dungeon } } } });
+        var setting = Row(new[] { "ConsumeMoney", "LowLevel", "PreposeSceneID", "SceneDiff", "StarNum" }, new[] { "Name", "Path", "AssetPath",
+            "BGMusic", "Description" }, new[] { "Chest" });
+        setting["Type"] = SceneData.SCENE_TYPE_COMMON;
+        Table("scene_setting", new Dictionary<object, object> { { sceneId, setting } });
     }
 
     static PlayerActor[] Npcs(int firstRole, int count, int group)
@@ -116,11 +121,12 @@ public class BattleTests
     // the battle scene's BattleConfig. DataMgr caches maps from the config bundle's map.bytes.
     static void InGame(int gameMode, Action<int> body, int mapId = 990001)
     {
-        bool hadUiRoot = GameObject.Find("GameUIRoot") != null;
         var game = new GameObject("GameMgr");
         game.AddComponent<ResMgr>();
         var gameMgr = game.AddComponent<GameMgr>();
-        var ui = new GameObject("UIManager");
+        var ui = new GameObject("GameUIRoot");                     // the first scene's UI root, with its spinner
+        ui.AddComponent<Canvas>();
+        new GameObject("AnimeLoading").transform.SetParent(ui.transform);
         ui.AddComponent<UIManager>();
         var scene = new GameObject("Battle");
         scene.AddComponent<BattleConfig>();
@@ -138,7 +144,6 @@ public class BattleTests
             Object.DestroyImmediate(scene);
             Object.DestroyImmediate(ui);
             Object.DestroyImmediate(game);
-            if (!hadUiRoot) Object.DestroyImmediate(GameObject.Find("GameUIRoot"));
             if (LuaScriptMgr.Instance != null) LuaScriptMgr.Instance.Destroy();
         }
     }
@@ -205,6 +210,53 @@ public class BattleTests
         });
     }
 
+
+    // A dungeon battle started on the server (BattleProxy.StartChooseDungeon sends start_scene; its reply starts the
+    // battle) is an online battle, so its end settles with the server (OnBattleEnd sends balance_scene) and the reply
+    // (ProtoEndDungeon) gives the dungeon its stars and the player the gold and exp the server counted. The client
+    // is still connecting: each request waits in its queue, where the test answers it as the server would.
+    [Fact]
+    public void ADungeonStartedOnTheServerSettlesItsResultThere()
+    {
+        InGame((int)GameMode.GameMode_Normal, map =>
+        {
+            Roles(new[] { Front, 2000, 300 }, new[] { Front, 100, 5 });
+            Scene(9901, map);
+            LocalPlayerInfoData player = GameMgr.Instance.LocalPlayerInfo;
+            var sceneItem = new SceneItem(9901);
+            sceneItem.CurrentDungeon = sceneItem.DungeonItems[0];
+            player.SceneMgr.CurSceneItem = sceneItem;
+            player.CurrentStamina = 10;                                   // as the login's sync gives it
+            typeof(FightTeamData).GetField("mCurrentActivePrefab", Flags).SetValue(player.FightTeamData, new FightTeamPrefab());
+            var client = GameMgr.Instance.rpc;
+            var missed = (List<object[]>)typeof(SelreNo.Client).GetField("m_arrLastMissRequest", Flags).GetValue(client);
+            typeof(SelreNo.Client).GetField("m_eStatus", Flags).SetValue(client, SelreNo.GeminiClientStatus.CONNECTING);
+
+            Assert.True(BattleProxy.StartChooseDungeon());
+            Assert.Equal("start_scene", missed[missed.Count - 1][0]);
+            ((SelreNo.SelreNoCallback)missed[missed.Count - 1][2])(new JSONObject("[0,[[\"token\"]]]"));
+            LogicBattleStartInfo info = BattleShareData.StartBattleInfo;
+            Assert.False(info.isOffline);
+            Assert.Same(sceneItem.CurrentDungeon, info.dungeonItem);
+            // the player's team (its fellows are not held here) and the dungeon's monsters, as fighters
+            info.overrideLeftFighters = new List<LogicBattleFighterStartInfo> { new LogicBattleFighterStartInfo(Npcs(990101, 1, 992)[0]) };
+            info.overrideRightFighters = new List<LogicBattleFighterStartInfo> { new LogicBattleFighterStartInfo(Npcs(990102, 1, 992)[0]) };
+            var battle = new LogicBattle(info, true);
+            battle.Start(2);
+            while (battle.CurrentState != LogicBattleStateType.End) battle.Update(1f / 30f);
+
+            BattleProxy.OnBattleEnd(battle);
+            object[] balance = missed[missed.Count - 1];
+            Assert.Equal("balance_scene", balance[0]);
+            Assert.Equal(3, ((object[])balance[1])[3]);                 // the stars won
+            ((SelreNo.SelreNoCallback)balance[2])(new JSONObject("[0,[[],12,340,5600,30,0,2,0,[],[]]]"));
+            Assert.Equal(3, sceneItem.CurrentDungeon.Star);
+            Assert.Equal(3, sceneItem.Star);
+            Assert.Equal(5600, player.Gold);
+            Assert.Equal(12, player.Level);
+            battle.Clear();
+        });
+    }
 
     static void Tables(Dictionary<object, object> rows)
     {
