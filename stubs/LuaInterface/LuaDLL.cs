@@ -68,6 +68,7 @@ namespace LuaInterface
         [DllImport(LIB, CallingConvention = CallingConvention.Cdecl)] public static extern int lua_setmetatable(IntPtr L, int idx);
         [DllImport(LIB, CallingConvention = CallingConvention.Cdecl)] public static extern int lua_getmetatable(IntPtr L, int idx);
         [DllImport(LIB, CallingConvention = CallingConvention.Cdecl)] public static extern int lua_next(IntPtr L, int idx);
+        [DllImport(LIB, CallingConvention = CallingConvention.Cdecl)] public static extern void lua_call(IntPtr L, int nargs, int nresults);
         [DllImport(LIB, CallingConvention = CallingConvention.Cdecl)] public static extern int lua_pcall(IntPtr L, int nargs, int nresults, int errfunc);
         [DllImport(LIB, CallingConvention = CallingConvention.Cdecl)] public static extern int lua_error(IntPtr L);
         [DllImport(LIB, CallingConvention = CallingConvention.Cdecl)] public static extern int lua_gc(IntPtr L, int what, int data);
@@ -122,8 +123,8 @@ namespace LuaInterface
 
         /// <summary>
         /// Raises a Lua error with the message. Here it throws a LuaException, which the one trampoline every
-        /// C# function goes through (LuaScriptMgr) turns into the Lua error once it is out of its catch block,
-        /// so Lua's longjmp never crosses a managed try region.
+        /// C# function goes through (LuaScriptMgr) hands back to the function's Lua wrapper, which raises it,
+        /// so Lua's longjmp never crosses Mono's frames.
         /// </summary>
         public static int luaL_error(IntPtr L, string message)
         {

@@ -13,10 +13,20 @@ public partial class LuaScriptMgr
     // Each class's metatable (registry "cs.types", by type name) finds a member in its getters ('.g'),
     // then its methods ('.m', the class's global table), then along the registered bases ('.c').
     // As __index/__newindex are, a getter is called with (object or class table, name), a setter with (.., name, value).
+    // Each C# function is wrapped in a Lua function that raises, in Lua's own frame, the error the trampoline returns.
+    // Class tables share their class's metatable: __eq compares objects only, two tables stay equal only to themselves.
     const string Bootstrap = @"
 local types, cache, gc, eq, tostr = ...
 setmetatable(cache, { __mode = 'v' })
-local rawget, rawset, getmetatable, setmetatable, tostring, type, error, pairs = rawget, rawset, getmetatable, setmetatable, tostring, type, error, pairs
+local rawget, rawset, rawequal, getmetatable, setmetatable, tostring, type, error, pairs = rawget, rawset, rawequal, getmetatable, setmetatable, tostring, type, error, pairs
+local fail = {}
+local function check(first, ...)
+  if rawequal(first, fail) then error((...), 0) end
+  return first, ...
+end
+local function wrap(f) return function(...) return check(f(...)) end end
+gc, eq, tostr = wrap(gc), wrap(eq), wrap(tostr)
+local function equals(a, b) return type(a) == 'userdata' and eq(a, b) end
 local function index(self, k)
   local mt = getmetatable(self)
   local chain = mt['.c']
@@ -46,7 +56,7 @@ end
 local function register(name, key, methods, getters, setters, chain)
   local mt = types[key] or {}
   mt['.m'], mt['.g'], mt['.s'], mt['.c'] = methods, getters, setters, chain
-  mt.__index, mt.__newindex, mt.__gc, mt.__eq, mt.__tostring = index, newindex, gc, eq, tostr
+  mt.__index, mt.__newindex, mt.__gc, mt.__eq, mt.__tostring = index, newindex, gc, equals, tostr
   types[key] = mt
   if not name then return end
   setmetatable(methods, mt)
@@ -61,13 +71,13 @@ local function register(name, key, methods, getters, setters, chain)
     last = part
   end
   local old = rawget(t, last)
-  if type(old) == 'table' and old ~= methods then
+  if type(old) == 'table' and not rawequal(old, methods) then
     for k, v in pairs(old) do if rawget(methods, k) == nil then rawset(methods, k, v) end end
   end
   rawset(t, last, methods)
 end
 register(nil, '', {}, {}, {}, {})
-return register";
+return register, wrap, fail";
 
     static readonly List<LuaCSFunction> s_Functions = new List<LuaCSFunction>();
     static readonly Dictionary<LuaCSFunction, int> s_FunctionIds = new Dictionary<LuaCSFunction, int>();
@@ -96,11 +106,13 @@ return register";
         LuaDLL.lua_newtable(L);
         LuaDLL.lua_pushvalue(L, -1);
         LuaDLL.lua_setfield(L, REG, "cs.ud");
-        PushFunction(L, s_Collect);
-        PushFunction(L, s_Equals);
-        PushFunction(L, s_ToString);
-        if (LuaDLL.lua_pcall(L, 5, 1, 0) != 0)
+        PushTrampoline(L, s_Collect);
+        PushTrampoline(L, s_Equals);
+        PushTrampoline(L, s_ToString);
+        if (LuaDLL.lua_pcall(L, 5, 3, 0) != 0)
             throw new LuaException(LuaDLL.lua_tostring(L, -1));
+        LuaDLL.lua_setfield(L, REG, "cs.fail");
+        LuaDLL.lua_setfield(L, REG, "cs.wrap");
         LuaDLL.lua_setfield(L, REG, "cs.register");
     }
 
@@ -108,7 +120,8 @@ return register";
 
     /// <summary>
     /// The one function every C# function handed to Lua runs through: a C# exception must not cross Lua's C
-    /// frames, so it becomes a Lua error with its message, raised after the catch block is left.
+    /// frames, and Lua's error must not jump over Mono's, so it returns the "cs.fail" marker and the message,
+    /// and the function's Lua wrapper (Bootstrap's wrap) raises the error.
     /// </summary>
     [MonoPInvokeCallback(typeof(LuaCSFunction))]
     static int Trampoline(IntPtr L)
@@ -120,13 +133,22 @@ return register";
         }
         catch (LuaException e) { error = e.Message; }
         catch (Exception e) { error = e.GetType().FullName + ": " + e.Message; }
+        LuaDLL.lua_getfield(L, REG, "cs.fail");
         LuaDLL.lua_pushstring(L, error);
-        return LuaDLL.lua_error(L);
+        return 2;
     }
 
+    /// <summary>Pushes f as a Lua function: the trampoline calling it, in its Lua wrapper.</summary>
     public static void PushFunction(IntPtr L, LuaCSFunction f)
     {
         if (f == null) { LuaDLL.lua_pushnil(L); return; }
+        LuaDLL.lua_getfield(L, REG, "cs.wrap");
+        PushTrampoline(L, f);
+        LuaDLL.lua_call(L, 1, 1);
+    }
+
+    static void PushTrampoline(IntPtr L, LuaCSFunction f)
+    {
         int id;
         if (!s_FunctionIds.TryGetValue(f, out id))
         {
@@ -333,7 +355,8 @@ return register";
         return o;
     }
 
-    /// <summary>Any Lua value as C#: null, bool, double, string, LuaTable, LuaFunction or the object.</summary>
+    /// <summary>Any Lua value as C#: null, bool, double, string, a Vector2, Vector3 or Color (a table as Push
+    /// makes them), LuaTable, LuaFunction or the object.</summary>
     public static object GetVarObject(IntPtr L, int idx)
     {
         switch (LuaDLL.lua_type(L, idx))
@@ -341,11 +364,39 @@ return register";
             case LuaTypes.LUA_TBOOLEAN: return LuaDLL.lua_toboolean(L, idx);
             case LuaTypes.LUA_TNUMBER: return LuaDLL.lua_tonumber(L, idx);
             case LuaTypes.LUA_TSTRING: return LuaDLL.lua_tostring(L, idx);
-            case LuaTypes.LUA_TTABLE: return new LuaTable(Ref(L, idx), L);
+            case LuaTypes.LUA_TTABLE: return GetValueType(L, idx) ?? new LuaTable(Ref(L, idx), L);
             case LuaTypes.LUA_TFUNCTION: return new LuaFunction(Ref(L, idx), L);
             case LuaTypes.LUA_TUSERDATA: return GetLuaObject(L, idx);
             default: return null;
         }
+    }
+
+    /// <summary>A table of number fields x, y (Vector2), x, y, z (Vector3) or r, g, b, a (Color) and nothing
+    /// else, as Push makes them, read back as that value; null for any other table.</summary>
+    static object GetValueType(IntPtr L, int idx)
+    {
+        idx = AbsIndex(L, idx);
+        List<string> keys = new List<string>();
+        LuaDLL.lua_pushnil(L);
+        while (LuaDLL.lua_next(L, idx) != 0)
+        {
+            string key = LuaDLL.lua_type(L, -2) == LuaTypes.LUA_TSTRING && LuaDLL.lua_type(L, -1) == LuaTypes.LUA_TNUMBER ? LuaDLL.lua_tostring(L, -2) : null;
+            LuaDLL.lua_pop(L, 1);
+            if (key == null || key.Length != 1 || "xyzrgba".IndexOf(key[0]) < 0)
+            {
+                LuaDLL.lua_pop(L, 1);
+                return null;
+            }
+            keys.Add(key);
+        }
+        keys.Sort(StringComparer.Ordinal);
+        switch (string.Concat(keys))
+        {
+            case "xy": return GetVector2(L, idx);
+            case "xyz": return GetVector3(L, idx);
+            case "abgr": return GetColor(L, idx);
+        }
+        return null;
     }
 
     static int Ref(IntPtr L, int idx)
@@ -415,6 +466,7 @@ return register";
 
     public static LuaTable GetLuaTable(IntPtr L, int idx)
     {
+        if (LuaDLL.lua_type(L, idx) == LuaTypes.LUA_TTABLE) return new LuaTable(Ref(L, idx), L);
         return (LuaTable)ToType(GetVarObject(L, idx), typeof(LuaTable), L, idx);
     }
 
