@@ -133,6 +133,7 @@ return register, wrap, fail";
         }
         catch (LuaException e) { error = e.Message; }
         catch (Exception e) { error = e.GetType().FullName + ": " + e.Message; }
+        LuaDLL.lua_settop(L, 0);
         LuaDLL.lua_getfield(L, REG, "cs.fail");
         LuaDLL.lua_pushstring(L, error);
         return 2;

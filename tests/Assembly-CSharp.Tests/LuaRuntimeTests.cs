@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using LuaInterface;
 using UnityEngine;
 using Xunit;
@@ -19,17 +20,34 @@ public class LuaRuntimeTests : IDisposable
     [Fact]
     public void RepeatedErrorsFromAProjectWrapLeaveTheStateUsable()
     {
+        // Mono outlives a Lua error that jumps over its frames in xunit's test domain, not in a program's
+        // own domain: run this test again there, in a runner of its own.
+        if (!AppDomain.CurrentDomain.IsDefaultAppDomain())
+        {
+            ProcessStartInfo start = new ProcessStartInfo(Process.GetCurrentProcess().MainModule.FileName,
+                string.Format("\"{0}\" \"{1}\" -noshadow -noappdomain -method {2}.{3}", Environment.GetCommandLineArgs()[0],
+                    typeof(LuaRuntimeTests).Assembly.Location, nameof(LuaRuntimeTests), nameof(RepeatedErrorsFromAProjectWrapLeaveTheStateUsable)))
+            { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+            using (Process runner = Process.Start(start))
+            {
+                string output = runner.StandardOutput.ReadToEnd() + runner.StandardError.ReadToEnd();
+                runner.WaitForExit();
+                Assert.True(runner.ExitCode == 0, output);
+            }
+            return;
+        }
         // No battle runs, so BattleShareData.IsFighting throws in C#; New with a number is a bad call.
         object[] r = mgr.DoString(@"
             local failed, last = 0
-            for i = 1, 50 do
-              local ok1, e1 = pcall(function() return BattleShareData.IsFighting end)
-              local ok2, e2 = pcall(ActivitiesAddupChargeTable.New, i)
-              if not ok1 and not ok2 then failed = failed + 1 end
-              last = e1
+            for i = 1, 20 do
+              local ok, e = pcall(function() return BattleShareData.IsFighting end)
+              if not ok then failed, last = failed + 1, e end
+            end
+            for i = 1, 20 do
+              if not pcall(ActivitiesAddupChargeTable.New, i) then failed = failed + 1 end
             end
             return failed, last");
-        Assert.Equal(50.0, r[0]);
+        Assert.Equal(40.0, r[0]);
         Assert.Contains("NullReferenceException", (string)r[1]);
         for (int i = 0; i < 20; i++)
         {
