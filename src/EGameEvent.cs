@@ -1,12 +1,12 @@
 public class EGameEvent
 {
     public const int GameEvent_DataInitialize = 7310052;
-    public const int GameEvent_LorlerenServerListResp = 7310053;
-    public const int GameEvent_LorlerenUserServerResp = 7310054;
-    public const int GameEvent_LorlerenServerNoticeResp = 7310055;
-    public const int GameEvent_LorlerenRequestAuth = 7310056;
-    public const int GameEvent_LorlerenSTClientLogin = 7310057;
-    public const int GameEvent_LorlerenRecommendServerResp = 7310058;
+    public const int GameEvent_LorlerenServerListResp = GameEventIDs.EID_RESPONSE_SERVER_LIST;
+    public const int GameEvent_LorlerenUserServerResp = GameEventIDs.EID_RESPONSE_USER_SERVER;
+    public const int GameEvent_LorlerenServerNoticeResp = GameEventIDs.EID_RESPONSE_SERVER_NOTICE;
+    public const int GameEvent_LorlerenRequestAuth = GameEventIDs.EID_CHECK_AUTH;
+    public const int GameEvent_LorlerenSTClientLogin = GameEventIDs.EID_SYNC_NTP_FAIL;
+    public const int GameEvent_LorlerenRecommendServerResp = GameEventIDs.EID_RESPONSE_RECOMMEND_SERVER_OK;
     public const int GameEvent_ReConnection = 7310059;
     public const int GameEvent_GoldChange = 7310060;
     public const int GameEvent_ShipTradeInfoChanged = 7310061;
@@ -40,9 +40,9 @@ public class EGameEvent
     public const int GameEvent_GetServerList = 7310089;
     public const int GameEvent_ServerNotice = 7310090;
     public const int GameEvent_GetUserServer = 7310091;
-    public const int GameEvent_LorlerenVersionCheckingResp = 7310092;
-    public const int GameEvent_LorlerenVersionCheckingFailed = 7310093;
-    public const int GameEvent_LorlerenRequestPackageListResp = 7310094;
+    public const int GameEvent_LorlerenVersionCheckingResp = GameEventIDs.EID_CHECK_PACKAGE_UPDATE_OK;
+    public const int GameEvent_LorlerenVersionCheckingFailed = GameEventIDs.EID_GET_CHECK_RES_FAIL;
+    public const int GameEvent_LorlerenRequestPackageListResp = GameEventIDs.EID_CHECK_PACKAGE_LIST_OK;
     public const int GameEvent_Recommend_Server = 7310095;
     public const int GameEvent_GiftInfo = 7310096;
     public const int GameEvent_NickName = 7310097;

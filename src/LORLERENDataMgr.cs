@@ -144,6 +144,10 @@ public class LORLERENDataMgr : IInvoker
         bInCallingRecommendServer = false;
 
         this.mVersion = version;
+        if (lorlerenCfgList.Count == 0 && ResMgr.IsValid)
+        {
+            ReadCfg();
+        }
         if (lorlerenCfgList.Count == 0)
         {
             this.mCurDomain = debug_lorleren_domain;

@@ -4,6 +4,7 @@
 // given on the command line. The game's own log (Log, Debug.Log) goes to the console.
 using System;
 using System.Diagnostics;
+using System.Linq;
 using System.Threading;
 using UnityEngine;
 
@@ -11,21 +12,30 @@ static class Program
 {
     static int Main(string[] args)
     {
+        // --splash: the splash scene's version check, server list and update first, against the stand-ins of
+        // stubs/SplashServers (SplashScene.cs); the scene below is then the "init" scene it loads when the check ends.
+        bool splash = args.Length > 0 && args[0] == "--splash";
+        if (splash) args = args.Skip(1).ToArray();
+
         int frames = int.MaxValue;
         double seconds = double.MaxValue;
         if (args.Length > 0 && !(args[0].EndsWith("s") ? double.TryParse(args[0].TrimEnd('s'), out seconds) : int.TryParse(args[0], out frames)))
         {
-            Console.Error.WriteLine("usage: Host.exe [frames | seconds followed by s]");
+            Console.Error.WriteLine("usage: Host.exe [--splash] [frames | seconds followed by s]");
             return 2;
         }
         Console.CancelKeyPress += (sender, e) => { e.Cancel = true; Application.Quit(); };
 
         // The first scene: GameMgr with the asset manager it loads through (ResMgr.Instance is set in ResMgr's
         // Awake), and the page manager it registers the pages with (UIManager.Instance, set in its Awake).
-        var game = new GameObject("GameMgr");
-        game.AddComponent<ResMgr>();
-        game.AddComponent<GameMgr>();
-        new GameObject("UIManager").AddComponent<UIManager>();
+        Action firstScene = () =>
+        {
+            var game = new GameObject("GameMgr");
+            game.AddComponent<ResMgr>();
+            game.AddComponent<GameMgr>();
+            new GameObject("UIManager").AddComponent<UIManager>();
+        };
+        if (splash) SplashScene.Create(firstScene); else firstScene();
 
         var clock = Stopwatch.StartNew();
         double due = 0;

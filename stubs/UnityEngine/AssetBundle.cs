@@ -1,9 +1,11 @@
 // Stand-in for UnityEngine.AssetBundle and its requests (not Unity itself): Unity's packed bundle format is not
 // rebuilt; a bundle is a folder of that name, whose text and bytes files load as TextAssets for real, and whose
-// art loads as a blank placeholder (see AssetFiles in Resources.cs).
+// art loads as a blank placeholder (see AssetFiles in Resources.cs). A bundle that comes as one file (a download of the
+// update, saved by the game as name.bin) is that folder packed as a zip archive: it is unpacked to a temporary folder.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 
 namespace UnityEngine
 {
@@ -15,8 +17,29 @@ namespace UnityEngine
         public static AssetBundle LoadFromFile(string path)
         {
             if (path != null && Directory.Exists(path)) return new AssetBundle(path);
+            if (path != null && File.Exists(path)) return Unpack(path);
             Debug.LogError("Unable to open archive file: " + path);
             return null;
+        }
+        static AssetBundle Unpack(string file)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "unity-bundles", Guid.NewGuid().ToString("N"), Path.GetFileName(file));
+            try
+            {
+                using (var zip = ZipFile.OpenRead(file))
+                    foreach (var entry in zip.Entries)
+                    {
+                        string target = Path.Combine(folder, entry.FullName);
+                        Directory.CreateDirectory(Path.GetDirectoryName(target));
+                        if (entry.Name.Length > 0) using (var from = entry.Open()) using (var to = File.Create(target)) from.CopyTo(to);
+                    }
+            }
+            catch (InvalidDataException)
+            {
+                Debug.LogError("Unable to read archive file: " + file);
+                return null;
+            }
+            return new AssetBundle(folder);
         }
         public static AssetBundle LoadFromFile(string path, uint crc) { return LoadFromFile(path); }
         public static AssetBundleCreateRequest LoadFromFileAsync(string path)

@@ -28,6 +28,7 @@ namespace UnityEngine
                     using (var client = new WebClient()) return client.DownloadData(uri);
                 }
                 string path = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? Uri.UnescapeDataString(url.Substring(7)) : url;
+                if (Directory.Exists(path)) return new byte[0];  // a bundle (a folder, see AssetBundle.cs): read by assetBundle
                 if (!File.Exists(path)) { error = "Couldn't open file " + path; return null; }
                 return File.ReadAllBytes(path);
             }

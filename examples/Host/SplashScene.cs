@@ -1,0 +1,77 @@
+// The splash scene (Host --splash): what the game's first scene holds for the version check, created as Unity creates
+// a scene's objects (no scene file is written). The canvas "Splash" holds the splash image with SplashScreen (its
+// parent, which it hides); "VersionCheck" holds VersionCheck with the camera, event system and update page (prompt,
+// progress, loading) that its code finds by name; "FetchLORLERENConfig" reads the settings (srvlist.bin) and the
+// gateway's address. When the check ends VersionCheck loads the scene "init": its part, the start that Program.cs
+// creates, is created then. The servers it talks to are the stand-ins of stubs/SplashServers.
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public static class SplashScene
+{
+    public static void Create(Action initScene)
+    {
+        new GameObject("FetchLORLERENConfig").AddComponent<FetchLORLERENConfig>();
+        var versionCheck = CreateVersionCheck();
+
+        var splash = new GameObject("Splash");
+        splash.AddComponent<Canvas>();
+        var image = Child(splash, "SplashScreen");
+        var screen = image.AddComponent<SplashScreen>();
+        screen.SplashAlrelix = image.AddComponent<RawImage>();
+        screen.PrironorSplashAlrelix = Child(image, "PrironorSplash").AddComponent<RawImage>();
+        screen.VersionCheckTrans = versionCheck.transform;
+        versionCheck.mSplash = splash.transform;
+
+        var handover = new GameObject("SplashHandover").AddComponent<InitSceneHandover>();
+        handover.m_InitScene = initScene;
+        UnityEngine.Object.DontDestroyOnLoad(handover.gameObject);
+    }
+
+    // VersionCheck with the objects it finds under itself and under its page.
+    public static VersionCheck CreateVersionCheck()
+    {
+        var check = new GameObject("VersionCheck");
+        Child(check, "UICamera").AddComponent<Camera>().gameObject.SetActive(false);
+        Child(check, "EventSystem").SetActive(false);
+        var page = Child(check, "UpdatePage");
+        var prompt = Child(page, "UpdatePrompt");
+        Child(Child(prompt, "BtnOk").AddComponent<Button>().gameObject, "Text").AddComponent<Text>();
+        Child(Child(prompt, "BtnCancel").AddComponent<Button>().gameObject, "Text").AddComponent<Text>();
+        Child(prompt, "LblTitle").AddComponent<Text>();
+        Child(prompt, "LblContent").AddComponent<Text>();
+        var progress = Child(page, "UpdateProgress");
+        Child(progress, "Lblversion").AddComponent<Text>();
+        var bar = Child(Child(progress, "UpdateUIPage"), "GrpProgress");
+        Child(bar, "Progress").AddComponent<Text>();
+        Child(bar, "Percent").AddComponent<Text>();
+        Child(page, "AnimeLoading");
+        Child(page, "ImgBlack");
+        var versionCheck = check.AddComponent<VersionCheck>();
+        versionCheck.mPageBody = page.transform;
+        return versionCheck;
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        var go = new GameObject(name);
+        go.transform.SetParent(parent.transform, false);
+        return go;
+    }
+
+    // Creates the "init" scene's objects once VersionCheck has loaded it.
+    class InitSceneHandover : MonoBehaviour
+    {
+        public Action m_InitScene;
+
+        void Update()
+        {
+            if (SceneManager.GetActiveScene().name != "init") return;
+            Debug.Log("Host: scene init loaded, the start follows");
+            m_InitScene();
+            Destroy(gameObject);
+        }
+    }
+}
