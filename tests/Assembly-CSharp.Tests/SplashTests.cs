@@ -1,0 +1,169 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using SplashServers;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// The splash scene's jobs against the stand-ins of stubs/SplashServers on free loopback ports: the gateway's auth and
+// server list, the update that lands in Patch/, and a refused auth. The game's persistent folder (Patch/) is a
+// folder of the test's own.
+[Collection("PlayerLoop")]
+public class SplashTests : IDisposable
+{
+    readonly string m_Home = Path.Combine(Path.GetTempPath(), "splash-tests-" + Guid.NewGuid().ToString("N"));
+    readonly string m_OldHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+    UpdateServer m_Http;
+    GatewayServer m_Gateway;
+
+    public SplashTests()
+    {
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", m_Home);
+        ReadPersistentPathAgain();
+    }
+
+    public void Dispose()
+    {
+        m_Gateway?.Stop();
+        m_Http?.Stop();
+        LORLERENDataMgr.Instance.Reset();
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", m_OldHome);
+        ReadPersistentPathAgain();
+        Directory.Delete(m_Home, true);
+    }
+
+    // Platform reads Application.persistentDataPath once.
+    static void ReadPersistentPathAgain()
+    {
+        var flags = BindingFlags.Static | BindingFlags.NonPublic;
+        typeof(Platform).GetField("m_persistentDataPath", flags).SetValue(null, string.Empty);
+        typeof(Platform).GetField("m_strDocPath", flags).SetValue(null, string.Empty);
+        typeof(Platform).GetField("mbInitialized", flags).SetValue(null, false);
+    }
+
+    // The gateway first in LORLERENDataMgr's list, as FetchLORLERENConfig.DownloadCfg puts it.
+    void StartServers(string dataDir)
+    {
+        m_Http = new UpdateServer(dataDir, 0);
+        m_Gateway = new GatewayServer(dataDir, 0, m_Http.BaseUrl);
+        m_Http.Start();
+        m_Gateway.Start();
+        m_Http.GatewayPort = m_Gateway.Port;
+        LORLERENDataMgr.Instance.InsertCfg(new stLORLERENCfg("127.0.0.1", "127.0.0.1", m_Gateway.Port), 0);
+    }
+
+    static bool PlayUntil(Func<bool> done, int frames = 1500)
+    {
+        for (int i = 0; i < frames && !done(); i++)
+        {
+            PlayerLoop.Step();
+            Thread.Sleep(5);
+        }
+        return done();
+    }
+
+    // VersionCheck as SplashScreen starts it: once Ready.
+    static VersionCheck StartVersionCheck()
+    {
+        VersionCheck check = SplashScene.CreateVersionCheck();
+        Assert.True(PlayUntil(() => check.Ready));
+        check.StartUpdate();
+        return check;
+    }
+
+    [Fact]
+    public void TheGatewayAuthenticatesAndItsServerListComesIntoServerData()
+    {
+        StartServers(SplashServers.Program.DataDir);
+        var game = new GameObject("GameMgr");
+        game.AddComponent<ResMgr>();
+        var gameMgr = game.AddComponent<GameMgr>();
+        var ui = new GameObject("UIManager");
+        ui.AddComponent<UIManager>();
+        try
+        {
+            Assert.True(PlayUntil(() => gameMgr.LuaMgr != null, 30));
+            LocalPlayerInfoData player = gameMgr.LocalPlayerInfo;
+            player.NewGetServerUserInfo();                                      // as the server list page asks
+            Assert.True(PlayUntil(() => player.GetServer(1, 0) != null));
+
+            ServerData server = player.GetServer(1, 0);
+            Assert.Equal("127.0.0.1", server.ServerIP);
+            Assert.Equal("30010", server.ServerPort);
+            Assert.True(server.ServerRecommed);
+            Assert.Equal("splash-stand-in-key", LoginParams.SIGN_KEY_SERVERLIST);  // the key the auth handed out
+        }
+        finally
+        {
+            UnityEngine.Object.DestroyImmediate(ui);
+            UnityEngine.Object.DestroyImmediate(game);
+            if (LuaScriptMgr.Instance != null) LuaScriptMgr.Instance.Destroy();
+        }
+    }
+
+    [Fact]
+    public void AnUpdateDownloadsOneBundleIntoPatchAndResMgrLoadsTheNewOne()
+    {
+        StartServers(SplashServers.Program.DataDir);
+        Scene splash = SceneManager.GetActiveScene();
+        StartVersionCheck();
+        Assert.True(PlayUntil(() => SceneManager.GetActiveScene() != splash));     // DoCheckingEnding
+        Assert.Equal("init", SceneManager.GetActiveScene().name);
+
+        Assert.True(File.Exists(Platform.DocumentPath + "Patch/language/chinese/strings.bin"));
+        Assert.StartsWith("assetbundles#1.3.1.2:", File.ReadAllText(Platform.DocumentPath + "Patch/assetsmapping.ab").TrimStart('\uFEFF'));
+        Assert.Equal("1.3.1.2", ChannelsConfig.VERSION_ASSETBUNDLE);
+
+        var game = new GameObject("GameMgr");
+        var res = game.AddComponent<ResMgr>();
+        try
+        {
+            bool loaded = false;
+            res.StartCoroutine(Load(res, () => loaded = true));
+            Assert.True(PlayUntil(() => loaded, 30));
+            TextAsset strings = res.LoadTextAsset("language/chinese/strings", "strings.json.bytes");
+            Assert.Contains("\"MSG_LABEL_UPDATE\"", strings.text);               // only the update's bundle has it
+        }
+        finally
+        {
+            UnityEngine.Object.DestroyImmediate(game);
+        }
+    }
+
+    static System.Collections.IEnumerator Load(ResMgr res, Action done)
+    {
+        yield return res.StartCoroutine(res.LoadCommonAsset("language/chinese/strings"));
+        done();
+    }
+
+    [Fact]
+    public void ARefusedAuthEndsInTheClientsNetworkErrorPromptAndItsOkQuits()
+    {
+        string data = Path.Combine(m_Home, "refusing");
+        Directory.CreateDirectory(data);
+        File.WriteAllText(Path.Combine(data, "servers.json"), "{\"key\": \"k\", \"versions\": [\"0.0.0\"], \"server_info\": []}");
+        StartServers(data);
+        Scene splash = SceneManager.GetActiveScene();
+        VersionCheck check = StartVersionCheck();
+        Transform prompt = check.transform.Find("UpdatePage/UpdatePrompt");
+        try
+        {
+            Assert.True(PlayUntil(() => prompt.gameObject.activeSelf));
+            Assert.Equal(MLManager.GetString("MSG_NET_ERRORMESSAGE"), prompt.Find("LblContent").GetComponent<Text>().text);
+            Assert.Equal(string.Empty, LoginParams.SIGN_KEY_SERVERLIST);
+            PlayerLoop.Run(60);
+            Assert.Equal(splash, SceneManager.GetActiveScene());                  // no way on into the game
+
+            prompt.Find("BtnOk").GetComponent<Button>().onClick.Invoke();
+            Assert.True(PlayerLoop.QuitRequested);
+        }
+        finally
+        {
+            typeof(PlayerLoop).GetProperty("QuitRequested").GetSetMethod(true).Invoke(null, new object[] { false });
+            UnityEngine.Object.DestroyImmediate(check.gameObject);
+        }
+    }
+}
