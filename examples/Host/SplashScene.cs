@@ -3,7 +3,7 @@
 // parent, which it hides); "VersionCheck" holds VersionCheck with the camera, event system and update page (prompt,
 // progress, loading) that its code finds by name; "FetchLORLERENConfig" reads the settings (srvlist.bin) and the
 // gateway's address. When the check ends VersionCheck loads the scene "init": its part, the start that Program.cs
-// creates, is created then. The servers it talks to are the stand-ins of stubs/SplashServers.
+// creates, is created then, and the server list is asked for. The servers are the stand-ins of stubs/SplashServers.
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -61,17 +61,27 @@ public static class SplashScene
         return go;
     }
 
-    // Creates the "init" scene's objects once VersionCheck has loaded it.
+    // Creates the "init" scene's objects once VersionCheck has loaded it; when the start has run, asks for the server
+    // list as the server list page does when it opens (UIServerList), the page itself not being opened here.
     class InitSceneHandover : MonoBehaviour
     {
         public Action m_InitScene;
 
         void Update()
         {
-            if (SceneManager.GetActiveScene().name != "init") return;
-            Debug.Log("Host: scene init loaded, the start follows");
-            m_InitScene();
-            Destroy(gameObject);
+            if (m_InitScene != null)
+            {
+                if (SceneManager.GetActiveScene().name != "init") return;
+                Debug.Log("Host: scene init loaded, the start follows");
+                m_InitScene();
+                m_InitScene = null;
+            }
+            else if (GameMgr.Instance != null && GameMgr.Instance.LuaMgr != null)
+            {
+                Debug.Log("Host: the server list, as the server list page asks for it");
+                GameMgr.Instance.LocalPlayerInfo.NewGetServerUserInfo();
+                Destroy(gameObject);
+            }
         }
     }
 }
