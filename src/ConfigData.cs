@@ -382,7 +382,7 @@ public class ConfigData
     /// The version record is written first, then every non-dynamic table that WriteTable accepts.
     /// Dynamic tables go to the per-server file instead.
     /// </summary>
-    IEnumerator SaveSysTable()
+    public IEnumerator SaveSysTable()
     {
 
         Stream stream = new MemoryStream();

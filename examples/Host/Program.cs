@@ -11,6 +11,9 @@ static class Program
 {
     static int Main(string[] args)
     {
+        // "--systable": remakes the shipped system table from its rows (examples/Host/SysTable.cs).
+        if (args.Length > 0 && args[0] == "--systable") return SysTable.Make(args.Length > 1 ? args[1] : "build/systable");
+
         int frames = int.MaxValue;
         double seconds = double.MaxValue;
         if (args.Length > 0 && !(args[0].EndsWith("s") ? double.TryParse(args[0].TrimEnd('s'), out seconds) : int.TryParse(args[0], out frames)))
@@ -26,6 +29,9 @@ static class Program
         game.AddComponent<ResMgr>();
         game.AddComponent<GameMgr>();
         new GameObject("UIManager").AddComponent<UIManager>();
+
+        // The first scene's VersionCheck: its Start copies the shipped system table to Patch/sysconfig.
+        new GameObject("VersionCheck").AddComponent<VersionCheck>();
 
         var clock = Stopwatch.StartNew();
         double due = 0;

@@ -1,0 +1,62 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The shipped system table (Assets/StreamingAssets/sysconfig/systable): the first scene's VersionCheck copies it
+// to Patch/sysconfig, GameMgr.BindLua starts DataMgr.LoadLocalConfig, and each job's rows read back through
+// DataTableMgr's getters.
+[Collection("PlayerLoop")]
+public class TablesTests
+{
+    [Fact]
+    public void TheStartCopiesAndLoadsTheShippedTableAndEachJobsRowsReadBack()
+    {
+        string patch = Application.persistentDataPath + "/Patch/";
+        File.Delete(patch + "sysconfig/systable");                             // a fresh install
+        File.Delete(patch + Common.s_AssetsMappingPkgName);
+        var game = new GameObject("GameMgr");
+        game.AddComponent<ResMgr>();
+        var gameMgr = game.AddComponent<GameMgr>();
+        var ui = new GameObject("UIManager");
+        ui.AddComponent<UIManager>();
+        var check = new GameObject("VersionCheck").AddComponent<VersionCheck>();
+        try
+        {
+            for (int i = 0; i < 60 && (gameMgr.LuaMgr == null || !check.Ready); i++) PlayerLoop.Step();
+            Assert.True(check.Ready);
+            Assert.True(File.Exists(patch + "sysconfig/systable"));
+            gameMgr.BindLua();
+            for (int i = 0; i < 60 && !DataMgr.Instance.LoadedLocalCfg; i++) PlayerLoop.Step();
+            Assert.True(DataMgr.Instance.LoadedLocalCfg);
+            Assert.True(ConfigData.Instance.Valid);
+
+            var tables = DataTableMgr.Instance;
+            // the battle: a hero, its avatar, skills and star step; the NPCs of a dungeon's wave and their role
+            RoleTable captain = tables.GetRoleTable(10001);
+            Assert.Equal("Captain", captain.Name);
+            Assert.NotNull(tables.GetAvatarTable(captain.AvatarID));
+            Assert.Equal(100, tables.GetSkillBaseTable(captain.SkillID).Items[0].Hurt);
+            Assert.Equal("Broadside", tables.GetRoleSkillTable(captain.SskillID).SkillName);
+            int buff = tables.GetSkillBaseTable(captain.SskillID).Items[0].BuffEffect;
+            Assert.NotNull(tables.GetEffectTable(tables.GetRoleBuffTable(buff).EffectID));
+            Assert.Single(tables.GetRoleBuffFunTable(buff).data);
+            Assert.NotNull(tables.GetRoleStarUpAttrTable(10001));
+            Assert.NotNull(tables.GetSkillUpTable(captain.FellowABS));
+            Assert.Equal(2000, tables.GetBattleConfigTable().StartManaPercent);
+            stSceneItem dungeon = tables.GetSceneTable(1).Items[101];
+            int npc = tables.GetSceneMonsterTable(dungeon.DungeonID).Items[0].Monsters[0];
+            Assert.NotNull(tables.GetRoleTable(tables.GetNpcTable(npc).NpcId));
+            Assert.NotNull(tables.GetRankNpcAttrTable(1));
+            Assert.NotNull(tables.GetItemTable(30001));
+            Assert.NotNull(tables.GetBulletTable(5001));
+            Assert.NotNull(DataMgr.Instance.GetMapItemData(dungeon.DungeonID));   // its map, from the config bundle
+        }
+        finally
+        {
+            Object.DestroyImmediate(check.gameObject);
+            Object.DestroyImmediate(ui);
+            Object.DestroyImmediate(game);
+            if (LuaScriptMgr.Instance != null) LuaScriptMgr.Instance.Destroy();
+        }
+    }
+}
