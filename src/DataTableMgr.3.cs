@@ -425,6 +425,9 @@ public partial class DataTableMgr
         RegisterParser("story_script_config", new TableBase.TableParser( StoryScriptConfigTable.Parser ));
         RegisterConverter("story_script_config", new TableBase.TableConverter( StoryScriptConfigTable.Converter ));
         
+        RegisterParser("scene_alliance", new TableBase.TableParser( SceneAllianceTable.Parser ));
+        RegisterConverter("scene_alliance", new TableBase.TableConverter( SceneAllianceTable.Converter ));
+        
         RegisterParser("scene_monster", new TableBase.TableParser( SceneMonsterTable.Parser ));
         RegisterConverter("scene_monster", new TableBase.TableConverter( SceneMonsterTable.Converter ));
         

@@ -39,7 +39,9 @@ public class EquipEnchantRedPoint : BaseRedPoint
         {
             return;
         }
-        EquipEnchantOpenTable open = DataTableMgr.Instance.GetEquipEnchantOpenTable(equip.EquipQuality);
+        // Rows are keyed by the required level (EquipDataNew.RefineNeedLevel, sorted): the highest one the equipment has reached.
+        int needLevel = GameMgr.Instance.LocalPlayerInfo.Equip.RefineNeedLevel.FindLast(level => level <= equip.EquipLevel);
+        EquipEnchantOpenTable open = DataTableMgr.Instance.GetEquipEnchantOpenTable(needLevel);
         if (equip.IsEquipped && open != null && equip.EquipRefineCount >= open.EquipEnchantLevel && equip.EnchantData.RestEnchantCount > 0)
         {
             mResStateRef++;

@@ -447,7 +447,7 @@ public class EquipItemNew : VirtualItem
     /// <summary>The combine row whose target is this equipment; 0 when none.</summary>
     public int GetCombineID()
     {
-        Dictionary<int, TableBase> rows = DataTableMgr.Instance.GetTableByName("EquipCombineNewTable");
+        Dictionary<int, TableBase> rows = DataTableMgr.Instance.GetTableByName("equip_combine_new");
         if (rows == null)
         {
             return 0;

@@ -1,7 +1,7 @@
 /// <summary>
-/// Values read under this name (ExpResourceSceneData.cs), numbered in declaration order.
+/// Values read under this name (ExpResourceSceneData.cs): the number of difficulty levels (MagicClashSceneTable.Levels) a scene holds.
 /// </summary>
 public enum LayoutMagicClashSceneLevel
 {
-    MAX_MAGIC_CLASH_LEVEL = 0,
+    MAX_MAGIC_CLASH_LEVEL = 3,
 }

@@ -50,6 +50,28 @@ public class TablesTests
             Assert.NotNull(tables.GetItemTable(30001));
             Assert.NotNull(tables.GetBulletTable(5001));
             Assert.NotNull(DataMgr.Instance.GetMapItemData(dungeon.DungeonID));   // its map, from the config bundle
+            // the main city and its functions
+            Assert.True(tables.GetFunctionOpenTable(FunctionID.Shop).open);
+            Assert.Equal(1, tables.GetUISwitchTable(6).Status);
+            Assert.Equal(2, tables.GetRedPointTable(ERedPointIDs.ERD_TASK_TOP).Pos.Count);
+            Assert.Equal(100, GameMgr.Instance.LocalPlayerInfo.GetMaxExp(1));
+            Assert.NotNull(tables.GetRoleVipLevelTable(1));
+            Assert.NotNull(tables.GetVipChargeTable(1));
+            Assert.Equal(1, tables.GetTaskInfoTable(1001).QuestType);
+            // a shop, its goods and its refresh costs
+            ShopTable shop = tables.GetShopTable((int)ShopType.Normal);
+            Assert.Equal(FunctionID.Shop, shop.FunctionId);
+            Assert.NotNull(tables.GetItemTable(tables.GetShopItemTable(2).ItemID));
+            Assert.NotNull(tables.GetShopRefreshTable((int)ShopType.Normal));
+            // the offline start: the first chapter and a random name
+            Assert.NotNull(tables.GetSceneSettingTable(1));
+            Assert.False(string.IsNullOrEmpty(RandNameData.GetRandName()));
+
+            // the mended slips: the combine table under its registered name, the magic-clash level of the day
+            // (MagicClashSceneData passes type 10; Saturday, 6, is the third level's day), scene_alliance registered
+            Assert.Equal(40001, new EquipItemNew(41001, 1).GetCombineID());
+            Assert.Equal(203, new ResourceSceneItem(10, 1, 6).FightDungeonID);
+            Assert.Equal(1, tables.GetSceneAllianceTable(1, 101).id);
         }
         finally
         {
