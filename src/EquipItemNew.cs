@@ -224,8 +224,11 @@ public class EquipItemNew : VirtualItem
             {
                 return 0;
             }
+            // equip_enchant_open is keyed by required level (RefineNeedLevel, sorted, beside CanRefineCount): the highest one reached.
             List<int> counts = GameMgr.Instance.LocalPlayerInfo.Equip.CanRefineCount;
-            return (counts != null && mEquipLevel > 0 && mEquipLevel <= counts.Count) ? counts[mEquipLevel - 1] : 0;
+            List<int> levels = GameMgr.Instance.LocalPlayerInfo.Equip.RefineNeedLevel;
+            int index = levels == null ? -1 : levels.FindLastIndex(level => level <= mEquipLevel);
+            return (counts != null && index >= 0 && index < counts.Count) ? counts[index] : 0;
         }
     }
 

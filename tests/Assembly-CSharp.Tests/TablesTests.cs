@@ -72,6 +72,9 @@ public class TablesTests
             Assert.Equal(40001, new EquipItemNew(41001, 1).GetCombineID());
             Assert.Equal(203, new ResourceSceneItem(10, 1, 6).FightDungeonID);
             Assert.Equal(1, tables.GetSceneAllianceTable(1, 101).id);
+            // equip_enchant_open keyed by required level (rows 10 and 20): a level-15 equipment may enchant once
+            GameMgr.Instance.LocalPlayerInfo.Equip.SyncEquipItemList(new JSONObject("[]"));
+            Assert.Equal(1, new EquipItemNew(41001, 15).CanRefineCount);
         }
         finally
         {
