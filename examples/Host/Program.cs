@@ -30,8 +30,9 @@ static class Program
         game.AddComponent<GameMgr>();
         new GameObject("UIManager").AddComponent<UIManager>();
 
-        // The first scene's VersionCheck: its Start copies the shipped system table to Patch/sysconfig.
-        new GameObject("VersionCheck").AddComponent<VersionCheck>();
+        // The first scene's VersionCheck (unless a scene already holds one): its Start copies the shipped system
+        // table to Patch/sysconfig.
+        if (GameObject.Find("VersionCheck") == null) new GameObject("VersionCheck").AddComponent<VersionCheck>();
 
         var clock = Stopwatch.StartNew();
         double due = 0;
