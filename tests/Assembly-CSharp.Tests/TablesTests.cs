@@ -43,7 +43,7 @@ public class TablesTests
             Assert.NotNull(tables.GetRoleStarUpAttrTable(10001));
             Assert.NotNull(tables.GetSkillUpTable(captain.FellowABS));
             Assert.Equal(2000, tables.GetBattleConfigTable().StartManaPercent);
-            stSceneItem dungeon = tables.GetSceneTable(1).Items[101];
+            stSceneItem dungeon = tables.GetSceneTable(1).Items[10001];
             int npc = tables.GetSceneMonsterTable(dungeon.DungeonID).Items[0].Monsters[0];
             Assert.NotNull(tables.GetRoleTable(tables.GetNpcTable(npc).NpcId));
             Assert.NotNull(tables.GetRankNpcAttrTable(1));
@@ -71,7 +71,7 @@ public class TablesTests
             // (MagicClashSceneData passes type 10; Saturday, 6, is the third level's day), scene_alliance registered
             Assert.Equal(40001, new EquipItemNew(41001, 1).GetCombineID());
             Assert.Equal(203, new ResourceSceneItem(10, 1, 6).FightDungeonID);
-            Assert.Equal(1, tables.GetSceneAllianceTable(1, 101).id);
+            Assert.Equal(1, tables.GetSceneAllianceTable(1, 10001).id);
             // equip_enchant_open keyed by required level (rows 10 and 20): a level-15 equipment may enchant once
             GameMgr.Instance.LocalPlayerInfo.Equip.SyncEquipItemList(new JSONObject("[]"));
             Assert.Equal(1, new EquipItemNew(41001, 15).CanRefineCount);
