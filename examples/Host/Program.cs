@@ -12,6 +12,8 @@ static class Program
 {
     static int Main(string[] args)
     {
+        // "--systable": remakes the shipped system table from its rows (examples/Host/SysTable.cs).
+        if (args.Length > 0 && args[0] == "--systable") return SysTable.Make(args.Length > 1 ? args[1] : "build/systable");
         // --splash: the splash scene's version check, server list and update first, against the stand-ins of
         // stubs/SplashServers (SplashScene.cs); the scene below is then the "init" scene it loads when the check ends.
         bool splash = args.Length > 0 && args[0] == "--splash";
@@ -36,6 +38,10 @@ static class Program
             new GameObject("UIManager").AddComponent<UIManager>();
         };
         if (splash) SplashScene.Create(firstScene); else firstScene();
+
+        // The first scene's VersionCheck (unless a scene already holds one): its Start copies the shipped system
+        // table to Patch/sysconfig.
+        if (GameObject.Find("VersionCheck") == null) new GameObject("VersionCheck").AddComponent<VersionCheck>();
 
         var clock = Stopwatch.StartNew();
         double due = 0;

@@ -55,12 +55,13 @@ public class SplashTests : IDisposable
         LORLERENDataMgr.Instance.InsertCfg(new stLORLERENCfg("127.0.0.1", "127.0.0.1", m_Gateway.Port), 0);
     }
 
-    static bool PlayUntil(Func<bool> done, int frames = 1500)
+    // Frames at the game's own pace, as the Host plays them: the game's timeouts count in Time.time.
+    static bool PlayUntil(Func<bool> done, int frames = 450)
     {
         for (int i = 0; i < frames && !done(); i++)
         {
             PlayerLoop.Step();
-            Thread.Sleep(5);
+            Thread.Sleep((int)(PlayerLoop.FrameTime * 1000));
         }
         return done();
     }
