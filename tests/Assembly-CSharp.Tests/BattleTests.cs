@@ -280,7 +280,7 @@ public class BattleTests
     {
         InGame((int)GameMode.GameMode_Normal, map =>
         {
-            // the rows the config's pools name: roles 10001-10005, equip group 1 (six pieces), scene 1 with dungeon 101
+            // the rows the config's pools name: roles 10001-10005, equip group 1 (six pieces), chapter 1 with dungeon 10001
             RolesFrom(10001, new[] { Front, 1200, 90 }, new[] { Middle, 900, 120 }, new[] { Back, 700, 150 }, new[] { Front, 1500, 60 }, new[] { Back, 800, 110 });
             var equips = new Dictionary<object, object>();
             for (int i = 0; i < 6; i++)
@@ -296,7 +296,7 @@ public class BattleTests
                 { "equip_enchant_open", new Dictionary<object, object> { { 1, new Dictionary<object, object> { { "EquipEnchantLevel", 10 } } } } },
                 { "equip_group", new Dictionary<object, object> { { 1, new Dictionary<object, object> { { "EquipGroupName", "" },
                     { "EquipGroupContain", new List<object> { 20001, 20002, 20003, 20004, 20005, 20006 } } } } } } });
-            Scene(1, 101);
+            Scene(1, map);
 
             Assert.True((bool)Simulate("simulate_test.SimulateRandomCfg.Load"));
             var left = (simulate_test.SimulateTeamInfo)Simulate("simulate_test.SimulateRandomProcess.RandomTeam");
@@ -310,7 +310,7 @@ public class BattleTests
             LogicBattleRecorder recorder = LogicBattleSimulator.SimulateBattle(info);
             Assert.Equal(LogicBattleRecorder.RecordType.BattleEnd, recorder.Records[recorder.Records.Count - 1].mRecordType);
             Assert.Equal(recorder.ResultCode, LogicBattleSimulator.ReplayBattle(recorder));
-        }, 101);
+        }, 10001);
     }
 
     static Dictionary<object, object> Buff(int buffType)
