@@ -42,6 +42,8 @@ static class Program
         // The first scene's VersionCheck (unless a scene already holds one): its Start copies the shipped system
         // table to Patch/sysconfig.
         if (GameObject.Find("VersionCheck") == null) new GameObject("VersionCheck").AddComponent<VersionCheck>();
+        // The scene "Battle": its objects when the loading screen loads it (BattleScene.cs).
+        BattleScene.Watch();
 
         var clock = Stopwatch.StartNew();
         double due = 0;

@@ -1,0 +1,26 @@
+// The scene "Battle" (which the loading screen loads for a land battle): its objects, created as Unity creates a
+// scene's objects when the scene loads (no scene file is written). BattleSystemNew starts the battle that
+// BattleShareData holds and runs it in FixedUpdate; BattleConfig (kept through scene loads once made) holds the
+// battle's settings.
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class BattleScene
+{
+    // Watches for the scene to load, each time it loads.
+    public static void Watch()
+    {
+        Object.DontDestroyOnLoad(new GameObject("BattleSceneLoader").AddComponent<Loader>().gameObject);
+    }
+
+    class Loader : MonoBehaviour
+    {
+        void Update()
+        {
+            if (SceneManager.GetActiveScene().name != "Battle" || BattleSystemNew.Instance != null) return;
+            var scene = new GameObject("BattleSystem");
+            if (BattleConfig.Instance == null) scene.AddComponent<BattleConfig>();
+            scene.AddComponent<BattleSystemNew>();
+        }
+    }
+}
