@@ -2,12 +2,87 @@ using System;
 using LuaInterface;
 
 /// <summary>
-/// Lua binding for GameMgr: registers the class as "GameMgr" on UnityEngine.MonoBehaviour. LuaBinder calls Register; no other member is called.
+/// Lua binding for GameMgr: registers the class as "GameMgr" on UnityEngine.MonoBehaviour, with the members
+/// the boot script (Assets/Lua/Main.lua) calls: the Instance, BindLua, IsOffline, ConnectGateway and Login.
 /// </summary>
 public class GameMgrWrap
 {
 	public static void Register(IntPtr L)
 	{
-		LuaScriptMgr.RegisterLib(L, "GameMgr", typeof(GameMgr), new LuaMethod[0], new LuaField[0], typeof(UnityEngine.MonoBehaviour));
+		LuaMethod[] regs = new LuaMethod[]
+		{
+			new LuaMethod("BindLua", BindLua),
+			new LuaMethod("ConnectGateway", ConnectGateway),
+			new LuaMethod("Login", Login),
+		};
+
+		LuaField[] fields = new LuaField[]
+		{
+			new LuaField("Instance", get_Instance, null),
+			new LuaField("IsOffline", get_IsOffline, null),
+		};
+
+		LuaScriptMgr.RegisterLib(L, "GameMgr", typeof(GameMgr), regs, fields, typeof(UnityEngine.MonoBehaviour));
+	}
+
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static int get_Instance(IntPtr L)
+	{
+		LuaScriptMgr.Push(L, GameMgr.Instance);
+		return 1;
+	}
+
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static int get_IsOffline(IntPtr L)
+	{
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		GameMgr obj = (GameMgr)o;
+
+		if (obj == null)
+		{
+			LuaTypes t = LuaDLL.lua_type(L, 1);
+
+			if (t == LuaTypes.LUA_TTABLE)
+			{
+				LuaDLL.luaL_error(L, "unknown member name IsOffline");
+			}
+			else
+			{
+				LuaDLL.luaL_error(L, "attempt to index IsOffline on a nil value");
+			}
+		}
+
+		LuaScriptMgr.Push(L, obj.IsOffline);
+		return 1;
+	}
+
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static int BindLua(IntPtr L)
+	{
+		LuaScriptMgr.CheckArgsCount(L, 1);
+		GameMgr obj = (GameMgr)LuaScriptMgr.GetUnityObjectSelf(L, 1, "GameMgr");
+		obj.BindLua();
+		return 0;
+	}
+
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static int ConnectGateway(IntPtr L)
+	{
+		LuaScriptMgr.CheckArgsCount(L, 4);
+		GameMgr obj = (GameMgr)LuaScriptMgr.GetUnityObjectSelf(L, 1, "GameMgr");
+		string arg0 = LuaScriptMgr.GetLuaString(L, 2);
+		string arg1 = LuaScriptMgr.GetLuaString(L, 3);
+		int arg2 = (int)LuaScriptMgr.GetNumber(L, 4);
+		obj.ConnectGateway(arg0, arg1, arg2);
+		return 0;
+	}
+
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static int Login(IntPtr L)
+	{
+		LuaScriptMgr.CheckArgsCount(L, 1);
+		GameMgr obj = (GameMgr)LuaScriptMgr.GetUnityObjectSelf(L, 1, "GameMgr");
+		obj.Login();
+		return 0;
 	}
 }

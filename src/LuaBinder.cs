@@ -103,6 +103,7 @@ public static class LuaBinder
 		BadgeManagerWrap.Register(L);
 		BattleConfigWrap.Register(L);
 		BattleLeadWrap.Register(L);
+		BattleProxyWrap.Register(L);
 		BattleResultDataWrap.Register(L);
 		BattleShareDataWrap.Register(L);
 		BattleTeamDataWrap.Register(L);

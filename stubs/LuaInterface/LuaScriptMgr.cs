@@ -27,7 +27,10 @@ public partial class LuaScriptMgr
         return Application.dataPath + "/Lua";
     }
 
-    /// <summary>Opens the state, lets require find the script folder, and binds the first group of classes.</summary>
+    /// <summary>
+    /// Opens the state, lets require find the script folder, binds the first group of classes, then runs the
+    /// game's boot script (Main.lua) and calls its Main(), as the ulua runtime does.
+    /// </summary>
     public void Start()
     {
         lua = new LuaState();
@@ -40,6 +43,8 @@ public partial class LuaScriptMgr
         LuaDLL.lua_setfield(L, -2, "path");
         LuaDLL.lua_settop(L, 0);
         Bind("FirstBind");
+        DoFile("Main");
+        CallLuaFunction("Main");
     }
 
     public void BindOthers()

@@ -1,0 +1,25 @@
+-- The main city: MainCity.Instance is the city the player is in. isMainCity tells whether the city
+-- itself is showing (rather than a world map); the pages read it to pick their way back.
+MainCity = {}
+MainCity.__index = MainCity
+
+function MainCity.New()
+    local city = setmetatable({}, MainCity)
+    city.isMainCity = false
+    city.worldStatus = LuaConstants.STATE_MAINCITY
+    city.bGetRedPointState = false
+    city.bWishChanged = false
+    return city
+end
+
+-- LocalPlayerInfoData calls this when the player's tasks changed: the wishes they feed are to be seen.
+function MainCity.RefreshWishInfo(self)
+    self.bWishChanged = true
+end
+
+-- WishRedPoint: lit while changed wish info is unseen.
+function MainCity.CheckWishRedPoint(self)
+    return self.bWishChanged == true
+end
+
+MainCity.Instance = MainCity.New()
