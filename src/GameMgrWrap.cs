@@ -28,7 +28,9 @@ public class GameMgrWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int get_Instance(IntPtr L)
 	{
-		LuaScriptMgr.Push(L, GameMgr.Instance);
+		// A destroyed GameMgr is null to C# (UnityEngine.Object's ==), and so nil to Lua.
+		GameMgr o = GameMgr.Instance;
+		LuaScriptMgr.Push(L, o != null ? o : null);
 		return 1;
 	}
 

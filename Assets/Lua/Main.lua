@@ -32,10 +32,15 @@ function Main()
     require "ConvertChargePrice"
     require "GetGroupMonthCards"
 
+    -- The runtime opened with no game (no GameMgr, as the runtime's own tests open it): nothing to boot.
+    local game = GameMgr.Instance
+    if game == nil then
+        return
+    end
     -- Binds the rest of the classes and loads the local config and tables (in the guest build it also
     -- runs the offline start).
-    GameMgr.Instance:BindLua()
-    if not GameMgr.Instance.IsOffline then
+    game:BindLua()
+    if not game.IsOffline then
         LoginKeptServer()
     end
 end

@@ -29,7 +29,8 @@ public partial class LuaScriptMgr
 
     /// <summary>
     /// Opens the state, lets require find the script folder, binds the first group of classes, then runs the
-    /// game's boot script (Main.lua) and calls its Main(), as the ulua runtime does.
+    /// game's boot script (Main.lua of the script folder, when it holds one) and calls its Main(), as the ulua
+    /// runtime does.
     /// </summary>
     public void Start()
     {
@@ -43,8 +44,11 @@ public partial class LuaScriptMgr
         LuaDLL.lua_setfield(L, -2, "path");
         LuaDLL.lua_settop(L, 0);
         Bind("FirstBind");
-        DoFile("Main");
-        CallLuaFunction("Main");
+        if (File.Exists(Path.Combine(m_LuaPath, "Main.lua")))
+        {
+            DoFile("Main");
+            CallLuaFunction("Main");
+        }
     }
 
     public void BindOthers()
