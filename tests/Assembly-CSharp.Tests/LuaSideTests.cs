@@ -1,0 +1,108 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// The game started as examples/Host starts it (GameMgr with ResMgr, UIManager, the scene's UI root with its
+// spinner), once for the Lua side's tests: its start runs Assets/Lua/Main.lua.
+public class LuaSideGame : IDisposable
+{
+    readonly GameObject m_Game, m_UI, m_Root;
+
+    public LuaSideGame()
+    {
+        m_Game = new GameObject("GameMgr");
+        m_Game.AddComponent<ResMgr>();
+        GameMgr gameMgr = m_Game.AddComponent<GameMgr>();
+        m_UI = new GameObject("UIManager");
+        m_UI.AddComponent<UIManager>();
+        m_Root = new GameObject("GameUIRoot");
+        m_Root.AddComponent<Canvas>();
+        new GameObject("AnimeLoading").transform.SetParent(m_Root.transform);
+        for (int i = 0; i < 30 && gameMgr.LuaMgr == null; i++) PlayerLoop.Step();
+        PlayerLoop.Run(5);
+    }
+
+    public void Dispose()
+    {
+        UnityEngine.Object.DestroyImmediate(m_Root);
+        UnityEngine.Object.DestroyImmediate(m_UI);
+        UnityEngine.Object.DestroyImmediate(m_Game);
+        if (LuaScriptMgr.Instance != null) LuaScriptMgr.Instance.Destroy();
+    }
+}
+
+// The game's Lua side (issue 14): the start runs Main(), and the C# that reads Lua gets working answers.
+[Collection("PlayerLoop")]
+public class LuaSideTests : IClassFixture<LuaSideGame>
+{
+    [Fact]
+    public void TheStartRunsMainWhichLoadsTheModulesAndBindsTheRest()
+    {
+        LuaScriptMgr lua = GameMgr.Instance.LuaMgr;
+        Assert.NotNull(lua.GetLuaFunction("LuaOnReLogin"));          // Main.lua ran
+        Assert.NotNull(lua.GetLuaTable("BattleStartEndMgr"));       // Main() loaded the modules
+        Assert.NotNull(lua.GetLuaTable("ServerData"));              // and GameMgr:BindLua() bound the rest
+        Assert.False(GameMgr.Instance.IsInMainCity);
+    }
+
+    [Fact]
+    public void APageOpensAndClosesThroughUIManagerReadingMainCity()
+    {
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_PLAYER_LEVEL_UP);
+        Assert.IsType<UIPlayerLevelUp>(UIManager.Instance.CurrentPage);
+        PlayerLoop.Run(10);
+        Assert.Null(UIManager.Instance.CurrentPage);
+    }
+
+    [Fact]
+    public void AnActivityTabLightsItsRedPointFromActivityData()
+    {
+        RedPointMgr.Dispose();
+        // As the activities' network handlers keep it: activity type 3, sub-type 2 has something to take.
+        GameMgr.Instance.LuaMgr.DoString("ActivityData.GetInstance().tabRedPoints[3] = { [2] = true }");
+        try
+        {
+            Assert.True(RedPointMgr.Instance.CheckRedPointStatus(ERedPointIDs.ERD_ACTIVITY_TYPE_TAB, 0x0203));
+            Assert.False(RedPointMgr.Instance.CheckRedPointStatus(ERedPointIDs.ERD_ACTIVITY_TYPE_TAB, 0x0103));
+            Assert.True(RedPointMgr.Instance.CheckRedPointStatus(ERedPointIDs.ERD_ACTIVITY_TOP));
+        }
+        finally
+        {
+            GameMgr.Instance.LuaMgr.DoString("ActivityData.CleanData(ActivityData.GetInstance())");
+            RedPointMgr.Dispose();
+        }
+    }
+
+    [Fact]
+    public void AChargePriceInFenIsConvertedToYuan()
+    {
+        Assert.Equal(6, GameMgr.Instance.ConvertChargePrice(600));
+        Assert.Equal(30, GameMgr.Instance.ConvertChargePrice(3050));
+    }
+
+    [Fact]
+    public void TheResidentPagesComeFromCacheResource()
+    {
+        CacheResPoolMgr.Instance.InitCfg();                          // reads common/CacheResource
+        Assert.True(CacheResPoolMgr.Instance.IsResidentPage(UIPageIDs.PAGE_ID_POPUPGET));
+        Assert.False(CacheResPoolMgr.Instance.IsResidentPage(UIPageIDs.PAGE_ID_MAINSCREEN));
+        Assert.True(CacheResPoolMgr.Instance.IsResidentPage(UIPageIDs.PAGE_ID_DalmCardPopupGetPage));
+    }
+
+    [Fact]
+    public void TheBattleStartReachesBattleProxy()
+    {
+        LocalPlayerInfoData player = GameMgr.Instance.LocalPlayerInfo;
+        SceneItem scene = new SceneItem();
+        scene.CurrentDungeon = new DungeonItem(1);
+        player.SceneMgr.CurSceneItem = scene;
+        player.CurrentStamina = 10;
+        UIManager.Instance.CleanAllAnimLoading();
+
+        player.BattleStartEndMgr.StartBattle();
+
+        // BattleProxy.StartChooseDungeon checked the dungeon and asks the server under the loading spinner.
+        Assert.True(UIManager.Instance.ShowAnimLoading);
+        UIManager.Instance.CleanAllAnimLoading();
+    }
+}
