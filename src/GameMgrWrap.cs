@@ -3,7 +3,8 @@ using LuaInterface;
 
 /// <summary>
 /// Lua binding for GameMgr: registers the class as "GameMgr" on UnityEngine.MonoBehaviour, with the members
-/// the boot script (Assets/Lua/Main.lua) calls: the Instance, BindLua, IsOffline, ConnectGateway and Login.
+/// the Lua files call: the Instance, BindLua, IsOffline, ConnectGateway and Login (Assets/Lua/Main.lua), and
+/// LocalPlayerInfo (Assets/Lua/MainCity.lua).
 /// </summary>
 public class GameMgrWrap
 {
@@ -20,6 +21,7 @@ public class GameMgrWrap
 		{
 			new LuaField("Instance", get_Instance, null),
 			new LuaField("IsOffline", get_IsOffline, null),
+			new LuaField("LocalPlayerInfo", get_LocalPlayerInfo, null),
 		};
 
 		LuaScriptMgr.RegisterLib(L, "GameMgr", typeof(GameMgr), regs, fields, typeof(UnityEngine.MonoBehaviour));
@@ -55,6 +57,30 @@ public class GameMgrWrap
 		}
 
 		LuaScriptMgr.Push(L, obj.IsOffline);
+		return 1;
+	}
+
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static int get_LocalPlayerInfo(IntPtr L)
+	{
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		GameMgr obj = (GameMgr)o;
+
+		if (obj == null)
+		{
+			LuaTypes t = LuaDLL.lua_type(L, 1);
+
+			if (t == LuaTypes.LUA_TTABLE)
+			{
+				LuaDLL.luaL_error(L, "unknown member name LocalPlayerInfo");
+			}
+			else
+			{
+				LuaDLL.luaL_error(L, "attempt to index LocalPlayerInfo on a nil value");
+			}
+		}
+
+		LuaScriptMgr.PushObject(L, obj.LocalPlayerInfo);
 		return 1;
 	}
 

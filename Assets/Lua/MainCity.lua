@@ -12,6 +12,11 @@ function MainCity.New()
     return city
 end
 
+-- UIBookInfoPage, after the player chose the hero the city shows: the city's player view takes it.
+function MainCity:InitPlayerView()
+    self.playerViewId = GameMgr.Instance.LocalPlayerInfo.MainCityMinePlayerID
+end
+
 -- LocalPlayerInfoData calls this when the player's tasks changed: the wishes they feed are to be seen.
 function MainCity.RefreshWishInfo(self)
     self.bWishChanged = true
