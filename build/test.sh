@@ -5,7 +5,9 @@ cd "$(dirname "$0")/.."
 dotnet build Game.sln -nologo -v:q -clp:NoSummary
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 out=$(mktemp)
-trap 'rm -f "$out"' EXIT
+# the tests start from a fresh install: PlayerPrefs and Patch/ (Application.persistentDataPath) go to a folder of their own
+export XDG_CONFIG_HOME=$(mktemp -d)
+trap 'rm -rf "$out" "$XDG_CONFIG_HOME"' EXIT
 mono "${packages%/}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
     tests/Assembly-CSharp.Tests/bin/Debug/net48/Assembly-CSharp.Tests.dll -noshadow "$@" | tee "$out"
 # the plain closing line: passed and failed counts from xunit's summary

@@ -37,11 +37,15 @@ static class Program
             game.AddComponent<GameMgr>();
             new GameObject("UIManager").AddComponent<UIManager>();
         };
-        if (splash) SplashScene.Create(firstScene); else firstScene();
-
-        // The first scene's VersionCheck (unless a scene already holds one): its Start copies the shipped system
-        // table to Patch/sysconfig.
-        if (GameObject.Find("VersionCheck") == null) new GameObject("VersionCheck").AddComponent<VersionCheck>();
+        if (splash) SplashScene.Create(firstScene);
+        else
+        {
+            // The first scene's VersionCheck: its Start copies the shipped system table to Patch/sysconfig, which the
+            // start's BindLua (Lua Main) then loads; the game's objects follow once it is ready, as after the check.
+            var check = new GameObject("VersionCheck").AddComponent<VersionCheck>();
+            for (int i = 0; i < 300 && !check.Ready; i++) PlayerLoop.Step();
+            firstScene();
+        }
 
         var clock = Stopwatch.StartNew();
         double due = 0;

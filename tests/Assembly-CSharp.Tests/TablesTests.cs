@@ -14,18 +14,18 @@ public class TablesTests
         string patch = Application.persistentDataPath + "/Patch/";
         File.Delete(patch + "sysconfig/systable");                             // a fresh install
         File.Delete(patch + Common.s_AssetsMappingPkgName);
+        var check = new GameObject("VersionCheck").AddComponent<VersionCheck>();
+        for (int i = 0; i < 60 && !check.Ready; i++) PlayerLoop.Step();
         var game = new GameObject("GameMgr");
         game.AddComponent<ResMgr>();
         var gameMgr = game.AddComponent<GameMgr>();
         var ui = new GameObject("UIManager");
         ui.AddComponent<UIManager>();
-        var check = new GameObject("VersionCheck").AddComponent<VersionCheck>();
         try
         {
-            for (int i = 0; i < 60 && (gameMgr.LuaMgr == null || !check.Ready); i++) PlayerLoop.Step();
             Assert.True(check.Ready);
             Assert.True(File.Exists(patch + "sysconfig/systable"));
-            gameMgr.BindLua();
+            for (int i = 0; i < 60 && gameMgr.LuaMgr == null; i++) PlayerLoop.Step();    // GameStart: Lua Main binds
             for (int i = 0; i < 60 && !DataMgr.Instance.LoadedLocalCfg; i++) PlayerLoop.Step();
             Assert.True(DataMgr.Instance.LoadedLocalCfg);
             Assert.True(ConfigData.Instance.Valid);
