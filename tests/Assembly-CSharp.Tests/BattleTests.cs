@@ -65,11 +65,14 @@ public class BattleTests
             avatars[id] = avatar;
         }
         Table("avatar", avatars);
-        var items = new Dictionary<object, object>();   // a replayed actor is built by its item row (VirtualItem)
+        var items = new Dictionary<object, object>();   // a replayed actor is built by its item row (VirtualItem), a fellow's
         foreach (var id in rows.Keys)
-            items[id] = Row(new[] { "BagType", "EnchantValue", "IsUsed", "ItemType", "MaxCount", "Price", "Quality", "SortVal", "UseLevel", "Value" },
+        {
+            var item = Row(new[] { "BagType", "EnchantValue", "IsUsed", "MaxCount", "Price", "Quality", "SortVal", "UseLevel", "Value" },
                 new[] { "Description", "Icon", "Name", "Path", "Resource" }, new[] { "ChangeList" });
-        foreach (var id in rows.Keys) ((Dictionary<object, object>)items[id])["ItemType"] = (int)EItemType.FELLOW;
+            item["ItemType"] = (int)EItemType.FELLOW;
+            items[id] = item;
+        }
         Table("item", items);
         Table("role_star_up_attr", stars);
         var skill = Row(new[] { "Behurting", "CanBreak", "Downing", "RoleActionID", "SskillScreen", "StartBuff", "TargetFloorType" },
