@@ -59,7 +59,7 @@ public class BattleSystemNew : MonoBehaviour
     {
         JSONObject msg = new JSONObject();
         msg.AddField("to", (int)(LogicBattleStateType.EnterBattle));
-        UIManager.Instance.OpenScreen((int)PageID.PID_LOADING, msg);
+        UIManager.Instance.OpenScreen((int)UIPageIDs.PAGE_ID_LOADINGSCREEN, msg);
     }
 
     public static void LoadBattle(string loadingStory)
@@ -67,7 +67,7 @@ public class BattleSystemNew : MonoBehaviour
         JSONObject msg = new JSONObject();
         msg.AddField("to", (int)(LogicBattleStateType.EnterBattle));
         msg.AddField("loading_text", loadingStory);
-        UIManager.Instance.OpenScreen((int)PageID.PID_LOADING, msg);
+        UIManager.Instance.OpenScreen((int)UIPageIDs.PAGE_ID_LOADINGSCREEN, msg);
     }
 
     public static void ShutdownAndOpenPage(int pageid, JSONObject openParam = null)
@@ -102,7 +102,7 @@ public class BattleSystemNew : MonoBehaviour
     {
         get {
             return UIManager.Instance.CurrentScreen != null &&
-                    UIManager.Instance.CurrentScreen.PageID == (int)PageID.PID_BATTLE &&
+                    UIManager.Instance.CurrentScreen.PageID == (int)UIPageIDs.PAGE_ID_BATTLESCREEN &&
                     UIManager.Instance.CurrentScreen.IsShow;
         }
     }
@@ -373,13 +373,13 @@ public class BattleSystemNew : MonoBehaviour
         if (mBattle.IsShowToRenderTexture)
             return;
 
-        if (UIManager.Instance.CurrentScreen == null || UIManager.Instance.CurrentScreen.PageID != (int)PageID.PID_BATTLE)
+        if (UIManager.Instance.CurrentScreen == null || UIManager.Instance.CurrentScreen.PageID != (int)UIPageIDs.PAGE_ID_BATTLESCREEN)
         {
             JSONObject param = new JSONObject();
             // Opening a new screen raises no show event; only re-showing an existing battle screen
             // does.
             param.AddBoolField("NoInitialize", hidebattlescreen);
-            UIManager.Instance.OpenScreen((int)PageID.PID_BATTLE, param);
+            UIManager.Instance.OpenScreen((int)UIPageIDs.PAGE_ID_BATTLESCREEN, param);
         }
         else if (UIManager.Instance.CurrentScreen.IsShow == false)
         {
@@ -390,7 +390,7 @@ public class BattleSystemNew : MonoBehaviour
 
     public void HideBattleUI()
     {
-        if (UIManager.Instance != null && UIManager.Instance.CurrentScreen != null && UIManager.Instance.CurrentScreen.PageID == (int)PageID.PID_BATTLE &&
+        if (UIManager.Instance != null && UIManager.Instance.CurrentScreen != null && UIManager.Instance.CurrentScreen.PageID == (int)UIPageIDs.PAGE_ID_BATTLESCREEN &&
             UIManager.Instance.CurrentScreen.IsShow == true)
         {
             UIManager.Instance.CurrentScreen.Hide();

@@ -8,8 +8,6 @@ public class UIPageID
     public const int PageFightRankDetail = 120362;
     public const int PageBattleTeamInfo = 120363;
     public const int UI_ShippingUI = 120364;
-    public const int UIPageCompleteAct = 120365;
-    public const int UIPageSeaBattleWinOrLose = 120366;
     public const int UIHeroPlusPage = 120367;
     public const int UIDailyMissionsPanel = 120368;
     public const int UIBattleStarLvUpDialog = 120369;

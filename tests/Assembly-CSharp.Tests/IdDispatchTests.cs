@@ -1,5 +1,9 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 // The dispatch rules the ids drive (issue 8): an event raised where the project raises it, under the
 // name it was pointed at, reaches a listener registered under GameEventIDs; a page id opens the page
@@ -33,6 +37,71 @@ public class IdDispatchTests
     {
         // The real start registers the pages (UIProtocol.RegisterUIPages); UIPlayerLevelUp's id was pointed at
         // UIPageIDs.PAGE_ID_PLAYER_LEVEL_UP.
+        RunStarted(() =>
+        {
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_PLAYER_LEVEL_UP);
+            // Asserted before its assets load: the shipped data lacks ui/pages, so a frame later it closes.
+
+            Assert.IsType<UIPlayerLevelUp>(UIManager.Instance.CurrentPage);
+            Assert.Equal(UIPageIDs.PAGE_ID_PLAYER_LEVEL_UP, UIManager.Instance.CurrentOpenPageId);
+        });
+    }
+
+    [Fact]
+    public void TheBattlesStartOpensTheRegisteredLoadingScreenForTheLandBattle()
+    {
+        // BattleSystemNew.LoadBattle opened PageID.PID_LOADING (120221, no screen); it opens the loading screen (103).
+        RunStarted(() =>
+        {
+            BattleShareData.LoadAndStart((SceneItem)null, (DungeonItem)null);   // a map battle, as BattleProxy starts it
+
+            var loading = Assert.IsType<UILoadingScreen>(UIManager.Instance.OpeningScreen);
+            Assert.Equal(UIPageIDs.PAGE_ID_LOADINGSCREEN, loading.PageID);
+            Assert.Equal(0, (int)loading.OpenPara["to"].n);              // 0: the loading screen loads the battle scene
+        });
+    }
+
+    [Fact]
+    public void TheSeaBattlesEndOpensTheSeaBattleResultPage()
+    {
+        // SeaBattleManager opened UIPageID.UIPageCompleteAct/UIPageSeaBattleWinOrLose (120365/120366, no page);
+        // the win opens UISeaBattleVictoryPage (304) with the server's reply, the loss its failed sibling (305).
+        RunStarted(() =>
+        {
+            var client = GameMgr.Instance.rpc;
+            var status = typeof(SelreNo.Client).GetField("m_eStatus", Flags);
+            var missed = (List<object[]>)typeof(SelreNo.Client).GetField("m_arrLastMissRequest", Flags).GetValue(client);
+            object was = status.GetValue(client);
+            // The activity the server handed on (RequestRefresh's reply) and a client still connecting: the
+            // request waits in the client's queue, where the test answers it as the server would.
+            typeof(SeaBattleManager).GetField("shipData", Flags).SetValue(SeaBattleManager.Instance, new ProtoSyncShipActivityData());
+            status.SetValue(client, SelreNo.GeminiClientStatus.CONNECTING);
+            try
+            {
+                SeaBattleManager.Instance.OnCombatEnd(1);
+                object[] call = missed[missed.Count - 1];
+                Assert.Equal("ship_activity_over", call[0]);
+                ((SelreNo.SelreNoCallback)call[2])(new JSONObject("[0,[[],0,[]]]"));
+
+                var page = Assert.IsType<UISeaBattleVictoryPage>(UIManager.Instance.CurrentPage);
+                Assert.Equal(UIPageIDs.PAGE_ID_SEA_BATTLE_VICTORY, page.PageID);
+                Assert.True(page.OpenPara.HasField("activity_over_res"));
+            }
+            finally
+            {
+                missed.Clear();
+                status.SetValue(client, was);
+                SeaBattleManager.ReleaseCurrentInstance();
+            }
+        });
+    }
+
+    const BindingFlags Flags = BindingFlags.Instance | BindingFlags.NonPublic;
+
+    // The real start (GameMgr through GameStart) with the scene's UI root, as the host makes it; the pages
+    // are registered with UIManager as the program registers them.
+    static void RunStarted(Action job)
+    {
         var game = new GameObject("GameMgr");
         game.AddComponent<ResMgr>();
         var gameMgr = game.AddComponent<GameMgr>();
@@ -46,12 +115,7 @@ public class IdDispatchTests
             for (int i = 0; i < 30 && gameMgr.LuaMgr == null; i++) PlayerLoop.Step();
             PlayerLoop.Run(5);
             LuaScriptMgr.Instance.DoString("MainCity = {}");  // the main city's module (not in the shipped data), not entered
-
-            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_PLAYER_LEVEL_UP);
-            // Asserted before its assets load: the shipped data lacks ui/pages, so a frame later it closes.
-
-            Assert.IsType<UIPlayerLevelUp>(UIManager.Instance.CurrentPage);
-            Assert.Equal(UIPageIDs.PAGE_ID_PLAYER_LEVEL_UP, UIManager.Instance.CurrentOpenPageId);
+            job();
         }
         finally
         {

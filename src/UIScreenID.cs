@@ -1,7 +1,0 @@
-/// <summary>
-/// Values read under this name (SeaBattleManager.cs), numbered in declaration order.
-/// </summary>
-public enum UIScreenID
-{
-    UIScreenLoadingScreen = 0,
-}
