@@ -181,7 +181,7 @@ public class BadgeInfoUIPage : UIBasePage
 
     void OnClickUpgrade()
     { 
-        UIManager.Instance.OpenOverlapPage((int)UIInfo.BadgeUpgradePage, new JSONObject(delegate(JSONObject obj)
+        UIManager.Instance.OpenOverlapPage((int)UIPageIDs.PAGE_ID_BADGE_DETAIL, new JSONObject(delegate(JSONObject obj)
         {
             obj.AddField("item", mBadgeItem.InstanceId);
         }));
@@ -189,7 +189,7 @@ public class BadgeInfoUIPage : UIBasePage
 
     void OnClickGlyph()
     { 
-        UIManager.Instance.OpenOverlapPage((int)UIInfo.BadgeUpgradePage, new JSONObject(delegate(JSONObject obj)
+        UIManager.Instance.OpenOverlapPage((int)UIPageIDs.PAGE_ID_BADGE_DETAIL, new JSONObject(delegate(JSONObject obj)
         {
             obj.AddField("item", mBadgeItem.InstanceId);
         }));

@@ -120,7 +120,7 @@ public class BadgeLogoUIPage : UIBasePage
 	{
         if (UIManager.Instance.CheckFunction(EFunctionSpec.EFunctionSpec_Illustrated))
         {
-            UIManager.Instance.OpenPage((int)UIInfo.BadgeListPage1, null);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BADGE_PIC, null);
         }
         else
         {

@@ -185,7 +185,7 @@ public static class BattleProxy
         LocalPlayerInfoData localInfo = GameMgr.Instance.LocalPlayerInfo;
         // 体力值是否足够
         if (localInfo.CurrentStamina < dungeonItem.Stamina) {
-            UIManager.Instance.OpenOverlapPage(OverlapPageType.ShopStamina);
+            UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_BUY_STAMINA);
             return false;
         }
         // 次数是否满足

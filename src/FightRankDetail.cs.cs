@@ -303,6 +303,6 @@ public class FightRankDetail : MonoBehaviour
 		jsonObj.AddField("OtherPlayerActiveShipCaptain", data.activeShipCaptainId);
 		jsonObj.AddField("openIndex", index);
 		jsonObj.AddField("hideAll", true);
-		UIManager.Instance.OpenPage((int)UIPageID.PageBattleTeamInfo, jsonObj);
+		UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jsonObj);
 	}
 }

@@ -109,7 +109,7 @@ public class FunctionOpenData
             case FunctionID.Task:
                 param = new JSONObject();
                 param.AddField("questType", 1);
-                pageId = PageDefine.TASK_QUEST;
+                pageId = UIPageIDs.PAGE_ID_TASK;
                 break;
             case FunctionID.Guild:
                 if (arg == 3) //战队副本PVP
@@ -120,7 +120,7 @@ public class FunctionOpenData
                 }
                 else if( arg == 2 ) // 战队副本PVE
                 {
-                    pageId = PageDefine.GUILD_COPY_PVE;
+                    pageId = UIPageIDs.PAGE_ID_GUILD_INSTANCE_GO;
                 }
                 else
                 {
@@ -149,30 +149,30 @@ public class FunctionOpenData
                 pageId = PageDefine.GEM_INTERNSHIP_ROOM;
                 break;
             case FunctionID.Arena:
-                pageId = PageDefine.ARENA_PAGE;
+                pageId = UIPageIDs.PAGE_ID_ARENA_MAIN;
                 break;
             case FunctionID.TreasurePlay:
-                pageId = PageDefine.TREASURE_SHIP;
+                pageId = UIPageIDs.PAGE_ID_TREASURE_PLAY_CHOOSE_ISLAND;
                 param = new JSONObject();
                 param.AddBoolField("HideTeamBtn", true);
                 break;
             case FunctionID.Challenge:      //试炼航道
-                pageId = PageDefine.CHALLENGE_DUNGEON;
+                pageId = UIPageIDs.PAGE_ID_CHALLENGE;
                 break;
 
             case FunctionID.SeaBattleActivity:
-                pageId = PageDefine.SEA_WAR;
+                pageId = UIPageIDs.PAGE_ID_SEA_BATTLE_ACTIVITY;
                 break;
             case FunctionID.TreasureShipGame:
                 pageId = UIPageIDs.PAGE_ID_TREASURE_SHIP_GAME;
                 break;
             case FunctionID.CoinResourceDungeon:
-                pageId = PageDefine.EXP_ACTIVITY;
+                pageId = UIPageIDs.PAGE_ID_RESOURCE_DUNGEON;
                 param = new JSONObject();
                 param.AddField("sceneType", (int)SceneType.COIN_DUNGEON);
                 break;
             case FunctionID.ExpResourceDungeon:
-                pageId = PageDefine.EXP_ACTIVITY;
+                pageId = UIPageIDs.PAGE_ID_RESOURCE_DUNGEON;
                 param = new JSONObject();
                 param.AddField("sceneType", (int)SceneType.EXP_DUNGEON);
                 break;
@@ -205,12 +205,12 @@ public class FunctionOpenData
 
                 break;
             case FunctionID.MAGICCLASH:
-                pageId = PageDefine.CLASH_MAIN;
+                pageId = UIPageIDs.PAGE_ID_MAGICCLASH;
                 param = new JSONObject();
                 param.AddField("sceneType", (int)SceneType.CLASH_TYPE_MAGIC);
                 break;
             case FunctionID.GOLDCLASH:
-                pageId = PageDefine.CLASH_MAIN;
+                pageId = UIPageIDs.PAGE_ID_GOLDCLASH;
                 param = new JSONObject();
                 param.AddField("sceneType", (int)SceneType.CLASH_TYPE_GOLD);
                 break;

@@ -3,9 +3,6 @@
 /// </summary>
 public class FunctionUIType
 {
-    public const int RESOURCE_SHIP_PAGE = 120015;
     public const int RESOURCE_TEAM_PAGE = 120016;
-    public const int RESOURCE_REPORT_PAGE = 120017;
-    public const int RESOURCE_RANK_PAGE = 120018;
     public const int RESOURCE_SKIP_BATTLE = 120019;
 }

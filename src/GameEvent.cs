@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read under this name (BadgeDetailUIPage.cs, BattleTeamData.cs, FellowAdjutant.cs, GameMgr.cs ...). Ids with no GameEventIDs/FunctionID counterpart take numbers from 120001 up, above every existing event and function id, so EventMgr sees no collision.
+/// Ids read under this name (BadgeDetailUIPage.cs, BattleTeamData.cs, FellowAdjutant.cs, FightRankDataMgr.cs.cs ...). Ids with no GameEventIDs/FunctionID counterpart take numbers from 120001 up, above every existing event and function id, so EventMgr sees no collision.
 /// </summary>
 public class GameEvent
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read under this name (UIFellowEXPPage.cs, UIUnionSetPage.cs). Ids with no GameEventIDs/FunctionID counterpart take numbers from 120001 up, above every existing event and function id, so EventMgr sees no collision.
+/// Ids read under this name (FellowData.cs, UIFellowEXPPage.cs, UIUnionSetPage.cs). Ids with no GameEventIDs/FunctionID counterpart take numbers from 120001 up, above every existing event and function id, so EventMgr sees no collision.
 /// </summary>
 public class GameGlobal
 {

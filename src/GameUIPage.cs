@@ -3,6 +3,5 @@
 /// </summary>
 public class GameUIPage
 {
-    public const int ePage_BadgeCombine = 120157;
     public const int ePage_Shop = 120158;
 }

@@ -213,6 +213,6 @@ public class GoldClashRankPages : UIBasePage {
 		jsonObj.AddField("OtherPlayerName", playerName);
 		jsonObj.AddField("openIndex", index);
 		jsonObj.AddField("hideAll", true);
-		UIManager.Instance.OpenPage((int)UIPageID.PageBattleTeamInfo, jsonObj);
+		UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jsonObj);
 	}
 }

@@ -63,7 +63,7 @@ public class GuildRankDetail : MonoBehaviour
         {
             if (gameObject.activeInHierarchy)
             {
-                UIManager.Instance.OpenPage(PageID.GUILD_JOIN, null);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GUILD, null);
             }
             // The button is disabled even when the page is hidden, so the request cannot be sent
             // twice.

@@ -1124,8 +1124,8 @@ public class LocalPlayerInfoData
                 EventMgr.Instance.DispatchEvent(new CoreEvent((int)EGameEvent.GameEvent_GoldChange, 0));
                 EventMgr.Instance.DispatchEvent(new CoreEvent((int)EGameEvent.GameEvent_VipDataChanged, 0));
                 if(mGetGameServerLogin) {
-                    if(!UIManager.Instance.FindPage(UINameConstDefine.UIVISUALVIPUP_NAME)) {
-                        UIManager.Instance.OpenOverlapPage(UINameConstDefine.UIVISUALVIPUP_NAME, null);
+                    if(!UIManager.Instance.FindPage(UIPageIDs.PAGE_ID_VIP_UP)) {
+                        UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_VIP_UP, null);
                     }
                 }
             }
@@ -2821,7 +2821,7 @@ public class LocalPlayerInfoData
                         if(UIManager.Instance.CurrentPage != null && UIManager.Instance.CurrentPage.PageID == (int)PageType.PAGE_TYPE_BATTLE) {
                             EventMgr.Instance.DispatchEvent(new CoreEvent((int)EGameEvent.GameEvent_RoleLevelUp, changeData));
                         } else {
-                            UIManager.Instance.OpenPage(UINameConstDefine.UIRoleLevelUpPage, changeData);
+                            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_PLAYER_LEVEL_UP, changeData);
                         }
                     }
                     break;

@@ -4,10 +4,7 @@
 public class PAGE_ID
 {
     public const int PAGE_ID_NETWORK_WEARNING = 120187;
-    public const int PAGE_ID_TIPS = 120188;
     public const int PAGE_ID_HALL = 120189;
-    public const int UI_DAILY_BATTLEPREPARE = 120194;
-    public const int UI_CHALLENGE_BATTLEPREPARE = 120195;
     public const int UI_SHIP_TRADE_HARVEST = 120202;
     public const int UI_SHIP_TRADE_QUESTION = 120203;
 }

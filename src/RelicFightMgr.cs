@@ -833,7 +833,7 @@ public class RelicFightMgr
             }
             
             BattleInformationData = response;
-            UIManager.Instance.OpenPage(UIPageTable.eTID.UIRelicFightBattleInfo, null);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_RELIC_INFORMATION, null);
         });
 
     }

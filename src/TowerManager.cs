@@ -286,7 +286,7 @@ public class TowerManager
 
         if (mTowerUI == null)
         {
-            mTowerUI = UIManager.Instance.OpenPageWithRet((int)PageID.UI_TOWER);
+            mTowerUI = UIManager.Instance.OpenPageWithRet((int)UIPageIDs.PID_TOWER_LEVEL_PAGE);
         }
         else
         {

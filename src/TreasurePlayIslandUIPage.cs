@@ -714,7 +714,7 @@ public class TreasurePlayIslandUIPage : UIBasePage
             JSONObject obj = new JSONObject();
             obj.AddField("islandID", mCurrentIsland.IslandID);
             obj.AddBoolField("HideTeamBtn", mHideTeamBtn);
-            UIManager.Instance.OpenPage((int)PageDefine.TreasurePlayDungeonUIPage, obj);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_TREASURE_PLAY_CHOOSE_DUNGEON, obj);
         }
         else
         {

@@ -173,7 +173,7 @@ public class UIActivityRankDescPage
         JSONObject jsonObject = new JSONObject();
         // The rank text currently on screen is passed to the ranking list page.
         jsonObject.AddField("rankStr", mRankStr);
-        UIManager.Instance.OpenPage( ( int ) UIConfig.ActivityLotteryRankListPage, jsonObject );
+        UIManager.Instance.OpenPage( ( int ) UIPageIDs.PAGE_ID_ACTIVITY_LOTTERY_SCORE_RANK, jsonObject );
     }
     void FillRewardItems(int type)
     {

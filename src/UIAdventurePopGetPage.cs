@@ -441,7 +441,7 @@ public class UIAdventurePopGetPage : UIBasePage
                 JSONObject jsonObj = new JSONObject(); ;
                 jsonObj.AddField("overlap", true);
                 jsonObj.AddField("fellowID", mHeroID2Peace);
-                UIManager.Instance.OpenPage(UIPageID.UIHeroPlusPage, jsonObj);
+                UIManager.Instance.OpenPage(UIPageIDs.PID_FELLOW_GET, jsonObj);
             }
 
             mHeroID2Peace = 0;

@@ -2132,7 +2132,7 @@ public class UIBasePage : MonoBehaviour
         JSONObject json = new JSONObject();
         json.AddField("overlap", true);
         json.AddField("pageID", mPageID);
-        UIManager.Instance.OpenPage((int) PAGE_ID.PAGE_ID_TIPS, json);
+        UIManager.Instance.OpenPage((int) UIPageIDs.PAGE_ID_HELP_RULE, json);
     }
 
     /// <summary>

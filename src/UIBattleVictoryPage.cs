@@ -719,7 +719,7 @@ public class UIBattleVictoryPage : UIBasePage
         }
         JSONObject param = new JSONObject();
         param.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int)UIConfig.BATTLEDATASHEETUICOMPONENT, param);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BATTLE_DATA_PAGE, param);
     }
 
     void OnOpenFellowGetPage(CoreEvent evt)

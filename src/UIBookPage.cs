@@ -442,7 +442,7 @@ public class UIBookPage : UIBasePage
             obj.AddField("title", KeywordsMgr.T("TITLE_EQUIP_ILLU_REWORD"));
             obj.AddField("boxId", num);
             obj.AddField("tableName", "equip_illustrations_reward");
-            UIManager.Instance.OpenPage((int)UIPageIds.UIFELLOWBOXREWARDINFO, obj);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BOXREWORD, obj);
         }
         else
         {

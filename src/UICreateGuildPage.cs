@@ -966,7 +966,7 @@ public class UICreateGuildPage : UIBasePage
             JSONObject mData = new JSONObject();
             mData.AddField("overlap", true);
             Close(null);
-            UIManager.Instance.OpenPage(UIPageID.ID_PAGE_MYGUILD, mData);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GUILD, mData);
             return;
         }
         if(mErrorCode == (int)ErrorCode.EC_GUILD_NAME_SAME)
@@ -1014,7 +1014,7 @@ public class UICreateGuildPage : UIBasePage
         JSONObject mData = new JSONObject();
         mData.AddField("overlap", true);
         Close(null);
-        UIManager.Instance.OpenPage(UIPageID.ID_PAGE_MYGUILD, mData);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GUILD, mData);
     }
     private bool FreeGuild = false;
     private bool canJoinBefore = false;

@@ -232,7 +232,7 @@ public class UICrossServiceResourceBattlefieldReportPage : UIBasePage
         JSONObject jsonObj = new JSONObject();
         jsonObj.AddField("overlap", true);
         jsonObj.AddField("enemyInfo", mReportList[index].ShipInfo);
-        UIManager.Instance.OpenPage(UIConfig.CROSS_SERVICE_RESOURCE_BATTLEFIELD_ENEMY_INFO_PAGE, jsonObj);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_PUBLIC_ENEMY_PAGE, jsonObj);
     }
 
     //关闭

@@ -500,7 +500,7 @@ public class UICrossServiceResourceDifficultyPage : UIBasePage
     //组队
     private void OnClickTeam()
     {
-        UIManager.Instance.OpenPage(UIConfig.FIGHTTEAM_TEAM_INFO_PAGE, null);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, null);
     }
 
     //战报
@@ -516,7 +516,7 @@ public class UICrossServiceResourceDifficultyPage : UIBasePage
     {
         JSONObject jsonObj = new JSONObject();
         jsonObj.AddField("overlap", true);
-        UIManager.Instance.OpenPage(UIConfig.CROSS_SERVICE_RESOURCE_BATTLEFIELD_RANK_PAGE, jsonObj);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SCORE_RANK, jsonObj);
     }
 
     //去掠夺

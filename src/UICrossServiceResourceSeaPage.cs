@@ -1046,7 +1046,7 @@ public class UICrossServiceResourceSeaPage : UIBasePage
         JSONObject obj = new JSONObject();
         obj.AddField("overlap", true);
         obj.AddField("isMyShip", isMyShip);
-        UIManager.Instance.OpenPage((int)FunctionUIType.RESOURCE_SHIP_PAGE, obj);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SHIP_INFO, obj);
     }
 
     private void OnClickBuyRobTime()
@@ -1073,7 +1073,7 @@ public class UICrossServiceResourceSeaPage : UIBasePage
         JSONObject obj = new JSONObject();
         obj.AddField("overlap", true);
         obj.AddField("isMyShip", true);
-        UIManager.Instance.OpenPage((int)FunctionUIType.RESOURCE_SHIP_PAGE, obj);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SHIP_INFO, obj);
     }
 
     private void OnBuyCntGoLoad(GameObject go)
@@ -1249,14 +1249,14 @@ public class UICrossServiceResourceSeaPage : UIBasePage
     {
         JSONObject obj = new JSONObject();
         obj.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int) FunctionUIType.RESOURCE_REPORT_PAGE, obj);
+        UIManager.Instance.OpenPage((int) UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_BATTLEFIELD_REPORT, obj);
     }
     
     private void OnClickRank()
     {
         JSONObject obj = new JSONObject();
         obj.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int) FunctionUIType.RESOURCE_RANK_PAGE, obj);
+        UIManager.Instance.OpenPage((int) UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SCORE_RANK, obj);
     }
     
     private void OnClickGoRob()

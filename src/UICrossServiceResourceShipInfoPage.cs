@@ -357,7 +357,7 @@ public class UICrossServiceResourceShipInfoPage : UIBasePage
         JSONObject jso = new JSONObject();
         jso.AddField("overlap", true);
         jso.AddField("enemyInfo", mCurShipInfo);
-        UIManager.Instance.OpenPage((int)UIPageData.PageDefine.CROSS_SERVICE_RESOURCE_RECORD, jso);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_PUBLIC_ENEMY_PAGE, jso);
     }
 
     

@@ -490,7 +490,7 @@ public class UIDailyActivityPage : UIBasePage
 
             JSONObject data = new JSONObject();
             data.AddField("sceneType", SceneState.SCENE_TYPE_MAGIC_CLASH);
-            UIManager.Instance.OpenPage(PAGE_ID.UI_DAILY_BATTLEPREPARE, data);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_MAGICCLASH, data);
 
             // This flag stays set for the life of the page, so later Show calls in
             // FillActivityContent keep skipping the magic clash rest-count request.
@@ -518,10 +518,10 @@ public class UIDailyActivityPage : UIBasePage
                 case SceneState.SCENE_TYPE_SCENE_RESOURCE:
                 case SceneState.SCENE_TYPE_SCENE_GOLD:
                     data.AddField("sceneType", sceneType);
-                    UIManager.Instance.OpenPage(PAGE_ID.UI_DAILY_BATTLEPREPARE, data);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_RESOURCE_DUNGEON, data);
                     break;
                 case SceneState.SCENE_TYPE_CHALLENGE:
-                    UIManager.Instance.OpenPage(PAGE_ID.UI_CHALLENGE_BATTLEPREPARE, data);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_CHALLENGE, data);
                     break;
                 case SceneState.SCENE_TYPE_SHIP_ACTIVITY:
                     // After a sea battle, the enter page reopens only if there is no activity or
@@ -568,7 +568,7 @@ public class UIDailyActivityPage : UIBasePage
                 {
                     JSONObject data = new JSONObject();
                     data.AddField("sceneType", sceneType);
-                    UIManager.Instance.OpenPage(PAGE_ID.UI_DAILY_BATTLEPREPARE, data);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_RESOURCE_DUNGEON, data);
                 }
                 else
                 {
@@ -580,7 +580,7 @@ public class UIDailyActivityPage : UIBasePage
                 {
                     JSONObject data = new JSONObject();
                     data.AddField("sceneType", sceneType);
-                    UIManager.Instance.OpenPage(PAGE_ID.UI_DAILY_BATTLEPREPARE, data);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_RESOURCE_DUNGEON, data);
                 }
                 else
                 {
@@ -596,7 +596,7 @@ public class UIDailyActivityPage : UIBasePage
         {
             JSONObject data = new JSONObject();
             data.AddField("sceneType", SceneState.SCENE_TYPE_MAGIC_CLASH);
-            UIManager.Instance.OpenPage(PAGE_ID.UI_DAILY_BATTLEPREPARE, data);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_MAGICCLASH, data);
         }
         else
         {
@@ -609,7 +609,7 @@ public class UIDailyActivityPage : UIBasePage
         if (UIManager.Instance.CheckFunction(FunctionID.Challenge))
         {
             JSONObject data = new JSONObject();
-            UIManager.Instance.OpenPage(PAGE_ID.UI_CHALLENGE_BATTLEPREPARE, data);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_CHALLENGE, data);
         }
         else
         {

@@ -412,7 +412,7 @@ public class UIDalmCardPopupGetPage : UIBasePage
 
                 FillHeroPanel(vi.ID);
 
-                UIBasePage page = UIManager.Instance.OpenPageWithRet((int)WindowID.WID_FellowGetScroll, param);
+                UIBasePage page = UIManager.Instance.OpenPageWithRet((int)UIPageIDs.PAGE_ID_FELLOW_GET_SCROLL, param);
                 if ( null == page )
                 {
                     // open failed 
@@ -653,7 +653,7 @@ public class UIDalmCardPopupGetPage : UIBasePage
             param.AddField("sortingOrder", SortingOrder + 2);
 
             FillHeroPanel(itemInfo.item_id);
-            UIBasePage page = UIManager.Instance.OpenPageWithRet((int)WindowID.WID_FellowGetScroll, param);
+            UIBasePage page = UIManager.Instance.OpenPageWithRet((int)UIPageIDs.PAGE_ID_FELLOW_GET_SCROLL, param);
             if (null == page)
             {
                 isstop = true;
@@ -793,7 +793,7 @@ public class UIDalmCardPopupGetPage : UIBasePage
 
         FillHeroPanel(fellowId);
 
-        UIBasePage page = UIManager.Instance.OpenPageWithRet((int)WindowID.WID_FellowGetScroll, param);
+        UIBasePage page = UIManager.Instance.OpenPageWithRet((int)UIPageIDs.PAGE_ID_FELLOW_GET_SCROLL, param);
         if(null == page)
         {
             // open failed 
@@ -892,7 +892,7 @@ public class UIDalmCardPopupGetPage : UIBasePage
                 param.AddField("fellowID", mHeroID2Peace);
                 param.AddField("sortingOrder", SortingOrder + 2);
             
-                UIManager.Instance.OpenPage((int)WindowID.WID_FellowGet, param);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PID_FELLOW_GET, param);
             }
             mHeroID2Peace = 0;
         }

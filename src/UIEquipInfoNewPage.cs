@@ -1223,7 +1223,7 @@ public class UIEquipInfoNewPage : UIBasePage
             JSONObject param = new JSONObject();
             param.AddField("equipKind", equip.EquipSeq);
             param.AddField("equipID", equip.EquipID);
-            UIManager.Instance.OpenPage(UIPageID.EquipNewSwitch, param);
+            UIManager.Instance.OpenPage(UIPageIDs.PID_EQUIP_CHANGE_LIST, param);
             Close();
         }
     }
@@ -1280,7 +1280,7 @@ public class UIEquipInfoNewPage : UIBasePage
         openParam.AddField("ID", combineID);
         openParam.AddField("needCount", needCount);
         openParam.AddField("overlap", true);
-        UIManager.Instance.OpenPage(UIPageID.UIPageItemAccess, openParam);
+        UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, openParam);
     }
 
     #endregion

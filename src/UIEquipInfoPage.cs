@@ -702,7 +702,7 @@ public class UIEquipInfoPage : UIBasePage
         JSONObject data = new JSONObject();
         data.AddField("equipKind", (int)mCurrentEquip.EquipSeq);
         data.AddField("equipID", (long)mCurrentEquip.EquipID);
-        UIManager.Instance.OpenPage((int)UIConfig.EquipChangePage, data);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PID_EQUIP_CHANGE_LIST, data);
 
         Close();
     }

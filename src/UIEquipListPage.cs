@@ -529,7 +529,7 @@ public class UIEquipListPage : UIBasePage
         para.AddField("equipID", (long)param);
         para.AddField("openType", 1);
 
-        UIManager.Instance.OpenPage(PageIDDefine.UIEquipItem, para);
+        UIManager.Instance.OpenPage(UIPageIDs.PID_EQUIP_INFO, para);
     }
 
     void OnBtnEquipItemInfo(object[] param)

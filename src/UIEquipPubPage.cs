@@ -1457,7 +1457,7 @@ class UIEquipPubPage : UIBasePage
                 JSONObject json = new JSONObject();
                 json.AddField("overlap", true);
                 json.AddField("equipID", items[i].ID);
-                UIManager.Instance.OpenPage(UIConfig.UIEquipPubPlayPage, json);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_EQUIP_GET_SCROLL, json);
             }
             else
             {
@@ -1612,7 +1612,7 @@ class UIEquipPubPage : UIBasePage
         JSONObject json = new JSONObject();
         json.AddField("overlap", true);
         json.AddField("itemId", mCurEquip.ID);
-        UIManager.Instance.OpenPage(UIConfig.UIItemInfoPage, json);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_PUBLIC_EQUIP_INFO, json);
     }
 
     /// <summary>

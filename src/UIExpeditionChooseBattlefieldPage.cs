@@ -237,14 +237,14 @@ public class UIExpeditionChooseBattlefieldPage : UIBasePage
 
     private void OnClickTeam()
     {
-        UIManager.Instance.OpenPage((int)UIConfig.UITeamPage, null);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, null);
     }
 
     private void OnClickShop()
     {
         JSONObject param = new JSONObject();
         param.AddField("shopType", 2);
-        UIManager.Instance.OpenPage((int)UIConfig.UIShopMallPage, param);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SHOP, param);
     }
 
     private void OnClickRank()

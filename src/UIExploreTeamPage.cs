@@ -181,7 +181,7 @@ public class UIExploreTeamPage : UIBasePage
     {
         JSONObject state = new JSONObject();
         state.AddField("hideAll", true);
-        UIManager.Instance.OpenPage((int)UIPageManager.UIPage.BATTLE_TEAM_CHANGE_PAGE, state);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, state);
     }
 
     void OnClickBattle()

@@ -2001,7 +2001,7 @@ public class UIFellowAttrPage : UIBasePage
     {
         if (BadgeManager.Instance.HaveNotEquipBadge())
         {
-            UIManager.Instance.OpenPage((int)UIPageID.ID_PAGE_FELLOW_BADGE_EQUIP_LIST, new JSONObject(delegate (JSONObject a) { a.AddField("current_fellow", mCurActor.ID); }));
+            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BADGE_LIST, new JSONObject(delegate (JSONObject a) { a.AddField("current_fellow", mCurActor.ID); }));
         }
         else
         {
@@ -2023,14 +2023,14 @@ public class UIFellowAttrPage : UIBasePage
                 jso.AddField("ID", badgeID);
                 jso.AddField("NotHave", 1);
                 jso.AddField("overlap", true);
-                UIManager.Instance.OpenPage((int)UIPageID.ID_PAGE_ITEM_INFO, jso);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, jso);
             }
         }
     }
 
     private void OnClickBadgeChange()
     {
-        UIManager.Instance.OpenPage((int)UIPageID.ID_PAGE_FELLOW_BADGE_EQUIP_LIST, new JSONObject(delegate (JSONObject a) { a.AddField("current_fellow", mCurActor.ID); }));
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BADGE_LIST, new JSONObject(delegate (JSONObject a) { a.AddField("current_fellow", mCurActor.ID); }));
     }
 
     private void OnClickBadgeEnchant()
@@ -2040,7 +2040,7 @@ public class UIFellowAttrPage : UIBasePage
 
     private void OnClickBadgeUpgrade()
     {
-        UIManager.Instance.OpenPage((int)UIPageID.ID_PAGE_FELLOW_BADGE_EQUIP_LIST, new JSONObject(delegate (JSONObject a) { a.AddField("current_fellow", mCurActor.ID); a.AddField("upgrade_badge", true); }));
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BADGE_LIST, new JSONObject(delegate (JSONObject a) { a.AddField("current_fellow", mCurActor.ID); a.AddField("upgrade_badge", true); }));
     }
 
     private void OnClickBadgeUpgradeGo()
@@ -2957,7 +2957,7 @@ public class UIFellowAttrPage : UIBasePage
             JSONObject jso = new JSONObject();
             jso.AddField("ID", 200);
             jso.AddField("overlap", true);
-            UIManager.Instance.OpenPage((int)UIPageID.ID_PAGE_ITEM_INFO, jso);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, jso);
         }
         else
         {
@@ -3793,7 +3793,7 @@ public class UIFellowAttrPage : UIBasePage
                             JSONObject jso = new JSONObject();
                             jso.AddField("overlap", true);
                             jso.AddField("relationItemID", mCurActor.ID);
-                            UIManager.Instance.OpenPage((int)UIPageID.ID_PAGE_ACTIVE_RELATION, jso);
+                            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_RELATION_ACTIVE, jso);
                             break;
                         }
                     }
@@ -3816,7 +3816,7 @@ public class UIFellowAttrPage : UIBasePage
                         JSONObject jso = new JSONObject();
                         jso.AddField("level_before", starMaster.BeforeStarMasterLevel);
                         jso.AddField("level_after", starMaster.CurrentStarMasterLevel);
-                        UIManager.Instance.OpenOverlapPage((int)UIPageID.ID_PAGE_STARMASTER_UPGRADE, jso);
+                        UIManager.Instance.OpenOverlapPage((int)UIPageIDs.PAGE_ID_STAR_MASTER_LEVEL_UP, jso);
                     }
                 }
             }
@@ -4658,7 +4658,7 @@ public class UIFellowAttrPage : UIBasePage
         JSONObject jso = new JSONObject();
         jso.AddField("fellowID", mCurActor.ID);
         jso.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int)UIPageID.ID_PAGE_FELLOW_RESET_ATTR, jso);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_RESET, jso);
     }
 
     private void OnClickShowRelation()

@@ -826,7 +826,7 @@ public class UIFellowListPage : UIBasePage
             JSONObject jsonData = new JSONObject();
             jsonData.AddField("ID", conID);
             jsonData.AddField("skipCloseAnimation", true);
-            UIManager.Instance.OpenPage((int)UIPageIDDefine.UIFellowAttributeUpPage, jsonData);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_DETAIL, jsonData);
         }
         else
         {
@@ -883,7 +883,7 @@ public class UIFellowListPage : UIBasePage
                 jsonData.AddField("ID", int.Parse("1" + conID));
                 jsonData.AddField("needCount", player.SoulToFellow);
                 jsonData.AddField("overlap", true);
-                UIManager.Instance.OpenPage((int)UIPageIDDefine.UIEquipWayPage, jsonData);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, jsonData);
             }
         }
     }
@@ -917,7 +917,7 @@ public class UIFellowListPage : UIBasePage
             JSONObject jsonData = new JSONObject();
             jsonData.AddField("ID", int.Parse("1" + conID));
             jsonData.AddField("overlap", true);
-            UIManager.Instance.OpenPage((int)UIPageIDDefine.UIEquipWayPage, jsonData);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, jsonData);
 
         }
     }
@@ -1044,7 +1044,7 @@ public class UIFellowListPage : UIBasePage
                 JSONObject jsonData = new JSONObject();
                 jsonData.AddField("overlap", true);
                 jsonData.AddField("fellowID", mRequestFellowID);
-                UIManager.Instance.OpenPage((int)UIPageIDDefine.UIFellowLevelUpPage, jsonData);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PID_FELLOW_GET, jsonData);
             }
             else
             {

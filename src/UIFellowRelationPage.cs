@@ -323,13 +323,13 @@ public class UIFellowRelationPage : UIBasePage
                 // hero 123 is sent as 10123. The needed soul count goes with it.
                 obj.AddField("ID", virtualItem.ID + 10000);
                 obj.AddField("needCount", PlayerActorUtil.GetSoulToFellow(virtualItem.ID));
-                UIManager.Instance.OpenPage((int)UIConfig.UIFellowActivePage, obj);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, obj);
             }
             else
             {
                 JSONObject obj = new JSONObject();
                 obj.AddField("ID", fellow.ID);
-                UIManager.Instance.OpenPage((int)UIConfig.FellowSkillPage, obj);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_INFO, obj);
             }
         }
         else if (virtualItem.Type == (int)EItemType.SHIP)
@@ -349,7 +349,7 @@ public class UIFellowRelationPage : UIBasePage
                     // sent as 5007. The ship's SoulMax count is sent as the needed count.
                     obj.AddField("ID", ship.ID + 5000);
                     obj.AddField("needCount", ship.SoulMax.Count);
-                    UIManager.Instance.OpenPage((int)UIConfig.UIFellowActivePage, obj);
+                    UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, obj);
                 }
             }
         }
@@ -374,7 +374,7 @@ public class UIFellowRelationPage : UIBasePage
             {
                 JSONObject obj = new JSONObject();
                 obj.AddField("ID", virtualItem.ID);
-                UIManager.Instance.OpenPage((int)UIConfig.UIFellowActivePage, obj);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, obj);
             }
         }
     }

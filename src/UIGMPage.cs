@@ -358,7 +358,7 @@ public class UIGMPage : UIBasePage
     void OnJoinRelicFight(CoreEvent ev)
     {
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_RELIC_FIGHT_JOIN, OnJoinRelicFight);
-        UIManager.Instance.OpenPage((int)UIConfig.PageID.RELIC_FIGHT_PREPARE_BATTLE);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_RELIC_FIGHT);
     }
 
     /// <summary>

@@ -743,7 +743,7 @@ public class UIGemListPage : UIBasePage
     {
         JSONObject info = new JSONObject();
         info.AddField("id", (int)param);
-        UIManager.Instance.OpenPage((int)UIConfig.UIGemSnatch, info);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SNATCH_FRAGMENT, info);
     }
 
     private void OnClickInherit()

@@ -1166,7 +1166,7 @@ public class UIGoldClashDungeonPage : UIBasePage
                     }
 
                     //打开挑战队伍界面
-                    UIManager.Instance.OpenPage((int)UIPageID.ID_NEW_GOLD_TEAM_PAGE, jd);
+                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jd);
                 }
             }
         }
@@ -1292,7 +1292,7 @@ public class UIGoldClashDungeonPage : UIBasePage
         JSONObject jd = new JSONObject();
         jd.AddField("rank", rank);
         jd.AddField("SceenId", SceenId);
-        UIManager.Instance.OpenPage((int)UIPageID.ID_NEW_GOLD_RANK_INFORM_PAGE, jd);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GOLDCLASH_RANK, jd);
     }
 
     void OnBtnNoReward()

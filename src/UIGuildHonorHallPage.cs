@@ -863,13 +863,13 @@ class UIGuildHonorHallPage : UIBasePage
         JSONObject para = new JSONObject();
         // The info page opens on top of this one rather than replacing it.
         para.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int)(UIPageID.UIGuildAchievemnet), para);
+        UIManager.Instance.OpenPage((int)(UIPageIDs.PAGE_ID_GUILD_ACHIEVEMENT_INFO), para);
     }
     void OnClickHonorInfo()
     {
         JSONObject para = new JSONObject();
         para.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int)(UIPageID.UIGuildHonor), para);
+        UIManager.Instance.OpenPage((int)(UIPageIDs.PAGE_ID_GUILD_HONOR_INFO), para);
     }
 
 

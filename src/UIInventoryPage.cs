@@ -1843,7 +1843,7 @@ public class UIInventoryPage : UIBasePage
             jo.AddField("overlp", true);
             jo.AddField("id", item.GemID);
             jo.AddField("opentype", (int)GemStrengthType.BY_GEM);
-            UIManager.Instance.OpenPage((int)UIPageID.PAGE_GEM_STRENGTH, jo);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GEM_DETAIL_INFO, jo);
         }
     }
 
@@ -1868,7 +1868,7 @@ public class UIInventoryPage : UIBasePage
                 jo.AddField("overlp", true);
                 jo.AddField("id", item.GemID);
                 jo.AddField("opentype", (int)GemStrengthType.BY_STRENGTH);
-                UIManager.Instance.OpenPage((int)UIPageID.PAGE_GEM_STRENGTH, jo);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GEM_DETAIL_INFO, jo);
             }
             else
             {
@@ -2059,7 +2059,7 @@ public class UIInventoryPage : UIBasePage
                 jObject.AddField("needCount", fellow.SoulToFellow);
             }
         }
-        UIManager.Instance.OpenPage((int)UIPageID.PAGE_INVENTORYITEMGETWAY, jObject);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, jObject);
     }
 
     /// <summary>
@@ -2096,7 +2096,7 @@ public class UIInventoryPage : UIBasePage
                 jo.AddField("overlap", true);
                 jo.AddField("boxID", item.ID);
                 jo.AddField("title", item.Name);
-                UIManager.Instance.OpenPage((int)UIPageID.PAGE_INVENTORY_ITEM_MULTI_USE, jo);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SELECTIVE_BOX, jo);
             }else
             {
                 JSONObject jo = new JSONObject();
@@ -2104,7 +2104,7 @@ public class UIInventoryPage : UIBasePage
                 jo.AddField("boxID", item.ID);
                 jo.AddField("title", item.Name);
                 jo.AddField("count",item.Count);
-                UIManager.Instance.OpenPage((int)UIPageID.UI_INVENTORY_CHEST_USE,jo);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SELECTIVE_BOX_QUICK,jo);
             }
         }else if (item.Type == (int)DBItemType.ItemType.Horn)
         {
@@ -2116,7 +2116,7 @@ public class UIInventoryPage : UIBasePage
             {
                 // All other pages are closed before the horn page opens as an overlap.
                 UIManager.Instance.CloseAllPage();
-                UIManager.Instance.OpenOverlapPage((int)UIPageID.PAGE_INVENTORY_HORN, jo);
+                UIManager.Instance.OpenOverlapPage((int)UIPageIDs.PAGE_ID_HORN, jo);
             }
             else
             {
@@ -2283,7 +2283,7 @@ public class UIInventoryPage : UIBasePage
                         jo.AddField("ID", fellow.ID);
                         jo.AddField("opentype", (int)ActorDescribe.BY_QUALITY);
                         jo.AddField("skipCloseAnimation", true);
-                        UIManager.Instance.OpenPage((int)UIPageID.PAGE_FELLOW_STARUP, jo);
+                        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_DETAIL, jo);
                     }
                     else
                     {
@@ -2326,7 +2326,7 @@ public class UIInventoryPage : UIBasePage
                         jo.AddField("overlp", true);
                         jo.AddField("id", curGemItem.GemID);
                         jo.AddField("opentype", (int)GemStrengthType.BY_STRENGTH);
-                        UIManager.Instance.OpenPage((int)UIPageID.PAGE_GEM_STRENGTH, jo);
+                        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GEM_DETAIL_INFO, jo);
                     }
                     else
                     {
@@ -2371,7 +2371,7 @@ public class UIInventoryPage : UIBasePage
                         jo.AddField("overlp", true);
                         jo.AddField("id", curGemItem.GemID);
                         jo.AddField("opentype", (int)GemStrengthType.BY_GEM);
-                        UIManager.Instance.OpenPage((int)UIPageID.PAGE_GEM_STRENGTH, jo);
+                        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GEM_DETAIL_INFO, jo);
                     }
                     else
                     {
@@ -2491,7 +2491,7 @@ public class UIInventoryPage : UIBasePage
                     JSONObject jo = new JSONObject();
                     jo.AddField("openIndex", (int)TabType.ENCHANT);
                     jo.AddField("skipCloseAnimation", true);
-                    UIManager.Instance.OpenPage((int)UIPageID.PAGE_TEAM, jo);
+                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jo);
                 }
                 else if (item.ID >= DBItemItemBox.ITEM_ID_EQUIP_ESSENSECRYSTAL_MIN
                     && item.ID <= DBItemItemBox.ITEM_ID_EQUIP_ESSENSECRYSTAL_MAX)
@@ -2503,7 +2503,7 @@ public class UIInventoryPage : UIBasePage
                         return;
                     }
                     mIsOpenOtherPage = true;
-                    UIManager.Instance.OpenPage((int)UIPageID.PAGE_CRYTALCOMBINE, null);
+                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_EQUIP_CRYSTAL_COMBINE, null);
                 }
                 else if (item.ID == DBItemItemBox.ITEM_MATERIAL_HEROEXP_ID)
                 {
@@ -2534,7 +2534,7 @@ public class UIInventoryPage : UIBasePage
                         jo.AddField("ID", fellow.ID);
                         jo.AddField("opentype", 3);
                         jo.AddField("skipCloseAnimation", true);
-                        UIManager.Instance.OpenPage((int)UIPageID.PAGE_FELLOW_STARUP, jo);
+                        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_DETAIL, jo);
                     }
                     else
                     {
@@ -2583,7 +2583,7 @@ public class UIInventoryPage : UIBasePage
                                     JSONObject jo = new JSONObject();
                                     jo.AddField("item", targetBadgeItem.InstanceId);
                                     jo.AddField("tab", (int)EBadgeEnchant.OneKeyEnchant);
-                                    UIManager.Instance.OpenOverlapPage((int)UIPageID.UI_BADGE_STRENGTHEN_SUCCEED, jo);
+                                    UIManager.Instance.OpenOverlapPage((int)UIPageIDs.PAGE_ID_BADGE_DETAIL, jo);
                                     break;
                                 }
                             }
@@ -2593,7 +2593,7 @@ public class UIInventoryPage : UIBasePage
                             var jo = new JSONObject();
                             jo.AddField("item", strong4BI.InstanceId);
                             jo.AddField("tab", (int)EBadgeEnchant.OneKeyEnchant);
-                            UIManager.Instance.OpenOverlapPage((int)UIPageID.UI_BADGE_STRENGTHEN_SUCCEED, jo);
+                            UIManager.Instance.OpenOverlapPage((int)UIPageIDs.PAGE_ID_BADGE_DETAIL, jo);
                         }
                         else
                         {
@@ -2605,7 +2605,7 @@ public class UIInventoryPage : UIBasePage
                                     var jo = new JSONObject();
                                     jo.AddField("item", allBadgeItems[i].InstanceId);
                                     jo.AddField("tab", (int)EBadgeEnchant.OneKeyEnchant);
-                                    UIManager.Instance.OpenOverlapPage((int)UIPageID.UI_BADGE_STRENGTHEN_SUCCEED, jo);
+                                    UIManager.Instance.OpenOverlapPage((int)UIPageIDs.PAGE_ID_BADGE_DETAIL, jo);
                                     break;
                                 }
                             }
@@ -2673,7 +2673,7 @@ public class UIInventoryPage : UIBasePage
                     jo.AddField("ID", fellow.ID);
                     jo.AddField("opentype", (int)ActorDescribe.BY_SOUL);
                     jo.AddField("skipCloseAnimation", true);
-                    UIManager.Instance.OpenPage((int)UIPageID.PAGE_FELLOW_STARUP, jo);
+                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_DETAIL, jo);
                 }
                 else
                 {
@@ -2719,7 +2719,7 @@ public class UIInventoryPage : UIBasePage
                 JSONObject jo = new JSONObject();
                 jo.AddField("openIndex", index);
                 jo.AddField("skipCloseAnimation", true);
-                UIManager.Instance.OpenPage((int)UIPageID.PAGE_TEAM, jo);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jo);
             }
             else if (item.InventoryType == (int)InventoryType.Gem)
             {
@@ -2755,7 +2755,7 @@ public class UIInventoryPage : UIBasePage
                 JSONObject jo = new JSONObject();
                 jo.AddField("openIndex", index);
                 jo.AddField("skipCloseAnimation", true);
-                UIManager.Instance.OpenPage((int)UIPageID.PAGE_TEAM, jo);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jo);
             }
             else if (item.InventoryType == (int)InventoryType.Badge)
             {
@@ -2798,7 +2798,7 @@ public class UIInventoryPage : UIBasePage
                 var jo = new JSONObject();
                 jo.AddField("openIndex", index);
                 jo.AddField("skipCloseAnimation", true);
-                UIManager.Instance.OpenPage((int)UIPageID.PAGE_TEAM, jo);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jo);
 
             }
             else if (item.InventoryType == (int)InventoryType.Props)
@@ -2869,7 +2869,7 @@ public class UIInventoryPage : UIBasePage
                         jo.AddField("ID", rankFellow.ID);
                         jo.AddField("opentype", (int)ActorDescribe.BY_QUALITY);
                         jo.AddField("skipCloseAnimation", true);
-                        UIManager.Instance.OpenPage((int)UIPageID.PAGE_FELLOW_STARUP, jo);
+                        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_DETAIL, jo);
                     }
                     else
                     {
@@ -2912,7 +2912,7 @@ public class UIInventoryPage : UIBasePage
                         jo.AddField("overlp", true);
                         jo.AddField("id", targetGem.GemID);
                         jo.AddField("opentype", (int)GemStrengthType.BY_STRENGTH);
-                        UIManager.Instance.OpenPage((int)UIPageID.PAGE_GEM_STRENGTH, jo);
+                        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GEM_DETAIL_INFO, jo);
                     }
                     else
                     {
@@ -2956,7 +2956,7 @@ public class UIInventoryPage : UIBasePage
                         jo.AddField("overlp", true);
                         jo.AddField("id", targetGem.GemID);
                         jo.AddField("opentype", (int)GemStrengthType.BY_GEM);
-                        UIManager.Instance.OpenPage((int)UIPageID.PAGE_GEM_STRENGTH, jo);
+                        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GEM_DETAIL_INFO, jo);
                     }
                     else
                     {
@@ -3005,7 +3005,7 @@ public class UIInventoryPage : UIBasePage
                         jo.AddField("ID", skillFellow.ID);
                         jo.AddField("opentype", 2);
                         jo.AddField("skipCloseAnimation", true);
-                        UIManager.Instance.OpenPage((int)UIPageID.PAGE_FELLOW_STARUP, jo);
+                        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_DETAIL, jo);
                     }
                     else
                     {
@@ -3127,7 +3127,7 @@ public class UIInventoryPage : UIBasePage
                         jo.AddField("ID", potentialFellow.ID);
                         jo.AddField("opentype", 3);
                         jo.AddField("skipCloseAnimation", true);
-                        UIManager.Instance.OpenPage((int)UIPageID.PAGE_FELLOW_STARUP, jo);
+                        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_DETAIL, jo);
                     }
                     else
                     {
@@ -3199,7 +3199,7 @@ public class UIInventoryPage : UIBasePage
     {
         var jsobj = new JSONObject();
         jsobj.AddField("crystalID", (int)param);
-        UIManager.Instance.OpenPage((int)UIPageID.PAGE_CRYTALCOMBINE, jsobj);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_EQUIP_CRYSTAL_COMBINE, jsobj);
     }
     void OnConfirmUseItem(int btnCode, InventoryItem item)
     {

@@ -241,7 +241,7 @@ public class UIMagicClashDungeonPage : UIBasePage {
                 GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
                 JSONObject failDramaPage = new JSONObject();
                 failDramaPage.AddField("skipCloseAnimation", true);//参数：立即打开，无开门动画
-                UIManager.Instance.OpenPage((int)UIInfo.FellowTeamPage, failDramaPage);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, failDramaPage);
                 break;
         }
     }
@@ -1113,7 +1113,7 @@ public class UIMagicClashDungeonPage : UIBasePage {
                 {
                     jData.AddField("findItemID", mFindID);
                 }
-                UIManager.Instance.OpenPage((int)UIInfo.MagicClashDungeonSweepPage, jData);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SWEEP, jData);
             }
         }
     }
@@ -1225,7 +1225,7 @@ public class UIMagicClashDungeonPage : UIBasePage {
     /// </summary>
     private void OnBtnTeam()
     {
-        UIManager.Instance.OpenPage((int)UIInfo.FellowTeamPage);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM);
     }
 
     private void OnMoneyChange(CoreEvent evt)
@@ -1302,7 +1302,7 @@ public class UIMagicClashDungeonPage : UIBasePage {
         JSONObject param = new JSONObject();
         param.AddField("rank", rank);
         param.AddField("SceenId", SceenId);
-        UIManager.Instance.OpenPage((int)UIInfo.MagicClashItemRankPage, param);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_MAGICCLASH_RANK, param);
 
     }
 

@@ -273,7 +273,7 @@ public class UIMessage
         JSONObject j = new JSONObject();
         j.AddField("HeroId", id);
         j.AddField("sortingOrder", sortingOrder);
-        UIManager.Instance.OpenPage((int)UIPageEnum.Hero2Piece, j);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GET_HERO_TO_PEACE, j);
     }
 
     private void OnHero2PeaceLoad(GameObject go)
@@ -379,7 +379,7 @@ public class UIMessage
 					JSONObject obj = new JSONObject();
                     obj.AddField("overlap", true);
 					obj.AddField("itemId", mDetailItem.ID);
-					UIManager.Instance.OpenPage((int)UIPageEnum.ArmDetail, obj);
+					UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_PUBLIC_EQUIP_INFO, obj);
                 }
 				break;
 			// talent-book
@@ -407,7 +407,7 @@ public class UIMessage
 					obj.AddField("ID", itemID);
 					obj.AddField("hideArrow", true);
 					obj.AddBoolField("hideFindWay", true);
-					UIManager.Instance.OpenPage((int)UIPageEnum.GetMaterialInfo, obj);
+					UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_PUBLIC_FELLOW_INFO, obj);
 				}
 				break;
 			// popup common info
@@ -516,7 +516,7 @@ public class UIMessage
 					JSONObject obj = new JSONObject();
                     obj.AddField("overlap", true);
 					obj.AddField("itemId", mDetailItem.ID);
-					UIManager.Instance.OpenPage((int)UIPageEnum.ArmDetail, obj);
+					UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_PUBLIC_EQUIP_INFO, obj);
                 }
 				break;
 			// talent-book
@@ -542,7 +542,7 @@ public class UIMessage
 					obj.AddField("ID", boxID);
 					obj.AddField("hideArrow", true);
                     obj.AddBoolField("hideFindWay", true);
-					UIManager.Instance.OpenPage((int)UIPageEnum.GetMaterialInfo, obj);
+					UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_PUBLIC_FELLOW_INFO, obj);
 				}
                 break;
             // 捕获

@@ -189,7 +189,7 @@ internal class UIMonthCardPage : UIBasePage
     // The charge page opens over this one on the VIP part.
     openPara.AddBoolField("overlap", true);
     openPara.AddField("VIPPart", 1);
-    UIManager.Instance.OpenPage(UIPageEnum.PopCharge, openPara);
+    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_VIP_RECHARGE, openPara);
   }
 
   /// <summary>

@@ -380,7 +380,7 @@ public class UIMysteryPubScoreRankPage : UIBasePage
 
     private void OnClickRewardRule(UnityEngine.UI.Button btn)
     {
-        UIManager.Instance.OpenPage((int)UIPageDefine.UISailingScoreRewardRule, null);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SAILING_RANK_REWARD_RULE, null);
     }
 
     private void OnClickClose()

@@ -3,8 +3,6 @@
 /// </summary>
 public class UINameConstDefine
 {
-    public const int UIVISUALVIPUP_NAME = 120319;
-    public const int UIRoleLevelUpPage = 120320;
     public const int Battle_New_Resurrection_Page = 120321;
     public const int UIActivityHallTaskPage = 120322;
 }

@@ -543,7 +543,7 @@ internal class UINewShopPage : UIBasePage
         if (mIsNeedShowSellGoldPage)
         {
             mIsNeedShowSellGoldPage = false;
-            UIManager.Instance.OpenOverlapPage((int) UIConfig.PageID.BATCH_SELL, null);
+            UIManager.Instance.OpenOverlapPage((int) UIPageIDs.PAGE_ID_SHOP_SELL_GOLD, null);
         }
     }
 

@@ -1,16 +1,10 @@
 /// <summary>
-/// Page ids read under this name (UIChallengePage.cs, UIMysteryPubScoreRankPage.cs, UIRelicWarPage.cs, UIUnionDungeonPage.cs). Ids with no UIPageIDs counterpart take numbers from 120001 up, above every UIPageIDs value, so UIManager sees no collision.
+/// Page ids read under this name (UIChallengePage.cs, UIMysteryPubScoreRankPage.cs). Ids with no UIPageIDs counterpart take numbers from 120001 up, above every UIPageIDs value, so UIManager sees no collision.
 /// </summary>
 public class UIPageDefine
 {
     public const int UISailingScoreRank = 120338;
     public const int UIArenaScoreRank = 120339;
-    public const int UISailingScoreRewardRule = 120340;
-    public const int UICrusadeReward = 120342;
-    public const int UICrusadeFight = 120343;
-    public const int UIUnionTeam = 120344;
-    public const int UICrusadeRanking = 120345;
-    public const int UI_TEAM_NOAUTOSOUL = 120347;
     public class EPageAnimInType
     {
         public const int EPAIT_SCALE = 100;

@@ -3,10 +3,6 @@
 /// </summary>
 public class UIPageMgr
 {
-    public class PageID
-    {
-        public const int LOGO_SELECT_UI_PAGE = 120446;
-    }
     public class UIPageAnimationType
     {
         public const int RIGHT = 100;

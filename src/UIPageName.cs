@@ -4,5 +4,4 @@
 public class UIPageName
 {
     public const int BadgeLevelUp = 120448;
-    public const int BadgeInfomation = 120450;
 }

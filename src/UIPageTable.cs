@@ -6,6 +6,5 @@ public class UIPageTable
     public class eTID
     {
         public const int UIRelicFightMTii = 120461;
-        public const int UIRelicFightBattleInfo = 120462;
     }
 }

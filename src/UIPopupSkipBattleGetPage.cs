@@ -287,7 +287,7 @@ public class UIPopupSkipBattleGetPage : UIBasePage
                 JSONObject obj = new JSONObject();
                 obj.AddField(UIConstCommon.Overlap, true);
                 obj.AddField(UIConstCommon.FellowID, mHeroID2Peace);
-                UIManager.Instance.OpenPage((int)UIPageID.ID_UI_FELLOW_SCROLL, obj);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_GET_SCROLL, obj);
             }
             mHeroID2Peace = 0;
         }

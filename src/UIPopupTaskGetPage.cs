@@ -104,7 +104,7 @@ public class UIPopupTaskGetPage : UIBasePage
                 JSONObject obj = new JSONObject();
                 obj.AddField(UIConstCommon.Overlap, true);
                 obj.AddField(UIConstCommon.FellowID, items[i].ID);
-                UIManager.Instance.OpenPage((int)UIPageID.ID_UI_FELLOW_SCROLL, obj);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_GET_SCROLL, obj);
             }
             else
             {

@@ -1448,7 +1448,7 @@ public class UIPublicChatPage : UIBasePage
         obj.AddBoolField("overlap", true);
         obj.AddField("FellowId", fellowId);
 
-        UIManager.Instance.OpenPage((int)UIConfig.UI_PAGE_ID.UI_PAGE_FELLOW_PREVIEW, obj);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_VIEW_FELLOW, obj);
     }
 
     private void OpenViewEquipPage(int equipId)

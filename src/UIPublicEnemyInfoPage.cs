@@ -178,7 +178,7 @@ public class UIPublicEnemyInfoPage : UIBasePage
         info.AddField("openIndex", index);
         info.AddField("hideAll", true);
 
-        UIManager.Instance.OpenPage(UIInfo.OtherPlayerInfo, info);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, info);
     }
 
     void OnBtnCloseClick()

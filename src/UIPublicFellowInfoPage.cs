@@ -471,7 +471,7 @@ public class UIPublicFellowInfoPage : UIBasePage
 				jsonParam.AddField("ID", virtualItem.ID + 10000);
 				jsonParam.AddField("needCount", PlayerActorUtil.GetSoulToFellow(virtualItem.ID));
 				jsonParam.AddField("overlap", true);
-				UIManager.Instance.OpenPage((int)UIConfig.UIGetCost, jsonParam);
+				UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, jsonParam);
 			}
 			else
 			{
@@ -502,7 +502,7 @@ public class UIPublicFellowInfoPage : UIBasePage
 			{
 				JSONObject jsonParam = new JSONObject();
 				jsonParam.AddField("ID", virtualItem.ID);
-				UIManager.Instance.OpenPage((int)UIConfig.UIGetCost, jsonParam);
+				UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, jsonParam);
 			}
 		}
 	}
@@ -677,7 +677,7 @@ public class UIPublicFellowInfoPage : UIBasePage
 		jsonParam.AddField("ID", 10000 + mCurActor.ID);
 		jsonParam.AddField("needCount", needCount);
 		jsonParam.AddField("overlap", true);
-		UIManager.Instance.OpenPage((int)UIConfig.UIGetCost, jsonParam);
+		UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, jsonParam);
 	}
 
 	/// <summary>

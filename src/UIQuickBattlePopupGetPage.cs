@@ -502,7 +502,7 @@ public class UIQuickBattlePopupGetPage : UIBasePage
             temJSArg.AddField("sortingOrder", SortingOrder + 2);
             
             FillHeroPanel(itemInfo.item_id);
-            var tem = UIManager.Instance.OpenPageWithRet((int)(UIPage.PAGE_ID_FELLOWUNLOCK), temJSArg);
+            var tem = UIManager.Instance.OpenPageWithRet((int)(UIPageIDs.PAGE_ID_FELLOW_GET_SCROLL), temJSArg);
             if(tem == null)
             {
                 isstop = true;
@@ -718,7 +718,7 @@ public class UIQuickBattlePopupGetPage : UIBasePage
         //// Show Statistics
         var temJSPara = new JSONObject();
         temJSPara.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int)UIPage.PAGE_ID_BATTLESTATCOMM, temJSPara);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BATTLE_DATA_PAGE, temJSPara);
     }
     
     void OnClickReplay()
@@ -753,7 +753,7 @@ public class UIQuickBattlePopupGetPage : UIBasePage
                 temJSArg.AddField("fellowID", mHeroID2Peace);
                 temJSArg.AddField("sortingOrder", SortingOrder + 2);
                 
-                UIManager.Instance.OpenPage((int)(UIPage.PAGE_ID_HEROCARDCOMM), temJSArg);
+                UIManager.Instance.OpenPage((int)(UIPageIDs.PID_FELLOW_GET), temJSArg);
             }
             mHeroID2Peace = 0;
         }

@@ -126,7 +126,7 @@ public class UIRelicWarPage : UIBasePage
     private void OnWarReward()
     {
         Debug.Log("赛事奖励");
-        UIManager.Instance.OpenOverlapPage(UIPageDefine.UICrusadeReward);
+        UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_RELIC_REWARD);
     }
 
     private void OnClose()
@@ -157,7 +157,7 @@ public class UIRelicWarPage : UIBasePage
     {
         // Fired by UPDATE_ALLIANCE_WAR_MAP, so any map update while this page is alive opens the
         // fight page.
-        UIManager.Instance.OpenPage(UIPageDefine.UICrusadeFight);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_RELIC_FIGHT);
     }
 
     /// <summary>
@@ -170,7 +170,7 @@ public class UIRelicWarPage : UIBasePage
         // event, then clears the relic battle flag.
         RelicFightMgr.Instance.RequestMap();
         RelicFightMgr.Instance.RequestJoin();
-        UIManager.Instance.OpenPage(UIPageDefine.UICrusadeFight);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_RELIC_FIGHT);
         BattleShareData.isRelicBattle = false;
     }
 
@@ -187,7 +187,7 @@ public class UIRelicWarPage : UIBasePage
         JSONObject jo = new JSONObject();
         // Tells the team page it was opened from here.
         jo.AddField("openFromRelicPage", true);
-        UIManager.Instance.OpenPage(UIPageDefine.UIUnionTeam, jo);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jo);
     }
 
     /// <summary>
@@ -221,7 +221,7 @@ public class UIRelicWarPage : UIBasePage
     private void OnRank(CoreEvent ev)
     {
         var data = ev.Data as ProtoNewAllianceWarGetRank;
-        UIManager.Instance.OpenOverlapPage(UIPageDefine.UICrusadeRanking);
+        UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_RELIC_KILL_HONOR_RANK);
     }
 
     /// <summary>

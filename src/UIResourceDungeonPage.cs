@@ -724,7 +724,7 @@ public class UIResourceDungeonPage : UIBasePage
                 {
                     popPara.AddField("findItemID", mFindID);
                 }
-                UIManager.Instance.OpenPage(UIInfo.NEW_RES_DUN_SWEEP_UI_PAGE, popPara);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SWEEP, popPara);
             }
         }
         else if (mExpResourceData != null)
@@ -747,7 +747,7 @@ public class UIResourceDungeonPage : UIBasePage
                 {
                     popPara.AddField("findItemID", mFindID);
                 }
-                UIManager.Instance.OpenPage(UIInfo.NEW_RES_DUN_SWEEP_UI_PAGE, popPara);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SWEEP, popPara);
             }
         }
     }

@@ -726,7 +726,7 @@ public class UIShipChangeListPage : UIBasePage
         JSONObject _json = new JSONObject();
         _json.AddField("shipItemID", (int)param);
         _json.AddField("isUnlock", true);
-        UIManager.Instance.OpenPage((int)UIPageID.UIPageShipUnlockDetailPage, _json);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PID_SHIP_DETAIL, _json);
         this.Close(null);
     }
 
@@ -755,6 +755,6 @@ public class UIShipChangeListPage : UIBasePage
         _json.AddField("ID", _item.ID);
         _json.AddField("needCount", _item.Count);
         _json.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int)UIPageID.UIPageItemFrom, _json);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, _json);
     }
 }

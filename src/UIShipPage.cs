@@ -3446,7 +3446,7 @@ public class UIShipPage : UIBasePage
             JSONObject json = new JSONObject();
             json.AddField("overlap", true);
             json.AddField("relationItemID", currentChooseShip.ID);
-            UIManager.Instance.OpenPage((int)UIConfig.UIRelationActivePage, json);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_RELATION_ACTIVE, json);
         }
 
         Button btn = FindElement<Button>(GotShipPage, "BtnBack");
@@ -3483,7 +3483,7 @@ public class UIShipPage : UIBasePage
         json.AddField("ID", itemData.ID);
         json.AddField("needCount", itemData.Count);
         json.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int)UIConfig.UIPathPage, json);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, json);
     }
     #endregion ItemShow
 

@@ -113,7 +113,7 @@ public class UISimpleBattleEndPage : UIBasePage
 
     void OnClickData()
     {
-        UIManager.Instance.OpenOverlapPage((int)UIPageManager.Pages.KillBossDataPage, null);
+        UIManager.Instance.OpenOverlapPage((int)UIPageIDs.PAGE_ID_BATTLE_DATA_PAGE, null);
     }
 
 	public override void FillContent ()

@@ -143,7 +143,7 @@ public class UISnatchFragmentPage : UIBasePage
             {
                 JSONObject param = new JSONObject();
                 param.AddField("frombattle", true);
-                UIManager.Instance.OpenPage(UIPageID.UISnatchTreasurePage, param);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SNATCH, param);
             }
         }
     }
@@ -347,7 +347,7 @@ public class UISnatchFragmentPage : UIBasePage
 
         Log.d("index:{0}", param);
         mPlayerData.SnatchMgr.CurFragment = fragments[(int)param];
-        UIManager.Instance.OpenPage(UIPageID.UISnatchTreasurePage, null);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SNATCH, null);
         Log.d("index:{0}", param);
     }
 
@@ -448,7 +448,7 @@ public class UISnatchFragmentPage : UIBasePage
         JSONObject param = new JSONObject();
         param.AddField("id", mCurGem.ID);
         param.AddField("overlap", true);
-        UIManager.Instance.OpenPage(UIPageID.UIShowGetTreasurePage, param);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GET_GEM, param);
         FillFragment();
         FillFragGemList();
         FillGemInfo();

@@ -632,7 +632,7 @@ public class UIStarAndTrainingMasterInfoPage : UIBasePage
             JSONObject go = new JSONObject();
             go.AddField("fellowID", _mFellow.ID);
             go.AddField("cabinIndex", (int)param);
-            UIManager.Instance.OpenPage(UIConfig.UITrainingSetPage, go);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_ADJUTANT_APPOINTMENT_INFO, go);
         }
     }
 
@@ -654,7 +654,7 @@ public class UIStarAndTrainingMasterInfoPage : UIBasePage
         go.AddField("mTeamMemberIndex", mTeamMemberIndex);
         go.AddField("mCabinIndex", (int)obj);
         go.AddField("mFellowId", _mCurrentFellowID);
-        UIManager.Instance.OpenPage(UIConfig.UIAdjutantHeroPanel, go);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_CHANGE, go);
     }
 
     /// <summary>

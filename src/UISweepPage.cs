@@ -286,7 +286,7 @@ public class UISweepPage : UIBasePage
         // then opened once.
         if (mJsParam != null)
         {
-            UIManager.Instance.OpenPage((int)UIPageID.VIPLevelUpPopPage, mJsParam);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_VIP_UP, mJsParam);
             mJsParam = null;
         }
         GameObject multiGo = FindElementGo("SweepRewardsSPage/ImgFrame/MultiGet");

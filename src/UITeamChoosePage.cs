@@ -1896,7 +1896,7 @@ public class UITeamChoosePage : UIBasePage
         // preview marked NotHave instead of the equip page.
         if (BadgeManager.Instance.HaveNotEquipBadge())
         {
-            UIManager.Instance.OpenPage(UIPageType.BadgeEquipPage, new JSONObject(delegate (JSONObject a)
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BADGE_LIST, new JSONObject(delegate (JSONObject a)
             {
                 a.AddField("current_fellow", mCurMember.Actor.ID);
             }));
@@ -1931,7 +1931,7 @@ public class UITeamChoosePage : UIBasePage
         param.AddField("item", mCurMember.Actor.BadgeItem);
         param.AddField("isOtherPlayer", mIsOtherPlayer);
         param.AddField("overlap", true);
-        UIManager.Instance.OpenPage(UIPageType.BadgeEquipDetailPage, param);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BADGE_INFO, param);
     }
 
     void OnEffectLoad(GameObject effect, GameObject parent)
@@ -2197,7 +2197,7 @@ public class UITeamChoosePage : UIBasePage
         {
             jd.AddField("opentype", 0);
         }
-        UIManager.Instance.OpenPage(UIPageType.UpGradePage, jd);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_DETAIL, jd);
     }
 
     void FillRelation(GameObject go, RelationItem relation)
@@ -2293,7 +2293,7 @@ public class UITeamChoosePage : UIBasePage
             jd.AddField("fellow", mCurMember.Actor);
         }
         jd.AddField("overlap", true);
-        UIManager.Instance.OpenPage(UIPageType.RelationShow, jd);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_RELATION, jd);
     }
 
     GameObject GrpAttribute;
@@ -2406,7 +2406,7 @@ public class UITeamChoosePage : UIBasePage
                     return;
                 }
                 JSONObject parameter = new JSONObject();
-                UIManager.Instance.OpenPage(UIPageType.BattleTeamListPage, parameter);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_CHANGE, parameter);
                 return;
             }
 
@@ -2438,7 +2438,7 @@ public class UITeamChoosePage : UIBasePage
 
     void OnClickSetCaptain()
     {
-        UIManager.Instance.OpenPage(UIPageType.BattleCaptainListPage, null);
+        UIManager.Instance.OpenPage(UIPageIDs.PAG_ID_CHANGE_CAPTAIN, null);
     }
 
     /// <summary>
@@ -2472,7 +2472,7 @@ public class UITeamChoosePage : UIBasePage
                 JSONObject parameter = new JSONObject();
                 parameter.AddField("ship", activeShip);
                 parameter.AddField("isOtherPlayer", mIsOtherPlayer);
-                UIManager.Instance.OpenPage(UIPageType.ChangeShipPreview, parameter);
+                UIManager.Instance.OpenPage(UIPageIDs.PID_SHIP_INFO, parameter);
             }
             else
             {
@@ -2481,7 +2481,7 @@ public class UITeamChoosePage : UIBasePage
                     return;
                 }
                 JSONObject parameter = new JSONObject();
-                UIManager.Instance.OpenPage(UIPageType.BattleShipSelectPage, null);
+                UIManager.Instance.OpenPage(UIPageIDs.PID_SHIP_CHANGE_LIST, null);
             }
         }
         else
@@ -2527,7 +2527,7 @@ public class UITeamChoosePage : UIBasePage
             parameter.AddField("previd", mCurMember.Actor.ID);
         }
         SetOldFightForce();
-        UIManager.Instance.OpenPage(UIPageType.BattleTeamListPage, parameter);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_CHANGE, parameter);
     }
     private float mLastClickModelTime;
     /// <summary>
@@ -2558,7 +2558,7 @@ public class UITeamChoosePage : UIBasePage
     {
         JSONObject jd = new JSONObject();
         jd.AddField("fellowID", mCurMember.Actor.ID);
-        UIManager.Instance.OpenPage(UIPageType.FellowMasterDetailPage, jd);
+        UIManager.Instance.OpenPage(UIPageIDs.PID_EQUIP_MASTER, jd);
     }
 
     /// <summary>
@@ -2579,7 +2579,7 @@ public class UITeamChoosePage : UIBasePage
         JSONObject jd = new JSONObject();
         jd.AddField("ID", mCurMember.Actor.ID);
         Hide();
-        UIManager.Instance.OpenPage(UIPageType.UpGradePage, jd);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_DETAIL, jd);
     }
 
     /// <summary>
@@ -2595,7 +2595,7 @@ public class UITeamChoosePage : UIBasePage
             informationdata.AddField("gem", mCurMember.Actor.Gem);
             informationdata.AddField("isOtherPlayer", mIsOtherPlayer);
             informationdata.AddField("overlap", true);
-            UIManager.Instance.OpenPage(UIPageType.InformationPage, informationdata);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GEM_INFO, informationdata);
         }
         else
         {
@@ -2605,7 +2605,7 @@ public class UITeamChoosePage : UIBasePage
             }
             JSONObject data = new JSONObject();
             data.AddField("actorid", mCurMember.Actor.ID);
-            UIManager.Instance.OpenPage(UIPageType.ChangeGemPage, data);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_CHANGE_GEM_LIST, data);
         }
     }
 
@@ -2704,7 +2704,7 @@ public class UITeamChoosePage : UIBasePage
     {
         JSONObject jd = new JSONObject();
         jd.AddField("id", mCurMember.Actor.Gem.GemID);
-        UIManager.Instance.OpenPage(UIPageType.GemLevelupPage, jd);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GEM_DETAIL_INFO, jd);
     }
 
     /// <summary>
@@ -2734,7 +2734,7 @@ public class UITeamChoosePage : UIBasePage
         JSONObject jd = new JSONObject();
         jd.AddField("actorid", mCurMember.Actor.ID);
         jd.AddField("prevgemid", mCurMember.Actor.Gem.GemID);
-        UIManager.Instance.OpenPage(UIPageType.ChangeGemPage, jd);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_CHANGE_GEM_LIST, jd);
         HideGrpTreasure();
     }
 
@@ -2758,7 +2758,7 @@ public class UITeamChoosePage : UIBasePage
                 jd.AddField("fellow", mCurMember.Actor);
                 jd.AddField("equip", mCurMember.Actor.EquipmentNew[(int)index]);
                 jd.AddField("isOtherPlayer", mIsOtherPlayer);
-                UIManager.Instance.OpenPage(UIPageType.DetailsFellowEquipPage, jd);
+                UIManager.Instance.OpenPage(UIPageIDs.PID_EQUIP_INFO_NEW, jd);
             }
         }
     }
@@ -2788,7 +2788,7 @@ public class UITeamChoosePage : UIBasePage
         JSONObject jd = new JSONObject();
         jd.AddField("fellowID", mCurMember.ActorId);
         jd.AddField("cabinIndex", (int)index);
-        UIManager.Instance.OpenPage(UIPageType.ReplaceAdjutantPage, jd);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_ADJUTANT_APPOINTMENT_INFO, jd);
     }
 
     private Vector3 mShowPositon;
@@ -3543,7 +3543,7 @@ public class UITeamChoosePage : UIBasePage
         JSONObject json = new JSONObject();
         json.AddField("fellowID", mCurMember.Actor.ID);
         json.AddField("type", 2);
-        UIManager.Instance.OpenPage(UIPageType.MasterInfoPage, json);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_STAR_TRAINING_MASTER, json);
     }
 
     // 一键调整船员位置
@@ -3640,7 +3640,7 @@ public class UITeamChoosePage : UIBasePage
         JSONObject json = new JSONObject();
         json.AddField("fellowID", mCurMember.Actor.ID);
         json.AddField("type", 1);
-        UIManager.Instance.OpenPage(UIPageType.MasterInfoPage, json);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_STAR_TRAINING_MASTER, json);
     }
 
     // 一键强化装备

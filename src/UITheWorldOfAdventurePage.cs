@@ -1405,7 +1405,7 @@ public class UITheWorldOfAdventurePage : UIBasePage
 
         SetButtonEventListener(boxGo.GetComponent<Button>(), () => {
             if (status == 0) {
-                UIManager.Instance.OpenOverlapPage((int)UIPageData.UIPageID.PAGE_SHOW_BOX_REWARD, new JSONObject((a) => {
+                UIManager.Instance.OpenOverlapPage((int)UIPageIDs.PAGE_ID_BOXREWORD, new JSONObject((a) => {
                     var title = string.Format(KeywordsMgr.T("MSG_ADVENTURE_RANK_REWARD_TITLE"), item.DungeonItem.Name);
                     a.AddField("title", title);
 
@@ -2399,7 +2399,7 @@ public class UITheWorldOfAdventurePage : UIBasePage
             JSONObject jsd = new JSONObject();
             jsd.AddBoolField("overlap", true);
             jsd.AddField("VIPPart", 1);
-            UIManager.Instance.OpenPage((int)UIPageData.UIPageID.PAGE_RECHARGE, jsd);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_VIP_RECHARGE, jsd);
         }
     }
 
@@ -2446,7 +2446,7 @@ public class UITheWorldOfAdventurePage : UIBasePage
 
     private void OnClickBtnTeam()
     {
-        UIManager.Instance.OpenPage((int)UIPageData.UIPageID.PAGE_CHALLENGE_TEAM, null);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, null);
     }
 
     private void OnClickBtnPassedSceneBox(object id)
@@ -2471,7 +2471,7 @@ public class UITheWorldOfAdventurePage : UIBasePage
                     jsd.AddField("overlap", true);
                     jsd.AddField("title", KeywordsMgr.T("ADVENTURE_SHOW_SCENE_BOX_REWARD"));
                     jsd.AddField("boxId", boxList[0].ID);
-                    UIManager.Instance.OpenPage((int)PageMap.EXPBox, jsd);
+                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BOXREWORD, jsd);
                 }
                 else if (boxList[0].State == 1)
                 {
@@ -2518,7 +2518,7 @@ public class UITheWorldOfAdventurePage : UIBasePage
                     jsd.AddField("overlap", true);
                     jsd.AddField("title", KeywordsMgr.T("ADVENTURE_SHOW_DUNGEON_BOX_REWARD"));
                     jsd.AddField("boxId", boxData.ID);
-                    UIManager.Instance.OpenPage((int)PageMap.EXPBox, jsd);
+                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BOXREWORD, jsd);
                 }
                 else if(boxData.State == 1)
                 {                    
@@ -2723,7 +2723,7 @@ public class UITheWorldOfAdventurePage : UIBasePage
                 jsd.AddField("overlap", true);
                 jsd.AddField("rewardType", (int)EnumInfo.DungeonRewardType.SweepSceneDrop);
                 jsd.AddField("proto_items", ProtoItemInfo.SummaryArrayToJson(itemArr));
-                UIManager.Instance.OpenPage((int)PageMap.RewardGot, jsd);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_ADVENTURE_POP_GET, jsd);
             }
         }
         else
@@ -2776,7 +2776,7 @@ public class UITheWorldOfAdventurePage : UIBasePage
                 jsd.AddField("overlap", true);
                 jsd.AddField("rewardType", (int)EnumInfo.DungeonRewardType.SceneBoxDrop);
                 jsd.AddField("proto_items", ProtoItemInfo.SummaryArrayToJson(itemArr));
-                UIManager.Instance.OpenPage((int)PageMap.RewardGot, jsd);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_ADVENTURE_POP_GET, jsd);
             }
         }
         else
@@ -2808,7 +2808,7 @@ public class UITheWorldOfAdventurePage : UIBasePage
                 jsd.AddField("overlap", true);
                 jsd.AddField("rewardType", (int)EnumInfo.DungeonRewardType.SceneBoxDrop);
                 jsd.AddField("proto_items", ProtoItemInfo.SummaryArrayToJson(itemArr));
-                UIManager.Instance.OpenPage((int)PageMap.RewardGot, jsd);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_ADVENTURE_POP_GET, jsd);
             }
         }
         else if (serverCode == (int)ServerMessageMap.ADVENTURE_DUNGEON_NOT_PASSED)

@@ -580,7 +580,7 @@ public class UITreasureShipGame : UIBasePage
     {
         JSONObject param = new JSONObject();
         param.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int)GameUIPage.ePage_BadgeCombine, param);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BADGE_COMBINE, param);
     }
     //call captain
     void OnClickCallCaptainButton()

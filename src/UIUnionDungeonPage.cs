@@ -754,7 +754,7 @@ public class UIUnionDungeonPage : UIBasePage
         }
         else
         {
-            UIManager.Instance.OpenPage((int)UIPageDefine.UI_TEAM_NOAUTOSOUL, null);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, null);
         }
     }
 

@@ -650,7 +650,7 @@ class UIUnionSetPage : UIBasePage
         // image and 2 for the frame.
         jsonData.AddField("overlap", true);
         jsonData.AddField("type", 2);
-        UIManager.Instance.OpenPage((int)UIPageMgr.PageID.LOGO_SELECT_UI_PAGE, jsonData);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_UNION_LOGO, jsonData);
     }
 
     void OnClickChangeLogo(Button btn)
@@ -658,7 +658,7 @@ class UIUnionSetPage : UIBasePage
         JSONObject jsonData = new JSONObject();
         jsonData.AddField("overlap", true);
         jsonData.AddField("type", 1);
-        UIManager.Instance.OpenPage((int)UIPageMgr.PageID.LOGO_SELECT_UI_PAGE, jsonData);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_UNION_LOGO, jsonData);
     }
 
     void OnTypeArrowLeft()

@@ -3,6 +3,5 @@
 /// </summary>
 public class UIPageIds
 {
-    public const int UIFELLOWBOXREWARDINFO = 120428;
     public const int UIGETFELLOWPAGE = 120429;
 }
