@@ -132,7 +132,7 @@ public class ActivityLotteryData
     #region Overridden Methods
     private void AddEventListener()
     {
-        EventMgr.Instance.AddEventListener((int)GameEventID.SERVER_NETWORKING_STATE, OnNetworkingState);
+        EventMgr.Instance.AddEventListener((int)GameEvent.DE_NETWORKINGSTATE, OnNetworkingState);
     }
 
     public void Dispose()
@@ -156,7 +156,7 @@ public class ActivityLotteryData
             mFavourableReward = null;
         }
 
-        EventMgr.Instance.RemoveEventListener((int)GameEventID.SERVER_NETWORKING_STATE, OnNetworkingState);
+        EventMgr.Instance.RemoveEventListener((int)GameEvent.DE_NETWORKINGSTATE, OnNetworkingState);
         mbDisposed = true;
     }
     #endregion
@@ -294,11 +294,11 @@ public class ActivityLotteryData
                 mTotalFavourableExp = _GroupData[6][0].i;
             }
             // The response event is sent whether or not the data held any group.
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventID.ACTIVITY_LOTTERY_INFO_RESPONSE,_Result));
+            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_LOTTERY_INFO,_Result));
         }
         else
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventID.ACTIVITY_LOTTERY_INFO_RESPONSE, _Result));
+            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_LOTTERY_INFO, _Result));
         }
     }
 
@@ -416,7 +416,7 @@ public class ActivityLotteryData
             mTotalFavourableExp = _Favourable;
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventID.ACTIVITY_LOTTERY_TOTAL_FAVOURABLE_REWARD_RESPONSE, (object)_Result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_LOTTERY_FAVOURABLE_REWARD, (object)_Result));
     }
 
     /// <summary>
@@ -459,7 +459,7 @@ public class ActivityLotteryData
         }
         // Two events follow: one with the result code and one with the whole response.
         EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventID.ACTIVITY_LOTTERY_, response.Result));
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventID.ACTIVITY_LOTTERY_RESPONSE, response));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_LOTTERY_ITEM, response));
     }
     #endregion
 

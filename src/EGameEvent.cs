@@ -8,7 +8,7 @@ public class EGameEvent
     public const int GameEvent_LorlerenSTClientLogin = 7310057;
     public const int GameEvent_LorlerenRecommendServerResp = 7310058;
     public const int GameEvent_ReConnection = 7310059;
-    public const int GameEvent_GoldChange = 7310060;
+    public const int GameEvent_GoldChange = GameEventIDs.EID_UI_REFRESH;
     public const int GameEvent_ShipTradeInfoChanged = 7310061;
     public const int GameEvent_OutOfLimitBuy = 7310062;
     public const int GameEvent_MainLevelChange = 7310063;

@@ -346,11 +346,11 @@ public class EquipLotteryData
                 mTotalFavourableExp = jdata[6][0].i;
             }
 
-            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventEnum.EQUIP_LOTTERY_STATE_UPDATE, ret));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_LOTTERY_INFO, ret));
         }
         else
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventEnum.EQUIP_LOTTERY_STATE_UPDATE, ret));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_LOTTERY_INFO, ret));
         }
     }
 
@@ -393,11 +393,11 @@ public class EquipLotteryData
                 LotteryRankItem item = new LotteryRankItem(i + 1, jInfo[i]);
                 mRankInfoList.Add(item);
             }
-            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventEnum.EQUIP_LOTTERY_RANK_UPDATE, ret));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_ACTIVITY_LOTTERY_GET_RANK_LIST, ret));
         }
         else
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventEnum.EQUIP_LOTTERY_RANK_UPDATE, ret));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_ACTIVITY_LOTTERY_GET_RANK_LIST, ret));
         }
     }
 
@@ -445,7 +445,7 @@ public class EquipLotteryData
         // Both events fire on success and failure; listeners check the result code or the response
         // itself.
         EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventEnum.EQUIP_LOTTERY_GET_LOTTERY_ITEM, response.Result));
-        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventEnum.EQUIP_LOTTERY_GET_LOTTERY_ITEM_LIST, response));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_LOTTERY_ITEM, response));
     }
 
     private void OnServerTimeNotify(CoreEvent evt)

@@ -154,7 +154,7 @@ public class ExpResourceSceneData
         // is valid".
         mIsGetRestCount = true;
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GAME_EVENT.EXP_RESOURCE_REST_COUNT, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_RESOURCE_EXP_GET_FINISH_COUNT, result));
     }
 
     [NoToLua]
@@ -247,7 +247,7 @@ public class ExpResourceSceneData
         mbRequesting = false;
 
         int result = (int)response[0].n;
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GAME_EVENT.EXP_RESOURCE_ENTER_BATTLE, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_START_DUNGEON, result));
     }
 
     /// <summary>
@@ -264,7 +264,7 @@ public class ExpResourceSceneData
 
         if (won != 1)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GAME_EVENT.EXP_RESOURCE_END_DUNGEON, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_END_DUNGEON, 0));
             return;
         }
 
@@ -314,7 +314,7 @@ public class ExpResourceSceneData
             RewardProcess.ProcessReward(RewardFrom.EndDungeon, response.extraItems);
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GAME_EVENT.EXP_RESOURCE_END_DUNGEON, response.Result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_END_DUNGEON, response.Result));
 
     }
 
@@ -394,8 +394,8 @@ public class ExpResourceSceneData
 
         // SWEEP fires first, then END_DUNGEON, so screens listening for the end of a dungeon also
         // refresh after a sweep.
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GAME_EVENT.EXP_RESOURCE_SWEEP, response.Result));
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GAME_EVENT.EXP_RESOURCE_END_DUNGEON, response.Result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_SWEEP_RESULT, response.Result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_END_DUNGEON, response.Result));
     }
 
 }

@@ -33,7 +33,7 @@ public class FightRankDataMgr
 	/// </summary>
 	FightRankDataMgr()
 	{
-		EventMgr.Instance.AddEventListener(GameEvent.CONNECTION_LOST, OnConnectionLost);
+		EventMgr.Instance.AddEventListener(EGameEvent.GameEvent_LostConnection, OnConnectionLost);
 	}
 
 	public static FightRankDataMgr Instance

@@ -262,7 +262,7 @@ public class GoldClashSceneData
 
         Log.d("已完成次数：" + mHavePlayCount + "已购买次数" + mHaveBuyCount);
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventID.GoldClash.ON_GET_REST_COUNT, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_GOLDCLASH_GET_FINISH_COUNT, result));
     }
 
     [NoToLua]
@@ -301,7 +301,7 @@ public class GoldClashSceneData
 
         mIsGetRestCount = true;
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventID.GoldClash.ON_BUY_REST_COUNT, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_GOLDCLASH_BUYCOUNT, result));
     }
 
     [NoToLua]
@@ -512,7 +512,7 @@ public class GoldClashSceneData
             }
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventID.GoldClash.ON_GET_RANK, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_GOLDCLASH_RANK, result));
     }
 
 
@@ -564,7 +564,7 @@ public class GoldClashSceneData
                 }
             }
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventID.GoldClash.ON_GET_REWARD, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_GOLDCLASH_REWARD, result));
     }
 
     // 请求获取金币结算信息
@@ -648,7 +648,7 @@ public class GoldClashSceneData
             }
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventID.GoldClash.ON_GET_INFO, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_GOLDCLASH_GET_INFO, result));
     }
 
     public void RequestGoldClashEnterBattle()
@@ -675,7 +675,7 @@ public class GoldClashSceneData
 
         int result = (int)response[0].n;
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventID.EnterDungen.ON_FIGHT, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_START_DUNGEON, result));
     }
 
     public void RequestGoldClashEndDungeon(int won)  // won 1是胜利, 0是失败
@@ -689,7 +689,7 @@ public class GoldClashSceneData
         // the play count as they are, and does not set the busy flag.
         if (won != 1)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventID.EnterDungen.ON_FIGHT_OVER, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_END_DUNGEON, 0));
             return;
         }
 
@@ -731,7 +731,7 @@ public class GoldClashSceneData
             }
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventID.EnterDungen.ON_FIGHT_OVER, response.Result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_END_DUNGEON, response.Result));
     }
 
     [NoToLua]
@@ -782,7 +782,7 @@ public class GoldClashSceneData
 
         // A sweep raises the sweep event first, then the same fight-over event a normal battle
         // raises.
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventID.EnterDungen.ON_SWEEP_OVER, response.Result));
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventID.EnterDungen.ON_FIGHT_OVER, response.Result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_SWEEP_RESULT, response.Result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_END_DUNGEON, response.Result));
     }
 }

@@ -33,7 +33,7 @@ public class GuildRankDataMgr
     /// </summary>
     private GuildRankDataMgr()
     {
-        EventMgr.Instance.AddEventListener(GameEvent.CONNECTION_LOST, OnConnectionLost);
+        EventMgr.Instance.AddEventListener(EGameEvent.GameEvent_LostConnection, OnConnectionLost);
     }
 
     private static GuildRankDataMgr mInstance;

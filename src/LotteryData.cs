@@ -116,7 +116,7 @@ public class LotteryData
     // do not call this explicitly
     private void AddEventListener()
     {
-        EventMgr.Instance.AddEventListener(GameEvent.NETWORKING_STATE_REQUEST_FINISHED, OnNetworkingState);
+        EventMgr.Instance.AddEventListener(GameEvent.DE_NETWORKINGSTATE, OnNetworkingState);
     }
 
     // do not call this explicitly
@@ -143,7 +143,7 @@ public class LotteryData
             mFavourableReward = null;
         }
 
-        EventMgr.Instance.RemoveEventListener(GameEvent.NETWORKING_STATE_REQUEST_FINISHED, OnNetworkingState);
+        EventMgr.Instance.RemoveEventListener(GameEvent.DE_NETWORKINGSTATE, OnNetworkingState);
 
         mbDisposed = true;
     }
@@ -167,7 +167,7 @@ public class LotteryData
         // with result code 0.
         if (mbLotteryStatusGot)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEvent.LOTTERY_GET_STATUS_FINISHED, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_LOTTERY_INFO, 0));
             return;
         }
 
@@ -227,11 +227,11 @@ public class LotteryData
             mTotalFavourableExp = (int)JsonData[3].n;
 
             mbLotteryStatusGot = true;
-            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEvent.LOTTERY_GET_STATUS_FINISHED, retCode));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_LOTTERY_INFO, retCode));
         }
         else
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEvent.LOTTERY_GET_STATUS_FINISHED, retCode));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_LOTTERY_INFO, retCode));
         }
     }
 
@@ -302,7 +302,7 @@ public class LotteryData
             mTotalFavourableExp = totalFavourableExps;
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEvent.LOTTERY_FCAROURABLE_RESULT, retCode));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_LOTTERY_FAVOURABLE_REWARD, retCode));
     }
 
     [NoToLua]
@@ -709,6 +709,6 @@ public class LotteryData
             }
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEvent.LOTTERY_GET_LOTTERY_INFO_FINISHED, response));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_LOTTERY_ITEM, response));
     }
 }

@@ -70,7 +70,7 @@ public class TreasurePlayIslandUIPage : UIBasePage
         if (IsDisposed) return;
 
         //事件
-        EventMgr.Instance.RemoveEventListener((int)GameEventID.MONEY_CHANGE, OnMoneyChange);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_REFRESH, OnMoneyChange);
         // Every listener added in InitializePage is removed here, so a disposed page gets no
         // events.
         EventMgr.Instance.RemoveEventListener((int)GameEventID.L_MYST_INFO, OnGetTreasurePlayInfo);
@@ -98,7 +98,7 @@ public class TreasurePlayIslandUIPage : UIBasePage
         base.InitializePage();
 
         //事件
-        EventMgr.Instance.AddEventListener((int)GameEventID.MONEY_CHANGE, OnMoneyChange);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_REFRESH, OnMoneyChange);
         EventMgr.Instance.AddEventListener((int)GameEventID.L_MYST_INFO, OnGetTreasurePlayInfo);
         EventMgr.Instance.AddEventListener((int)GameEventID.L_MYST_ENTER, OnEnterScene);
         EventMgr.Instance.AddEventListener((int)GameEventID.CLOSE_GET_EVT, CloseGetEvt);

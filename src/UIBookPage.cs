@@ -133,7 +133,7 @@ public class UIBookPage : UIBasePage
         // These three listeners are removed in Dispose. Any listener added here needs a matching
         // removal there, or the event manager keeps calling this page after it is destroyed.
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
-        EventMgr.Instance.AddEventListener((int)CoreEvents.MoneyCountChanged, OnMoneyChage);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_REFRESH, OnMoneyChage);
         EventMgr.Instance.AddEventListener((int)CoreEvents.CloseToMaincity, OnCloseToMainCity);
 
         // The claimed list comes from an asynchronous request. FillEquipRewards can run earlier
@@ -841,7 +841,7 @@ public class UIBookPage : UIBasePage
 
 
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
-        EventMgr.Instance.RemoveEventListener((int)CoreEvents.MoneyCountChanged, OnMoneyChage);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_REFRESH, OnMoneyChage);
         EventMgr.Instance.RemoveEventListener((int)CoreEvents.CloseToMaincity, OnCloseToMainCity);
         base.Dispose();
     }

@@ -60,7 +60,7 @@ public class UIBuyGoldPage : UIDialogPage
     {
         EventMgr.Instance.RemoveEventListener(GameEventType.VIP_BUY_GOLD, new CoreEvent.EventCallback(this.OnBuySuccess));
         EventMgr.Instance.RemoveEventListener(GameEventType.ITEM_BUY_DRAW_CARD_TICKET, new CoreEvent.EventCallback(this.OnBuySuccess));
-        EventMgr.Instance.RemoveEventListener(GameEventID.MONEY_CHANGE, new CoreEvent.EventCallback(this.OnMoneyChange));
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_REFRESH, new CoreEvent.EventCallback(this.OnMoneyChange));
         base.Dispose();
     }
 
@@ -79,7 +79,7 @@ public class UIBuyGoldPage : UIDialogPage
         base.InitializePage();
         EventMgr.Instance.AddEventListener(GameEventType.VIP_BUY_GOLD, new CoreEvent.EventCallback(this.OnBuySuccess));
         EventMgr.Instance.AddEventListener(GameEventType.ITEM_BUY_DRAW_CARD_TICKET, new CoreEvent.EventCallback(this.OnBuySuccess));
-        EventMgr.Instance.AddEventListener(GameEventID.MONEY_CHANGE, new CoreEvent.EventCallback(this.OnMoneyChange));
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_REFRESH, new CoreEvent.EventCallback(this.OnMoneyChange));
         Button btnBuy = this.FindElement<Button>("PopupBuyGold/GrpFrame/BtnBuy");
         this.AddButtonEventListener(btnBuy, new UIBasePage.ButtonListenerNoParam(this.OnClickBtnOK));
         btnBuy = this.FindElement<Button>("PopupBuyGold/GrpFrame/BtnClose");

@@ -37,7 +37,7 @@ public class UIBuyStaminaPage : UIBasePage
     public override void Dispose()
     {
         EventMgr.Instance.RemoveEventListener(GameEventType.VIP_BUY_STAMINA, new CoreEvent.EventCallback(this.OnBuySuccess));
-        EventMgr.Instance.RemoveEventListener(GameEventID.MONEY_CHANGE, new CoreEvent.EventCallback(this.OnMoneyChange));
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_REFRESH, new CoreEvent.EventCallback(this.OnMoneyChange));
         base.Dispose();
     }
 
@@ -55,7 +55,7 @@ public class UIBuyStaminaPage : UIBasePage
     {
         base.InitializePage();
         EventMgr.Instance.AddEventListener(GameEventType.VIP_BUY_STAMINA, new CoreEvent.EventCallback(this.OnBuySuccess));
-        EventMgr.Instance.AddEventListener(GameEventID.MONEY_CHANGE, new CoreEvent.EventCallback(this.OnMoneyChange));
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_REFRESH, new CoreEvent.EventCallback(this.OnMoneyChange));
         this.mRoot = this.FindElementGo("PopupBuyPhysical/GrpFrame");
         Button btnBuy = this.FindElement<Button>(this.mRoot, "BtnBuy");
         this.AddButtonEventListener(btnBuy, new UIBasePage.ButtonListenerNoParam(this.OnClickBtnOK));

@@ -21,7 +21,7 @@ class UIComTopPanel : UIBasePanel
         if (mbDisposed) return;
         // Must match the listener added in Initialize, or the manager keeps calling FillContent on
         // a dead panel.
-        EventMgr.Instance.RemoveEventListener(CoreEvent.GameEvent.CurrencyChanged, OnCurrencyChanged);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_REFRESH, OnCurrencyChanged);
         mParent = null;
         base.Dispose();
     }
@@ -50,7 +50,7 @@ class UIComTopPanel : UIBasePanel
         GameObject grpTiLi = FindElementGo("grpTiLi");
         AddButtonEventListener(grpTiLi,OnClickTiLi);
         // Registered before the first fill so every later currency change refreshes the texts.
-        EventMgr.Instance.AddEventListener(CoreEvent.GameEvent.CurrencyChanged, OnCurrencyChanged);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_REFRESH, OnCurrencyChanged);
         FillContent();
     }
 

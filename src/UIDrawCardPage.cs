@@ -144,7 +144,7 @@ internal class UIDrawCardPage : UIBasePage
     /// </summary>
     public override void Dispose()
     {
-        EventMgr.Instance.RemoveEventListener(EventID.GET_LOTTERY_STATUS, OnRequestLotteryStatus);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_LOTTERY_INFO, OnRequestLotteryStatus);
         EventMgr.Instance.RemoveEventListener(EventID.CLOSE_HERO_PEACE_COMPLISH, OnRequestCloseHeroPeace);
         EventMgr.Instance.RemoveEventListener((int)EventID.UPDATE_SOME_MONEY, OnMoneyChage);
         EventMgr.Instance.RemoveEventListener(EventID.GET_PAGE_CLOSE, OnGetPageCloseEvt);
@@ -152,7 +152,7 @@ internal class UIDrawCardPage : UIBasePage
         EventMgr.Instance.RemoveEventListener(EventID.GET_FELLOW_LIST, OnGetFellowList);
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_LOTTERY_FAVOURABLE_REWARD, OnLotteryFavourableReward);
-        EventMgr.Instance.RemoveEventListener(EventID.GET_LOTTERY_SUCCESS, OnLotterySuccess);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_LOTTERY_ITEM, OnLotterySuccess);
         EventMgr.Instance.RemoveEventListener(EventID.BUY_CARD_SUCCESS, OnBuyDrawCardTicketSuccess);
 
 		if (IsDisposed)
@@ -218,7 +218,7 @@ internal class UIDrawCardPage : UIBasePage
 
         mDrawCardVipActivity = DataTableMgr.Instance.GetActiveVipActivity(DRAWCARD_POINT_ACTIVITY_TYPE);
         mMaxDrawCardPoint = GetMaxDrawCardPoint();
-        EventMgr.Instance.AddEventListener(EventID.GET_LOTTERY_STATUS, OnRequestLotteryStatus);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_LOTTERY_INFO, OnRequestLotteryStatus);
         EventMgr.Instance.AddEventListener(EventID.CLOSE_HERO_PEACE_COMPLISH, OnRequestCloseHeroPeace);
         EventMgr.Instance.AddEventListener((int)EventID.UPDATE_SOME_MONEY, OnMoneyChage);
         EventMgr.Instance.AddEventListener(EventID.GET_PAGE_CLOSE, OnGetPageCloseEvt);
@@ -226,7 +226,7 @@ internal class UIDrawCardPage : UIBasePage
         EventMgr.Instance.AddEventListener(EventID.GET_FELLOW_LIST, OnGetFellowList);
         EventMgr.Instance.AddEventListener(GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
         EventMgr.Instance.AddEventListener(GameEventIDs.EID_LOTTERY_FAVOURABLE_REWARD, OnLotteryFavourableReward);
-        EventMgr.Instance.AddEventListener(EventID.GET_LOTTERY_SUCCESS, OnLotterySuccess);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_LOTTERY_ITEM, OnLotterySuccess);
         EventMgr.Instance.AddEventListener(EventID.BUY_CARD_SUCCESS, OnBuyDrawCardTicketSuccess);
 
         mFreeGoldLastTime = new TimeSync();

@@ -198,16 +198,16 @@ class UIEquipPubPage : UIBasePage
     {
         base.InitializePage();
 
-        EventMgr.Instance.AddEventListener(EventName.LotteryStatusBack, OnRequestLotteryStatus);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_LOTTERY_INFO, OnRequestLotteryStatus);
         EventMgr.Instance.AddEventListener(GameEventIDs.EID_HERO_PEACE, OnRequestCloseHeroPeace);
         EventMgr.Instance.AddEventListener(EventName.OnMoneyChanged, OnMoneyChage);
         EventMgr.Instance.AddEventListener(EventName.GetOfferRewardItemID, OnGetPageCloseEvt);
         EventMgr.Instance.AddEventListener(EventName.OnFellowList, OnGetFellowList);
         EventMgr.Instance.AddEventListener(GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
-        EventMgr.Instance.AddEventListener(EventName.EquipFavourableRewardGet, OnLotteryFavourableReward);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_LOTTERY_FAVOURABLE_REWARD, OnLotteryFavourableReward);
         EventMgr.Instance.AddEventListener(EventName.OnItemUse, OnCloseGetPage);
-        EventMgr.Instance.AddEventListener(EventName.EquipPubRankFill, OnRefreshRank);
-        EventMgr.Instance.AddEventListener(EventName.EquipLotteryBack, OnLotterySuccess);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_ACTIVITY_LOTTERY_GET_RANK_LIST, OnRefreshRank);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_LOTTERY_ITEM, OnLotterySuccess);
 
         mRoot = FindElementGo("EquipPubUIPage");
         mPlayerInfo = GameMgr.Instance.LocalPlayerInfo;
@@ -409,16 +409,16 @@ class UIEquipPubPage : UIBasePage
 
     private void RemoveEvent()
     {
-        EventMgr.Instance.RemoveEventListener(EventName.LotteryStatusBack, OnRequestLotteryStatus);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_LOTTERY_INFO, OnRequestLotteryStatus);
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_HERO_PEACE, OnRequestCloseHeroPeace);
         EventMgr.Instance.RemoveEventListener(EventName.OnMoneyChanged, OnMoneyChage);
         EventMgr.Instance.RemoveEventListener(EventName.GetOfferRewardItemID, OnGetPageCloseEvt);
         EventMgr.Instance.RemoveEventListener(EventName.OnFellowList, OnGetFellowList);
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
-        EventMgr.Instance.RemoveEventListener(EventName.EquipFavourableRewardGet, OnLotteryFavourableReward);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_LOTTERY_FAVOURABLE_REWARD, OnLotteryFavourableReward);
         EventMgr.Instance.RemoveEventListener(EventName.OnItemUse, OnCloseGetPage);
-        EventMgr.Instance.RemoveEventListener(EventName.EquipPubRankFill, OnRefreshRank);
-        EventMgr.Instance.RemoveEventListener(EventName.EquipLotteryBack, OnLotterySuccess);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_ACTIVITY_LOTTERY_GET_RANK_LIST, OnRefreshRank);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_LOTTERY_ITEM, OnLotterySuccess);
     }
 
     // ----------------- 抽奖开始调用的逻辑 -------------------

@@ -4,7 +4,7 @@
 /// </summary>
 public class UIEvent
 {
-    public const int MONEY_CHANGE = GameEventID.MONEY_CHANGE;
+    public const int MONEY_CHANGE = GameEventIDs.EID_UI_REFRESH;
     public const int OpenHeroGetPage = BattleUIEvent.OpenHeroGetPage;
     public const int CloseHeroGetPage = BattleUIEvent.CloseHeroGetPage;
     public const int ADVENTURE_SCENE = GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_GET_SCENE_LIST;

@@ -69,10 +69,10 @@ public class UIGoldClashDungeonPage : UIBasePage
     {
         base.InitializePage();
 
-        EventMgr.Instance.AddEventListener((int)STCGameEvent.PlayerMoneyInfoChanged, OnMoneyChange);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_REFRESH, OnMoneyChange);
         EventMgr.Instance.AddEventListener((int) GameEventIDs.EID_GOLDCLASH_GET_FINISH_COUNT, OnGetcount);
         EventMgr.Instance.AddEventListener((int) GameEventIDs.EID_GOLDCLASH_GET_INFO, OnGetGoldClashInfo);
-        EventMgr.Instance.AddEventListener((int) GameEventIDs.EID_BATTLE_END, OnBattleResultResponse);
+        EventMgr.Instance.AddEventListener((int) GameEventIDs.EID_BATTLE_END_DUNGEON, OnBattleResultResponse);
         EventMgr.Instance.AddEventListener((int) GameEventIDs.EID_GOLDCLASH_RANK, OnGoldClashRank);
         EventMgr.Instance.AddEventListener((int) CTCGameEvent.GoldClash_RequestGetGoldClashRefresh, OnGoldClashRefresh);
         EventMgr.Instance.AddEventListener((int) GameEventIDs.EID_GOLDCLASH_REWARD, OnGoldClashReward);
@@ -134,10 +134,10 @@ public class UIGoldClashDungeonPage : UIBasePage
         if (IsDisposed)
             return;
 
-        EventMgr.Instance.RemoveEventListener((int)STCGameEvent.PlayerMoneyInfoChanged, OnMoneyChange);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_REFRESH, OnMoneyChange);
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GOLDCLASH_GET_FINISH_COUNT, OnGetcount);
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GOLDCLASH_GET_INFO, OnGetGoldClashInfo);
-        EventMgr.Instance.RemoveEventListener((int) GameEventIDs.EID_BATTLE_END, OnBattleResultResponse);
+        EventMgr.Instance.RemoveEventListener((int) GameEventIDs.EID_BATTLE_END_DUNGEON, OnBattleResultResponse);
         EventMgr.Instance.RemoveEventListener((int) CTCGameEvent.GoldClash_RequestGetGoldClashRefresh, OnGoldClashRefresh);
         EventMgr.Instance.RemoveEventListener((int) GameEventIDs.EID_GOLDCLASH_RANK, OnGoldClashRank);
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GOLDCLASH_REWARD, OnGoldClashReward);

@@ -94,15 +94,15 @@ public class UIMagicClashDungeonPage : UIBasePage {
         base.InitializePage();
 
 
-        EventMgr.Instance.AddEventListener((int)GameEventID.PLAYER_INFO_CHANGED, new CoreEvent.EventCallback(OnMoneyChange));
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_REFRESH, new CoreEvent.EventCallback(OnMoneyChange));
         // This callback fires after a sweep succeeds. It refills the page only once info has
         // arrived, that is when mIsGetResourceInfo is true.
-        EventMgr.Instance.AddEventListener((int)GameEventID.EVENT_UNLEASHCAPACITY, new CoreEvent.EventCallback(OnGetcount));   //成功回调扫荡，兼容播完动画的调用以及没有文件加载
-        EventMgr.Instance.AddEventListener((int)GameEventID.EVENT_GOTO_MAGICCLASHINFO, new CoreEvent.EventCallback(OnGetMagicClashInfo));
-        EventMgr.Instance.AddEventListener((int)GameEventID.EVENT_BATTLERESULTRESPONSE, new CoreEvent.EventCallback(OnBattleResultResponse));
-        EventMgr.Instance.AddEventListener((int)GameEventID.EVENT_RANK, new CoreEvent.EventCallback(OnMagicClashRank));
-        EventMgr.Instance.AddEventListener((int)GameEventID.EVENT_MAGICCLASH_REFRESH, new CoreEvent.EventCallback(OnMagicClashRefresh));
-        EventMgr.Instance.AddEventListener((int)GameEventID.EVENT_MAGICCLASH_REWORD, new CoreEvent.EventCallback(OnMagicClashReward));
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_MAGICCLASH_GET_FINISH_COUNT, new CoreEvent.EventCallback(OnGetcount));   //成功回调扫荡，兼容播完动画的调用以及没有文件加载
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_MAGICCLASH_GET_INFO, new CoreEvent.EventCallback(OnGetMagicClashInfo));
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_BATTLE_END_DUNGEON, new CoreEvent.EventCallback(OnBattleResultResponse));
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_MAGICCLASH_RANK, new CoreEvent.EventCallback(OnMagicClashRank));
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_MAGICCLASH_BUYCOUNT, new CoreEvent.EventCallback(OnMagicClashRefresh));
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_MAGICCLASH_REWARD, new CoreEvent.EventCallback(OnMagicClashReward));
         mRoot = FindElementGo("NewMagicClashUIPage");
         //排名和奖励界面
         mRank = FindElementGo("NewMagicClashUIPage/ImgFrame/GrpRank");
@@ -176,13 +176,13 @@ public class UIMagicClashDungeonPage : UIBasePage {
             return;
         }
 
-        EventMgr.Instance.RemoveEventListener((int)GameEventID.PLAYER_INFO_CHANGED, new CoreEvent.EventCallback(OnMoneyChange));
-        EventMgr.Instance.RemoveEventListener((int)GameEventID.EVENT_UNLEASHCAPACITY, new CoreEvent.EventCallback(OnGetcount));   //成功回调扫荡，兼容播完动画的调用以及没有文件加载
-        EventMgr.Instance.RemoveEventListener((int)GameEventID.EVENT_GOTO_MAGICCLASHINFO, new CoreEvent.EventCallback(OnGetMagicClashInfo));
-        EventMgr.Instance.RemoveEventListener((int)GameEventID.EVENT_BATTLERESULTRESPONSE, new CoreEvent.EventCallback(OnBattleResultResponse));
-        EventMgr.Instance.RemoveEventListener((int)GameEventID.EVENT_MAGICCLASH_REFRESH, new CoreEvent.EventCallback(OnMagicClashRefresh));
-        EventMgr.Instance.RemoveEventListener((int)GameEventID.EVENT_RANK, new CoreEvent.EventCallback(OnMagicClashRank));
-        EventMgr.Instance.RemoveEventListener((int)GameEventID.EVENT_MAGICCLASH_REWORD, new CoreEvent.EventCallback(OnMagicClashReward));
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_REFRESH, new CoreEvent.EventCallback(OnMoneyChange));
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_MAGICCLASH_GET_FINISH_COUNT, new CoreEvent.EventCallback(OnGetcount));   //成功回调扫荡，兼容播完动画的调用以及没有文件加载
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_MAGICCLASH_GET_INFO, new CoreEvent.EventCallback(OnGetMagicClashInfo));
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_BATTLE_END_DUNGEON, new CoreEvent.EventCallback(OnBattleResultResponse));
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_MAGICCLASH_BUYCOUNT, new CoreEvent.EventCallback(OnMagicClashRefresh));
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_MAGICCLASH_RANK, new CoreEvent.EventCallback(OnMagicClashRank));
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_MAGICCLASH_REWARD, new CoreEvent.EventCallback(OnMagicClashReward));
 
         mBuyCntPart = null;
         mLocalPlayer = null;

@@ -59,7 +59,7 @@ public class UIMysteryPubScoreRankPage : UIBasePage
     {
         base.InitializePage();
 
-        EventMgr.Instance.AddEventListener(EventTypeDefine.ActLotteryRankget, OnGetSailingRankList);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_ACTIVITY_LOTTERY_GET_RANK_LIST, OnGetSailingRankList);
 
         mRoot = FindElementGo("MysteryPubScoreRankUIPage");
         mLocalData = GameMgr.Instance.LocalPlayerInfo;
@@ -139,7 +139,7 @@ public class UIMysteryPubScoreRankPage : UIBasePage
             return;
         // The listener is removed so a late rank response does not reach a page that is already
         // disposed.
-        EventMgr.Instance.RemoveEventListener(EventTypeDefine.ActLotteryRankget, OnGetSailingRankList);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_ACTIVITY_LOTTERY_GET_RANK_LIST, OnGetSailingRankList);
         mRoot = null;
         mLocalData = null;
         mLottery = null;

@@ -87,14 +87,14 @@ public class UIResourceDungeonPage : UIBasePage
     {
         base.InitializePage();
 
-        EventMgr.Instance.AddEventListener(EventEnum.EVENT_HTTP_CHANGE_MONEY, OnMoneyChange);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_REFRESH, OnMoneyChange);
         //detail 信息回调
         EventMgr.Instance.AddEventListener(GameEventIDs.EID_RESOURCE_GOLD_GET_FINISH_COUNT, OnGetResourceGoldCount);
         EventMgr.Instance.AddEventListener(GameEventIDs.EID_RESOURCE_EXP_GET_FINISH_COUNT, OnGetResourceExpCount);
         EventMgr.Instance.AddEventListener(GameEventIDs.EID_RESOURCE_GOLD_GET_INFO, OnGetGoldResourceInfo);
         EventMgr.Instance.AddEventListener(GameEventIDs.EID_RESOURCE_EXP_GET_INFO, OnGetExpResourceInfo);
         //副本操作
-        EventMgr.Instance.AddEventListener(EventEnum.EVENT_BATTLE_RESULT, OnBattleResultResponse);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_BATTLE_END_DUNGEON, OnBattleResultResponse);
 
         GameObject topMenu = FindElementGo("NewDunResUIPage/TopMenu");
         InitMenu(topMenu);
@@ -173,14 +173,14 @@ public class UIResourceDungeonPage : UIBasePage
 
         // Every listener added in InitializePage has to be removed here, or events would reach a
         // disposed page.
-        EventMgr.Instance.RemoveEventListener(EventEnum.EVENT_HTTP_CHANGE_MONEY, OnMoneyChange);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_REFRESH, OnMoneyChange);
         //detail 信息回调
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_RESOURCE_GOLD_GET_FINISH_COUNT, OnGetResourceGoldCount);
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_RESOURCE_EXP_GET_FINISH_COUNT, OnGetResourceExpCount);
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_RESOURCE_GOLD_GET_INFO, OnGetGoldResourceInfo);
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_RESOURCE_EXP_GET_INFO, OnGetExpResourceInfo);
         //副本操作
-        EventMgr.Instance.RemoveEventListener(EventEnum.EVENT_BATTLE_RESULT, OnBattleResultResponse);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BATTLE_END_DUNGEON, OnBattleResultResponse);
 
         mLocalPlayer = null;
         mGoldResourceData = null;

@@ -66,7 +66,7 @@ public class UISweepPage : UIBasePage
             return;
         // These remove the two listeners added in InitializePage, so a disposed page no longer
         // receives sweep or level-up events.
-        EventMgr.Instance.RemoveEventListener((int)GameEventID.Scene.gSweep, OnSweepResult);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_SWEEP_RESULT, OnSweepResult);
         EventMgr.Instance.RemoveEventListener((int)GameEventID.UI.Player.MSG_LEVEL_UP_END, OnLevelUpPopResult);
         OrigeItem = null;
         OrigeExItem = null;
@@ -94,7 +94,7 @@ public class UISweepPage : UIBasePage
         Button sweepAgainBtn = FindElement<Button>("SweepRewardsSPage/ImgFrame/BtnSweepAgain");
         AddButtonEventListener(sweepAgainBtn, this.OnClickSweepAgain);
 
-        EventMgr.Instance.AddEventListener((int)GameEventID.Scene.gSweep, OnSweepResult);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_SWEEP_RESULT, OnSweepResult);
         EventMgr.Instance.AddEventListener((int)GameEventID.UI.Player.MSG_LEVEL_UP_END, OnLevelUpPopResult);
         InitSweepTimes();
         base.InitializePage();

@@ -44,7 +44,7 @@ public class UITreasureShipGame : UIBasePage
         if (IsDisposed)
             return;
 
-        EventMgr.Instance.RemoveEventListener(GlobalEvent.UPDATE_RESOURCE_INFO, OnMoneyChage);                      //監聽貨幣改變
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_REFRESH, OnMoneyChage);                      //監聽貨幣改變
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_TREASURE_SHIP_GAME_INFO_CHANGED, RefreshUI);                           //刷新寶船
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_TREASURE_SHIP_GAME_DICE_OVER, OnDiceOver);                     //骰子結束
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_TREASURE_SHIP_GAME_SWITCH_OPPONENT, OnSwitchOpponent);         //改變當前對手
@@ -367,7 +367,7 @@ public class UITreasureShipGame : UIBasePage
             ClickTypePlayAnimationTimes = tableData.ClickTypePlayAnimationTimes;
         }
 
-        EventMgr.Instance.AddEventListener(GlobalEvent.UPDATE_RESOURCE_INFO, OnMoneyChage);                      //監聽貨幣改變
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_REFRESH, OnMoneyChage);                      //監聽貨幣改變
         EventMgr.Instance.AddEventListener(GameEventIDs.EID_TREASURE_SHIP_GAME_INFO_CHANGED, RefreshUI);                              //刷新寶船
         EventMgr.Instance.AddEventListener(GameEventIDs.EID_TREASURE_SHIP_GAME_DICE_OVER, OnDiceOver);                        //骰子結束
         EventMgr.Instance.AddEventListener(GameEventIDs.EID_TREASURE_SHIP_GAME_SWITCH_OPPONENT, OnSwitchOpponent);            //改變對手
