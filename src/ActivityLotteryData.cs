@@ -132,7 +132,7 @@ public class ActivityLotteryData
     #region Overridden Methods
     private void AddEventListener()
     {
-        EventMgr.Instance.AddEventListener((int)GameEvent.DE_NETWORKINGSTATE, OnNetworkingState);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_CONNECTION_EVENT, OnNetworkingState);
     }
 
     public void Dispose()
@@ -156,7 +156,7 @@ public class ActivityLotteryData
             mFavourableReward = null;
         }
 
-        EventMgr.Instance.RemoveEventListener((int)GameEvent.DE_NETWORKINGSTATE, OnNetworkingState);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_CONNECTION_EVENT, OnNetworkingState);
         mbDisposed = true;
     }
     #endregion

@@ -149,7 +149,7 @@ public class BattleFlyWord : MonoBehaviour
         EventMgr.Instance.AddEventListener(GameEventIDs.EID_FIGHTER_DODGE, OnFighterDodge);
         EventMgr.Instance.AddEventListener(GameEventIDs.EID_FIGHTER_IMMUNITY, OnFighterImmunity);
         EventMgr.Instance.AddEventListener(GameEventIDs.EID_FIGHTER_SPAWN, OnFighterSpawn);
-        EventMgr.Instance.AddEventListener(PocEvent.RECLAIM_FLYWORD, OnReclaimFlyWord);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_RECLAIM_GAMEOBJECT, OnReclaimFlyWord);
     }
 
     /// <summary>
@@ -163,7 +163,7 @@ public class BattleFlyWord : MonoBehaviour
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FIGHTER_DODGE, OnFighterDodge);
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FIGHTER_IMMUNITY, OnFighterImmunity);
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FIGHTER_SPAWN, OnFighterSpawn);
-        EventMgr.Instance.RemoveEventListener(PocEvent.RECLAIM_FLYWORD, OnReclaimFlyWord);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_RECLAIM_GAMEOBJECT, OnReclaimFlyWord);
         mDelayFlywords.Clear();
         mFighterLastFlywordTime.Clear();
     }

@@ -791,7 +791,7 @@ public class DungeonItem : IComparable<DungeonItem>
         }
         // This listener clears the request flag if the network fails before a reply arrives. The
         // reply handler removes it.
-        EventMgr.Instance.AddEventListener(ProtoIndexes.S_INNER_NETWORK_ERROR_NOTIFY, OnNetStateOfStartDungeon);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_CONNECTION_EVENT, OnNetStateOfStartDungeon);
         // The resource-type stages use start_active_scene, which is not sent a stamina cost. The
         // challenge stage and all other types send Stamina.
         if (Type == (int)DungeonSceneType.Resource || Type == (int)DungeonSceneType.Equip ||
@@ -952,7 +952,7 @@ public class DungeonItem : IComparable<DungeonItem>
     {
         // The network-error listener is removed first, so a later error cannot affect a request
         // that is finished.
-        EventMgr.Instance.RemoveEventListener(ProtoIndexes.S_INNER_NETWORK_ERROR_NOTIFY, OnNetStateOfStartDungeon);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CONNECTION_EVENT, OnNetStateOfStartDungeon);
 
         mbRequesting = false;
 
@@ -969,11 +969,11 @@ public class DungeonItem : IComparable<DungeonItem>
                 BattleShareData.LastVerifyServerTeamData = arr[1];
             }
             GameMgr.Instance.LocalPlayerInfo.SceneMgr.StartedBattle = true;
-            EventMgr.Instance.DispatchEvent(new CoreEvent(ProtoIndexes.REQ_START_SCENE, result));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_START_DUNGEON, result));
         }
         else
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent(ProtoIndexes.REQ_START_SCENE, result));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_START_DUNGEON, result));
         }
         
     }
@@ -994,7 +994,7 @@ public class DungeonItem : IComparable<DungeonItem>
 
         mStarAcquired = starAcquired;
         mWon = won;
-        EventMgr.Instance.AddEventListener(ProtoIndexes.S_INNER_NETWORK_ERROR_NOTIFY, OnNetStateOfEndDungeon);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_CONNECTION_EVENT, OnNetStateOfEndDungeon);
 
         if (Type == (int)DungeonSceneType.ChallangeResource) //BT挑战场直接使用结算
         {
@@ -1020,7 +1020,7 @@ public class DungeonItem : IComparable<DungeonItem>
     void OnProtoEndScene(ProtoEndDungeon response)
     {
         mbRequesting = false;
-        EventMgr.Instance.RemoveEventListener(ProtoIndexes.S_INNER_NETWORK_ERROR_NOTIFY, OnNetStateOfEndDungeon);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CONNECTION_EVENT, OnNetStateOfEndDungeon);
 
         if (response.Result == 0)
         {
@@ -1093,12 +1093,12 @@ public class DungeonItem : IComparable<DungeonItem>
             }
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent(ProtoIndexes.REQ_END_SCENE, response.Result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_END_DUNGEON, response.Result));
     }
 
     void OnNetStateOfEndDungeon(CoreEvent evt)
     {
-        EventMgr.Instance.RemoveEventListener(ProtoIndexes.S_INNER_NETWORK_ERROR_NOTIFY, OnNetStateOfEndDungeon);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CONNECTION_EVENT, OnNetStateOfEndDungeon);
 
         mbRequesting = false;
     }
@@ -1149,7 +1149,7 @@ public class DungeonItem : IComparable<DungeonItem>
                 local.SceneMgr.CurSceneItem.HaveEnterTimes++;
             }
 
-            EventMgr.Instance.DispatchEvent(new CoreEvent(ProtoIndexes.REQ_END_SCENE, response.Result));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_END_DUNGEON, response.Result));
         }
         else if (response.Result == ProtoErrorDefine.SERVER_RPC_ERR)
         {
@@ -1175,7 +1175,7 @@ public class DungeonItem : IComparable<DungeonItem>
                     }
                 }
                 );
-            EventMgr.Instance.DispatchEvent(new CoreEvent(ProtoIndexes.REQ_END_SCENE, response.Result));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_END_DUNGEON, response.Result));
         }
     }
 
@@ -1258,7 +1258,7 @@ public class DungeonItem : IComparable<DungeonItem>
             // It returns without dispatching, as in the other RPC-error branches.
             return;
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent(ProtoIndexes.REQ_END_SCENE, response.Result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_END_DUNGEON, response.Result));
     }
 
     void OnRequestSuperResourceDungeon(JSONObject response)
@@ -1316,7 +1316,7 @@ public class DungeonItem : IComparable<DungeonItem>
 
             UIManager.Instance.MessagePopupGet(vitems);
 
-            EventMgr.Instance.DispatchEvent(new CoreEvent(ProtoIndexes.REQ_END_SCENE, result));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_END_DUNGEON, result));
 
             vitems.Clear();
             vitems = null;
@@ -1329,7 +1329,7 @@ public class DungeonItem : IComparable<DungeonItem>
         }
         else
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent(ProtoIndexes.REQ_END_SCENE, result));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_END_DUNGEON, result));
         }
     }
 

@@ -160,7 +160,7 @@ public class EquipLotteryData
 
     private void AddEventListener()
     {
-        EventMgr.Instance.AddEventListener(CoreEvent.NetworkingState, OnNetworkingState);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_CONNECTION_EVENT, OnNetworkingState);
     }
 
     public void Dispose()
@@ -194,7 +194,7 @@ public class EquipLotteryData
             mFavourableReward.Clear();
             mFavourableReward = null;
         }
-        EventMgr.Instance.RemoveEventListener(CoreEvent.NetworkingState, OnNetworkingState);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CONNECTION_EVENT, OnNetworkingState);
         mbDisposed = true;
     }
     /// <summary>

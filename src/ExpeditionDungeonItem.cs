@@ -197,7 +197,7 @@ public class ExpeditionDungeonItem
             // This token must be kept for RequestEndBattle, which sends it back to the server.
             mToken = tokenInfo[0].str;
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventID.EXPEDITION_ENTER_BATTLE, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_START_DUNGEON, result));
     }
 
     public void RequestEndBattle(int won, JSONObject recordJson)
@@ -390,6 +390,6 @@ public class ExpeditionDungeonItem
             RestBlood = totalBlood2 / 5;
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventID.EXPEDITION_END_BATTLE, response.Result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_END_DUNGEON, response.Result));
     }
 }

@@ -33,7 +33,7 @@ public class FightRankDataMgr
 	/// </summary>
 	FightRankDataMgr()
 	{
-		EventMgr.Instance.AddEventListener(EGameEvent.GameEvent_LostConnection, OnConnectionLost);
+		EventMgr.Instance.AddEventListener(GameEventIDs.EID_CONNECTION_EVENT, OnConnectionLost);
 	}
 
 	public static FightRankDataMgr Instance

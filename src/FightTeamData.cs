@@ -145,7 +145,7 @@ public class FightTeamData
 
 		// Unregisters the handler added in the constructor, so a disposed instance no longer
 		// receives network state events.
-		EventMgr.Instance.RemoveEventListener((int)CoreEvent.EventEnum.EET_NetworkingState, OnNetworkingState);
+		EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_CONNECTION_EVENT, OnNetworkingState);
 
 		Log.d("Hello FightTeamData Disposed.");
 
@@ -155,7 +155,7 @@ public class FightTeamData
 	private void AddEventListener()
 	{
 
-		EventMgr.Instance.AddEventListener((int)CoreEvent.EventEnum.EET_NetworkingState, OnNetworkingState);
+		EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_CONNECTION_EVENT, OnNetworkingState);
 
 	}
 

@@ -432,7 +432,7 @@ public class FighterManager
         if (ownTeam == 0)
         {
             if (cast)
-                EventMgr.Instance.DispatchEvent(new CoreEvent((int) PvpEventType.SceneBuffCast, buff));
+                EventMgr.Instance.DispatchEvent(new CoreEvent((int) GameEventIDs.EID_BATTLE_NEW_SCENE_BUFF, buff));
         }
     }
 

@@ -18,7 +18,7 @@ public class FriendData
 
     public FriendData()
     {
-        EventMgr.Instance.AddEventListener(EVENT_TYPE.CONNECTION_CLOSED, OnConnectionEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_CONNECTION_EVENT, OnConnectionEvt);
     }
 
     /// <summary>
@@ -89,7 +89,7 @@ public class FriendData
         RecommendFriends.Clear();
         AskFriends.Clear();
 
-        EventMgr.Instance.RemoveEventListener(EVENT_TYPE.CONNECTION_CLOSED, OnConnectionEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CONNECTION_EVENT, OnConnectionEvt);
     }
 
     /// <summary>

@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read under this name (BadgeDetailUIPage.cs, BattleTeamData.cs, FellowAdjutant.cs, FightRankDataMgr.cs.cs ...). Ids with no GameEventIDs/FunctionID counterpart take numbers from 120001 up, above every existing event and function id, so EventMgr sees no collision.
+/// Ids read under this name (BadgeDetailUIPage.cs, BattleTeamData.cs, FellowAdjutant.cs, GameMgr.cs ...). Ids with no GameEventIDs/FunctionID counterpart take numbers from 120001 up, above every existing event and function id, so EventMgr sees no collision.
 /// </summary>
 public class GameEvent
 {
@@ -15,18 +15,12 @@ public class GameEvent
     public const int DoThirdSDKLoginOut = 120035;
     public const int FINISH_ORDER_SUCCESS = 120036;
     public const int GotoScreen = 120038;
-    public const int DE_NETWORKINGSTATE = 120039;
     public const int DE_PLAYQUEUEINFO = 120040;
     public const int SERVER_RESET_TIME = 120041;
     public const int NOTIFY_GUILD_BATTLE = 120042;
     public const int BATTLEPAUSEEVNET = 120043;
     public const int RELOGIN_RESET = 120044;
     public const int Game_ShareCallBack = 120045;
-    public const int CONNECTION_LOST = 120046;
-    public const int NETWORKING_STATE_REQUEST_FINISHED = 120049;
-    public const int LOTTERY_GET_STATUS_FINISHED = 120050;
-    public const int LOTTERY_FCAROURABLE_RESULT = 120052;
-    public const int LOTTERY_GET_LOTTERY_INFO_FINISHED = 120053;
     public const int UI_SIGN_INFO_REFRESH = 120054;
     public const int UI_LOAD_SIGN_INFO = 120055;
     public const int UI_REQUEST_SIGNIN = 120056;
@@ -38,7 +32,6 @@ public class GameEvent
     public const int INVENTORY_CRYSTAL_DATA = 120063;
     public const int EQUIP_GO_TO_ENCHANT_INFO = 120064;
     public const int EQUIP_SWITCH = 120065;
-    public const int GET_ARENA_SCENE_INFO = 120066;
     public const int INVENTORY_HERO_ADD = 120067;
     public const int UI_FELLOWLIST_SCROLL_CLOSE = 120068;
     public const int INVENTORY_HERO_FRESH = 120069;

@@ -3,8 +3,5 @@
 /// </summary>
 public class GameEventEnum
 {
-    public const int EQUIP_LOTTERY_STATE_UPDATE = 120081;
-    public const int EQUIP_LOTTERY_RANK_UPDATE = 120082;
     public const int EQUIP_LOTTERY_GET_LOTTERY_ITEM = 120083;
-    public const int EQUIP_LOTTERY_GET_LOTTERY_ITEM_LIST = 120084;
 }

@@ -12,7 +12,6 @@ public class GameGlobal
     {
         public const int GUILD_LOGO_SETTING_EFFECTIVE = 120150;
         public const int GUILD_LOGO_FRAME_EFFECTIVE = 120152;
-        public const int SEND_MAIL = 120154;
     }
     public class UNLOCK_TYPE
     {

@@ -3,6 +3,5 @@
 /// </summary>
 public class GlobalEvent
 {
-    public const int UPDATE_RESOURCE_INFO = 120159;
     public const int DICE_SHOW_ANIMATION_COMPLETED = 120164;
 }

@@ -72,7 +72,7 @@ public class GuildData
         mRankResult.Clear();
         HasGotGuildInfo = false;
         GuildIndex = 0;
-        EventMgr.Instance.RemoveEventListener(CoreEvent.OnConnection, OnConnectionEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CONNECTION_EVENT, OnConnectionEvt);
     }
 
     /// <summary>
@@ -153,7 +153,7 @@ public class GuildData
     /// </summary>
     public GuildData()
     {
-        EventMgr.Instance.AddEventListener(CoreEvent.OnConnection, OnConnectionEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_CONNECTION_EVENT, OnConnectionEvt);
     }
 
 	/// <summary>

@@ -33,7 +33,7 @@ public class GuildRankDataMgr
     /// </summary>
     private GuildRankDataMgr()
     {
-        EventMgr.Instance.AddEventListener(EGameEvent.GameEvent_LostConnection, OnConnectionLost);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_CONNECTION_EVENT, OnConnectionLost);
     }
 
     private static GuildRankDataMgr mInstance;

@@ -116,7 +116,7 @@ public class LotteryData
     // do not call this explicitly
     private void AddEventListener()
     {
-        EventMgr.Instance.AddEventListener(GameEvent.DE_NETWORKINGSTATE, OnNetworkingState);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_CONNECTION_EVENT, OnNetworkingState);
     }
 
     // do not call this explicitly
@@ -143,7 +143,7 @@ public class LotteryData
             mFavourableReward = null;
         }
 
-        EventMgr.Instance.RemoveEventListener(GameEvent.DE_NETWORKINGSTATE, OnNetworkingState);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CONNECTION_EVENT, OnNetworkingState);
 
         mbDisposed = true;
     }

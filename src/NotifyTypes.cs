@@ -3,7 +3,5 @@
 /// </summary>
 public class NotifyTypes
 {
-    public const int GuildHonorHall_GetDailyRewardStatus = 120183;
-    public const int GuildHonorHall_GetWeeklyRewardStatus = 120184;
     public const int GuildTab_Refresh_RedPoint = 120185;
 }

@@ -3,8 +3,6 @@
 /// </summary>
 public class ProtoErrorDef
 {
-    public const int RELIC_WAR_MSG_NTF = 120230;
-    public const int RELIC_PLAYER_RELIVE_POINT_NTF = 120235;
     public const int RELIC_WAR_STAGE_BATTLE_STOP_NTF = 120236;
     public const int RELIC_WAR_CONTINOUS_KILL_NTF = 120237;
     public const int RELIC_PLAYER_STATUS_CHG_NTF = 120239;

@@ -149,7 +149,7 @@ public class ShopData
 
     private void AddEventListener()
     {
-        EventMgr.Instance.AddEventListener((int)EEvent.NETWORKING_STATE, OnNetworkingState);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_CONNECTION_EVENT, OnNetworkingState);
     }
 
     /// <summary>
@@ -195,7 +195,7 @@ public class ShopData
         mdicShopListGot.Clear();
         mdicShopListGot = null;
 
-        EventMgr.Instance.RemoveEventListener((int)EEvent.NETWORKING_STATE, OnNetworkingState);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_CONNECTION_EVENT, OnNetworkingState);
         mbDisposed = true;
     }
 

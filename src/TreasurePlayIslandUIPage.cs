@@ -73,9 +73,9 @@ public class TreasurePlayIslandUIPage : UIBasePage
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_REFRESH, OnMoneyChange);
         // Every listener added in InitializePage is removed here, so a disposed page gets no
         // events.
-        EventMgr.Instance.RemoveEventListener((int)GameEventID.L_MYST_INFO, OnGetTreasurePlayInfo);
-        EventMgr.Instance.RemoveEventListener((int)GameEventID.L_MYST_ENTER, OnEnterScene);
-        EventMgr.Instance.RemoveEventListener((int)GameEventID.CLOSE_GET_EVT, CloseGetEvt);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_TREASURE_PLAY_GET_INFO, OnGetTreasurePlayInfo);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_TREASURE_PLAY_CHOOSE_SCENE, OnEnterScene);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GETREWARD_CLOSE, CloseGetEvt);
 
         mOpenMystPart = null;
         mRoot = null;
@@ -99,9 +99,9 @@ public class TreasurePlayIslandUIPage : UIBasePage
 
         //事件
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_REFRESH, OnMoneyChange);
-        EventMgr.Instance.AddEventListener((int)GameEventID.L_MYST_INFO, OnGetTreasurePlayInfo);
-        EventMgr.Instance.AddEventListener((int)GameEventID.L_MYST_ENTER, OnEnterScene);
-        EventMgr.Instance.AddEventListener((int)GameEventID.CLOSE_GET_EVT, CloseGetEvt);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_TREASURE_PLAY_GET_INFO, OnGetTreasurePlayInfo);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_TREASURE_PLAY_CHOOSE_SCENE, OnEnterScene);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_GETREWARD_CLOSE, CloseGetEvt);
         //本地信息
         mLocal = GameMgr.Instance.LocalPlayerInfo;
         mTreasurePlayDataMgr = mLocal.SceneMgr.TreasurePlaySceneMgr;

@@ -69,10 +69,10 @@ public class UIBattleVictoryPage : UIBasePage
 
     public override void Dispose()
     {
-        EventMgr.Instance.RemoveEventListener((int)GameEventID.OPEN_FELLOWGET, OnOpenFellowGetPage);
-        EventMgr.Instance.RemoveEventListener((int)GameEventID.CLOSE_FELLOWGET, OnCloseFellowGetPage);
-        EventMgr.Instance.RemoveEventListener((int)GameEventID.REQUESTCLOSEHEROPEACE, OnRequestCloseHeroPeace);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_FELLOW_GET_CLOSE, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_FELLOW_GET_OPEN, OnOpenFellowGetPage);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_FELLOW_GET_CLOSE, OnCloseFellowGetPage);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_HERO_PEACE, OnRequestCloseHeroPeace);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_EXIT_BATTLE_OK, OnExitBattleOk);
 
         mLocalPlayer = null;
@@ -141,10 +141,10 @@ public class UIBattleVictoryPage : UIBasePage
         }
 
         // Events
-        EventMgr.Instance.AddEventListener((int)GameEventID.OPEN_FELLOWGET, OnOpenFellowGetPage);
-        EventMgr.Instance.AddEventListener((int)GameEventID.CLOSE_FELLOWGET, OnCloseFellowGetPage);
-        EventMgr.Instance.AddEventListener((int)GameEventID.REQUESTCLOSEHEROPEACE, OnRequestCloseHeroPeace);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_FELLOW_GET_CLOSE, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_FELLOW_GET_OPEN, OnOpenFellowGetPage);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_FELLOW_GET_CLOSE, OnCloseFellowGetPage);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_HERO_PEACE, OnRequestCloseHeroPeace);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_EXIT_BATTLE_OK, OnExitBattleOk);
     }
 

@@ -58,8 +58,8 @@ public class UIBuyGoldPage : UIDialogPage
     /// </summary>
     public override void Dispose()
     {
-        EventMgr.Instance.RemoveEventListener(GameEventType.VIP_BUY_GOLD, new CoreEvent.EventCallback(this.OnBuySuccess));
-        EventMgr.Instance.RemoveEventListener(GameEventType.ITEM_BUY_DRAW_CARD_TICKET, new CoreEvent.EventCallback(this.OnBuySuccess));
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BUY_GOLD_SUCCESS, new CoreEvent.EventCallback(this.OnBuySuccess));
+        EventMgr.Instance.RemoveEventListener(EnumEventId.EID_RECEIVE_BUY_TICKET, new CoreEvent.EventCallback(this.OnBuySuccess));
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_REFRESH, new CoreEvent.EventCallback(this.OnMoneyChange));
         base.Dispose();
     }
@@ -77,8 +77,8 @@ public class UIBuyGoldPage : UIDialogPage
     public override void InitializePage()
     {
         base.InitializePage();
-        EventMgr.Instance.AddEventListener(GameEventType.VIP_BUY_GOLD, new CoreEvent.EventCallback(this.OnBuySuccess));
-        EventMgr.Instance.AddEventListener(GameEventType.ITEM_BUY_DRAW_CARD_TICKET, new CoreEvent.EventCallback(this.OnBuySuccess));
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_BUY_GOLD_SUCCESS, new CoreEvent.EventCallback(this.OnBuySuccess));
+        EventMgr.Instance.AddEventListener(EnumEventId.EID_RECEIVE_BUY_TICKET, new CoreEvent.EventCallback(this.OnBuySuccess));
         EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_REFRESH, new CoreEvent.EventCallback(this.OnMoneyChange));
         Button btnBuy = this.FindElement<Button>("PopupBuyGold/GrpFrame/BtnBuy");
         this.AddButtonEventListener(btnBuy, new UIBasePage.ButtonListenerNoParam(this.OnClickBtnOK));

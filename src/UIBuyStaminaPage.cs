@@ -36,7 +36,7 @@ public class UIBuyStaminaPage : UIBasePage
     /// </summary>
     public override void Dispose()
     {
-        EventMgr.Instance.RemoveEventListener(GameEventType.VIP_BUY_STAMINA, new CoreEvent.EventCallback(this.OnBuySuccess));
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BUY_STAMINA_SUCCESS, new CoreEvent.EventCallback(this.OnBuySuccess));
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_REFRESH, new CoreEvent.EventCallback(this.OnMoneyChange));
         base.Dispose();
     }
@@ -54,7 +54,7 @@ public class UIBuyStaminaPage : UIBasePage
     public override void InitializePage()
     {
         base.InitializePage();
-        EventMgr.Instance.AddEventListener(GameEventType.VIP_BUY_STAMINA, new CoreEvent.EventCallback(this.OnBuySuccess));
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_BUY_STAMINA_SUCCESS, new CoreEvent.EventCallback(this.OnBuySuccess));
         EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_REFRESH, new CoreEvent.EventCallback(this.OnMoneyChange));
         this.mRoot = this.FindElementGo("PopupBuyPhysical/GrpFrame");
         Button btnBuy = this.FindElement<Button>(this.mRoot, "BtnBuy");

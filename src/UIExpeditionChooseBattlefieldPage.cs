@@ -39,7 +39,7 @@ public class UIExpeditionChooseBattlefieldPage : UIBasePage
         base.InitializePage();
         // Registered here and removed in Dispose. The scene-info reply arrives as this event after
         // OnClickGoBattleField sends its request.
-        EventMgr.Instance.AddEventListener((int)GameEvent.GET_ARENA_SCENE_INFO, OnGetSceneInfo);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_EXPEDITION_GET_SCENE_INFO, OnGetSceneInfo);
         mRoot = FindElementGo("ExpeditionChooseBattlefieldUIPage");
         mExpeditionData = GameMgr.Instance.LocalPlayerInfo.ExpeditionMgr;
         //TopMenu
@@ -104,7 +104,7 @@ public class UIExpeditionChooseBattlefieldPage : UIBasePage
         if (IsDisposed)
             return;
 
-        EventMgr.Instance.RemoveEventListener((int)GameEvent.GET_ARENA_SCENE_INFO, OnGetSceneInfo);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_EXPEDITION_GET_SCENE_INFO, OnGetSceneInfo);
 
         mRoot = null;
         mExpeditionData = null;

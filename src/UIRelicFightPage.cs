@@ -165,13 +165,13 @@ public class UIRelicFightPage : UIBasePage
 
     private void RegisterEvents()
     {
-        EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_WAR_MSG_NTF, OnPointChanged);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELIC_FIGHT_POINT, OnPointChanged);
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELIC_FIGHT_RANK, OnRank);
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELIC_FIGHT_RESULT, OnResult);
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELIC_FIGHT_BUILD_TIPS, OnBuildTips);
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELIC_FIGHT_REPORT, OnBattleReport);
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELIC_FIGHT_RESULT_CLOSE, OnCloseResult);
-        EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_PLAYER_RELIVE_POINT_NTF, OnReliveCountDown);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELIC_FIGHT_RELIVE_COUNTDOWN, OnReliveCountDown);
         EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_WAR_STAGE_BATTLE_STOP_NTF, OnShowRelst);
         EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_WAR_CONTINOUS_KILL_NTF, OnShowKillInfo);
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELIC_FIGHT_BATTLE_CHAT, OnNewGuildChat);
@@ -188,13 +188,13 @@ public class UIRelicFightPage : UIBasePage
 
     private void RemoveEvents()
     {
-        EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_WAR_MSG_NTF, OnPointChanged);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_RELIC_FIGHT_POINT, OnPointChanged);
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_RELIC_FIGHT_RANK, OnRank);
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_RELIC_FIGHT_RESULT, OnResult);
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_RELIC_FIGHT_BUILD_TIPS, OnBuildTips);
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_RELIC_FIGHT_RESULT_CLOSE, OnCloseResult);
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_RELIC_FIGHT_REPORT, OnBattleReport);
-        EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_PLAYER_RELIVE_POINT_NTF, OnReliveCountDown);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_RELIC_FIGHT_RELIVE_COUNTDOWN, OnReliveCountDown);
         EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_WAR_STAGE_BATTLE_STOP_NTF, OnShowRelst);
         EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_WAR_CONTINOUS_KILL_NTF, OnShowKillInfo);
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_RELIC_FIGHT_BATTLE_CHAT, OnNewGuildChat);

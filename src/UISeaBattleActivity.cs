@@ -89,7 +89,7 @@ public class UISeaBattleActivity : UIBasePage
 
         // Dispose removes this listener. The two calls must stay paired so a disposed page
         // receives no refresh events.
-        EventMgr.Instance.AddEventListener((int)GameEventClass.ClassEvent.REFRESH_SHIP_ACTIVITY, this.OnRefreshUI);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_SEA_BATTLE_REFRESH, this.OnRefreshUI);
         this.Refresh();
 
         UICommonUtils.Instance.ShowBattleFailedToOtherPage(0.5f);
@@ -102,7 +102,7 @@ public class UISeaBattleActivity : UIBasePage
         {
             return;
         }
-        EventMgr.Instance.RemoveEventListener((int)GameEventClass.ClassEvent.REFRESH_SHIP_ACTIVITY, this.OnRefreshUI);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_SEA_BATTLE_REFRESH, this.OnRefreshUI);
         mTeamPrefab = null;
         base.Dispose();
     }
@@ -490,6 +490,6 @@ public class UISeaBattleActivity : UIBasePage
 
         // Notifies other listeners that the task count may have changed. This runs on every
         // refresh.
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventClass.ClassEvent.REFRESH_SEABATTLE_ACTIVITY_TASKNUMBER, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)UIEvent.SHIP_ACTIVITY_REFRESH, 0));
     }
 }

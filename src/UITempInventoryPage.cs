@@ -60,8 +60,8 @@ public class UITempInventoryPage : UIBasePage
             mItemGos = null;
         }
 
-        EventMgr.Instance.RemoveEventListener((int)GameEventID.USER_HTTP_REQUEST_COMPLETE, OnRequestItemList);
-        EventMgr.Instance.RemoveEventListener((int)GameEventID.USER_ACQUIRE_TEMP_ITEM, OnRefresh);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_ITEM_LIST_INFO, OnRequestItemList);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_TEMP_BAG_GET, OnRefresh);
 
         base.Dispose();
     }
@@ -75,8 +75,8 @@ public class UITempInventoryPage : UIBasePage
         mInstanceContainer = FindElementGo(mTempInventoryContent, "Mask/List");
         mInstanceItem = FindElementGo(mTempInventoryContent, "Item");
         VisibleGO(mInstanceItem, false);
-        EventMgr.Instance.AddEventListener((int)GameEventID.USER_HTTP_REQUEST_COMPLETE, OnRequestItemList);
-        EventMgr.Instance.AddEventListener((int)GameEventID.USER_ACQUIRE_TEMP_ITEM, OnRefresh);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_ITEM_LIST_INFO, OnRequestItemList);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_TEMP_BAG_GET, OnRefresh);
 
         Button BtnGetAll = FindElement<Button>(mRoot, "ImgFrame/BtnAllGet");
         RemoveAllButtonListeners(BtnGetAll);

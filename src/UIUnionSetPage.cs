@@ -213,7 +213,7 @@ class UIUnionSetPage : UIBasePage
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GUILD_SETTING, new CoreEvent.EventCallback(OnSettingEffective));
         EventMgr.Instance.RemoveEventListener((int)GameGlobal.EVENT_TYPE.GUILD_LOGO_FRAME_EFFECTIVE, new CoreEvent.EventCallback(OnFrameChange));
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_CHANGE_ANNO, new CoreEvent.EventCallback(OnChangeAnno));
-        EventMgr.Instance.RemoveEventListener((int)GameGlobal.EVENT_TYPE.SEND_MAIL, new CoreEvent.EventCallback(OnSendMailSuccess));
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_SEND_GUILD_MAIL_SUCCESS, new CoreEvent.EventCallback(OnSendMailSuccess));
 
         base.Dispose();
     }
@@ -224,7 +224,7 @@ class UIUnionSetPage : UIBasePage
         EventMgr.Instance.AddEventListener((int)GameGlobal.EVENT_TYPE.GUILD_LOGO_SETTING_EFFECTIVE, new CoreEvent.EventCallback(OnLogoChange));
         EventMgr.Instance.AddEventListener((int)GameGlobal.EVENT_TYPE.GUILD_LOGO_FRAME_EFFECTIVE, new CoreEvent.EventCallback(OnFrameChange));
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_CHANGE_ANNO, new CoreEvent.EventCallback(OnChangeAnno));
-        EventMgr.Instance.AddEventListener((int)GameGlobal.EVENT_TYPE.SEND_MAIL, new CoreEvent.EventCallback(OnSendMailSuccess));
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_SEND_GUILD_MAIL_SUCCESS, new CoreEvent.EventCallback(OnSendMailSuccess));
 
         mAllGuildIcon = PortraitData.Instance.GuildIcons;
         ICONNUM = mAllGuildIcon.Count;
