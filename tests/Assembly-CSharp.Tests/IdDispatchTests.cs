@@ -5,9 +5,9 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// The dispatch rules the ids drive (issue 8): an event raised where the project raises it, under the
-// name it was pointed at, reaches a listener registered under GameEventIDs; a page id opens the page
-// registered for it.
+// The dispatch rules the ids drive (issues 8, 17): an event raised where the project raises it, under the
+// name it was pointed at, reaches a listener registered under GameEventIDs; a page or screen id opens the
+// page registered for it.
 [Collection("PlayerLoop")]
 public class IdDispatchTests
 {
@@ -92,6 +92,28 @@ public class IdDispatchTests
                 missed.Clear();
                 status.SetValue(client, was);
                 SeaBattleManager.ReleaseCurrentInstance();
+            }
+        });
+    }
+
+    [Fact]
+    public void TheClientsConnectionLostReachesALotteryWaitingOnItsRequest()
+    {
+        // GameMgr raised GameEvent.DE_NETWORKINGSTATE (120039) and LotteryData listened under
+        // GameEvent.NETWORKING_STATE_REQUEST_FINISHED (120049); both are GameEventIDs.EID_CONNECTION_EVENT now.
+        RunStarted(() =>
+        {
+            var lottery = new LotteryData();
+            lottery.BRequesting = true;                               // a request whose answer never came
+            try
+            {
+                GameMgr.Instance.ConnectionLost(null);                // as the network client hands it on
+
+                Assert.False(lottery.BRequesting);
+            }
+            finally
+            {
+                lottery.Dispose();
             }
         });
     }
