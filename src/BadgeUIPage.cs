@@ -108,13 +108,13 @@ public class BadgeUIPage : UIBasePage
 
     private void OnClickGrpNo()
     {
-        if (UIManager.Instance.CheckFunction((int)FunctionOpenDefine.ACTION_TYPE.BADGE_CREATE))
+        if (UIManager.Instance.CheckFunction((int)FunctionID.BadgeSystem))
         {
             UIManager.Instance.OpenPage(UIPageName.BadgeLevelUp, null);
         }
         else
         {
-            UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes((int)FunctionOpenDefine.ACTION_TYPE.BADGE_CREATE));
+            UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes((int)FunctionID.BadgeSystem));
         }
     }
 

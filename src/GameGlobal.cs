@@ -15,6 +15,6 @@ public class GameGlobal
     }
     public class UNLOCK_TYPE
     {
-        public const int LEVEL = 120155;
+        public const int LEVEL = 1;    // GuildIconItem.TypeLevel: the guild level the icon needs (UIUnionSetPage reads 1 so)
     }
 }

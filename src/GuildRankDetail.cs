@@ -153,7 +153,7 @@ public class GuildRankDetail : MonoBehaviour
         // Join is enabled only with no current guild, the guild function unlocked, the required
         // level reached and no pending request to this guild.
         if (GameMgr.Instance.LocalPlayerInfo.GuildID > 0
-            || !UIManager.Instance.CheckFunction(FunctionCode.FUNCTION_CODE_CITY_MIAN_GUILD_BTN)
+            || !UIManager.Instance.CheckFunction(FunctionID.Guild)
             || GameMgr.Instance.LocalPlayerInfo.Level < data.joinLimitLevel
             || data.requestingFlag != 0)
         {

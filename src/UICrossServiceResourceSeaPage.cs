@@ -1242,7 +1242,7 @@ public class UICrossServiceResourceSeaPage : UIBasePage
         mIsOpenTeamPage = true;
         HideEffect();
         
-        UIManager.Instance.OpenPage((int) FunctionUIType.RESOURCE_TEAM_PAGE, null);
+        UIManager.Instance.OpenPage((int) UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, null);
     }
     
     private void OnClickReport()
@@ -1315,7 +1315,7 @@ public class UICrossServiceResourceSeaPage : UIBasePage
 
     private void OnClickSkipBattle()
     {
-        if (UIManager.Instance.CheckFunction((int)FunctionUIType.RESOURCE_SKIP_BATTLE))
+        if (UIManager.Instance.CheckFunction((int)FunctionID.QuickBattle))
         {
             GameObject graySkipGo = this.FindElementGo(this.mSailingGo, "BtnSkipBattle/Checkmark");
             if (mResourceMgr.IsSkipBattle)
@@ -1331,7 +1331,7 @@ public class UICrossServiceResourceSeaPage : UIBasePage
         }
         else
         {
-            UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes((int)FunctionUIType.RESOURCE_SKIP_BATTLE));
+            UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes((int)FunctionID.QuickBattle));
         }
     }
 

@@ -961,7 +961,7 @@ class UIGuildTaskPage : UIBasePage
             return;
         }
 
-        if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_DUNGEON))
+        if (UIManager.Instance.CheckFunction(FunctionID.CommonDungeon))
         {
             UIGameObjectPool.Clear();
             this.Close();
@@ -973,7 +973,7 @@ class UIGuildTaskPage : UIBasePage
         }
         else
         {
-            UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionOpenDefine.ID_DUNGEON));
+            UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.CommonDungeon));
         }
     }
 
@@ -1167,9 +1167,9 @@ class UIGuildTaskPage : UIBasePage
                 {
                     // Elite exploration needs its own unlock. Without it the method stops here and
                     // nothing opens.
-                    if (!UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_ELITE_WORLD_EXPLORE))
+                    if (!UIManager.Instance.CheckFunction(FunctionID.EliteDungeon))
                     {
-                        UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionOpenDefine.ID_ELITE_WORLD_EXPLORE));
+                        UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.EliteDungeon));
                         return;
                     }
                     lastId = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
@@ -1739,9 +1739,9 @@ class UIGuildTaskPage : UIBasePage
                 }
                 else if (int.Parse(str) == 2)
                 {
-                    if (!UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_ELITE_WORLD_EXPLORE))
+                    if (!UIManager.Instance.CheckFunction(FunctionID.EliteDungeon))
                     {
-                        UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionOpenDefine.ID_ELITE_WORLD_EXPLORE));
+                        UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.EliteDungeon));
                         return;
                     }
                     lastId = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();

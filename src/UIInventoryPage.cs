@@ -1861,7 +1861,7 @@ public class UIInventoryPage : UIBasePage
         }
         else
         {
-            if (UIManager.Instance.CheckFunction((int)UIPageID.PAGE_GEM_INTENSIFY))
+            if (UIManager.Instance.CheckFunction((int)FunctionID.Gem))
             {
                 mIsOpenOtherPage = true;
                 JSONObject jo = new JSONObject();
@@ -1872,7 +1872,7 @@ public class UIInventoryPage : UIBasePage
             }
             else
             {
-                UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes((int)UIPageID.PAGE_GEM_INTENSIFY));
+                UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes((int)FunctionID.Gem));
             }
         }
     }
@@ -1895,16 +1895,16 @@ public class UIInventoryPage : UIBasePage
         }
         else
         {
-            if (UIManager.Instance.CheckFunction((int)UIPageID.PAGE_GEM_INTENSIFY))
+            if (UIManager.Instance.CheckFunction((int)FunctionID.Gem))
             {
                 JSONObject jo = new JSONObject();
                 jo.AddField("fromInventory", true);
                 jo.AddField("openPart", (int)GemPart.TYPE_GEM_MELT);
-                UIManager.Instance.OpenPage((int)UIPageID.PAGE_GEM_INTENSIFY, jo);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GEMLIST, jo);
             }
             else
             {
-                UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes((int)UIPageID.PAGE_GEM_INTENSIFY));
+                UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes((int)FunctionID.Gem));
             }
         }
     }
@@ -1926,7 +1926,7 @@ public class UIInventoryPage : UIBasePage
         }
         else if (item.GemID != 0)
         {
-            if (UIManager.Instance.CheckFunction((int)UIPageID.PAGE_GEM_INTENSIFY))
+            if (UIManager.Instance.CheckFunction((int)FunctionID.Gem))
             {
                 GemItem gemItem = mLocal.GemMgr.GetGem(item.GemID);
                 if (gemItem != null)
@@ -1939,7 +1939,7 @@ public class UIInventoryPage : UIBasePage
             }
             else
             {
-                UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes((int)UIPageID.PAGE_GEM_INTENSIFY));
+                UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes((int)FunctionID.Gem));
             }
         }
     }
@@ -2543,7 +2543,7 @@ public class UIInventoryPage : UIBasePage
                 }
                 else if (item.ID == (int)DBItemItemBox.TOP_UP_CARD_ID)
                 {
-                    if (UIManager.Instance.CheckFunction((int)UIPageID.PAGE_TOP_UP))
+                    if (UIManager.Instance.CheckFunction((int)FunctionID.Ship))
                     {
                         mIsOpenOtherPage = true;
                         JSONObject jo = new JSONObject();
@@ -2552,7 +2552,7 @@ public class UIInventoryPage : UIBasePage
                 }
 				else if (item.Type == (int)DBItemType.ItemType.BadgeTreasure)
                 {
-                    if (!UIManager.Instance.CheckFunction((int)UIPageID.PAGE_BADGE_DRESS))
+                    if (!UIManager.Instance.CheckFunction((int)FunctionID.BadgeSystem))
                     {
                         UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_INVENTORY_NO_OPEN_BADGE"));
                         return;
@@ -2789,7 +2789,7 @@ public class UIInventoryPage : UIBasePage
                         }
                     }
                 }
-                if (!UIManager.Instance.CheckFunction((int)UIPageID.PAGE_BADGE_DRESS))
+                if (!UIManager.Instance.CheckFunction((int)FunctionID.BadgeSystem))
                 {
                     UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_INVENTORY_NO_OPEN_BADGE"));
                     return;
@@ -3142,9 +3142,9 @@ public class UIInventoryPage : UIBasePage
                                                          KeywordsMgr.T("BTN_OK"));
                         return;
                     }
-                    if (UIManager.Instance.CheckFunction((int)UIPageID.PAGE_GEM_INTENSIFY))
+                    if (UIManager.Instance.CheckFunction((int)FunctionID.Gem))
                     {
-                        UIManager.Instance.OpenPage((int)UIPageID.PAGE_GEM_INTENSIFY, null);
+                        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GEMLIST, null);
                     }
                     else
                     {
@@ -3153,7 +3153,7 @@ public class UIInventoryPage : UIBasePage
                 }
                 else if (item.Type == (int)DBItemType.ItemType.ShipMaterial)
                 {
-                    if (UIManager.Instance.CheckFunction((int)UIPageID.PAGE_TOP_UP))
+                    if (UIManager.Instance.CheckFunction((int)FunctionID.Ship))
                     {
                         mIsOpenOtherPage = true;
                         JSONObject jo = new JSONObject();
@@ -3161,7 +3161,7 @@ public class UIInventoryPage : UIBasePage
                     }
                     else
                     {
-                        string lockDes = mLocal.FunctionOpen.FunctionSpecUnLockDes((int)UIPageID.PAGE_TOP_UP) + KeywordsMgr.T("MSG_SHIPYARD");
+                        string lockDes = mLocal.FunctionOpen.FunctionSpecUnLockDes((int)FunctionID.Ship) + KeywordsMgr.T("MSG_SHIPYARD");
                         UIManager.Instance.MessagePopUp(lockDes);
                     }
                 }

@@ -16,12 +16,9 @@ public class UIPageID
     public const int ID_NOVICE_GUIDE_PAGE = 120387;
     public const int ID_NEW_NOVICE_GUIDE_PAGE = 120388;
     public const int PAGE_EQUIP_STRENGTH = 120393;
-    public const int PAGE_GEM_INTENSIFY = 120395;
     public const int PAGE_EQUIP_MELT_ALL = 120396;
     public const int PAGE_INVENTORY_TOWER_ADD_COUNT = 120401;
     public const int PAGE_INVENTORY_ENHANCE_CRYSTAL_PIECE = 120402;
     public const int PAGE_EQUIP_FORGE = 120404;
     public const int PAGE_PROMOTE = 120407;
-    public const int PAGE_TOP_UP = 120408;
-    public const int PAGE_BADGE_DRESS = 120409;
 }

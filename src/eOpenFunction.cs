@@ -1,10 +1,11 @@
 /// <summary>
-/// Functions that the guild task page sends the player to.
+/// Functions that the guild task page sends the player to, by the function ids its callers hand
+/// GetDailyPlaying (FunctionID, FunctionOpenDefine).
 /// </summary>
 public enum eOpenFunction
 {
-    WORLD_EXPLORE = 1,
-    PIRATE_ATTACK = 2,
-    GOLD_SUMMON = 3,
-    EXP_SUMMON = 4,
+    WORLD_EXPLORE = FunctionID.WorldExplore,
+    PIRATE_ATTACK = FunctionOpenDefine.ID_PIRATE_ATTACK,
+    GOLD_SUMMON = FunctionOpenDefine.ID_GOLD_SUMMON,
+    EXP_SUMMON = FunctionOpenDefine.ID_EXP_SUMMON,
 }
