@@ -689,7 +689,7 @@ public class FightTeamData
 		// fellow 12.
 		string str = string.Format("{0}|{1}|{2}", res, mPrevSwitchTeamMember, mCurSwitchTeamMember);
 
-		EventMgr.Instance.DispatchEvent(new CoreEvent((int)CoreEvent.EventEnum.EET_OnTeamMemberSwitch, str));
+		EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_FTEAM_FELLOWSWITCH, str));
 	}
 
 	private void OnSetCaptain(JSONObject response)
@@ -731,7 +731,7 @@ public class FightTeamData
 
 		object[] obj = new object[] {res, mCurSwitchEquipId, mPrevSwitchEquipId};
 
-		EventMgr.Instance.DispatchEvent(new CoreEvent((int)CoreEvent.EventEnum.EET_OnRequestSwitchTeamEquipment, obj));
+		EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_FTEAM_EQUIPMENTSWITCH, obj));
 
 		EventMgr.Instance.DispatchEvent(new CoreEvent((int)CoreEvent.EventEnum.EET_OnRequestFightRefresh, res));
 	}

@@ -28,20 +28,14 @@ public class GameEvent
     public const int UI_INVENTORY_LIST_CHANGED = 120058;
     public const int UI_REQUEST_SIGNIN_PRIZE = 120059;
     public const int SHOW_GUIDE = 120060;
-    public const int ITEM_EQUIPMENT_SWITCH = 120061;
     public const int INVENTORY_CRYSTAL_DATA = 120063;
     public const int EQUIP_GO_TO_ENCHANT_INFO = 120064;
-    public const int EQUIP_SWITCH = 120065;
-    public const int INVENTORY_HERO_ADD = 120067;
-    public const int UI_FELLOWLIST_SCROLL_CLOSE = 120068;
     public const int INVENTORY_HERO_FRESH = 120069;
     public const int UI_LEVELUP = 120070;
     public const int INVENTORY_SOUL_ADD = 120071;
     public const int SERV_PLAYER_PROFILE = 120072;
     public const int EVT_LOCALPLAYER_INFO = 120073;
     public const int EVT_FUNCOPEN_NOTICE = 120074;
-    public const int NETWORK_RESPONSE_GETSAILINGRANKLIST = 120075;
-    public const int NETWORK_RESPONSE_GETSAILINGMYRANK = 120076;
     public const int Equip_Select_Consume = 120077;
     public const int UPDATE_SHIP_ATTRIBUTE = 120078;
     public class GameServerTimeNotifyT

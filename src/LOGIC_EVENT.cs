@@ -5,6 +5,5 @@ public class LOGIC_EVENT
 {
     public const int HIDE_CHAT_BUTTON = 120165;
     public const int HIDE_PRIVATE_CHAT_MEMBER = 120169;
-    public const int BROADCAST_MARQUEE = 120170;
     public const int SHOW_CHAT_BUTTON = 120172;
 }

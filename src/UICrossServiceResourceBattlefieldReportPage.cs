@@ -39,7 +39,7 @@ public class UICrossServiceResourceBattlefieldReportPage : UIBasePage
         base.InitializePage();
         // 添加事件监听
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_REPORT_LIST, OnGetReportList);
-        EventMgr.Instance.AddEventListener((int)SmallExpeditionEventCode.SMALL_EXPEDITION_EVENT_ENTER_BATTLE, OnEnterBattle);
+        EventMgr.Instance.AddEventListener((int)enumCrossServiceResourceEvent.EVENT_ENTER_BATTLE_RESPONSE, OnEnterBattle);
 
         //Root
         mRoot = FindElementGo("CrossServiceResourceBattlefieldReportUIPage");
@@ -77,7 +77,7 @@ public class UICrossServiceResourceBattlefieldReportPage : UIBasePage
         }
         // 移除事件监听
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_REPORT_LIST, OnGetReportList);
-        EventMgr.Instance.RemoveEventListener((int)SmallExpeditionEventCode.SMALL_EXPEDITION_EVENT_ENTER_BATTLE, OnEnterBattle);
+        EventMgr.Instance.RemoveEventListener((int)enumCrossServiceResourceEvent.EVENT_ENTER_BATTLE_RESPONSE, OnEnterBattle);
 
         mRoot = null;
         mReportListScrollRect = null;

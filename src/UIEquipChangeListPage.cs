@@ -179,7 +179,7 @@ public class UIEquipChangeListPage : UIBasePage
         mScrollView = null;
         // These listeners are added in InitializePage and must be removed here, or the events
         // would reach a disposed page.
-        EventMgr.Instance.RemoveEventListener(GameEvent.ITEM_EQUIPMENT_SWITCH, OnEquipmentSwitch);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FTEAM_EQUIPMENTSWITCH, OnEquipmentSwitch);
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_EQUIP_GET, OnMsgEquipGet);
         base.Dispose();
     }
@@ -229,7 +229,7 @@ public class UIEquipChangeListPage : UIBasePage
         mScrollView = FindElement<ScrollRect>(mRoot, "GrpDetail/ScrollRectContent");
         InitVirtualScrollView();
         // The switch and craft results arrive through these events, not through return values.
-        EventMgr.Instance.AddEventListener(GameEvent.ITEM_EQUIPMENT_SWITCH, OnEquipmentSwitch);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_FTEAM_EQUIPMENTSWITCH, OnEquipmentSwitch);
         EventMgr.Instance.AddEventListener(GameEventIDs.EID_EQUIP_GET, OnMsgEquipGet);
     }
 

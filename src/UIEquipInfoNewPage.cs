@@ -97,7 +97,7 @@ public class UIEquipInfoNewPage : UIBasePage
     {
         if (IsDisposed)
             return;
-        EventMgr.Instance.RemoveEventListener(GameEvent.EQUIP_SWITCH, OnEquipSwitch);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FTEAM_EQUIPMENTSWITCH, OnEquipSwitch);
         if (mEquipState != null)
         {
             mEquipState.Clear();
@@ -169,7 +169,7 @@ public class UIEquipInfoNewPage : UIBasePage
         RemoveAllButtonListeners(btn);
         AddButtonEventListener(btn, OnClickShowPath);
 
-        EventMgr.Instance.AddEventListener(GameEvent.EQUIP_SWITCH, OnEquipSwitch);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_FTEAM_EQUIPMENTSWITCH, OnEquipSwitch);
 
         // The selection starts as the equipment passed in. Later clicks on suit icons change both
         // the ID and the item, but referenceEquip stays fixed as the anchor for "whose gear".

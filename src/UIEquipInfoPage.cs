@@ -62,7 +62,7 @@ public class UIEquipInfoPage : UIBasePage
     {
         // Removes the listener added in InitializePage so a disposed page no longer receives
         // switch results.
-        EventMgr.Instance.RemoveEventListener(CoreEvent.EquipSwitch, OnEquipSwitch);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FTEAM_EQUIPMENTSWITCH, OnEquipSwitch);
 
         ClearList(ref mGroupID);
         ClearList(ref mEquipState);
@@ -100,7 +100,7 @@ public class UIEquipInfoPage : UIBasePage
         Button btnOff = FindElement<Button>(mRoot, "GrpFrame/BtnUnload");
         AddButtonEventListener(btnOff, this.OnBtnOffEquip);
         
-        EventMgr.Instance.AddEventListener(CoreEvent.EquipSwitch, OnEquipSwitch);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_FTEAM_EQUIPMENTSWITCH, OnEquipSwitch);
 
         // Red points must be set up after mCurrentEquip is resolved, because their checks read its
         // sequence, quality and id.

@@ -201,7 +201,7 @@ public class UIFellowChangePage : UIBasePage
         Button btnClose = FindElement<Button>("FellowChangeUIPage/ImgFrame/BtnClose");
         AddButtonEventListener(btnClose, OnClickClose);
 
-        EventMgr.Instance.AddEventListener((int)NetMsg.UserToServerProtocal.SendSwitchEquip, OnFellowSwitch);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_FTEAM_FELLOWSWITCH, OnFellowSwitch);
         InitFellowChangeScrollRect();
 
         ThreadStart threadStart = CallByThread;
@@ -719,7 +719,7 @@ public class UIFellowChangePage : UIBasePage
             return;
         }
 
-        EventMgr.Instance.RemoveEventListener((int)NetMsg.UserToServerProtocal.SendSwitchEquip, OnFellowSwitch);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_FTEAM_FELLOWSWITCH, OnFellowSwitch);
 
         mFellows = null;
 

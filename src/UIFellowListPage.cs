@@ -134,8 +134,8 @@ public class UIFellowListPage : UIBasePage
 
         InitVirtualScrollView();
 
-        EventMgr.Instance.AddEventListener((int)GameEvent.INVENTORY_HERO_ADD, OnMsgFellowGet);
-        EventMgr.Instance.AddEventListener((int)GameEvent.UI_FELLOWLIST_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_FELLOW_GET, OnMsgFellowGet);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
         EventMgr.Instance.AddEventListener((int)GameEvent.INVENTORY_HERO_FRESH, OnRefresh);
         EventMgr.Instance.AddEventListener((int)GameEvent.UI_LEVELUP, OnMoneyChage);
         EventMgr.Instance.AddEventListener((int)GameEvent.INVENTORY_SOUL_ADD, OnRefresh);
@@ -1112,8 +1112,8 @@ public class UIFellowListPage : UIBasePage
         mBaseEffect = null;
 
         // remove global event listener
-        EventMgr.Instance.RemoveEventListener((int)GameEvent.INVENTORY_HERO_ADD, OnMsgFellowGet);
-        EventMgr.Instance.RemoveEventListener((int)GameEvent.UI_FELLOWLIST_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_FELLOW_GET, OnMsgFellowGet);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
         EventMgr.Instance.RemoveEventListener((int)GameEvent.INVENTORY_HERO_FRESH, OnRefresh);
         EventMgr.Instance.RemoveEventListener((int)GameEvent.UI_LEVELUP, OnMoneyChage);
         EventMgr.Instance.RemoveEventListener((int)GameEvent.INVENTORY_SOUL_ADD, OnRefresh);

@@ -587,7 +587,7 @@ public class UIPublicChatPage : UIBasePage
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_CHAT_NEW_GUILD_CHAT, OnNewGuildChat);
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_CHAT_NEW_PRIVATE_CHAT, OnNewPrivateChat);
         EventMgr.Instance.AddEventListener((int)LOGIC_EVENT.HIDE_PRIVATE_CHAT_MEMBER, OnRemoveWhisperMember);
-        EventMgr.Instance.AddEventListener((int)LOGIC_EVENT.BROADCAST_MARQUEE, OnNewBroadcast);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_MAIN_BROADMSG, OnNewBroadcast);
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_CHAT_ADD_PRIVATE_PLAYER, OnAddNewPrivatePlayer);
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_HIDE_CHAT_PAGE, OnHideChatPage);
     }
@@ -619,7 +619,7 @@ public class UIPublicChatPage : UIBasePage
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_CHAT_NEW_GUILD_CHAT, OnNewGuildChat);
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_CHAT_NEW_PRIVATE_CHAT, OnNewPrivateChat);
         EventMgr.Instance.RemoveEventListener((int)LOGIC_EVENT.HIDE_PRIVATE_CHAT_MEMBER, OnRemoveWhisperMember);
-        EventMgr.Instance.RemoveEventListener((int)LOGIC_EVENT.BROADCAST_MARQUEE, OnNewBroadcast);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_MAIN_BROADMSG, OnNewBroadcast);
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_CHAT_ADD_PRIVATE_PLAYER, OnAddNewPrivatePlayer);
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_HIDE_CHAT_PAGE, OnHideChatPage);
     }

@@ -108,14 +108,14 @@ public class UISailingRankPage : UIBasePage
     #region 事件绑定
     private void RegisterEvent()
     {
-        EventMgr.Instance.AddEventListener((int)GameEvent.NETWORK_RESPONSE_GETSAILINGRANKLIST, OnGetSailingRankList);
-        EventMgr.Instance.AddEventListener((int)GameEvent.NETWORK_RESPONSE_GETSAILINGMYRANK, OnGetSailingMyRank);
+        EventMgr.Instance.AddEventListener((int)CoreEvent.NetType.ReqSailingRankList, OnGetSailingRankList);
+        EventMgr.Instance.AddEventListener((int)CoreEvent.NetType.ReqSailingTopData, OnGetSailingMyRank);
     }
 
     private void UnregisterEvent()
     {
-        EventMgr.Instance.RemoveEventListener((int)GameEvent.NETWORK_RESPONSE_GETSAILINGRANKLIST, OnGetSailingRankList);
-        EventMgr.Instance.RemoveEventListener((int)GameEvent.NETWORK_RESPONSE_GETSAILINGMYRANK, OnGetSailingMyRank);
+        EventMgr.Instance.RemoveEventListener((int)CoreEvent.NetType.ReqSailingRankList, OnGetSailingRankList);
+        EventMgr.Instance.RemoveEventListener((int)CoreEvent.NetType.ReqSailingTopData, OnGetSailingMyRank);
     }
 
     private void OnGetSailingMyRank(CoreEvent evt)
