@@ -37,7 +37,6 @@ public class GameEvent
     public const int EVT_LOCALPLAYER_INFO = 120073;
     public const int EVT_FUNCOPEN_NOTICE = 120074;
     public const int Equip_Select_Consume = 120077;
-    public const int UPDATE_SHIP_ATTRIBUTE = 120078;
     public class GameServerTimeNotifyT
     {
         public const int EVENT_DEBUG = 120051;

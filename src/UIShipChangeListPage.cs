@@ -97,14 +97,14 @@ public class UIShipChangeListPage : UIBasePage
         mShipData = null;
         // Removes the listener added in InitializePage, so a disposed page does not get ship
         // updates.
-        EventMgr.Instance.RemoveEventListener((int)GameEvent.UPDATE_SHIP_ATTRIBUTE, OnShipRefreshInfo);
+        EventMgr.Instance.RemoveEventListener((int)EventID.SHIP_ACTIVATE, OnShipRefreshInfo);
         base.Dispose();
     }
 
     public override void InitializePage()
     {
         base.InitializePage();
-        EventMgr.Instance.AddEventListener((int)GameEvent.UPDATE_SHIP_ATTRIBUTE, OnShipRefreshInfo);
+        EventMgr.Instance.AddEventListener((int)EventID.SHIP_ACTIVATE, OnShipRefreshInfo);
 
 
         mRoot = FindElementGo("ShipChangeUIPage");
