@@ -58,9 +58,9 @@ public class UIBuyGoldPage : UIDialogPage
     /// </summary>
     public override void Dispose()
     {
-        EventMgr.Instance.RemoveEventListener(GameEventType.VIP_BUY_GOLD, new CoreEvent.EventCallback(this.OnBuySuccess));
-        EventMgr.Instance.RemoveEventListener(GameEventType.ITEM_BUY_DRAW_CARD_TICKET, new CoreEvent.EventCallback(this.OnBuySuccess));
-        EventMgr.Instance.RemoveEventListener(GameEventID.MONEY_CHANGE, new CoreEvent.EventCallback(this.OnMoneyChange));
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BUY_GOLD_SUCCESS, new CoreEvent.EventCallback(this.OnBuySuccess));
+        EventMgr.Instance.RemoveEventListener(EnumEventId.EID_RECEIVE_BUY_TICKET, new CoreEvent.EventCallback(this.OnBuySuccess));
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_REFRESH, new CoreEvent.EventCallback(this.OnMoneyChange));
         base.Dispose();
     }
 
@@ -77,9 +77,9 @@ public class UIBuyGoldPage : UIDialogPage
     public override void InitializePage()
     {
         base.InitializePage();
-        EventMgr.Instance.AddEventListener(GameEventType.VIP_BUY_GOLD, new CoreEvent.EventCallback(this.OnBuySuccess));
-        EventMgr.Instance.AddEventListener(GameEventType.ITEM_BUY_DRAW_CARD_TICKET, new CoreEvent.EventCallback(this.OnBuySuccess));
-        EventMgr.Instance.AddEventListener(GameEventID.MONEY_CHANGE, new CoreEvent.EventCallback(this.OnMoneyChange));
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_BUY_GOLD_SUCCESS, new CoreEvent.EventCallback(this.OnBuySuccess));
+        EventMgr.Instance.AddEventListener(EnumEventId.EID_RECEIVE_BUY_TICKET, new CoreEvent.EventCallback(this.OnBuySuccess));
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_REFRESH, new CoreEvent.EventCallback(this.OnMoneyChange));
         Button btnBuy = this.FindElement<Button>("PopupBuyGold/GrpFrame/BtnBuy");
         this.AddButtonEventListener(btnBuy, new UIBasePage.ButtonListenerNoParam(this.OnClickBtnOK));
         btnBuy = this.FindElement<Button>("PopupBuyGold/GrpFrame/BtnClose");

@@ -1046,7 +1046,7 @@ public class UICrossServiceResourceSeaPage : UIBasePage
         JSONObject obj = new JSONObject();
         obj.AddField("overlap", true);
         obj.AddField("isMyShip", isMyShip);
-        UIManager.Instance.OpenPage((int)FunctionUIType.RESOURCE_SHIP_PAGE, obj);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SHIP_INFO, obj);
     }
 
     private void OnClickBuyRobTime()
@@ -1073,7 +1073,7 @@ public class UICrossServiceResourceSeaPage : UIBasePage
         JSONObject obj = new JSONObject();
         obj.AddField("overlap", true);
         obj.AddField("isMyShip", true);
-        UIManager.Instance.OpenPage((int)FunctionUIType.RESOURCE_SHIP_PAGE, obj);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SHIP_INFO, obj);
     }
 
     private void OnBuyCntGoLoad(GameObject go)
@@ -1242,21 +1242,21 @@ public class UICrossServiceResourceSeaPage : UIBasePage
         mIsOpenTeamPage = true;
         HideEffect();
         
-        UIManager.Instance.OpenPage((int) FunctionUIType.RESOURCE_TEAM_PAGE, null);
+        UIManager.Instance.OpenPage((int) UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, null);
     }
     
     private void OnClickReport()
     {
         JSONObject obj = new JSONObject();
         obj.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int) FunctionUIType.RESOURCE_REPORT_PAGE, obj);
+        UIManager.Instance.OpenPage((int) UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_BATTLEFIELD_REPORT, obj);
     }
     
     private void OnClickRank()
     {
         JSONObject obj = new JSONObject();
         obj.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int) FunctionUIType.RESOURCE_RANK_PAGE, obj);
+        UIManager.Instance.OpenPage((int) UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SCORE_RANK, obj);
     }
     
     private void OnClickGoRob()
@@ -1315,7 +1315,7 @@ public class UICrossServiceResourceSeaPage : UIBasePage
 
     private void OnClickSkipBattle()
     {
-        if (UIManager.Instance.CheckFunction((int)FunctionUIType.RESOURCE_SKIP_BATTLE))
+        if (UIManager.Instance.CheckFunction((int)FunctionID.QuickBattle))
         {
             GameObject graySkipGo = this.FindElementGo(this.mSailingGo, "BtnSkipBattle/Checkmark");
             if (mResourceMgr.IsSkipBattle)
@@ -1331,7 +1331,7 @@ public class UICrossServiceResourceSeaPage : UIBasePage
         }
         else
         {
-            UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes((int)FunctionUIType.RESOURCE_SKIP_BATTLE));
+            UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes((int)FunctionID.QuickBattle));
         }
     }
 

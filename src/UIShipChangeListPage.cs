@@ -97,14 +97,14 @@ public class UIShipChangeListPage : UIBasePage
         mShipData = null;
         // Removes the listener added in InitializePage, so a disposed page does not get ship
         // updates.
-        EventMgr.Instance.RemoveEventListener((int)GameEvent.UPDATE_SHIP_ATTRIBUTE, OnShipRefreshInfo);
+        EventMgr.Instance.RemoveEventListener((int)EventID.SHIP_ACTIVATE, OnShipRefreshInfo);
         base.Dispose();
     }
 
     public override void InitializePage()
     {
         base.InitializePage();
-        EventMgr.Instance.AddEventListener((int)GameEvent.UPDATE_SHIP_ATTRIBUTE, OnShipRefreshInfo);
+        EventMgr.Instance.AddEventListener((int)EventID.SHIP_ACTIVATE, OnShipRefreshInfo);
 
 
         mRoot = FindElementGo("ShipChangeUIPage");
@@ -726,7 +726,7 @@ public class UIShipChangeListPage : UIBasePage
         JSONObject _json = new JSONObject();
         _json.AddField("shipItemID", (int)param);
         _json.AddField("isUnlock", true);
-        UIManager.Instance.OpenPage((int)UIPageID.UIPageShipUnlockDetailPage, _json);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PID_SHIP_DETAIL, _json);
         this.Close(null);
     }
 
@@ -755,6 +755,6 @@ public class UIShipChangeListPage : UIBasePage
         _json.AddField("ID", _item.ID);
         _json.AddField("needCount", _item.Count);
         _json.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int)UIPageID.UIPageItemFrom, _json);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, _json);
     }
 }
