@@ -1598,8 +1598,8 @@ public class Fighter : LogicTransform
     }
 
     /// <summary>
-    /// Bypasses CanDoSkill. It clears negative buffs, the team lock and the cooldown, tops mana and
-    /// rage up to the cost, and grounds the fighter before triggering.
+    /// Bypasses CanDoSkill. It removes one harmful buff at random, clears the team lock and the cooldown,
+    /// tops mana and rage up to the cost, and grounds the fighter before triggering.
     /// </summary>
     public bool ForceDoSkill(int skillType)
     {
