@@ -1,11 +1,17 @@
 using System;
 using System.IO;
 using System.Security.Cryptography;
+using Org.BouncyCastle.Crypto;
+using Org.BouncyCastle.Crypto.Engines;
+using Org.BouncyCastle.Crypto.Paddings;
+using Org.BouncyCastle.Crypto.Parameters;
 
 /// <summary>
 /// Encrypts and decrypts the network client's message bodies (SelreNo.Client): XOR in place with
-/// the session's XOR key, DES (ECB, PKCS7) with the key the server hands out at login, and RSA in
-/// PKCS#1 blocks with this client's key pair made by Init.
+/// the session's XOR key, DES (ECB, PKCS7) with the key it is given (the client's default of eight
+/// zero bytes included, a weak key that .NET's own DES refuses), and RSA in PKCS#1 blocks to the
+/// game server's key: its public half ships as the setting Resources/server_public_key.xml, which
+/// Init reads; a server hands its whole key to Init(keyXml) and decrypts with it.
 /// </summary>
 public class SecurityLayer
 {
@@ -26,18 +32,20 @@ public class SecurityLayer
         }
     }
 
+    public const string ServerKeySetting = "server_public_key";
+
     public void Init()
     {
         if (mRsa == null)
         {
-            mRsa = new RSACryptoServiceProvider(1024);
+            Init(UnityEngine.Resources.Load<UnityEngine.TextAsset>(ServerKeySetting).text);
         }
     }
 
-    /// <summary>This client's RSA public key, for the server to encrypt to.</summary>
-    public string RsaPublicKey
+    public void Init(string keyXml)
     {
-        get { Init(); return mRsa.ToXmlString(false); }
+        mRsa = new RSACryptoServiceProvider();
+        mRsa.FromXmlString(keyXml);
     }
 
     /// <summary>The XOR key of the session; an empty key leaves bodies as they are.</summary>
@@ -59,38 +67,26 @@ public class SecurityLayer
         XorEncrypt(buf, length);
     }
 
-    private static DES CreateDes(byte[] key)
+    private static byte[] Des(bool encrypt, byte[] buf, int length, byte[] key, ref int outLength)
     {
-        DES des = DES.Create();
-        des.Mode = CipherMode.ECB;
-        des.Padding = PaddingMode.PKCS7;
         byte[] k = new byte[8];
         Array.Copy(key, k, Math.Min(8, key.Length));
-        des.Key = k;
-        return des;
+        IBufferedCipher des = new PaddedBufferedBlockCipher(new DesEngine(), new Pkcs7Padding());
+        des.Init(encrypt, new KeyParameter(k));
+        byte[] result = des.DoFinal(buf, 0, length);
+        outLength = result.Length;
+        return result;
     }
 
     /// <summary>The result is padded to whole 8-byte blocks; outLength is its length.</summary>
     public byte[] DesEncrypt(byte[] buf, int length, byte[] key, ref int outLength)
     {
-        using (DES des = CreateDes(key))
-        using (ICryptoTransform t = des.CreateEncryptor())
-        {
-            byte[] result = t.TransformFinalBlock(buf, 0, length);
-            outLength = result.Length;
-            return result;
-        }
+        return Des(true, buf, length, key, ref outLength);
     }
 
     public byte[] DesDecrypt(byte[] buf, int length, byte[] key, ref int outLength)
     {
-        using (DES des = CreateDes(key))
-        using (ICryptoTransform t = des.CreateDecryptor())
-        {
-            byte[] result = t.TransformFinalBlock(buf, 0, length);
-            outLength = result.Length;
-            return result;
-        }
+        return Des(false, buf, length, key, ref outLength);
     }
 
     public byte[] RsaEncrypt(byte[] buf, int length, ref int outLength)

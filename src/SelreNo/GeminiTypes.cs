@@ -57,7 +57,7 @@ namespace SelreNo
         REGISTER = 1,
         LOGINWAITING = 2,
         FAILED = 3,
-        SUCCESSED = 4,
+        SUCCESSED = 0,
         LOGINFORBID = 5,
         MAINTAINSERVER = 6,
     }

@@ -24,11 +24,17 @@ public class OwnLeftTests
         Assert.Equal(body, layer.DesDecrypt(des, desLength, key, ref plainLength));
         Assert.Equal(body.Length, plainLength);
 
-        int rsaLength = 0;
+        byte[] weak = new byte[8];                                  // the client's default key before login
+        des = layer.DesEncrypt(body, body.Length, weak, ref desLength);
+        Assert.Equal(body, layer.DesDecrypt(des, desLength, weak, ref plainLength));
+
+        int rsaLength = 0;                                          // to the game server's key: its stand-in reads it
         byte[] big = new byte[300];
         new System.Random(3).NextBytes(big);
         byte[] rsa = layer.RsaEncrypt(big, big.Length, ref rsaLength);
-        Assert.Equal(big, layer.RsaDecrypt(rsa, rsaLength, ref plainLength));
+        SecurityLayer server = new SecurityLayer();
+        server.Init(System.IO.File.ReadAllText(Application.dataPath + "/../stubs/GameServer/server_private_key.xml"));
+        Assert.Equal(big, server.RsaDecrypt(rsa, rsaLength, ref plainLength));
 
         byte[] xor = (byte[])body.Clone();
         layer.SetXorKey(new byte[] { 0x5a, 0x13 });
