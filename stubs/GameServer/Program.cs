@@ -123,7 +123,8 @@ class GameServer
             JSONObject mail = m_Player["new_mail"];
             List<object> data = new List<object> { role, DateTimeOffset.UtcNow.ToUnixTimeSeconds(), null, null,
                 new List<object> { new List<object> { 0, mail } }, key };
-            Send(net, seq, 1, ENCRYPTION_XOR, new List<object> { status, data, m_Player["user_name"], m_Player["examin_server"] }, null);
+            Send(net, seq, 1, ENCRYPTION_XOR, new List<object> { new List<object> { 0 },
+                new List<object> { status, data, m_Player["user_name"], m_Player["examin_server"] } }, null);
             if (status == 0)
             {
                 new Thread(() => Push(net)) { IsBackground = true }.Start();
