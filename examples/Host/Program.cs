@@ -11,6 +11,16 @@ static class Program
 {
     static int Main(string[] args)
     {
+        // --server HOST:PORT (the game-server stand-in, stubs/GameServer) is kept through ServerData before the start,
+        // as picking a server from the list keeps it; the Lua boot logs in to the kept server.
+        int at = Array.IndexOf(args, "--server");
+        if (at >= 0 && at + 1 < args.Length)
+        {
+            string[] server = args[at + 1].Split(':');
+            new ServerData(new JSONObject(string.Format("{{\"server_id\":\"100\",\"server_name\":\"{0}\",\"server_ip\":\"{1}\"," +
+                "\"server_domain\":\"{1}\",\"server_port\":\"{2}\",\"server_memo\":\"\",\"server_state\":\"\"}}", args[at + 1], server[0], server[1]))).SaveServerData();
+            args = Array.FindAll(args, a => a != "--server" && a != args[at + 1]);
+        }
         int frames = int.MaxValue;
         double seconds = double.MaxValue;
         if (args.Length > 0 && !(args[0].EndsWith("s") ? double.TryParse(args[0].TrimEnd('s'), out seconds) : int.TryParse(args[0], out frames)))
