@@ -1279,7 +1279,7 @@ namespace SelreNo
 			int current = Mathf.RoundToInt(Time.realtimeSinceStartup * 1000) - m_iLastActiveT;
             eNetType etype = DeviceInfo.GetNetType();
 			//超时或断网.
-			if (current - m_iLastActiveT > TIMEOUT || etype == eNetType.NetType_None)
+			if (current > TIMEOUT * 1000 || etype == eNetType.NetType_None)
             {
 				Next(GeminiClientStatus.TIMEOUT);
 			}
