@@ -108,13 +108,13 @@ public class BadgeUIPage : UIBasePage
 
     private void OnClickGrpNo()
     {
-        if (UIManager.Instance.CheckFunction((int)FunctionOpenDefine.ACTION_TYPE.BADGE_CREATE))
+        if (UIManager.Instance.CheckFunction((int)FunctionID.BadgeSystem))
         {
             UIManager.Instance.OpenPage(UIPageName.BadgeLevelUp, null);
         }
         else
         {
-            UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes((int)FunctionOpenDefine.ACTION_TYPE.BADGE_CREATE));
+            UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes((int)FunctionID.BadgeSystem));
         }
     }
 
@@ -292,7 +292,7 @@ public class BadgeUIPage : UIBasePage
                 this.Close(null);
             }
         } else {
-            UIManager.Instance.OpenOverlapPage(UIPageName.BadgeInfomation, new JSONObject((JSONObject a) =>{
+            UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_BADGE_INFO, new JSONObject((JSONObject a) =>{
                 a.AddField("item", selectItem.InstanceId);
             }));
         }

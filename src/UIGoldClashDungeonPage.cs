@@ -69,10 +69,10 @@ public class UIGoldClashDungeonPage : UIBasePage
     {
         base.InitializePage();
 
-        EventMgr.Instance.AddEventListener((int)STCGameEvent.PlayerMoneyInfoChanged, OnMoneyChange);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_REFRESH, OnMoneyChange);
         EventMgr.Instance.AddEventListener((int) GameEventIDs.EID_GOLDCLASH_GET_FINISH_COUNT, OnGetcount);
         EventMgr.Instance.AddEventListener((int) GameEventIDs.EID_GOLDCLASH_GET_INFO, OnGetGoldClashInfo);
-        EventMgr.Instance.AddEventListener((int) GameEventIDs.EID_BATTLE_END, OnBattleResultResponse);
+        EventMgr.Instance.AddEventListener((int) GameEventIDs.EID_BATTLE_END_DUNGEON, OnBattleResultResponse);
         EventMgr.Instance.AddEventListener((int) GameEventIDs.EID_GOLDCLASH_RANK, OnGoldClashRank);
         EventMgr.Instance.AddEventListener((int) CTCGameEvent.GoldClash_RequestGetGoldClashRefresh, OnGoldClashRefresh);
         EventMgr.Instance.AddEventListener((int) GameEventIDs.EID_GOLDCLASH_REWARD, OnGoldClashReward);
@@ -134,10 +134,10 @@ public class UIGoldClashDungeonPage : UIBasePage
         if (IsDisposed)
             return;
 
-        EventMgr.Instance.RemoveEventListener((int)STCGameEvent.PlayerMoneyInfoChanged, OnMoneyChange);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_REFRESH, OnMoneyChange);
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GOLDCLASH_GET_FINISH_COUNT, OnGetcount);
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GOLDCLASH_GET_INFO, OnGetGoldClashInfo);
-        EventMgr.Instance.RemoveEventListener((int) GameEventIDs.EID_BATTLE_END, OnBattleResultResponse);
+        EventMgr.Instance.RemoveEventListener((int) GameEventIDs.EID_BATTLE_END_DUNGEON, OnBattleResultResponse);
         EventMgr.Instance.RemoveEventListener((int) CTCGameEvent.GoldClash_RequestGetGoldClashRefresh, OnGoldClashRefresh);
         EventMgr.Instance.RemoveEventListener((int) GameEventIDs.EID_GOLDCLASH_RANK, OnGoldClashRank);
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GOLDCLASH_REWARD, OnGoldClashReward);
@@ -1166,7 +1166,7 @@ public class UIGoldClashDungeonPage : UIBasePage
                     }
 
                     //打开挑战队伍界面
-                    UIManager.Instance.OpenPage((int)UIPageID.ID_NEW_GOLD_TEAM_PAGE, jd);
+                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jd);
                 }
             }
         }
@@ -1292,7 +1292,7 @@ public class UIGoldClashDungeonPage : UIBasePage
         JSONObject jd = new JSONObject();
         jd.AddField("rank", rank);
         jd.AddField("SceenId", SceenId);
-        UIManager.Instance.OpenPage((int)UIPageID.ID_NEW_GOLD_RANK_INFORM_PAGE, jd);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GOLDCLASH_RANK, jd);
     }
 
     void OnBtnNoReward()

@@ -4,6 +4,7 @@
 // given on the command line. The game's own log (Log, Debug.Log) goes to the console.
 using System;
 using System.Diagnostics;
+using System.Linq;
 using System.Threading;
 using UnityEngine;
 
@@ -11,6 +12,13 @@ static class Program
 {
     static int Main(string[] args)
     {
+        // "--systable": remakes the shipped system table from its rows (examples/Host/SysTable.cs).
+        if (args.Length > 0 && args[0] == "--systable") return SysTable.Make(args.Length > 1 ? args[1] : "build/systable");
+        // --splash: the splash scene's version check, server list and update first, against the stand-ins of
+        // stubs/SplashServers (SplashScene.cs); the scene below is then the "init" scene it loads when the check ends.
+        bool splash = args.Length > 0 && args[0] == "--splash";
+        if (splash) args = args.Skip(1).ToArray();
+
         // --server HOST:PORT (the game-server stand-in, stubs/GameServer) is kept through ServerData before the start,
         // as picking a server from the list keeps it; the Lua boot logs in to the kept server.
         int at = Array.IndexOf(args, "--server");
@@ -25,17 +33,29 @@ static class Program
         double seconds = double.MaxValue;
         if (args.Length > 0 && !(args[0].EndsWith("s") ? double.TryParse(args[0].TrimEnd('s'), out seconds) : int.TryParse(args[0], out frames)))
         {
-            Console.Error.WriteLine("usage: Host.exe [frames | seconds followed by s]");
+            Console.Error.WriteLine("usage: Host.exe [--splash] [--server HOST:PORT] [frames | seconds followed by s]");
             return 2;
         }
         Console.CancelKeyPress += (sender, e) => { e.Cancel = true; Application.Quit(); };
 
         // The first scene: GameMgr with the asset manager it loads through (ResMgr.Instance is set in ResMgr's
         // Awake), and the page manager it registers the pages with (UIManager.Instance, set in its Awake).
-        var game = new GameObject("GameMgr");
-        game.AddComponent<ResMgr>();
-        game.AddComponent<GameMgr>();
-        new GameObject("UIManager").AddComponent<UIManager>();
+        Action firstScene = () =>
+        {
+            var game = new GameObject("GameMgr");
+            game.AddComponent<ResMgr>();
+            game.AddComponent<GameMgr>();
+            new GameObject("UIManager").AddComponent<UIManager>();
+        };
+        if (splash) SplashScene.Create(firstScene);
+        else
+        {
+            // The first scene's VersionCheck: its Start copies the shipped system table to Patch/sysconfig, which the
+            // start's BindLua (Lua Main) then loads; the game's objects follow once it is ready, as after the check.
+            var check = new GameObject("VersionCheck").AddComponent<VersionCheck>();
+            for (int i = 0; i < 300 && !check.Ready; i++) PlayerLoop.Step();
+            firstScene();
+        }
 
         var clock = Stopwatch.StartNew();
         double due = 0;

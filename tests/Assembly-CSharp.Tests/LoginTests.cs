@@ -119,6 +119,7 @@ public class LoginTests : IDisposable
         Client.Instance.Dispose();
         if (m_UI != null) UnityEngine.Object.DestroyImmediate(m_UI);
         if (m_Game != null) UnityEngine.Object.DestroyImmediate(m_Game);
+        if (GameObject.Find("GameUIRoot") != null) UnityEngine.Object.DestroyImmediate(GameObject.Find("GameUIRoot"));  // UIManager's own
         if (LuaScriptMgr.Instance != null) LuaScriptMgr.Instance.Destroy();
         if (m_Server != null && !m_Server.HasExited) m_Server.Kill();
         if (Directory.Exists(m_Dir)) Directory.Delete(m_Dir, true);
