@@ -39,7 +39,8 @@ public class UIBasePage : MonoBehaviour
     // A page event's value (CorePageEvent.IsPageOpened reads 1 as opened) and the type it names.
     public enum UIPageActionMode { EUPA_ClosePage = 0, EUPA_OpenPage = 1 }
     // Pages read their ids under this name too (UITeamChoosePage), so it keeps the page ids of the outer UIPageType.
-    public class UIPageType : global::UIPageType { public const int EUPT_Page = 1; }
+    // EUPT_Page is a page event's type for a page: 0, as a new CorePageEvent carries; UIManager.OnPageEvent routes 1 as a screen.
+    public class UIPageType : global::UIPageType { public const int EUPT_Page = 0; }
     protected bool mIsEnabled = true;
     private static string mPrevMusic = string.Empty;
     private int mPageID;

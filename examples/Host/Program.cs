@@ -20,12 +20,8 @@ static class Program
         }
         Console.CancelKeyPress += (sender, e) => { e.Cancel = true; Application.Quit(); };
 
-        // The first scene: GameMgr with the asset manager it loads through (ResMgr.Instance is set in ResMgr's
-        // Awake), and the page manager it registers the pages with (UIManager.Instance, set in its Awake).
-        var game = new GameObject("GameMgr");
-        game.AddComponent<ResMgr>();
-        game.AddComponent<GameMgr>();
-        new GameObject("UIManager").AddComponent<UIManager>();
+        // The first scene (FirstScene.cs): GameMgr with ResMgr, GameUIRoot with UIManager and its children, MusicMgr.
+        FirstScene.Create();
 
         var clock = Stopwatch.StartNew();
         double due = 0;

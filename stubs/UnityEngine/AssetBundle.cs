@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.AssetBundle and its requests (not Unity itself): Unity's packed bundle format is not
 // rebuilt; a bundle is a folder of that name, whose text and bytes files load as TextAssets for real, and whose
-// art loads as a blank placeholder (see AssetFiles in Resources.cs).
+// art loads as a blank placeholder (see AssetFiles in Resources.cs). A bundle whose folder isn't shipped (art
+// only) opens empty: its art loads as blank placeholders, its text and bytes are absent (null).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,9 +15,8 @@ namespace UnityEngine
 
         public static AssetBundle LoadFromFile(string path)
         {
-            if (path != null && Directory.Exists(path)) return new AssetBundle(path);
-            Debug.LogError("Unable to open archive file: " + path);
-            return null;
+            if (string.IsNullOrEmpty(path)) { Debug.LogError("Unable to open archive file: " + path); return null; }
+            return new AssetBundle(path);
         }
         public static AssetBundle LoadFromFile(string path, uint crc) { return LoadFromFile(path); }
         public static AssetBundleCreateRequest LoadFromFileAsync(string path)
@@ -43,6 +43,7 @@ namespace UnityEngine
         public Object[] LoadAllAssets(Type type)
         {
             var all = new List<Object>();
+            if (!Directory.Exists(m_Folder)) return all.ToArray();
             foreach (var f in Directory.GetFiles(m_Folder, "*", SearchOption.AllDirectories))
             {
                 var o = AssetFiles.Read(f, type);
@@ -53,6 +54,7 @@ namespace UnityEngine
         public AssetBundleRequest LoadAllAssetsAsync() { return Request(LoadAllAssets()); }
         public string[] GetAllAssetNames()
         {
+            if (!Directory.Exists(m_Folder)) return new string[0];
             return Array.ConvertAll(Directory.GetFiles(m_Folder, "*", SearchOption.AllDirectories),
                 f => f.Substring(m_Folder.Length).TrimStart('/', '\\').Replace('\\', '/').ToLowerInvariant());
         }

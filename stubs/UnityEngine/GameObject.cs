@@ -1,5 +1,7 @@
 // Stand-in for UnityEngine.GameObject (not Unity itself): a named object holding components, with its own
 // Transform, active state, layer and tag, found by GameObject.Find over the live objects.
+// A blank placeholder (art that isn't shipped, see AssetFiles in Resources.cs) and its copies answer
+// GetComponent<T> with a T added to them, so a page's own code can fill them; real objects never do.
 using System;
 using System.Collections.Generic;
 
@@ -12,6 +14,7 @@ namespace UnityEngine
         internal readonly List<Component> m_Components = new List<Component>();
         internal bool m_ActiveSelf = true;
         internal bool m_IsAsset;  // a prefab loaded from a bundle or Resources: not in the scene, copied by Instantiate
+        internal bool m_IsPlaceholder;  // blank art standing in for an asset that isn't shipped, or a child made on demand under it
         internal int m_Scene = SceneManagement.SceneManager.ActiveHandle;
         Transform m_Transform;
 
@@ -70,14 +73,14 @@ namespace UnityEngine
                 if (slash < 0) { if (go.name == path) return go; continue; }
                 if (go.transform.parent == null && go.name == path.Substring(0, slash))
                 {
-                    var t = go.transform.Find(path.Substring(slash + 1));
+                    var t = go.transform.Find(path.Substring(slash + 1), false);
                     if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
                 }
             }
             if (name.IndexOf('/') > 0)  // a path may also start below the root
                 foreach (var go in s_Live.ToArray())
                 {
-                    var t = go.activeInHierarchy ? go.transform.Find(path) : null;
+                    var t = go.activeInHierarchy ? go.transform.Find(path, false) : null;
                     if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
                 }
             return null;
@@ -119,8 +122,10 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             foreach (var c in m_Components) if (type.IsInstanceOfType(c) && Alive(c)) return c;
+            if (m_IsPlaceholder && !m_Destroyed && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !s_Bases.Contains(type)) return AddComponent(type);
             return null;
         }
+        static readonly HashSet<Type> s_Bases = new HashSet<Type> { typeof(Component), typeof(Behaviour), typeof(MonoBehaviour) };
         public Component GetComponent(string type)
         {
             foreach (var c in m_Components) if ((c.GetType().Name == type || c.GetType().FullName == type) && Alive(c)) return c;
@@ -168,6 +173,7 @@ namespace UnityEngine
             {
                 var copy = new GameObject(name, m_Transform is RectTransform) { layer = layer, tag = tag, hideFlags = hideFlags };
                 copy.m_ActiveSelf = m_ActiveSelf;
+                copy.m_IsPlaceholder = m_IsPlaceholder;
                 map[this] = copy;
                 foreach (var c in m_Components) if (Alive(c)) map[c] = copy.AddCopyOf(c);
                 foreach (var child in m_Transform.m_Children)

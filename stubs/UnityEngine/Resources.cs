@@ -1,6 +1,9 @@
 // Stand-in for UnityEngine.Resources, TextAsset and ResourceRequest (not Unity itself): assets are read from
 // the files of a folder (Assets/Resources, or an asset bundle's folder). Text and bytes come from the file;
-// art (prefabs, textures, sprites, materials, clips) is a blank placeholder of the asked type.
+// art (prefabs, textures, sprites, materials, clips) is a blank placeholder of the asked type; a placeholder
+// GameObject has a RectTransform, and it and its copies make blank children on Find(path) and add a T on
+// GetComponent<T> (Transform.cs, GameObject.cs), so a page's own code can fill it. Text and bytes that aren't
+// there stay absent (null).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -101,7 +104,7 @@ namespace UnityEngine
             name = Path.GetFileNameWithoutExtension(name ?? "");
             if (type == typeof(GameObject) || type == typeof(Object))
             {
-                var go = new GameObject(name) { m_IsAsset = true };
+                var go = new GameObject(name, typeof(RectTransform)) { m_IsAsset = true, m_IsPlaceholder = true };
                 GameObject.s_Live.Remove(go);
                 return go;
             }

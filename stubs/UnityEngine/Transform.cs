@@ -1,5 +1,7 @@
 // Stand-in for UnityEngine.Transform (not Unity itself): the parent/child hierarchy of GameObjects with
 // local and world position, rotation and scale computed for real.
+// Find(path) on a blank placeholder (art that isn't shipped, see AssetFiles in Resources.cs) or its copy answers
+// a missing child with a blank placeholder child made on demand; on real objects a missing child is null.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -156,8 +158,10 @@ namespace UnityEngine
             m_GameObject?.RefreshTree();
         }
 
-        // Finds a child by name, or a descendant by a path of names separated by '/'.
-        public Transform Find(string name)
+        // Finds a child by name, or a descendant by a path of names separated by '/'; below a placeholder, a missing
+        // child is made on demand (makeMissing; GameObject.Find makes none).
+        public Transform Find(string name) { return Find(name, true); }
+        internal Transform Find(string name, bool makeMissing)
         {
             if (name == null) return null;
             var t = this;
@@ -167,12 +171,21 @@ namespace UnityEngine
                 if (part == "..") { t = t.m_Parent; if (t == null) return null; continue; }
                 Transform next = null;
                 foreach (var c in t.m_Children) if (c.name == part) { next = c; break; }
+                if (next == null && makeMissing && t.m_GameObject.m_IsPlaceholder) next = MakePlaceholderChild(t, part);
                 if (next == null) return null;
                 t = next;
             }
             return t;
         }
         public Transform FindChild(string name) { return Find(name); }
+
+        static Transform MakePlaceholderChild(Transform parent, string name)
+        {
+            var go = new GameObject(name, typeof(RectTransform)) { m_IsPlaceholder = true };
+            if (parent.root.gameObject.m_IsAsset) GameObject.s_Live.Remove(go);
+            go.transform.SetParent(parent, false);
+            return go.transform;
+        }
 
         // The RectTransform that an AddComponent<RectTransform> puts in this one's place takes over its state.
         internal virtual void MoveTo(Transform other)
