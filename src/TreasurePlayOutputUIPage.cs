@@ -1,3 +1,5 @@
+using UnityEngine.UI;
+
 /// <summary>
 /// A page that UIProtocol registers under UIPageIDs.PAGE_ID_TREASURE_PLAY_CHOOSE_DUNGEON; its content is built by its own prefab.
 /// </summary>
@@ -11,5 +13,22 @@ public class TreasurePlayOutputUIPage : UIBasePage
         page.IsAutoDispose = true;
         page.StrAssetBundle = new string[] { "ui/treasure:TreasurePlayOutputUIPage" };
         return page;
+    }
+
+    public override void InitializePage()
+    {
+        base.InitializePage();
+        AddButtonEventListener(FindElement<Button>("TreasurePlayOutputUIPage/BtnClose"), OnClickClose);
+    }
+
+    void OnClickClose()
+    {
+        Close();
+    }
+
+    public override void FillContent()
+    {
+        base.FillContent();
+        Show();
     }
 }

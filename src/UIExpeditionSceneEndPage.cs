@@ -1,3 +1,5 @@
+using UnityEngine.UI;
+
 /// <summary>
 /// A page that UIProtocol registers under UIPageIDs.PAGE_ID_EXPEDITION_END_SCENE; its content is built by its own prefab.
 /// </summary>
@@ -11,5 +13,22 @@ public class UIExpeditionSceneEndPage : UIBasePage
         page.IsAutoDispose = true;
         page.StrAssetBundle = new string[] { "ui/explore:ExpeditionSceneEndUIPage" };
         return page;
+    }
+
+    public override void InitializePage()
+    {
+        base.InitializePage();
+        AddButtonEventListener(FindElement<Button>("ExpeditionSceneEndUIPage/BtnClose"), OnClickClose);
+    }
+
+    void OnClickClose()
+    {
+        Close();
+    }
+
+    public override void FillContent()
+    {
+        base.FillContent();
+        Show();
     }
 }

@@ -1,5 +1,8 @@
+using UnityEngine.UI;
+
 /// <summary>
 /// A page that UIProtocol registers under UIPageIDs.PAGE_ID_VIEW_PLAYER; its content is built by its own prefab.
+/// Opened with "playerData", the server's answer to get_active_team_common_info (UIPublicChatPage.OnViewPlayerResponse).
 /// </summary>
 public class UIViewPlayerPage : UIBasePage
 {
@@ -12,6 +15,8 @@ public class UIViewPlayerPage : UIBasePage
         public int level;
     }
 
+    JSONObject mPlayerData;
+
     public static UIBasePage Creator()
     {
         UIViewPlayerPage page = UIManager.Instance.gameObject.AddComponent<UIViewPlayerPage>();
@@ -20,5 +25,28 @@ public class UIViewPlayerPage : UIBasePage
         page.IsAutoDispose = true;
         page.StrAssetBundle = new string[] { "ui/pages:ViewPlayerUIPage" };
         return page;
+    }
+
+    public override void InitOpenParam()
+    {
+        base.InitOpenParam();
+        mPlayerData = OpenPara != null && OpenPara.HasField("playerData") ? OpenPara["playerData"] : null;
+    }
+
+    public override void InitializePage()
+    {
+        base.InitializePage();
+        AddButtonEventListener(FindElement<Button>("ViewPlayerUIPage/BtnClose"), OnClickClose);
+    }
+
+    void OnClickClose()
+    {
+        Close();
+    }
+
+    public override void FillContent()
+    {
+        base.FillContent();
+        Show();
     }
 }
