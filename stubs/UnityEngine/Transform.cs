@@ -1,7 +1,8 @@
 // Stand-in for UnityEngine.Transform (not Unity itself): the parent/child hierarchy of GameObjects with
 // local and world position, rotation and scale computed for real.
 // Find(path) on a blank placeholder (art that isn't shipped, see AssetFiles in Resources.cs) or its copy answers
-// a missing child with a blank placeholder child made on demand; on real objects a missing child is null.
+// a missing child with a blank placeholder child made on demand; on real objects a missing child is null. A
+// placeholder is named after the asked asset, whose case Unity ignores, so Find matches its name in any case.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -170,7 +171,7 @@ namespace UnityEngine
                 if (part.Length == 0) continue;
                 if (part == "..") { t = t.m_Parent; if (t == null) return null; continue; }
                 Transform next = null;
-                foreach (var c in t.m_Children) if (c.name == part) { next = c; break; }
+                foreach (var c in t.m_Children) if (c.name == part || c.m_GameObject.m_IsPlaceholder && string.Equals(c.name, part, StringComparison.OrdinalIgnoreCase)) { next = c; break; }
                 if (next == null && makeMissing && t.m_GameObject.m_IsPlaceholder) next = MakePlaceholderChild(t, part);
                 if (next == null) return null;
                 t = next;

@@ -1,0 +1,100 @@
+using Action = System.Action;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// Pages through UIManager as the program joins it (issue 16): the start on the Host's first scene (FirstScene),
+// pages built on blank placeholder art (no prefab ships), opened by id, filled from their open parameters,
+// shown, closed; a screen; a red point copied from the scene's PointUIPage.
+[Collection("PlayerLoop")]
+public class PagesTests
+{
+    static void WithStartedGame(Action body)
+    {
+        var gameMgr = FirstScene.Create();
+        try
+        {
+            for (int i = 0; i < 30 && gameMgr.LuaMgr == null; i++) PlayerLoop.Step();
+            PlayerLoop.Run(5);
+            if (LuaScriptMgr.Instance.GetLuaTable("MainCity") == null)
+                LuaScriptMgr.Instance.DoString("MainCity = {}");  // the main city's module, not entered
+            body();
+        }
+        finally
+        {
+            foreach (var name in new[] { "GameUIRoot", "MusicMgr" }) Object.DestroyImmediate(GameObject.Find(name));
+            Object.DestroyImmediate(gameMgr.gameObject);
+            if (LuaScriptMgr.Instance != null) LuaScriptMgr.Instance.Destroy();
+        }
+    }
+
+    static T Open<T>(int id, JSONObject param) where T : UIBasePage
+    {
+        var page = Assert.IsType<T>(UIManager.Instance.OpenPageWithRet(id, param));
+        PlayerLoop.Run(10);
+        return page;
+    }
+
+    [Fact]
+    public void APageOpenedByIdFillsFromItsParametersShowsAndClosingItShowsThePageBelow()
+    {
+        WithStartedGame(() =>
+        {
+            var below = Open<UIBuyItemPage>(UIPageIDs.PAGE_ID_BUY_ITEM, null);
+            Assert.True(below.IsShow);
+
+            var param = new JSONObject();
+            param.AddField("message", "hello captain");
+            var dialog = Open<UIDialogOkPage>(UIPageIDs.PAGE_ID_DIALOG_OK, param);
+            Assert.True(dialog.IsShow);
+            Assert.Same(dialog, UIManager.Instance.CurrentPage);
+            Assert.Equal("hello captain", dialog.FindElement<Text>("PopupOnlyOK/GrpFrame/LblContent").text);
+            Assert.False(below.IsShow);                                      // covered by the dialog
+
+            dialog.Close();                                                  // as its OK button does
+            PlayerLoop.Run(10);
+            Assert.Same(below, UIManager.Instance.CurrentPage);
+            Assert.True(below.IsShow);
+        });
+    }
+
+    [Fact]
+    public void AScreenReplacesThePages()
+    {
+        WithStartedGame(() =>
+        {
+            var page = Open<UIBuyItemPage>(UIPageIDs.PAGE_ID_BUY_ITEM, null);
+            Assert.True(page.IsShow);
+
+            var screen = UIManager.Instance.OpenScreen(UIPageIDs.PAGE_ID_STORY_LOADING_SCREEN, null);
+            PlayerLoop.Run(3);
+            Assert.Same(screen, UIManager.Instance.CurrentScreen);
+            Assert.True(screen.IsShow);
+            Assert.Null(UIManager.Instance.CurrentPage);
+            Assert.True(page.IsDisposed);
+        });
+    }
+
+    [Fact]
+    public void ARedPointCopiedFromPointUIPageTurnsOnWithItsCondition()
+    {
+        WithStartedGame(() =>
+        {
+            RedPointMgr.Dispose();
+            var tab = new GameObject("TabChat", typeof(RectTransform));
+            tab.transform.SetParent(UIManager.Instance.UIRoot.transform, false);
+
+            RedPointMgr.Instance.AddRedPoint(tab, ERedPointIDs.EID_CHAT_TOP);
+            var point = tab.transform.Find("redpoint");
+            Assert.NotNull(point.Find("Image"));                             // a copy of GameUIRoot/PointUIPage
+            Assert.False(point.gameObject.activeSelf);
+
+            RedPointMgr.Instance.SetResStateRef(ERedPointIDs.EID_TAB_CHAT, (int)EidTab.TabType.CHAT, 1);
+            RedPointMgr.Instance.ReSetRedPointStatus(ERedPointIDs.EID_CHAT_TOP);
+            RedPointMgr.Instance.AddRedPoint(tab, ERedPointIDs.EID_CHAT_TOP);
+            Assert.Same(point, tab.transform.Find("redpoint"));
+            Assert.True(point.gameObject.activeInHierarchy);
+            RedPointMgr.Dispose();
+        });
+    }
+}
