@@ -172,7 +172,7 @@ namespace UnityEngine
                 if (part == "..") { t = t.m_Parent; if (t == null) return null; continue; }
                 Transform next = null;
                 foreach (var c in t.m_Children) if (c.name == part || c.m_GameObject.m_IsPlaceholder && string.Equals(c.name, part, StringComparison.OrdinalIgnoreCase)) { next = c; break; }
-                if (next == null && makeMissing && t.m_GameObject.m_IsPlaceholder) next = MakePlaceholderChild(t, part);
+                if (next == null && makeMissing && t.m_GameObject.m_IsPlaceholder && t.m_Children.Count < MaxPlaceholderChildren) next = MakePlaceholderChild(t, part);
                 if (next == null) return null;
                 t = next;
             }
@@ -180,6 +180,9 @@ namespace UnityEngine
         }
         public Transform FindChild(string name) { return Find(name); }
 
+        // A placeholder makes at most this many children, so code that looks for "pos1", "pos2"... until one is
+        // missing comes to an end.
+        const int MaxPlaceholderChildren = 100;
         static Transform MakePlaceholderChild(Transform parent, string name)
         {
             var go = new GameObject(name, typeof(RectTransform)) { m_IsPlaceholder = true };
