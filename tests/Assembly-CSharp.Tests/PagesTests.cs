@@ -25,6 +25,7 @@ public class PagesTests
             foreach (var name in new[] { "GameUIRoot", "MusicMgr" }) Object.DestroyImmediate(GameObject.Find(name));
             Object.DestroyImmediate(gameMgr.gameObject);
             if (LuaScriptMgr.Instance != null) LuaScriptMgr.Instance.Destroy();
+            PlayerLoop.Run(2);                                               // a scene load a page asked for ends here
         }
     }
 
