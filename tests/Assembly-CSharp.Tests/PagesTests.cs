@@ -16,8 +16,6 @@ public class PagesTests
         {
             for (int i = 0; i < 30 && gameMgr.LuaMgr == null; i++) PlayerLoop.Step();
             PlayerLoop.Run(5);
-            if (LuaScriptMgr.Instance.GetLuaTable("MainCity") == null)
-                LuaScriptMgr.Instance.DoString("MainCity = {}");  // the main city's module, not entered
             body();
         }
         finally
