@@ -14,10 +14,6 @@ public class UIConfig
         public const int HERO_STORE = 120278;
         public const int HERO = 120279;
     }
-    public class UI_PAGE_ID
-    {
-        public const int UI_PAGE_PUBLIC_SUMMARY = 120287;
-    }
     public class eAnimType
     {
         public const int DialogPopIn = 100;

@@ -1741,7 +1741,7 @@ public class UIPublicChatPage : UIBasePage
         obj.AddBoolField("overlap", true);
         obj.AddField("playerData", response);
 
-        UIManager.Instance.OpenPage((int)UIConfig.UI_PAGE_ID.UI_PAGE_PUBLIC_SUMMARY, obj);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_VIEW_PLAYER, obj);
     }
 
     private void OnClickMakeFriendBtn(object data)
