@@ -2,6 +2,8 @@
 // rebuilt; a bundle is a folder of that name, whose text and bytes files load as TextAssets for real, and whose
 // art loads as a blank placeholder (see AssetFiles in Resources.cs). A bundle that comes as one file (a download of the
 // update, saved by the game as name.bin) is that folder packed as a zip archive: it is unpacked to a temporary folder.
+// A bundle that isn't shipped at all (art only) opens empty: its art loads as blank placeholders, its text and
+// bytes are absent (null).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,8 +20,8 @@ namespace UnityEngine
         {
             if (path != null && Directory.Exists(path)) return new AssetBundle(path);
             if (path != null && File.Exists(path)) return Unpack(path);
-            Debug.LogError("Unable to open archive file: " + path);
-            return null;
+            if (string.IsNullOrEmpty(path)) { Debug.LogError("Unable to open archive file: " + path); return null; }
+            return new AssetBundle(path);
         }
         static AssetBundle Unpack(string file)
         {
@@ -66,6 +68,7 @@ namespace UnityEngine
         public Object[] LoadAllAssets(Type type)
         {
             var all = new List<Object>();
+            if (!Directory.Exists(m_Folder)) return all.ToArray();
             foreach (var f in Directory.GetFiles(m_Folder, "*", SearchOption.AllDirectories))
             {
                 var o = AssetFiles.Read(f, type);
@@ -76,6 +79,7 @@ namespace UnityEngine
         public AssetBundleRequest LoadAllAssetsAsync() { return Request(LoadAllAssets()); }
         public string[] GetAllAssetNames()
         {
+            if (!Directory.Exists(m_Folder)) return new string[0];
             return Array.ConvertAll(Directory.GetFiles(m_Folder, "*", SearchOption.AllDirectories),
                 f => f.Substring(m_Folder.Length).TrimStart('/', '\\').Replace('\\', '/').ToLowerInvariant());
         }

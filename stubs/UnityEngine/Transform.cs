@@ -1,5 +1,8 @@
 // Stand-in for UnityEngine.Transform (not Unity itself): the parent/child hierarchy of GameObjects with
 // local and world position, rotation and scale computed for real.
+// Find(path) on a blank placeholder (art that isn't shipped, see AssetFiles in Resources.cs) or its copy answers
+// a missing child with a blank placeholder child made on demand; on real objects a missing child is null. A
+// placeholder is named after the asked asset, whose case Unity ignores, so Find matches its name in any case.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -156,8 +159,10 @@ namespace UnityEngine
             m_GameObject?.RefreshTree();
         }
 
-        // Finds a child by name, or a descendant by a path of names separated by '/'.
-        public Transform Find(string name)
+        // Finds a child by name, or a descendant by a path of names separated by '/'; below a placeholder, a missing
+        // child is made on demand (makeMissing; GameObject.Find makes none).
+        public Transform Find(string name) { return Find(name, true); }
+        internal Transform Find(string name, bool makeMissing)
         {
             if (name == null) return null;
             var t = this;
@@ -166,13 +171,25 @@ namespace UnityEngine
                 if (part.Length == 0) continue;
                 if (part == "..") { t = t.m_Parent; if (t == null) return null; continue; }
                 Transform next = null;
-                foreach (var c in t.m_Children) if (c.name == part) { next = c; break; }
+                foreach (var c in t.m_Children) if (c.name == part || c.m_GameObject.m_IsPlaceholder && string.Equals(c.name, part, StringComparison.OrdinalIgnoreCase)) { next = c; break; }
+                if (next == null && makeMissing && t.m_GameObject.m_IsPlaceholder && t.m_Children.Count < MaxPlaceholderChildren) next = MakePlaceholderChild(t, part);
                 if (next == null) return null;
                 t = next;
             }
             return t;
         }
         public Transform FindChild(string name) { return Find(name); }
+
+        // A placeholder makes at most this many children, so code that looks for "pos1", "pos2"... until one is
+        // missing comes to an end.
+        const int MaxPlaceholderChildren = 100;
+        static Transform MakePlaceholderChild(Transform parent, string name)
+        {
+            var go = new GameObject(name, typeof(RectTransform)) { m_IsPlaceholder = true };
+            if (parent.root.gameObject.m_IsAsset) GameObject.s_Live.Remove(go);
+            go.transform.SetParent(parent, false);
+            return go.transform;
+        }
 
         // The RectTransform that an AddComponent<RectTransform> puts in this one's place takes over its state.
         internal virtual void MoveTo(Transform other)

@@ -53,8 +53,10 @@ public class LuaSideTests : IClassFixture<LuaSideGame>
     public void APageOpensAndClosesThroughUIManagerReadingMainCity()
     {
         UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_PLAYER_LEVEL_UP);
-        Assert.IsType<UIPlayerLevelUp>(UIManager.Instance.CurrentPage);
+        var page = Assert.IsType<UIPlayerLevelUp>(UIManager.Instance.CurrentPage);
         PlayerLoop.Run(10);
+        Assert.True(page.IsShow);
+        page.Close();
         Assert.Null(UIManager.Instance.CurrentPage);
     }
 
