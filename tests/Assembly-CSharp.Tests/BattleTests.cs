@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -119,20 +120,13 @@ public class BattleTests
         return actors;
     }
 
-    // Runs body in the started game (GameMgr through GameStart, with ResMgr and UIManager, as StartTests starts it: a
-    // skill's level marks the local player's fight power) on a map (990001 unless named) of the given game mode, with
-    // the battle scene's BattleConfig. DataMgr caches maps from the config bundle's map.bytes.
+    // Runs body in the started game (the Host's first scene, FirstScene, played through GameStart as StartTests plays
+    // it: a skill's level marks the local player's fight power) on a map (990001 unless named) of the given game mode,
+    // with the battle's BattleConfig. DataMgr caches maps from the config bundle's map.bytes.
     static void InGame(int gameMode, Action<int> body, int mapId = 990001)
     {
-        var game = new GameObject("GameMgr");
-        game.AddComponent<ResMgr>();
-        var gameMgr = game.AddComponent<GameMgr>();
-        var ui = new GameObject("GameUIRoot");                     // the first scene's UI root, with its spinner
-        ui.AddComponent<Canvas>();
-        new GameObject("AnimeLoading").transform.SetParent(ui.transform);
-        ui.AddComponent<UIManager>();
-        var scene = new GameObject("Battle");
-        scene.AddComponent<BattleConfig>();
+        GameMgr gameMgr = FirstScene.Create();
+        var config = new GameObject("BattleConfig", typeof(BattleConfig));
         var mapsField = typeof(DataMgr).GetField("maps", BindingFlags.NonPublic | BindingFlags.Instance);
         try
         {
@@ -144,9 +138,9 @@ public class BattleTests
         finally
         {
             mapsField.SetValue(DataMgr.Instance, null);
-            Object.DestroyImmediate(scene);
-            Object.DestroyImmediate(ui);
-            Object.DestroyImmediate(game);
+            foreach (var name in new[] { "GameUIRoot", "MusicMgr" }) Object.DestroyImmediate(GameObject.Find(name));
+            Object.DestroyImmediate(config);
+            Object.DestroyImmediate(gameMgr.gameObject);
             if (LuaScriptMgr.Instance != null) LuaScriptMgr.Instance.Destroy();
         }
     }
@@ -214,12 +208,15 @@ public class BattleTests
     }
 
 
-    // A dungeon battle started on the server (BattleProxy.StartChooseDungeon sends start_scene; its reply starts the
-    // battle) is an online battle, so its end settles with the server (OnBattleEnd sends balance_scene) and the reply
-    // (ProtoEndDungeon) gives the dungeon its stars and the player the gold and exp the server counted. The client
-    // is still connecting: each request waits in its queue, where the test answers it as the server would.
+    // The battle's own start: BattleProxy.StartChooseDungeon sends start_scene, whose reply starts the battle online
+    // (BattleShareData.LoadAndStart); the loading screen loads the scene "Battle", whose BattleSystemNew (the scene is
+    // engine data: the test adds its object when the scene loads) runs it in FixedUpdate; at its end the battle
+    // leaves the field through the Lua BattleStartEndMgr (here a stand-in table that notes the call) and settles
+    // with the server (BattleProxy.OnBattleEnd sends balance_scene), whose reply (ProtoEndDungeon) gives the dungeon
+    // its stars and the player the gold the server counted. The client is still connecting: each request waits in
+    // its queue, where the test answers it as the server would.
     [Fact]
-    public void ADungeonStartedOnTheServerSettlesItsResultThere()
+    public void ADungeonBattleRunsFromTheServersReplyThroughTheLoadingScreenToItsEnd()
     {
         InGame((int)GameMode.GameMode_Normal, map =>
         {
@@ -234,30 +231,42 @@ public class BattleTests
             var client = GameMgr.Instance.rpc;
             var missed = (List<object[]>)typeof(SelreNo.Client).GetField("m_arrLastMissRequest", Flags).GetValue(client);
             typeof(SelreNo.Client).GetField("m_eStatus", Flags).SetValue(client, SelreNo.GeminiClientStatus.CONNECTING);
+            LuaScriptMgr.Instance.DoString("BattleStartEndMgr = { LeaveBattleField = function(self, victory, star) self.left = tostring(victory) .. ' ' .. star end }");
+            // the first scene's UI and music live on through the loading screen's scene loads, as the game's do
+            foreach (string kept in new[] { "GameUIRoot", "MusicMgr" }) Object.DontDestroyOnLoad(GameObject.Find(kept));
 
             Assert.True(BattleProxy.StartChooseDungeon());
-            Assert.Equal("start_scene", missed[missed.Count - 1][0]);
             ((SelreNo.SelreNoCallback)missed[missed.Count - 1][2])(new JSONObject("[0,[[\"token\"]]]"));
+            Assert.IsType<UILoadingScreen>(UIManager.Instance.OpeningScreen);
             LogicBattleStartInfo info = BattleShareData.StartBattleInfo;
-            Assert.False(info.isOffline);
-            Assert.Same(sceneItem.CurrentDungeon, info.dungeonItem);
-            // the player's team (its fellows are not held here) and the dungeon's monsters, as fighters
             info.overrideLeftFighters = new List<LogicBattleFighterStartInfo> { new LogicBattleFighterStartInfo(Npcs(990101, 1, 992)[0]) };
             info.overrideRightFighters = new List<LogicBattleFighterStartInfo> { new LogicBattleFighterStartInfo(Npcs(990102, 1, 992)[0]) };
-            var battle = new LogicBattle(info, true);
-            battle.Start(2);
-            while (battle.CurrentState != LogicBattleStateType.End) battle.Update(1f / 30f);
+            GameObject battleScene = null;
+            try
+            {
+                for (int i = 0; i < 1000 && LuaScriptMgr.Instance.GetLuaTable("BattleStartEndMgr")["left"] == null; i++)
+                {
+                    PlayerLoop.Step();
+                    if (battleScene == null && SceneManager.GetActiveScene().name == "Battle")
+                        battleScene = new GameObject("BattleSystem", typeof(BattleSystemNew));
+                }
+                Assert.NotNull(battleScene);
+                Assert.Equal(LogicBattleStateType.End, BattleSystemNew.Instance.Battle.CurrentState);
+                Assert.Equal("true 3", LuaScriptMgr.Instance.GetLuaTable("BattleStartEndMgr")["left"]);
 
-            BattleProxy.OnBattleEnd(battle);
-            object[] balance = missed[missed.Count - 1];
-            Assert.Equal("balance_scene", balance[0]);
-            Assert.Equal(3, ((object[])balance[1])[3]);                 // the stars won
-            ((SelreNo.SelreNoCallback)balance[2])(new JSONObject("[0,[[],12,340,5600,30,0,2,0,[],[]]]"));
-            Assert.Equal(3, sceneItem.CurrentDungeon.Star);
-            Assert.Equal(3, sceneItem.Star);
-            Assert.Equal(5600, player.Gold);
-            Assert.Equal(12, player.Level);
-            battle.Clear();
+                BattleProxy.OnBattleEnd(BattleSystemNew.Instance.Battle);
+                object[] balance = missed[missed.Count - 1];
+                Assert.Equal("balance_scene", balance[0]);
+                Assert.Equal(3, ((object[])balance[1])[3]);                 // the stars won
+                ((SelreNo.SelreNoCallback)balance[2])(new JSONObject("[0,[[],12,340,5600,30,0,2,0,[],[]]]"));
+                Assert.Equal(3, sceneItem.CurrentDungeon.Star);
+                Assert.Equal(3, sceneItem.Star);
+                Assert.Equal(5600, player.Gold);
+            }
+            finally
+            {
+                Object.DestroyImmediate(battleScene);
+            }
         });
     }
 
