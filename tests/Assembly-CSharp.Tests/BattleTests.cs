@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -34,11 +35,7 @@ public class BattleTests
     // 3); arena NPC groups 991 (life 1000) and 992 (none).
     static void Roles(params int[][] roles)
     {
-        RolesFrom(990101, roles);
-    }
-
-    static void RolesFrom(int firstId, params int[][] roles)
-    {
+        const int firstId = 990101;
         var rows = new Dictionary<object, object>();
         var stars = new Dictionary<object, object>();
         for (int i = 0; i < roles.Length; i++)
@@ -121,7 +118,7 @@ public class BattleTests
     }
 
     // Runs body in the started game (the Host's first scene, FirstScene, played through GameStart as StartTests plays
-    // it: a skill's level marks the local player's fight power) on a map (990001 unless named) of the given game mode,
+    // it: a skill's level marks the local player's fight power) on a map (990001 unless named; 0 keeps the maps the config bundle ships) of the given game mode,
     // with the battle's BattleConfig. DataMgr caches maps from the config bundle's map.bytes.
     static void InGame(int gameMode, Action<int> body, int mapId = 990001)
     {
@@ -131,9 +128,12 @@ public class BattleTests
         try
         {
             for (int i = 0; i < 30 && gameMgr.LuaMgr == null; i++) PlayerLoop.Step();
-            var map = new MapItemData(new JSONObject("{\"id\":" + mapId + ",\"levelname\":\"t\",\"maxtime\":60,\"gamemode\":" + gameMode + ",\"battle\":[{\"field\":1}]}"));
-            mapsField.SetValue(DataMgr.Instance, new Dictionary<int, MapItemData> { { map.id, map } });
-            body(map.id);
+            if (mapId != 0)
+            {
+                var map = new MapItemData(new JSONObject("{\"id\":" + mapId + ",\"levelname\":\"t\",\"maxtime\":60,\"gamemode\":" + gameMode + ",\"battle\":[{\"field\":1}]}"));
+                mapsField.SetValue(DataMgr.Instance, new Dictionary<int, MapItemData> { { map.id, map } });
+            }
+            body(mapId);
         }
         finally
         {
@@ -284,45 +284,41 @@ public class BattleTests
         return method != null ? method.Invoke(instance, args) : type.GetProperty(name).GetValue(instance);
     }
 
-    // The GM page's random-team simulation (UIGMPage): simulate_test reads the shipped config/simulate_cfg.bytes, builds
-    // two random teams from its pools and the equip, relation and ship tables, and a logic battle on its dungeon runs
-    // them to a result that its replay repeats. The game runs (SimulateRandomProcess builds heroes of the local player).
+    // The GM page's random-team simulation (UIGMPage) on the shipped data, started as the Host starts the game (VersionCheck
+    // copies the system table, the first scene's BindLua loads it): simulate_test reads config/simulate_cfg.bytes, builds
+    // two teams of five distinct heroes from its pools (roles 10001-10005, equip group 1) and the shipped equip, relation
+    // and ship rows, and a logic battle on its dungeon (chapter 1, dungeon 10001, whose map ships in map.bytes) runs them
+    // to a result that its replay repeats.
     [Fact]
     public void GmSimulationOnTheShippedConfigRunsTwoRandomTeamsToAResult()
     {
-        InGame((int)GameMode.GameMode_Normal, map =>
+        var check = new GameObject("VersionCheck").AddComponent<VersionCheck>();
+        try
         {
-            // the rows the config's pools name: roles 10001-10005, equip group 1 (six pieces), chapter 1 with dungeon 10001
-            RolesFrom(10001, new[] { Front, 1200, 90 }, new[] { Middle, 900, 120 }, new[] { Back, 700, 150 }, new[] { Front, 1500, 60 }, new[] { Back, 800, 110 });
-            var equips = new Dictionary<object, object>();
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < 60 && !check.Ready; i++) PlayerLoop.Step();
+            typeof(DataMgr).GetProperty("LoadedLocalCfg").SetValue(DataMgr.Instance, false);   // this start loads it anew
+            InGame((int)GameMode.GameMode_Normal, none =>
             {
-                var equip = Row(new[] { "EquipGroupId", "GemstoneSocketCnt", "GemstoneSocketMaxCnt", "Pos", "Quality" }, new[] { "BigImage" },
-                    new[] { "BaseAttr", "HiddenAttr", "crystal_attr_type" });
-                equip["EquipGroupId"] = 1; equip["Pos"] = i + 1;
-                equips[20001 + i] = equip;
-            }
-            Tables(new Dictionary<object, object> { { "equip", equips }, { "treasure_attr_limit", new Dictionary<object, object>() },
-                { "hero_relation", new Dictionary<object, object>() }, { "ship", new Dictionary<object, object>() },
-                { "equip_levelup_master", new Dictionary<object, object>() },
-                { "equip_enchant_open", new Dictionary<object, object> { { 1, new Dictionary<object, object> { { "EquipEnchantLevel", 10 } } } } },
-                { "equip_group", new Dictionary<object, object> { { 1, new Dictionary<object, object> { { "EquipGroupName", "" },
-                    { "EquipGroupContain", new List<object> { 20001, 20002, 20003, 20004, 20005, 20006 } } } } } } });
-            Scene(1, map);
+                for (int i = 0; i < 60 && !DataMgr.Instance.LoadedLocalCfg; i++) PlayerLoop.Step();
+                Assert.True((bool)Simulate("simulate_test.SimulateRandomCfg.Load"));
+                var left = (simulate_test.SimulateTeamInfo)Simulate("simulate_test.SimulateRandomProcess.RandomTeam");
+                var right = (simulate_test.SimulateTeamInfo)Simulate("simulate_test.SimulateRandomProcess.RandomTeam");
+                Assert.Equal(new[] { 10001, 10002, 10003, 10004, 10005 }, Array.ConvertAll(left.actors, a => a.ID).OrderBy(id => id));
+                Assert.Equal(41001, left.actors[0].EquipmentNew[0].ID);             // equip group 1's first piece
+                var info = new LogicBattleStartInfo((int)Simulate("simulate_test.SimulateRandomCfg.SceneId"), (int)Simulate("simulate_test.SimulateRandomCfg.DungeonId"), true);
+                info.overrideLeftFighters = left.StartFighters;
+                info.overrideRightFighters = right.StartFighters;
+                Assert.Equal(10001, info.dungeonItem.Id);
 
-            Assert.True((bool)Simulate("simulate_test.SimulateRandomCfg.Load"));
-            var left = (simulate_test.SimulateTeamInfo)Simulate("simulate_test.SimulateRandomProcess.RandomTeam");
-            var right = (simulate_test.SimulateTeamInfo)Simulate("simulate_test.SimulateRandomProcess.RandomTeam");
-            Assert.All(left.actors, a => Assert.InRange(a.ID, 10001, 10005));
-            var info = new LogicBattleStartInfo((int)Simulate("simulate_test.SimulateRandomCfg.SceneId"), (int)Simulate("simulate_test.SimulateRandomCfg.DungeonId"), true);
-            info.overrideLeftFighters = left.StartFighters;
-            info.overrideRightFighters = right.StartFighters;
-            Assert.Equal(map, info.dungeonItem.Id);
-
-            LogicBattleRecorder recorder = LogicBattleSimulator.SimulateBattle(info);
-            Assert.Equal(LogicBattleRecorder.RecordType.BattleEnd, recorder.Records[recorder.Records.Count - 1].mRecordType);
-            Assert.Equal(recorder.ResultCode, LogicBattleSimulator.ReplayBattle(recorder));
-        }, 10001);
+                LogicBattleRecorder recorder = LogicBattleSimulator.SimulateBattle(info);
+                Assert.Equal(LogicBattleRecorder.RecordType.BattleEnd, recorder.Records[recorder.Records.Count - 1].mRecordType);
+                Assert.Equal(recorder.ResultCode, LogicBattleSimulator.ReplayBattle(recorder));
+            }, 0);
+        }
+        finally
+        {
+            Object.DestroyImmediate(check.gameObject);
+        }
     }
 
     static Dictionary<object, object> Buff(int buffType)
