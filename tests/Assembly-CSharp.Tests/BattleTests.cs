@@ -9,7 +9,7 @@ using Object = UnityEngine.Object;
 
 // Logic-only battles (LogicBattleSimulator, as the GM page and the cross-server pages run them) played to their
 // result in the started game, on one map and the few table rows their fighters read (role, avatar, item, one strike
-// skill, scene), fed through DataTableMgr.ConvertJsonData2Table.
+// skill, scene), fed through DataTableMgr.ConvertJsonData2Table; the GM page's simulation runs on the shipped rows.
 [Collection("PlayerLoop")]
 public class BattleTests
 {
