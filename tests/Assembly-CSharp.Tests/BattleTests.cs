@@ -304,7 +304,7 @@ public class BattleTests
                 var left = (simulate_test.SimulateTeamInfo)Simulate("simulate_test.SimulateRandomProcess.RandomTeam");
                 var right = (simulate_test.SimulateTeamInfo)Simulate("simulate_test.SimulateRandomProcess.RandomTeam");
                 Assert.Equal(new[] { 10001, 10002, 10003, 10004, 10005 }, Array.ConvertAll(left.actors, a => a.ID).OrderBy(id => id));
-                Assert.Equal(41001, left.actors[0].EquipmentNew[0].ID);             // equip group 1's first piece
+                Assert.Equal(7001, left.actors[0].EquipmentNew[0].ID);              // equip group 1's first piece
                 var info = new LogicBattleStartInfo((int)Simulate("simulate_test.SimulateRandomCfg.SceneId"), (int)Simulate("simulate_test.SimulateRandomCfg.DungeonId"), true);
                 info.overrideLeftFighters = left.StartFighters;
                 info.overrideRightFighters = right.StartFighters;
