@@ -300,6 +300,7 @@ public class BattleTests
             InGame((int)GameMode.GameMode_Normal, none =>
             {
                 for (int i = 0; i < 60 && !DataMgr.Instance.LoadedLocalCfg; i++) PlayerLoop.Step();
+                Assert.True(DataMgr.Instance.LoadedLocalCfg);
                 Assert.True((bool)Simulate("simulate_test.SimulateRandomCfg.Load"));
                 var left = (simulate_test.SimulateTeamInfo)Simulate("simulate_test.SimulateRandomProcess.RandomTeam");
                 var right = (simulate_test.SimulateTeamInfo)Simulate("simulate_test.SimulateRandomProcess.RandomTeam");
