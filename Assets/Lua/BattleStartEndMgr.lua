@@ -26,9 +26,21 @@ function BattleStartEndMgr:EnterBattleField()
     BattleShareData.LoadAndStart()
 end
 
--- The battle's end (win or lose) and the quit from its pages: leave the battle for the city or map.
+-- The battle's end (win or lose): an online battle is settled with the server first (BattleProxy.OnBattleEnd
+-- sends balance_scene or end_challenge_scene, whose reply reads the battle), and is left for the city or map
+-- when the settlement is in (EventId.ChallengeDungeonGot, 7310263, raised on any result); another is left now.
 function BattleStartEndMgr.LeaveBattleField(self, isVictory, battleStar, scale)
     self.bStarting = false
+    if BattleShareData.IsInBattle and BattleProxy.OnBattleEnd() then
+        self.settledListener = EventMgr.Instance:AddListener(7310263, self, BattleStartEndMgr.OnBattleSettled)
+    else
+        BattleShareData.QuitBattle(0)
+    end
+end
+
+function BattleStartEndMgr:OnBattleSettled(evt)
+    EventMgr.Instance:RemoveListener(7310263, self.settledListener)
+    self.settledListener = nil
     BattleShareData.QuitBattle(0)
 end
 

@@ -1,7 +1,8 @@
 // The game's first scene, as the code finds it by name (no scene file is written): GameMgr with its asset
 // manager; GameUIRoot, the UI canvas that UIManager sits on (UIManager.UIRoot finds it by name, UICamera and
 // Background are looked up under UIManager's own transform) with the children the code finds under it; and
-// MusicMgr. Plain objects with the components the code reads from them; art is drawn by no one.
+// MusicMgr, under GameMgr, which keeps itself (and so its children) across scene loads. Plain objects with the
+// components the code reads from them; art is drawn by no one.
 // The Host creates it before it plays frames, and the tests create it the same way.
 using UnityEngine;
 using UnityEngine.UI;
@@ -36,6 +37,7 @@ public static class FirstScene
         root.AddComponent<UIManager>();
 
         var music = new GameObject("MusicMgr");                      // MusicMgr.Instance, set in its Awake
+        music.transform.SetParent(game.transform, false);           // the music plays on through scene loads
         music.AddComponent<AudioListener>();
         music.AddComponent<MusicMgr>();
         return gameMgr;

@@ -211,10 +211,10 @@ public class BattleTests
     // The battle's own start: BattleProxy.StartChooseDungeon sends start_scene, whose reply starts the battle online
     // (BattleShareData.LoadAndStart); the loading screen loads the scene "Battle", whose BattleSystemNew (the scene is
     // engine data: the test adds its object when the scene loads) runs it in FixedUpdate; at its end the battle
-    // leaves the field through the Lua BattleStartEndMgr (here a stand-in table that notes the call) and settles
-    // with the server (BattleProxy.OnBattleEnd sends balance_scene), whose reply (ProtoEndDungeon) gives the dungeon
-    // its stars and the player the gold the server counted. The client is still connecting: each request waits in
-    // its queue, where the test answers it as the server would.
+    // leaves the field through the Lua BattleStartEndMgr, which settles it with the server (BattleProxy.OnBattleEnd
+    // sends balance_scene), whose reply (ProtoEndDungeon) gives the dungeon its stars and the player the gold the
+    // server counted; then the battle is left. The client is still connecting: each request waits in its queue,
+    // where the test answers it as the server would.
     [Fact]
     public void ADungeonBattleRunsFromTheServersReplyThroughTheLoadingScreenToItsEnd()
     {
@@ -231,9 +231,6 @@ public class BattleTests
             var client = GameMgr.Instance.rpc;
             var missed = (List<object[]>)typeof(SelreNo.Client).GetField("m_arrLastMissRequest", Flags).GetValue(client);
             typeof(SelreNo.Client).GetField("m_eStatus", Flags).SetValue(client, SelreNo.GeminiClientStatus.CONNECTING);
-            LuaScriptMgr.Instance.DoString("BattleStartEndMgr = { LeaveBattleField = function(self, victory, star) self.left = tostring(victory) .. ' ' .. star end }");
-            // the first scene's UI and music live on through the loading screen's scene loads, as the game's do
-            foreach (string kept in new[] { "GameUIRoot", "MusicMgr" }) Object.DontDestroyOnLoad(GameObject.Find(kept));
 
             Assert.True(BattleProxy.StartChooseDungeon());
             ((SelreNo.SelreNoCallback)missed[missed.Count - 1][2])(new JSONObject("[0,[[\"token\"]]]"));
@@ -244,17 +241,16 @@ public class BattleTests
             GameObject battleScene = null;
             try
             {
-                for (int i = 0; i < 1000 && LuaScriptMgr.Instance.GetLuaTable("BattleStartEndMgr")["left"] == null; i++)
+                for (int i = 0; i < 1000 && (string)missed[missed.Count - 1][0] != "balance_scene"; i++)
                 {
                     PlayerLoop.Step();
                     if (battleScene == null && SceneManager.GetActiveScene().name == "Battle")
                         battleScene = new GameObject("BattleSystem", typeof(BattleSystemNew));
                 }
                 Assert.NotNull(battleScene);
-                Assert.Equal(LogicBattleStateType.End, BattleSystemNew.Instance.Battle.CurrentState);
-                Assert.Equal("true 3", LuaScriptMgr.Instance.GetLuaTable("BattleStartEndMgr")["left"]);
+                Assert.NotNull(MusicMgr.Instance);                          // the first scene's music lives on through the scene loads
+                Assert.Equal(LogicBattleStateType.End, BattleSystemNew.Instance.Battle.CurrentState);   // kept until settled
 
-                BattleProxy.OnBattleEnd(BattleSystemNew.Instance.Battle);
                 object[] balance = missed[missed.Count - 1];
                 Assert.Equal("balance_scene", balance[0]);
                 Assert.Equal(3, ((object[])balance[1])[3]);                 // the stars won
@@ -262,6 +258,7 @@ public class BattleTests
                 Assert.Equal(3, sceneItem.CurrentDungeon.Star);
                 Assert.Equal(3, sceneItem.Star);
                 Assert.Equal(5600, player.Gold);
+                Assert.Null(BattleSystemNew.Instance.Battle);               // settled, the battle is left
             }
             finally
             {
