@@ -1,29 +1,30 @@
 namespace EnumInfo
 {
+    // The attribute ids RoleAttributeData.GetAttr reads (attrs[id - 1]): PlayerActor's, under the same names.
     public class CharacterAttribute
     {
-        public const int Power = 0;
-        public const int Agility = 1;
-        public const int Intelligence = 2;
-        public const int Physique = 3;
-        public const int Perception = 4;
-        public const int Life = 5;
-        public const int Attack = 6;
-        public const int Defense = 7;
-        public const int MagicAttack = 8;
-        public const int MagicDefense = 9;
-        public const int Crit = 10;
-        public const int CritResistance = 11;
-        public const int ArmorPenetration = 12;
-        public const int MagicCrit = 13;
-        public const int Lifesteal = 14;
-        public const int Accuracy = 15;
-        public const int Dodge = 16;
-        public const int Counter = 17;
-        public const int Heal = 18;
-        public const int ManaRegeneration = 19;
-        public const int RageRegeneration = 20;
-        public const int MagicPenetration = 21;
-        public const int SkillLvUp = 22;
+        public const int Power = PlayerActor.Attr_Power;
+        public const int Agility = PlayerActor.Attr_Agility;
+        public const int Intelligence = PlayerActor.Attr_Intelligence;
+        public const int Physique = PlayerActor.Attr_Physique;
+        public const int Perception = PlayerActor.Attr_Perception;
+        public const int Life = PlayerActor.Attr_Life;
+        public const int Attack = PlayerActor.Attr_Attack;
+        public const int Defense = PlayerActor.Attr_Defense;
+        public const int MagicAttack = PlayerActor.Attr_MagicAttack;
+        public const int MagicDefense = PlayerActor.Attr_MagicDefense;
+        public const int Crit = PlayerActor.Attr_Crit;
+        public const int CritResistance = PlayerActor.Attr_CritResistance;
+        public const int ArmorPenetration = PlayerActor.Attr_ArmorPenetration;
+        public const int MagicCrit = PlayerActor.Attr_MagicCrit;
+        public const int Lifesteal = PlayerActor.Attr_Lifesteal;
+        public const int Accuracy = PlayerActor.Attr_Accuracy;
+        public const int Dodge = PlayerActor.Attr_Dodge;
+        public const int Counter = PlayerActor.Attr_Counter;
+        public const int Heal = PlayerActor.Attr_Heal;
+        public const int ManaRegeneration = PlayerActor.Attr_ManaRegeneration;
+        public const int RageRegeneration = PlayerActor.Attr_RageRegeneration;
+        public const int MagicPenetration = PlayerActor.Attr_MagicPenetration;
+        public const int SkillLvUp = PlayerActor.Attr_SkillLvUp;
     }
 }
