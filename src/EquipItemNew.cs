@@ -224,8 +224,11 @@ public class EquipItemNew : VirtualItem
             {
                 return 0;
             }
+            // equip_enchant_open is keyed by required level (RefineNeedLevel, sorted, beside CanRefineCount): the highest one reached.
             List<int> counts = GameMgr.Instance.LocalPlayerInfo.Equip.CanRefineCount;
-            return (counts != null && mEquipLevel > 0 && mEquipLevel <= counts.Count) ? counts[mEquipLevel - 1] : 0;
+            List<int> levels = GameMgr.Instance.LocalPlayerInfo.Equip.RefineNeedLevel;
+            int index = levels == null ? -1 : levels.FindLastIndex(level => level <= mEquipLevel);
+            return (counts != null && index >= 0 && index < counts.Count) ? counts[index] : 0;
         }
     }
 
@@ -447,7 +450,7 @@ public class EquipItemNew : VirtualItem
     /// <summary>The combine row whose target is this equipment; 0 when none.</summary>
     public int GetCombineID()
     {
-        Dictionary<int, TableBase> rows = DataTableMgr.Instance.GetTableByName("EquipCombineNewTable");
+        Dictionary<int, TableBase> rows = DataTableMgr.Instance.GetTableByName("equip_combine_new");
         if (rows == null)
         {
             return 0;
