@@ -2379,7 +2379,7 @@ public class LocalPlayerInfoData
         mEnergy = (SInt)0;
         mShowEnergy = string.Format("{0}", mEnergy);
         SyncShowStamina();
-        TimeSync.SetServerTime(System.DateTime.Now.Ticks / TimeSpan.TicksPerSecond);
+        TimeSync.SetServerTime(DateTimeUtil.toUTP(System.DateTime.UtcNow));
         RegisterRemoteMethods();
     }
 

@@ -31,6 +31,7 @@ function Main()
     require "BattleStartEndMgr"
     require "ConvertChargePrice"
     require "GetGroupMonthCards"
+    require "OpenFirstBattle"
 
     -- The runtime opened with no game (no GameMgr, as the runtime's own tests open it): nothing to boot.
     local game = GameMgr.Instance

@@ -35,6 +35,7 @@ public static class FirstScene
         Child(root, "RecycleRoot", true);                           // UIGameObjectPool parks recycled objects here
         root.AddComponent<UIManager>();
 
+        new GameObject("BattleConfig").AddComponent<BattleConfig>();   // BattleConfig.Instance (kept across scenes): a hero's skills read it
         var music = new GameObject("MusicMgr");                      // MusicMgr.Instance, set in its Awake
         music.AddComponent<AudioListener>();
         music.AddComponent<MusicMgr>();

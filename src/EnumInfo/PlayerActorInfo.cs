@@ -2,6 +2,6 @@ namespace EnumInfo
 {
     public enum PlayerActorInfo
     {
-        MaxTeamMemberCount = 0
+        MaxTeamMemberCount = 5
     }
 }

@@ -861,6 +861,12 @@ namespace SelreNo
         [NoToLua]
         public void CallForObj(string func, object args, SelreNoObjCallback callback)
         {
+            if (GameMgr.Instance.IsOffline)
+            {
+                OfflineRPC.Instance.Call(func, args, delegate(JSONObject response) { callback(response); });
+                return;
+            }
+
             m_iLastActiveT = Mathf.RoundToInt(Time.realtimeSinceStartup * 1000);
             MemoryStream stream = new MemoryStream();
 
