@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids read under this name (UIFellowEXPPage.cs, UIUnionSetPage.cs). Ids with no GameEventIDs/FunctionID counterpart take numbers from 120001 up, above every existing event and function id, so EventMgr sees no collision.
+/// Ids read under this name (FellowData.cs, UIFellowEXPPage.cs, UIUnionSetPage.cs). Ids with no GameEventIDs/FunctionID counterpart take numbers from 120001 up, above every existing event and function id, so EventMgr sees no collision.
 /// </summary>
 public class GameGlobal
 {
@@ -12,7 +12,6 @@ public class GameGlobal
     {
         public const int GUILD_LOGO_SETTING_EFFECTIVE = 120150;
         public const int GUILD_LOGO_FRAME_EFFECTIVE = 120152;
-        public const int SEND_MAIL = 120154;
     }
     public class UNLOCK_TYPE
     {

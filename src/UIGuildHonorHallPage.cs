@@ -84,8 +84,8 @@ class UIGuildHonorHallPage : UIBasePage
         base.InitializePage();
 
         // These listeners must be removed in Dispose to match this registration.
-        EventMgr.Instance.AddEventListener((int)NotifyTypes.GuildHonorHall_GetDailyRewardStatus,    OnFreshAchievement);
-        EventMgr.Instance.AddEventListener((int)NotifyTypes.GuildHonorHall_GetWeeklyRewardStatus,   OnFreshHonor);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_GUILD_ACHIEVEMENT_FRESH_STATUS,    OnFreshAchievement);
+        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_GUILD_HONOR_FRESH_STATUS,   OnFreshHonor);
         
 
         mRoot                   = FindElementGo("HonorHallUIPage");
@@ -188,8 +188,8 @@ class UIGuildHonorHallPage : UIBasePage
             return;
         }
         //==================================================================
-        EventMgr.Instance.RemoveEventListener((int)NotifyTypes.GuildHonorHall_GetDailyRewardStatus, OnFreshAchievement);
-        EventMgr.Instance.RemoveEventListener((int)NotifyTypes.GuildHonorHall_GetWeeklyRewardStatus, OnFreshHonor);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GUILD_ACHIEVEMENT_FRESH_STATUS, OnFreshAchievement);
+        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GUILD_HONOR_FRESH_STATUS, OnFreshHonor);
 
 
         mRoot                           = null;
@@ -863,13 +863,13 @@ class UIGuildHonorHallPage : UIBasePage
         JSONObject para = new JSONObject();
         // The info page opens on top of this one rather than replacing it.
         para.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int)(UIPageID.UIGuildAchievemnet), para);
+        UIManager.Instance.OpenPage((int)(UIPageIDs.PAGE_ID_GUILD_ACHIEVEMENT_INFO), para);
     }
     void OnClickHonorInfo()
     {
         JSONObject para = new JSONObject();
         para.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int)(UIPageID.UIGuildHonor), para);
+        UIManager.Instance.OpenPage((int)(UIPageIDs.PAGE_ID_GUILD_HONOR_INFO), para);
     }
 
 
