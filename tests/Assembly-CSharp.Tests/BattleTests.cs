@@ -1,13 +1,19 @@
+using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
-// A logic-only battle (LogicBattleSimulator, as the GM page and the cross-server pages run it) played to its
-// result, on one map and the few table rows its NPC fighters read, fed through DataTableMgr.ConvertJsonData2Table.
+// Logic-only battles (LogicBattleSimulator, as the GM page and the cross-server pages run them) played to their
+// result in the started game, on one map and the few table rows their fighters read (role, avatar, item, one strike
+// skill, scene), fed through DataTableMgr.ConvertJsonData2Table.
 [Collection("PlayerLoop")]
 public class BattleTests
 {
+    // role Position as PlayerActor.PositionRule reads it: below 100 front, below 200 middle, else back
+    const int Front = 1, Middle = 150, Back = 250;
+
     static Dictionary<object, object> Row(string[] ints, string[] strings, string[] lists)
     {
         var row = new Dictionary<object, object>();
@@ -17,51 +23,294 @@ public class BattleTests
         return row;
     }
 
-    [Fact]
-    public void SimulatedBattleIsWonWithThreeStarsByTheOnlySideWithLife()
+    static void Table(string name, Dictionary<object, object> rows)
     {
-        var role = Row(new[] { "ActorType", "Agility", "Attack", "AutoSkill01", "AutoSkill02", "AutoSkill03", "AutoSkill04", "AvatarID",
-            "CaptainSkillID", "CharacterType", "Crit", "FellowABS", "FellowCampID", "FragmentNum", "HeadID", "Life", "Magic", "MagicAttack",
-            "MagicDefense", "MainAttr", "PhysicsDefense", "Power", "Sex", "SkillID", "SskillID", "Physique", "Perception" },
-            new[] { "Description", "FellowCampDesc", "Name", "SpecialDesc", "PowerLevel", "ViabilityLevel", "ControlLevel", "AssistLevel" },
-            new[] { "heroic_id_list" });
-        role["Position"] = (int)Position_Type.Position_Front; role["Star"] = 1; role["StarLimit"] = 1;
-        var star = Row(new[] { "Agility", "AgilityExtra", "Magic", "MagicExtra", "Perception", "PerceptionExtra", "Physique", "PhysiqueExtra",
-            "Power", "PowerExtra" }, new[] { "BuffDescription" }, new[] { "ConsumeList", "Buff", "heroic_attr" });
+        DataTableMgr.Instance.ConvertJsonData2Table(name, rows, false);
+    }
+
+    // Roles 990101.. with the given (position, life, attack), each that attacks with skill 990301 (one enemy hit at frame
+    // 3); arena NPC groups 991 (life 1000) and 992 (none).
+    static void Roles(params int[][] roles)
+    {
+        RolesFrom(990101, roles);
+    }
+
+    static void RolesFrom(int firstId, params int[][] roles)
+    {
+        var rows = new Dictionary<object, object>();
+        var stars = new Dictionary<object, object>();
+        for (int i = 0; i < roles.Length; i++)
+        {
+            var role = Row(new[] { "ActorType", "Agility", "Attack", "AutoSkill01", "AutoSkill02", "AutoSkill03", "AutoSkill04", "AvatarID",
+                "CaptainSkillID", "CharacterType", "Crit", "FellowABS", "FellowCampID", "FragmentNum", "HeadID", "Life", "Magic", "MagicAttack",
+                "MagicDefense", "MainAttr", "PhysicsDefense", "Power", "Sex", "SkillID", "SskillID", "Physique", "Perception" },
+                new[] { "Description", "FellowCampDesc", "Name", "SpecialDesc", "PowerLevel", "ViabilityLevel", "ControlLevel", "AssistLevel" },
+                new[] { "heroic_id_list" });
+            role["Position"] = roles[i][0]; role["Life"] = roles[i][1]; role["Attack"] = roles[i][2];
+            role["Star"] = 1; role["StarLimit"] = 1; role["AvatarID"] = firstId + i;
+            if (roles[i][2] > 0) role["AutoSkill01"] = 990301;   // whoever attacks strikes one enemy
+            rows[firstId + i] = role;
+            var star = Row(new[] { "Agility", "AgilityExtra", "Magic", "MagicExtra", "Perception", "PerceptionExtra", "Physique", "PhysiqueExtra",
+                "Power", "PowerExtra" }, new[] { "BuffDescription" }, new[] { "ConsumeList", "Buff", "heroic_attr" });
+            stars[firstId + i] = new Dictionary<object, object> { { 1, star } };
+        }
+        Table("role", rows);
+        var avatars = new Dictionary<object, object>();   // a fighter on screen loads its avatar's prefab (FighterGoCtrl)
+        foreach (var id in rows.Keys)
+        {
+            var avatar = Row(new[] { "AvatarScale", "BloodBarX", "BloodBarY", "NamePosX", "NamePosY" }, new[] { "BodyTexture", "HeadTexture",
+                "LeftWeapon", "LeftWeaponNode", "RightWeapon", "RightWeaponNode", "WeaponTexture" }, new[] { "Effects" });
+            avatar["AvatarPrefab"] = "avatar_" + id; avatar["AvatarScale"] = 100;
+            avatars[id] = avatar;
+        }
+        Table("avatar", avatars);
+        var items = new Dictionary<object, object>();   // a replayed actor is built by its item row (VirtualItem)
+        foreach (var id in rows.Keys)
+            items[id] = Row(new[] { "BagType", "EnchantValue", "IsUsed", "ItemType", "MaxCount", "Price", "Quality", "SortVal", "UseLevel", "Value" },
+                new[] { "Description", "Icon", "Name", "Path", "Resource" }, new[] { "ChangeList" });
+        foreach (var id in rows.Keys) ((Dictionary<object, object>)items[id])["ItemType"] = (int)EItemType.FELLOW;
+        Table("item", items);
+        Table("role_star_up_attr", stars);
+        var skill = Row(new[] { "Behurting", "CanBreak", "Downing", "RoleActionID", "SskillScreen", "StartBuff", "TargetFloorType" },
+            new[] { "DestinationDesc", "FullEffectDesc", "Half", "HurtTypeDesc", "SkillCharacteristcDesc", "SkillDesc", "SkillIcon", "SkillName" },
+            new[] { "SelectTargetRule", "FilterTargetRule" });
+        skill["FunctionType"] = (int)SkillFunctionType.FT_Hurt; skill["SelectTargetType"] = (int)Skill_Select_Type.Skill_Select_Fighter;
+        skill["TargetTeamType"] = (int)Target_Team_Type.Team_Type_Enemy; skill["TargetNum"] = 1; skill["SkillDistance"] = 10;
+        var level = Row(new[] { "BuffEffect", "BuffTime", "ComboEffect", "ComboEffectAdd", "CostMP", "CostMP2", "GainMP", "GainMP2", "HurtExtra",
+            "HurtExtraAdd", "InitCD", "Ranges", "RangesAdd" }, new string[0], new string[0]);
+        level["AttackType"] = 1; level["Hurt"] = 100; level["CD"] = 1000; level["GlobalCD"] = 1000;
+        var strike = new Dictionary<object, object> { { "ActionFrame", 3 }, { "EventType", (int)SkillActionFrameEventType.FE_Attack }, { "Params", "" },
+            { "FrameEParams", new List<object> { "rangetype=1", "rangex=1", "rangey=1", "rangez=1", "focustargetonly=1" } } };
+        Tables(new Dictionary<object, object> { { "role_skill", new Dictionary<object, object> { { 990301, skill } } },
+            { "skill_base", new Dictionary<object, object> { { 990301, new List<object> { level } } } },
+            { "action_event", new Dictionary<object, object> { { 990301, new List<object> { strike } } } } });
         var alive = Row(new[] { "Attack", "Buff_1", "Buff_2", "MagicAttack", "MagicDefense", "NpcQuality", "NpcStar", "PhysicsDefense" }, new string[0], new[] { "SkillLevel" });
         var dead = new Dictionary<object, object>(alive);
         alive["Life"] = 1000; dead["Life"] = 0;
-        DataTableMgr.Instance.ConvertJsonData2Table("role", new Dictionary<object, object> { { 990101, role } }, false);
-        DataTableMgr.Instance.ConvertJsonData2Table("role_star_up_attr", new Dictionary<object, object> { { 990101, new Dictionary<object, object> { { 1, star } } } }, false);
-        DataTableMgr.Instance.ConvertJsonData2Table("rank_npc_attr", new Dictionary<object, object> { { 991, alive }, { 992, dead } }, false);
-        // The map the scene reads: DataMgr caches it from the config bundle's map.bytes, which the shipped data lacks.
-        // Resource mode (gamemode 2) places fighters by BattleConfig's slots.
+        Table("rank_npc_attr", new Dictionary<object, object> { { 991, alive }, { 992, dead } });
+    }
+
+    // Scene sceneId holding dungeon dungeonId (DungeonItem reads the scene row).
+    static void Scene(int sceneId, int dungeonId)
+    {
+        var dungeon = Row(new[] { "ActiveOpenLevel", "BossFlag", "DropID", "DungeonID", "Energy", "HeroExp", "Money", "MonsterBox", "PosX", "PosY",
+            "PreDungeonID", "RushMax", "ShipCoin", "TeamExp", "Turn", "Type" }, new[] { "Name", "Dialog", "Description", "UnlockDescription", "SweepExp" },
+            new[] { "DropList", "ShowMonster", "StarJudgement", "Waves", "ShowEnemyMonster", "ShowEnemyBoss", "ShowEnemyBossIntro" });
+        dungeon["Type"] = 1;
+        Table("scene", new Dictionary<object, object> { { sceneId, new Dictionary<object, object> { { dungeonId, dungeon } } } });
+    }
+
+    static PlayerActor[] Npcs(int firstRole, int count, int group)
+    {
+        var actors = new PlayerActor[count];
+        for (int i = 0; i < count; i++)
+        {
+            actors[i] = PlayerActor.CreateNpcPlayerActor(firstRole + i, 1);
+            actors[i].SetAttributeNPC(group);
+        }
+        return actors;
+    }
+
+    // Runs body in the started game (GameMgr through GameStart, with ResMgr and UIManager, as StartTests starts it: a
+    // skill's level marks the local player's fight power) on a map (990001 unless named) of the given game mode, with
+    // the battle scene's BattleConfig. DataMgr caches maps from the config bundle's map.bytes.
+    static void InGame(int gameMode, Action<int> body, int mapId = 990001)
+    {
+        bool hadUiRoot = GameObject.Find("GameUIRoot") != null;
+        var game = new GameObject("GameMgr");
+        game.AddComponent<ResMgr>();
+        var gameMgr = game.AddComponent<GameMgr>();
+        var ui = new GameObject("UIManager");
+        ui.AddComponent<UIManager>();
+        var scene = new GameObject("Battle");
+        scene.AddComponent<BattleConfig>();
         var mapsField = typeof(DataMgr).GetField("maps", BindingFlags.NonPublic | BindingFlags.Instance);
-        var map = new MapItemData(new JSONObject("{\"id\":990001,\"levelname\":\"t\",\"maxtime\":60,\"gamemode\":2,\"battle\":[{\"field\":1}]}"));
-        mapsField.SetValue(DataMgr.Instance, new Dictionary<int, MapItemData> { { map.id, map } });
-        bool hadUiRoot = GameObject.Find("GameUIRoot") != null;   // ShowSSkillController makes UIManager's root
-        var host = new GameObject("BattleHost");
-        host.AddComponent<BattleConfig>();
-        host.AddComponent<ResMgr>();
-        host.AddComponent<UIManager>();
         try
         {
-            var left = PlayerActor.CreateNpcPlayerActor(990101, 1);
-            var right = PlayerActor.CreateNpcPlayerActor(990101, 1);
-            left.SetAttributeNPC(991);                           // arena NPC groups: their life comes from rank_npc_attr
-            right.SetAttributeNPC(992);
-            var info = new LogicBattleStartInfo(0, map.id, new[] { left }, new[] { right });
+            for (int i = 0; i < 30 && gameMgr.LuaMgr == null; i++) PlayerLoop.Step();
+            var map = new MapItemData(new JSONObject("{\"id\":" + mapId + ",\"levelname\":\"t\",\"maxtime\":60,\"gamemode\":" + gameMode + ",\"battle\":[{\"field\":1}]}"));
+            mapsField.SetValue(DataMgr.Instance, new Dictionary<int, MapItemData> { { map.id, map } });
+            body(map.id);
+        }
+        finally
+        {
+            mapsField.SetValue(DataMgr.Instance, null);
+            Object.DestroyImmediate(scene);
+            Object.DestroyImmediate(ui);
+            Object.DestroyImmediate(game);
+            if (!hadUiRoot) Object.DestroyImmediate(GameObject.Find("GameUIRoot"));
+            if (LuaScriptMgr.Instance != null) LuaScriptMgr.Instance.Destroy();
+        }
+    }
+
+    [Fact]
+    public void SimulatedBattleIsWonWithThreeStarsByTheOnlySideWithLife()
+    {
+        InGame((int)GameMode.GameMode_Resource, map =>    // resource mode places fighters by BattleConfig's slots
+        {
+            Roles(new[] { Front, 0, 0 });
+            var info = new LogicBattleStartInfo(0, map, Npcs(990101, 1, 991), Npcs(990101, 1, 992));
             LogicBattleRecorder recorder = LogicBattleSimulator.SimulateBattle(info, 7);
 
             Assert.Equal(7, recorder.Seed);
             Assert.Equal(3 * 100000 + 1000 - 0, recorder.ResultCode);   // 3 stars, then left life minus right life
             Assert.Equal(recorder.ResultCode, LogicBattleSimulator.ReplayBattle(recorder));
-        }
-        finally
+        });
+    }
+
+    [Fact]
+    public void NormalModeBattleWithEveryRowOnBothSidesRunsToItsResult()
+    {
+        InGame((int)GameMode.GameMode_Normal, map =>
         {
-            Object.DestroyImmediate(host);
-            if (!hadUiRoot) Object.DestroyImmediate(GameObject.Find("GameUIRoot"));
-            mapsField.SetValue(DataMgr.Instance, null);
-        }
+            Roles(new[] { Front, 3000, 300 }, new[] { Middle, 3000, 300 }, new[] { Back, 3000, 300 },
+                  new[] { Front, 100, 5 }, new[] { Middle, 100, 5 }, new[] { Back, 100, 5 });
+            var info = new LogicBattleStartInfo(0, map, Npcs(990101, 3, 992), Npcs(990104, 3, 992));
+            LogicBattleRecorder recorder = LogicBattleSimulator.SimulateBattle(info, 11);
+
+            // The strong side wins with 3 stars (none of its fighters falls) and keeps part of its 9000 life; the
+            // other side's fighters all fall, so the low digits are the winners' life left.
+            Assert.Equal(3, recorder.ResultCode / 100000);
+            Assert.InRange(recorder.ResultCode % 100000, 1, 3 * 3000 - 1);
+        });
+    }
+
+    [Fact]
+    public void NpcFightsWithTheLifeItsRoleRowGives()
+    {
+        InGame((int)GameMode.GameMode_Normal, map =>
+        {
+            Roles(new[] { Front, 500, 7 }, new[] { Front, 0, 0 });
+            PlayerActor[] left = Npcs(990101, 1, 992);
+            Assert.Equal(500, left[0].Life);
+            var info = new LogicBattleStartInfo(0, map, left, Npcs(990102, 1, 992));
+            Assert.Equal(3 * 100000 + 500, LogicBattleSimulator.SimulateBattle(info, 3).ResultCode);
+        });
+    }
+
+    [Fact]
+    public void RecordedBattleJsonReplaysToTheSameResult()
+    {
+        InGame((int)GameMode.GameMode_Normal, map =>
+        {
+            Roles(new[] { Front, 2000, 200 }, new[] { Back, 1500, 150 }, new[] { Front, 1800, 180 }, new[] { Middle, 1600, 160 });
+            Scene(9901, 990001);   // the JSON names the dungeon by scene and id
+            var info = new LogicBattleStartInfo(9901, map, Npcs(990101, 2, 992), Npcs(990103, 2, 992));
+            LogicBattleRecorder recorder = LogicBattleSimulator.SimulateBattle(info, 5);
+            string json = recorder.ToJson().ToString();
+
+            var replayed = new LogicBattleRecorder(new JSONObject(json));
+            Assert.Equal(recorder.ResultCode, replayed.ResultCode);
+            Assert.Equal(recorder.ResultCode, LogicBattleSimulator.ReplayBattle(replayed));
+        });
+    }
+
+
+    static void Tables(Dictionary<object, object> rows)
+    {
+        foreach (var table in rows) Table((string)table.Key, (Dictionary<object, object>)table.Value);
+    }
+
+    static object Simulate(string member, object[] args = null)   // simulate_test's classes are internal
+    {
+        Type type = typeof(DataTableMgr).Assembly.GetType(member.Substring(0, member.LastIndexOf('.')));
+        object instance = type.GetProperty("Instance").GetValue(null);
+        string name = member.Substring(member.LastIndexOf('.') + 1);
+        MethodInfo method = type.GetMethod(name);
+        return method != null ? method.Invoke(instance, args) : type.GetProperty(name).GetValue(instance);
+    }
+
+    // The GM page's random-team simulation (UIGMPage): simulate_test reads the shipped config/simulate_cfg.bytes, builds
+    // two random teams from its pools and the equip, relation and ship tables, and a logic battle on its dungeon runs
+    // them to a result that its replay repeats. The game runs (SimulateRandomProcess builds heroes of the local player).
+    [Fact]
+    public void GmSimulationOnTheShippedConfigRunsTwoRandomTeamsToAResult()
+    {
+        InGame((int)GameMode.GameMode_Normal, map =>
+        {
+            // the rows the config's pools name: roles 10001-10005, equip group 1 (six pieces), scene 1 with dungeon 101
+            RolesFrom(10001, new[] { Front, 1200, 90 }, new[] { Middle, 900, 120 }, new[] { Back, 700, 150 }, new[] { Front, 1500, 60 }, new[] { Back, 800, 110 });
+            var equips = new Dictionary<object, object>();
+            for (int i = 0; i < 6; i++)
+            {
+                var equip = Row(new[] { "EquipGroupId", "GemstoneSocketCnt", "GemstoneSocketMaxCnt", "Pos", "Quality" }, new[] { "BigImage" },
+                    new[] { "BaseAttr", "HiddenAttr", "crystal_attr_type" });
+                equip["EquipGroupId"] = 1; equip["Pos"] = i + 1;
+                equips[20001 + i] = equip;
+            }
+            Tables(new Dictionary<object, object> { { "equip", equips }, { "treasure_attr_limit", new Dictionary<object, object>() },
+                { "hero_relation", new Dictionary<object, object>() }, { "ship", new Dictionary<object, object>() },
+                { "equip_levelup_master", new Dictionary<object, object>() },
+                { "equip_enchant_open", new Dictionary<object, object> { { 1, new Dictionary<object, object> { { "EquipEnchantLevel", 10 } } } } },
+                { "equip_group", new Dictionary<object, object> { { 1, new Dictionary<object, object> { { "EquipGroupName", "" },
+                    { "EquipGroupContain", new List<object> { 20001, 20002, 20003, 20004, 20005, 20006 } } } } } } });
+            Scene(1, 101);
+
+            Assert.True((bool)Simulate("simulate_test.SimulateRandomCfg.Load"));
+            var left = (simulate_test.SimulateTeamInfo)Simulate("simulate_test.SimulateRandomProcess.RandomTeam");
+            var right = (simulate_test.SimulateTeamInfo)Simulate("simulate_test.SimulateRandomProcess.RandomTeam");
+            Assert.All(left.actors, a => Assert.InRange(a.ID, 10001, 10005));
+            var info = new LogicBattleStartInfo((int)Simulate("simulate_test.SimulateRandomCfg.SceneId"), (int)Simulate("simulate_test.SimulateRandomCfg.DungeonId"), true);
+            info.overrideLeftFighters = left.StartFighters;
+            info.overrideRightFighters = right.StartFighters;
+            Assert.Equal(map, info.dungeonItem.Id);
+
+            LogicBattleRecorder recorder = LogicBattleSimulator.SimulateBattle(info);
+            Assert.Equal(LogicBattleRecorder.RecordType.BattleEnd, recorder.Records[recorder.Records.Count - 1].mRecordType);
+            Assert.Equal(recorder.ResultCode, LogicBattleSimulator.ReplayBattle(recorder));
+        }, 101);
+    }
+
+    static Dictionary<object, object> Buff(int buffType)
+    {
+        var row = Row(new[] { "AvilablePeriod", "BuffTarget", "BuffTimeDe", "EffectID" }, new[] { "Description", "Limitation", "Name" }, new string[0]);
+        row["BuffTime"] = 60000; row["Rate"] = 10000; row["BuffFunctionType"] = buffType;
+        return row;
+    }
+
+    static List<object> Function(Buff_Function_Type type, int value)
+    {
+        return new List<object> { new Dictionary<object, object> { { "BuffFuctionType", (int)type }, { "Description", "" }, { "Value", value } } };
+    }
+
+    [Fact]
+    public void DispelByCategoryRemovesTheBuffsOfThatCategoryAndOnlyThose()
+    {
+        // 990201 stark (control), 990202 vertigo (control), 990203 burned (damage over time), 990204 a helpful type,
+        // 990205 dispels the controls (203), 990206 grants immunity to damage over time (204), 990207 dispels one
+        // harmful buff at random (202).
+        InGame((int)GameMode.GameMode_Normal, map =>
+        {
+            Table("role_buff", new Dictionary<object, object> { { 990201, Buff((int)BattleBuffType.Stark) }, { 990202, Buff((int)BattleBuffType.Vertigo) },
+                { 990203, Buff((int)BattleBuffType.Burned) }, { 990204, Buff(150) }, { 990205, Buff(0) }, { 990206, Buff(0) }, { 990207, Buff(0) } });
+            Table("role_buff_function", new Dictionary<object, object> { { 990205, Function(Buff_Function_Type.Remove_Buff, 203) },
+                { 990206, Function(Buff_Function_Type.ImmueBuff, 204) }, { 990207, Function(Buff_Function_Type.Remove_Buff, 202) } });
+            Roles(new[] { Front, 1000, 0 }, new[] { Front, 1000, 0 });
+            var battle = new LogicBattle(new LogicBattleStartInfo(0, map, Npcs(990101, 1, 992), Npcs(990102, 1, 992)), true);
+            battle.Start(1);
+            try
+            {
+                while (battle.FighterMgr.AllFighters.Count == 0) battle.Update(1f / 30f);
+                FighterBuffManager buffs = battle.FighterMgr.AllFighters[0].BuffMgr;
+                Func<int[]> live = () => buffs.BuffList.FindAll(b => !b.HasBeenStop).ConvertAll(b => b.BuffId).ToArray();
+                foreach (int id in new[] { 990201, 990202, 990203, 990204 }) buffs.AddBuff(null, null, id);
+
+                buffs.AddBuff(null, null, 990205);
+                buffs.Update(0);                       // the stopped ones leave the list, as each frame does
+                Assert.Equal(new[] { 990203, 990204, 990205 }, live());
+
+                buffs.AddBuff(null, null, 990207);   // burned is the one harmful buff left
+                Assert.Equal(new[] { 990204, 990205, 990207 }, live());
+
+                buffs.AddBuff(null, null, 990206);
+                buffs.AddBuff(null, null, 990203);
+                buffs.AddBuff(null, null, 990201);
+                Assert.Equal(new[] { 990204, 990205, 990207, 990206, 990201 }, live());
+            }
+            finally
+            {
+                battle.Clear();
+            }
+        });
     }
 }
