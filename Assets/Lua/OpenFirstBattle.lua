@@ -9,5 +9,6 @@ local FIRST_DUNGEON = 10001
 -- Opens the first battle: enters that dungeon's battle with the player's team, as the battle's own start does
 -- once its start is granted (BattleProxy.StartChooseDungeon -> BattleShareData.LoadAndStart).
 function OpenFirstBattle()
+    Log.w("OpenFirstBattle: dungeon " .. FIRST_DUNGEON .. " of scene " .. FIRST_SCENE)
     BattleShareData.LoadAndStart(FIRST_SCENE, FIRST_DUNGEON)
 end

@@ -14,6 +14,7 @@ public static class FirstScene
         var game = new GameObject("GameMgr");
         game.AddComponent<ResMgr>();
         var gameMgr = game.AddComponent<GameMgr>();
+        game.AddComponent<BattleConfig>();                          // BattleConfig.Instance, kept across scenes: a hero's skills read it
 
         var root = new GameObject("GameUIRoot", typeof(RectTransform));
         root.layer = LayerMask.NameToLayer("UI");
@@ -35,7 +36,6 @@ public static class FirstScene
         Child(root, "RecycleRoot", true);                           // UIGameObjectPool parks recycled objects here
         root.AddComponent<UIManager>();
 
-        new GameObject("BattleConfig").AddComponent<BattleConfig>();   // BattleConfig.Instance (kept across scenes): a hero's skills read it
         var music = new GameObject("MusicMgr");                      // MusicMgr.Instance, set in its Awake
         music.AddComponent<AudioListener>();
         music.AddComponent<MusicMgr>();
