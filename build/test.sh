@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Builds the whole solution, then runs every xunit test under Mono (as Unity runs this code); then builds the
 # guest flavour (-c Guest: RELEASE_GUEST, into bin/Guest and obj/Guest) and runs its tests (GuestTests). Arguments
-# (-class X, -method Y) go to the first run; the guest run follows when none are given or they name GuestTests.
+# (-class X, -method Y) go to the first run; the guest run follows when none are given, and runs alone when they
+# name GuestTests.
 set -euo pipefail
 cd "$(dirname "$0")/.."
 dotnet build Game.sln -nologo -v:q -clp:NoSummary
@@ -9,15 +10,23 @@ packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //'
 xunit="${packages%/}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 out=$(mktemp)
 trap 'rm -f "$out"' EXIT
-mono "$xunit" tests/Assembly-CSharp.Tests/bin/Debug/net48/Assembly-CSharp.Tests.dll -noshadow "$@" | tee "$out" || true
-runs=1
+runs=0
+if [[ "$*" != *GuestTests* ]]; then
+    mono "$xunit" tests/Assembly-CSharp.Tests/bin/Debug/net48/Assembly-CSharp.Tests.dll -noshadow "$@" | tee "$out" || true
+    runs=1
+fi
 if [ $# -eq 0 ] || [[ "$*" == *GuestTests* ]]; then
     dotnet build tests/Assembly-CSharp.Tests/Assembly-CSharp.Tests.csproj -c Guest -nologo -v:q -clp:NoSummary
-    mono "$xunit" tests/Assembly-CSharp.Tests/bin/Guest/net48/Assembly-CSharp.Tests.dll -noshadow -class GuestTests | tee -a "$out" || true
-    runs=2
+    [ $# -gt 0 ] || set -- -class GuestTests
+    mono "$xunit" tests/Assembly-CSharp.Tests/bin/Guest/net48/Assembly-CSharp.Tests.dll -noshadow "$@" | tee -a "$out" || true
+    runs=$((runs + 1))
 fi
 # the plain closing line: passed and failed counts from xunit's summaries, both runs summed (a run that ended
 # without its summary fails the whole)
-sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' "$out" |
-    awk -v runs=$runs '{ p += $1 - $2 - $3 - $4; f += $2 + $3; s += $4 } END { if (NR < runs) f += runs - NR;
-        print p " passed, " f " failed, " s " skipped"; exit (f > 0 ? 1 : 0) }'
+{ grep 'Total:' "$out" || true; } | awk -v runs=$runs '
+    { t = e = f = k = 0
+      for (i = 1; i < NF; i++) { v = $(i + 1) + 0
+        if ($i == "Total:") t = v; if ($i == "Errors:") e = v; if ($i == "Failed:") f = v; if ($i == "Skipped:") k = v }
+      passed += t - e - f - k; failed += e + f; skipped += k }
+    END { if (NR < runs) failed += runs - NR
+          print passed + 0 " passed, " failed + 0 " failed, " skipped + 0 " skipped"; exit (failed > 0 ? 1 : 0) }'
