@@ -19,22 +19,38 @@ static class Program
         bool splash = args.Length > 0 && args[0] == "--splash";
         if (splash) args = args.Skip(1).ToArray();
 
+        // --server HOST:PORT (the game-server stand-in, stubs/GameServer) is kept through ServerData before the start,
+        // as picking a server from the list keeps it; the Lua boot logs in to the kept server.
+        int at = Array.IndexOf(args, "--server");
+        if (at >= 0 && at + 1 < args.Length)
+        {
+            string[] server = args[at + 1].Split(':');
+            new ServerData(new JSONObject(string.Format("{{\"server_id\":\"100\",\"server_name\":\"{0}\",\"server_ip\":\"{1}\"," +
+                "\"server_domain\":\"{1}\",\"server_port\":\"{2}\",\"server_memo\":\"\",\"server_state\":\"\"}}", args[at + 1], server[0], server[1]))).SaveServerData();
+            args = Array.FindAll(args, a => a != "--server" && a != args[at + 1]);
+        }
         int frames = int.MaxValue;
         double seconds = double.MaxValue;
         if (args.Length > 0 && !(args[0].EndsWith("s") ? double.TryParse(args[0].TrimEnd('s'), out seconds) : int.TryParse(args[0], out frames)))
         {
-            Console.Error.WriteLine("usage: Host.exe [--splash] [frames | seconds followed by s]");
+            Console.Error.WriteLine("usage: Host.exe [--splash] [--server HOST:PORT] [frames | seconds followed by s]");
             return 2;
         }
         Console.CancelKeyPress += (sender, e) => { e.Cancel = true; Application.Quit(); };
 
         // The first scene (FirstScene.cs): GameMgr with ResMgr, GameUIRoot with UIManager and its children, MusicMgr.
         Action firstScene = () => FirstScene.Create();
-        if (splash) SplashScene.Create(firstScene); else firstScene();
-
-        // The first scene's VersionCheck (unless a scene already holds one): its Start copies the shipped system
-        // table to Patch/sysconfig.
-        if (GameObject.Find("VersionCheck") == null) new GameObject("VersionCheck").AddComponent<VersionCheck>();
+        if (splash) SplashScene.Create(firstScene);
+        else
+        {
+            // The first scene's VersionCheck: its Start copies the shipped system table to Patch/sysconfig, which the
+            // start's BindLua (Lua Main) then loads; the game's objects follow once it is ready, as after the check.
+            var check = new GameObject("VersionCheck").AddComponent<VersionCheck>();
+            for (int i = 0; i < 300 && !check.Ready; i++) PlayerLoop.Step();
+            firstScene();
+        }
+        // The scene "Battle": its objects when the loading screen loads it (BattleScene.cs).
+        BattleScene.Watch();
 
         var clock = Stopwatch.StartNew();
         double due = 0;

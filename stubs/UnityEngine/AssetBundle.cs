@@ -1,9 +1,9 @@
 // Stand-in for UnityEngine.AssetBundle and its requests (not Unity itself): Unity's packed bundle format is not
 // rebuilt; a bundle is a folder of that name, whose text and bytes files load as TextAssets for real, and whose
-// art loads as a blank placeholder (see AssetFiles in Resources.cs). A bundle whose folder isn't shipped (art
-// only) opens empty: its art loads as blank placeholders, its text and bytes are absent (null). A bundle that comes
-// as one file (a download of the update, saved by the game as name.bin) is that folder packed as a zip archive: it
-// is unpacked to a temporary folder.
+// art loads as a blank placeholder (see AssetFiles in Resources.cs). A bundle that comes as one file (a download of the
+// update, saved by the game as name.bin) is that folder packed as a zip archive: it is unpacked to a temporary folder.
+// A bundle that isn't shipped at all (art only) opens empty: its art loads as blank placeholders, its text and
+// bytes are absent (null).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,8 +18,9 @@ namespace UnityEngine
 
         public static AssetBundle LoadFromFile(string path)
         {
+            if (path != null && Directory.Exists(path)) return new AssetBundle(path);
+            if (path != null && File.Exists(path)) return Unpack(path);
             if (string.IsNullOrEmpty(path)) { Debug.LogError("Unable to open archive file: " + path); return null; }
-            if (File.Exists(path)) return Unpack(path);
             return new AssetBundle(path);
         }
         static AssetBundle Unpack(string file)

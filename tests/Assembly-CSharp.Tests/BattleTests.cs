@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -13,6 +14,7 @@ public class BattleTests
 {
     // role Position as PlayerActor.PositionRule reads it: below 100 front, below 200 middle, else back
     const int Front = 1, Middle = 150, Back = 250;
+    const BindingFlags Flags = BindingFlags.NonPublic | BindingFlags.Instance;
 
     static Dictionary<object, object> Row(string[] ints, string[] strings, string[] lists)
     {
@@ -64,11 +66,14 @@ public class BattleTests
             avatars[id] = avatar;
         }
         Table("avatar", avatars);
-        var items = new Dictionary<object, object>();   // a replayed actor is built by its item row (VirtualItem)
+        var items = new Dictionary<object, object>();   // a replayed actor is built by its item row (VirtualItem), a fellow's
         foreach (var id in rows.Keys)
-            items[id] = Row(new[] { "BagType", "EnchantValue", "IsUsed", "ItemType", "MaxCount", "Price", "Quality", "SortVal", "UseLevel", "Value" },
+        {
+            var item = Row(new[] { "BagType", "EnchantValue", "IsUsed", "MaxCount", "Price", "Quality", "SortVal", "UseLevel", "Value" },
                 new[] { "Description", "Icon", "Name", "Path", "Resource" }, new[] { "ChangeList" });
-        foreach (var id in rows.Keys) ((Dictionary<object, object>)items[id])["ItemType"] = (int)EItemType.FELLOW;
+            item["ItemType"] = (int)EItemType.FELLOW;
+            items[id] = item;
+        }
         Table("item", items);
         Table("role_star_up_attr", stars);
         var skill = Row(new[] { "Behurting", "CanBreak", "Downing", "RoleActionID", "SskillScreen", "StartBuff", "TargetFloorType" },
@@ -90,14 +95,18 @@ public class BattleTests
         Table("rank_npc_attr", new Dictionary<object, object> { { 991, alive }, { 992, dead } });
     }
 
-    // Scene sceneId holding dungeon dungeonId (DungeonItem reads the scene row).
+    // Common scene sceneId holding dungeon dungeonId (DungeonItem reads the scene row, SceneItem its setting).
     static void Scene(int sceneId, int dungeonId)
     {
         var dungeon = Row(new[] { "ActiveOpenLevel", "BossFlag", "DropID", "DungeonID", "Energy", "HeroExp", "Money", "MonsterBox", "PosX", "PosY",
             "PreDungeonID", "RushMax", "ShipCoin", "TeamExp", "Turn", "Type" }, new[] { "Name", "Dialog", "Description", "UnlockDescription", "SweepExp" },
             new[] { "DropList", "ShowMonster", "StarJudgement", "Waves", "ShowEnemyMonster", "ShowEnemyBoss", "ShowEnemyBossIntro" });
-        dungeon["Type"] = 1;
+        dungeon["Type"] = SceneData.SCENE_TYPE_COMMON;
         Table("scene", new Dictionary<object, object> { { sceneId, new Dictionary<object, object> { { dungeonId, dungeon } } } });
+        var setting = Row(new[] { "ConsumeMoney", "LowLevel", "PreposeSceneID", "SceneDiff", "StarNum" }, new[] { "Name", "Path", "AssetPath",
+            "BGMusic", "Description" }, new[] { "Chest" });
+        setting["Type"] = SceneData.SCENE_TYPE_COMMON;
+        Table("scene_setting", new Dictionary<object, object> { { sceneId, setting } });
     }
 
     static PlayerActor[] Npcs(int firstRole, int count, int group)
@@ -111,19 +120,13 @@ public class BattleTests
         return actors;
     }
 
-    // Runs body in the started game (GameMgr through GameStart, with ResMgr and UIManager, as StartTests starts it: a
-    // skill's level marks the local player's fight power) on a map (990001 unless named) of the given game mode, with
-    // the battle scene's BattleConfig. DataMgr caches maps from the config bundle's map.bytes.
+    // Runs body in the started game (the Host's first scene, FirstScene, played through GameStart as StartTests plays
+    // it: a skill's level marks the local player's fight power) on a map (990001 unless named) of the given game mode,
+    // with the battle's BattleConfig. DataMgr caches maps from the config bundle's map.bytes.
     static void InGame(int gameMode, Action<int> body, int mapId = 990001)
     {
-        bool hadUiRoot = GameObject.Find("GameUIRoot") != null;
-        var game = new GameObject("GameMgr");
-        game.AddComponent<ResMgr>();
-        var gameMgr = game.AddComponent<GameMgr>();
-        var ui = new GameObject("UIManager");
-        ui.AddComponent<UIManager>();
-        var scene = new GameObject("Battle");
-        scene.AddComponent<BattleConfig>();
+        GameMgr gameMgr = FirstScene.Create();
+        var config = new GameObject("BattleConfig", typeof(BattleConfig));
         var mapsField = typeof(DataMgr).GetField("maps", BindingFlags.NonPublic | BindingFlags.Instance);
         try
         {
@@ -135,10 +138,9 @@ public class BattleTests
         finally
         {
             mapsField.SetValue(DataMgr.Instance, null);
-            Object.DestroyImmediate(scene);
-            Object.DestroyImmediate(ui);
-            Object.DestroyImmediate(game);
-            if (!hadUiRoot) Object.DestroyImmediate(GameObject.Find("GameUIRoot"));
+            foreach (var name in new[] { "GameUIRoot", "MusicMgr" }) Object.DestroyImmediate(GameObject.Find(name));
+            Object.DestroyImmediate(config);
+            Object.DestroyImmediate(gameMgr.gameObject);
             if (LuaScriptMgr.Instance != null) LuaScriptMgr.Instance.Destroy();
         }
     }
@@ -206,6 +208,68 @@ public class BattleTests
     }
 
 
+    // The battle's own start: BattleProxy.StartChooseDungeon sends start_scene, whose reply starts the battle online
+    // (BattleShareData.LoadAndStart); the loading screen loads the scene "Battle", whose BattleSystemNew (the scene is
+    // engine data: the test adds its object when the scene loads) runs it in FixedUpdate; at its end the battle
+    // leaves the field through the Lua BattleStartEndMgr (here a stand-in table that notes the call) and settles
+    // with the server (BattleProxy.OnBattleEnd sends balance_scene), whose reply (ProtoEndDungeon) gives the dungeon
+    // its stars and the player the gold the server counted. The client is still connecting: each request waits in
+    // its queue, where the test answers it as the server would.
+    [Fact]
+    public void ADungeonBattleRunsFromTheServersReplyThroughTheLoadingScreenToItsEnd()
+    {
+        InGame((int)GameMode.GameMode_Normal, map =>
+        {
+            Roles(new[] { Front, 2000, 300 }, new[] { Front, 100, 5 });
+            Scene(9901, map);
+            LocalPlayerInfoData player = GameMgr.Instance.LocalPlayerInfo;
+            var sceneItem = new SceneItem(9901);
+            sceneItem.CurrentDungeon = sceneItem.DungeonItems[0];
+            player.SceneMgr.CurSceneItem = sceneItem;
+            player.CurrentStamina = 10;                                   // as the login's sync gives it
+            typeof(FightTeamData).GetField("mCurrentActivePrefab", Flags).SetValue(player.FightTeamData, new FightTeamPrefab());
+            var client = GameMgr.Instance.rpc;
+            var missed = (List<object[]>)typeof(SelreNo.Client).GetField("m_arrLastMissRequest", Flags).GetValue(client);
+            typeof(SelreNo.Client).GetField("m_eStatus", Flags).SetValue(client, SelreNo.GeminiClientStatus.CONNECTING);
+            LuaScriptMgr.Instance.DoString("BattleStartEndMgr = { LeaveBattleField = function(self, victory, star) self.left = tostring(victory) .. ' ' .. star end }");
+            // the first scene's UI and music live on through the loading screen's scene loads, as the game's do
+            foreach (string kept in new[] { "GameUIRoot", "MusicMgr" }) Object.DontDestroyOnLoad(GameObject.Find(kept));
+
+            Assert.True(BattleProxy.StartChooseDungeon());
+            ((SelreNo.SelreNoCallback)missed[missed.Count - 1][2])(new JSONObject("[0,[[\"token\"]]]"));
+            Assert.IsType<UILoadingScreen>(UIManager.Instance.OpeningScreen);
+            LogicBattleStartInfo info = BattleShareData.StartBattleInfo;
+            info.overrideLeftFighters = new List<LogicBattleFighterStartInfo> { new LogicBattleFighterStartInfo(Npcs(990101, 1, 992)[0]) };
+            info.overrideRightFighters = new List<LogicBattleFighterStartInfo> { new LogicBattleFighterStartInfo(Npcs(990102, 1, 992)[0]) };
+            GameObject battleScene = null;
+            try
+            {
+                for (int i = 0; i < 1000 && LuaScriptMgr.Instance.GetLuaTable("BattleStartEndMgr")["left"] == null; i++)
+                {
+                    PlayerLoop.Step();
+                    if (battleScene == null && SceneManager.GetActiveScene().name == "Battle")
+                        battleScene = new GameObject("BattleSystem", typeof(BattleSystemNew));
+                }
+                Assert.NotNull(battleScene);
+                Assert.Equal(LogicBattleStateType.End, BattleSystemNew.Instance.Battle.CurrentState);
+                Assert.Equal("true 3", LuaScriptMgr.Instance.GetLuaTable("BattleStartEndMgr")["left"]);
+
+                BattleProxy.OnBattleEnd(BattleSystemNew.Instance.Battle);
+                object[] balance = missed[missed.Count - 1];
+                Assert.Equal("balance_scene", balance[0]);
+                Assert.Equal(3, ((object[])balance[1])[3]);                 // the stars won
+                ((SelreNo.SelreNoCallback)balance[2])(new JSONObject("[0,[[],12,340,5600,30,0,2,0,[],[]]]"));
+                Assert.Equal(3, sceneItem.CurrentDungeon.Star);
+                Assert.Equal(3, sceneItem.Star);
+                Assert.Equal(5600, player.Gold);
+            }
+            finally
+            {
+                Object.DestroyImmediate(battleScene);
+            }
+        });
+    }
+
     static void Tables(Dictionary<object, object> rows)
     {
         foreach (var table in rows) Table((string)table.Key, (Dictionary<object, object>)table.Value);
@@ -228,7 +292,7 @@ public class BattleTests
     {
         InGame((int)GameMode.GameMode_Normal, map =>
         {
-            // the rows the config's pools name: roles 10001-10005, equip group 1 (six pieces), scene 1 with dungeon 101
+            // the rows the config's pools name: roles 10001-10005, equip group 1 (six pieces), chapter 1 with dungeon 10001
             RolesFrom(10001, new[] { Front, 1200, 90 }, new[] { Middle, 900, 120 }, new[] { Back, 700, 150 }, new[] { Front, 1500, 60 }, new[] { Back, 800, 110 });
             var equips = new Dictionary<object, object>();
             for (int i = 0; i < 6; i++)
@@ -244,7 +308,7 @@ public class BattleTests
                 { "equip_enchant_open", new Dictionary<object, object> { { 1, new Dictionary<object, object> { { "EquipEnchantLevel", 10 } } } } },
                 { "equip_group", new Dictionary<object, object> { { 1, new Dictionary<object, object> { { "EquipGroupName", "" },
                     { "EquipGroupContain", new List<object> { 20001, 20002, 20003, 20004, 20005, 20006 } } } } } } });
-            Scene(1, 101);
+            Scene(1, map);
 
             Assert.True((bool)Simulate("simulate_test.SimulateRandomCfg.Load"));
             var left = (simulate_test.SimulateTeamInfo)Simulate("simulate_test.SimulateRandomProcess.RandomTeam");
@@ -258,7 +322,7 @@ public class BattleTests
             LogicBattleRecorder recorder = LogicBattleSimulator.SimulateBattle(info);
             Assert.Equal(LogicBattleRecorder.RecordType.BattleEnd, recorder.Records[recorder.Records.Count - 1].mRecordType);
             Assert.Equal(recorder.ResultCode, LogicBattleSimulator.ReplayBattle(recorder));
-        }, 101);
+        }, 10001);
     }
 
     static Dictionary<object, object> Buff(int buffType)

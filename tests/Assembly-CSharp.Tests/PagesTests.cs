@@ -16,8 +16,6 @@ public class PagesTests
         {
             for (int i = 0; i < 30 && gameMgr.LuaMgr == null; i++) PlayerLoop.Step();
             PlayerLoop.Run(5);
-            if (LuaScriptMgr.Instance.GetLuaTable("MainCity") == null)
-                LuaScriptMgr.Instance.DoString("MainCity = {}");  // the main city's module, not entered
             body();
         }
         finally
@@ -25,6 +23,7 @@ public class PagesTests
             foreach (var name in new[] { "GameUIRoot", "MusicMgr" }) Object.DestroyImmediate(GameObject.Find(name));
             Object.DestroyImmediate(gameMgr.gameObject);
             if (LuaScriptMgr.Instance != null) LuaScriptMgr.Instance.Destroy();
+            PlayerLoop.Run(2);                                               // a scene load a page asked for ends here
         }
     }
 
