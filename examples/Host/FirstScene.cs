@@ -14,7 +14,6 @@ public static class FirstScene
         var game = new GameObject("GameMgr");
         game.AddComponent<ResMgr>();
         var gameMgr = game.AddComponent<GameMgr>();
-        game.AddComponent<BattleConfig>();                          // BattleConfig.Instance, kept across scenes: a hero's skills read it
 
         var root = new GameObject("GameUIRoot", typeof(RectTransform));
         root.layer = LayerMask.NameToLayer("UI");

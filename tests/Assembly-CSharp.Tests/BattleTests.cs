@@ -227,7 +227,7 @@ public class BattleTests
             sceneItem.CurrentDungeon = sceneItem.DungeonItems[0];
             player.SceneMgr.CurSceneItem = sceneItem;
             player.CurrentStamina = 10;                                   // as the login's sync gives it
-            typeof(FightTeamData).GetField("mCurrentActivePrefab", Flags).SetValue(player.FightTeamData, new FightTeamPrefab());
+            player.FightTeamData.SyncTeamInfo(new JSONObject("[[0,\"t\",1,[[0,0,[],[]],[0,0,[],[]],[0,0,[],[]],[0,0,[],[]],[0,0,[],[]]]]]"));  // five empty slots
             var client = GameMgr.Instance.rpc;
             var missed = (List<object[]>)typeof(SelreNo.Client).GetField("m_arrLastMissRequest", Flags).GetValue(client);
             typeof(SelreNo.Client).GetField("m_eStatus", Flags).SetValue(client, SelreNo.GeminiClientStatus.CONNECTING);

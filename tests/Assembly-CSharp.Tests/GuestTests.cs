@@ -21,8 +21,10 @@ public class GuestTests : IClassFixture<GuestTests.OfflineStart>
             string patch = Application.persistentDataPath + "/Patch/";
             File.Delete(patch + "sysconfig/systable");                  // a fresh install: VersionCheck copies the table
             File.Delete(patch + Common.s_AssetsMappingPkgName);
-            Game = FirstScene.Create();
             m_Check = new GameObject("VersionCheck").AddComponent<VersionCheck>();
+            for (int i = 0; i < 300 && !m_Check.Ready; i++) PlayerLoop.Step();   // as the Host starts
+            Game = FirstScene.Create();
+            Game.gameObject.AddComponent<BattleConfig>();                // as the Host makes it beside the first scene
             for (int i = 0; i < 300 && BattleShareData.StartBattleInfo == null; i++) PlayerLoop.Step();
         }
 
