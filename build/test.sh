@@ -1,15 +1,34 @@
 #!/usr/bin/env bash
-# Builds the whole solution, then runs every xunit test under Mono (as Unity runs this code).
+# Builds the whole solution, then runs every xunit test under Mono (as Unity runs this code); then builds the
+# guest flavour (-c Guest: RELEASE_GUEST, into bin/Guest and obj/Guest) and runs its tests (GuestTests). Arguments
+# (-class X, -method Y) go to the first run; the guest run follows when none are given, and runs alone when they
+# name GuestTests.
 set -euo pipefail
 cd "$(dirname "$0")/.."
 dotnet build Game.sln -nologo -v:q -clp:NoSummary
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
+xunit="${packages%/}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 out=$(mktemp)
 # the tests start from a fresh install: PlayerPrefs and Patch/ (Application.persistentDataPath) go to a folder of their own
 export XDG_CONFIG_HOME=$(mktemp -d)
 trap 'rm -rf "$out" "$XDG_CONFIG_HOME"' EXIT
-mono "${packages%/}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
-    tests/Assembly-CSharp.Tests/bin/Debug/net48/Assembly-CSharp.Tests.dll -noshadow "$@" | tee "$out"
-# the plain closing line: passed and failed counts from xunit's summary
-sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' "$out" |
-    awk '{ print $1 - $2 - $3 - $4 " passed, " $2 + $3 " failed, " $4 " skipped" }'
+runs=0
+if [[ "$*" != *GuestTests* ]]; then
+    mono "$xunit" tests/Assembly-CSharp.Tests/bin/Debug/net48/Assembly-CSharp.Tests.dll -noshadow "$@" | tee "$out" || true
+    runs=1
+fi
+if [ $# -eq 0 ] || [[ "$*" == *GuestTests* ]]; then
+    dotnet build tests/Assembly-CSharp.Tests/Assembly-CSharp.Tests.csproj -c Guest -nologo -v:q -clp:NoSummary
+    [ $# -gt 0 ] || set -- -class GuestTests
+    mono "$xunit" tests/Assembly-CSharp.Tests/bin/Guest/net48/Assembly-CSharp.Tests.dll -noshadow "$@" | tee -a "$out" || true
+    runs=$((runs + 1))
+fi
+# the plain closing line: passed and failed counts from xunit's summaries, both runs summed (a run that ended
+# without its summary fails the whole)
+{ grep 'Total:' "$out" || true; } | awk -v runs=$runs '
+    { t = e = f = k = 0
+      for (i = 1; i < NF; i++) { v = $(i + 1) + 0
+        if ($i == "Total:") t = v; if ($i == "Errors:") e = v; if ($i == "Failed:") f = v; if ($i == "Skipped:") k = v }
+      passed += t - e - f - k; failed += e + f; skipped += k }
+    END { if (NR < runs) failed += runs - NR
+          print passed + 0 " passed, " failed + 0 " failed, " skipped + 0 " skipped"; exit (failed > 0 ? 1 : 0) }'
