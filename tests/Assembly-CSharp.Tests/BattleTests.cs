@@ -284,7 +284,7 @@ public class BattleTests
     // The GM page's random-team simulation (UIGMPage) on the shipped data, started as the Host starts the game (VersionCheck
     // copies the system table, the first scene's BindLua loads it): simulate_test reads config/simulate_cfg.bytes, builds
     // two teams of five distinct heroes from its pools (roles 10001-10005, equip group 1) and the shipped equip, relation
-    // and ship rows, and a logic battle on its dungeon (chapter 1, dungeon 10001, whose map ships in map.bytes) runs them
+    // and ship rows, and a logic battle on its dungeon (scene 10001, dungeon 1000101, whose map ships in map.bytes) runs them
     // to a result that its replay repeats.
     [Fact]
     public void GmSimulationOnTheShippedConfigRunsTwoRandomTeamsToAResult()
@@ -308,7 +308,7 @@ public class BattleTests
                 var info = new LogicBattleStartInfo((int)Simulate("simulate_test.SimulateRandomCfg.SceneId"), (int)Simulate("simulate_test.SimulateRandomCfg.DungeonId"), true);
                 info.overrideLeftFighters = left.StartFighters;
                 info.overrideRightFighters = right.StartFighters;
-                Assert.Equal(10001, info.dungeonItem.Id);
+                Assert.Equal(1000101, info.dungeonItem.Id);
 
                 LogicBattleRecorder recorder = LogicBattleSimulator.SimulateBattle(info);
                 Assert.Equal(LogicBattleRecorder.RecordType.BattleEnd, recorder.Records[recorder.Records.Count - 1].mRecordType);

@@ -57,7 +57,7 @@ public class GuestTests : IClassFixture<GuestTests.OfflineStart>
         var scenes = player.SceneMgr.GetSceneItemsByType(SceneData.SCENE_TYPE_COMMON);
         SceneItem first = Assert.Single(scenes);
         Assert.Equal("Harbour", first.Name);
-        Assert.Equal(new[] { 10001, 10002 }, Array.ConvertAll(first.DungeonItems, d => d.Id));
+        Assert.Equal(new[] { 1000101, 1000102 }, Array.ConvertAll(first.DungeonItems, d => d.Id));
         Assert.True(player.SceneMgr.IsGotSceneList(SceneData.SCENE_TYPE_ELITE));  // an empty elite list is got too
 
         // the pushes: the heroes, then the team (its five slots) led by the captain
@@ -66,7 +66,7 @@ public class GuestTests : IClassFixture<GuestTests.OfflineStart>
         Assert.Equal(10001, player.TeamCaptain.ID);
 
         // OpenFirstBattle: the first dungeon's battle is entered
-        Assert.Equal(10001, BattleShareData.StartBattleInfo.dungeonItem.Id);
+        Assert.Equal(1000101, BattleShareData.StartBattleInfo.dungeonItem.Id);
         Assert.Equal("Harbour Raid", BattleShareData.StartBattleInfo.dungeonItem.Name);
         Assert.Contains(BattleShareData.StartBattleInfo.GetLeftStartFighters(), f => f.isCaptain && f.actor.ID == 10001);
     }
@@ -81,8 +81,8 @@ public class GuestTests : IClassFixture<GuestTests.OfflineStart>
         PlayerLoop.Run(3);
         var json = new JSONObject(reply);
         Assert.Equal(0, json[0].i);
-        Assert.Equal(1, json[1][0][0][0].i);                            // the common list: scene 1,
-        Assert.Equal(10001, json[1][0][0][1][0].i);                     // its dungeon 10001 not passed
+        Assert.Equal(10001, json[1][0][0][0].i);                        // the common list: scene 10001,
+        Assert.Equal(1000101, json[1][0][0][1][0].i);                   // its dungeon 1000101 not passed
         Assert.Equal(0, json[1][0][0][1][1].i);
 
         reply = null;

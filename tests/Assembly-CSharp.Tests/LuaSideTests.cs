@@ -100,7 +100,7 @@ public class LuaSideTests : IClassFixture<LuaSideGame>
     {
         LocalPlayerInfoData player = GameMgr.Instance.LocalPlayerInfo;
         SceneItem scene = new SceneItem();
-        scene.CurrentDungeon = new DungeonItem(1);
+        scene.CurrentDungeon = new DungeonItem(1000101);
         player.SceneMgr.CurSceneItem = scene;
         player.CurrentStamina = 10;
         UIManager.Instance.CleanAllAnimLoading();

@@ -43,7 +43,7 @@ public class TablesTests
             Assert.NotNull(tables.GetRoleStarUpAttrTable(10001));
             Assert.NotNull(tables.GetSkillUpTable(captain.FellowABS));
             Assert.Equal(2000, tables.GetBattleConfigTable().StartManaPercent);
-            stSceneItem dungeon = tables.GetSceneTable(1).Items[10001];
+            stSceneItem dungeon = tables.GetSceneTable(10001).Items[1000101];
             int npc = tables.GetSceneMonsterTable(dungeon.DungeonID).Items[0].Monsters[0];
             Assert.NotNull(tables.GetRoleTable(tables.GetNpcTable(npc).NpcId));
             Assert.NotNull(tables.GetRankNpcAttrTable(1));
@@ -64,14 +64,14 @@ public class TablesTests
             Assert.NotNull(tables.GetItemTable(tables.GetShopItemTable(2).ItemID));
             Assert.NotNull(tables.GetShopRefreshTable((int)ShopType.Normal));
             // the offline start: the first chapter and a random name
-            Assert.NotNull(tables.GetSceneSettingTable(1));
+            Assert.NotNull(tables.GetSceneSettingTable(10001));
             Assert.False(string.IsNullOrEmpty(RandNameData.GetRandName()));
 
             // the mended slips: the combine table under its registered name, the magic-clash level of the day
             // (MagicClashSceneData passes type 10; Saturday, 6, is the third level's day), scene_alliance registered
             Assert.Equal(40001, new EquipItemNew(41001, 1).GetCombineID());
-            Assert.Equal(203, new ResourceSceneItem(10, 1, 6).FightDungeonID);
-            Assert.Equal(1, tables.GetSceneAllianceTable(1, 10001).id);
+            Assert.Equal(3000303, new ResourceSceneItem(10, 1, 6).FightDungeonID);
+            Assert.Equal(1, tables.GetSceneAllianceTable(10001, 1000101).id);
             // equip_enchant_open keyed by required level (rows 10 and 20): a level-15 equipment may enchant once
             GameMgr.Instance.LocalPlayerInfo.Equip.SyncEquipItemList(new JSONObject("[]"));
             Assert.Equal(1, new EquipItemNew(41001, 15).CanRefineCount);
