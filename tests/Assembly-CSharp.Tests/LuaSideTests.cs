@@ -103,12 +103,23 @@ public class LuaSideTests : IClassFixture<LuaSideGame>
         scene.CurrentDungeon = new DungeonItem(1000101);
         player.SceneMgr.CurSceneItem = scene;
         player.CurrentStamina = 10;
+        player.FightTeamData.SyncTeamInfo(new JSONObject("[[0,\"t\",1,[[0,0,[],[]],[0,0,[],[]],[0,0,[],[]],[0,0,[],[]],[0,0,[],[]]]]]"));  // five empty slots
         UIManager.Instance.CleanAllAnimLoading();
+        var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+        var client = GameMgr.Instance.rpc;                                   // no server: the call waits in the client's queue
+        var queued = (System.Collections.Generic.List<object[]>)typeof(SelreNo.Client).GetField("m_arrLastMissRequest", flags).GetValue(client);
+        var status = typeof(SelreNo.Client).GetField("m_eStatus", flags);
+        object before = status.GetValue(client);
+        status.SetValue(client, SelreNo.GeminiClientStatus.CONNECTING);
 
         player.BattleStartEndMgr.StartBattle();
 
-        // BattleProxy.StartChooseDungeon checked the dungeon and asks the server under the loading spinner.
+        // BattleProxy.StartChooseDungeon checked the dungeon and asks the server for it under the loading spinner.
         Assert.True(UIManager.Instance.ShowAnimLoading);
+        Assert.Equal("start_scene", queued[queued.Count - 1][0]);
+        Assert.Equal(1000101, ((object[])queued[queued.Count - 1][1])[2]);
+        queued.Clear();
+        status.SetValue(client, before);
         UIManager.Instance.CleanAllAnimLoading();
     }
 }
