@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using LORLEREN.Net.Simple;
@@ -17,9 +16,6 @@ namespace SplashServers
 {
     public class GatewayServer
     {
-        // The DES initialisation vector of the client's EncryptHelper: a part of the auth's protocol.
-        static readonly byte[] s_AuthIV = { 0x12, 0x34, 0x56, 0x78, 0x90, 0xAB, 0xCD, 0xEF };
-
         // Each request's arguments in the order the client signs them (LORLERENDataMgr.Request*).
         static readonly Dictionary<string, string[]> s_Signed = new Dictionary<string, string[]>
         {
@@ -132,7 +128,7 @@ namespace SplashServers
 
         // The client's rule (LORLERENDataMgr.SendAuth): its clock in seconds, DES-encrypted with the key made of the
         // time's last five digits and the version's last three characters, each byte written as three digits. This
-        // server does the same sum and compares; the version must be one it serves, the clock within five minutes of
+        // server does the same sum with the client's own EncryptHelper and compares; the version must be one it serves, the clock within five minutes of
         // its own.
         int Auth(string time, string version, string check)
         {
@@ -146,12 +142,7 @@ namespace SplashServers
             }
             byte[] desKey = Encoding.UTF8.GetBytes(time.Substring(time.Length - 5) + version.Substring(version.Length - 3));
             var sb = new StringBuilder();
-            using (var des = new DESCryptoServiceProvider())
-            using (var encryptor = des.CreateEncryptor(desKey, s_AuthIV))
-            {
-                byte[] plain = Encoding.ASCII.GetBytes(time);
-                foreach (byte b in encryptor.TransformFinalBlock(plain, 0, plain.Length)) sb.Append(b.ToString("D3"));
-            }
+            foreach (byte b in EncryptHelper.EncryptDES(Encoding.ASCII.GetBytes(time), desKey)) sb.Append(b.ToString("D3"));
             return sb.ToString() == check ? ClientCmdsCodes.OSS_RESULT_OK : ClientCmdsCodes.OSS_CHECK_AUTH_FAIL;
         }
 
