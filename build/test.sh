@@ -25,10 +25,7 @@ if [ $# -eq 0 ] || [[ "$*" == *GuestTests* ]]; then
 fi
 # the plain closing line: passed and failed counts from xunit's summaries, both runs summed (a run that ended
 # without its summary fails the whole)
-{ grep 'Total:' "$out" || true; } | awk -v runs=$runs '
-    { t = e = f = k = 0
-      for (i = 1; i < NF; i++) { v = $(i + 1) + 0
-        if ($i == "Total:") t = v; if ($i == "Errors:") e = v; if ($i == "Failed:") f = v; if ($i == "Skipped:") k = v }
-      passed += t - e - f - k; failed += e + f; skipped += k }
+sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' "$out" |
+    awk -v runs=$runs '{ passed += $1 - $2 - $3 - $4; failed += $2 + $3; skipped += $4 }
     END { if (NR < runs) failed += runs - NR
           print passed + 0 " passed, " failed + 0 " failed, " skipped + 0 " skipped"; exit (failed > 0 ? 1 : 0) }'
