@@ -136,7 +136,6 @@ public class IdDispatchTests
         {
             for (int i = 0; i < 30 && gameMgr.LuaMgr == null; i++) PlayerLoop.Step();
             PlayerLoop.Run(5);
-            LuaScriptMgr.Instance.DoString("MainCity = {}");  // the main city's module (not in the shipped data), not entered
             job();
         }
         finally
