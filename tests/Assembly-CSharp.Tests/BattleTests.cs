@@ -138,10 +138,8 @@ public class BattleTests
         finally
         {
             mapsField.SetValue(DataMgr.Instance, null);
-            foreach (var name in new[] { "GameUIRoot", "MusicMgr" }) Object.DestroyImmediate(GameObject.Find(name));
             Object.DestroyImmediate(config);
-            Object.DestroyImmediate(gameMgr.gameObject);
-            if (LuaScriptMgr.Instance != null) LuaScriptMgr.Instance.Destroy();
+            StartedGame.Stop(gameMgr);
         }
     }
 

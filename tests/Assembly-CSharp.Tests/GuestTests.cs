@@ -30,10 +30,8 @@ public class GuestTests : IClassFixture<GuestTests.OfflineStart>
 
         public void Dispose()
         {
-            foreach (var name in new[] { "GameUIRoot", "MusicMgr" }) UnityEngine.Object.DestroyImmediate(GameObject.Find(name));
             UnityEngine.Object.DestroyImmediate(m_Check.gameObject);
-            UnityEngine.Object.DestroyImmediate(Game.gameObject);
-            if (LuaScriptMgr.Instance != null) LuaScriptMgr.Instance.Destroy();
+            StartedGame.Stop(Game);
         }
     }
 

@@ -120,30 +120,18 @@ public class IdDispatchTests
 
     const BindingFlags Flags = BindingFlags.Instance | BindingFlags.NonPublic;
 
-    // The real start (GameMgr through GameStart) with the scene's UI root, as the host makes it; the pages
-    // are registered with UIManager as the program registers them.
+    // The real start (GameMgr through GameStart) on the host's first scene; the pages are registered with
+    // UIManager as the program registers them.
     static void RunStarted(Action job)
     {
-        var game = new GameObject("GameMgr");
-        game.AddComponent<ResMgr>();
-        var gameMgr = game.AddComponent<GameMgr>();
-        var ui = new GameObject("UIManager");
-        ui.AddComponent<UIManager>();
-        var root = new GameObject("GameUIRoot");                     // the scene's UI root, with its spinner
-        root.AddComponent<Canvas>();
-        new GameObject("AnimeLoading").transform.SetParent(root.transform);
+        var gameMgr = StartedGame.Start();
         try
         {
-            for (int i = 0; i < 30 && gameMgr.LuaMgr == null; i++) PlayerLoop.Step();
-            PlayerLoop.Run(5);
             job();
         }
         finally
         {
-            Object.DestroyImmediate(root);
-            Object.DestroyImmediate(ui);
-            Object.DestroyImmediate(game);
-            if (LuaScriptMgr.Instance != null) LuaScriptMgr.Instance.Destroy();
+            StartedGame.Stop(gameMgr);
         }
     }
 }

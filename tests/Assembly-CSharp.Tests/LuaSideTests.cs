@@ -2,36 +2,25 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// The game started as examples/Host starts it (VersionCheck's copy of the tables first, then GameMgr with ResMgr, UIManager, the scene's UI root with its
-// spinner), once for the Lua side's tests: its start runs Assets/Lua/Main.lua.
+// The game started as examples/Host starts it (VersionCheck's copy of the tables first, then the first scene), once
+// for the Lua side's tests: its start runs Assets/Lua/Main.lua.
 public class LuaSideGame : IDisposable
 {
-    readonly GameObject m_Check, m_Game, m_UI, m_Root;
+    readonly GameObject m_Check;
+    readonly GameMgr m_Game;
 
     public LuaSideGame()
     {
         m_Check = new GameObject("VersionCheck");
         VersionCheck check = m_Check.AddComponent<VersionCheck>();
         for (int i = 0; i < 60 && !check.Ready; i++) PlayerLoop.Step();
-        m_Game = new GameObject("GameMgr");
-        m_Game.AddComponent<ResMgr>();
-        GameMgr gameMgr = m_Game.AddComponent<GameMgr>();
-        m_UI = new GameObject("UIManager");
-        m_UI.AddComponent<UIManager>();
-        m_Root = new GameObject("GameUIRoot");
-        m_Root.AddComponent<Canvas>();
-        new GameObject("AnimeLoading").transform.SetParent(m_Root.transform);
-        for (int i = 0; i < 30 && gameMgr.LuaMgr == null; i++) PlayerLoop.Step();
-        PlayerLoop.Run(5);
+        m_Game = StartedGame.Start();
     }
 
     public void Dispose()
     {
-        UnityEngine.Object.DestroyImmediate(m_Root);
-        UnityEngine.Object.DestroyImmediate(m_UI);
-        UnityEngine.Object.DestroyImmediate(m_Game);
+        StartedGame.Stop(m_Game);
         UnityEngine.Object.DestroyImmediate(m_Check);
-        if (LuaScriptMgr.Instance != null) LuaScriptMgr.Instance.Destroy();
     }
 }
 

@@ -11,18 +11,14 @@ public class PagesTests
 {
     static void WithStartedGame(Action body)
     {
-        var gameMgr = FirstScene.Create();
+        var gameMgr = StartedGame.Start();
         try
         {
-            for (int i = 0; i < 30 && gameMgr.LuaMgr == null; i++) PlayerLoop.Step();
-            PlayerLoop.Run(5);
             body();
         }
         finally
         {
-            foreach (var name in new[] { "GameUIRoot", "MusicMgr" }) Object.DestroyImmediate(GameObject.Find(name));
-            Object.DestroyImmediate(gameMgr.gameObject);
-            if (LuaScriptMgr.Instance != null) LuaScriptMgr.Instance.Destroy();
+            StartedGame.Stop(gameMgr);
             PlayerLoop.Run(2);                                               // a scene load a page asked for ends here
         }
     }
