@@ -18,7 +18,7 @@ public class LoginTests : IDisposable
                            "\"pushMethods\":[{\"name\":\"sync_send_user_info_list\",\"responseData\":[0]}]}";
 
     Process m_Server;
-    GameObject m_Game, m_UI;
+    GameMgr m_Game;
     string m_Dir = Path.Combine(Path.GetTempPath(), "LoginTests" + Guid.NewGuid().ToString("N"));
 
     GameMgr StartGame(int status)
@@ -37,12 +37,7 @@ public class LoginTests : IDisposable
             { UseShellExecute = false, RedirectStandardOutput = true });
         while (!m_Server.StandardOutput.ReadLine().Contains("listening")) { }
 
-        m_Game = new GameObject("GameMgr");
-        m_Game.AddComponent<ResMgr>();
-        GameMgr game = m_Game.AddComponent<GameMgr>();
-        m_UI = new GameObject("UIManager");
-        m_UI.AddComponent<UIManager>();
-        for (int i = 0; i < 30 && game.LuaMgr == null; i++) PlayerLoop.Step();
+        GameMgr game = m_Game = StartedGame.Start();
         game.ConnectGateway("127.0.0.1", "127.0.0.1", port);
         game.Login();
         return game;
@@ -117,10 +112,7 @@ public class LoginTests : IDisposable
     {
         Client.Instance.Close();
         Client.Instance.Dispose();
-        if (m_UI != null) UnityEngine.Object.DestroyImmediate(m_UI);
-        if (m_Game != null) UnityEngine.Object.DestroyImmediate(m_Game);
-        if (GameObject.Find("GameUIRoot") != null) UnityEngine.Object.DestroyImmediate(GameObject.Find("GameUIRoot"));  // UIManager's own
-        if (LuaScriptMgr.Instance != null) LuaScriptMgr.Instance.Destroy();
+        if (m_Game != null) StartedGame.Stop(m_Game);
         if (m_Server != null && !m_Server.HasExited) m_Server.Kill();
         if (Directory.Exists(m_Dir)) Directory.Delete(m_Dir, true);
     }

@@ -16,16 +16,11 @@ public class TablesTests
         File.Delete(patch + Common.s_AssetsMappingPkgName);
         var check = new GameObject("VersionCheck").AddComponent<VersionCheck>();
         for (int i = 0; i < 60 && !check.Ready; i++) PlayerLoop.Step();
-        var game = new GameObject("GameMgr");
-        game.AddComponent<ResMgr>();
-        var gameMgr = game.AddComponent<GameMgr>();
-        var ui = new GameObject("UIManager");
-        ui.AddComponent<UIManager>();
+        var gameMgr = StartedGame.Start();                                     // GameStart: Lua Main binds
         try
         {
             Assert.True(check.Ready);
             Assert.True(File.Exists(patch + "sysconfig/systable"));
-            for (int i = 0; i < 60 && gameMgr.LuaMgr == null; i++) PlayerLoop.Step();    // GameStart: Lua Main binds
             for (int i = 0; i < 60 && !DataMgr.Instance.LoadedLocalCfg; i++) PlayerLoop.Step();
             Assert.True(DataMgr.Instance.LoadedLocalCfg);
             Assert.True(ConfigData.Instance.Valid);
@@ -79,9 +74,7 @@ public class TablesTests
         finally
         {
             Object.DestroyImmediate(check.gameObject);
-            Object.DestroyImmediate(ui);
-            Object.DestroyImmediate(game);
-            if (LuaScriptMgr.Instance != null) LuaScriptMgr.Instance.Destroy();
+            StartedGame.Stop(gameMgr);
         }
     }
 }
