@@ -265,6 +265,8 @@ public class UIProtocol
 			creator = (UIProtocol.loadingScreenCreator = new UIBasePage.UIPageCreator(UILoadingScreen.Creator));
 		}
 		instance.RegisterPage(num, creator);
+		// 603: the same loading screen, as the battle's and sea battle's way back open it.
+		instance.RegisterPage(603, creator);
 		UIManager instance2 = UIManager.Instance;
 		int num2 = 104;
 		UIBasePage.UIPageCreator creator2;
