@@ -33,21 +33,6 @@ public class IdDispatchTests
     }
 
     [Fact]
-    public void APageIdOpensThePageRegisteredForIt()
-    {
-        // The real start registers the pages (UIProtocol.RegisterUIPages); UIPlayerLevelUp's id was pointed at
-        // UIPageIDs.PAGE_ID_PLAYER_LEVEL_UP.
-        RunStarted(() =>
-        {
-            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_PLAYER_LEVEL_UP);
-            // Asserted before its assets load: the shipped data lacks ui/pages, so a frame later it closes.
-
-            Assert.IsType<UIPlayerLevelUp>(UIManager.Instance.CurrentPage);
-            Assert.Equal(UIPageIDs.PAGE_ID_PLAYER_LEVEL_UP, UIManager.Instance.CurrentOpenPageId);
-        });
-    }
-
-    [Fact]
     public void TheBattlesStartOpensTheRegisteredLoadingScreenForTheLandBattle()
     {
         // BattleSystemNew.LoadBattle opened PageID.PID_LOADING (120221, no screen); it opens the loading screen (103).

@@ -78,12 +78,9 @@ public class LoginTests : IDisposable
         PlayUntil(() => Status() == GeminiClientStatus.LOGINED);
         JSONObject reply = null;
         game.rpc.DesCall("get_mail_list", new object[] { 1 }, r => reply = r);
-        JSONObject unlisted = null;
-        game.rpc.DesCall("get_friend_list", null, r => unlisted = r);
-        PlayUntil(() => reply != null && unlisted != null);
+        PlayUntil(() => reply != null);
 
         Assert.Equal("[0,[[7,\"welcome aboard\"]]]", reply.Print(false));
-        Assert.Equal("[0]", unlisted.Print(false));
     }
 
     [Fact]

@@ -44,11 +44,15 @@ public class LuaBindingTests : IDisposable
             local ok2, e2 = pcall(function() row.ActivityName = 'x' end)
             local ok3, e3 = pcall(PlayerActor.CreatePlayerActor, 'x')
             local ok4, e4 = pcall(BattleConfig.New)
-            return ok1, e1, ok2, e2, ok3, e3, ok4, e4, MonthCardData.CanDrawMoney");
+            local ok5, e5 = pcall(ResultFellowItem.New, 'a', 1, 2, 3)
+            local ok6, e6 = pcall(function() InputAgent.Instance.PushPoint({}) end)
+            return ok1, e1, ok2, e2, ok3, e3, ok4, e4, MonthCardData.CanDrawMoney, ok5, e5, ok6, e6");
         Assert.Contains("invalid arguments to method: ActivitiesAddupChargeTable.New", (string)r[1]);
         Assert.Contains("read-only", (string)r[3]);
         Assert.Contains("invalid arguments to method: PlayerActor.CreatePlayerActor", (string)r[5]);
         Assert.Contains("BattleConfig class does not have a constructor", (string)r[7]);
-        Assert.Equal(new object[] { false, false, false, false, 1.0 }, new[] { r[0], r[2], r[4], r[6], r[8] });
+        Assert.Contains("number expected", (string)r[10]);          // the four-number New given a string
+        Assert.Contains("arguments", (string)r[12]);                // a method called with '.' lacks its object
+        Assert.Equal(new object[] { false, false, false, false, 1.0, false, false }, new[] { r[0], r[2], r[4], r[6], r[8], r[9], r[11] });
     }
 }

@@ -64,8 +64,9 @@ public class LuaRuntimeTests : IDisposable
         TWayPointWrap.Register(mgr.lua.L);
         object[] r = mgr.DoString(@"
             return UIManager == EventMgr, UIManager == UIManager, JSONObject.Type.STRING, TWayPoint.TWayPointItem ~= nil,
-                RewardFrom.IntToEnum(2) == RewardFrom.ShippingTrade, RewardFrom.IntToEnum(2) == RewardFrom.SevenDays");
-        Assert.Equal(new object[] { false, true, JSONObject.Type.STRING, true, true, false }, r);
+                RewardFrom.IntToEnum(2) == RewardFrom.ShippingTrade, RewardFrom.IntToEnum(2) == RewardFrom.SevenDays,
+                RewardFrom.ShippingTrade, type(JSONObject.New)");
+        Assert.Equal(new object[] { false, true, JSONObject.Type.STRING, true, true, false, RewardFrom.ShippingTrade, "function" }, r);
     }
 
     [Fact]

@@ -41,8 +41,11 @@ public class LuaSideTests : IClassFixture<LuaSideGame>
     [Fact]
     public void APageOpensAndClosesThroughUIManagerReadingMainCity()
     {
+        // The start registers the pages (UIProtocol.RegisterUIPages); UIPlayerLevelUp's id was pointed at
+        // UIPageIDs.PAGE_ID_PLAYER_LEVEL_UP.
         UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_PLAYER_LEVEL_UP);
         var page = Assert.IsType<UIPlayerLevelUp>(UIManager.Instance.CurrentPage);
+        Assert.Equal(UIPageIDs.PAGE_ID_PLAYER_LEVEL_UP, UIManager.Instance.CurrentOpenPageId);
         PlayerLoop.Run(10);
         Assert.True(page.IsShow);
         page.Close();

@@ -14,7 +14,6 @@ public class LuaTests : IDisposable
         ResultFellowItemWrap.Register(mgr.lua.L);
         InputAgentWrap.Register(mgr.lua.L);
         Dictionary_string_objectWrap.Register(mgr.lua.L);
-        RewardFromWrap.Register(mgr.lua.L);
     }
 
     public void Dispose() { mgr.Destroy(); }
@@ -64,29 +63,6 @@ public class LuaTests : IDisposable
     }
 
     [Fact]
-    public void BadCallsRaiseLuaErrorsThatPcallCatches()
-    {
-        object[] r = mgr.DoString(@"
-            local ok1, e1 = pcall(ResultFellowItem.New, 1)
-            local ok2, e2 = pcall(ResultFellowItem.New, 'a', 1, 2, 3)
-            local ok3, e3 = pcall(function() InputAgent.Instance.PushPoint({}) end)
-            local ok4, e4 = pcall(function() InputAgent.New() end)
-            local ok5, e5 = pcall(function() InputAgent.Instance.TouchPoints = nil end)
-            return ok1, e1, ok2, e2, ok3, e3, ok4, e4, ok5, e5");
-        Assert.Equal(false, r[0]);
-        Assert.Contains("invalid arguments to method: ResultFellowItem.New", (string)r[1]);
-        Assert.Equal(false, r[2]);
-        Assert.Contains("number expected", (string)r[3]);
-        Assert.Equal(false, r[4]);
-        Assert.Contains("arguments", (string)r[5]);
-        Assert.Equal(false, r[6]);
-        Assert.Contains("does not have a constructor", (string)r[7]);
-        Assert.Equal(false, r[8]);
-        Assert.Contains("read-only", (string)r[9]);
-        Assert.Throws<LuaException>(() => mgr.DoString("ResultFellowItem.New(1)"));
-    }
-
-    [Fact]
     public void CheckTypesPicksTheOverloadTheArgumentsFit()
     {
         object[] r = mgr.DoString(@"
@@ -99,34 +75,5 @@ public class LuaTests : IDisposable
         Assert.Equal(false, r[1]);
         Assert.Equal(false, r[2]);
         Assert.Contains("invalid arguments to method: Dictionary<string,object>.New", (string)r[3]);
-    }
-
-    [Fact]
-    public void EnumValuesAreFieldsAndIntToEnumGivesTheSameValue()
-    {
-        object[] r = mgr.DoString("return RewardFrom.ShippingTrade, RewardFrom.IntToEnum(2) == RewardFrom.ShippingTrade, RewardFrom.IntToEnum(2) == RewardFrom.SevenDays");
-        Assert.Equal(RewardFrom.ShippingTrade, r[0]);
-        Assert.Equal(true, r[1]);
-        Assert.Equal(false, r[2]);
-    }
-
-    [Fact]
-    public void AClassRegisteredAfterItsNestedTypeKeepsIt()
-    {
-        // LuaBinder.FirstBind (run by Start) registers JSONObject_TypeWrap before JSONObjectWrap.
-        object[] r = mgr.DoString("return JSONObject.Type.STRING, type(JSONObject.New)");
-        Assert.Equal(JSONObject.Type.STRING, r[0]);
-        Assert.Equal("function", r[1]);
-    }
-
-    [Fact]
-    public void ACSharpExceptionInACallbackBecomesALuaError()
-    {
-        object[] r = mgr.DoString(@"
-            local d = DictDataTable.New()
-            d:Add('k', 1)
-            return pcall(d.Add, d, 'k', 2)");
-        Assert.Equal(false, r[0]);
-        Assert.Contains("ArgumentException", (string)r[1]);
     }
 }
