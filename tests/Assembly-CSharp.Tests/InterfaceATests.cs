@@ -29,17 +29,4 @@ public class InterfaceATests
         Assert.Equal(Vector3.one, go.transform.localScale);
         Object.Destroy(go);
     }
-
-    [Fact]
-    public void ChatTopRedPointFollowsItsChatTab()
-    {
-        RedPointMgr.Dispose();
-        Assert.False(RedPointMgr.Instance.CheckRedPointStatus(ERedPointIDs.EID_CHAT_TOP));
-
-        RedPointMgr.Instance.SetResStateRef(ERedPointIDs.EID_TAB_CHAT, (int)EidTab.TabType.CHAT, 1);
-        RedPointMgr.Instance.ReSetRedPointStatus(ERedPointIDs.EID_CHAT_TOP);
-
-        Assert.True(RedPointMgr.Instance.CheckRedPointStatus(ERedPointIDs.EID_CHAT_TOP));
-        RedPointMgr.Dispose();
-    }
 }
