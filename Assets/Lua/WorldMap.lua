@@ -13,6 +13,12 @@ function WorldMap:Clean()
 end
 
 function WorldMap:Open(param)
+    -- The sea battle's start (SeaBattleManager.StartSeaBattle) comes through the loading screen too: its scene
+    -- holds SeaBattleCtrl, which clears the flag when it starts and opens the sea battle's screen over this one.
+    if SeaBattleManager.Instance.IsLoadingToBattle then
+        ResMgr.Instance:LoadLevel("SeaBattle")
+        return
+    end
     self.isOpen = true
     self.param = param
 end
