@@ -51,6 +51,7 @@ static class Program
         }
         // The scene "Battle": its objects when the loading screen loads it (BattleScene.cs).
         BattleScene.Watch();
+        SeaBattleScene.Watch();
         // The first scene's BattleConfig (kept across scenes; the scene "Battle" makes none while one stands): the heroes
         // that the player's sync makes read it before any battle (BaseSkill.GetSkillLocks).
         if (BattleConfig.Instance == null) new GameObject("BattleConfig").AddComponent<BattleConfig>();
