@@ -414,7 +414,7 @@ public class UISeaBattleScreen : UIBaseScreen
 
     public void OnClickPause()
     {
-        UIManager.Instance.OpenPage(E_PAGE_ID.SucaiPause);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BATTLE_PAUSE);
         // Opens the pause page and raises the battle's pause flag.
         SeaBattleCtrl.Instance.IsPaused = true;
     }
