@@ -1,0 +1,137 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using SelreNo;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+// The sea battle as the player reaches it: the game started as the Host starts it (VersionCheck, the first scene,
+// BattleConfig, the scenes "Battle" and "SeaBattle" of BattleScene and SeaBattleScene) and logged in to the
+// game-server stand-in (stubs/GameServer) answering from the shipped methods file; the activity list, its first
+// activity's detail page and that page's start, the loading screen, Lua's WorldMap:Open loading the scene
+// "SeaBattle" and SeaBattleCtrl's fight.
+[Collection("PlayerLoop")]
+public class SeaBattleTests : IDisposable
+{
+    Process m_Server;
+    GameMgr m_Game;
+    GameObject m_Check;
+    GameObject m_Config;
+    Scene m_Scene = SceneManager.GetActiveScene();
+
+    // Plays frames, a little apart so the stand-in's replies can come in, until done or the frames have gone.
+    static void PlayUntil(Func<bool> done, int frames = 1000)
+    {
+        for (int i = 0; i < frames && !done(); i++)
+        {
+            PlayerLoop.Step();
+            Thread.Sleep(1);
+        }
+    }
+
+    static void Click(UIBasePage page, string path)
+    {
+        UIUtility.GetComponentByPath<Button>(page.PageBody.transform, path).onClick.Invoke();
+    }
+
+    // Sails out to the sea battle: the start, the login, the activity list (get_user_ship_activity) as the daily
+    // activity page asks for it, its first activity's detail page and that page's start (ship_activity_begin), until
+    // the sea battle's screen shows.
+    SeaBattleCtrl SailOut()
+    {
+        var free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        int port = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        m_Server = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" {1}",
+            Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GameServer.exe"), port)) { UseShellExecute = false, RedirectStandardOutput = true });
+        while (!m_Server.StandardOutput.ReadLine().Contains("listening")) { }
+        new Thread(() => { while (m_Server.StandardOutput.ReadLine() != null) { } }) { IsBackground = true }.Start();
+
+        var check = new GameObject("VersionCheck").AddComponent<VersionCheck>();
+        m_Check = check.gameObject;
+        for (int i = 0; i < 60 && !check.Ready; i++) PlayerLoop.Step();
+        m_Game = StartedGame.Start();
+        m_Config = new GameObject("BattleConfig", typeof(BattleConfig));
+        BattleScene.Watch();
+        SeaBattleScene.Watch();
+        m_Game.ConnectGateway("127.0.0.1", "127.0.0.1", port);
+        m_Game.Login();
+        PlayUntil(() => m_Game.LocalPlayerInfo.Ship.ActiveShip != null);   // the pushes after login: heroes, ship, team
+
+        bool listed = false;
+        SeaBattleManager.Instance.RequestRefresh(-1, r => listed = true);
+        PlayUntil(() => listed);
+        var param = new JSONObject();                                       // as the list's ShowTaskDetail opens it
+        param.AddField("overlap", true);
+        param.AddField("activityId", SeaBattleManager.Instance.Activities[0]);
+        var detail = Assert.IsType<UISeaBattleActivityDetailPage>(UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_SEA_BATTLE_ACTIVITY_DETAIL, param));
+        PlayerLoop.Run(10);
+        Click(detail, "MissonDetailUIPage/GrpDetail/BtnChange");
+        PlayUntil(() => SeaBattleCtrl.Instance != null && SeaBattleCtrl.Instance.UIScreen != null && SeaBattleCtrl.Instance.UIScreen.IsShow);
+
+        Assert.Equal("SeaBattle", SceneManager.GetActiveScene().name);
+        Assert.False(SeaBattleManager.Instance.IsLoadingToBattle);
+        Assert.Same(SeaBattleCtrl.Instance.UIScreen, UIManager.Instance.CurrentScreen);
+        return SeaBattleCtrl.Instance;
+    }
+
+    [Fact]
+    public void TheActivitysStartRunsTheSeaBattleThroughItsBoardingToItsResultPage()
+    {
+        SeaBattleCtrl sea = SailOut();
+        Assert.Equal(m_Game.LocalPlayerInfo.TeamMembers.Length, sea.LeftShip.FighterCount);
+        Assert.Equal(2, sea.RightShip.FighterCount);                        // the activity's NPCs
+        Assert.Equal("Pirates", sea.RightShip.TeamName);
+
+        // The fight (the player taps the first bomb as its guide asks) until its time is up, then the boarding: the
+        // land battle on the corps war's dungeon, whose end reports the result (ship_activity_over).
+        int dungeonType = 0;
+        PlayUntil(() =>
+        {
+            if (SeaBattleCtrl.Instance != null && SeaBattleCtrl.Instance.IsPaused)
+                Click(SeaBattleCtrl.Instance.UIScreen, "UISeaBattleScreen/Battle/Down/GrpGo/BtnGo");
+            if (BattleSystemNew.Instance != null && BattleSystemNew.Instance.Battle != null) dungeonType = BattleSystemNew.Instance.Battle.DungeonType;
+            return UIManager.Instance.FindPage(UIPageIDs.PAGE_ID_SEA_BATTLE_VICTORY) || UIManager.Instance.FindPage(UIPageIDs.PAGE_ID_SEA_BATTLE_FAILED);
+        }, 9000);
+
+        Assert.Equal(SceneData.SCENE_TYPE_SEA_BATTLE_COMBAT, dungeonType);
+        Assert.True(UIManager.Instance.FindPage(UIPageIDs.PAGE_ID_SEA_BATTLE_VICTORY) || UIManager.Instance.FindPage(UIPageIDs.PAGE_ID_SEA_BATTLE_FAILED));
+    }
+
+    [Fact]
+    public void QuittingTheSeaBattleFromItsPauseLeavesTheSeaThroughTheLoadingScreen()
+    {
+        SeaBattleCtrl sea = SailOut();
+        Click(sea.UIScreen, "UISeaBattleScreen/Battle/Up/BtnPause");
+        PlayerLoop.Run(10);
+        var pause = Assert.IsType<UIBattlePausePage>(UIManager.Instance.CurrentPage);
+        Assert.True(sea.IsPaused);
+
+        Click(pause, "BattlePauseUIPage/ImgBG/BtnQuit");                    // SeaBattleCtrl.QuitToMaincity: screen 603
+        Assert.IsType<UILoadingScreen>(UIManager.Instance.OpeningScreen);
+        PlayUntil(() => SceneManager.GetActiveScene().name != "SeaBattle", 100);
+
+        Assert.Equal("loading", SceneManager.GetActiveScene().name);
+        Assert.True(SeaBattleCtrl.Instance == null);                        // gone with its scene
+    }
+
+    public void Dispose()
+    {
+        Client.Instance.Close();
+        Client.Instance.Dispose();
+        foreach (var name in new[] { "SeaBattleSceneLoader", "BattleSceneLoader" }) Object.DestroyImmediate(GameObject.Find(name));
+        Object.DestroyImmediate(m_Config);
+        Object.DestroyImmediate(m_Check);
+        if (m_Game != null) StartedGame.Stop(m_Game);
+        if (SceneManager.GetActiveScene() != m_Scene)                       // the objects of the scene the test left off in
+            foreach (var go in SceneManager.GetActiveScene().GetRootGameObjects()) Object.DestroyImmediate(go);
+        if (m_Server != null && !m_Server.HasExited) m_Server.Kill();
+    }
+}
