@@ -1014,7 +1014,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
 
         if ( !mUIPageCreators.ContainsKey( pageid ) )
         {
-            Log.e( TAG, "OpenPage: there is no page id: " + pageid );
+            Log.e( "{0}: OpenPage: there is no page id: {1}", TAG, pageid );
             return null;
         }
 
