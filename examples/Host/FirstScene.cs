@@ -34,6 +34,7 @@ public static class FirstScene
         Child(root, "3DPointUI", false).SetActive(false);
         Child(root, "UIMainScreen", true);                          // UIManager.SetMainScreenState
         Child(root, "RecycleRoot", true);                           // UIGameObjectPool parks recycled objects here
+        Child(root, "TopMenuRoot", true);                           // CacheResPoolMgr parks the closed pages' top menus here
         root.AddComponent<UIManager>();
 
         var music = new GameObject("MusicMgr");                      // MusicMgr.Instance, set in its Awake
