@@ -905,6 +905,14 @@ public class TowerData
 		mTowerScene = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetSceneFromConfig(mType + 60000);
 		mTowerDungeon = mTowerScene.DungeonItems[0];
 
+		// One level a dungeon of the tower's scene, in the scene's order.
+		mLevelCount = mTowerScene.DungeonItems.Length;
+		mTowerItems = new TowerItem[mLevelCount];
+		for (int i = 0; i < mLevelCount; i++)
+		{
+			mTowerItems[i] = new TowerItem(mType, i + 1);
+		}
+
 		mNextLevel = 0;
 		mCurrentLevel = 0;
 		SortTowerItem();
@@ -1221,8 +1229,14 @@ public class TowerItem
 	}
 
 
+	/// <summary>
+	/// Level n of tower type t: level id t * 1000 + n (the order TowerData.SortTowerItem checks), fought against
+	/// the first wave of the n-th dungeon of the tower's scene, t + 60000.
+	/// </summary>
 	public TowerItem(int type, int level)
 	{
-
+		mLevelID = type * 1000 + level;
+		DungeonItem dungeon = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetSceneFromConfig(type + 60000).DungeonItems[level - 1];
+		mEnemies = dungeon.RightMonstersCommon[0];
 	}
 }
