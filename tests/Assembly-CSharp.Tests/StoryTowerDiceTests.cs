@@ -1,0 +1,186 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+// Story dialogue, tower climbing and the dice games (issue 29) on the shipped rows and the stand-in's shipped replies,
+// each in the game started as `Host.exe --server` starts it: VersionCheck's copy of the tables, the first scene with
+// its BattleConfig and the scene "Battle" watched, then the login to the game-server stand-in (stubs/GameServer, its
+// default methods file config.bin/offlinemethod.bytes and its player) until its pushes (the heroes, the team) are in.
+[Collection("PlayerLoop")]
+public class StoryTowerDiceTests
+{
+    sealed class ShippedServerGame : IDisposable
+    {
+        readonly Process m_Server;
+        readonly GameObject m_Check, m_Config;
+        public readonly LocalPlayerInfoData Player;
+        readonly GameMgr m_Game;
+
+        public ShippedServerGame()
+        {
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            m_Server = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" {1}",
+                Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GameServer.exe"), port)) { UseShellExecute = false, RedirectStandardOutput = true });
+            while (!m_Server.StandardOutput.ReadLine().Contains("listening")) { }
+            new Thread(() => { while (m_Server.StandardOutput.ReadLine() != null) { } }) { IsBackground = true }.Start();   // it logs each call
+            try
+            {
+                // the first scene stands alone (a start with no first scene leaves the GameUIRoot its UIManager made itself)
+                for (GameObject stale; (stale = GameObject.Find("GameUIRoot")) != null;) Object.DestroyImmediate(stale);
+                m_Check = new GameObject("VersionCheck");
+                VersionCheck check = m_Check.AddComponent<VersionCheck>();
+                for (int i = 0; i < 60 && !check.Ready; i++) PlayerLoop.Step();
+                m_Game = StartedGame.Start();
+                BattleScene.Watch();
+                m_Config = new GameObject("BattleConfig", typeof(BattleConfig));
+                Player = m_Game.LocalPlayerInfo;
+                m_Game.ConnectGateway("127.0.0.1", "127.0.0.1", port);
+                m_Game.Login();
+                PlayUntil(() => Player.FightTeamData.CurrentActiveTeamPrefab != null);
+            }
+            catch
+            {
+                m_Server.Kill();
+                throw;
+            }
+        }
+
+        public void Dispose()
+        {
+            SelreNo.Client.Instance.Close();
+            SelreNo.Client.Instance.Dispose();
+            BattleShareData.ShutdownBattle();                                // a battle entered is left
+            foreach (var name in new[] { "BattleSystem", "BattleSceneLoader" }) Object.DestroyImmediate(GameObject.Find(name));
+            StartedGame.Stop(m_Game);
+            Object.DestroyImmediate(m_Check);
+            Object.DestroyImmediate(m_Config);
+            if (!m_Server.HasExited) m_Server.Kill();
+        }
+    }
+
+    // Plays frames, a little apart so the replies can come in, until done or the time has gone.
+    static void PlayUntil(Func<bool> done, int ms = 5000)
+    {
+        for (var clock = Stopwatch.StartNew(); !done() && clock.ElapsedMilliseconds < ms; Thread.Sleep(5)) PlayerLoop.Step();
+    }
+
+    // The first dungeon's battle (map.bytes gives it dialogue 1 before its fight): UIManager.PerformDialog opens page
+    // 310, whose lines come from the dialog rows (a narration, then the captain); BtnNext goes through them, the page
+    // closes and the battle goes on to its fight.
+    [Fact]
+    public void TheFirstBattleShowsItsDialogueOnPage310AndFightsOnWhenItEnds()
+    {
+        using (var game = new ShippedServerGame())
+        {
+            var scene = new SceneItem(10001);                                // entered as the dungeon page enters it
+            scene.CurrentDungeon = scene.DungeonItems[0];
+            game.Player.SceneMgr.CurSceneItem = scene;
+            game.Player.BattleStartEndMgr.StartBattle();
+            PlayUntil(() => UIManager.Instance.CurrentPage != null && UIManager.Instance.CurrentPage.IsOpened, 20000);
+
+            var page = Assert.IsType<UIDialogNewPage>(UIManager.Instance.CurrentPage);
+            Assert.Equal(UIPageIDs.PAGE_ID_DIALOG_NEW, page.PageID);
+            LogicBattleField field = BattleSystemNew.Instance.Battle.CurrentBattleField;
+            Assert.Equal(LogicBattleFieldStateType.DialogBeforeFighting, field.CurrentState);
+            Transform dialog = page.PageBody.transform.Find("UIDialogNew");
+            Text story = dialog.Find("Story/Content").GetComponent<Text>();
+            PlayUntil(() => story.text.EndsWith("harbour."));                // typed out
+            Assert.Equal("Sails on the horizon: the pirates come for the harbour.", story.text);
+            Assert.Equal("Harbour", dialog.Find("Story/Title").GetComponent<Text>().text);
+
+            Text speaker = dialog.Find("NameBar/Text").GetComponent<Text>();
+            Button next = dialog.Find("BtnNext").GetComponent<Button>();
+            for (int i = 0; i < 5 && speaker.text != "Captain"; i++)        // a click while a line ends only finishes it
+            {
+                next.onClick.Invoke();
+                PlayUntil(() => speaker.text == "Captain", 1000);
+            }
+            Assert.Equal("Captain", speaker.text);                           // the next line's speaker, from its role row
+            for (int i = 0; i < 5 && UIManager.Instance.CurrentPage == page; i++)
+            {
+                next.onClick.Invoke();
+                PlayUntil(() => UIManager.Instance.CurrentPage != page, 1000);
+            }
+            Assert.Null(UIManager.Instance.CurrentPage);
+            PlayUntil(() => field.CurrentState != LogicBattleFieldStateType.DialogBeforeFighting);
+            Assert.Equal(LogicBattleFieldStateType.Fighting, field.CurrentState);
+        }
+    }
+
+    // EnterTower on the shipped tower (type 1, scene 60001): one level a dungeon of the scene, ids 1001-1003 in order,
+    // linked each to the next, the last marked the top, each with its dungeon's enemies; the tower's first dungeon is
+    // the current one, whose start goes to the server.
+    [Fact]
+    public void EnteringTheShippedTowerGivesItsLevelsInOrder()
+    {
+        using (var game = new ShippedServerGame())
+        {
+            game.Player.TowerMgr.EnterTower(60001);
+
+            TowerData tower = game.Player.TowerMgr.CurrentTowerData;
+            Assert.Equal(3, tower.LevelCount);
+            Assert.Equal(new[] { 1001, 1002, 1003 }, Array.ConvertAll(tower.TowerItems, l => l.LevelID));
+            Assert.Equal(new[] { 0, 1, 2 }, Array.ConvertAll(tower.TowerItems, l => l.LvIndex));
+            Assert.Same(tower[1], tower[0].NextLv);
+            Assert.Same(tower[1], tower[2].PrevLv);
+            Assert.Equal(3, tower[2].LvType);
+            Assert.Equal(new[] { 1, 2, 2 }, Array.ConvertAll(tower.TowerItems, l => l.Enemies.Length));   // scene_monster of 6000101-6000103
+            Assert.Same(tower[0], tower.CurrentTowerLevel);
+            Assert.Equal(6000101, game.Player.SceneMgr.CurSceneItem.CurrentDungeon.Id);
+        }
+    }
+
+    // DiceGameManager against the stand-in: the game's info, then one throw, whose reply carries the info after it,
+    // the rewards and the dice result.
+    [Fact]
+    public void TheDiceGamesInfoAndAThrowComeBackToDiceGameManager()
+    {
+        using (new ShippedServerGame())
+        {
+            ProtoGsGetDiceGameInfo info = null;
+            DiceGameManager.Instance.ReqestGetDiceGameInfo(r => info = r);
+            PlayUntil(() => info != null);
+            Assert.Equal(5, info.diceGameInfo.currentDiceNum);
+            Assert.Equal(1, info.diceGameInfo.current_pos);
+
+            ProtoGsDice thrown = null;
+            DiceGameManager.Instance.RequestDice(1, r => thrown = r);
+            PlayUntil(() => thrown != null);
+            Assert.Equal(new[] { 1 }, thrown.diceResults);
+            Assert.Equal(4, thrown.diceGameInfo.currentDiceNum);
+            Assert.Equal(2, thrown.diceGameInfo.current_pos);
+            Assert.Equal(30001, Assert.Single(thrown.items).item_id);
+        }
+    }
+
+    // The treasure-ship page (362) builds on the dice rows, fills the game from the stand-in's info reply, and closes
+    // through its back button, parking its top menu under the first scene's TopMenuRoot.
+    [Fact]
+    public void TheTreasureShipPageOpensOnTheStandInsInfoAndClosesThroughItsBackButton()
+    {
+        using (new ShippedServerGame())
+        {
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_SHIP_GAME, new JSONObject());
+            var page = Assert.IsType<UITreasureShipGame>(UIManager.Instance.CurrentPage);
+            PlayUntil(() => page.IsShow && TreasureShipGameData.Instance.gameInfo.currentOppoIndex != 0);
+            Assert.True(page.IsShow);
+            Assert.Equal(5, TreasureShipGameData.Instance.gameInfo.currentDiceCount);
+            Assert.Equal(1, TreasureShipGameData.Instance.gameInfo.currentOppoIndex);
+
+            page.FindElement<Button>("DiceUIPage/TopMenu/BtnBack").onClick.Invoke();
+            PlayUntil(() => UIManager.Instance.CurrentPage == null);
+            Assert.Null(UIManager.Instance.CurrentPage);
+            Assert.False(page.IsShow);
+        }
+    }
+}
