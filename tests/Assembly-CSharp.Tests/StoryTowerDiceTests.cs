@@ -117,7 +117,7 @@ public class StoryTowerDiceTests
         }
     }
 
-    // EnterTower on the shipped tower (type 1, scene 60001): one level a dungeon of the scene, ids 1001-1003 in order,
+    // EnterTower, called from Lua, on the shipped tower (type 1, scene 60001): one level a dungeon of the scene, ids 1001-1003 in order,
     // linked each to the next, the last marked the top, each with its dungeon's enemies; the tower's first dungeon is
     // the current one, whose start goes to the server.
     [Fact]
@@ -125,7 +125,7 @@ public class StoryTowerDiceTests
     {
         using (var game = new ShippedServerGame())
         {
-            game.Player.TowerMgr.EnterTower(60001);
+            GameMgr.Instance.LuaMgr.DoString("GameMgr.Instance.LocalPlayerInfo.TowerMgr:EnterTower(60001)");   // as the Lua side enters it
 
             TowerData tower = game.Player.TowerMgr.CurrentTowerData;
             Assert.Equal(3, tower.LevelCount);
