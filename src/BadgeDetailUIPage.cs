@@ -664,7 +664,7 @@ public class BadgeDetailUIPage : UIBasePage
 		{
 			return;
 		}
-		UIManager.Instance.OpenOverlapPage((int)DataId.CHANGE_LOGO_PAGE);
+		UIManager.Instance.OpenOverlapPage((int)UIPageIDs.PAGE_ID_BADGE_ENCHANT);
 	}
 
 	private void OnClickEnchantChange()
@@ -673,7 +673,7 @@ public class BadgeDetailUIPage : UIBasePage
 		{
 			return;
 		}
-		UIManager.Instance.OpenOverlapPage((int)DataId.CHANGE_LOGO_PAGE);
+		UIManager.Instance.OpenOverlapPage((int)UIPageIDs.PAGE_ID_BADGE_ENCHANT);
 	}
 
 	private void OnClickEnchantConfirm()
@@ -769,7 +769,7 @@ public class BadgeDetailUIPage : UIBasePage
 		}
 		JSONObject para = new JSONObject();
 		para.AddField("upgrade_badge", mCurrentItem.InstanceId);
-		UIManager.Instance.OpenOverlapPage((int)DataId.UPGRADE_BADGE_SELECT_PAGE, para);
+		UIManager.Instance.OpenOverlapPage((int)UIPageIDs.PAGE_ID_BADGE_LIST, para);
 	}
 
 	private void OnClickUpgradeItem()

@@ -107,7 +107,7 @@ public class PresetTeam : MonoBehaviour
     {
         JSONObject obj = new JSONObject();
         obj.AddField("edit_prefab", teamName);
-         UIManager.Instance.OpenPage(UIPageManager.PageIdentifier.UIPresetTeamPage, obj);
+         UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM_PVP, obj);
     }
 
     /// <summary>

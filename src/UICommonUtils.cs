@@ -32,13 +32,13 @@ public class UICommonUtils
 
         switch (GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage)
         {
-            case (int)UIPageID.UIDailyMissionsPanel:
+            case (int)UIPageIDs.PAGE_ID_DRAW_CARD:
                 {
                     GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
-                    UIManager.Instance.OpenPage((int)UIPageID.UIDailyMissionsPanel, null);
+                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DRAW_CARD, null);
                 }
                 break;
-            case (int)UIPageID.UIBattleStarLvUpDialog:
+            case (int)UIPageIDs.PAGE_ID_FELLOW:
                 {
                     GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
                     // The dialog is only opened when at least one fellow exists, and it is keyed
@@ -49,18 +49,18 @@ public class UICommonUtils
                         JSONObject param = new JSONObject();
                         param.AddField("starLevelUp", list[0].ID);
                         param.AddField("skipCloseAnimation", true);
-                        UIManager.Instance.OpenPage((int)UIPageID.UIBattleStarLvUpDialog, param);
+                        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW, param);
                     }
                 }
                 break;
             // This id opens the mine hunting panel, not a page with the same id.
-            case (int)UIPageID.UIBattleClearMinePanel:
+            case (int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM:
                 {
                     GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
 
                     JSONObject param = new JSONObject();
                     param.AddField("skipCloseAnimation", true);
-                    UIManager.Instance.OpenPage((int)UIPageID.UIMineHuntingPanel, param);
+                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, param);
                 }
                 break;
         }

@@ -333,12 +333,12 @@ public class UIDungeonChoosePage : UIBasePage
         bool openOther = false;
         switch (GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage)
         {
-            case (int)ENUM_PAGE.ITEM_MSG:
+            case (int)UIPageIDs.PAGE_ID_DRAW_CARD:
                 GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
-                UIManager.Instance.OpenPage((int)ENUM_PAGE.ITEM_MSG, null);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DRAW_CARD, null);
                 openOther = true;
                 break;
-            case (int)UIPageIDs.PAGE_ID_POPUPGET:
+            case (int)UIPageIDs.PAGE_ID_FELLOW:
                 GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
 
                 List<PlayerActor> fellows = GameMgr.Instance.LocalPlayerInfo.FellowInventory.GetAllFellow();
@@ -346,17 +346,17 @@ public class UIDungeonChoosePage : UIBasePage
                 {
                     JSONObject param = new JSONObject();
                     param.AddField("starLevelUp", fellows[0].ID);
-                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_POPUPGET, param);
+                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW, param);
                 }
                 openOther = true;
                 break;
-            case (int)ENUM_PAGE.TEM_FRAME:
+            case (int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM:
                 GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
 
                 JSONObject jsonObject = new JSONObject();
                 jsonObject.AddBoolField("fromDungeonChoosePage", true);
 
-                UIManager.Instance.OpenPage((int)ENUM_PAGE.TEM_FRAME, jsonObject);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jsonObject);
                 openOther = true;
                 break;
         }
@@ -390,7 +390,7 @@ public class UIDungeonChoosePage : UIBasePage
     {
         GameMgr.Instance.DoSomethingAfterChangeScene();
 
-        if (UIManager.Instance.FindPage((int)ENUM_PAGE.TEM_FRAME))
+        if (UIManager.Instance.FindPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM))
         {
             mbShowOpenTeamBtn = false;
         }
@@ -1879,7 +1879,7 @@ public class UIDungeonChoosePage : UIBasePage
             {
                 JSONObject searchParam = new JSONObject();
                 searchParam.AddField("overlap", true);
-                UIManager.Instance.OpenPage((int)ENUM_PAGE.BUY_MSG_BOX, searchParam);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BUY_DUNGEON_TIMES, searchParam);
             }
         }
         else
@@ -1904,7 +1904,7 @@ public class UIDungeonChoosePage : UIBasePage
             {
                 JSONObject searchParam = new JSONObject();
                 searchParam.AddField("overlap", true);
-                UIManager.Instance.OpenPage((int)ENUM_PAGE.BUY_MSG_BOX, searchParam);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BUY_DUNGEON_TIMES, searchParam);
             }
         }
         else
@@ -2058,7 +2058,7 @@ public class UIDungeonChoosePage : UIBasePage
                 {
                     JSONObject searchParam = new JSONObject();
                     searchParam.AddField("overlap", true);
-                    UIManager.Instance.OpenPage((int)ENUM_PAGE.BUY_MSG_BOX, searchParam);
+                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BUY_DUNGEON_TIMES, searchParam);
                 }
 
             }
@@ -2206,7 +2206,7 @@ public class UIDungeonChoosePage : UIBasePage
         JSONObject jsonObject = new JSONObject();
         jsonObject.AddBoolField("fromDungeonChoosePage", true);
 
-        UIManager.Instance.OpenPage((int)ENUM_PAGE.TEM_FRAME, jsonObject);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jsonObject);
     }
 
     private void SetBoxEffectState(bool b)
@@ -2247,7 +2247,7 @@ public class UIDungeonChoosePage : UIBasePage
                     searchParam.AddField("state", CurScene.Chest[index].State);
                     searchParam.AddField("ptotocolType", 1);
                     searchParam.AddField("param", CurScene.StarMax / 3 * (index + 1));
-                    UIManager.Instance.OpenPage((int)ENUM_PAGE.DUNGEONCHOOSE_BOX, searchParam);
+                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BOXREWORD, searchParam);
                     break;
                 case 1:
                     // The loading popup is only opened when no scene request is already in flight.
@@ -2291,7 +2291,7 @@ public class UIDungeonChoosePage : UIBasePage
                     searchParam.AddField("boxId", CurScene.Chest[0].ID);
                     searchParam.AddField("state", CurScene.Chest[0].State);
                     searchParam.AddField("ptotocolType", 1);
-                    UIManager.Instance.OpenPage((int)ENUM_PAGE.DUNGEONCHOOSE_BOX, searchParam);
+                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BOXREWORD, searchParam);
                     break;
                 default:
                     GameMgr.Instance.LocalPlayerInfo.SceneMgr.RequestSceneReward(this.CurScene.StarMax);

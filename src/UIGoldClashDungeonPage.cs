@@ -183,12 +183,12 @@ public class UIGoldClashDungeonPage : UIBasePage
 
         switch (GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage)
         {
-            case ((int)UIPageID.ID_BATTLE_RESULT_PAGE):
+            case ((int)UIPageIDs.PAGE_ID_DRAW_CARD):
                 // Each pending post-battle page is reset before it opens, so it pops up only once.
                 GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
-                UIManager.Instance.OpenPage((int)UIPageID.ID_BATTLE_RESULT_PAGE);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DRAW_CARD);
                 break;
-            case ((int)UIPageID.ID_HEROUP_STAR_PAGE): //伙伴升星
+            case ((int)UIPageIDs.PAGE_ID_FELLOW): //伙伴升星
                 GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
                 List<PlayerActor> actors = GameMgr.Instance.LocalPlayerInfo.FellowInventory.GetAllFellow();
                 if (actors != null && actors.Count > 0)
@@ -196,14 +196,14 @@ public class UIGoldClashDungeonPage : UIBasePage
                     JSONObject jd = new JSONObject();
                     jd.AddField("starLevelUp", actors[0].ID);
                     jd.AddField("skipCloseAnimation", true);
-                    UIManager.Instance.OpenPage((int)UIPageID.ID_HEROUP_STAR_PAGE, jd);
+                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW, jd);
                 }
                 break;
-            case ((int)UIPageID.ID_NOVICE_GUIDE_PAGE): //新手指导
+            case ((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM): //新手指导
                 GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
                 JSONObject obj = new JSONObject();
                 obj.AddField("skipCloseAnimation", true);
-                UIManager.Instance.OpenPage((int)UIPageID.ID_NEW_NOVICE_GUIDE_PAGE, obj);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, obj);
                 break;
         }
     }

@@ -223,21 +223,21 @@ public class UIMagicClashDungeonPage : UIBasePage {
         // A pending post-battle page is opened once, and the flag is reset to 0 before opening so
         // it will not show again.
         switch (tmpEndBattlePopPage) {
-            case (int)UIInfo.UpgradePage:
+            case (int)UIPageIDs.PAGE_ID_DRAW_CARD:
                 GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
-                UIManager.Instance.OpenPage((int)UIInfo.UpgradePage);//升级
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DRAW_CARD);//升级
                 break;
-            case (int)UIInfo.FellowPiJiePage:
+            case (int)UIPageIDs.PAGE_ID_FELLOW:
                 GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
                 List<PlayerActor> fellowHaveEquip = GameMgr.Instance.LocalPlayerInfo.FellowInventory.GetAllFellow();
                 if (fellowHaveEquip != null && fellowHaveEquip.Count > 0) {
                     JSONObject jO = new JSONObject();
                     jO.AddField("starLevelUp", fellowHaveEquip[0].ID);
                     jO.AddField("skipCloseAnimation", true);//参数：立即打开，无开门动画
-                    UIManager.Instance.OpenPage((int)UIInfo.FellowPiJiePage, jO);//武将
+                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW, jO);//武将
                 }
                 break;
-            case (int)UIInfo.FailDramaPage:
+            case (int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM:
                 GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
                 JSONObject failDramaPage = new JSONObject();
                 failDramaPage.AddField("skipCloseAnimation", true);//参数：立即打开，无开门动画

@@ -1,20 +1,12 @@
 /// <summary>
-/// Page ids read under this name (AvatarSizeData.cs, UICommonUtils.cs, UIEquipInfoNewPage.cs, UIFellowAttrPage.cs ...). Ids with no UIPageIDs counterpart take numbers from 120001 up, above every UIPageIDs value, so UIManager sees no collision.
+/// Page ids read under this name (AvatarSizeData.cs, UIEquipInfoNewPage.cs, UIFellowAttrPage.cs ...). Ids with no UIPageIDs counterpart take numbers from 120001 up, above every UIPageIDs value, so UIManager sees no collision.
 /// </summary>
 public class UIPageID
 {
     public const int ChooseHeroAnima = 120360;
     public const int PVE_Heros = 120361;
-    public const int UIDailyMissionsPanel = 120368;
-    public const int UIBattleStarLvUpDialog = 120369;
-    public const int UIBattleClearMinePanel = 120370;
-    public const int UIMineHuntingPanel = 120371;
     public const int EquipNewStrengthen = 120375;
     public const int ID_PAGE_BADGE_TOTAL_LIST = 120378;
-    public const int ID_BATTLE_RESULT_PAGE = 120385;
-    public const int ID_HEROUP_STAR_PAGE = 120386;
-    public const int ID_NOVICE_GUIDE_PAGE = 120387;
-    public const int ID_NEW_NOVICE_GUIDE_PAGE = 120388;
     public const int PAGE_EQUIP_STRENGTH = 120393;
     public const int PAGE_EQUIP_MELT_ALL = 120396;
     public const int PAGE_INVENTORY_TOWER_ADD_COUNT = 120401;

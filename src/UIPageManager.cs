@@ -1,12 +1,8 @@
 /// <summary>
-/// Page ids read under this name (PresetTeam.cs, UIMysteryPubScoreRankPage.cs, UIRelicBattleReportPage.cs, UISimpleBattleEndPage.cs). Ids with no UIPageIDs counterpart take numbers from 120001 up, above every UIPageIDs value, so UIManager sees no collision.
+/// Page ids read under this name (UIMysteryPubScoreRankPage.cs, UIRelicBattleReportPage.cs, UISimpleBattleEndPage.cs). Ids with no UIPageIDs counterpart take numbers from 120001 up, above every UIPageIDs value, so UIManager sees no collision.
 /// </summary>
 public class UIPageManager
 {
-    public class PageIdentifier
-    {
-        public const int UIPresetTeamPage = 120431;
-    }
     public class PageAnimDefine
     {
         public const int UIAnimLeftIn2Normal = 100;

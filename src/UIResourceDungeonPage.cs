@@ -230,13 +230,13 @@ public class UIResourceDungeonPage : UIBasePage
         {
             // A popup queued from the finished battle opens once, and the flag is reset to 0 first
             // so it is not shown again.
-            case UIInfo.BATTLE_WIN_UI_PAGE:
+            case UIPageIDs.PAGE_ID_DRAW_CARD:
                 {
                     GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
-                    UIManager.Instance.OpenPage(UIInfo.BATTLE_WIN_UI_PAGE, null);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DRAW_CARD, null);
                 }
                 break;
-            case UIInfo.PET_SOULEXPUP_UI_PAGE:
+            case UIPageIDs.PAGE_ID_FELLOW:
                 {
                     GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
                     var listUnits = GameMgr.Instance.LocalPlayerInfo.FellowInventory.GetAllFellow();
@@ -247,7 +247,7 @@ public class UIResourceDungeonPage : UIBasePage
                         // nothing opens.
                         pageData.AddField("starLevelUp", listUnits[0].ID);
                         pageData.AddField("skipCloseAnimation", true);
-                        UIManager.Instance.OpenPage(UIInfo.PET_SOULEXPUP_UI_PAGE, pageData);
+                        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW, pageData);
                     }
                 }
                 break;

@@ -350,7 +350,7 @@ public class UISearchRewardPage : UIBasePage
 
             param.AddField("frombattle", true);
 
-            UIManager.Instance.OpenPage((int)ENUM_PAGE.UIGemMainPage, param);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SNATCH_FRAGMENT, param);
         }
         Close(null);
         // Destroys the page body at once instead of waiting for the normal dispose.

@@ -421,7 +421,7 @@ public class UISnatchPage : UIBasePage
             JSONObject userdata = new JSONObject();
             userdata.AddField("notfrombattle", true);
             userdata.AddField("overlap", true);
-            UIManager.Instance.OpenPage((int)EnumPageID.ChapterGoldResultPage, userdata);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SEARCH_REWARD, userdata);
         }
         else
         {

@@ -997,7 +997,7 @@ public class UIThirdWeekActivityPage : UIBasePage
                 jsonData.AddField("sceneId", sceneID);
                 jsonData.AddField("sceneType", sceneType);
 
-                UIManager.Instance.OpenPage((int)EGUIPageID.NormalDungeonEnterConfirm, jsonData);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonData);
             }
             else
             {
@@ -1034,7 +1034,7 @@ public class UIThirdWeekActivityPage : UIBasePage
                 yield return 1;
         }
 
-        UIManager.Instance.OpenPage((int)EGUIPageID.ChallengeList);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_CHALLENGE);
     }
 
     /// <summary>
@@ -1150,7 +1150,7 @@ public class UIThirdWeekActivityPage : UIBasePage
                         jsonData.AddField("sceneId", mTaskSceneID);
                         jsonData.AddField("sceneType", sceneType);
 
-                        UIManager.Instance.OpenPage((int)EGUIPageID.NormalDungeonEnterConfirm, jsonData);
+                        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonData);
                     }
                     else if (sceneType == (int)SceneData.SCENE_TYPE_ELITE)
                     {
@@ -1208,7 +1208,7 @@ public class UIThirdWeekActivityPage : UIBasePage
                         jsonData.AddField("sceneId", mTaskSceneID);
                         jsonData.AddField("sceneType", sceneType);
 
-                        UIManager.Instance.OpenPage((int)EGUIPageID.NormalDungeonEnterConfirm, jsonData);
+                        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonData);
                     }
                     else
                     {
@@ -1279,7 +1279,7 @@ public class UIThirdWeekActivityPage : UIBasePage
                 JSONObject jsonData = new JSONObject();
                 jsonData.AddField("sceneId", mTaskSceneID);
                 jsonData.AddField("sceneType", int.Parse(sceneInfo));
-                UIManager.Instance.OpenPage((int)EGUIPageID.NormalDungeonEnterConfirm, jsonData);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonData);
             }
         }
         else if (ti.Type == (int)ETaskType.ETT_ARENA_CHALLENGE ||
@@ -1313,7 +1313,7 @@ public class UIThirdWeekActivityPage : UIBasePage
             {
                 JSONObject json = new JSONObject();
                 json.AddField("shopType", (int)EShopType.EST_NORMAL);
-                UIManager.Instance.OpenPage((int)EGUIPageID.ConvertShop, json);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SHOP, json);
             }
             else
             {
@@ -1373,7 +1373,7 @@ public class UIThirdWeekActivityPage : UIBasePage
                         jsonData.AddField("sceneId", mTaskSceneID);
                         jsonData.AddField("sceneType", sceneType);
 
-                        UIManager.Instance.OpenPage((int)EGUIPageID.NormalDungeonEnterConfirm, jsonData);
+                        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonData);
                     }
                     else
                     {
@@ -1418,7 +1418,7 @@ public class UIThirdWeekActivityPage : UIBasePage
                 JSONObject jsonData = new JSONObject();
                 jsonData.AddField("sceneId", mTaskSceneID);
                 jsonData.AddField("sceneType", sceneType);
-                UIManager.Instance.OpenPage((int)EGUIPageID.NormalDungeonEnterConfirm, jsonData);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonData);
             }
             else
             {
@@ -1431,7 +1431,7 @@ public class UIThirdWeekActivityPage : UIBasePage
                  ti.Type == (int)ETaskType.ETT_HERO_EQUIP ||
                  ti.Type == (int)ETaskType.ETT_HERO_AWAKE)
         {
-            UIManager.Instance.OpenPage((int)EGUIPageID.HeroList);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW);
         }
         else if (ti.Type == (int)ETaskType.ETT_OPEN_SCENE)
         {
@@ -1446,7 +1446,7 @@ public class UIThirdWeekActivityPage : UIBasePage
                 JSONObject jsonData = new JSONObject();
                 jsonData.AddField("sceneId", mTaskSceneID);
                 jsonData.AddField("sceneType", sceneType);
-                UIManager.Instance.OpenPage((int)EGUIPageID.NormalDungeonEnterConfirm, jsonData);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonData);
             }
             else
             {
@@ -1492,7 +1492,7 @@ public class UIThirdWeekActivityPage : UIBasePage
                 UIGameObjectPool.Clear();
                 this.Close();
                 JSONObject json = new JSONObject();
-                UIManager.Instance.OpenPage((int)EGUIPageID.DailyOpen, json);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DAILY_ACTIVITY, json);
             }
             else
             {
@@ -1607,7 +1607,7 @@ public class UIThirdWeekActivityPage : UIBasePage
                 UIGameObjectPool.Clear();
                 this.Close();
                 JSONObject json = new JSONObject();
-                UIManager.Instance.OpenPage((int)EGUIPageID.DailyOpen, json);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DAILY_ACTIVITY, json);
             }
             else
             {
@@ -1621,7 +1621,7 @@ public class UIThirdWeekActivityPage : UIBasePage
                 UIGameObjectPool.Clear();
                 this.Close();
                 JSONObject json = new JSONObject();
-                UIManager.Instance.OpenPage((int)EGUIPageID.DailyOpen, json);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DAILY_ACTIVITY, json);
             }
             else
             {
@@ -1705,7 +1705,7 @@ public class UIThirdWeekActivityPage : UIBasePage
 
             JSONObject param = new JSONObject();
             param.AddField("sceneType", (int)SceneData.SCENE_TYPE_RESOURCE_GOLD);
-            UIManager.Instance.OpenPage((int)EGUIPageID.AdventureEnter, param);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_RESOURCE_DUNGEON, param);
         }
         else if (functionID == (int)EFunctionOpenType.EFOT_GOLD_LEASE)
         {
@@ -1718,7 +1718,7 @@ public class UIThirdWeekActivityPage : UIBasePage
                 yield return 1;
             JSONObject param = new JSONObject();
             param.AddField("sceneType", (int)SceneData.SCENE_TYPE_RESOURCE_EXP);
-            UIManager.Instance.OpenPage((int)EGUIPageID.AdventureEnter, param);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_RESOURCE_DUNGEON, param);
         }
     }
 

@@ -26,7 +26,7 @@ public class UITipsMgr
         param.AddField("overlap", true);
         param.AddField("title", title);
         param.AddField("items", items);
-        UIManager.Instance.OpenPage((int)EPAGEID.EPID_VIEW_REWARD_BOX, param);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BOXREWORD, param);
     }
 
     /// <summary>
@@ -43,7 +43,7 @@ public class UITipsMgr
         param.AddField("rewardId", rewardId);
         param.AddField("activityId", activityId);
         param.AddField("days", day);
-        UIManager.Instance.OpenPage((int)EPAGEID.EPID_VIEW_REWARD_BOX, param);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BOXREWORD, param);
     }
 
     /// <summary>
@@ -78,7 +78,7 @@ public class UITipsMgr
             param.AddBoolField("overlap", true);
         }
 
-        UIManager.Instance.OpenPage((int)EPAGEID.EPID_STORE_EXCHANGE, param);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BUY_GOLD, param);
     }
 
     /// <summary>
@@ -95,7 +95,7 @@ public class UITipsMgr
             param.AddField("drawcard", needBuyNum);
         }
 
-        UIManager.Instance.OpenPage((int)EPAGEID.EPID_STORE_EXCHANGE, param);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BUY_GOLD, param);
     }
 
     public void ShowBuyStaminaDlg(bool overlap = false)
@@ -107,7 +107,7 @@ public class UITipsMgr
             param.AddBoolField("overlap", true);
         }
 
-        UIManager.Instance.OpenPage((int)EPAGEID.EPID_STORE_EXCHANGE_TILI, param);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BUY_STAMINA, param);
     }
 
     public void ShowBuyDiceDlg(bool overlap = false)
@@ -142,7 +142,7 @@ public class UITipsMgr
             param.AddBoolField("overlap", true);
         }
 
-        UIManager.Instance.OpenPage((int)EPAGEID.EPID_STORE_EXCHANGE_GOLD, param);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BUY_ENERGY, param);
     }
 
     /// <summary>
@@ -161,7 +161,7 @@ public class UITipsMgr
 
         // If the diamond store is already open, only the shortage message is shown, so a second
         // store is not stacked.
-        if (UIManager.Instance.FindPage((int)EPAGEID.EPID_STORE_DIAMOND))
+        if (UIManager.Instance.FindPage((int)UIPageIDs.PAGE_ID_VIP_RECHARGE))
         {
             ShowNotEnoughTip(NotEnoughType.DIAMOND_NOT_ENOUGH);
             return;
@@ -173,7 +173,7 @@ public class UITipsMgr
         param.AddField("RechargePage", page);
         if(level >= 0)
             param.AddField("showLevel", level);
-        UIManager.Instance.OpenPage((int)EPAGEID.EPID_STORE_DIAMOND, param);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_VIP_RECHARGE, param);
     }
 
     public void ShowNotEnoughTip(NotEnoughType type, object data = null)

@@ -1794,7 +1794,7 @@ public class UITreasureShipGame : UIBasePage
     {
         JSONObject param = new JSONObject();
         param.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int)GameUIPage.ePage_Shop, param);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SHOP, param);
     }
 
     void Magic()

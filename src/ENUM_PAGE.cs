@@ -1,8 +1,0 @@
-public enum ENUM_PAGE
-{
-    ITEM_MSG = 7320014,
-    TEM_FRAME = 7320015,
-    BUY_MSG_BOX = 7320016,
-    DUNGEONCHOOSE_BOX = 7320017,
-    UIGemMainPage = 7320018
-}

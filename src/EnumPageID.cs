@@ -1,4 +1,0 @@
-public enum EnumPageID
-{
-    ChapterGoldResultPage = 7320020
-}
