@@ -1076,7 +1076,7 @@ class UIGuildTaskPage : UIBasePage
                     JSONObject paramData = new JSONObject();
                     paramData.AddField("sceneId", sceneId);
                     paramData.AddField("sceneType", sceneType);
-                    UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIWorldSceneMonsterPage).Name), paramData);
+                    UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIDungeonChoosePage).Name), paramData);
                 }
             }
             else
@@ -1181,7 +1181,7 @@ class UIGuildTaskPage : UIBasePage
                 JSONObject paramData = new JSONObject();
                 paramData.AddField("sceneId", lastId);
                 paramData.AddField("sceneType", int.Parse(str));
-                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIWorldSceneMonsterPage).Name), paramData);
+                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIDungeonChoosePage).Name), paramData);
             }
         }
         //12,PvP:進入競技場挑戰任務完成1次, 參數無;
@@ -1204,7 +1204,7 @@ class UIGuildTaskPage : UIBasePage
             {
                 JSONObject param1 = new JSONObject();     
                 param1.AddField("shopType", 1); //默认首页是{id=1,name="每日",shopids = {10005,10006,10007,10008,10009,10010}}，可购10005-10010
-                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIShopPage).Name), param1);
+                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UINewShopPage).Name), param1);
             }
             else
             {
@@ -1270,7 +1270,7 @@ class UIGuildTaskPage : UIBasePage
                     JSONObject paramData = new JSONObject();
                     paramData.AddField("sceneId", sceneId);
                     paramData.AddField("sceneType", sceneType);
-                    UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIWorldSceneMonsterPage).Name), paramData);
+                    UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIDungeonChoosePage).Name), paramData);
                 }
                 else
                 {
@@ -1313,7 +1313,7 @@ class UIGuildTaskPage : UIBasePage
                 paramData.AddField("sceneId", sceneId);
                 paramData.AddField("sceneType", sceneType);
 
-                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIWorldSceneMonsterPage).Name), paramData);
+                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIDungeonChoosePage).Name), paramData);
             }
             else
             {
@@ -1365,7 +1365,7 @@ class UIGuildTaskPage : UIBasePage
             {
                 UIGameObjectPool.Clear();
                 Close();
-                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIGemCompoundPage).Name), null);
+                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIGemListPage).Name), null);
             }
             else
             {
@@ -1409,7 +1409,7 @@ class UIGuildTaskPage : UIBasePage
         {
             if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_SEABATTERFIELD))
             {
-                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UISeaBattleFieldPage).Name), null);
+                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(TreasurePlayIslandUIPage).Name), null);
             }
             else
             {
@@ -1448,7 +1448,7 @@ class UIGuildTaskPage : UIBasePage
         {
             if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_OVERSEA_SUMMON))
             {
-                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UISummonPage).Name), null);
+                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UITreasureShipGame).Name), null);
             }
             else
             {
@@ -1461,7 +1461,7 @@ class UIGuildTaskPage : UIBasePage
             // 出海功能判断
             if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_SEABATTERFIELD))
             {
-                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UISeaBattleFieldPage).Name), null);
+                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(TreasurePlayIslandUIPage).Name), null);
             }
             else
             {
@@ -1474,7 +1474,7 @@ class UIGuildTaskPage : UIBasePage
             // 出海功能判断
             if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_SEABATTERFIELD))
             {
-                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UISeaBattleFieldPage).Name), null);
+                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(TreasurePlayIslandUIPage).Name), null);
             }
             else
             {
@@ -1544,7 +1544,7 @@ class UIGuildTaskPage : UIBasePage
             // 出海召唤功能判断
             if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_OVERSEA_SUMMON))
             {
-                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UISummonPage).Name), null);
+                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UITreasureShipGame).Name), null);
             }
             else
             {
@@ -1557,7 +1557,7 @@ class UIGuildTaskPage : UIBasePage
             // 出海召唤功能判断
             if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_OVERSEA_SUMMON))
             {
-                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UISummonPage).Name), null);
+                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UITreasureShipGame).Name), null);
             }
             else
             {
@@ -1570,7 +1570,7 @@ class UIGuildTaskPage : UIBasePage
             // 出海召唤功能判断
             if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_OVERSEA_SUMMON))
             {
-                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UISummonPage).Name), null);
+                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UITreasureShipGame).Name), null);
             }
             else
             {
@@ -1581,7 +1581,7 @@ class UIGuildTaskPage : UIBasePage
         //60,公會邀請:加入聯盟任務完成1次, 參數無;
         else if (task.TaskType == 59 || task.TaskType == 60)
         {
-            UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIGuildPage).Name), null);
+            UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIGuildHallPage).Name), null);
         }
         else
         {
@@ -1654,7 +1654,7 @@ class UIGuildTaskPage : UIBasePage
                     JSONObject paramData = new JSONObject();
                     paramData.AddField("sceneId", sceneId);
                     paramData.AddField("sceneType", sceneType);
-                    UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIWorldSceneMonsterPage).Name), paramData);
+                    UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIDungeonChoosePage).Name), paramData);
                 }
             }
             else
@@ -1753,7 +1753,7 @@ class UIGuildTaskPage : UIBasePage
                 JSONObject paramData = new JSONObject();
                 paramData.AddField("sceneId", lastId);
                 paramData.AddField("sceneType", int.Parse(str));
-                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIWorldSceneMonsterPage).Name), paramData);
+                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIDungeonChoosePage).Name), paramData);
             }
         }
         //12,PvP:進入競技場挑戰任務完成1次, 參數無;
@@ -1776,7 +1776,7 @@ class UIGuildTaskPage : UIBasePage
             {
                 JSONObject param1 = new JSONObject();
                 param1.AddField("shopType", 1); //默认首页是{id=1,name="每日",shopids = {10005,10006,10007,10008,10009,10010}}，可购10005-10010
-                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIShopPage).Name), param1);
+                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UINewShopPage).Name), param1);
             }
             else
             {
@@ -1837,7 +1837,7 @@ class UIGuildTaskPage : UIBasePage
                     JSONObject paramData = new JSONObject();
                     paramData.AddField("sceneId", sceneId);
                     paramData.AddField("sceneType", sceneType);
-                    UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIWorldSceneMonsterPage).Name), paramData);
+                    UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIDungeonChoosePage).Name), paramData);
                 }
                 else
                 {
@@ -1877,7 +1877,7 @@ class UIGuildTaskPage : UIBasePage
                 JSONObject paramData = new JSONObject();
                 paramData.AddField("sceneId", sceneId);
                 paramData.AddField("sceneType", sceneType);
-                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIWorldSceneMonsterPage).Name), paramData);
+                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIDungeonChoosePage).Name), paramData);
             }
             else
             {
@@ -1927,7 +1927,7 @@ class UIGuildTaskPage : UIBasePage
             {
                 UIGameObjectPool.Clear();
                 Close();
-                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIGemCompoundPage).Name), null);
+                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIGemListPage).Name), null);
             }
             else
             {
@@ -1971,7 +1971,7 @@ class UIGuildTaskPage : UIBasePage
         {
             if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_SEABATTERFIELD))
             {
-                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UISeaBattleFieldPage).Name), null);
+                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(TreasurePlayIslandUIPage).Name), null);
             }
             else
             {
@@ -2010,7 +2010,7 @@ class UIGuildTaskPage : UIBasePage
         {
             if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_OVERSEA_SUMMON))
             {
-                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UISummonPage).Name), null);
+                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UITreasureShipGame).Name), null);
             }
             else
             {
@@ -2023,7 +2023,7 @@ class UIGuildTaskPage : UIBasePage
             // 出海功能判断
             if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_SEABATTERFIELD))
             {
-                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UISeaBattleFieldPage).Name), null);
+                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(TreasurePlayIslandUIPage).Name), null);
             }
             else
             {
@@ -2036,7 +2036,7 @@ class UIGuildTaskPage : UIBasePage
             // 出海功能判断
             if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_SEABATTERFIELD))
             {
-                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UISeaBattleFieldPage).Name), null);
+                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(TreasurePlayIslandUIPage).Name), null);
             }
             else
             {
@@ -2106,7 +2106,7 @@ class UIGuildTaskPage : UIBasePage
             // 出海召唤功能判断
             if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_OVERSEA_SUMMON))
             {
-                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UISummonPage).Name), null);
+                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UITreasureShipGame).Name), null);
             }
             else
             {
@@ -2119,7 +2119,7 @@ class UIGuildTaskPage : UIBasePage
             // 出海召唤功能判断
             if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_OVERSEA_SUMMON))
             {
-                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UISummonPage).Name), null);
+                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UITreasureShipGame).Name), null);
             }
             else
             {
@@ -2132,7 +2132,7 @@ class UIGuildTaskPage : UIBasePage
             // 出海召唤功能判断
             if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_OVERSEA_SUMMON))
             {
-                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UISummonPage).Name), null);
+                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UITreasureShipGame).Name), null);
             }
             else
             {
@@ -2143,7 +2143,7 @@ class UIGuildTaskPage : UIBasePage
         //60,公會邀請:加入聯盟任務完成1次, 參數無;
         else if (task.TaskType == 59 || task.TaskType == 60)
         {
-            UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIGuildPage).Name), null);
+            UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIGuildHallPage).Name), null);
         }
         else
         {
@@ -2197,7 +2197,7 @@ class UIGuildTaskPage : UIBasePage
                 param.AddField("sceneId", sceneID);
                 param.AddField("sceneType", sceneType);
 
-                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIWorldSceneMonsterPage).Name), param);
+                UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIDungeonChoosePage).Name), param);
             }
             else
             {
@@ -2227,7 +2227,7 @@ class UIGuildTaskPage : UIBasePage
 
             while (!(WorldExploreData.Instance.GetExploreCount))
                 yield return 1;
-            UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIWorldExploreLevelPage).Name), null);
+            UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIWorldExplore).Name), null);
         }
         else if (functionID == (int)eOpenFunction.PIRATE_ATTACK)
         {
@@ -2244,7 +2244,7 @@ class UIGuildTaskPage : UIBasePage
 
             
 
-            UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIPirateAttackListPage).Name), null);
+            UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UISeaBattleActivity).Name), null);
 		}
         else if (functionID == (int)eOpenFunction.GOLD_SUMMON)
         {
@@ -2260,7 +2260,7 @@ class UIGuildTaskPage : UIBasePage
 
             JSONObject param = new JSONObject();
             param.AddField("sceneType", (int)eDailyPlayType.eSceneType_GoldResource);
-            UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIResourceMonsterLevelPage).Name), param);
+            UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIResourceDungeonPage).Name), param);
         }
         else if (functionID == (int)eOpenFunction.EXP_SUMMON)
         {
@@ -2274,7 +2274,7 @@ class UIGuildTaskPage : UIBasePage
 
             JSONObject param = new JSONObject();
             param.AddField("sceneType", (int)eDailyPlayType.eSceneType_ExpResource);
-            UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIResourceMonsterLevelPage).Name), param);
+            UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIResourceDungeonPage).Name), param);
         }
     }
 
@@ -2293,7 +2293,7 @@ class UIGuildTaskPage : UIBasePage
             paramData.AddField("boxId", box.ID);
             // The preview page reads the chest contents from this table by box id.
             paramData.AddField("tableName", "alliance_honor_public_task_score_box");
-            UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIBoxUnOpenRewardPage).Name), paramData);
+            UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UIBoxRewordPage).Name), paramData);
         }
         else if (1 == box.State)
         {
