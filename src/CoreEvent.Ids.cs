@@ -18,15 +18,15 @@ public partial class CoreEvent
     public const int NetworkingState = 7320018;
     public const int NotifyOurHero2DPage = 7320019;
     public const int OnConnection = 7320020;
-    public const int RefreshAllianceContribute = 7320023;
-    public const int RefreshAllianceContributeSuccess = 7320024;
-    public const int RefreshGuildCommonInfoDone = 7320025;
-    public const int RefreshGuildData_Create_Done = 7320026;
-    public const int RefreshGuildData_Now = 7320027;
-    public const int RefreshGuildData_done = 7320028;
-    public const int RefreshGuildList_join = 7320029;
-    public const int RefreshGuildList_list = 7320030;
-    public const int RefreshGuildList_search = 7320031;
+    public const int RefreshAllianceContribute = GameEventIDs.EID_Guild_Donate_Info;
+    public const int RefreshAllianceContributeSuccess = GameEventIDs.EID_Guild_Donate_Result;
+    public const int RefreshGuildCommonInfoDone = GameEventIDs.EID_GUILD_REFRESH_COMMON_INFO;
+    public const int RefreshGuildData_Create_Done = GameEventIDs.EID_Guild_Created;
+    public const int RefreshGuildData_Now = GameEventIDs.EID_GUILD_REFRESH_SELF_COMMON_INFO;
+    public const int RefreshGuildData_done = GameEventIDs.EID_Guild_Info;
+    public const int RefreshGuildList_join = GameEventIDs.EID_Join_Guild;
+    public const int RefreshGuildList_list = GameEventIDs.EID_Get_Guild_List;
+    public const int RefreshGuildList_search = GameEventIDs.EID_SEARCH_INFO_BACK;
     public const int SendGetMessageCloseReply = 7320034;
     public const int ServerMessageReFresh = 7320035;
     public const int ServerMessageSignInfo = 7320036;
@@ -53,24 +53,24 @@ public partial class CoreEvent
 
     public class NetType
     {
-        public const int NetLongTimeNotResponse = 7320067;
-        public const int ReqAdventureBoxInfo = 7320068;
-        public const int ReqAdventureBoxReward = 7320069;
-        public const int ReqAdventureDungeonBoxReward = 7320070;
-        public const int ReqAdventureRankList = 7320071;
-        public const int ReqAdventureSweepList = 7320072;
-        public const int ReqAdventureSweepReward = 7320073;
-        public const int ReqAdventureTreasureList = 7320074;
-        public const int ReqBuyAdventureSweep = 7320075;
-        public const int ReqBuyBoxScoop = 7320076;
-        public const int ReqEndDungeon = 7320077;
-        public const int ReqOpenAdventureRandomBoxList = 7320078;
-        public const int ReqOpenNewScene = 7320079;
+        public const int NetLongTimeNotResponse = GameEventIDs.EID_CONNECTION_EVENT;
+        public const int ReqAdventureBoxInfo = GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_GET_SCENE_PASSED_BOX_LIST;
+        public const int ReqAdventureBoxReward = GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_GET_SCENE_PASSED_REWARD;
+        public const int ReqAdventureDungeonBoxReward = GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_GET_DUNGEON_PASSED_REWARD;
+        public const int ReqAdventureRankList = GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_GET_ADVENTURE_RANK_LIST;
+        public const int ReqAdventureSweepList = GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_GET_SWEEP_LIST;
+        public const int ReqAdventureSweepReward = GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_GET_SWEEP_REWARD;
+        public const int ReqAdventureTreasureList = GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_GET_TREASURE_LIST;
+        public const int ReqBuyAdventureSweep = GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_BUY_SWEEP;
+        public const int ReqBuyBoxScoop = GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_BUY_BOX_SCOOP;
+        public const int ReqEndDungeon = GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_END_DUNGEON;
+        public const int ReqOpenAdventureRandomBoxList = GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_OPEN_TREASURE_BOX;
+        public const int ReqOpenNewScene = GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_OPEN_NEW_SCENE;
         public const int ReqSailingRankList = 7320080;
         public const int ReqSailingTopData = 7320081;
-        public const int ReqSceneInfo = 7320082;
-        public const int ReqStartAdventureSweep = 7320083;
-        public const int ReqStartDungeon = 7320084;
-        public const int ReqTakeAdventureTreasureReward = 7320085;
+        public const int ReqSceneInfo = GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_GET_SCENE_LIST;
+        public const int ReqStartAdventureSweep = GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_START_SWEEP;
+        public const int ReqStartDungeon = GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_START_DUNGEON;
+        public const int ReqTakeAdventureTreasureReward = GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_GET_TREASURE_REWARD;
     }
 }

@@ -6,15 +6,15 @@
 public partial class CoreEvent
 {
     public const int OnDrag = 7330001;
-    public const int VipChanged = 7330002;
+    public const int VipChanged = EGameEvent.GameEvent_VipDataChanged;
     public const int RoleDataChange = 7330003;
-    public const int CrossServiceResourceGetSeaInfo = 7330004;
-    public const int CrossServiceResourceGetShipRobNum = 7330005;
+    public const int CrossServiceResourceGetSeaInfo = GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_SEA_INFO;
+    public const int CrossServiceResourceGetShipRobNum = GameEventIDs.EID_CROSS_SERVICE_RESOURCE_ROB_NUM_REFRESH;
     public const int CrossServiceResourceGetSeaPortInfo = 7330006;
-    public const int CrossServiceResourceGetReward = 7330007;
-    public const int RequestCloseHeroPeaceWnd = 7330008;
-    public const int GetCloseTip = 7330009;
-    public const int FellowShowScrollUnlock = 7330010;
+    public const int CrossServiceResourceGetReward = GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_REWARD;
+    public const int RequestCloseHeroPeaceWnd = GameEventIDs.EID_HERO_PEACE;
+    public const int GetCloseTip = GameEventIDs.EID_GET_FELLOW_CLOSE;
+    public const int FellowShowScrollUnlock = GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE;
     public const int BackupIDG = 7330011;
     public const int PrevFlashTip = 7330012;
     public const int EquipSwitch = 7330013;

@@ -18,15 +18,15 @@ public class CoreEventType
     public const int NOTICE_BADGE_MAIN_PAGE_DISABLE = 7340003;
     public const int NOTICE_NEWER_GUIDE = 7340004;
     public const int PAGE_OPEN = 7340005;
-    public const int REQ_ITEM_USE = 7340006;
-    public const int REQ_RESET_ATTR = 7340007;
-    public const int RESPONSE_QUALITY_UP = 7340008;
-    public const int RESPONSE_STAR_UP = 7340009;
+    public const int REQ_ITEM_USE = (int)EV.FELLOW_ADD_EXP;
+    public const int REQ_RESET_ATTR = GameEventIDs.EID_FELLOW_RESET;
+    public const int RESPONSE_QUALITY_UP = GameEventIDs.EID_UI_FELLOW_QUALITY_UP;
+    public const int RESPONSE_STAR_UP = (int)EV.FELLOW_CHANGE_STAR;
     public const int RESPONSE_UPGRADE_POTENTIAL = 7340010;
-    public const int RESPONSE_UPGRADE_SKILL = 7340011;
+    public const int RESPONSE_UPGRADE_SKILL = (int)EV.FELLOW_SKILLPOINT_UP;
     public const int SELL_ITEM = 7340012;
-    public const int SERVER_UPDATE_RESOURCE = 7340013;
+    public const int SERVER_UPDATE_RESOURCE = GameEventIDs.EID_UI_REFRESH;
     public const int SHOW_HERO_DETAIL_UI = 7340014;
     public const int SHOW_TARGET_PARTIAL_UI = 7340015;
-    public const int USE_POTION = 7340016;
+    public const int USE_POTION = GameEventIDs.EID_CLICK_POTION;
 }

@@ -1,4 +1,4 @@
 public class CrossCityEvent
 {
-    public const int CROSSCITY_CHAT = 7310034;
+    public const int CROSSCITY_CHAT = EventID.EVENT_SEND_RELICW_CHAT;
 }

@@ -1,10 +1,10 @@
 public enum ECoreEvent
 {
     AddStory = 7310039,
-    GuildLeave = 7310040,
-    GuildAnnoUpdated = 7310041,
-    GuildIconUpdated = 7310042,
+    GuildLeave = CoreEvent.LeaveGuild,
+    GuildAnnoUpdated = GameEventIDs.EID_CHANGE_ANNO,
+    GuildIconUpdated = GameEventIDs.EID_GUILD_SETTING,
     ClosePageGet = 7310043,
-    UpdatePlayerGuildInfo = 7310044,
-    UpdateGuildOption = 7310045
+    UpdatePlayerGuildInfo = GameEventIDs.EID_GUILD_REFRESH_COMMON_INFO,
+    UpdateGuildOption = GameEventIDs.EID_GUILD_REFRESH_SELF_COMMON_INFO
 }

@@ -1,6 +1,6 @@
 public enum EUIEventID
 {
-    GetSailingRankList = 7310126,
-    GetSailingTopRank = 7310127,
+    GetSailingRankList = GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_RANK_LIST,
+    GetSailingTopRank = GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_TOP_SCORE_RANK,
     GetSceneInfo = 7310128
 }

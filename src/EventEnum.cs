@@ -1,8 +1,8 @@
 public class EventEnum
 {
-    public const int Relic_Battle_Add_Player = 7310154;
-    public const int Relic_Battle_Player_Arrived = 7310155;
-    public const int Relic_Battle_Mvp_Changed = 7310156;
+    public const int Relic_Battle_Add_Player = GameEventIDs.EID_RELIC_FIGHT_NEW_PLAYER;
+    public const int Relic_Battle_Player_Arrived = GameEventIDs.EID_RELIC_FIGHT_ARRIVED;
+    public const int Relic_Battle_Mvp_Changed = GameEventIDs.EID_RELIC_FIGHT_MVP;
     public const int Realc_Battle_Player_Notice_Dead = 7310157;
     public const int Relic_Battle_Select_Player = 7310158;
     public const int Relic_Battle_Update_Players_Ui = 7310159;
@@ -15,10 +15,10 @@ public class EventEnum
     public const int MSG_TREASURE_SHIP_REFRESH_BYGETDICE = 7310166;
     public const int UI_TREASURE_SHIP_REFRESH_CASH = 7310167;
     public const int MSG_TREASURE_SHIP_REFRESH_BYDOCE = 7310168;
-    public const int CLOSE_RELATION_TIP_PAGE = 7310169;
-    public const int GET_SHARD_HERO = 7310170;
-    public const int EVENT_REQUEST_CLOSE_HEROPEACE = 7310171;
-    public const int EVENT_SERVER_PAGE_CLOSE = 7310172;
+    public const int CLOSE_RELATION_TIP_PAGE = GameEventIDs.EID_FELLOW_RELATION_ACTIVE_CLOSE;
+    public const int GET_SHARD_HERO = GameEventIDs.EID_HERO_PEACE;
+    public const int EVENT_REQUEST_CLOSE_HEROPEACE = GameEventIDs.EID_HERO_PEACE;
+    public const int EVENT_SERVER_PAGE_CLOSE = GameEventIDs.EID_GET_FELLOW_CLOSE;
     public const int EVENT_PAGE_SERVERED = 7310173;
     public const int EVENT_BATTLE_CONTINUE_WON = 7310174;
     public const int EVENT_HTTP_CHANGE_MONEY = 7310175;

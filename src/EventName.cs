@@ -4,10 +4,10 @@ public class EventName
     public const int TreasureListShow = 7310285;
     public const int LotteryStatusBack = 7310286;
     public const int OnMoneyChanged = 7310287;
-    public const int GetOfferRewardItemID = 7310288;
-    public const int OnFellowList = 7310289;
+    public const int GetOfferRewardItemID = GameEventIDs.EID_SHOW_BOX_EFFECT;
+    public const int OnFellowList = GameEventIDs.EID_FELLOW_LIST_INFO;
     public const int EquipFavourableRewardGet = 7310290;
-    public const int OnItemUse = 7310291;
+    public const int OnItemUse = GameEventIDs.EID_GETREWARD_CLOSE;
     public const int EquipPubRankFill = 7310292;
     public const int EquipLotteryBack = 7310293;
     public const int EquipUpgradeMaterialRefresh = 7310294;

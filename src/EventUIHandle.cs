@@ -1,4 +1,4 @@
 public enum EventUIHandle
 {
-    UPDATE_MENU = 7310313
+    UPDATE_MENU = GameEventIDs.EID_UI_REFRESH
 }

@@ -6,7 +6,7 @@ public class GameGlobal
     public class MESSAGEBACK_RETURN
     {
         public const int MESSAGEBACK_PLAYER_USEITEM = 120148;
-        public const int MESSAGEBACK_FELLOW_RESPONSE_FELLOWLIST = 120149;
+        public const int MESSAGEBACK_FELLOW_RESPONSE_FELLOWLIST = GameEventIDs.EID_FELLOW_LIST_INFO;
     }
     public class EVENT_TYPE
     {

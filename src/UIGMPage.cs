@@ -1552,7 +1552,7 @@ public class UIGMPage : UIBasePage
             }
             GameMgr.Instance.LocalPlayerInfo.FellowInventory.AddFellow(mActorId);
 
-            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SYNC_FELLOW_LIST, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_FELLOW_LIST_INFO, 0));
         }
     }
 

@@ -9,11 +9,11 @@ public class EventId
     public const int FellowExpItemUsed = 7310269;
     public const int BadgeSellChanged = 7310270;
     public const int RelicFightSatatuSignNotation = 7310271;
-    public const int Relic_Notify_PlayerMove = 7310272;
-    public const int Relic_Notify_BattleInfos = 7310273;
-    public const int Relic_Notify_BattleResult = 7310274;
+    public const int Relic_Notify_PlayerMove = GameEventIDs.EID_RELIC_FIGHT_MOVE;
+    public const int Relic_Notify_BattleInfos = GameEventIDs.EID_RELIC_FIGHT_BATTLE;
+    public const int Relic_Notify_BattleResult = GameEventIDs.EID_RELIC_FIGHT_RESULT;
     public const int RelicClickBuildingNotityCampFlag = 7310275;
-    public const int Relic_Notify_PlayerRelived = 7310276;
+    public const int Relic_Notify_PlayerRelived = GameEventIDs.EID_RELIC_FIGHT_RELIVE;
     public const int RelicFightHardStatusCoroutine = 7310277;
-    public const int RELICFIGHT_CHAT = 7310278;
+    public const int RELICFIGHT_CHAT = GameEventIDs.EID_RELIC_FIGHT_BATTLE_CHAT;
 }
