@@ -1,13 +1,17 @@
 public class DBItemType
 {
+    /// <summary>
+    /// Item ids UIInventoryPage compares item.ID with. The fellow quality stones and the crystals take the ranges
+    /// EItemID fixes; no table or reader fixes the others, so they hold -1, which no item has.
+    /// </summary>
     public enum ItemBoxID
     {
-        CRYSTAL_PIECE_UPGRADE_STONE = 0,
-        ITEM_ID_EXP_BOX = 1,
-        HELLO_FUN_CARD_ID = 2,
-        STRENGTHEN_SCROLL_ID = 3,
-        FELLOW_RANK_ID_MIN = 4,
-        FELLOW_RANK_ID_MAX = 5
+        CRYSTAL_PIECE_UPGRADE_STONE = -1,
+        ITEM_ID_EXP_BOX = -1,
+        HELLO_FUN_CARD_ID = -1,
+        STRENGTHEN_SCROLL_ID = -1,
+        FELLOW_RANK_ID_MIN = (int)EItemID.QualityPotionIdMin,
+        FELLOW_RANK_ID_MAX = (int)EItemID.QualityPotionIdMax
     }
     public enum ItemQuality
     {
