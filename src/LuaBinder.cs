@@ -280,6 +280,7 @@ public static class LuaBinder
 		RoleTableWrap.Register(L);
 		RoleVipLevelTableWrap.Register(L);
 		RPCCallRecordWrap.Register(L);
+		SceneAllianceTableWrap.Register(L);
 		SceneDataWrap.Register(L);
 		SceneItemWrap.Register(L);
 		SceneMonsterTableWrap.Register(L);

@@ -32,6 +32,9 @@ function Main()
     require "ConvertChargePrice"
     require "GetGroupMonthCards"
     require "OpenFirstBattle"
+    require "DanmuColors"
+    require "GetUIPageBodyOffset"
+    require "AllianceTableMgr"
 
     -- The runtime opened with no game (no GameMgr, as the runtime's own tests open it): nothing to boot.
     local game = GameMgr.Instance

@@ -36,4 +36,12 @@ function MainScreen:OnBtnSwitchSceneForBookInfo()
     MainCity.Instance.worldStatus = LuaConstants.STATE_MAINCITY
 end
 
+-- UIRelicWarPage's last champion button: shows the alliance that won the last relic war (the name the button shows).
+function MainScreen:OnBtnLastChampion()
+    local name = GameMgr.Instance.LocalPlayerInfo.ChampionGuildName
+    if name ~= nil and name ~= "" then
+        UIManager.Instance:MessagePopUp(name)
+    end
+end
+
 MainScreen.Instance = MainScreen.New()
