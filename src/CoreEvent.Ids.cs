@@ -43,10 +43,10 @@ public partial class CoreEvent
     {
         public const int EET_NetworkingState = 7320043;
         public const int EET_OnRequestFightRefresh = 7320044;
-        public const int EET_OnRequestSetCaptain = 7320045;
-        public const int EET_OnRequestSwitchActiveTeam = 7320046;
+        public const int EET_OnRequestSetCaptain = GameEventIDs.EID_FTEAM_SETCAPTAIN;
+        public const int EET_OnRequestSwitchActiveTeam = GameEventIDs.EID_FTEAM_TEAMSWITCH;
         public const int EET_OnRequestSwitchTeamEquipment = 7320047;
-        public const int EET_OnRequestTeamInfo = 7320048;
+        public const int EET_OnRequestTeamInfo = GameEventIDs.EID_FTEAM_REQUESTINFO;
         public const int EET_OnSwitchActorGem = 7320049;
         public const int EET_OnTeamMemberSwitch = 7320050;
     }

@@ -8,9 +8,9 @@ public class CoreEventType
     public const int GET_SCENE_REWARD = 7310027;
     public const int SWEEP_LEVEL_RESPONSE = 7310028;
     public const int GET_SCENE_RESPONSE = 7310029;
-    public const int TEAM_FELLOW_CHANGED = 7310030;
-    public const int TEAM_ACTIVE_TEAMID_CHANGED = 7310031;
-    public const int TEAM_CAPTAIN_ID_CHANGED = 7310032;
+    public const int TEAM_FELLOW_CHANGED = GameEventIDs.EID_FTEAM_FELLOWSWITCH;
+    public const int TEAM_ACTIVE_TEAMID_CHANGED = GameEventIDs.EID_FTEAM_TEAMSWITCH;
+    public const int TEAM_CAPTAIN_ID_CHANGED = GameEventIDs.EID_FTEAM_SETCAPTAIN;
     public const int Book_UnlockWholeFamily_Success = 7310033;
     // The event names pages call as CoreEvent.EventType.X (EventType there is the instance's code).
     public const int ANGLE_UP = 7340001;

@@ -1,6 +1,6 @@
 public class EGameEvent
 {
-    public const int GameEvent_DataInitialize = 7310052;
+    public const int GameEvent_DataInitialize = (int)ENUM_GAME_EVENT.Event_System_Data_Load_Complete;
     public const int GameEvent_LorlerenServerListResp = GameEventIDs.EID_RESPONSE_SERVER_LIST;
     public const int GameEvent_LorlerenUserServerResp = GameEventIDs.EID_RESPONSE_USER_SERVER;
     public const int GameEvent_LorlerenServerNoticeResp = GameEventIDs.EID_RESPONSE_SERVER_NOTICE;

@@ -1,4 +1,4 @@
 public class ET
 {
-    public const int ON_GEM_CHANGE = 7310125;
+    public const int ON_GEM_CHANGE = CoreEvent.EventEnum.EET_OnSwitchActorGem;
 }

@@ -23,7 +23,7 @@ public class EventEnum
     public const int EVENT_BATTLE_CONTINUE_WON = 7310174;
     public const int EVENT_HTTP_CHANGE_MONEY = 7310175;
     public const int EVENT_BATTLE_RESULT = 7310176;
-    public const int SHIP_TRADE_SHIP_TRADE_HELP_LIST = 7310177;
+    public const int SHIP_TRADE_SHIP_TRADE_HELP_LIST = GameEventIDs.EID_UI_SHIP_TRADE_GET_HELPER;
     public const int SHIP_TRADE_REFRESH_INFO = 7310178;
     public const int ShowChargeEffect = 7310179;
     public const int MonthCardDataAnswer = 7310180;

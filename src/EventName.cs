@@ -1,6 +1,6 @@
 public class EventName
 {
-    public const int GemChange = 7310284;
+    public const int GemChange = CoreEvent.EventEnum.EET_OnSwitchActorGem;
     public const int TreasureListShow = 7310285;
     public const int LotteryStatusBack = 7310286;
     public const int OnMoneyChanged = 7310287;

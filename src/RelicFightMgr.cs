@@ -805,7 +805,7 @@ public class RelicFightMgr
             else {
                 Debug.LogError("我不是");
             }
-            UIManager.Instance.OpenOverlapPage(UIPageTable.eTID.UIRelicFightMTii, null);
+            UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_RELIC_INFORMATION, null);
         });
     }
 

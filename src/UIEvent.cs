@@ -18,7 +18,7 @@ public class UIEvent
     public const int PLAYER_FELLOW_CAPTAIN_SET_EVENT = GameEventIDs.EID_FTEAM_SETCAPTAIN;
     public const int ExitBattle_Ok = GameEventIDs.EID_EXIT_BATTLE_OK;
     public const int GetAdventureRankList = GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_GET_ADVENTURE_RANK_LIST;
-    public const int SHIP_TRADE_REQUEST = 7350003;
+    public const int SHIP_TRADE_REQUEST = GameEventIDs.EID_SHIP_TRADE_BUY_GOODS;
     public const int SCENE_PASSED_BOX = GameEventIDs.EID_THE_WORLD_OF_ADVENTURE_GET_SCENE_PASSED_BOX_LIST;
     public const int SHIP_ACTIVITY_REFRESH = 7350005;
     public const int CROSS_SERVICE_RESOURCE_GET = GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_INFO;
