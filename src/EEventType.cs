@@ -1,7 +1,7 @@
 public enum EEventType
 {
-    ThirdWeekActivityRefresh = 7310048,
-    GetRequestThirdWeekStatus = 7310049,
-    GetTasks = 7310050,
+    ThirdWeekActivityRefresh = GameEventIDs.EID_GET_SEVEN_DAYS_REFRESH,
+    GetRequestThirdWeekStatus = GameEventIDs.EID_WEEK_ACTIVITY_STATE_GET,
+    GetTasks = GameEventIDs.EID_TASK_LIST_INFO,
     CloseThirdWeekPage = 7310051
 }

@@ -47,12 +47,12 @@ public class EGameEvent
     public const int GameEvent_GiftInfo = 7310096;
     public const int GameEvent_NickName = 7310097;
     public const int GameEvent_JackReward = 7310098;
-    public const int SERVER_RESPONSE_RecvSevenDayReward = 7310099;
-    public const int SERVER_TASKTHIRD_TASKDATAUPDATE_Request = 7310100;
+    public const int SERVER_RESPONSE_RecvSevenDayReward = GameEventIDs.EID_GET_SEVEN_DAYS_REFRESH;
+    public const int SERVER_TASKTHIRD_TASKDATAUPDATE_Request = GameEventIDs.EID_TASK_LIST_INFO;
     public const int PROTOCAL_QUEST_UPDATE = 7310101;
     public const int EventEngine_RespondChestOpen = 7310102;
-    public const int EVT_GET_SEVENDAY_INFO_REFRESH = 7310103;
+    public const int EVT_GET_SEVENDAY_INFO_REFRESH = GameEventIDs.EID_GET_SEVEN_DAYS_REFRESH;
     public const int EVT_SEVEN_DAY_INFO = 7310104;
-    public const int EVT_GET_TASK_INFO = 7310105;
+    public const int EVT_GET_TASK_INFO = GameEventIDs.EID_TASK_LIST_INFO;
     public const int EGE_SHIP_TRADE_TRANSPORT_REFRESH = 7310106;
 }

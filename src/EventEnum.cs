@@ -6,8 +6,8 @@ public class EventEnum
     public const int Realc_Battle_Player_Notice_Dead = 7310157;
     public const int Relic_Battle_Select_Player = 7310158;
     public const int Relic_Battle_Update_Players_Ui = 7310159;
-    public const int FOURTH_WEEK_ACTIVITY_GET_STATUS_BACK = 7310160;
-    public const int FOURTH_WEEK_ACTIVITY_GET_QUEST_DETAIL_BACK = 7310161;
+    public const int FOURTH_WEEK_ACTIVITY_GET_STATUS_BACK = GameEventIDs.EID_GET_SEVEN_DAYS_REFRESH;
+    public const int FOURTH_WEEK_ACTIVITY_GET_QUEST_DETAIL_BACK = GameEventIDs.EID_TASK_LIST_INFO;
     public const int FOURTH_WEEK_ACTIVITY_TASK_CHANGED = 7310162;
     public const int CREATE_FELLOW_SUCCESS = 7310163;
     public const int MSG_TREASURE_SHIP_INFO_REFRESH = GameEventIDs.EID_TREASURE_SHIP_GAME_INFO_CHANGED;

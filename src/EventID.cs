@@ -9,8 +9,8 @@ public class EventID
     public const int Public_Faction_Chat = 7310187;
     public const int EVENT_CLOSE_SINGLE_CHAT = 7310188;
     public const int EVENT_SYSTEM_MERRY = 7310189;
-    public const int UpdateActivityState = 7310190;
-    public const int NETWORKING_STATE = 7310191;
+    public const int UpdateActivityState = GameEventIDs.EID_GET_SEVEN_DAYS_REFRESH;
+    public const int NETWORKING_STATE = GameEventIDs.EID_CONNECTION_EVENT;
     public const int GET_SHIP_LIST = 7310192;
     public const int SHIP_UNLOCK = GameEventIDs.EID_SHIP_GOT_SHIP;
     public const int SHIP_ACTIVATE = 7310194;
@@ -91,12 +91,12 @@ public class EventID
     public const int CLEAR_NEW_TAG = 7330107;
     public const int CLOSE_ADJUTANT_CABIN_PAGE = 7330108;
     public const int CLOSE_ALL_EQUIP_INFOTIP_POINT_EFFECT = 7330109;
-    public const int EQUIP_ALL_LEVELUP = 7330110;
-    public const int EQUIP_LEVEL_UP = 7330111;
-    public const int EQUIP_REFINE_UP = 7330112;
-    public const int EQUIP_UPGRADE = 7330113;
+    public const int EQUIP_ALL_LEVELUP = (int)EV.UPDATE_FELLOW_EQUIP_ALL;
+    public const int EQUIP_LEVEL_UP = GameEventIDs.EID_EQUIP_LEVEL_UP;
+    public const int EQUIP_REFINE_UP = GameEventIDs.EID_EQUIP_REFINE_UP;
+    public const int EQUIP_UPGRADE = GameEventIDs.EID_EQUIP_UPGRADE;
     public const int FROM_TEAMPAGE_OPEN_RELIQUARY_PANEL = 7330114;
-    public const int NETWORK_RECONNECTION_EVT = 7330115;
+    public const int NETWORK_RECONNECTION_EVT = GameEventIDs.EID_CONNECTION_EVENT;
     public const int TEAM_CAPTAIN_CHANGE = GameEventIDs.EID_FTEAM_SETCAPTAIN;
     public const int TEAM_CHANGE = GameEventIDs.EID_FTEAM_TEAMSWITCH;
     public const int TEAM_EQUIP_CHANGE = GameEventIDs.EID_FTEAM_EQUIPMENTSWITCH;
@@ -105,6 +105,6 @@ public class EventID
     public const int UI_FELLOW_DETAIL_HIDE = 7330121;
     public const int UI_FELLOW_DETAIL_SHOWED = 7330122;
     public const int UI_FUNC_RETURN_DEF = 7330123;
-    public const int UI_QUALITY_UP = 7330124;
+    public const int UI_QUALITY_UP = GameEventIDs.EID_UI_FELLOW_QUALITY_UP;
     public const int UI_VISUAL_FRESH = 7330125;
 }

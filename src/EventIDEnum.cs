@@ -1,4 +1,4 @@
 public class EventIDEnum
 {
-    public const int LocalTimeHeartbeat = 7310283;
+    public const int LocalTimeHeartbeat = GameEventIDs.EID_SERVER_TIME_NOTIFY;
 }

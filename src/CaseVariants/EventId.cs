@@ -1,7 +1,7 @@
 public class EventId
 {
     public const int ChallengeDungeonGot = 7310263;
-    public const int Gemini = 7310264;
+    public const int Gemini = GameEventIDs.EID_CONNECTION_EVENT;
     public const int UpdateModuleHint = 7310265;
     public const int UpdatePortraitHintStatus = 7310266;
     public const int OnInventoryUse = 7310267;
