@@ -68,11 +68,8 @@ public class LogicBattleField : LogicField
         Init(battle, bi);
     }
 
-    /// <summary>
-    /// The position is also passed as the forward argument.
-    /// </summary>
     public LogicBattleField(LogicBattle battle, BattleInfo bi)
-        : base(bi.fieldPosition, bi.fieldSize, bi.fieldPosition)
+        : base(bi.fieldPosition, bi.fieldSize, bi.fieldForward)
     {
         Init(battle, bi);
     }
