@@ -12,9 +12,30 @@ function WorldMap:Clean()
     self.param = nil
 end
 
+-- The way back, once the loading screen has left the old scene: its open parameters (param when given) say where
+-- ("to" 1 the city, 2 the map, as LuaConstants.STATE_MAINCITY/STATE_WORLDMAP) and what plays ("music"). The city
+-- or map is what MainCity and MainScreen hold, the loading screen ends, and the page the battle left to open after
+-- the switch (LocalPlayerInfo.EndBattlePopPage, with its param) opens once.
 function WorldMap:Open(param)
+    local screen = UIManager.Instance.CurrentScreen
     self.isOpen = true
-    self.param = param
+    self.param = param or screen.OpenPara
+    local to = self.param:GetField("to").n
+    MainCity.Instance.isMainCity = to == LuaConstants.STATE_MAINCITY
+    MainCity.Instance.worldStatus = to
+    MainScreen.Instance.curScene = to
+    if self.param:HasField("music") then
+        MusicMgr.Instance:PlayBGMusic(self.param:GetField("music").str)
+    end
+    UIManager.Instance:CloseCurrentPage()
+    UIManager.Instance:SetMainScreenState(true)
+    Log.w("WorldMap: back " .. (MainCity.Instance.isMainCity and "in the city" or "on the map"))
+    local player = GameMgr.Instance.LocalPlayerInfo
+    if player.EndBattlePopPage ~= 0 then
+        local page = player.EndBattlePopPage
+        player.EndBattlePopPage = 0
+        UIManager.Instance:OpenPage(page, player.EndBattlePopPageParam)
+    end
 end
 
 WorldMap.Instance = WorldMap.New()
