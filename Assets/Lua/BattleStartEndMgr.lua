@@ -27,10 +27,11 @@ function BattleStartEndMgr:EnterBattleField()
 end
 
 -- The battle's end (win or lose): an online battle is settled with the server first (BattleProxy.OnBattleEnd
--- sends balance_scene or end_challenge_scene, whose reply reads the battle), and is left for the city or map
--- when the settlement is in (EventId.ChallengeDungeonGot, 7310263, raised on any result); another is left now.
+-- sends balance_scene or end_challenge_scene, whose reply reads the battle), and its result page opens when the
+-- settlement is in (EventId.ChallengeDungeonGot, 7310263, raised on any result); another is left now.
 function BattleStartEndMgr.LeaveBattleField(self, isVictory, battleStar, scale)
     self.bStarting = false
+    self.isVictory = isVictory
     if BattleShareData.IsInBattle and BattleProxy.OnBattleEnd() then
         self.settledListener = EventMgr.Instance:AddListener(7310263, self, BattleStartEndMgr.OnBattleSettled)
     else
@@ -38,10 +39,14 @@ function BattleStartEndMgr.LeaveBattleField(self, isVictory, battleStar, scale)
     end
 end
 
+-- The result page: UIBattleVictoryPage (201) on a win, UIBattleLosePage (202) on a loss; each reads the settlement
+-- (LocalPlayerInfo.BattleResult) and its own buttons leave the battle (BattleShareData.QuitBattleByLua -> Quit).
 function BattleStartEndMgr:OnBattleSettled(evt)
     EventMgr.Instance:RemoveListener(7310263, self.settledListener)
     self.settledListener = nil
-    BattleShareData.QuitBattle(0)
+    local page = self.isVictory and 201 or 202
+    Log.w("BattleStartEndMgr: the battle is settled, result page " .. page)
+    UIManager.Instance:OpenPage(page, nil)
 end
 
 function BattleStartEndMgr:Quit()
