@@ -39,6 +39,9 @@ public static class BattleProxy
                         // A zero in the first reply slot means success; on any other code the
                         // battle does not load and nothing more happens here.
                         if (res[0].n == 0) {
+                            // The reply's token goes back with the settlement (LogicBattle.Token), as
+                            // DungeonItem's own start takes it.
+                            dungeonItem.Token = res[1][0][0].str;
                             BattleShareData.LoadAndStart(new LogicBattleStartInfo(sceneItem, dungeonItem, false));
                         }
                     }
