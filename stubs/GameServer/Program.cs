@@ -127,7 +127,8 @@ class GameServer
                 new List<object> { status, data, m_Player["user_name"], m_Player["examin_server"] } }, null);
             if (status == 0)
             {
-                new Thread(() => Push(net)) { IsBackground = true }.Start();
+                // a client that leaves during the pushes closes its stream: its pushes stop, the server goes on
+                new Thread(() => { try { Push(net); } catch (Exception e) { Log("pushes stopped: {0}", e.Message); } }) { IsBackground = true }.Start();
             }
             return System.Text.Encoding.UTF8.GetBytes(key);
         }
