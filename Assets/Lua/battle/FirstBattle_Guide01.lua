@@ -9,3 +9,8 @@ end
 function DoLevelScript(name)
     BattleShareData.NotifyScriptDoing(false)
 end
+
+-- The guide's own start, when the battle syncs it (BattleSystemNew.DoSyncScript, as the field starts fighting or
+-- BattleLead takes it as its guide script): the guide has no steps, so it sets none and the fight goes on.
+function FirstBattle_Guide01.Initialize()
+end
