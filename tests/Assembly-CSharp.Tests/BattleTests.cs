@@ -1,7 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -144,12 +149,12 @@ public class BattleTests
     }
 
     [Fact]
-    public void SimulatedBattleIsWonWithThreeStarsByTheOnlySideWithLife()
+    public void SimulatedBattleIsWonWithThreeStarsByTheOnlySideThatStrikes()
     {
         InGame((int)GameMode.GameMode_Resource, map =>    // resource mode places fighters by BattleConfig's slots
         {
-            Roles(new[] { Front, 0, 0 });
-            var info = new LogicBattleStartInfo(0, map, Npcs(990101, 1, 991), Npcs(990101, 1, 992));
+            Roles(new[] { Front, 0, 10 }, new[] { Front, 1, 0 });     // the left strikes (life 1000 from group 991), the right has 1
+            var info = new LogicBattleStartInfo(0, map, Npcs(990101, 1, 991), Npcs(990102, 1, 992));
             LogicBattleRecorder recorder = LogicBattleSimulator.SimulateBattle(info, 7);
 
             Assert.Equal(7, recorder.Seed);
@@ -180,7 +185,7 @@ public class BattleTests
     {
         InGame((int)GameMode.GameMode_Normal, map =>
         {
-            Roles(new[] { Front, 500, 7 }, new[] { Front, 0, 0 });
+            Roles(new[] { Front, 500, 7 }, new[] { Front, 1, 0 });
             PlayerActor[] left = Npcs(990101, 1, 992);
             Assert.Equal(500, left[0].Life);
             var info = new LogicBattleStartInfo(0, map, left, Npcs(990102, 1, 992));
@@ -211,13 +216,15 @@ public class BattleTests
     // engine data: the test adds its object when the scene loads) runs it in FixedUpdate; at its end the battle
     // leaves the field through the Lua BattleStartEndMgr, which settles it with the server (BattleProxy.OnBattleEnd
     // sends balance_scene), whose reply (ProtoEndDungeon) gives the dungeon its stars and the player the gold the
-    // server counted; then the battle is left. The client is still connecting: each request waits in its queue,
-    // where the test answers it as the server would.
+    // server counted; then the victory page (201) shows it, and its close leaves the battle the way back: the loading
+    // screen (603) leaves the scene "Battle" and ends (Lua WorldMap:Open) in the city the battle was entered from.
+    // The client is still connecting: each request waits in its queue, where the test answers it as the server would.
     [Fact]
     public void ADungeonBattleRunsFromTheServersReplyThroughTheLoadingScreenToItsEnd()
     {
         InGame((int)GameMode.GameMode_Normal, map =>
         {
+            LuaScriptMgr.Instance.DoString("MainCity.Instance.isMainCity = true");   // entered from the city
             Roles(new[] { Front, 2000, 300 }, new[] { Front, 100, 5 });
             Scene(9901, map);
             LocalPlayerInfoData player = GameMgr.Instance.LocalPlayerInfo;
@@ -248,6 +255,8 @@ public class BattleTests
                 Assert.NotNull(battleScene);
                 Assert.NotNull(MusicMgr.Instance);                          // the first scene's music lives on through the scene loads
                 Assert.Equal(LogicBattleStateType.End, BattleSystemNew.Instance.Battle.CurrentState);   // kept until settled
+                List<Fighter> fighters = BattleSystemNew.Instance.Battle.FighterMgr.AllFighters;
+                Assert.NotEqual(fighters[0].Position, fighters[1].Position);      // the sides stood apart on the map's field
 
                 object[] balance = missed[missed.Count - 1];
                 Assert.Equal("balance_scene", balance[0]);
@@ -256,13 +265,81 @@ public class BattleTests
                 Assert.Equal(3, sceneItem.CurrentDungeon.Star);
                 Assert.Equal(3, sceneItem.Star);
                 Assert.Equal(5600, player.Gold);
-                Assert.Null(BattleSystemNew.Instance.Battle);               // settled, the battle is left
+
+                var victory = Assert.IsType<UIBattleVictoryPage>(UIManager.Instance.CurrentPage);
+                for (int i = 0; i < 30 && !victory.IsOpened; i++) PlayerLoop.Step();
+                victory.FindElementGo("BattleEndVictoryPage").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();   // its close
+                Assert.IsType<UILoadingScreen>(UIManager.Instance.OpeningScreen);
+                for (int i = 0; i < 90 && (UIManager.Instance.CurrentScreen != null || UIManager.Instance.OpeningScreen != null); i++) PlayerLoop.Step();
+                Assert.Null(BattleSystemNew.Instance);                      // the scene "Battle" is left
+                Assert.True(GameMgr.Instance.IsInMainCity);
+                Assert.Null(UIManager.Instance.CurrentScreen);              // the loading screen ended
             }
             finally
             {
                 Object.DestroyImmediate(battleScene);
             }
         });
+    }
+
+    // A dungeon after a login to the game-server stand-in (stubs/GameServer, on a free loopback port) on its shipped
+    // data (config.bin/offlinemethod.bytes): the game's own first dungeon start (SceneData.FirstEnterDungeon: the scene
+    // list, the team, then BattleStartEndMgr -> start_scene) is granted with the battle's token, which the settlement
+    // (balance_scene) sends back, and the stand-in's settlement is read into the victory page (201). The game's team
+    // of three meets the dungeon's pirates, whose life the test sets to 1 so that the team wins.
+    [Fact]
+    public void AWonDungeonAgainstTheStandInsShippedDataOpensTheVictoryPageWithItsSettlement()
+    {
+        var free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        int port = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        Process server = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" {1}",
+            Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GameServer.exe"), port)) { UseShellExecute = false, RedirectStandardOutput = true });
+        var heard = new List<string>();
+        while (!server.StandardOutput.ReadLine().Contains("listening")) { }
+        new Thread(() => { for (string line; (line = server.StandardOutput.ReadLine()) != null;) lock (heard) heard.Add(line); }) { IsBackground = true }.Start();
+        var check = new GameObject("VersionCheck").AddComponent<VersionCheck>();
+        GameObject battleScene = null;
+        try
+        {
+            for (int i = 0; i < 60 && !check.Ready; i++) PlayerLoop.Step();
+            typeof(DataMgr).GetProperty("LoadedLocalCfg").SetValue(DataMgr.Instance, false);   // this start loads it anew
+            InGame((int)GameMode.GameMode_Normal, none =>
+            {
+                GameMgr game = GameMgr.Instance;
+                LogicBattleStartInfo before = BattleShareData.StartBattleInfo;
+                game.ConnectGateway("127.0.0.1", "127.0.0.1", port);
+                game.Login();
+                Func<bool> step = () => { PlayerLoop.Step(); Thread.Sleep(5); return true; };
+                for (int i = 0; i < 600 && game.LocalPlayerInfo.FellowInventory.GetAllFellow().Count < 3 && step(); i++) { }  // the pushed heroes
+                game.StartCoroutine(game.LocalPlayerInfo.SceneMgr.FirstEnterDungeon());
+                for (int i = 0; i < 600 && BattleShareData.StartBattleInfo == before && step(); i++) { }
+                LogicBattleStartInfo info = BattleShareData.StartBattleInfo;
+                Assert.Equal(1000101, info.dungeonItem.Id);
+                info.overrideRightFighters = info.GetRightStartFighters();
+                info.overrideRightFighters.ForEach(pirate => pirate.startLife = 1);
+
+                for (int i = 0; i < 3000 && !(UIManager.Instance.CurrentPage is UIBattleVictoryPage) && step(); i++)
+                {
+                    if (battleScene == null && SceneManager.GetActiveScene().name == "Battle")
+                        battleScene = new GameObject("BattleSystem", typeof(BattleSystemNew));
+                }
+                lock (heard) Assert.Contains(heard, line => line.Contains("balance_scene [1,10001,1000101,3,true,\"battle-token\",[10001,10002,10003]]"));
+                Assert.IsType<UIBattleVictoryPage>(UIManager.Instance.CurrentPage);
+                Assert.Equal(3, game.LocalPlayerInfo.BattleResult.Star);
+                Assert.Equal(12, game.LocalPlayerInfo.BattleResult.CurrentLevel);   // the level the stand-in's settlement gives
+                Assert.Equal(3, info.dungeonItem.Star);
+            }, 0);
+        }
+        finally
+        {
+            SelreNo.Client.Instance.Close();
+            SelreNo.Client.Instance.Dispose();
+            Object.DestroyImmediate(battleScene);
+            Object.DestroyImmediate(check.gameObject);
+            server.Kill();
+        }
     }
 
     static void Tables(Dictionary<object, object> rows)
@@ -310,6 +387,9 @@ public class BattleTests
 
                 LogicBattleRecorder recorder = LogicBattleSimulator.SimulateBattle(info);
                 Assert.Equal(LogicBattleRecorder.RecordType.BattleEnd, recorder.Records[recorder.Records.Count - 1].mRecordType);
+                // fought until one side has no life left (not stopped at the map's time limit with both standing)
+                Assert.Contains(new[] { LogicBattleRecorder.LastBattleLeftLifeMillionPercents, LogicBattleRecorder.LastBattleRightLifeMillionPercents },
+                    lifes => lifes.All(life => life == 0));
                 Assert.Equal(recorder.ResultCode, LogicBattleSimulator.ReplayBattle(recorder));
             }, 0);
         }
