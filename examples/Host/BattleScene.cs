@@ -13,6 +13,24 @@ public static class BattleScene
         Object.DontDestroyOnLoad(new GameObject("BattleSceneLoader").AddComponent<Loader>().gameObject);
     }
 
+    // --dungeon (Program.cs): once logged in and the server has pushed the heroes, the game's first dungeon start
+    // (SceneData.FirstEnterDungeon: the scene list, the team, start_scene), as a new player's first battle starts.
+    public static void EnterFirstDungeon()
+    {
+        Object.DontDestroyOnLoad(new GameObject("FirstDungeon").AddComponent<FirstDungeon>().gameObject);
+    }
+
+    class FirstDungeon : MonoBehaviour
+    {
+        void Update()
+        {
+            GameMgr game = GameMgr.Instance;
+            if (game == null || !game.Logined || game.LocalPlayerInfo.FellowInventory.GetAllFellow().Count == 0) return;
+            game.StartCoroutine(game.LocalPlayerInfo.SceneMgr.FirstEnterDungeon());
+            Destroy(gameObject);
+        }
+    }
+
     class Loader : MonoBehaviour
     {
         void Update()

@@ -18,6 +18,8 @@ static class Program
         // stubs/SplashServers (SplashScene.cs); the scene below is then the "init" scene it loads when the check ends.
         bool splash = args.Length > 0 && args[0] == "--splash";
         if (splash) args = args.Skip(1).ToArray();
+        bool dungeon = args.Contains("--dungeon");
+        args = args.Where(a => a != "--dungeon").ToArray();
 
         // --server HOST:PORT (the game-server stand-in, stubs/GameServer) is kept through ServerData before the start,
         // as picking a server from the list keeps it; the Lua boot logs in to the kept server.
@@ -33,7 +35,7 @@ static class Program
         double seconds = double.MaxValue;
         if (args.Length > 0 && !(args[0].EndsWith("s") ? double.TryParse(args[0].TrimEnd('s'), out seconds) : int.TryParse(args[0], out frames)))
         {
-            Console.Error.WriteLine("usage: Host.exe [--splash] [--server HOST:PORT] [frames | seconds followed by s]");
+            Console.Error.WriteLine("usage: Host.exe [--splash] [--server HOST:PORT [--dungeon]] [frames | seconds followed by s]");
             return 2;
         }
         Console.CancelKeyPress += (sender, e) => { e.Cancel = true; Application.Quit(); };
@@ -49,8 +51,10 @@ static class Program
             for (int i = 0; i < 300 && !check.Ready; i++) PlayerLoop.Step();
             firstScene();
         }
-        // The scene "Battle": its objects when the loading screen loads it (BattleScene.cs).
+        // The scene "Battle": its objects when the loading screen loads it (BattleScene.cs); with --dungeon, the first
+        // dungeon once logged in.
         BattleScene.Watch();
+        if (dungeon) BattleScene.EnterFirstDungeon();
         // The first scene's BattleConfig (kept across scenes; the scene "Battle" makes none while one stands): the heroes
         // that the player's sync makes read it before any battle (BaseSkill.GetSkillLocks).
         if (BattleConfig.Instance == null) new GameObject("BattleConfig").AddComponent<BattleConfig>();
