@@ -1,7 +1,7 @@
 // The scene "Battle" (which the loading screen loads for a land battle): its objects, created as Unity creates a
 // scene's objects when the scene loads (no scene file is written). BattleSystemNew starts the battle that
 // BattleShareData holds and runs it in FixedUpdate; BattleConfig (kept through scene loads once made) holds the
-// battle's settings.
+// battle's settings. With --dungeon, the Host also starts the first dungeon once logged in.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
