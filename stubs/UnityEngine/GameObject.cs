@@ -1,7 +1,8 @@
 // Stand-in for UnityEngine.GameObject (not Unity itself): a named object holding components, with its own
 // Transform, active state, layer and tag, found by GameObject.Find over the live objects.
 // A blank placeholder (art that isn't shipped, see AssetFiles in Resources.cs) and its copies answer
-// GetComponent<T> with a T added to them, so a page's own code can fill them; real objects never do.
+// GetComponent<T> with a T added to them, so a page's own code can fill them; real objects never do. A search among
+// children that finds no T and passes a placeholder answers as GetComponent<T> on the first such placeholder.
 using System;
 using System.Collections.Generic;
 
@@ -135,9 +136,27 @@ namespace UnityEngine
         public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(GetComponents<T>()); }
         public Component[] GetComponents(Type type) { return Array.ConvertAll(Collect(type, false, false, false).ToArray(), o => (Component)o); }
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-        public T GetComponentInChildren<T>(bool includeInactive) { var all = GetComponents<T>(true, false, includeInactive); return all.Length > 0 ? all[0] : default(T); }
-        public Component GetComponentInChildren(Type type) { var all = Collect(type, true, false, false); return all.Count > 0 ? (Component)all[0] : null; }
-        public Component GetComponentInChildren(Type type, bool includeInactive) { var all = Collect(type, true, false, includeInactive); return all.Count > 0 ? (Component)all[0] : null; }
+        public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
+        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
+        public Component GetComponentInChildren(Type type, bool includeInactive)
+        {
+            var all = Collect(type, true, false, includeInactive);
+            if (all.Count > 0) return (Component)all[0];
+            var holder = FirstPlaceholder(this, includeInactive);
+            return holder != null ? holder.GetComponent(type) : null;
+        }
+        // The first placeholder the search among children passes (this object or a child): it answers as GetComponent does.
+        static GameObject FirstPlaceholder(GameObject go, bool includeInactive)
+        {
+            if (!includeInactive && !go.activeInHierarchy) return null;
+            if (go.m_IsPlaceholder) return go;
+            foreach (var child in go.m_Transform.m_Children)
+            {
+                var found = FirstPlaceholder(child.gameObject, includeInactive);
+                if (found != null) return found;
+            }
+            return null;
+        }
         public T[] GetComponentsInChildren<T>() { return GetComponents<T>(true, false, false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return GetComponents<T>(true, false, includeInactive); }
         public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { results.Clear(); results.AddRange(GetComponents<T>(true, false, includeInactive)); }
