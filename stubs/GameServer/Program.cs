@@ -6,7 +6,9 @@
 //   reconnect       with a new DES key, when the session token is the one it handed out;
 //   heart_beat      with nothing;
 //   any other call  from a methods file in OfflineRPC's format (remoteMethods: name, retCode, args, responseData),
-//                   or [0] when it lists none; after a login it sends the file's pushMethods as pushes.
+//                   or [0] when it lists none; after a login it sends the file's pushMethods as pushes, then the
+//                   player's own (pushMethods in player.json);
+//   gs_chat         also with the push sync_chat carrying the player and what was sent.
 // RSA bodies (login, reconnect) are read with server_private_key.xml beside it, the pair of the client's setting
 // Assets/Resources/server_public_key.xml.
 // Usage: GameServer.exe PORT [METHODS_FILE [PLAYER_FILE]]; the methods file defaults to the client's own
@@ -63,6 +65,8 @@ class GameServer
             if (methods.HasField("remoteMethods")) m_RemoteMethods = methods.GetField("remoteMethods").list;
             if (methods.HasField("pushMethods")) m_PushMethods = methods.GetField("pushMethods").list;
         }
+        // The player's own state (items, equipment, ...) follows the methods file's pushes after a login.
+        if (m_Player.HasField("pushMethods")) m_PushMethods.AddRange(m_Player["pushMethods"].list);
         Log("player {0} from {1}; {2} methods, {3} pushes from {4}", m_Player["user_name"].str, playerFile,
             m_RemoteMethods.Count, m_PushMethods.Count, methodsFile);
     }
@@ -143,6 +147,7 @@ class GameServer
             Send(net, seq, 1, enc == ENCRYPTION_DES ? ENCRYPTION_DES : ENCRYPTION_XOR,
                 new List<object> { new List<object> { 0 }, Reply(func, inargs, args) }, desKey);
         }
+        if (func == "gs_chat") Chat(net, inargs);
         return desKey;
     }
 
@@ -160,6 +165,16 @@ class GameServer
             if (code != 0) return new List<object> { code, null };
         }
         return new List<object> { 0 };
+    }
+
+    // gs_chat [type, text, to]: the chat goes out as sync_chat [id, head, head frame, name, title, type, text, vip] from the
+    // player to everyone it reaches, this client too, but for a private chat (3) to another player.
+    void Chat(NetworkStream net, JSONObject inargs)
+    {
+        JSONObject role = m_Player["role"];
+        if (inargs[0].i == 3 && inargs[2].i != role["id"].i) return;
+        Send(net, 0, 0, ENCRYPTION_XOR, new List<object> { "sync_chat", new List<object> { role["id"], role["head_id"], 0,
+            role["nick_name"], 0, inargs[0], inargs[1], role["vip_level"] } }, null);
     }
 
     void Push(NetworkStream net)
