@@ -3,7 +3,7 @@
 /// </summary>
 public class PAGE_ID
 {
-    public const int PAGE_ID_NETWORK_WEARNING = 120187;
+    public const int PAGE_ID_NETWORK_WEARNING = UIPageIDs.PAGE_ID_DIALOG_OK;  // the network prompts: MessageMostTopDialog with one button
     public const int PAGE_ID_HALL = 120189;
     public const int UI_SHIP_TRADE_HARVEST = 120202;
     public const int UI_SHIP_TRADE_QUESTION = 120203;
