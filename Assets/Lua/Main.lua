@@ -1,15 +1,45 @@
 -- The game's boot script: LuaScriptMgr.Start runs this file and calls Main().
 
--- Logs in to the game server ServerData keeps (the last one chosen), as the game's login step does;
--- with none kept it logs that and the game stays at the start.
+-- Logs in to the game server ServerData keeps (the last one chosen), as the game's login step does.
 local function LoginKeptServer()
     local server = ServerData.GetLocalCurServerData()
     if server == nil then
-        Log.w("Lua Main: no game server kept, staying at the start")
+        Log.w("Lua Main: no game server kept")
         return
     end
     GameMgr.Instance:ConnectGateway(server.ServerDomain, server.ServerIP, tonumber(server.ServerPort))
     GameMgr.Instance:Login()
+end
+
+-- The login step: the server types are the channel's (ServerData keeps it with the server, LocalPlayerInfo.CurServer
+-- takes a kept server of this type only). With no server kept it goes on frame by frame (GameMgr.Update calls Update;
+-- the start resets the gateway's connection once Main() has returned): it asks the gateway for the server lists (a
+-- gateway that can't be reached ends in the client's network prompt), opens the server list page once they have
+-- come, and logs in to the server chosen there (UIServerList keeps it through LocalPlayerInfo.SetCurServer).
+local function LoginStep()
+    ServerData.NetType = Constants.SERVER_TYPE
+    if ServerData.GetLocalCurServerData() ~= nil then
+        LoginKeptServer()
+        return
+    end
+    Log.w("Lua Main: no game server kept, the server list opens")
+    local asked = false
+    local listOpen = false
+    function Update()
+        local player = GameMgr.Instance.LocalPlayerInfo
+        if not asked then
+            asked = true
+            player:NewGetServerUserInfo()
+        elseif not listOpen then
+            if player.ServerCount > 0 then
+                listOpen = true
+                UIManager.Instance:OpenPage(UIPageIDs.PAGE_ID_SERVER_LIST, nil)
+            end
+        elseif ServerData.GetLocalCurServerData() ~= nil then
+            Update = nil
+            LoginKeptServer()
+        end
+    end
 end
 
 function Main()
@@ -42,7 +72,7 @@ function Main()
     -- runs the offline start).
     game:BindLua()
     if not game.IsOffline then
-        LoginKeptServer()
+        LoginStep()
     end
 end
 

@@ -25,6 +25,7 @@ static class Program
         if (at >= 0 && at + 1 < args.Length)
         {
             string[] server = args[at + 1].Split(':');
+            ServerData.NetType = Constants.SERVER_TYPE;  // kept with the server, as the Lua boot sets it before a choice
             new ServerData(new JSONObject(string.Format("{{\"server_id\":\"100\",\"server_name\":\"{0}\",\"server_ip\":\"{1}\"," +
                 "\"server_domain\":\"{1}\",\"server_port\":\"{2}\",\"server_memo\":\"\",\"server_state\":\"\"}}", args[at + 1], server[0], server[1]))).SaveServerData();
             args = Array.FindAll(args, a => a != "--server" && a != args[at + 1]);
@@ -47,6 +48,7 @@ static class Program
             // start's BindLua (Lua Main) then loads; the game's objects follow once it is ready, as after the check.
             var check = new GameObject("VersionCheck").AddComponent<VersionCheck>();
             for (int i = 0; i < 300 && !check.Ready; i++) PlayerLoop.Step();
+            check.UnRegisterEvent();  // the check has ended (it does so when it loads "init"): the gateway's answers are the game's
             firstScene();
         }
         // The scene "Battle": its objects when the loading screen loads it (BattleScene.cs).

@@ -3,7 +3,8 @@
 // parent, which it hides); "VersionCheck" holds VersionCheck with the camera, event system and update page (prompt,
 // progress, loading) that its code finds by name; "FetchLORLERENConfig" reads the settings (srvlist.bin) and the
 // gateway's address. When the check ends VersionCheck loads the scene "init": its part, the start that Program.cs
-// creates, is created then, and the server list is asked for. The servers are the stand-ins of stubs/SplashServers.
+// creates, is created then (with no server kept, the Lua boot opens the server list page, which asks the gateway for
+// the list, and the Host picks the first server it shows). The servers are the stand-ins of stubs/SplashServers.
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -61,8 +62,8 @@ public static class SplashScene
         return go;
     }
 
-    // Creates the "init" scene's objects once VersionCheck has loaded it; when the start has run, asks for the server
-    // list as the server list page does when it opens (UIServerList), the page itself not being opened here.
+    // Creates the "init" scene's objects once VersionCheck has loaded it; then, as the player would (no input reaches
+    // the engine stand-in), picks the first server the server list page shows.
     class InitSceneHandover : MonoBehaviour
     {
         public Action m_InitScene;
@@ -75,13 +76,16 @@ public static class SplashScene
                 Debug.Log("Host: scene init loaded, the start follows");
                 m_InitScene();
                 m_InitScene = null;
+                return;
             }
-            else if (GameMgr.Instance != null && GameMgr.Instance.LuaMgr != null)
-            {
-                Debug.Log("Host: the server list, as the server list page asks for it");
-                GameMgr.Instance.LocalPlayerInfo.NewGetServerUserInfo();
-                Destroy(gameObject);
-            }
+            var list = UIManager.Instance == null ? null : UIManager.Instance.CurrentPage as UIServerList;
+            var name = list != null && list.IsShow ? list.FindElement<Text>(FirstServer + "/LblServerName") : null;
+            if (name == null || string.IsNullOrEmpty(name.text)) return;
+            Debug.Log("Host: the player picks " + name.text + " from the server list");
+            list.FindElement<Toggle>(FirstServer).isOn = true;
+            Destroy(gameObject);
         }
+
+        const string FirstServer = "ServerListUIPage/ImgContent/GridServerContent/itemContent0";
     }
 }
