@@ -122,7 +122,7 @@ public class BattleTests
     // with the battle's BattleConfig. DataMgr caches maps from the config bundle's map.bytes.
     static void InGame(int gameMode, Action<int> body, int mapId = 990001)
     {
-        GameMgr gameMgr = FirstScene.Create();
+        GameMgr gameMgr = StartedGame.Start();
         var config = new GameObject("BattleConfig", typeof(BattleConfig));
         var mapsField = typeof(DataMgr).GetField("maps", BindingFlags.NonPublic | BindingFlags.Instance);
         try

@@ -1,5 +1,8 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using SplashServers;
@@ -9,7 +12,8 @@ using UnityEngine.UI;
 using Xunit;
 
 // The splash scene's jobs against the stand-ins of stubs/SplashServers on free loopback ports: the gateway's auth and
-// server list, the update that lands in Patch/, and a refused auth. The game's persistent folder (Patch/) is a
+// server list on the server list page and the login to the server chosen there, the update that lands in Patch/, and
+// a refused auth. The game's persistent folder (Patch/) is a
 // folder of the test's own.
 [Collection("PlayerLoop")]
 public class SplashTests : IDisposable
@@ -75,33 +79,49 @@ public class SplashTests : IDisposable
         return check;
     }
 
+    // With no server kept, the Lua boot asks the gateway for the lists and opens the server list page; the player's
+    // choice is kept (with the channel's server type, so it is LocalPlayerInfo.CurServer) and logged in to.
     [Fact]
-    public void TheGatewayAuthenticatesAndItsServerListComesIntoServerData()
+    public void TheServerListPageShowsTheGatewaysServersAndTheChosenOneIsLoggedInTo()
     {
-        StartServers(SplashServers.Program.DataDir);
-        var game = new GameObject("GameMgr");
-        game.AddComponent<ResMgr>();
-        var gameMgr = game.AddComponent<GameMgr>();
-        var ui = new GameObject("UIManager");
-        ui.AddComponent<UIManager>();
+        const string first = "ServerListUIPage/ImgContent/GridServerContent/itemContent0";
+        var free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        int port = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        var gameServer = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" {1}",
+            Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GameServer.exe"), port)) { UseShellExecute = false, RedirectStandardOutput = true });
+        while (!gameServer.StandardOutput.ReadLine().Contains("listening")) { }
+        string data = Path.Combine(m_Home, "gateway");
+        Directory.CreateDirectory(data);
+        File.WriteAllText(Path.Combine(data, "servers.json"),
+            File.ReadAllText(Path.Combine(SplashServers.Program.DataDir, "servers.json")).Replace("\"30010\"", "\"" + port + "\""));
+        StartServers(data);
+        var check = new GameObject("VersionCheck").AddComponent<VersionCheck>();   // the Host's plain start
+        Assert.True(PlayUntil(() => check.Ready));
+        check.UnRegisterEvent();
+        GameMgr game = FirstScene.Create();
         try
         {
-            Assert.True(PlayUntil(() => gameMgr.LuaMgr != null, 30));
-            LocalPlayerInfoData player = gameMgr.LocalPlayerInfo;
-            player.NewGetServerUserInfo();                                      // as the server list page asks
-            Assert.True(PlayUntil(() => player.GetServer(1, 0) != null));
+            UIServerList list = null;
+            Assert.True(PlayUntil(() => (list = UIManager.Instance.CurrentPage as UIServerList) != null && list.IsShow &&
+                                        list.FindElement<Text>(first + "/LblServerName").text != string.Empty));
+            Assert.Equal("127.0.0.1", list.FindElement<Text>(first + "/LblServerName").text);
 
-            ServerData server = player.GetServer(1, 0);
-            Assert.Equal("127.0.0.1", server.ServerIP);
-            Assert.Equal("30010", server.ServerPort);
-            Assert.True(server.ServerRecommed);
-            Assert.Equal("splash-stand-in-key", LoginParams.SIGN_KEY_SERVERLIST);  // the key the auth handed out
+            list.FindElement<Toggle>(first).isOn = true;                          // the player's choice
+            Assert.True(PlayUntil(() => game.Logined));
+            Assert.Equal(port.ToString(), ServerData.GetLocalCurServerData().ServerPort);
+            Assert.Equal("1", game.LocalPlayerInfo.CurServer.ServerID);
+            Assert.Equal("Captain", game.LocalPlayerInfo.NickName);
         }
         finally
         {
-            UnityEngine.Object.DestroyImmediate(ui);
-            UnityEngine.Object.DestroyImmediate(game);
-            if (LuaScriptMgr.Instance != null) LuaScriptMgr.Instance.Destroy();
+            SelreNo.Client.Instance.Close();
+            SelreNo.Client.Instance.Dispose();
+            StartedGame.Stop(game);
+            UnityEngine.Object.DestroyImmediate(check.gameObject);
+            PlayerPrefs.DeleteAll();                                               // the kept server goes with this home
+            gameServer.Kill();
         }
     }
 

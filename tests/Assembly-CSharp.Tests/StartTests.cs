@@ -34,6 +34,8 @@ public class StartTests
         {
             Object.DestroyImmediate(ui);
             Object.DestroyImmediate(game);
+            var root = GameObject.Find("GameUIRoot");                            // UIManager's own, for the login step's prompt
+            if (root != null) Object.DestroyImmediate(root);
             if (LuaScriptMgr.Instance != null) LuaScriptMgr.Instance.Destroy();
         }
     }
