@@ -173,8 +173,8 @@ class GameServer
     {
         JSONObject role = m_Player["role"];
         if (inargs[0].i == 3 && inargs[2].i != role["id"].i) return;
-        Send(net, 0, 0, ENCRYPTION_XOR, new List<object> { "sync_chat", new List<object> { role["id"], role["head_id"], 0,
-            role["nick_name"], 0, inargs[0], inargs[1], role["vip_level"] } }, null);
+        Send(net, 0, 0, ENCRYPTION_XOR, new List<object> { "sync_chat", new List<object> { role["id"].i, role["head_id"].i, 0,
+            role["nick_name"].str, 0, inargs[0].i, inargs[1].str, role["vip_level"].i } }, null);
     }
 
     void Push(NetworkStream net)
