@@ -90,6 +90,30 @@ public class AfterLoginTests : IDisposable
     }
 
     [Fact]
+    public void AWorldChatSentComesBackToTheChatPagesEventFromThePlayer()
+    {
+        System.Collections.Generic.Dictionary<string, string> got = null;
+        CoreEvent.EventCallback listener = e => got = (System.Collections.Generic.Dictionary<string, string>)e.Data;
+        EventMgr.Instance.AddEventListener((int)EventID.Public_World_Chat, listener);
+        try
+        {
+            // ChatDataMgr (internal) as the chat page sends: SendChat(Chat_World, text, no sensitive word)
+            Type chat = typeof(GameMgr).Assembly.GetType("ChatDataMgr");
+            chat.GetMethod("Dispose").Invoke(null, null);                      // made anew for this login, as its Init registers sync_chat
+            object mgr = chat.GetProperty("Instance").GetValue(null);
+            chat.GetMethod("SendChat").Invoke(mgr, new object[] { Enum.ToObject(chat.GetNestedType("eChatType"), 1), "ahoy", false });
+            PlayUntil(() => got != null);
+            Assert.Equal("ahoy", got["content"]);
+            Assert.Equal("Captain", got["sender"]);
+            Assert.Equal("10000001", got["playerId"]);
+        }
+        finally
+        {
+            EventMgr.Instance.RemoveEventListener((int)EventID.Public_World_Chat, listener);
+        }
+    }
+
+    [Fact]
     public void AShopBuyPutsTheGoodsInTheInventoryAndTakesTheirPrice()
     {
         var param = new JSONObject();
