@@ -28,15 +28,23 @@ public class AfterLoginTests : IDisposable
         m_Server = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" {1}",
             Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GameServer.exe"), port)) { UseShellExecute = false, RedirectStandardOutput = true });
         while (!m_Server.StandardOutput.ReadLine().Contains("listening")) { }
-        m_Check = new GameObject("VersionCheck");                              // the Host's start: the tables first
-        VersionCheck check = m_Check.AddComponent<VersionCheck>();
-        for (int i = 0; i < 60 && !check.Ready; i++) PlayerLoop.Step();
-        m_Game = StartedGame.Start();
-        m_Config = new GameObject("BattleConfig", typeof(BattleConfig));      // beside the first scene, as the Host makes it
-        m_Game.ConnectGateway("127.0.0.1", "127.0.0.1", port);
-        m_Game.Login();
-        PlayUntil(() => m_Game.LocalPlayerInfo.DataReady);
-        Assert.True(m_Game.LocalPlayerInfo.DataReady);
+        try
+        {
+            m_Check = new GameObject("VersionCheck");                          // the Host's start: the tables first
+            VersionCheck check = m_Check.AddComponent<VersionCheck>();
+            for (int i = 0; i < 60 && !check.Ready; i++) PlayerLoop.Step();
+            m_Game = StartedGame.Start();
+            m_Config = new GameObject("BattleConfig", typeof(BattleConfig));  // beside the first scene, as the Host makes it
+            m_Game.ConnectGateway("127.0.0.1", "127.0.0.1", port);
+            m_Game.Login();
+            PlayUntil(() => m_Game.LocalPlayerInfo.DataReady);
+            Assert.True(m_Game.LocalPlayerInfo.DataReady);
+        }
+        catch
+        {
+            m_Server.Kill();                                                   // xunit calls no Dispose when this throws
+            throw;
+        }
     }
 
     public void Dispose()
