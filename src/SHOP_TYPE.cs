@@ -1,9 +1,10 @@
 /// <summary>
-/// Values read under this name (FunctionOpenData.cs), numbered in declaration order.
+/// Shop types FunctionOpenData.CheckShopFunction gives their own unlock function: ShopData's arena, box
+/// (宝箱) and guild shops, the arguments PathInfo pairs with the arena, gem and guild functions.
 /// </summary>
 public enum SHOP_TYPE
 {
-    SHOP_TYPE_COIN = 0,
-    SHOP_TYPE_GEM = 1,
-    SHOP_TYPE_GUILD = 2,
+    SHOP_TYPE_COIN = ShopData.TypeArena,
+    SHOP_TYPE_GEM = ShopData.TypeBox,
+    SHOP_TYPE_GUILD = ShopData.TypeGuild,
 }

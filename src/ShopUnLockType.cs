@@ -1,9 +1,10 @@
 /// <summary>
-/// Values read under this name (UIItemPathFindPage.cs), numbered in declaration order.
+/// The function a shop of the shared shop path (id 101) unlocks with, as UIItemPathFindPage reads it: the
+/// ones PathInfo and FunctionOpenData.CheckShopFunction pair with the normal, arena and guild shops.
 /// </summary>
 public enum ShopUnLockType
 {
-    Nomal = 0,
-    Shengwang = 1,
-    Guild = 2,
+    Nomal = FunctionID.Shop,
+    Shengwang = FunctionID.Arena,
+    Guild = FunctionID.Guild,
 }

@@ -2,6 +2,6 @@ namespace EnumInfo
 {
     public enum ShopType
     {
-        ADVENTURE = 0
+        ADVENTURE = ShopData.TypeAdventure
     }
 }

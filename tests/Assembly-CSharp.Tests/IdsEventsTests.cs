@@ -73,14 +73,10 @@ public class IdsEventsTests : IDisposable
         // get_shop_status: [refresh cost count, server time, item cost count, -, free count, -, goods [shop_item id, bought]]
         LogIn("{\"remoteMethods\":[{\"name\":\"get_shop_status\",\"retCode\":0,\"responseData\":[0,0,0,0,1,0,[[1,0],[2,0]]]}],\"pushMethods\":[]}");
         var param = new JSONObject();
-        param.AddField("shopType", ShopData.TypeGold);                       // a shop the page shows as it is (no tab family)
+        param.AddField("shopType", 1);                                        // the normal shop, as its callers pass it
         UIBasePage page = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_SHOP, param);
         Assert.Equal("UINewShopPage", page.GetType().Name);
-        PlayerLoop.Run(5);
-        // The page asks for its list once its body is in; on blank art its top menu stops it before that
-        // (UIBasePage.InitMenu), so the list is asked for as the page asks (a request under way is not sent again).
-        m_Game.LocalPlayerInfo.Shop.RequestShopList(ShopData.TypeGold);
-        PlayUntil(() => Field(page, "mShopItems") != null);
+        PlayUntil(() => Field(page, "mShopItems") != null);                   // the page asks for its list itself
 
         var items = Assert.IsType<List<ShopItem>>(Field(page, "mShopItems"));  // ShopData's EID_SHOP_LIST_INFO reached it
         Assert.Equal(new[] { 30001, 30002 }, items.ConvertAll(i => i.ID));
