@@ -10,10 +10,14 @@ public static class SceneType
     public const int Resource = 4;
     public const int RESOURCE = Resource;
     public const int Experience = 5;
-    public const int EXPERIENCE_SCENE = Experience;
-    public const int EXP_DUNGEON = Experience;
-    public const int GOLD_SCENE = 6;
-    public const int COIN_DUNGEON = GOLD_SCENE;
+    /// <summary>
+    /// UIResourceDungeonPage's two kinds, as its openers pass them (11 exp, 3 gold) and the sweep page reads
+    /// the scene it makes.
+    /// </summary>
+    public const int EXPERIENCE_SCENE = ExpResource;
+    public const int EXP_DUNGEON = ExpResource;
+    public const int GOLD_SCENE = GoldResource;
+    public const int COIN_DUNGEON = GoldResource;
     public const int GoldClash = 7;
     public const int CLASH_TYPE_GOLD = GoldClash;
     public const int MagicClash = 8;
