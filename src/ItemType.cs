@@ -1,9 +1,10 @@
 /// <summary>
 /// Values read under this name (InventoryData.cs, LotteryData.cs, UIChangeGemListPage.cs, UIDrawCardPage.cs ...), numbered in declaration order from 100, clear of the EItemType and EItemID values the same fields are compared with.
+/// HEAD_ITEM_ID is the head item's type, which InventoryData's use reply compares beside the stamina (10) and energy (11) types.
 /// </summary>
 public class ItemType
 {
-    public const int HEAD_ITEM_ID = 100;
+    public const int HEAD_ITEM_ID = (int)EItemType.PORTRAIT_ITEM;
     public const int ACTOR = 101;
     public const int Destiny = 102;
     public const int Destiny_Exp = 103;
