@@ -14,20 +14,14 @@ using Xunit;
 [Collection("PlayerLoop")]
 public class AfterLoginTests : IDisposable
 {
-    readonly Process m_Server;
+    readonly GameServerStandIn m_Server;
     readonly GameObject m_Check;
     readonly GameObject m_Config;
     readonly GameMgr m_Game;
 
     public AfterLoginTests()
     {
-        var free = new TcpListener(IPAddress.Loopback, 0);
-        free.Start();
-        int port = ((IPEndPoint)free.LocalEndpoint).Port;
-        free.Stop();
-        m_Server = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" {1}",
-            Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GameServer.exe"), port)) { UseShellExecute = false, RedirectStandardOutput = true });
-        while (!m_Server.StandardOutput.ReadLine().Contains("listening")) { }
+        m_Server = new GameServerStandIn();
         try
         {
             m_Check = new GameObject("VersionCheck");                          // the Host's start: the tables first
@@ -35,14 +29,14 @@ public class AfterLoginTests : IDisposable
             for (int i = 0; i < 60 && !check.Ready; i++) PlayerLoop.Step();
             m_Game = StartedGame.Start();
             m_Config = new GameObject("BattleConfig", typeof(BattleConfig));  // beside the first scene, as the Host makes it
-            m_Game.ConnectGateway("127.0.0.1", "127.0.0.1", port);
+            m_Game.ConnectGateway("127.0.0.1", "127.0.0.1", m_Server.Port);
             m_Game.Login();
             PlayUntil(() => m_Game.LocalPlayerInfo.DataReady);
             Assert.True(m_Game.LocalPlayerInfo.DataReady);
         }
         catch
         {
-            m_Server.Kill();                                                   // xunit calls no Dispose when this throws
+            m_Server.Dispose();                                                // xunit calls no Dispose when this throws
             throw;
         }
     }
@@ -54,7 +48,7 @@ public class AfterLoginTests : IDisposable
         StartedGame.Stop(m_Game);
         UnityEngine.Object.DestroyImmediate(m_Check);
         UnityEngine.Object.DestroyImmediate(m_Config);
-        if (!m_Server.HasExited) m_Server.Kill();
+        m_Server.Dispose();
     }
 
     // Plays frames, a little apart so the replies can come in, until done or 5 s have gone.

@@ -290,15 +290,7 @@ public class BattleTests
     [Fact]
     public void AWonDungeonAgainstTheStandInsShippedDataOpensTheVictoryPageWithItsSettlement()
     {
-        var free = new TcpListener(IPAddress.Loopback, 0);
-        free.Start();
-        int port = ((IPEndPoint)free.LocalEndpoint).Port;
-        free.Stop();
-        Process server = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" {1}",
-            Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GameServer.exe"), port)) { UseShellExecute = false, RedirectStandardOutput = true });
-        var heard = new List<string>();
-        while (!server.StandardOutput.ReadLine().Contains("listening")) { }
-        new Thread(() => { for (string line; (line = server.StandardOutput.ReadLine()) != null;) lock (heard) heard.Add(line); }) { IsBackground = true }.Start();
+        var server = new GameServerStandIn();
         var check = new GameObject("VersionCheck").AddComponent<VersionCheck>();
         GameObject battleScene = null;
         try
@@ -309,7 +301,7 @@ public class BattleTests
             {
                 GameMgr game = GameMgr.Instance;
                 LogicBattleStartInfo before = BattleShareData.StartBattleInfo;
-                game.ConnectGateway("127.0.0.1", "127.0.0.1", port);
+                game.ConnectGateway("127.0.0.1", "127.0.0.1", server.Port);
                 game.Login();
                 Func<bool> step = () => { PlayerLoop.Step(); Thread.Sleep(5); return true; };
                 for (int i = 0; i < 600 && game.LocalPlayerInfo.FellowInventory.GetAllFellow().Count < 3 && step(); i++) { }  // the pushed heroes
@@ -325,7 +317,7 @@ public class BattleTests
                     if (battleScene == null && SceneManager.GetActiveScene().name == "Battle")
                         battleScene = new GameObject("BattleSystem", typeof(BattleSystemNew));
                 }
-                lock (heard) Assert.Contains(heard, line => line.Contains("balance_scene [1,10001,1000101,3,true,\"battle-token\",[10001,10002,10003]]"));
+                lock (server.Heard) Assert.Contains(server.Heard, line => line.Contains("balance_scene [1,10001,1000101,3,true,\"battle-token\",[10001,10002,10003]]"));
                 Assert.IsType<UIBattleVictoryPage>(UIManager.Instance.CurrentPage);
                 Assert.Equal(3, game.LocalPlayerInfo.BattleResult.Star);
                 Assert.Equal(12, game.LocalPlayerInfo.BattleResult.CurrentLevel);   // the level the stand-in's settlement gives
@@ -338,7 +330,7 @@ public class BattleTests
             SelreNo.Client.Instance.Dispose();
             Object.DestroyImmediate(battleScene);
             Object.DestroyImmediate(check.gameObject);
-            server.Kill();
+            server.Dispose();
         }
     }
 

@@ -16,7 +16,7 @@ using Xunit;
 [Collection("PlayerLoop")]
 public class IdsEventsTests : IDisposable
 {
-    Process m_Server;
+    GameServerStandIn m_Server;
     GameMgr m_Game;
     VersionCheck m_Check;
     BattleConfig m_Config;
@@ -27,17 +27,10 @@ public class IdsEventsTests : IDisposable
     {
         Directory.CreateDirectory(m_Dir);
         File.WriteAllText(Path.Combine(m_Dir, "methods.json"), methods);
-        var free = new TcpListener(IPAddress.Loopback, 0);
-        free.Start();
-        int port = ((IPEndPoint)free.LocalEndpoint).Port;
-        free.Stop();
-        m_Server = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" {1} \"{2}\"",
-            Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GameServer.exe"), port, Path.Combine(m_Dir, "methods.json")))
-            { UseShellExecute = false, RedirectStandardOutput = true });
-        while (!m_Server.StandardOutput.ReadLine().Contains("listening")) { }
+        m_Server = new GameServerStandIn(Path.Combine(m_Dir, "methods.json"));
 
         GameMgr game = m_Game = StartWithTables();
-        game.ConnectGateway("127.0.0.1", "127.0.0.1", port);
+        game.ConnectGateway("127.0.0.1", "127.0.0.1", m_Server.Port);
         game.Login();
         PlayUntil(() => game.Logined);
         Assert.True(game.Logined);
@@ -126,7 +119,7 @@ public class IdsEventsTests : IDisposable
         if (m_Game != null) StartedGame.Stop(m_Game);
         if (m_Check != null) UnityEngine.Object.DestroyImmediate(m_Check.gameObject);
         if (m_Config != null) UnityEngine.Object.DestroyImmediate(m_Config.gameObject);
-        if (m_Server != null && !m_Server.HasExited) m_Server.Kill();
+        if (m_Server != null) m_Server.Dispose();
         if (Directory.Exists(m_Dir)) Directory.Delete(m_Dir, true);
     }
 }

@@ -17,7 +17,7 @@ public class LoginTests : IDisposable
     const string Methods = "{\"remoteMethods\":[{\"name\":\"get_mail_list\",\"retCode\":0,\"responseData\":[[7,\"welcome aboard\"]]}]," +
                            "\"pushMethods\":[{\"name\":\"sync_send_user_info_list\",\"responseData\":[0]}]}";
 
-    Process m_Server;
+    GameServerStandIn m_Server;
     GameMgr m_Game;
     string m_Dir = Path.Combine(Path.GetTempPath(), "LoginTests" + Guid.NewGuid().ToString("N"));
 
@@ -27,18 +27,10 @@ public class LoginTests : IDisposable
         string player = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "player.json"));
         File.WriteAllText(Path.Combine(m_Dir, "player.json"), player.Replace("\"status\": 0", "\"status\": " + status));
         File.WriteAllText(Path.Combine(m_Dir, "methods.json"), Methods);
-        var free = new TcpListener(IPAddress.Loopback, 0);
-        free.Start();
-        int port = ((IPEndPoint)free.LocalEndpoint).Port;
-        free.Stop();
-        m_Server = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" {1} \"{2}\" \"{3}\"",
-            Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GameServer.exe"), port,
-            Path.Combine(m_Dir, "methods.json"), Path.Combine(m_Dir, "player.json")))
-            { UseShellExecute = false, RedirectStandardOutput = true });
-        while (!m_Server.StandardOutput.ReadLine().Contains("listening")) { }
+        m_Server = new GameServerStandIn(Path.Combine(m_Dir, "methods.json"), Path.Combine(m_Dir, "player.json"));
 
         GameMgr game = m_Game = StartedGame.Start();
-        game.ConnectGateway("127.0.0.1", "127.0.0.1", port);
+        game.ConnectGateway("127.0.0.1", "127.0.0.1", m_Server.Port);
         game.Login();
         return game;
     }
@@ -110,7 +102,7 @@ public class LoginTests : IDisposable
         Client.Instance.Close();
         Client.Instance.Dispose();
         if (m_Game != null) StartedGame.Stop(m_Game);
-        if (m_Server != null && !m_Server.HasExited) m_Server.Kill();
+        if (m_Server != null) m_Server.Dispose();
         if (Directory.Exists(m_Dir)) Directory.Delete(m_Dir, true);
     }
 }

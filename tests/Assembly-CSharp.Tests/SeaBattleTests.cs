@@ -19,7 +19,7 @@ using Object = UnityEngine.Object;
 [Collection("PlayerLoop")]
 public class SeaBattleTests : IDisposable
 {
-    Process m_Server;
+    GameServerStandIn m_Server;
     GameMgr m_Game;
     GameObject m_Check;
     GameObject m_Config;
@@ -45,14 +45,7 @@ public class SeaBattleTests : IDisposable
     // the sea battle's screen shows.
     SeaBattleCtrl SailOut()
     {
-        var free = new TcpListener(IPAddress.Loopback, 0);
-        free.Start();
-        int port = ((IPEndPoint)free.LocalEndpoint).Port;
-        free.Stop();
-        m_Server = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" {1}",
-            Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GameServer.exe"), port)) { UseShellExecute = false, RedirectStandardOutput = true });
-        while (!m_Server.StandardOutput.ReadLine().Contains("listening")) { }
-        new Thread(() => { while (m_Server.StandardOutput.ReadLine() != null) { } }) { IsBackground = true }.Start();
+        m_Server = new GameServerStandIn();
 
         var check = new GameObject("VersionCheck").AddComponent<VersionCheck>();
         m_Check = check.gameObject;
@@ -61,7 +54,7 @@ public class SeaBattleTests : IDisposable
         m_Config = new GameObject("BattleConfig", typeof(BattleConfig));
         BattleScene.Watch();
         SeaBattleScene.Watch();
-        m_Game.ConnectGateway("127.0.0.1", "127.0.0.1", port);
+        m_Game.ConnectGateway("127.0.0.1", "127.0.0.1", m_Server.Port);
         m_Game.Login();
         PlayUntil(() => m_Game.LocalPlayerInfo.Ship.ActiveShip != null);   // the pushes after login: heroes, ship, team
 
@@ -132,6 +125,6 @@ public class SeaBattleTests : IDisposable
         if (m_Game != null) StartedGame.Stop(m_Game);
         if (SceneManager.GetActiveScene() != m_Scene)                       // the objects of the scene the test left off in
             foreach (var go in SceneManager.GetActiveScene().GetRootGameObjects()) Object.DestroyImmediate(go);
-        if (m_Server != null && !m_Server.HasExited) m_Server.Kill();
+        if (m_Server != null) m_Server.Dispose();
     }
 }

@@ -85,17 +85,11 @@ public class SplashTests : IDisposable
     public void TheServerListPageShowsTheGatewaysServersAndTheChosenOneIsLoggedInTo()
     {
         const string first = "ServerListUIPage/ImgContent/GridServerContent/itemContent0";
-        var free = new TcpListener(IPAddress.Loopback, 0);
-        free.Start();
-        int port = ((IPEndPoint)free.LocalEndpoint).Port;
-        free.Stop();
-        var gameServer = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" {1}",
-            Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GameServer.exe"), port)) { UseShellExecute = false, RedirectStandardOutput = true });
-        while (!gameServer.StandardOutput.ReadLine().Contains("listening")) { }
+        var gameServer = new GameServerStandIn();
         string data = Path.Combine(m_Home, "gateway");
         Directory.CreateDirectory(data);
         File.WriteAllText(Path.Combine(data, "servers.json"),
-            File.ReadAllText(Path.Combine(SplashServers.Program.DataDir, "servers.json")).Replace("\"30010\"", "\"" + port + "\""));
+            File.ReadAllText(Path.Combine(SplashServers.Program.DataDir, "servers.json")).Replace("\"30010\"", "\"" + gameServer.Port + "\""));
         StartServers(data);
         var check = new GameObject("VersionCheck").AddComponent<VersionCheck>();   // the Host's plain start
         Assert.True(PlayUntil(() => check.Ready));
@@ -110,7 +104,7 @@ public class SplashTests : IDisposable
 
             list.FindElement<Toggle>(first).isOn = true;                          // the player's choice
             Assert.True(PlayUntil(() => game.Logined));
-            Assert.Equal(port.ToString(), ServerData.GetLocalCurServerData().ServerPort);
+            Assert.Equal(gameServer.Port.ToString(), ServerData.GetLocalCurServerData().ServerPort);
             Assert.Equal("1", game.LocalPlayerInfo.CurServer.ServerID);
             Assert.Equal("Captain", game.LocalPlayerInfo.NickName);
         }
@@ -121,7 +115,7 @@ public class SplashTests : IDisposable
             StartedGame.Stop(game);
             UnityEngine.Object.DestroyImmediate(check.gameObject);
             PlayerPrefs.DeleteAll();                                               // the kept server goes with this home
-            gameServer.Kill();
+            gameServer.Dispose();
         }
     }
 

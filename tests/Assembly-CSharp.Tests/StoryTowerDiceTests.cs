@@ -18,21 +18,14 @@ public class StoryTowerDiceTests
 {
     sealed class ShippedServerGame : IDisposable
     {
-        readonly Process m_Server;
+        readonly GameServerStandIn m_Server;
         readonly GameObject m_Check, m_Config;
         public readonly LocalPlayerInfoData Player;
         readonly GameMgr m_Game;
 
         public ShippedServerGame()
         {
-            var free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
-            m_Server = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" {1}",
-                Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GameServer.exe"), port)) { UseShellExecute = false, RedirectStandardOutput = true });
-            while (!m_Server.StandardOutput.ReadLine().Contains("listening")) { }
-            new Thread(() => { while (m_Server.StandardOutput.ReadLine() != null) { } }) { IsBackground = true }.Start();   // it logs each call
+            m_Server = new GameServerStandIn();
             try
             {
                 // the first scene stands alone (a start with no first scene leaves the GameUIRoot its UIManager made itself)
@@ -44,13 +37,13 @@ public class StoryTowerDiceTests
                 BattleScene.Watch();
                 m_Config = new GameObject("BattleConfig", typeof(BattleConfig));
                 Player = m_Game.LocalPlayerInfo;
-                m_Game.ConnectGateway("127.0.0.1", "127.0.0.1", port);
+                m_Game.ConnectGateway("127.0.0.1", "127.0.0.1", m_Server.Port);
                 m_Game.Login();
                 PlayUntil(() => Player.FightTeamData.CurrentActiveTeamPrefab != null);
             }
             catch
             {
-                m_Server.Kill();
+                m_Server.Dispose();
                 throw;
             }
         }
@@ -64,7 +57,7 @@ public class StoryTowerDiceTests
             StartedGame.Stop(m_Game);
             Object.DestroyImmediate(m_Check);
             Object.DestroyImmediate(m_Config);
-            if (!m_Server.HasExited) m_Server.Kill();
+            m_Server.Dispose();
         }
     }
 
