@@ -1,8 +1,4 @@
 using System;
-using System.Diagnostics;
-using System.IO;
-using System.Threading;
-using SelreNo;
 using UnityEngine;
 using Xunit;
 
@@ -12,47 +8,27 @@ using Xunit;
 [Collection("PlayerLoop")]
 public class AfterLoginTests : IDisposable
 {
-    readonly GameServerStandIn m_Server;
-    readonly GameObject m_Check;
-    readonly GameObject m_Config;
+    readonly ServerGame m_Started;
     readonly GameMgr m_Game;
 
     public AfterLoginTests()
     {
-        m_Server = new GameServerStandIn();
+        m_Started = new ServerGame(player => player.DataReady);
+        m_Game = m_Started.Game;
         try
         {
-            m_Check = new GameObject("VersionCheck");                          // the Host's start: the tables first
-            VersionCheck check = m_Check.AddComponent<VersionCheck>();
-            for (int i = 0; i < 60 && !check.Ready; i++) PlayerLoop.Step();
-            m_Game = StartedGame.Start();
-            m_Config = new GameObject("BattleConfig", typeof(BattleConfig));  // beside the first scene, as the Host makes it
-            m_Game.ConnectGateway("127.0.0.1", "127.0.0.1", m_Server.Port);
-            m_Game.Login();
-            PlayUntil(() => m_Game.LocalPlayerInfo.DataReady);
             Assert.True(m_Game.LocalPlayerInfo.DataReady);
         }
         catch
         {
-            m_Server.Dispose();                                                // xunit calls no Dispose when this throws
+            m_Started.Dispose();                                               // xunit calls no Dispose when this throws
             throw;
         }
     }
 
     public void Dispose()
     {
-        Client.Instance.Close();
-        Client.Instance.Dispose();
-        StartedGame.Stop(m_Game);
-        UnityEngine.Object.DestroyImmediate(m_Check);
-        UnityEngine.Object.DestroyImmediate(m_Config);
-        m_Server.Dispose();
-    }
-
-    // Plays frames, a little apart so the replies can come in, until done or 5 s have gone.
-    static void PlayUntil(Func<bool> done)
-    {
-        for (var clock = Stopwatch.StartNew(); !done() && clock.ElapsedMilliseconds < 5000; Thread.Sleep(10)) PlayerLoop.Step();
+        m_Started.Dispose();
     }
 
     [Fact]
@@ -83,7 +59,7 @@ public class AfterLoginTests : IDisposable
     {
         MailData mails = m_Game.LocalPlayerInfo.Mail;
         mails.RequestMailList();                                               // as the mail page asks (UIMailPage.FillContent)
-        PlayUntil(() => mails.HasGotMailList);
+        ServerGame.PlayUntil(() => mails.HasGotMailList);
         MailItem mail = Assert.Single(mails.MAilList);
         Assert.Equal("Welcome aboard", mail.Title);
         Assert.Equal("Harbour master", mail.SenderName);
@@ -102,7 +78,7 @@ public class AfterLoginTests : IDisposable
             chat.GetMethod("Dispose").Invoke(null, null);                      // made anew for this login, as its Init registers sync_chat
             object mgr = chat.GetProperty("Instance").GetValue(null);
             chat.GetMethod("SendChat").Invoke(mgr, new object[] { Enum.ToObject(chat.GetNestedType("eChatType"), 1), "ahoy", false });
-            PlayUntil(() => got != null);
+            ServerGame.PlayUntil(() => got != null);
             Assert.Equal("ahoy", got["content"]);
             Assert.Equal("Captain", got["sender"]);
             Assert.Equal("10000001", got["playerId"]);
@@ -120,11 +96,11 @@ public class AfterLoginTests : IDisposable
         param.AddField("shopType", (int)ShopType.Normal);
         Assert.NotNull(UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_SHOP, param));
         ShopData shop = m_Game.LocalPlayerInfo.Shop;
-        PlayUntil(() => shop.GetShopItems((int)ShopType.Normal) != null);
+        ServerGame.PlayUntil(() => shop.GetShopItems((int)ShopType.Normal) != null);
         Assert.Equal(0, m_Game.LocalPlayerInfo.Inventory.GetItemQuantity(30001));
 
         shop.SellItem((int)ShopType.Normal, 0, 1);                             // the first goods: 5 Skill Notes for 500 gold
-        PlayUntil(() => m_Game.LocalPlayerInfo.Inventory.GetItemQuantity(30001) > 0);
+        ServerGame.PlayUntil(() => m_Game.LocalPlayerInfo.Inventory.GetItemQuantity(30001) > 0);
         Assert.Equal(5, m_Game.LocalPlayerInfo.Inventory.GetItemQuantity(30001));
         Assert.Equal(4500, m_Game.LocalPlayerInfo.Gold);
     }

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Reflection;
-using System.Threading;
-using SelreNo;
 using UnityEngine;
 using Xunit;
 
@@ -14,43 +11,20 @@ using Xunit;
 [Collection("PlayerLoop")]
 public class IdsEventsTests : IDisposable
 {
-    GameServerStandIn m_Server;
+    ServerGame m_Started;
     GameMgr m_Game;
-    VersionCheck m_Check;
-    BattleConfig m_Config;
     string m_Dir = Path.Combine(Path.GetTempPath(), "IdsEventsTests" + Guid.NewGuid().ToString("N"));
 
-    // Starts the stand-in with the given methods file (OfflineRPC's format), starts the game and logs in.
+    // Starts the game as `Host.exe --server` does (ServerGame), the stand-in answering from the given methods file
+    // (OfflineRPC's format), and logs in.
     GameMgr LogIn(string methods)
     {
         Directory.CreateDirectory(m_Dir);
         File.WriteAllText(Path.Combine(m_Dir, "methods.json"), methods);
-        m_Server = new GameServerStandIn(Path.Combine(m_Dir, "methods.json"));
-
-        GameMgr game = m_Game = StartWithTables();
-        game.ConnectGateway("127.0.0.1", "127.0.0.1", m_Server.Port);
-        game.Login();
-        PlayUntil(() => game.Logined);
-        Assert.True(game.Logined);
-        return game;
-    }
-
-    // The start as the Host plays it: the first scene's VersionCheck copies the shipped table, then the game loads it.
-    GameMgr StartWithTables()
-    {
-        m_Check = new GameObject("VersionCheck").AddComponent<VersionCheck>();
-        for (int i = 0; i < 60 && !m_Check.Ready; i++) PlayerLoop.Step();
-        GameMgr game = StartedGame.Start();
-        if (BattleConfig.Instance == null) m_Config = new GameObject("BattleConfig").AddComponent<BattleConfig>(); // as the Host makes it
-        for (int i = 0; i < 60 && !DataMgr.Instance.LoadedLocalCfg; i++) PlayerLoop.Step();
+        m_Started = new ServerGame(player => GameMgr.Instance.Logined, Path.Combine(m_Dir, "methods.json"));
         Assert.True(DataMgr.Instance.LoadedLocalCfg);
-        return game;
-    }
-
-    // Plays frames, a little apart so the replies can come in, until done or 5 s have gone.
-    static void PlayUntil(Func<bool> done)
-    {
-        for (var clock = Stopwatch.StartNew(); !done() && clock.ElapsedMilliseconds < 5000; Thread.Sleep(10)) PlayerLoop.Step();
+        Assert.True(m_Started.Game.Logined);
+        return m_Started.Game;
     }
 
     static object Field(object o, string name)
@@ -67,7 +41,7 @@ public class IdsEventsTests : IDisposable
         param.AddField("shopType", 1);                                        // the normal shop, as its callers pass it
         UIBasePage page = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_SHOP, param);
         Assert.Equal("UINewShopPage", page.GetType().Name);
-        PlayUntil(() => Field(page, "mShopItems") != null);                   // the page asks for its list itself
+        ServerGame.PlayUntil(() => Field(page, "mShopItems") != null);                   // the page asks for its list itself
 
         var items = Assert.IsType<List<ShopItem>>(Field(page, "mShopItems"));  // ShopData's EID_SHOP_LIST_INFO reached it
         Assert.Equal(new[] { 30001, 30002 }, items.ConvertAll(i => i.ID));
@@ -100,7 +74,7 @@ public class IdsEventsTests : IDisposable
             "{\"name\":\"sync_send_fellow_list\",\"responseData\":[[10001,[1,1,0,1,[],[]],[]]]}," +
             "{\"name\":\"sync_send_team_list\",\"responseData\":[[0,\"Team 1\",1,[[10001,1,[],[]],[0,0,[],[]],[0,0,[],[]],[0,0,[],[]],[0,0,[],[]]]]]}," +
             "{\"name\":\"sync_send_equip_list\",\"responseData\":[[5001,7006,10001,1,0,0]]}]}");
-        PlayUntil(() => game.LocalPlayerInfo.DataReady);
+        ServerGame.PlayUntil(() => game.LocalPlayerInfo.DataReady);
         PlayerLoop.Run(2);
 
         var fellow = (HeroPlayerActor)game.LocalPlayerInfo.FellowInventory.GetFellow(10001);
@@ -112,12 +86,8 @@ public class IdsEventsTests : IDisposable
 
     public void Dispose()
     {
-        Client.Instance.Close();
-        Client.Instance.Dispose();
+        if (m_Started != null) m_Started.Dispose();
         if (m_Game != null) StartedGame.Stop(m_Game);
-        if (m_Check != null) UnityEngine.Object.DestroyImmediate(m_Check.gameObject);
-        if (m_Config != null) UnityEngine.Object.DestroyImmediate(m_Config.gameObject);
-        if (m_Server != null) m_Server.Dispose();
         if (Directory.Exists(m_Dir)) Directory.Delete(m_Dir, true);
     }
 }

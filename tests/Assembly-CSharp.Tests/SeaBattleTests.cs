@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Threading;
-using SelreNo;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -16,10 +14,8 @@ using Object = UnityEngine.Object;
 [Collection("PlayerLoop")]
 public class SeaBattleTests : IDisposable
 {
-    GameServerStandIn m_Server;
+    ServerGame m_Started;
     GameMgr m_Game;
-    GameObject m_Check;
-    GameObject m_Config;
     Scene m_Scene = SceneManager.GetActiveScene();
 
     // Plays frames, a little apart so the stand-in's replies can come in, until done or the frames have gone.
@@ -42,18 +38,8 @@ public class SeaBattleTests : IDisposable
     // the sea battle's screen shows.
     SeaBattleCtrl SailOut()
     {
-        m_Server = new GameServerStandIn();
-
-        var check = new GameObject("VersionCheck").AddComponent<VersionCheck>();
-        m_Check = check.gameObject;
-        for (int i = 0; i < 60 && !check.Ready; i++) PlayerLoop.Step();
-        m_Game = StartedGame.Start();
-        m_Config = new GameObject("BattleConfig", typeof(BattleConfig));
-        BattleScene.Watch();
-        SeaBattleScene.Watch();
-        m_Game.ConnectGateway("127.0.0.1", "127.0.0.1", m_Server.Port);
-        m_Game.Login();
-        PlayUntil(() => m_Game.LocalPlayerInfo.Ship.ActiveShip != null);   // the pushes after login: heroes, ship, team
+        m_Started = new ServerGame(player => player.Ship.ActiveShip != null);   // the pushes after login: heroes, ship, team
+        m_Game = m_Started.Game;
 
         bool listed = false;
         SeaBattleManager.Instance.RequestRefresh(-1, r => listed = true);
@@ -114,14 +100,8 @@ public class SeaBattleTests : IDisposable
 
     public void Dispose()
     {
-        Client.Instance.Close();
-        Client.Instance.Dispose();
-        foreach (var name in new[] { "SeaBattleSceneLoader", "BattleSceneLoader" }) Object.DestroyImmediate(GameObject.Find(name));
-        Object.DestroyImmediate(m_Config);
-        Object.DestroyImmediate(m_Check);
-        if (m_Game != null) StartedGame.Stop(m_Game);
+        if (m_Started != null) m_Started.Dispose();
         if (SceneManager.GetActiveScene() != m_Scene)                       // the objects of the scene the test left off in
             foreach (var go in SceneManager.GetActiveScene().GetRootGameObjects()) Object.DestroyImmediate(go);
-        if (m_Server != null) m_Server.Dispose();
     }
 }

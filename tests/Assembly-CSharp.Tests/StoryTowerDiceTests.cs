@@ -1,83 +1,28 @@
 using System;
-using System.Diagnostics;
-using System.IO;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
 // Story dialogue, tower climbing and the dice games (issue 29) on the shipped rows and the stand-in's shipped replies,
-// each in the game started as `Host.exe --server` starts it: VersionCheck's copy of the tables, the first scene with
-// its BattleConfig and the scene "Battle" watched, then the login to the game-server stand-in (stubs/GameServer, its
-// default methods file config.bin/offlinemethod.bytes and its player) until its pushes (the heroes, the team) are in.
+// each in the game started as `Host.exe --server` starts it (ServerGame, on the stand-in's default methods file
+// config.bin/offlinemethod.bytes and its player) until its pushes (the heroes, the team) are in.
 [Collection("PlayerLoop")]
 public class StoryTowerDiceTests
 {
-    sealed class ShippedServerGame : IDisposable
-    {
-        readonly GameServerStandIn m_Server;
-        readonly GameObject m_Check, m_Config;
-        public readonly LocalPlayerInfoData Player;
-        readonly GameMgr m_Game;
-
-        public ShippedServerGame()
-        {
-            m_Server = new GameServerStandIn();
-            try
-            {
-                // the first scene stands alone (a start with no first scene leaves the GameUIRoot its UIManager made itself)
-                for (GameObject stale; (stale = GameObject.Find("GameUIRoot")) != null;) Object.DestroyImmediate(stale);
-                m_Check = new GameObject("VersionCheck");
-                VersionCheck check = m_Check.AddComponent<VersionCheck>();
-                for (int i = 0; i < 60 && !check.Ready; i++) PlayerLoop.Step();
-                m_Game = StartedGame.Start();
-                BattleScene.Watch();
-                m_Config = new GameObject("BattleConfig", typeof(BattleConfig));
-                Player = m_Game.LocalPlayerInfo;
-                m_Game.ConnectGateway("127.0.0.1", "127.0.0.1", m_Server.Port);
-                m_Game.Login();
-                PlayUntil(() => Player.FightTeamData.CurrentActiveTeamPrefab != null);
-            }
-            catch
-            {
-                m_Server.Dispose();
-                throw;
-            }
-        }
-
-        public void Dispose()
-        {
-            SelreNo.Client.Instance.Close();
-            SelreNo.Client.Instance.Dispose();
-            BattleShareData.ShutdownBattle();                                // a battle entered is left
-            foreach (var name in new[] { "BattleSystem", "BattleSceneLoader" }) Object.DestroyImmediate(GameObject.Find(name));
-            StartedGame.Stop(m_Game);
-            Object.DestroyImmediate(m_Check);
-            Object.DestroyImmediate(m_Config);
-            m_Server.Dispose();
-        }
-    }
-
-    // Plays frames, a little apart so the replies can come in, until done or the time has gone.
-    static void PlayUntil(Func<bool> done, int ms = 5000)
-    {
-        for (var clock = Stopwatch.StartNew(); !done() && clock.ElapsedMilliseconds < ms; Thread.Sleep(5)) PlayerLoop.Step();
-    }
-
     // The first dungeon's battle (map.bytes gives it dialogue 1 before its fight): UIManager.PerformDialog opens page
     // 310, whose lines come from the dialog rows (a narration, then the captain); BtnNext goes through them, the page
     // closes and the battle goes on to its fight.
     [Fact]
     public void TheFirstBattleShowsItsDialogueOnPage310AndFightsOnWhenItEnds()
     {
-        using (var game = new ShippedServerGame())
+        using (var game = new ServerGame(player => player.FightTeamData.CurrentActiveTeamPrefab != null))
         {
             var scene = new SceneItem(10001);                                // entered as the dungeon page enters it
             scene.CurrentDungeon = scene.DungeonItems[0];
             game.Player.SceneMgr.CurSceneItem = scene;
             game.Player.BattleStartEndMgr.StartBattle();
-            PlayUntil(() => UIManager.Instance.CurrentPage != null && UIManager.Instance.CurrentPage.IsOpened, 20000);
+            ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage != null && UIManager.Instance.CurrentPage.IsOpened, 20000);
 
             var page = Assert.IsType<UIDialogNewPage>(UIManager.Instance.CurrentPage);
             Assert.Equal(UIPageIDs.PAGE_ID_DIALOG_NEW, page.PageID);
@@ -85,7 +30,7 @@ public class StoryTowerDiceTests
             Assert.Equal(LogicBattleFieldStateType.DialogBeforeFighting, field.CurrentState);
             Transform dialog = page.PageBody.transform.Find("UIDialogNew");
             Text story = dialog.Find("Story/Content").GetComponent<Text>();
-            PlayUntil(() => story.text.EndsWith("harbour."));                // typed out
+            ServerGame.PlayUntil(() => story.text.EndsWith("harbour."));                // typed out
             Assert.Equal("Sails on the horizon: the pirates come for the harbour.", story.text);
             Assert.Equal("Harbour", dialog.Find("Story/Title").GetComponent<Text>().text);
 
@@ -94,16 +39,16 @@ public class StoryTowerDiceTests
             for (int i = 0; i < 5 && speaker.text != "Captain"; i++)        // a click while a line ends only finishes it
             {
                 next.onClick.Invoke();
-                PlayUntil(() => speaker.text == "Captain", 1000);
+                ServerGame.PlayUntil(() => speaker.text == "Captain", 1000);
             }
             Assert.Equal("Captain", speaker.text);                           // the next line's speaker, from its role row
             for (int i = 0; i < 5 && UIManager.Instance.CurrentPage == page; i++)
             {
                 next.onClick.Invoke();
-                PlayUntil(() => UIManager.Instance.CurrentPage != page, 1000);
+                ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage != page, 1000);
             }
             Assert.Null(UIManager.Instance.CurrentPage);
-            PlayUntil(() => field.CurrentState != LogicBattleFieldStateType.DialogBeforeFighting);
+            ServerGame.PlayUntil(() => field.CurrentState != LogicBattleFieldStateType.DialogBeforeFighting);
             Assert.Equal(LogicBattleFieldStateType.Fighting, field.CurrentState);
         }
     }
@@ -114,7 +59,7 @@ public class StoryTowerDiceTests
     [Fact]
     public void EnteringTheShippedTowerGivesItsLevelsInOrder()
     {
-        using (var game = new ShippedServerGame())
+        using (var game = new ServerGame(player => player.FightTeamData.CurrentActiveTeamPrefab != null))
         {
             GameMgr.Instance.LuaMgr.DoString("GameMgr.Instance.LocalPlayerInfo.TowerMgr:EnterTower(60001)");   // as the Lua side enters it
 
@@ -136,17 +81,17 @@ public class StoryTowerDiceTests
     [Fact]
     public void TheDiceGamesInfoAndAThrowComeBackToDiceGameManager()
     {
-        using (new ShippedServerGame())
+        using (new ServerGame(player => player.FightTeamData.CurrentActiveTeamPrefab != null))
         {
             ProtoGsGetDiceGameInfo info = null;
             DiceGameManager.Instance.ReqestGetDiceGameInfo(r => info = r);
-            PlayUntil(() => info != null);
+            ServerGame.PlayUntil(() => info != null);
             Assert.Equal(5, info.diceGameInfo.currentDiceNum);
             Assert.Equal(1, info.diceGameInfo.current_pos);
 
             ProtoGsDice thrown = null;
             DiceGameManager.Instance.RequestDice(1, r => thrown = r);
-            PlayUntil(() => thrown != null);
+            ServerGame.PlayUntil(() => thrown != null);
             Assert.Equal(new[] { 1 }, thrown.diceResults);
             Assert.Equal(4, thrown.diceGameInfo.currentDiceNum);
             Assert.Equal(2, thrown.diceGameInfo.current_pos);
@@ -159,17 +104,17 @@ public class StoryTowerDiceTests
     [Fact]
     public void TheTreasureShipPageOpensOnTheStandInsInfoAndClosesThroughItsBackButton()
     {
-        using (new ShippedServerGame())
+        using (new ServerGame(player => player.FightTeamData.CurrentActiveTeamPrefab != null))
         {
             UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_SHIP_GAME, new JSONObject());
             var page = Assert.IsType<UITreasureShipGame>(UIManager.Instance.CurrentPage);
-            PlayUntil(() => page.IsShow && TreasureShipGameData.Instance.gameInfo.currentOppoIndex != 0);
+            ServerGame.PlayUntil(() => page.IsShow && TreasureShipGameData.Instance.gameInfo.currentOppoIndex != 0);
             Assert.True(page.IsShow);
             Assert.Equal(5, TreasureShipGameData.Instance.gameInfo.currentDiceCount);
             Assert.Equal(1, TreasureShipGameData.Instance.gameInfo.currentOppoIndex);
 
             page.FindElement<Button>("DiceUIPage/TopMenu/BtnBack").onClick.Invoke();
-            PlayUntil(() => UIManager.Instance.CurrentPage == null);
+            ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage == null);
             Assert.Null(UIManager.Instance.CurrentPage);
             Assert.False(page.IsShow);
         }

@@ -1,0 +1,60 @@
+using System;
+using System.Diagnostics;
+using System.Threading;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+// The game started as `Host.exe --server` starts it: VersionCheck's copy of the tables, the first scene (StartedGame)
+// until its tables are loaded, BattleConfig beside it and the scenes "Battle" and "SeaBattle" watched, then the login
+// to the game-server stand-in (its shipped data, or the files given) played until ready holds or 5 s have gone.
+// Dispose leaves a battle entered and takes it all down.
+sealed class ServerGame : IDisposable
+{
+    public readonly GameServerStandIn Server;
+    public readonly GameMgr Game;
+    public readonly LocalPlayerInfoData Player;
+    readonly GameObject m_Check, m_Config;
+
+    public ServerGame(Func<LocalPlayerInfoData, bool> ready, params string[] files)
+    {
+        Server = new GameServerStandIn(files);
+        try
+        {
+            m_Check = new GameObject("VersionCheck");
+            VersionCheck check = m_Check.AddComponent<VersionCheck>();
+            for (int i = 0; i < 60 && !check.Ready; i++) PlayerLoop.Step();
+            Game = StartedGame.Start();
+            for (int i = 0; i < 60 && !DataMgr.Instance.LoadedLocalCfg; i++) PlayerLoop.Step();
+            if (BattleConfig.Instance == null) m_Config = new GameObject("BattleConfig", typeof(BattleConfig));   // as the Host makes it
+            BattleScene.Watch();
+            SeaBattleScene.Watch();
+            Player = Game.LocalPlayerInfo;
+            Game.ConnectGateway("127.0.0.1", "127.0.0.1", Server.Port);
+            Game.Login();
+            PlayUntil(() => ready(Player));
+        }
+        catch
+        {
+            Dispose();                                                         // xunit calls no Dispose when a constructor throws
+            throw;
+        }
+    }
+
+    // Plays frames, a little apart so the replies can come in, until done or the time has gone.
+    public static void PlayUntil(Func<bool> done, int ms = 5000)
+    {
+        for (var clock = Stopwatch.StartNew(); !done() && clock.ElapsedMilliseconds < ms; Thread.Sleep(5)) PlayerLoop.Step();
+    }
+
+    public void Dispose()
+    {
+        SelreNo.Client.Instance.Close();
+        SelreNo.Client.Instance.Dispose();
+        BattleShareData.ShutdownBattle();                                      // a battle entered is left
+        foreach (var name in new[] { "BattleSystem", "BattleSceneLoader", "SeaBattleSceneLoader" }) Object.DestroyImmediate(GameObject.Find(name));
+        if (Game != null) StartedGame.Stop(Game);
+        Object.DestroyImmediate(m_Check);
+        Object.DestroyImmediate(m_Config);
+        Server.Dispose();
+    }
+}
