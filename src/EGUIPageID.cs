@@ -2,7 +2,7 @@ public enum EGUIPageID
 {
     ElitePage = 7320005,
     ChampionShipEntranceUIPage = 7320006,
-    Consortia = 7320009,
+    Consortia = UIPageIDs.PAGE_ID_GUILD,
     GemLootPage = 7320010,
     WorldBossGropPage = 7320012
 }

@@ -1,4 +1,4 @@
 public enum EGamePage
 {
-    GEM_WASH_STRENGTH = 7320002
+    GEM_WASH_STRENGTH = UIPageIDs.PAGE_ID_GEM_DETAIL_INFO
 }

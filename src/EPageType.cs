@@ -5,17 +5,17 @@ public enum EPageType
     PT_DRAWCARDEXTENSIONDLG = 7320030,
     PT_DRAWCARDDROPSHEROTIP = 7320031,
     PT_FELLOWGETINFOTIP = 7320032,
-    EPT_BoxItem = 7320033,
-    WorldMap = 7320034,
+    EPT_BoxItem = UIPageIDs.PAGE_ID_BOXREWORD,
+    WorldMap = UIPageIDs.PAGE_ID_DUNGEON_SCENE,
     MainScene = 7320035,
     Function1 = 7320036,
     GemInlayPage = 7320037,
-    Clothing_Store = 7320038,
-    FriendPage = 7320039,
+    Clothing_Store = UIPageIDs.PAGE_ID_SHOP,
+    FriendPage = UIPageIDs.PAGE_ID_FRIEND_LIST,
     AreaGemPage = 7320040,
     BootyPage = 7320041,
     FrontLine = 7320042,
     TacticsPage = 7320043,
-    SeaArena = 7320044,
-    ChallengeGold = 7320045
+    SeaArena = UIPageIDs.PAGE_ID_SEA_BATTLE_ACTIVITY,
+    ChallengeGold = UIPageIDs.PAGE_ID_RESOURCE_DUNGEON
 }

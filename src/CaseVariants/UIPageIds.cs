@@ -1,7 +1,7 @@
 /// <summary>
-/// Page ids read under this name (UIBookPage.cs). Ids with no UIPageIDs counterpart take numbers from 120001 up, above every UIPageIDs value, so UIManager sees no collision.
+/// Page ids read under this name (UIBookPage.cs).
 /// </summary>
 public class UIPageIds
 {
-    public const int UIGETFELLOWPAGE = 120429;
+    public const int UIGETFELLOWPAGE = UIPageIDs.PAGE_ID_PUBLIC_FELLOW_INFO;
 }

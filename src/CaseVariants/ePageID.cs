@@ -1,4 +1,4 @@
 public enum ePageID
 {
-    UIRelicRankPop = 7320027
+    UIRelicRankPop = UIPageIDs.PAGE_ID_RELIC_KILL_HONOR_RANK
 }
