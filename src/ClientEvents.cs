@@ -1,7 +1,7 @@
 public class ClientEvents
 {
-    public const int FighterEnterSkill = 7310014;
-    public const int FighterCastBuff = 7310015;
-    public const int FighterAddBuff = 7310016;
-    public const int FighterHitFly = 7310017;
+    public const int FighterEnterSkill = GameEventIDs.EID_BATTLE_NEW_ENTER_SKILL;
+    public const int FighterCastBuff = GameEventIDs.EID_BATTLE_NEW_CAST_BUFF;
+    public const int FighterAddBuff = GameEventIDs.EID_BATTLE_NEW_ADD_BUFF;
+    public const int FighterHitFly = GameEventIDs.EID_BATTLE_NEW_HIT_FLY;
 }

@@ -28,9 +28,9 @@ public partial class CoreEvent
         public const int BADGE_COMBINE_RESULT = 7330104;
         public const int BADGE_LEVELUP = 7330105;
         public const int BADGE_LEVELUP_RESULT = 7330106;
-        public const int BADGE_FELLOWCHANGE_RESULT = 7330107;
+        public const int BADGE_FELLOWCHANGE_RESULT = GameEventIDs.EID_BADGE_EQUIP;
         public const int BADGE_ADDENCHANT_RESULT = 7330108;
-        public const int BADGE_REBORN_RESULT = 7330109;
+        public const int BADGE_REBORN_RESULT = global::GameEvent.BADGE_DETAIL_RESET;
     }
 
     public static class GameEvent

@@ -1,6 +1,6 @@
 public class EventID
 {
-    public const int METHOD_GUIDE_GUIDEBATTLE = 7310181;
+    public const int METHOD_GUIDE_GUIDEBATTLE = GameEventIDs.EID_BATTLE_NEW_FIGHTING_START;
     public const int EVENT_SYSTEM_MERRY_SEND_CHAT = 7310182;
     public const int Public_World_Chat_History = 7310183;
     public const int EVENT_SEND_RELICW_CHAT = 7310184;
@@ -73,9 +73,9 @@ public class EventID
     public const int SUB_MAP_DRAGGING = 7310251;
     public const int EventShop = 7310252;
     public const int EVENT_ALLIANCESCENE_INFO = GameEventIDs.EID_GET_GUILD_DUNGEON_LIST;
-    public const int EVENT_ALLIANCEGLOBAL_RANK = 7310254;
-    public const int EVENT_ALLIANCEDUNGEON_RANK = 7310255;
-    public const int EVENT_ALLIANCE_RECEIVECHEST = 7310256;
+    public const int EVENT_ALLIANCEGLOBAL_RANK = GameEventIDs.EID_GET_GUILD_DUNGEON_RANK;
+    public const int EVENT_ALLIANCEDUNGEON_RANK = GameEventIDs.EID_GET_GUILD_DUNGEON_RANK_TOP;
+    public const int EVENT_ALLIANCE_RECEIVECHEST = GameEventIDs.EID_GUILD_GET_BOX;
     public const int UI_BUTTON_ON_ADD = 7310257;
     public const int BuyVIPPackSuccess = EventIdDefines.EID_RETURN_BUY_VIP_PACKAGE;
     public const int LevelUp = EGameEvent.GameEvent_VipDataChanged;

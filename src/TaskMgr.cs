@@ -335,14 +335,15 @@ public class TaskMgr
         }
         ProtocolProxy.Request<ProtoDailyQuestFinish>("daily_quest_finish", new object[] { task.ID, day }, (response) =>
         {
-            if (response.Result != 0)
+            if (response.Result == 0)
             {
-                return;
+                task.IsGetReward = true;
+                TaskScore += task.TaskScore;
+                NeedRefresh = true;
+                RewardProcess.ProcessReward(RewardFrom.Task, response.items);
             }
-            task.IsGetReward = true;
-            TaskScore += task.TaskScore;
-            NeedRefresh = true;
-            RewardProcess.ProcessReward(RewardFrom.Task, response.items);
+            // The seven days page clears its loading spinner and shows the claim or the error.
+            EventMgr.Instance.DispatchEvent(new CoreEvent(EGameEvent.EVT_SEVEN_DAY_INFO, response.Result));
         }, true);
         return 0;
     }
