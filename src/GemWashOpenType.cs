@@ -1,8 +1,8 @@
 /// <summary>
-/// Values read under this name (UIGemInfoPage.cs), numbered in declaration order.
+/// Values read under this name (UIGemInfoPage.cs): the panels UIGemDetailInfo opens on "opentype".
 /// </summary>
 public enum GemWashOpenType
 {
-    GEM_GROW_VIEW = 0,
-    GEM_AWAKE_VIEW = 1,
+    GEM_GROW_VIEW = UIGemDetailInfo.TypeBless,
+    GEM_AWAKE_VIEW = UIGemDetailInfo.TypeQualityUp,
 }

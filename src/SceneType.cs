@@ -18,9 +18,9 @@ public static class SceneType
     public const int EXP_DUNGEON = ExpResource;
     public const int GOLD_SCENE = GoldResource;
     public const int COIN_DUNGEON = GoldResource;
-    public const int GoldClash = 7;
+    public const int GoldClash = SceneData.SCENE_TYPE_GOLDCLASH;
     public const int CLASH_TYPE_GOLD = GoldClash;
-    public const int MagicClash = 8;
+    public const int MagicClash = SceneData.SCENE_TYPE_MAGICCLASH;
     public const int CLASH_TYPE_MAGIC = MagicClash;
     public const int STORY_SCENE = 9;
     public const int SINGLE_UNION = 10;
