@@ -1,7 +1,7 @@
 /// <summary>
 /// Event codes that the pages and managers name on CoreEvent itself (CoreEvent.VipChanged,
 /// CoreEvent.EventName.BADGE_LIST_REFRESH, CoreEvent.GameEvent.CurrencyChanged). Each name has a
-/// code of its own, so senders and listeners that use the same name meet.
+/// code of its own, or the code its listeners hear under another name, so senders and listeners meet.
 /// </summary>
 public partial class CoreEvent
 {
@@ -25,11 +25,11 @@ public partial class CoreEvent
         public const int SOCKET_CONNECTION_LOST = 7330101;
         public const int LAZYITEM = 7330102;
         public const int BADGE_LIST_REFRESH = 7330103;
-        public const int BADGE_COMBINE_RESULT = 7330104;
-        public const int BADGE_LEVELUP = 7330105;
-        public const int BADGE_LEVELUP_RESULT = 7330106;
+        public const int BADGE_COMBINE_RESULT = GameEventIDs.EID_BADGE_COMBINE;
+        public const int BADGE_LEVELUP = global::GameEvent.BADGE_DETAIL_UPGRADE_SELECT;
+        public const int BADGE_LEVELUP_RESULT = global::GameEvent.BADGE_DETAIL_UPGRADE;
         public const int BADGE_FELLOWCHANGE_RESULT = GameEventIDs.EID_BADGE_EQUIP;
-        public const int BADGE_ADDENCHANT_RESULT = 7330108;
+        public const int BADGE_ADDENCHANT_RESULT = global::GameEvent.BADGE_DETAIL_ENCHANT;
         public const int BADGE_REBORN_RESULT = global::GameEvent.BADGE_DETAIL_RESET;
     }
 

@@ -87,7 +87,7 @@ public class EventID
     public const int ACTOR_QUALITY_UP = 7330103;
     public const int ADJUTANT_ADD_REMOVE = 7330104;
     public const int ADJUTANT_INFO_CHANGE = 7330105;
-    public const int BADGE_ITEM_EQUIP = 7330106;
+    public const int BADGE_ITEM_EQUIP = GameEventIDs.EID_BADGE_EQUIP;
     public const int CLEAR_NEW_TAG = 7330107;
     public const int CLOSE_ADJUTANT_CABIN_PAGE = 7330108;
     public const int CLOSE_ALL_EQUIP_INFOTIP_POINT_EFFECT = 7330109;
