@@ -34,6 +34,7 @@ static class StartedGame
     {
         // A closed page stays in UIManager's pool with its listeners; the server list's would answer the next start's lists,
         // a shop page the next start's shop list.
+        if (UIManager.Instance.CurrentScreen != null) UIManager.Instance.CurrentScreen.Close(null);   // its listeners go on close (a battle's screen)
         foreach (var page in Object.FindObjectsOfType<UIBasePage>()) page.Dispose();
         foreach (var name in new[] { "GameUIRoot", "MusicMgr" }) Object.DestroyImmediate(GameObject.Find(name));
         Object.DestroyImmediate(gameMgr.gameObject);
