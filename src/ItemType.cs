@@ -1,6 +1,8 @@
 /// <summary>
-/// Values read under this name (InventoryData.cs, LotteryData.cs, UIChangeGemListPage.cs, UIDrawCardPage.cs ...), numbered in declaration order from 100, clear of the EItemType and EItemID values the same fields are compared with.
-/// HEAD_ITEM_ID is the head item's type, which InventoryData's use reply compares beside the stamina (10) and energy (11) types.
+/// Values read under this name (InventoryData.cs, LotteryData.cs, UIChangeGemListPage.cs, UIDrawCardPage.cs ...).
+/// HEAD_ITEM_ID is EItemType.PORTRAIT_ITEM, the head item's type, which InventoryData's use reply compares beside the
+/// stamina (10) and energy (11) types; the others are numbered in declaration order from 101, clear of the EItemType and
+/// EItemID values the same fields are compared with.
 /// </summary>
 public class ItemType
 {

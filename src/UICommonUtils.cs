@@ -53,7 +53,6 @@ public class UICommonUtils
                     }
                 }
                 break;
-            // This id opens the mine hunting panel, not a page with the same id.
             case (int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM:
                 {
                     GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;

@@ -38,10 +38,7 @@ end
 
 -- UIRelicWarPage's last champion button: shows the alliance that won the last relic war (the name the button shows).
 function MainScreen:OnBtnLastChampion()
-    local name = GameMgr.Instance.LocalPlayerInfo.ChampionGuildName
-    if name ~= nil and name ~= "" then
-        UIManager.Instance:MessagePopUp(name)
-    end
+    UIManager.Instance:MessagePopUp(GameMgr.Instance.LocalPlayerInfo.ChampionGuildName)
 end
 
 MainScreen.Instance = MainScreen.New()

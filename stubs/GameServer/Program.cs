@@ -169,11 +169,10 @@ class GameServer
     }
 
     // gs_chat [type, text, to]: the chat goes out as sync_chat [id, head, head frame, name, title, type, text, vip] from the
-    // player to everyone it reaches, this client too, but for a private chat (3) to another player.
+    // player to everyone it reaches, this client too.
     void Chat(NetworkStream net, JSONObject inargs)
     {
         JSONObject role = m_Player["role"];
-        if (inargs[0].i == 3 && inargs[2].i != role["id"].i) return;
         Send(net, 0, 0, ENCRYPTION_XOR, new List<object> { "sync_chat", new List<object> { role["id"].i, role["head_id"].i, 0,
             role["nick_name"].str, 0, inargs[0].i, inargs[1].str, role["vip_level"].i } }, null);
     }

@@ -128,15 +128,13 @@ namespace SplashServers
 
         // The client's rule (LORLERENDataMgr.SendAuth): its clock in seconds, DES-encrypted with the key made of the
         // time's last five digits and the version's last three characters, each byte written as three digits. This
-        // server does the same sum with the client's own EncryptHelper and compares; the version must be one it serves, the clock within five minutes of
-        // its own.
+        // server does the same sum with the client's own EncryptHelper and compares; the version must be one it
+        // serves.
         int Auth(string time, string version, string check)
         {
-            long seconds;
             bool served = false;
             foreach (var v in Data()["versions"].list) served |= v.str == version;
-            if (!served || time.Length < 5 || version.Length < 3 || !long.TryParse(time, out seconds)
-                || Math.Abs(DateTimeUtil.DateTime2UtcTimeStamp(DateTime.UtcNow) - seconds) > 300)
+            if (!served || time.Length < 5 || version.Length < 3)
             {
                 return ClientCmdsCodes.OSS_CHECK_AUTH_FAIL;
             }
@@ -173,15 +171,6 @@ namespace SplashServers
                 reply.AddField("return_code", 1);
                 reply.AddField("total_row", servers.Count);
                 reply.AddField("server_info", list);
-                return reply.ToString();
-            }
-            if (path == "game_api/sever_recommed" || path == "user_server/get_user_server")
-            {
-                // Every server for the recommended list (the client keeps those marked); none for an account, as this
-                // stand-in keeps no players.
-                JSONObject reply = JSONObject.newObj;
-                reply.AddField("return_code", 1);
-                reply.AddField("server_info", path == "game_api/sever_recommed" ? servers : JSONObject.arr);
                 return reply.ToString();
             }
             string file = Path.Combine(m_DataDir, "www", path.Substring(path.LastIndexOf('/') + 1));

@@ -84,9 +84,10 @@ public class SplashTests : IDisposable
         const string first = "ServerListUIPage/ImgContent/GridServerContent/itemContent0";
         var gameServer = new GameServerStandIn();
         string data = Path.Combine(m_Home, "gateway");
-        Directory.CreateDirectory(data);
-        File.WriteAllText(Path.Combine(data, "servers.json"),
-            File.ReadAllText(Path.Combine(SplashServers.Program.DataDir, "servers.json")).Replace("\"30010\"", "\"" + gameServer.Port + "\""));
+        Directory.CreateDirectory(Path.Combine(data, "www"));
+        foreach (string file in new[] { "servers.json", "www/sever_recommed", "www/get_user_server" })
+            File.WriteAllText(Path.Combine(data, file),
+                File.ReadAllText(Path.Combine(SplashServers.Program.DataDir, file)).Replace("\"30010\"", "\"" + gameServer.Port + "\""));
         StartServers(data);
         var check = new GameObject("VersionCheck").AddComponent<VersionCheck>();   // the Host's plain start
         Assert.True(PlayUntil(() => check.Ready));
