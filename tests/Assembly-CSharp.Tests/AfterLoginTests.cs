@@ -104,4 +104,60 @@ public class AfterLoginTests : IDisposable
         Assert.Equal(5, m_Game.LocalPlayerInfo.Inventory.GetItemQuantity(30001));
         Assert.Equal(4500, m_Game.LocalPlayerInfo.Gold);
     }
+
+    // The charge page's pay (UIVIPRechargePage.OnClickPay) where the channel pays through the SDK (TpSdk, which only a
+    // test sets): the order the server gives for charge 1 (get_recharge_credits_orderID) goes to the SDK stand-in, which
+    // answers unpaid; no credits come.
+    [Fact]
+    public void AChargePaidThroughTheSdkStandInIsUnpaidAndBringsNoCredits()
+    {
+        int credits = m_Game.LocalPlayerInfo.Credit;
+        ChannelsConfig.SDK_TOOLS = eSdkTools.TpSdk;
+        try
+        {
+            m_Game.LocalPlayerInfo.VIP.RequestBuyRecharge(1, 0);
+            Assert.True(ServerGame.PlayUntil(() => AlrelixSDK.Instance.SDKStatus == 41));   // AlrelixSDK.OnPayFail
+            ServerGame.PlayUntil(() => false, 200);
+            Assert.Equal(credits, m_Game.LocalPlayerInfo.Credit);
+        }
+        finally
+        {
+            ChannelsConfig.SDK_TOOLS = eSdkTools.NONE;
+        }
+    }
+
+    // The daily tasks: once the player's data is in, TaskMgr asks for them (daily_quest_task_list).
+    [Fact]
+    public void TaskMgrHoldsTheStandInsDailyTasks()
+    {
+        Assert.True(ServerGame.PlayUntil(() => TaskMgr.Instance.IsTaskListGot));
+        Assert.Equal(new[] { 1001, 1002 }, Array.ConvertAll(TaskMgr.Instance.GetTaskList(1), task => task.ID));
+    }
+
+    // The music: PlayBGMusic plays the clip it names on MusicMgr's music source, and a second name switches it.
+    [Fact]
+    public void TheBackgroundMusicPlaysTheClipItNamesAndASecondNameSwitchesIt()
+    {
+        Transform music = MusicMgr.Instance.transform.Find("MusicMgr_BgMusic");
+        foreach (string name in new[] { "Music_Pub", "Music_City" })
+        {
+            MusicMgr.Instance.PlayBGMusic(name);
+            Assert.True(ServerGame.PlayUntil(() => music.GetComponents<AudioSource>().Length == 1 && music.GetComponent<AudioSource>().clip.name == name));
+            Assert.True(music.GetComponent<AudioSource>().isPlaying);
+        }
+    }
+
+    // The app sent to the background and back (OnApplicationPause, OnApplicationFocus) stays logged in.
+    [Fact]
+    public void PausingAndResumingTheAppKeepsTheLogin()
+    {
+        PlayerLoop.ApplicationPause(true);
+        PlayerLoop.ApplicationFocus(false);
+        PlayerLoop.Run(30);
+        PlayerLoop.ApplicationPause(false);
+        PlayerLoop.ApplicationFocus(true);
+        ServerGame.PlayUntil(() => false, 1000);
+        Assert.True(m_Game.Logined);
+        Assert.True(m_Game.rpc.IsLogined);
+    }
 }

@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -18,7 +14,6 @@ public class BattleTests
 {
     // role Position as PlayerActor.PositionRule reads it: below 100 front, below 200 middle, else back
     const int Front = 1, Middle = 150, Back = 250;
-    const BindingFlags Flags = BindingFlags.NonPublic | BindingFlags.Instance;
 
     static Dictionary<object, object> Row(string[] ints, string[] strings, string[] lists)
     {
@@ -151,43 +146,15 @@ public class BattleTests
     {
         InGame((int)GameMode.GameMode_Resource, map =>    // resource mode places fighters by BattleConfig's slots
         {
-            Roles(new[] { Front, 0, 10 }, new[] { Front, 1, 0 });     // the left strikes (life 1000 from group 991), the right has 1
-            var info = new LogicBattleStartInfo(0, map, Npcs(990101, 1, 991), Npcs(990102, 1, 992));
+            Roles(new[] { Front, 0, 10 }, new[] { Front, 7, 0 });     // the left strikes (life 1000 from group 991), the right has 7
+            PlayerActor[] right = Npcs(990102, 1, 992);
+            Assert.Equal(7, right[0].Life);                          // the life its role row gives (group 992 gives none)
+            var info = new LogicBattleStartInfo(0, map, Npcs(990101, 1, 991), right);
             LogicBattleRecorder recorder = LogicBattleSimulator.SimulateBattle(info, 7);
 
             Assert.Equal(7, recorder.Seed);
             Assert.Equal(3 * 100000 + 1000 - 0, recorder.ResultCode);   // 3 stars, then left life minus right life
             Assert.Equal(recorder.ResultCode, LogicBattleSimulator.ReplayBattle(recorder));
-        });
-    }
-
-    [Fact]
-    public void NormalModeBattleWithEveryRowOnBothSidesRunsToItsResult()
-    {
-        InGame((int)GameMode.GameMode_Normal, map =>
-        {
-            Roles(new[] { Front, 3000, 300 }, new[] { Middle, 3000, 300 }, new[] { Back, 3000, 300 },
-                  new[] { Front, 100, 5 }, new[] { Middle, 100, 5 }, new[] { Back, 100, 5 });
-            var info = new LogicBattleStartInfo(0, map, Npcs(990101, 3, 992), Npcs(990104, 3, 992));
-            LogicBattleRecorder recorder = LogicBattleSimulator.SimulateBattle(info, 11);
-
-            // The strong side wins with 3 stars (none of its fighters falls) and keeps part of its 9000 life; the
-            // other side's fighters all fall, so the low digits are the winners' life left.
-            Assert.Equal(3, recorder.ResultCode / 100000);
-            Assert.InRange(recorder.ResultCode % 100000, 1, 3 * 3000 - 1);
-        });
-    }
-
-    [Fact]
-    public void NpcFightsWithTheLifeItsRoleRowGives()
-    {
-        InGame((int)GameMode.GameMode_Normal, map =>
-        {
-            Roles(new[] { Front, 500, 7 }, new[] { Front, 1, 0 });
-            PlayerActor[] left = Npcs(990101, 1, 992);
-            Assert.Equal(500, left[0].Life);
-            var info = new LogicBattleStartInfo(0, map, left, Npcs(990102, 1, 992));
-            Assert.Equal(3 * 100000 + 500, LogicBattleSimulator.SimulateBattle(info, 3).ResultCode);
         });
     }
 
@@ -208,127 +175,50 @@ public class BattleTests
         });
     }
 
-
-    // The battle's own start: BattleProxy.StartChooseDungeon sends start_scene, whose reply starts the battle online
-    // (BattleShareData.LoadAndStart); the loading screen loads the scene "Battle", whose BattleSystemNew (the scene is
-    // engine data: the test adds its object when the scene loads) runs it in FixedUpdate; at its end the battle
-    // leaves the field through the Lua BattleStartEndMgr, which settles it with the server (BattleProxy.OnBattleEnd
-    // sends balance_scene), whose reply (ProtoEndDungeon) gives the dungeon its stars and the player the gold the
-    // server counted; then the victory page (201) shows it, and its close leaves the battle the way back: the loading
-    // screen (603) leaves the scene "Battle" and ends (Lua WorldMap:Open) in the city the battle was entered from.
-    // The client is still connecting: each request waits in its queue, where the test answers it as the server would.
+    // A dungeon after a login to the game-server stand-in on its shipped data (ServerGame, as `Host.exe --server --dungeon`
+    // plays it): the game's own first dungeon start (SceneData.FirstEnterDungeon: the scene list, the team, then
+    // BattleStartEndMgr -> BattleProxy -> start_scene) is granted with the battle's token; the loading screen loads the
+    // scene "Battle", whose BattleSystemNew runs it; at its end BattleProxy.OnBattleEnd settles it (balance_scene, the
+    // token sent back), whose settlement (ProtoEndDungeon) gives the dungeon its stars, the player the gold the server
+    // counted and the victory page (201) its result; the page's close leaves the battle the way back: the loading screen
+    // (603) leaves the scene "Battle" and ends (Lua WorldMap:Open) in the city the battle was entered from. The game's
+    // team of three meets the dungeon's pirates, whose life the test sets to 1 so that the team wins.
     [Fact]
-    public void ADungeonBattleRunsFromTheServersReplyThroughTheLoadingScreenToItsEnd()
+    public void AWonDungeonAgainstTheStandInsShippedDataOpensTheVictoryPageWithItsSettlementAndGoesBackToTheCity()
     {
-        InGame((int)GameMode.GameMode_Normal, map =>
+        using (var game = new ServerGame(player => player.FellowInventory.GetAllFellow().Count >= 3))   // the pushed heroes
         {
             LuaScriptMgr.Instance.DoString("MainCity.Instance.isMainCity = true");   // entered from the city
-            Roles(new[] { Front, 2000, 300 }, new[] { Front, 100, 5 });
-            Scene(9901, map);
-            LocalPlayerInfoData player = GameMgr.Instance.LocalPlayerInfo;
-            var sceneItem = new SceneItem(9901);
-            sceneItem.CurrentDungeon = sceneItem.DungeonItems[0];
-            player.SceneMgr.CurSceneItem = sceneItem;
-            player.CurrentStamina = 10;                                   // as the login's sync gives it
-            player.FightTeamData.SyncTeamInfo(new JSONObject("[[0,\"t\",1,[[0,0,[],[]],[0,0,[],[]],[0,0,[],[]],[0,0,[],[]],[0,0,[],[]]]]]"));  // five empty slots
-            var client = GameMgr.Instance.rpc;
-            var missed = (List<object[]>)typeof(SelreNo.Client).GetField("m_arrLastMissRequest", Flags).GetValue(client);
-            typeof(SelreNo.Client).GetField("m_eStatus", Flags).SetValue(client, SelreNo.GeminiClientStatus.CONNECTING);
-
-            Assert.True(BattleProxy.StartChooseDungeon());
-            ((SelreNo.SelreNoCallback)missed[missed.Count - 1][2])(new JSONObject("[0,[[\"token\"]]]"));
+            game.Player.Gold = 0;                                                      // the settlement gives it back: 5000
+            LogicBattleStartInfo before = BattleShareData.StartBattleInfo;
+            game.Game.StartCoroutine(game.Player.SceneMgr.FirstEnterDungeon());
+            ServerGame.PlayUntil(() => BattleShareData.StartBattleInfo != before);
             Assert.IsType<UILoadingScreen>(UIManager.Instance.OpeningScreen);
             LogicBattleStartInfo info = BattleShareData.StartBattleInfo;
-            info.overrideLeftFighters = new List<LogicBattleFighterStartInfo> { new LogicBattleFighterStartInfo(Npcs(990101, 1, 992)[0]) };
-            info.overrideRightFighters = new List<LogicBattleFighterStartInfo> { new LogicBattleFighterStartInfo(Npcs(990102, 1, 992)[0]) };
-            GameObject battleScene = null;
-            try
-            {
-                for (int i = 0; i < 1000 && (string)missed[missed.Count - 1][0] != "balance_scene"; i++)
-                {
-                    PlayerLoop.Step();
-                    if (battleScene == null && SceneManager.GetActiveScene().name == "Battle")
-                        battleScene = new GameObject("BattleSystem", typeof(BattleSystemNew));
-                }
-                Assert.NotNull(battleScene);
-                Assert.NotNull(MusicMgr.Instance);                          // the first scene's music lives on through the scene loads
-                Assert.Equal(LogicBattleStateType.End, BattleSystemNew.Instance.Battle.CurrentState);   // kept until settled
-                List<Fighter> fighters = BattleSystemNew.Instance.Battle.FighterMgr.AllFighters;
-                Assert.NotEqual(fighters[0].Position, fighters[1].Position);      // the sides stood apart on the map's field
+            Assert.Equal(1000101, info.dungeonItem.Id);
+            info.overrideRightFighters = info.GetRightStartFighters();
+            info.overrideRightFighters.ForEach(pirate => pirate.startLife = 1);
 
-                object[] balance = missed[missed.Count - 1];
-                Assert.Equal("balance_scene", balance[0]);
-                Assert.Equal(3, ((object[])balance[1])[3]);                 // the stars won
-                ((SelreNo.SelreNoCallback)balance[2])(new JSONObject("[0,[[],12,340,5600,30,0,2,0,[],[]]]"));
-                Assert.Equal(3, sceneItem.CurrentDungeon.Star);
-                Assert.Equal(3, sceneItem.Star);
-                Assert.Equal(5600, player.Gold);
+            ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UIBattleVictoryPage, 30000);
+            lock (game.Server.Heard) Assert.Contains(game.Server.Heard, line => line.Contains("balance_scene [1,10001,1000101,3,true,\"battle-token\",[10001,10002,10003]]"));
+            var victory = Assert.IsType<UIBattleVictoryPage>(UIManager.Instance.CurrentPage);
+            Assert.NotNull(MusicMgr.Instance);                          // the first scene's music lives on through the scene loads
+            Assert.Equal(LogicBattleStateType.End, BattleSystemNew.Instance.Battle.CurrentState);   // kept until left
+            List<Fighter> fighters = BattleSystemNew.Instance.Battle.FighterMgr.AllFighters;
+            Assert.NotEqual(fighters[0].Position, fighters[fighters.Count - 1].Position);   // the sides stood apart on the map's field
+            Assert.Equal(3, game.Player.BattleResult.Star);
+            Assert.Equal(12, game.Player.BattleResult.CurrentLevel);   // the level the stand-in's settlement gives
+            Assert.Equal(3, info.dungeonItem.Star);
+            Assert.Equal(3, game.Player.SceneMgr.CurSceneItem.Star);
+            Assert.Equal(5000, game.Player.Gold);                       // the settlement's count
 
-                var victory = Assert.IsType<UIBattleVictoryPage>(UIManager.Instance.CurrentPage);
-                for (int i = 0; i < 30 && !victory.IsOpened; i++) PlayerLoop.Step();
-                victory.FindElementGo("BattleEndVictoryPage").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();   // its close
-                Assert.IsType<UILoadingScreen>(UIManager.Instance.OpeningScreen);
-                for (int i = 0; i < 90 && (UIManager.Instance.CurrentScreen != null || UIManager.Instance.OpeningScreen != null); i++) PlayerLoop.Step();
-                Assert.Null(BattleSystemNew.Instance);                      // the scene "Battle" is left
-                Assert.True(GameMgr.Instance.IsInMainCity);
-                Assert.Null(UIManager.Instance.CurrentScreen);              // the loading screen ended
-            }
-            finally
-            {
-                Object.DestroyImmediate(battleScene);
-            }
-        });
-    }
-
-    // A dungeon after a login to the game-server stand-in (stubs/GameServer, on a free loopback port) on its shipped
-    // data (config.bin/offlinemethod.bytes): the game's own first dungeon start (SceneData.FirstEnterDungeon: the scene
-    // list, the team, then BattleStartEndMgr -> start_scene) is granted with the battle's token, which the settlement
-    // (balance_scene) sends back, and the stand-in's settlement is read into the victory page (201). The game's team
-    // of three meets the dungeon's pirates, whose life the test sets to 1 so that the team wins.
-    [Fact]
-    public void AWonDungeonAgainstTheStandInsShippedDataOpensTheVictoryPageWithItsSettlement()
-    {
-        var server = new GameServerStandIn();
-        var check = new GameObject("VersionCheck").AddComponent<VersionCheck>();
-        GameObject battleScene = null;
-        try
-        {
-            for (int i = 0; i < 60 && !check.Ready; i++) PlayerLoop.Step();
-            typeof(DataMgr).GetProperty("LoadedLocalCfg").SetValue(DataMgr.Instance, false);   // this start loads it anew
-            InGame((int)GameMode.GameMode_Normal, none =>
-            {
-                GameMgr game = GameMgr.Instance;
-                LogicBattleStartInfo before = BattleShareData.StartBattleInfo;
-                game.ConnectGateway("127.0.0.1", "127.0.0.1", server.Port);
-                game.Login();
-                Func<bool> step = () => { PlayerLoop.Step(); Thread.Sleep(5); return true; };
-                for (int i = 0; i < 600 && game.LocalPlayerInfo.FellowInventory.GetAllFellow().Count < 3 && step(); i++) { }  // the pushed heroes
-                game.StartCoroutine(game.LocalPlayerInfo.SceneMgr.FirstEnterDungeon());
-                for (int i = 0; i < 600 && BattleShareData.StartBattleInfo == before && step(); i++) { }
-                LogicBattleStartInfo info = BattleShareData.StartBattleInfo;
-                Assert.Equal(1000101, info.dungeonItem.Id);
-                info.overrideRightFighters = info.GetRightStartFighters();
-                info.overrideRightFighters.ForEach(pirate => pirate.startLife = 1);
-
-                for (int i = 0; i < 3000 && !(UIManager.Instance.CurrentPage is UIBattleVictoryPage) && step(); i++)
-                {
-                    if (battleScene == null && SceneManager.GetActiveScene().name == "Battle")
-                        battleScene = new GameObject("BattleSystem", typeof(BattleSystemNew));
-                }
-                lock (server.Heard) Assert.Contains(server.Heard, line => line.Contains("balance_scene [1,10001,1000101,3,true,\"battle-token\",[10001,10002,10003]]"));
-                Assert.IsType<UIBattleVictoryPage>(UIManager.Instance.CurrentPage);
-                Assert.Equal(3, game.LocalPlayerInfo.BattleResult.Star);
-                Assert.Equal(12, game.LocalPlayerInfo.BattleResult.CurrentLevel);   // the level the stand-in's settlement gives
-                Assert.Equal(3, info.dungeonItem.Star);
-            }, 0);
-        }
-        finally
-        {
-            SelreNo.Client.Instance.Close();
-            SelreNo.Client.Instance.Dispose();
-            Object.DestroyImmediate(battleScene);
-            Object.DestroyImmediate(check.gameObject);
-            server.Dispose();
+            ServerGame.PlayUntil(() => victory.IsOpened);
+            victory.FindElementGo("BattleEndVictoryPage").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();   // its close
+            Assert.IsType<UILoadingScreen>(UIManager.Instance.OpeningScreen);
+            ServerGame.PlayUntil(() => UIManager.Instance.CurrentScreen == null && UIManager.Instance.OpeningScreen == null);
+            Assert.Null(BattleSystemNew.Instance);                      // the scene "Battle" is left
+            Assert.True(GameMgr.Instance.IsInMainCity);
+            Assert.Null(UIManager.Instance.CurrentScreen);              // the loading screen ended
         }
     }
 

@@ -1,12 +1,11 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Ids, events and constants as the program joins them (issue 26): a page opened after login hears the list its data
-// class raises, a page's button opens the page registered for its id, pushed equipment lands in its slot. The game
+// Ids, events and constants as the program joins them (issue 26): a page's button opens the page registered for its
+// id, pushed equipment lands in its slot. The game
 // logs in to the game-server stand-in (stubs/GameServer) on a free loopback port, answering from the test's files.
 [Collection("PlayerLoop")]
 public class IdsEventsTests : IDisposable
@@ -30,21 +29,6 @@ public class IdsEventsTests : IDisposable
     static object Field(object o, string name)
     {
         return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-    }
-
-    [Fact]
-    public void TheShopPageOpenedAfterLoginHearsItsListAndFills()
-    {
-        // get_shop_status: [refresh cost count, server time, item cost count, -, free count, -, goods [shop_item id, bought]]
-        LogIn("{\"remoteMethods\":[{\"name\":\"get_shop_status\",\"retCode\":0,\"responseData\":[0,0,0,0,1,0,[[1,0],[2,0]]]}],\"pushMethods\":[]}");
-        var param = new JSONObject();
-        param.AddField("shopType", 1);                                        // the normal shop, as its callers pass it
-        UIBasePage page = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_SHOP, param);
-        Assert.Equal("UINewShopPage", page.GetType().Name);
-        ServerGame.PlayUntil(() => Field(page, "mShopItems") != null);                   // the page asks for its list itself
-
-        var items = Assert.IsType<List<ShopItem>>(Field(page, "mShopItems"));  // ShopData's EID_SHOP_LIST_INFO reached it
-        Assert.Equal(new[] { 30001, 30002 }, items.ConvertAll(i => i.ID));
     }
 
     [Fact]

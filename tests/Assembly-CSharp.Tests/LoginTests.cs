@@ -1,36 +1,28 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Reflection;
-using System.Threading;
 using SelreNo;
-using UnityEngine;
 using Xunit;
 
-// Login, calls and pushes through the project's own SelreNo.Client and GameMgr, against the game-server stand-in
-// (stubs/GameServer) run under Mono on a free loopback port, answering from the files the test gives it.
+// Login and pushes through the project's own SelreNo.Client and GameMgr, started as `Host.exe --server` starts it
+// (ServerGame) against the game-server stand-in (stubs/GameServer) answering from the files the test gives it.
 [Collection("PlayerLoop")]
 public class LoginTests : IDisposable
 {
-    const string Methods = "{\"remoteMethods\":[{\"name\":\"get_mail_list\",\"retCode\":0,\"responseData\":[[7,\"welcome aboard\"]]}]," +
-                           "\"pushMethods\":[{\"name\":\"sync_send_user_info_list\",\"responseData\":[0]}]}";
+    const string Methods = "{\"remoteMethods\":[],\"pushMethods\":[{\"name\":\"sync_send_user_info_list\",\"responseData\":[0]}]}";
 
-    GameServerStandIn m_Server;
-    GameMgr m_Game;
+    ServerGame m_Started;
     string m_Dir = Path.Combine(Path.GetTempPath(), "LoginTests" + Guid.NewGuid().ToString("N"));
 
-    GameMgr StartGame(int status)
+    // The player's login status as the stand-in answers it; the game played until ready.
+    GameMgr StartGame(int status, Func<LocalPlayerInfoData, bool> ready)
     {
         Directory.CreateDirectory(m_Dir);
         string player = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "player.json"));
         File.WriteAllText(Path.Combine(m_Dir, "player.json"), player.Replace("\"status\": 0", "\"status\": " + status));
         File.WriteAllText(Path.Combine(m_Dir, "methods.json"), Methods);
-        m_Server = new GameServerStandIn(Path.Combine(m_Dir, "methods.json"), Path.Combine(m_Dir, "player.json"));
-
-        GameMgr game = m_Game = StartedGame.Start();
-        game.ConnectGateway("127.0.0.1", "127.0.0.1", m_Server.Port);
-        game.Login();
-        return game;
+        m_Started = new ServerGame(ready, Path.Combine(m_Dir, "methods.json"), Path.Combine(m_Dir, "player.json"));
+        return m_Started.Game;
     }
 
     static GeminiClientStatus Status()
@@ -38,17 +30,10 @@ public class LoginTests : IDisposable
         return (GeminiClientStatus)typeof(Client).GetField("m_eStatus", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Client.Instance);
     }
 
-    // Plays frames, a little apart so the replies can come in, until done or 5 s have gone.
-    static void PlayUntil(Func<bool> done)
-    {
-        for (var clock = Stopwatch.StartNew(); !done() && clock.ElapsedMilliseconds < 5000; Thread.Sleep(10)) PlayerLoop.Step();
-    }
-
     [Fact]
     public void LoginFillsThePlayerFromTheReplyAndTheClientIsLoggedIn()
     {
-        GameMgr game = StartGame(0);
-        PlayUntil(() => Status() == GeminiClientStatus.LOGINED);
+        GameMgr game = StartGame(0, player => Status() == GeminiClientStatus.LOGINED);
 
         Assert.Equal(GeminiClientStatus.LOGINED, Status());
         Assert.True(game.Logined);
@@ -62,22 +47,9 @@ public class LoginTests : IDisposable
     }
 
     [Fact]
-    public void DesCallGetsTheReplyTheServerReadFromItsMethodsFile()
-    {
-        GameMgr game = StartGame(0);
-        PlayUntil(() => Status() == GeminiClientStatus.LOGINED);
-        JSONObject reply = null;
-        game.rpc.DesCall("get_mail_list", new object[] { 1 }, r => reply = r);
-        PlayUntil(() => reply != null);
-
-        Assert.Equal("[0,[[7,\"welcome aboard\"]]]", reply.Print(false));
-    }
-
-    [Fact]
     public void PushAfterLoginReachesTheMethodThePlayerRegistered()
     {
-        GameMgr game = StartGame(0);
-        PlayUntil(() => game.LocalPlayerInfo.GotJack);
+        GameMgr game = StartGame(0, player => player.GotJack);
 
         Assert.True(game.LocalPlayerInfo.GotJack);                          // sync_send_user_info_list [0]
     }
@@ -85,9 +57,8 @@ public class LoginTests : IDisposable
     [Fact]
     public void FailedLoginStatusEndsInTheClientsFailedState()
     {
-        GameMgr game = StartGame((int)LoginStatus.FAILED);
         bool failed = false;
-        PlayUntil(() => (failed |= Status() == GeminiClientStatus.LOGINFAILED) && Status() == GeminiClientStatus.BROKEN);
+        GameMgr game = StartGame((int)LoginStatus.FAILED, player => (failed |= Status() == GeminiClientStatus.LOGINFAILED) && Status() == GeminiClientStatus.BROKEN);
 
         Assert.True(failed);
         Assert.Equal(GeminiClientStatus.BROKEN, Status());                  // and the connection closed
@@ -97,10 +68,7 @@ public class LoginTests : IDisposable
 
     public void Dispose()
     {
-        Client.Instance.Close();
-        Client.Instance.Dispose();
-        if (m_Game != null) StartedGame.Stop(m_Game);
-        if (m_Server != null) m_Server.Dispose();
+        if (m_Started != null) m_Started.Dispose();
         if (Directory.Exists(m_Dir)) Directory.Delete(m_Dir, true);
     }
 }

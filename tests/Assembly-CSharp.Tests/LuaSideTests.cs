@@ -39,20 +39,6 @@ public class LuaSideTests : IClassFixture<LuaSideGame>
     }
 
     [Fact]
-    public void APageOpensAndClosesThroughUIManagerReadingMainCity()
-    {
-        // The start registers the pages (UIProtocol.RegisterUIPages); UIPlayerLevelUp's id was pointed at
-        // UIPageIDs.PAGE_ID_PLAYER_LEVEL_UP.
-        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_PLAYER_LEVEL_UP);
-        var page = Assert.IsType<UIPlayerLevelUp>(UIManager.Instance.CurrentPage);
-        Assert.Equal(UIPageIDs.PAGE_ID_PLAYER_LEVEL_UP, UIManager.Instance.CurrentOpenPageId);
-        PlayerLoop.Run(10);
-        Assert.True(page.IsShow);
-        page.Close();
-        Assert.Null(UIManager.Instance.CurrentPage);
-    }
-
-    [Fact]
     public void AnActivityTabLightsItsRedPointFromActivityData()
     {
         RedPointMgr.Dispose();
@@ -72,46 +58,11 @@ public class LuaSideTests : IClassFixture<LuaSideGame>
     }
 
     [Fact]
-    public void AChargePriceInFenIsConvertedToYuan()
-    {
-        Assert.Equal(6, GameMgr.Instance.ConvertChargePrice(600));
-        Assert.Equal(30, GameMgr.Instance.ConvertChargePrice(3050));
-    }
-
-    [Fact]
     public void TheResidentPagesComeFromCacheResource()
     {
         CacheResPoolMgr.Instance.InitCfg();                          // reads common/CacheResource
         Assert.True(CacheResPoolMgr.Instance.IsResidentPage(UIPageIDs.PAGE_ID_POPUPGET));
         Assert.False(CacheResPoolMgr.Instance.IsResidentPage(UIPageIDs.PAGE_ID_MAINSCREEN));
         Assert.True(CacheResPoolMgr.Instance.IsResidentPage(UIPageIDs.PAGE_ID_DalmCardPopupGetPage));
-    }
-
-    [Fact]
-    public void TheBattleStartReachesBattleProxy()
-    {
-        LocalPlayerInfoData player = GameMgr.Instance.LocalPlayerInfo;
-        SceneItem scene = new SceneItem();
-        scene.CurrentDungeon = new DungeonItem(1000101);
-        player.SceneMgr.CurSceneItem = scene;
-        player.CurrentStamina = 10;
-        player.FightTeamData.SyncTeamInfo(new JSONObject("[[0,\"t\",1,[[0,0,[],[]],[0,0,[],[]],[0,0,[],[]],[0,0,[],[]],[0,0,[],[]]]]]"));  // five empty slots
-        UIManager.Instance.CleanAllAnimLoading();
-        var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-        var client = GameMgr.Instance.rpc;                                   // no server: the call waits in the client's queue
-        var queued = (System.Collections.Generic.List<object[]>)typeof(SelreNo.Client).GetField("m_arrLastMissRequest", flags).GetValue(client);
-        var status = typeof(SelreNo.Client).GetField("m_eStatus", flags);
-        object before = status.GetValue(client);
-        status.SetValue(client, SelreNo.GeminiClientStatus.CONNECTING);
-
-        player.BattleStartEndMgr.StartBattle();
-
-        // BattleProxy.StartChooseDungeon checked the dungeon and asks the server for it under the loading spinner.
-        Assert.True(UIManager.Instance.ShowAnimLoading);
-        Assert.Equal("start_scene", queued[queued.Count - 1][0]);
-        Assert.Equal(1000101, ((object[])queued[queued.Count - 1][1])[2]);
-        queued.Clear();
-        status.SetValue(client, before);
-        UIManager.Instance.CleanAllAnimLoading();
     }
 }

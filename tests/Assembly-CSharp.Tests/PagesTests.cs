@@ -43,6 +43,7 @@ public class PagesTests
             var dialog = Open<UIDialogOkPage>(UIPageIDs.PAGE_ID_DIALOG_OK, param);
             Assert.True(dialog.IsShow);
             Assert.Same(dialog, UIManager.Instance.CurrentPage);
+            Assert.Equal(UIPageIDs.PAGE_ID_DIALOG_OK, UIManager.Instance.CurrentOpenPageId);
             Assert.Equal("hello captain", dialog.FindElement<Text>("PopupOnlyOK/GrpFrame/LblContent").text);
             Assert.False(below.IsShow);                                      // covered by the dialog
 

@@ -1,9 +1,9 @@
 using System;
-using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static ServerGame;
 using Object = UnityEngine.Object;
 
 // The sea battle as the player reaches it: the game started as the Host starts it (VersionCheck, the first scene,
@@ -17,16 +17,6 @@ public class SeaBattleTests : IDisposable
     ServerGame m_Started;
     GameMgr m_Game;
     Scene m_Scene = SceneManager.GetActiveScene();
-
-    // Plays frames, a little apart so the stand-in's replies can come in, until done or the frames have gone.
-    static void PlayUntil(Func<bool> done, int frames = 1000)
-    {
-        for (int i = 0; i < frames && !done(); i++)
-        {
-            PlayerLoop.Step();
-            Thread.Sleep(1);
-        }
-    }
 
     static void Click(UIBasePage page, string path)
     {
@@ -75,7 +65,7 @@ public class SeaBattleTests : IDisposable
                 Click(SeaBattleCtrl.Instance.UIScreen, "UISeaBattleScreen/Battle/Down/GrpGo/BtnGo");
             if (BattleSystemNew.Instance != null && BattleSystemNew.Instance.Battle != null) dungeonType = BattleSystemNew.Instance.Battle.DungeonType;
             return UIManager.Instance.FindPage(UIPageIDs.PAGE_ID_SEA_BATTLE_VICTORY) || UIManager.Instance.FindPage(UIPageIDs.PAGE_ID_SEA_BATTLE_FAILED);
-        }, 9000);
+        }, 60000);
 
         Assert.Equal(SceneData.SCENE_TYPE_SEA_BATTLE_COMBAT, dungeonType);
         Assert.True(UIManager.Instance.FindPage(UIPageIDs.PAGE_ID_SEA_BATTLE_VICTORY) || UIManager.Instance.FindPage(UIPageIDs.PAGE_ID_SEA_BATTLE_FAILED));
@@ -92,7 +82,7 @@ public class SeaBattleTests : IDisposable
 
         Click(pause, "BattlePauseUIPage/ImgBG/BtnQuit");                    // SeaBattleCtrl.QuitToMaincity: screen 603
         Assert.IsType<UILoadingScreen>(UIManager.Instance.OpeningScreen);
-        PlayUntil(() => SceneManager.GetActiveScene().name != "SeaBattle", 100);
+        PlayUntil(() => SceneManager.GetActiveScene().name != "SeaBattle");
 
         Assert.Equal("loading", SceneManager.GetActiveScene().name);
         Assert.True(SeaBattleCtrl.Instance == null);                        // gone with its scene

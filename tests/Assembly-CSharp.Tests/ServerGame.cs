@@ -40,10 +40,11 @@ sealed class ServerGame : IDisposable
         }
     }
 
-    // Plays frames, a little apart so the replies can come in, until done or the time has gone.
-    public static void PlayUntil(Func<bool> done, int ms = 5000)
+    // Plays frames, a little apart so the replies can come in, until done or the time has gone; whether done.
+    public static bool PlayUntil(Func<bool> done, int ms = 5000)
     {
         for (var clock = Stopwatch.StartNew(); !done() && clock.ElapsedMilliseconds < ms; Thread.Sleep(5)) PlayerLoop.Step();
+        return done();
     }
 
     public void Dispose()
@@ -51,6 +52,7 @@ sealed class ServerGame : IDisposable
         SelreNo.Client.Instance.Close();
         SelreNo.Client.Instance.Dispose();
         BattleShareData.ShutdownBattle();                                      // a battle entered is left
+        TaskMgr.Instance.Dispose();                                            // the tasks go with the player, as QuitGame drops them
         foreach (var name in new[] { "BattleSystem", "BattleSceneLoader", "SeaBattleSceneLoader" }) Object.DestroyImmediate(GameObject.Find(name));
         if (Game != null) StartedGame.Stop(Game);
         Object.DestroyImmediate(m_Check);

@@ -1,12 +1,12 @@
 using System;
 using System.IO;
 using System.Reflection;
-using System.Threading;
 using SplashServers;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static ServerGame;
 
 // The splash scene's jobs against the stand-ins of stubs/SplashServers on free loopback ports: the gateway's auth and
 // server list on the server list page and the login to the server chosen there, the update that lands in Patch/, and
@@ -54,17 +54,6 @@ public class SplashTests : IDisposable
         m_Gateway.Start();
         m_Http.GatewayPort = m_Gateway.Port;
         LORLERENDataMgr.Instance.InsertCfg(new stLORLERENCfg("127.0.0.1", "127.0.0.1", m_Gateway.Port), 0);
-    }
-
-    // Frames at the game's own pace, as the Host plays them: the game's timeouts count in Time.time.
-    static bool PlayUntil(Func<bool> done, int frames = 450)
-    {
-        for (int i = 0; i < frames && !done(); i++)
-        {
-            PlayerLoop.Step();
-            Thread.Sleep((int)(PlayerLoop.FrameTime * 1000));
-        }
-        return done();
     }
 
     // VersionCheck as SplashScreen starts it: once Ready.
@@ -136,7 +125,7 @@ public class SplashTests : IDisposable
         {
             bool loaded = false;
             res.StartCoroutine(Load(res, () => loaded = true));
-            Assert.True(PlayUntil(() => loaded, 30));
+            Assert.True(PlayUntil(() => loaded, 1000));
             TextAsset strings = res.LoadTextAsset("language/chinese/strings", "strings.json.bytes");
             Assert.Contains("\"MSG_LABEL_UPDATE\"", strings.text);               // only the update's bundle has it
         }

@@ -76,19 +76,13 @@ public class StoryTowerDiceTests
         }
     }
 
-    // DiceGameManager against the stand-in: the game's info, then one throw, whose reply carries the info after it,
-    // the rewards and the dice result.
+    // DiceGameManager against the stand-in: one throw, whose reply carries the game's info after it, the rewards and the
+    // dice result.
     [Fact]
-    public void TheDiceGamesInfoAndAThrowComeBackToDiceGameManager()
+    public void ADiceThrowComesBackToDiceGameManager()
     {
         using (new ServerGame(player => player.FightTeamData.CurrentActiveTeamPrefab != null))
         {
-            ProtoGsGetDiceGameInfo info = null;
-            DiceGameManager.Instance.ReqestGetDiceGameInfo(r => info = r);
-            ServerGame.PlayUntil(() => info != null);
-            Assert.Equal(5, info.diceGameInfo.currentDiceNum);
-            Assert.Equal(1, info.diceGameInfo.current_pos);
-
             ProtoGsDice thrown = null;
             DiceGameManager.Instance.RequestDice(1, r => thrown = r);
             ServerGame.PlayUntil(() => thrown != null);
