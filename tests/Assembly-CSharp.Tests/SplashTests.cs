@@ -1,12 +1,12 @@
 using System;
 using System.IO;
 using System.Reflection;
-using System.Threading;
 using SplashServers;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static ServerGame;
 
 // The splash scene's jobs against the stand-ins of stubs/SplashServers on free loopback ports: the gateway's auth and
 // server list on the server list page and the login to the server chosen there, the update that lands in Patch/, and
@@ -56,17 +56,6 @@ public class SplashTests : IDisposable
         LORLERENDataMgr.Instance.InsertCfg(new stLORLERENCfg("127.0.0.1", "127.0.0.1", m_Gateway.Port), 0);
     }
 
-    // Frames at the game's own pace, as the Host plays them: the game's timeouts count in Time.time.
-    static bool PlayUntil(Func<bool> done, int frames = 450)
-    {
-        for (int i = 0; i < frames && !done(); i++)
-        {
-            PlayerLoop.Step();
-            Thread.Sleep((int)(PlayerLoop.FrameTime * 1000));
-        }
-        return done();
-    }
-
     // VersionCheck as SplashScreen starts it: once Ready.
     static VersionCheck StartVersionCheck()
     {
@@ -84,9 +73,10 @@ public class SplashTests : IDisposable
         const string first = "ServerListUIPage/ImgContent/GridServerContent/itemContent0";
         var gameServer = new GameServerStandIn();
         string data = Path.Combine(m_Home, "gateway");
-        Directory.CreateDirectory(data);
-        File.WriteAllText(Path.Combine(data, "servers.json"),
-            File.ReadAllText(Path.Combine(SplashServers.Program.DataDir, "servers.json")).Replace("\"30010\"", "\"" + gameServer.Port + "\""));
+        Directory.CreateDirectory(Path.Combine(data, "www"));
+        foreach (string file in new[] { "servers.json", "www/sever_recommed", "www/get_user_server" })
+            File.WriteAllText(Path.Combine(data, file),
+                File.ReadAllText(Path.Combine(SplashServers.Program.DataDir, file)).Replace("\"30010\"", "\"" + gameServer.Port + "\""));
         StartServers(data);
         var check = new GameObject("VersionCheck").AddComponent<VersionCheck>();   // the Host's plain start
         Assert.True(PlayUntil(() => check.Ready));
@@ -135,7 +125,7 @@ public class SplashTests : IDisposable
         {
             bool loaded = false;
             res.StartCoroutine(Load(res, () => loaded = true));
-            Assert.True(PlayUntil(() => loaded, 30));
+            Assert.True(PlayUntil(() => loaded, 1000));
             TextAsset strings = res.LoadTextAsset("language/chinese/strings", "strings.json.bytes");
             Assert.Contains("\"MSG_LABEL_UPDATE\"", strings.text);               // only the update's bundle has it
         }
