@@ -2627,9 +2627,9 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
 
 
     /// <summary>
-    /// 关闭当前打开的的界面。The current screen is closed, disposed and left unset; a relogin and the Lua way back
-    /// (WorldMap:Open, which ends the loading screen) leave a screen so.
+    /// 关闭当前打开的的界面。只能用于调试。
     /// </summary>
+    [NoToLua]
     public void CloseCurrentPage()
     {
         if ( null != mUICurrentScreen )

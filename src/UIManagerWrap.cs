@@ -52,7 +52,6 @@ public class UIManagerWrap
 			new LuaMethod("ShowSkillTips", ShowSkillTips),
 			new LuaMethod("MessagePopUp", MessagePopUp),
 			new LuaMethod("CloseAllOpenedPages", CloseAllOpenedPages),
-			new LuaMethod("CloseCurrentPage", CloseCurrentPage),
 			new LuaMethod("ServerErrorMessage", ServerErrorMessage),
 			new LuaMethod("DealServerErrorMessage", DealServerErrorMessage),
 			new LuaMethod("PerformDialog", PerformDialog),
@@ -830,15 +829,6 @@ public class UIManagerWrap
 		LuaScriptMgr.CheckArgsCount(L, 1);
 		UIManager obj = (UIManager)LuaScriptMgr.GetUnityObjectSelf(L, 1, "UIManager");
 		obj.CleanAllAnimLoading();
-		return 0;
-	}
-
-	[MonoPInvokeCallback(typeof(LuaCSFunction))]
-	static int CloseCurrentPage(IntPtr L)
-	{
-		LuaScriptMgr.CheckArgsCount(L, 1);
-		UIManager obj = (UIManager)LuaScriptMgr.GetUnityObjectSelf(L, 1, "UIManager");
-		obj.CloseCurrentPage();
 		return 0;
 	}
 

@@ -47,6 +47,15 @@ local function LoginStep()
     end
 end
 
+-- A login lands in the city: once the player's data is ready (LocalPlayerInfo.DataReady, the syncs a login brings) and
+-- no screen stands yet (none has since the start; a relogin closes the one before), the city's main screen opens.
+-- GameMgr.LateUpdate calls this each frame; UIManager refuses the open while a page or screen opens, so it is tried again.
+local function OpenCityAfterLogin()
+    if UIManager.Instance.CurrentScreen == nil and GameMgr.Instance.LocalPlayerInfo.DataReady then
+        MainScreen.Instance:Open()
+    end
+end
+
 function Main()
     -- The modules the C# reads as globals.
     require "LuaConstants"
@@ -79,7 +88,9 @@ function Main()
     -- Binds the rest of the classes and loads the local config and tables (in the guest build it also
     -- runs the offline start).
     game:BindLua()
+    MainScreen.RegisterPage()
     if not game.IsOffline then
+        LateUpdate = OpenCityAfterLogin
         LoginStep()
     end
 end

@@ -1,11 +1,12 @@
 -- The main city: MainCity.Instance is the city the player is in. isMainCity tells whether the city
--- itself is showing (rather than a world map); the pages read it to pick their way back.
+-- itself is showing (rather than a world map); the pages read it to pick their way back. A login lands
+-- in the city, so the city made at the start is showing.
 MainCity = {}
 MainCity.__index = MainCity
 
 function MainCity.New()
     local city = setmetatable({}, MainCity)
-    city.isMainCity = false
+    city.isMainCity = true
     city.worldStatus = LuaConstants.STATE_MAINCITY
     city.bGetRedPointState = false
     city.bWishChanged = false

@@ -14,8 +14,8 @@ end
 
 -- The way back, once the loading screen has left the old scene: its open parameters (param when given) say where
 -- ("to" 1 the city, 2 the map, as LuaConstants.STATE_MAINCITY/STATE_WORLDMAP) and what plays ("music"). The city
--- or map is what MainCity and MainScreen hold, the loading screen ends, and the page the battle left to open after
--- the switch (LocalPlayerInfo.EndBattlePopPage, with its param) opens once.
+-- or map is what MainCity and MainScreen hold, and the main screen opens in place of the loading screen (once it shows,
+-- the page the battle left to open after the switch opens over it: MainScreen:FillContent).
 function WorldMap:Open(param)
     -- The sea battle's start (SeaBattleManager.StartSeaBattle) comes through the loading screen too: its scene
     -- holds SeaBattleCtrl, which clears the flag when it starts and opens the sea battle's screen over this one.
@@ -33,15 +33,9 @@ function WorldMap:Open(param)
     if self.param:HasField("music") then
         MusicMgr.Instance:PlayBGMusic(self.param:GetField("music").str)
     end
-    UIManager.Instance:CloseCurrentPage()
+    MainScreen.Instance:Open()
     UIManager.Instance:SetMainScreenState(true)
     Log.w("WorldMap: back " .. (MainCity.Instance.isMainCity and "in the city" or "on the map"))
-    local player = GameMgr.Instance.LocalPlayerInfo
-    if player.EndBattlePopPage ~= 0 then
-        local page = player.EndBattlePopPage
-        player.EndBattlePopPage = 0
-        UIManager.Instance:OpenPage(page, player.EndBattlePopPageParam)
-    end
 end
 
 WorldMap.Instance = WorldMap.New()

@@ -271,7 +271,7 @@ public class BattleTests
                 for (int i = 0; i < 90 && (UIManager.Instance.CurrentScreen != null || UIManager.Instance.OpeningScreen != null); i++) PlayerLoop.Step();
                 Assert.Null(BattleSystemNew.Instance);                      // the scene "Battle" is left
                 Assert.True(GameMgr.Instance.IsInMainCity);
-                Assert.Null(UIManager.Instance.CurrentScreen);              // the loading screen ended
+                Assert.Equal(UIPageIDs.PAGE_ID_MAINSCREEN, UIManager.Instance.CurrentScreen.PageID);   // the city's main screen in place of the loading screen
             }
             finally
             {

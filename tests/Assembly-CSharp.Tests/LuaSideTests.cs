@@ -35,7 +35,7 @@ public class LuaSideTests : IClassFixture<LuaSideGame>
         Assert.NotNull(lua.GetLuaFunction("LuaOnReLogin"));          // Main.lua ran
         Assert.NotNull(lua.GetLuaTable("BattleStartEndMgr"));       // Main() loaded the modules
         Assert.NotNull(lua.GetLuaTable("ServerData"));              // and GameMgr:BindLua() bound the rest
-        Assert.False(GameMgr.Instance.IsInMainCity);
+        Assert.True(GameMgr.Instance.IsInMainCity);                  // the start is in the city
     }
 
     [Fact]

@@ -6,7 +6,8 @@ using Object = UnityEngine.Object;
 
 // The game started as `Host.exe --server` starts it: VersionCheck's copy of the tables, the first scene (StartedGame)
 // until its tables are loaded, BattleConfig beside it and the scenes "Battle" and "SeaBattle" watched, then the login
-// to the game-server stand-in (its shipped data, or the files given) played until ready holds or 5 s have gone.
+// to the game-server stand-in (its shipped data, or the files given) played until ready holds and the city's main screen
+// stands (it opens once the player's data is ready, and UIManager opens no page while it opens) or 5 s have gone.
 // Dispose leaves a battle entered and takes it all down.
 sealed class ServerGame : IDisposable
 {
@@ -31,7 +32,7 @@ sealed class ServerGame : IDisposable
             Player = Game.LocalPlayerInfo;
             Game.ConnectGateway("127.0.0.1", "127.0.0.1", Server.Port);
             Game.Login();
-            PlayUntil(() => ready(Player));
+            PlayUntil(() => ready(Player) && UIManager.Instance.CurrentScreen != null);   // the login lands under the city's main screen
         }
         catch
         {
