@@ -188,7 +188,6 @@ public class BattleTests
     {
         using (var game = new ServerGame(player => player.FellowInventory.GetAllFellow().Count >= 3))   // the pushed heroes
         {
-            LuaScriptMgr.Instance.DoString("MainCity.Instance.isMainCity = true");   // entered from the city
             game.Player.Gold = 0;                                                      // the settlement gives it back: 5000
             LogicBattleStartInfo before = BattleShareData.StartBattleInfo;
             game.Game.StartCoroutine(game.Player.SceneMgr.FirstEnterDungeon());
@@ -215,10 +214,10 @@ public class BattleTests
             ServerGame.PlayUntil(() => victory.IsOpened);
             victory.FindElementGo("BattleEndVictoryPage").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();   // its close
             Assert.IsType<UILoadingScreen>(UIManager.Instance.OpeningScreen);
-            ServerGame.PlayUntil(() => UIManager.Instance.CurrentScreen == null && UIManager.Instance.OpeningScreen == null);
+            ServerGame.PlayUntil(() => UIManager.Instance.CurrentScreen is UIBaseScreen screen && !(screen is UILoadingScreen) && UIManager.Instance.OpeningScreen == null);
             Assert.Null(BattleSystemNew.Instance);                      // the scene "Battle" is left
             Assert.True(GameMgr.Instance.IsInMainCity);
-            Assert.Null(UIManager.Instance.CurrentScreen);              // the loading screen ended
+            Assert.Equal(UIPageIDs.PAGE_ID_MAINSCREEN, UIManager.Instance.CurrentScreen.PageID);   // the city's main screen in place of the loading screen
         }
     }
 
