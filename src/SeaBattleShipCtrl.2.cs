@@ -401,8 +401,8 @@ public class SeaBattleShipCtrl : MonoBehaviour {
 			SeaBattleCtrl.Instance.InstAutoDestroyObject(SeaBattleCtrl.Instance.FireEffect, 1.0f, gun, 
 				Vector3.zero, Side == 0 ? Vector3.zero : new Vector3 (0, 180, 0));
 			lastFireTime = SeaBattleCtrl.Instance.FightingTime;
-			// Side 0 ships shoot at LeftShip and the others at RightShip.
-			SeaBattleShipCtrl target = Side == 0 ? SeaBattleCtrl.Instance.LeftShip : SeaBattleCtrl.Instance.RightShip;
+			// Each ship shoots at the other: the left ship (Side 0) at RightShip, the right one (Side 1) at LeftShip.
+			SeaBattleShipCtrl target = Side == 0 ? SeaBattleCtrl.Instance.RightShip : SeaBattleCtrl.Instance.LeftShip;
 			// A Bad grade lands on a random miss point near the target, which later shows the miss
 			// effect and deals no damage.
 			Transform hitPosition = grade == ShipAccuracyGrade.Bad ? target.GenerateMissPoint() : target.SelectHitPosition(nextFireIdx);
@@ -503,7 +503,7 @@ public class SeaBattleShipCtrl : MonoBehaviour {
 		if (SpecialBomb == null) {
 			yield break;
 		}
-		SeaBattleShipCtrl enemy = Side == 0 ? SeaBattleCtrl.Instance.LeftShip : SeaBattleCtrl.Instance.RightShip;
+		SeaBattleShipCtrl enemy = Side == 0 ? SeaBattleCtrl.Instance.RightShip : SeaBattleCtrl.Instance.LeftShip;
 		if (enemy != null) {
 			enemy.SelectHurtFighterByOrder = true;
 		}
@@ -573,7 +573,7 @@ public class SeaBattleShipCtrl : MonoBehaviour {
 		if (SpecialBomb == null) {
 			yield break;
 		}
-		SeaBattleShipCtrl enemy = Side == 0 ? SeaBattleCtrl.Instance.LeftShip : SeaBattleCtrl.Instance.RightShip;
+		SeaBattleShipCtrl enemy = Side == 0 ? SeaBattleCtrl.Instance.RightShip : SeaBattleCtrl.Instance.LeftShip;
 		if (enemy != null) {
 			// Resetting to -1 makes the ordered pick start at the enemy's first fighter.
 			enemy.lastHurtIdx = -1;
@@ -597,7 +597,7 @@ public class SeaBattleShipCtrl : MonoBehaviour {
 		// GetParam(1) is in milliseconds; GetParam(0) in ten-thousandths lowers the enemy's bomb
 		// trigger time, e.g. 3000 gives speedAdjust 0.7.
 		float continueTime = SpecialBomb.GetParam(1) * 0.001f;
-		SeaBattleShipCtrl enemy = Side == 0 ? SeaBattleCtrl.Instance.LeftShip : SeaBattleCtrl.Instance.RightShip;
+		SeaBattleShipCtrl enemy = Side == 0 ? SeaBattleCtrl.Instance.RightShip : SeaBattleCtrl.Instance.LeftShip;
 		float time = 0;
 		enemy.speedAdjust = 1.0f - SpecialBomb.GetParam(0) * 0.0001f;
 		while (time < continueTime) {
