@@ -1,8 +1,10 @@
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 /// <summary>
-/// Defeat page. Only its factory settings are defined here.
+/// Defeat page: shows when opened and returns to the city or map on a tap of its background or device back, as the
+/// victory page (304) does.
 /// </summary>
 public class UISeaBattleFailedPage : UIBasePage
 {
@@ -23,5 +25,24 @@ public class UISeaBattleFailedPage : UIBasePage
             "ui/seabattle:UISeaBattleFailedPage",
         };
         return p;
+    }
+
+    public override void InitializePage()
+    {
+        base.InitializePage();
+        Button btn = UIUtility.GetComponentByPath<Button>(this.PageBody, "UISeaBattleFailedPage/ImgBackground", true);
+        btn.onClick.RemoveAllListeners();
+        btn.onClick.AddListener(new UnityAction(this.OnClick));
+        this.Show();
+    }
+
+    private void OnClick()
+    {
+        TranscriptTool.Instance.ReturnToMainCityOrWorldMap(14, null);
+    }
+
+    public override void NotifyDeviceBackClicked()
+    {
+        this.OnClick();
     }
 }

@@ -10,7 +10,7 @@ using Object = UnityEngine.Object;
 // BattleConfig, the scenes "Battle" and "SeaBattle" of BattleScene and SeaBattleScene) and logged in to the
 // game-server stand-in (stubs/GameServer) answering from the shipped methods file; the activity list, its first
 // activity's detail page and that page's start, the loading screen, Lua's WorldMap:Open loading the scene
-// "SeaBattle" and SeaBattleCtrl's fight.
+// "SeaBattle" and SeaBattleCtrl's fight, its result page and the way back.
 [Collection("PlayerLoop")]
 public class SeaBattleTests : IDisposable
 {
@@ -59,7 +59,7 @@ public class SeaBattleTests : IDisposable
     }
 
     [Fact]
-    public void TheActivitysStartRunsTheSeaBattleThroughItsBoardingToItsResultPage()
+    public void TheActivitysStartRunsTheSeaBattleThroughItsBoardingToItsResultPageAndBackToTheCity()
     {
         SeaBattleCtrl sea = SailOut();
         Assert.Equal(m_Game.LocalPlayerInfo.TeamMembers.Length, sea.LeftShip.FighterCount);
@@ -78,7 +78,23 @@ public class SeaBattleTests : IDisposable
         }, 9000);
 
         Assert.Equal(SceneData.SCENE_TYPE_SEA_BATTLE_COMBAT, dungeonType);
-        Assert.True(UIManager.Instance.FindPage(UIPageIDs.PAGE_ID_SEA_BATTLE_VICTORY) || UIManager.Instance.FindPage(UIPageIDs.PAGE_ID_SEA_BATTLE_FAILED));
+        UIBasePage end = UIManager.Instance.CurrentPage;                    // 304 won, 305 lost: the shipped data loses
+        Assert.Contains(end.PageID, new[] { (int)UIPageIDs.PAGE_ID_SEA_BATTLE_VICTORY, (int)UIPageIDs.PAGE_ID_SEA_BATTLE_FAILED });
+
+        // Its background's tap (304 takes it once its rewards have shown) goes back through
+        // TranscriptTool.ReturnToMainCityOrWorldMap: the loading screen (603) leaves the scene "Battle" and ends in
+        // Lua's WorldMap:Open, in the city the login landed in.
+        string background = end is UISeaBattleVictoryPage ? "SeaBattleVictory/ImgBackground" : "UISeaBattleFailedPage/ImgBackground";
+        PlayUntil(() =>
+        {
+            if (end.IsShow) Click(end, background);
+            return UIManager.Instance.OpeningScreen != null;
+        }, 100);
+        Assert.IsType<UILoadingScreen>(UIManager.Instance.OpeningScreen);
+        PlayUntil(() => UIManager.Instance.CurrentScreen == null && UIManager.Instance.OpeningScreen == null, 200);
+        Assert.Null(BattleSystemNew.Instance);
+        Assert.True((bool)((LuaInterface.LuaTable)LuaScriptMgr.Instance.GetLuaTable("WorldMap")["Instance"])["isOpen"]);
+        Assert.True(m_Game.IsInMainCity);                                   // WorldMap: back in the city
     }
 
     [Fact]
