@@ -81,10 +81,11 @@ public class SeaBattleTests : IDisposable
             return UIManager.Instance.OpeningScreen != null;
         }, 100);
         Assert.IsType<UILoadingScreen>(UIManager.Instance.OpeningScreen);
-        PlayUntil(() => UIManager.Instance.CurrentScreen == null && UIManager.Instance.OpeningScreen == null, 200);
+        PlayUntil(() => UIManager.Instance.CurrentScreen is UIBaseScreen screen && !(screen is UILoadingScreen) && UIManager.Instance.OpeningScreen == null);
         Assert.Null(BattleSystemNew.Instance);
         Assert.True((bool)((LuaInterface.LuaTable)LuaScriptMgr.Instance.GetLuaTable("WorldMap")["Instance"])["isOpen"]);
         Assert.True(m_Game.IsInMainCity);                                   // WorldMap: back in the city
+        Assert.Equal(UIPageIDs.PAGE_ID_MAINSCREEN, UIManager.Instance.CurrentScreen.PageID);   // under its main screen
     }
 
     [Fact]
