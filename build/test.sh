@@ -7,11 +7,16 @@ set -euo pipefail
 cd "$(dirname "$0")/.."
 dotnet build Game.sln -nologo -v:q -clp:NoSummary
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
-xunit="${packages%/}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 out=$(mktemp)
 # the tests start from a fresh install: PlayerPrefs and Patch/ (Application.persistentDataPath) go to a folder of their own
 export XDG_CONFIG_HOME=$(mktemp -d)
-trap 'rm -rf "$out" "$XDG_CONFIG_HOME"' EXIT
+runner=$(mktemp -d)
+trap 'rm -rf "$out" "$XDG_CONFIG_HOME" "$runner"' EXIT
+# the runner plays the game as Unity and the Host do (examples/Host/App.config): an exception left on a background
+# thread is printed and the run goes on, where Mono's own policy would end the whole run
+cp "${packages%/}"/xunit.runner.console/2.9.3/tools/net48/* "$runner"
+sed -i 's#<runtime>#<runtime><legacyUnhandledExceptionPolicy enabled="1" />#' "$runner/xunit.console.exe.config"
+xunit="$runner/xunit.console.exe"
 runs=0
 if [[ "$*" != *GuestTests* ]]; then
     mono "$xunit" tests/Assembly-CSharp.Tests/bin/Debug/net48/Assembly-CSharp.Tests.dll -noshadow "$@" | tee "$out" || true
