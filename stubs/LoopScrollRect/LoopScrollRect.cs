@@ -2,7 +2,10 @@
 // Lua cell callback) that src/UnityEngine/UI/LoopVerticalScrollRect.cs derives from: a scroll
 // list that shows totalCount entries with copies of one template cell, making a cell when an
 // entry scrolls into view and removing it when it leaves, and handing each cell and its index to
-// the page's callback to fill.
+// the page's callback to fill. A list holds its content ("List") and the cell it copies ("Item")
+// as its children, which on blank art come as the placeholder gives any child. LoopScrollRect
+// itself is a plain list here (the library's is abstract), so a page that looks up the base type
+// on blank art gets one.
 using System.Collections.Generic;
 using LuaInterface;
 using UnityEngine.Events;
@@ -11,7 +14,7 @@ namespace UnityEngine.UI
 {
 	public delegate void LuaUpdateCellCallback(LuaTable param, GameObject cell, int globalIdx);
 
-	public abstract class LoopScrollRect : MonoBehaviour
+	public class LoopScrollRect : MonoBehaviour
 	{
 		public delegate void UpdateCellCallback(GameObject cell, int idx);
 
@@ -40,10 +43,10 @@ namespace UnityEngine.UI
 		private LuaUpdateCellCallback m_LuaCallback;
 		private Vector2 m_NormalizedPosition;
 
-		protected abstract float GetSize(RectTransform item);
-		protected abstract float GetDimension(Vector2 vector);
-		protected abstract Vector2 GetVector(float value);
-		protected abstract bool UpdateItems(Bounds viewBounds, Bounds contentBounds);
+		protected virtual float GetSize(RectTransform item) { return contentSpacing; }
+		protected virtual float GetDimension(Vector2 vector) { return vector.y; }
+		protected virtual Vector2 GetVector(float value) { return new Vector2(0f, value); }
+		protected virtual bool UpdateItems(Bounds viewBounds, Bounds contentBounds) { return false; }
 
 		public Vector2 normalizedPosition
 		{
@@ -69,8 +72,10 @@ namespace UnityEngine.UI
 
 		protected virtual void Awake()
 		{
-			if (content == null && transform.childCount > 0)
-				content = transform.GetChild(0) as RectTransform;
+			if (content == null)
+				content = (transform.Find("List") ?? (transform.childCount > 0 ? transform.GetChild(0) : null)) as RectTransform;
+			if (Cell == null)
+				Cell = transform.Find("Item");
 			if (viewport == null)
 				viewport = transform as RectTransform;
 			if (content != null)
