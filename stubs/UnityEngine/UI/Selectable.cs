@@ -1,7 +1,8 @@
 // Stand-in for UnityEngine.UI's controls (not Unity itself): Selectable and its pointer states, Button
 // (a click raises onClick), Toggle and ToggleGroup (isOn raises onValueChanged; a group keeps one toggle on),
 // Slider and Scrollbar (value raises onValueChanged), InputField and Dropdown. They keep what is set and
-// raise their events for real; nothing is drawn.
+// raise their events for real; nothing is drawn. An InputField on blank art (a placeholder) shows its text in
+// the Text it holds, as the art's text component would.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -286,6 +287,7 @@ namespace UnityEngine.UI
                 if (m_CharacterLimit > 0 && v.Length > m_CharacterLimit) v = v.Substring(0, m_CharacterLimit);
                 if (m_Text == v) return;
                 m_Text = v;
+                if (textComponent == null && gameObject.m_IsPlaceholder) textComponent = GetComponentInChildren<Text>();
                 if (textComponent != null) textComponent.text = v;
                 onValueChanged.Invoke(v);
             }
