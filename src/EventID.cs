@@ -5,7 +5,7 @@ public class EventID
     public const int Public_World_Chat_History = 7310183;
     public const int EVENT_SEND_RELICW_CHAT = 7310184;
     public const int EVENT_REV_SINGLE_CHAT = 7310185;
-    public const int Public_World_Chat = 7310186;
+    public const int Public_World_Chat = GameEventIDs.EID_CHAT_NEW_WORLD_CHAT;
     public const int Public_Faction_Chat = 7310187;
     public const int EVENT_CLOSE_SINGLE_CHAT = 7310188;
     public const int EVENT_SYSTEM_MERRY = 7310189;
