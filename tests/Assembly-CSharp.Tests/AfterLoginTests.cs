@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The game after a login to the game-server stand-in (stubs/GameServer on a free port, with the data it ships: the
@@ -55,14 +56,22 @@ public class AfterLoginTests : IDisposable
     }
 
     [Fact]
-    public void TheMailListComesFromTheServer()
+    public void TheMailPageListsTheServersMailAndOpensTheOneClicked()
     {
-        MailData mails = m_Game.LocalPlayerInfo.Mail;
-        mails.RequestMailList();                                               // as the mail page asks (UIMailPage.FillContent)
-        ServerGame.PlayUntil(() => mails.HasGotMailList);
-        MailItem mail = Assert.Single(mails.MAilList);
-        Assert.Equal("Welcome aboard", mail.Title);
-        Assert.Equal("Harbour master", mail.SenderName);
+        var page = Assert.IsType<UIMailPage>(UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_MAIL));
+        ServerGame.PlayUntil(() => page.IsShow);
+        Transform list = page.FindElementGo("MailUIPage/AnimeMidRect/MaskMail/List").transform;   // the list's cells
+        Func<Text[]> titles = () => Array.FindAll(list.GetComponentsInChildren<Text>(), t => t.name == "LblName");
+        ServerGame.PlayUntil(() => titles().Length == 2);
+        Assert.Equal(new[] { "Fair winds", "Welcome aboard" }, Array.ConvertAll(titles(), t => t.text));   // the newer first
+        Transform welcome = titles()[1].transform.parent;
+        Assert.Equal("【Harbour master】", page.FindElement<Text>(welcome.gameObject, "LblSource").text);
+
+        welcome.GetComponent<Button>().onClick.Invoke();
+        ServerGame.PlayUntil(() => m_Game.LocalPlayerInfo.Mail.MAilList.TrueForAll(m => m.HasRead));
+        Assert.Equal("Welcome aboard", page.FindElement<Text>("MailUIPage/AnimeMidRect/GrpContent/LblName").text);
+        Assert.Equal("Your ship is ready, captain.", page.FindElement<Text>("MailUIPage/AnimeMidRect/GrpContent/GrpNoItem/MaskContent/List/Item/LblContent").text);
+        lock (m_Started.Server.Heard) Assert.Contains("GameServer: update_email_status [1]", m_Started.Server.Heard);   // read, as the server keeps it
     }
 
     [Fact]
@@ -90,16 +99,20 @@ public class AfterLoginTests : IDisposable
     }
 
     [Fact]
-    public void AShopBuyPutsTheGoodsInTheInventoryAndTakesTheirPrice()
+    public void TheShopPagesBuyButtonBuysTheGoodsAtTheirShownPrice()
     {
         var param = new JSONObject();
         param.AddField("shopType", (int)ShopType.Normal);
-        Assert.NotNull(UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_SHOP, param));
-        ShopData shop = m_Game.LocalPlayerInfo.Shop;
-        ServerGame.PlayUntil(() => shop.GetShopItems((int)ShopType.Normal) != null);
+        UIBasePage page = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_SHOP, param);   // UINewShopPage (internal)
+        ServerGame.PlayUntil(() => page.IsShow);
+        Transform rows = page.FindElementGo("ShopUIPage/ContentPanel/ScrollRectContent/GridItemContent").transform;
+        ServerGame.PlayUntil(() => rows.childCount == 2);                               // the goods' rows
+        string row = "ShopUIPage/ContentPanel/ScrollRectContent/GridItemContent/shopItem0/item/GrpNormal/";
+        Assert.Equal("500", page.FindElement<Text>(row + "GrpCost1/LblPrice").text);   // the first goods: 5 Skill Notes at 100 gold each
         Assert.Equal(0, m_Game.LocalPlayerInfo.Inventory.GetItemQuantity(30001));
 
-        shop.SellItem((int)ShopType.Normal, 0, 1);                             // the first goods: 5 Skill Notes for 500 gold
+        page.FindElement<Button>(row + "BtnBuy").onClick.Invoke();                   // opens the quantity popup
+        page.FindElement<Button>("ShopUIPage/GrpSell/ImgFrame/BtnBuy").onClick.Invoke();
         ServerGame.PlayUntil(() => m_Game.LocalPlayerInfo.Inventory.GetItemQuantity(30001) > 0);
         Assert.Equal(5, m_Game.LocalPlayerInfo.Inventory.GetItemQuantity(30001));
         Assert.Equal(4500, m_Game.LocalPlayerInfo.Gold);
