@@ -284,7 +284,7 @@ public class BattleTests
     // data (config.bin/offlinemethod.bytes): the game's own first dungeon start (SceneData.FirstEnterDungeon: the scene
     // list, the team, then BattleStartEndMgr -> start_scene) is granted with the battle's token, which the settlement
     // (balance_scene) sends back, and the stand-in's settlement is read into the victory page (201). The game's team
-    // of three meets the dungeon's pirates, whose life the test sets to 1 so that the team wins.
+    // of three meets the dungeon's pirates on the shipped rows, with auto mode on (the battle screen's toggle), and wins.
     [Fact]
     public void AWonDungeonAgainstTheStandInsShippedDataOpensTheVictoryPageWithItsSettlement()
     {
@@ -307,14 +307,16 @@ public class BattleTests
                 for (int i = 0; i < 600 && BattleShareData.StartBattleInfo == before && step(); i++) { }
                 LogicBattleStartInfo info = BattleShareData.StartBattleInfo;
                 Assert.Equal(1000101, info.dungeonItem.Id);
-                info.overrideRightFighters = info.GetRightStartFighters();
-                info.overrideRightFighters.ForEach(pirate => pirate.startLife = 1);
 
+                UnityEngine.UI.Toggle auto = null;
                 for (int i = 0; i < 3000 && !(UIManager.Instance.CurrentPage is UIBattleVictoryPage) && step(); i++)
                 {
                     if (battleScene == null && SceneManager.GetActiveScene().name == "Battle")
                         battleScene = new GameObject("BattleSystem", typeof(BattleSystemNew));
+                    if (auto == null && UIManager.Instance.CurrentScreen is UIBattleScreen screen && screen.IsShow)   // the player switches auto mode on
+                        (auto = screen.FindElement<UnityEngine.UI.Toggle>("BattleUIScreen/ToggleAuto")).isOn = true;
                 }
+                Assert.True(BattleSystemNew.Instance.Battle.IsAutoCastSkill);
                 lock (server.Heard) Assert.Contains(server.Heard, line => line.Contains("balance_scene [1,10001,1000101,3,true,\"battle-token\",[10001,10002,10003]]"));
                 Assert.IsType<UIBattleVictoryPage>(UIManager.Instance.CurrentPage);
                 Assert.Equal(3, game.LocalPlayerInfo.BattleResult.Star);

@@ -11,7 +11,7 @@ using Object = UnityEngine.Object;
 public class StoryTowerDiceTests
 {
     // The first dungeon's battle (map.bytes gives it dialogue 1 before its fight): UIManager.PerformDialog opens page
-    // 310, whose lines come from the dialog rows (a narration, then the captain); BtnNext goes through them, the page
+    // 310, whose lines come from the dialog rows (a narration, then the captain) and go on by themselves; the page
     // closes and the battle goes on to its fight.
     [Fact]
     public void TheFirstBattleShowsItsDialogueOnPage310AndFightsOnWhenItEnds()
@@ -35,18 +35,8 @@ public class StoryTowerDiceTests
             Assert.Equal("Harbour", dialog.Find("Story/Title").GetComponent<Text>().text);
 
             Text speaker = dialog.Find("NameBar/Text").GetComponent<Text>();
-            Button next = dialog.Find("BtnNext").GetComponent<Button>();
-            for (int i = 0; i < 5 && speaker.text != "Captain"; i++)        // a click while a line ends only finishes it
-            {
-                next.onClick.Invoke();
-                ServerGame.PlayUntil(() => speaker.text == "Captain", 1000);
-            }
-            Assert.Equal("Captain", speaker.text);                           // the next line's speaker, from its role row
-            for (int i = 0; i < 5 && UIManager.Instance.CurrentPage == page; i++)
-            {
-                next.onClick.Invoke();
-                ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage != page, 1000);
-            }
+            ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage != page);        // the lines go on by themselves (auto_next)
+            Assert.Equal("Captain", speaker.GetComponent<TextShowController>().content);   // the next line's speaker, from its role row
             Assert.Null(UIManager.Instance.CurrentPage);
             ServerGame.PlayUntil(() => field.CurrentState != LogicBattleFieldStateType.DialogBeforeFighting);
             Assert.Equal(LogicBattleFieldStateType.Fighting, field.CurrentState);
