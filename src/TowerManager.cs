@@ -239,6 +239,8 @@ public class TowerManager
         mLocalPlayerInfo.SceneMgr.CurSceneItem = mTowerData[mType].TowerScene;
         mLocalPlayerInfo.SceneMgr.CurSceneItem.CurrentDungeon = mTowerData[mType].TowerDungeon;
 
+        // A tower scene (type 6) takes its enemies only from SetEnemy: the current level's.
+        mLocalPlayerInfo.BattleStartEndMgr.SetEnemy(0, mTowerData[mType].CurrentTowerLevel.Enemies);
         mLocalPlayerInfo.BattleStartEndMgr.StartBattle();
     }
 
