@@ -182,7 +182,7 @@ public class BattleTests
     // token sent back), whose settlement (ProtoEndDungeon) gives the dungeon its stars, the player the gold the server
     // counted and the victory page (201) its result; the page's close leaves the battle the way back: the loading screen
     // (603) leaves the scene "Battle" and ends (Lua WorldMap:Open) in the city the battle was entered from. The game's
-    // team of three meets the dungeon's pirates, whose life the test sets to 1 so that the team wins.
+    // team of three meets the dungeon's pirates on the shipped rows, with auto mode on (the battle screen's toggle), and wins.
     [Fact]
     public void AWonDungeonAgainstTheStandInsShippedDataOpensTheVictoryPageWithItsSettlementAndGoesBackToTheCity()
     {
@@ -195,10 +195,15 @@ public class BattleTests
             Assert.IsType<UILoadingScreen>(UIManager.Instance.OpeningScreen);
             LogicBattleStartInfo info = BattleShareData.StartBattleInfo;
             Assert.Equal(1000101, info.dungeonItem.Id);
-            info.overrideRightFighters = info.GetRightStartFighters();
-            info.overrideRightFighters.ForEach(pirate => pirate.startLife = 1);
 
-            ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UIBattleVictoryPage, 30000);
+            UnityEngine.UI.Toggle auto = null;
+            ServerGame.PlayUntil(() =>
+            {
+                if (auto == null && UIManager.Instance.CurrentScreen is UIBattleScreen screen && screen.IsShow)   // the player switches auto mode on
+                    (auto = screen.FindElement<UnityEngine.UI.Toggle>("BattleUIScreen/ToggleAuto")).isOn = true;
+                return UIManager.Instance.CurrentPage is UIBattleVictoryPage;
+            }, 30000);
+            Assert.True(BattleSystemNew.Instance.Battle.IsAutoCastSkill);
             lock (game.Server.Heard) Assert.Contains(game.Server.Heard, line => line.Contains("balance_scene [1,10001,1000101,3,true,\"battle-token\",[10001,10002,10003]]"));
             var victory = Assert.IsType<UIBattleVictoryPage>(UIManager.Instance.CurrentPage);
             Assert.NotNull(MusicMgr.Instance);                          // the first scene's music lives on through the scene loads

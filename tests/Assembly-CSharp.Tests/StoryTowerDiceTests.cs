@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -11,7 +12,7 @@ using Object = UnityEngine.Object;
 public class StoryTowerDiceTests
 {
     // The first dungeon's battle (map.bytes gives it dialogue 1 before its fight): UIManager.PerformDialog opens page
-    // 310, whose lines come from the dialog rows (a narration, then the captain); BtnNext goes through them, the page
+    // 310, whose lines come from the dialog rows (a narration, then the captain) and go on by themselves; the page
     // closes and the battle goes on to its fight.
     [Fact]
     public void TheFirstBattleShowsItsDialogueOnPage310AndFightsOnWhenItEnds()
@@ -35,18 +36,8 @@ public class StoryTowerDiceTests
             Assert.Equal("Harbour", dialog.Find("Story/Title").GetComponent<Text>().text);
 
             Text speaker = dialog.Find("NameBar/Text").GetComponent<Text>();
-            Button next = dialog.Find("BtnNext").GetComponent<Button>();
-            for (int i = 0; i < 5 && speaker.text != "Captain"; i++)        // a click while a line ends only finishes it
-            {
-                next.onClick.Invoke();
-                ServerGame.PlayUntil(() => speaker.text == "Captain", 1000);
-            }
-            Assert.Equal("Captain", speaker.text);                           // the next line's speaker, from its role row
-            for (int i = 0; i < 5 && UIManager.Instance.CurrentPage == page; i++)
-            {
-                next.onClick.Invoke();
-                ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage != page, 1000);
-            }
+            ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage != page);        // the lines go on by themselves (auto_next)
+            Assert.Equal("Captain", speaker.GetComponent<TextShowController>().content);   // the next line's speaker, from its role row
             Assert.Null(UIManager.Instance.CurrentPage);
             ServerGame.PlayUntil(() => field.CurrentState != LogicBattleFieldStateType.DialogBeforeFighting);
             Assert.Equal(LogicBattleFieldStateType.Fighting, field.CurrentState);
@@ -73,6 +64,19 @@ public class StoryTowerDiceTests
             Assert.Equal(new[] { 1, 2, 2 }, Array.ConvertAll(tower.TowerItems, l => l.Enemies.Length));   // scene_monster of 6000101-6000103
             Assert.Same(tower[0], tower.CurrentTowerLevel);
             Assert.Equal(6000101, game.Player.SceneMgr.CurSceneItem.CurrentDungeon.Id);
+
+            // The battle fights the level's enemies (a tower scene takes them only from SetEnemy) to its end, which is
+            // settled with the server (balance_scene), and its result page's close goes back through the loading screen.
+            ServerGame.PlayUntil(() => BattleSystemNew.Instance != null && BattleSystemNew.Instance.Battle != null && BattleSystemNew.Instance.Battle
+                .CurrentBattleField != null && BattleSystemNew.Instance.Battle.CurrentBattleField.CurrentState == LogicBattleFieldStateType.Fighting, 20000);
+            List<Fighter> fighters = BattleSystemNew.Instance.Battle.FighterMgr.AllFighters;
+            Assert.Equal(Array.ConvertAll(tower[0].Enemies, e => e.NPCID), fighters.FindAll(f => f.TeamSide == 1).ConvertAll(f => f.Actor.NPCID));
+            ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UIBattleVictoryPage && UIManager.Instance.CurrentPage.IsOpened, 30000);
+            lock (game.Server.Heard) Assert.Contains("GameServer: balance_scene [6,60001,6000101,3,true,\"battle-token\",[10001,10002,10003]]", game.Server.Heard);
+            UIManager.Instance.CurrentPage.FindElementGo("BattleEndVictoryPage").GetComponent<Button>().onClick.Invoke();
+            ServerGame.PlayUntil(() => BattleSystemNew.Instance == null && UIManager.Instance.CurrentScreen == null);
+            Assert.Null(BattleSystemNew.Instance);                              // the scene "Battle" is left
+            Assert.Null(UIManager.Instance.CurrentScreen);                      // the loading screen ended
         }
     }
 
