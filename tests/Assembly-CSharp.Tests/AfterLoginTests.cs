@@ -118,25 +118,26 @@ public class AfterLoginTests : IDisposable
         Assert.Equal(4500, m_Game.LocalPlayerInfo.Gold);
     }
 
-    // The charge page's pay (UIVIPRechargePage.OnClickPay) where the channel pays through the SDK (TpSdk, which only a
-    // test sets): the order the server gives for charge 1 (get_recharge_credits_orderID) goes to the SDK stand-in, which
-    // answers unpaid; no credits come.
+    // The charge page's pay (VIP.RequestBuyRecharge, as UIVIPRechargePage.OnClickPay calls it) on the shipped channel (no
+    // SDK, where the client takes an order as bought): the stand-in, a billing server, gives no order, so the pay answers
+    // unpaid with its code (no pack is marked) and no credits come.
     [Fact]
-    public void AChargePaidThroughTheSdkStandInIsUnpaidAndBringsNoCredits()
+    public void AChargePaidOnTheShippedChannelIsRefusedAndBringsNoCredits()
     {
-        int credits = m_Game.LocalPlayerInfo.Credit;
-        ChannelsConfig.SDK_TOOLS = eSdkTools.TpSdk;
+        int credits = m_Game.LocalPlayerInfo.Credit, answer = -1;
+        CoreEvent.EventCallback heard = evt => answer = (int)evt.Data;
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_BUY_VIP_RECHARGE, heard);
         try
         {
-            m_Game.LocalPlayerInfo.VIP.RequestBuyRecharge(1, 0);
-            Assert.True(ServerGame.PlayUntil(() => AlrelixSDK.Instance.SDKStatus == 41));   // AlrelixSDK.OnPayFail
-            ServerGame.PlayUntil(() => false, 200);
-            Assert.Equal(credits, m_Game.LocalPlayerInfo.Credit);
+            m_Game.LocalPlayerInfo.VIP.RequestBuyRecharge(3, 0);                     // the double charge the page lists
+            Assert.True(ServerGame.PlayUntil(() => answer != -1));
         }
         finally
         {
-            ChannelsConfig.SDK_TOOLS = eSdkTools.NONE;
+            EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BUY_VIP_RECHARGE, heard);
         }
+        Assert.Equal(1, answer);
+        Assert.Equal(credits, m_Game.LocalPlayerInfo.Credit);
     }
 
     // The daily tasks: once the player's data is in, TaskMgr asks for them (daily_quest_task_list).

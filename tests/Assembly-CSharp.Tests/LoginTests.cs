@@ -4,8 +4,8 @@ using System.Reflection;
 using SelreNo;
 using Xunit;
 
-// Login and pushes through the project's own SelreNo.Client and GameMgr, started as `Host.exe --server` starts it
-// (ServerGame) against the game-server stand-in (stubs/GameServer) answering from the files the test gives it.
+// Login, pushes and the SDK's pay through the project's own SelreNo.Client and GameMgr, started as `Host.exe --server`
+// starts it (ServerGame) against the game-server stand-in (stubs/GameServer) answering from the files the test gives it.
 [Collection("PlayerLoop")]
 public class LoginTests : IDisposable
 {
@@ -15,12 +15,12 @@ public class LoginTests : IDisposable
     string m_Dir = Path.Combine(Path.GetTempPath(), "LoginTests" + Guid.NewGuid().ToString("N"));
 
     // The player's login status as the stand-in answers it; the game played until ready.
-    GameMgr StartGame(int status, Func<LocalPlayerInfoData, bool> ready)
+    GameMgr StartGame(int status, Func<LocalPlayerInfoData, bool> ready, string methods = Methods)
     {
         Directory.CreateDirectory(m_Dir);
         string player = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "player.json"));
         File.WriteAllText(Path.Combine(m_Dir, "player.json"), player.Replace("\"status\": 0", "\"status\": " + status));
-        File.WriteAllText(Path.Combine(m_Dir, "methods.json"), Methods);
+        File.WriteAllText(Path.Combine(m_Dir, "methods.json"), methods);
         m_Started = new ServerGame(ready, Path.Combine(m_Dir, "methods.json"), Path.Combine(m_Dir, "player.json"));
         return m_Started.Game;
     }
@@ -64,6 +64,28 @@ public class LoginTests : IDisposable
         Assert.Equal(GeminiClientStatus.BROKEN, Status());                  // and the connection closed
         Assert.False(game.Logined);
         Assert.False(game.rpc.IsLogined);
+    }
+
+    // The charge page's pay (VIP.RequestBuyRecharge) where the channel pays through the SDK (TpSdk, which only this test
+    // sets) and the server gives the order (this test's reply; the shipped stand-in gives none): the order goes to the
+    // SDK stand-in, which answers unpaid (AlrelixSDK.OnPayFail, status 41); no credits come.
+    [Fact]
+    public void AChargePaidThroughTheSdkStandInIsUnpaidAndBringsNoCredits()
+    {
+        GameMgr game = StartGame(0, player => player.DataReady, "{\"remoteMethods\":[{\"name\":\"get_recharge_credits_orderID\",\"retCode\":0,\"responseData\":[\"order-1\",600,\"\"]}],\"pushMethods\":[]}");
+        int credits = game.LocalPlayerInfo.Credit;
+        ChannelsConfig.SDK_TOOLS = eSdkTools.TpSdk;
+        try
+        {
+            game.LocalPlayerInfo.VIP.RequestBuyRecharge(1, 0);
+            Assert.True(ServerGame.PlayUntil(() => AlrelixSDK.Instance.SDKStatus == 41));
+            ServerGame.PlayUntil(() => false, 200);
+            Assert.Equal(credits, game.LocalPlayerInfo.Credit);
+        }
+        finally
+        {
+            ChannelsConfig.SDK_TOOLS = eSdkTools.NONE;
+        }
     }
 
     public void Dispose()

@@ -74,9 +74,9 @@ public class StoryTowerDiceTests
             ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UIBattleVictoryPage && UIManager.Instance.CurrentPage.IsOpened, 30000);
             lock (game.Server.Heard) Assert.Contains("GameServer: balance_scene [6,60001,6000101,3,true,\"battle-token\",[10001,10002,10003]]", game.Server.Heard);
             UIManager.Instance.CurrentPage.FindElementGo("BattleEndVictoryPage").GetComponent<Button>().onClick.Invoke();
-            ServerGame.PlayUntil(() => BattleSystemNew.Instance == null && UIManager.Instance.CurrentScreen == null);
+            ServerGame.PlayUntil(() => BattleSystemNew.Instance == null && UIManager.Instance.CurrentScreen is UIBaseScreen screen && !(screen is UILoadingScreen));
             Assert.Null(BattleSystemNew.Instance);                              // the scene "Battle" is left
-            Assert.Null(UIManager.Instance.CurrentScreen);                      // the loading screen ended
+            Assert.Equal(UIPageIDs.PAGE_ID_MAINSCREEN, UIManager.Instance.CurrentScreen.PageID);   // the main screen in place of the loading screen
         }
     }
 
