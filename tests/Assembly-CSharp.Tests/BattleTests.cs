@@ -219,7 +219,7 @@ public class BattleTests
             ServerGame.PlayUntil(() => victory.IsOpened);
             victory.FindElementGo("BattleEndVictoryPage").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();   // its close
             Assert.IsType<UILoadingScreen>(UIManager.Instance.OpeningScreen);
-            ServerGame.PlayUntil(() => UIManager.Instance.CurrentScreen is UIBaseScreen screen && !(screen is UILoadingScreen) && UIManager.Instance.OpeningScreen == null);
+            ServerGame.PlayUntil(ServerGame.BackFromTheLoadingScreen);
             Assert.Null(BattleSystemNew.Instance);                      // the scene "Battle" is left
             Assert.True(GameMgr.Instance.IsInMainCity);
             Assert.Equal(UIPageIDs.PAGE_ID_MAINSCREEN, UIManager.Instance.CurrentScreen.PageID);   // the city's main screen in place of the loading screen

@@ -75,13 +75,8 @@ public class IdsEventsTests : IDisposable
     public void ARealBattlesFighterAndBattleEventsReachTheBattleScreenAndItsSkillPanels()
     {
         m_Started = new ServerGame(player => player.FightTeamData.CurrentActiveTeamPrefab != null);
-        var scene = new SceneItem(10001);
-        scene.CurrentDungeon = scene.DungeonItems[0];
-        m_Started.Player.SceneMgr.CurSceneItem = scene;
-        m_Started.Player.BattleStartEndMgr.StartBattle();
-        ServerGame.PlayUntil(() => BattleSystemNew.Instance != null && BattleSystemNew.Instance.Battle != null
-            && BattleSystemNew.Instance.Battle.CurrentBattleField != null
-            && BattleSystemNew.Instance.Battle.CurrentBattleField.CurrentState == LogicBattleFieldStateType.Fighting, 30000);
+        m_Started.EnterTheFirstDungeon();
+        ServerGame.PlayUntil(ServerGame.Fighting, 30000);
         LogicBattle battle = BattleSystemNew.Instance.Battle;
         var screen = Assert.IsType<UIBattleScreen>(UIManager.Instance.CurrentScreen);
         Transform slots = screen.FindElementGo("BattleUIScreen/SkillPanel").transform;

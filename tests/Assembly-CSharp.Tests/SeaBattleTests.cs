@@ -81,7 +81,7 @@ public class SeaBattleTests : IDisposable
             return UIManager.Instance.OpeningScreen != null;
         }, 100);
         Assert.IsType<UILoadingScreen>(UIManager.Instance.OpeningScreen);
-        PlayUntil(() => UIManager.Instance.CurrentScreen is UIBaseScreen screen && !(screen is UILoadingScreen) && UIManager.Instance.OpeningScreen == null);
+        PlayUntil(BackFromTheLoadingScreen);
         Assert.Null(BattleSystemNew.Instance);
         Assert.True((bool)((LuaInterface.LuaTable)LuaScriptMgr.Instance.GetLuaTable("WorldMap")["Instance"])["isOpen"]);
         Assert.True(m_Game.IsInMainCity);                                   // WorldMap: back in the city

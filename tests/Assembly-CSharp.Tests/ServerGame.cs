@@ -48,6 +48,28 @@ sealed class ServerGame : IDisposable
         return done();
     }
 
+    // The first dungeon (scene 10001's first), entered as the dungeon page enters it: BattleStartEndMgr starts its battle.
+    public void EnterTheFirstDungeon()
+    {
+        var scene = new SceneItem(10001);
+        scene.CurrentDungeon = scene.DungeonItems[0];
+        Player.SceneMgr.CurSceneItem = scene;
+        Player.BattleStartEndMgr.StartBattle();
+    }
+
+    // Whether the battle's field is fighting.
+    public static bool Fighting()
+    {
+        return BattleSystemNew.Instance != null && BattleSystemNew.Instance.Battle != null && BattleSystemNew.Instance.Battle.CurrentBattleField != null
+            && BattleSystemNew.Instance.Battle.CurrentBattleField.CurrentState == LogicBattleFieldStateType.Fighting;
+    }
+
+    // Whether the way back has ended: the loading screen (603) has given way to the screen opened in its place.
+    public static bool BackFromTheLoadingScreen()
+    {
+        return UIManager.Instance.OpeningScreen == null && UIManager.Instance.CurrentScreen is UIBaseScreen screen && !(screen is UILoadingScreen);
+    }
+
     public void Dispose()
     {
         SelreNo.Client.Instance.Close();
