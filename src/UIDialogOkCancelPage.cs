@@ -151,8 +151,8 @@ public class UIDialogOkCancelPage : UIDialogPage
 
         if (IsPageAnimation)
             return;
-        Close();
         OnClickButton(0);
+        Close();
     }
 
     public void OnClickBtnOK()
@@ -163,7 +163,7 @@ public class UIDialogOkCancelPage : UIDialogPage
         }
         if (IsPageAnimation)
             return;
-        Close();
         OnClickButton(1);
+        Close();
     }
 }

@@ -135,7 +135,7 @@ public class UIDialogOkPage : UIDialogPage
         if (!IsEnabled)
             return;
 
-        Close();
         OnClickButton(0);
+        Close();
     }
 }
