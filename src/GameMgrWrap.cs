@@ -3,7 +3,7 @@ using LuaInterface;
 
 /// <summary>
 /// Lua binding for GameMgr: registers the class as "GameMgr" on UnityEngine.MonoBehaviour, with the members
-/// the Lua files call: the Instance, BindLua, IsOffline, ConnectGateway and Login (Assets/Lua/Main.lua), and
+/// the Lua files call: the Instance, BindLua, IsOffline, IsRelogining, ConnectGateway and Login (Assets/Lua/Main.lua), and
 /// LocalPlayerInfo (Assets/Lua/MainCity.lua).
 /// </summary>
 public class GameMgrWrap
@@ -21,6 +21,7 @@ public class GameMgrWrap
 		{
 			new LuaField("Instance", get_Instance, null),
 			new LuaField("IsOffline", get_IsOffline, null),
+			new LuaField("IsRelogining", get_IsRelogining, null),
 			new LuaField("LocalPlayerInfo", get_LocalPlayerInfo, null),
 		};
 
@@ -57,6 +58,30 @@ public class GameMgrWrap
 		}
 
 		LuaScriptMgr.Push(L, obj.IsOffline);
+		return 1;
+	}
+
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static int get_IsRelogining(IntPtr L)
+	{
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		GameMgr obj = (GameMgr)o;
+
+		if (obj == null)
+		{
+			LuaTypes t = LuaDLL.lua_type(L, 1);
+
+			if (t == LuaTypes.LUA_TTABLE)
+			{
+				LuaDLL.luaL_error(L, "unknown member name IsRelogining");
+			}
+			else
+			{
+				LuaDLL.luaL_error(L, "attempt to index IsRelogining on a nil value");
+			}
+		}
+
+		LuaScriptMgr.Push(L, obj.IsRelogining);
 		return 1;
 	}
 

@@ -49,9 +49,11 @@ end
 
 -- A login lands in the city: once the player's data is ready (LocalPlayerInfo.DataReady, the syncs a login brings) and
 -- no screen stands yet (none has since the start; a relogin closes the one before), the city's main screen opens.
--- GameMgr.LateUpdate calls this each frame; UIManager refuses the open while a page or screen opens, so it is tried again.
+-- A relogin waits for its login's reply (GameMgr.IsRelogining): until then DataReady is the login's before, and ResMgr
+-- loads no page. GameMgr.LateUpdate calls this each frame; UIManager refuses the open while a page or screen opens, so it is tried again.
 local function OpenCityAfterLogin()
-    if UIManager.Instance.CurrentScreen == nil and GameMgr.Instance.LocalPlayerInfo.DataReady then
+    local game = GameMgr.Instance
+    if UIManager.Instance.CurrentScreen == nil and not game.IsRelogining and game.LocalPlayerInfo.DataReady then
         MainScreen.Instance:Open()
     end
 end
