@@ -88,6 +88,34 @@ public class LoginTests : IDisposable
         }
     }
 
+    // The way back in after a lost connection, logged in on the stand-in's shipped data under the city's main screen: the
+    // client's network prompt (GameMgr.PopConnectLostDlg, as ConnectionLost opens it) and its button once the fade-in has
+    // ended, as its clip ends it: its callback (the client's OnClickRelogin) logs in again to the kept server with a fresh
+    // login, and the main screen (102) stands again.
+    [Fact]
+    public void TheNetworkPromptsButtonLogsInAgainUnderTheCitysMainScreen()
+    {
+        m_Started = new ServerGame(player => player.DataReady);
+        GameMgr game = m_Started.Game;
+        Assert.Equal(102, UIManager.Instance.CurrentScreen.PageID);
+        string token = game.LocalPlayerInfo.Token;
+        game.PopConnectLostDlg();
+        UIDialogOkPage prompt = null;
+        Assert.True(ServerGame.PlayUntil(() => (prompt = UIManager.Instance.CurrentPage as UIDialogOkPage) != null && prompt.IsShow));
+        Assert.True(UIManager.Instance.IsNetworkWarningPopup);
+        prompt.NotifyAnimEnd();
+        prompt.FindElement<UnityEngine.UI.Button>("PopupOnlyOK/GrpFrame/BtnOK").onClick.Invoke();
+        System.Threading.Thread.Sleep(100);   // the next frames come a few frame times later, as the Host plays them (the closed
+                                              // connection's listener thread ends meanwhile; PlayUntil plays frames 5 ms apart)
+
+        Assert.True(ServerGame.PlayUntil(() => game.Logined && game.LocalPlayerInfo.Token != token && UIManager.Instance.CurrentScreen != null));
+        Assert.False(UIManager.Instance.IsNetworkWarningPopup);
+        Assert.False(game.IsRelogining);
+        Assert.Equal(game.LocalPlayerInfo.Token, game.rpc.SessionKey);
+        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.OpeningScreen == null));
+        Assert.Equal(102, UIManager.Instance.CurrentScreen.PageID);
+    }
+
     public void Dispose()
     {
         if (m_Started != null) m_Started.Dispose();

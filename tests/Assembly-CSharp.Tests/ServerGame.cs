@@ -30,6 +30,9 @@ sealed class ServerGame : IDisposable
             BattleScene.Watch();
             SeaBattleScene.Watch();
             Player = Game.LocalPlayerInfo;
+            // kept as --server keeps it (with the server type the Lua boot set): a relogin logs in to it again
+            new ServerData(new JSONObject(string.Format("{{\"server_id\":\"100\",\"server_name\":\"127.0.0.1:{0}\",\"server_ip\":\"127.0.0.1\"," +
+                "\"server_domain\":\"127.0.0.1\",\"server_port\":\"{0}\",\"server_memo\":\"\",\"server_state\":\"\"}}", Server.Port))).SaveServerData();
             Game.ConnectGateway("127.0.0.1", "127.0.0.1", Server.Port);
             Game.Login();
             PlayUntil(() => ready(Player) && UIManager.Instance.CurrentScreen != null);   // the login lands under the city's main screen
@@ -80,6 +83,8 @@ sealed class ServerGame : IDisposable
         if (Game != null) StartedGame.Stop(Game);
         Object.DestroyImmediate(m_Check);
         Object.DestroyImmediate(m_Config);
+        UnityEngine.SceneManagement.SceneManager.LoadScene("loading");         // and its scene, as the way back leaves it: the next start's
+        PlayerLoop.Step();                                                     // watch would start the battle still held in "Battle"
         Server.Dispose();
     }
 }
