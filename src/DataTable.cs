@@ -13,8 +13,8 @@ public static class DataTable
 
     public enum PortraitOpenType
     {
-        PortraitOpenType_Portrait,
-        PortraitOpenType_Frame,
-        PortraitOpenType_Guild
+        PortraitOpenType_Portrait = 1,
+        PortraitOpenType_Frame = 2,
+        PortraitOpenType_Guild = 3
     }
 }

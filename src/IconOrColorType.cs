@@ -1,8 +1,8 @@
 /// <summary>
-/// Values read under this name (GuildData.cs), numbered in declaration order.
+/// The entry types of alliance_icon_and_color rows (GuildData.cs), as FillAlliance reads them: 1 a logo, 2 a colour.
 /// </summary>
 public enum IconOrColorType
 {
-    ICON = 0,
-    COLOR = 1,
+    ICON = 1,
+    COLOR = 2,
 }
