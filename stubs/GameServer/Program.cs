@@ -8,7 +8,9 @@
 //   any other call  from a methods file in OfflineRPC's format (remoteMethods: name, retCode, args, responseData),
 //                   or [0] when it lists none; after a login it sends the file's pushMethods as pushes, then the
 //                   player's own (pushMethods in player.json);
-//   gs_chat         also with the push sync_chat carrying the player and what was sent.
+//   gs_chat         also with the push sync_chat carrying the player and what was sent;
+//   alliance_create with the guild made from what was sent and the player, which it keeps for its run and answers
+//                   alliance_info with from then on (before, alliance_info is answered from the methods file).
 // RSA bodies (login, reconnect) are read with server_private_key.xml beside it, the pair of the client's setting
 // Assets/Resources/server_public_key.xml.
 // Usage: GameServer.exe PORT [METHODS_FILE [PLAYER_FILE]]; the methods file defaults to the client's own
@@ -39,6 +41,7 @@ class GameServer
     private SecurityLayer m_Security = new SecurityLayer();
     private System.Random m_Random = new System.Random();
     private string m_Token = string.Empty;
+    private List<object> m_Guild;
 
     static int Main(string[] args)
     {
@@ -145,8 +148,9 @@ class GameServer
         }
         if (func != "heart_beat")
         {
-            Send(net, seq, 1, enc == ENCRYPTION_DES ? ENCRYPTION_DES : ENCRYPTION_XOR,
-                new List<object> { new List<object> { 0 }, Reply(func, inargs, args) }, desKey);
+            object reply = func == "alliance_create" ? CreateGuild(inargs)
+                : func == "alliance_info" && m_Guild != null ? new List<object> { 0, m_Guild } : Reply(func, inargs, args);
+            Send(net, seq, 1, enc == ENCRYPTION_DES ? ENCRYPTION_DES : ENCRYPTION_XOR, new List<object> { new List<object> { 0 }, reply }, desKey);
         }
         if (func == "gs_chat") Chat(net, inargs);
         return desKey;
@@ -166,6 +170,20 @@ class GameServer
             if (code != 0) return new List<object> { code, null };
         }
         return new List<object> { 0 };
+    }
+
+    // alliance_create [name, icon, colour, join type]: guild 1 from what was sent, the player its chairman, level 1, no
+    // notice; the reply is [[0, gold, credits], info] with the player's money, as GuildData.OnRequestCreate reads it. The
+    // guild is kept as alliance_info answers it (GuildData.OnRequestGuildInfo): [info, buildings (none built), join
+    // requests (none), members], the player its leader (GuildMemberData.Pos_Boss 1), online, with no team shown.
+    List<object> CreateGuild(JSONObject inargs)
+    {
+        JSONObject role = m_Player["role"];
+        var info = new List<object> { 1, role["id"].i, inargs[0].str, inargs[1].i, inargs[2].i, inargs[3].i, "", 1, 1, 1 };
+        var leader = new List<object> { role["id"].i, role["nick_name"].str, role["level"].i, role["vip_level"].i, role["head_id"].i, 0, 0,
+            role["might"].i, 1, 0, 0, 1, DateTimeOffset.UtcNow.ToUnixTimeSeconds(), 0, new List<object> { 0, new List<object>() } };
+        m_Guild = new List<object> { info, new List<object>(), 0, new List<object> { leader } };
+        return new List<object> { 0, new List<object> { new List<object> { 0, role["golds"].i, role["credits"].i }, info } };
     }
 
     // gs_chat [type, text, to]: the chat goes out as sync_chat [id, head, head frame, name, title, type, text, vip] from the
