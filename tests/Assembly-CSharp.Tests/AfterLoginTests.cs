@@ -174,4 +174,27 @@ public class AfterLoginTests : IDisposable
         Assert.True(m_Game.Logined);
         Assert.True(m_Game.rpc.IsLogined);
     }
+
+    // The guild (issue 43): the hall (160) of a player with none hears so from the server (185) and opens the create page
+    // (155) in its place; a name typed there and created (confirmed) makes the guild, and the hall shows it by that name.
+    [Fact]
+    public void AGuildCreatedWithANameFromTheCreatePageIsTheOneTheHallShows()
+    {
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GUILD);
+        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UICreateGuildPage create && create.IsShow));
+        Assert.True(ServerGame.PlayUntil(() => m_Game.LocalPlayerInfo.GuildMgr.AllGuilds.Count == 1));   // its list of guilds to join
+        UIBasePage page = UIManager.Instance.CurrentPage;
+        page.FindElement<InputField>("GuildUIPage/ImgFrame/GuildCreate/GrpGuildName/ImgNameBG/Name").text = "Gulls";
+        page.FindElement<Button>("GuildUIPage/ImgFrame/GuildCreate/BtnFresh").onClick.Invoke();   // asks to confirm its price
+        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UIDialogOkCancelPage));
+        var confirm = (UIDialogOkCancelPage)UIManager.Instance.CurrentPage;
+        confirm.ButtonCallback(UIDialogPage.BUTTON_OK);                       // its OK, whose fade-in never ends on blank art
+        confirm.Close();
+        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UIGuildHallPage hall && hall.IsShow));
+        var shown = UIManager.Instance.CurrentPage;
+        Assert.True(ServerGame.PlayUntil(() => m_Game.LocalPlayerInfo.GuildMgr.HasGotGuildInfo));   // alliance_info: the guild made
+        PlayerLoop.Run(10);
+        Assert.Equal("Gulls", shown.FindElement<Text>("GuildHallUIPage/TopMenu/ImgFlag/GuildName").text);
+        lock (m_Started.Server.Heard) Assert.Contains("GameServer: alliance_create [\"Gulls\",1,101,2]", m_Started.Server.Heard);
+    }
 }
