@@ -178,13 +178,17 @@ public class BattleTests
     // A dungeon after a login to the game-server stand-in on its shipped data (ServerGame, as `Host.exe --server --dungeon`
     // plays it): the game's own first dungeon start (SceneData.FirstEnterDungeon: the scene list, the team, then
     // BattleStartEndMgr -> BattleProxy -> start_scene) is granted with the battle's token; the loading screen loads the
-    // scene "Battle", whose BattleSystemNew runs it; at its end BattleProxy.OnBattleEnd settles it (balance_scene, the
-    // token sent back), whose settlement (ProtoEndDungeon) gives the dungeon its stars, the player the gold the server
-    // counted and the victory page (201) its result; the page's close leaves the battle the way back: the loading screen
-    // (603) leaves the scene "Battle" and ends (Lua WorldMap:Open) in the city the battle was entered from. The game's
-    // team of three meets the dungeon's pirates on the shipped rows, with auto mode on (the battle screen's toggle), and wins.
+    // scene "Battle", whose BattleSystemNew runs it. Its dialogue (map.bytes gives the first battle dialogue 1 before its
+    // fight): UIManager.PerformDialog opens page 310, whose lines come from the dialog rows (a narration, then the captain)
+    // and go on by themselves; the page closes and the battle fights. The battle's skill panels, auto mode (the player's
+    // toggle) and speed changes reach the battle screen, and a fighter's skill reaches its skill panel (the blank art
+    // holds no panel slot: the test asks the placeholder for one, as the screen's art would hold it). The game's team of
+    // three meets the dungeon's pirates on the shipped rows, with auto mode on, and wins: at its end BattleProxy.OnBattleEnd
+    // settles it (balance_scene, the token sent back), whose settlement (ProtoEndDungeon) gives the dungeon its stars, the
+    // player the gold the server counted and the victory page (201) its result; the page's close leaves the battle the way
+    // back: the loading screen (603) leaves the scene "Battle" and ends (Lua WorldMap:Open) in the city it was entered from.
     [Fact]
-    public void AWonDungeonAgainstTheStandInsShippedDataOpensTheVictoryPageWithItsSettlementAndGoesBackToTheCity()
+    public void TheFirstDungeonPlaysItsDialogueShowsItsEventsOnTheBattleScreenAndIsWonBackToTheCity()
     {
         using (var game = new ServerGame(player => player.FellowInventory.GetAllFellow().Count >= 3))   // the pushed heroes
         {
@@ -196,19 +200,53 @@ public class BattleTests
             LogicBattleStartInfo info = BattleShareData.StartBattleInfo;
             Assert.Equal(1000101, info.dungeonItem.Id);
 
-            UnityEngine.UI.Toggle auto = null;
-            ServerGame.PlayUntil(() =>
-            {
-                if (auto == null && UIManager.Instance.CurrentScreen is UIBattleScreen screen && screen.IsShow)   // the player switches auto mode on
-                    (auto = screen.FindElement<UnityEngine.UI.Toggle>("BattleUIScreen/ToggleAuto")).isOn = true;
-                return UIManager.Instance.CurrentPage is UIBattleVictoryPage;
-            }, 30000);
-            Assert.True(BattleSystemNew.Instance.Battle.IsAutoCastSkill);
+            ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage != null && UIManager.Instance.CurrentPage.IsOpened, 20000);
+            var page = Assert.IsType<UIDialogNewPage>(UIManager.Instance.CurrentPage);
+            Assert.Equal(UIPageIDs.PAGE_ID_DIALOG_NEW, page.PageID);
+            LogicBattle battle = BattleSystemNew.Instance.Battle;
+            LogicBattleField field = battle.CurrentBattleField;
+            Assert.Equal(LogicBattleFieldStateType.DialogBeforeFighting, field.CurrentState);
+            Transform dialog = page.PageBody.transform.Find("UIDialogNew");
+            UnityEngine.UI.Text story = dialog.Find("Story/Content").GetComponent<UnityEngine.UI.Text>();
+            ServerGame.PlayUntil(() => story.text.EndsWith("harbour."));                // typed out
+            Assert.Equal("Sails on the horizon: the pirates come for the harbour.", story.text);
+            Assert.Equal("Harbour", dialog.Find("Story/Title").GetComponent<UnityEngine.UI.Text>().text);
+            Transform speaker = dialog.Find("NameBar/Text");
+            ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage != page);        // the lines go on by themselves (auto_next)
+            Assert.Equal("Captain", speaker.GetComponent<TextShowController>().content);   // the next line's speaker, from its role row
+            Assert.Null(UIManager.Instance.CurrentPage);
+            ServerGame.PlayUntil(() => field.CurrentState != LogicBattleFieldStateType.DialogBeforeFighting);
+            Assert.Equal(LogicBattleFieldStateType.Fighting, field.CurrentState);
+
+            var screen = Assert.IsType<UIBattleScreen>(UIManager.Instance.CurrentScreen);
+            GameObject slot = screen.FindElementGo("BattleUIScreen/SkillPanel").transform.Find("Slot").gameObject;
+            slot.transform.Find("GrpHero0/AnimeSkillEnable/GrpFellow/Fellow");   // the portrait the panel fills
+            BattleSystemNew.Instance.SetSkillPanelsEnable(false);
+            Assert.False(slot.activeSelf);                                       // the screen hid its panels
+            BattleSystemNew.Instance.SetSkillPanelsEnable(true);
+            Assert.True(slot.activeSelf);                                        // and gave the team's fighter one again
+            Fighter fighter = slot.GetComponent<FighterSkillPanel>().Fighter;
+            Assert.Equal(TeamSide.Left, fighter.TeamSide);
+            var auto = screen.FindElement<UnityEngine.UI.Toggle>("BattleUIScreen/ToggleAuto");
+            auto.isOn = true;                                                    // the player switches auto mode on
+            Assert.True(battle.IsAutoCastSkill);
+            Assert.False(auto.transform.Find("Hand").gameObject.activeSelf);     // and the screen shows it: its manual icon goes
+            var speedUp = screen.FindElement<UnityEngine.UI.Toggle>("BattleUIScreen/SpeedUp");
+            BattleSystemNew.SetSpeedUp(true);
+            Assert.True(speedUp.isOn);
+            BattleSystemNew.SetSpeedUp(false);                                   // (the speed is the game's, not the battle's)
+            Assert.False(speedUp.isOn);
+            Transform flywords = slot.transform.Find("GrpFlyword");              // the panel's template and the words it shows
+            ServerGame.PlayUntil(() => flywords.childCount > 1 || battle.CurrentState == LogicBattleStateType.End, 30000);
+            Assert.True(flywords.childCount > 1);
+            Assert.Equal(fighter.AdvanceSkill.SkillName, flywords.GetChild(1).GetComponent<UnityEngine.UI.Text>().text);   // its skill cast
+
+            ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UIBattleVictoryPage, 30000);
             lock (game.Server.Heard) Assert.Contains(game.Server.Heard, line => line.Contains("balance_scene [1,10001,1000101,3,true,\"battle-token\",[10001,10002,10003]]"));
             var victory = Assert.IsType<UIBattleVictoryPage>(UIManager.Instance.CurrentPage);
             Assert.NotNull(MusicMgr.Instance);                          // the first scene's music lives on through the scene loads
-            Assert.Equal(LogicBattleStateType.End, BattleSystemNew.Instance.Battle.CurrentState);   // kept until left
-            List<Fighter> fighters = BattleSystemNew.Instance.Battle.FighterMgr.AllFighters;
+            Assert.Equal(LogicBattleStateType.End, battle.CurrentState);   // kept until left
+            List<Fighter> fighters = battle.FighterMgr.AllFighters;
             Assert.NotEqual(fighters[0].Position, fighters[fighters.Count - 1].Position);   // the sides stood apart on the map's field
             Assert.Equal(3, game.Player.BattleResult.Star);
             Assert.Equal(12, game.Player.BattleResult.CurrentLevel);   // the level the stand-in's settlement gives

@@ -68,42 +68,6 @@ public class IdsEventsTests : IDisposable
         Assert.Equal(6, worn.EquipSeq);
     }
 
-    // The first dungeon's battle after a login (as the Host plays it, on the shipped data): the battle's skill panel,
-    // auto mode and speed changes reach the battle screen, and a fighter's skill reaches its skill panel. The blank
-    // art holds no panel slot: the test asks the placeholder for one, as the screen's art would hold it.
-    [Fact]
-    public void ARealBattlesFighterAndBattleEventsReachTheBattleScreenAndItsSkillPanels()
-    {
-        m_Started = new ServerGame(player => player.FightTeamData.CurrentActiveTeamPrefab != null);
-        m_Started.EnterTheFirstDungeon();
-        ServerGame.PlayUntil(ServerGame.Fighting, 30000);
-        LogicBattle battle = BattleSystemNew.Instance.Battle;
-        var screen = Assert.IsType<UIBattleScreen>(UIManager.Instance.CurrentScreen);
-        Transform slots = screen.FindElementGo("BattleUIScreen/SkillPanel").transform;
-        GameObject slot = slots.Find("Slot").gameObject;
-        slot.transform.Find("GrpHero0/AnimeSkillEnable/GrpFellow/Fellow");   // the portrait the panel fills
-
-        BattleSystemNew.Instance.SetSkillPanelsEnable(false);
-        Assert.False(slot.activeSelf);                                       // the screen hid its panels
-        BattleSystemNew.Instance.SetSkillPanelsEnable(true);
-        Assert.True(slot.activeSelf);                                        // and gave the team's fighter one again
-        Fighter fighter = slot.GetComponent<FighterSkillPanel>().Fighter;
-        Assert.Equal(TeamSide.Left, fighter.TeamSide);
-
-        battle.SwitchAutoMode();
-        Assert.True(screen.FindElementGo("BattleUIScreen/ToggleAuto").GetComponent<UnityEngine.UI.Toggle>().isOn);
-        var speedUp = screen.FindElementGo("BattleUIScreen/SpeedUp").GetComponent<UnityEngine.UI.Toggle>();
-        BattleSystemNew.SetSpeedUp(true);
-        Assert.True(speedUp.isOn);
-        BattleSystemNew.SetSpeedUp(false);                                   // (the speed is the game's, not the battle's)
-        Assert.False(speedUp.isOn);
-
-        Transform flywords = slot.transform.Find("GrpFlyword");              // the panel's template and the words it shows
-        ServerGame.PlayUntil(() => flywords.childCount > 1 || battle.CurrentState == LogicBattleStateType.End, 30000);
-        Assert.True(flywords.childCount > 1);
-        Assert.Equal(fighter.AdvanceSkill.SkillName, flywords.GetChild(1).GetComponent<UnityEngine.UI.Text>().text);   // its skill cast
-    }
-
     public void Dispose()
     {
         if (m_Started != null) m_Started.Dispose();

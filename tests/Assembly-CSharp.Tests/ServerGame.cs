@@ -48,15 +48,6 @@ sealed class ServerGame : IDisposable
         return done();
     }
 
-    // The first dungeon (scene 10001's first), entered as the dungeon page enters it: BattleStartEndMgr starts its battle.
-    public void EnterTheFirstDungeon()
-    {
-        var scene = new SceneItem(10001);
-        scene.CurrentDungeon = scene.DungeonItems[0];
-        Player.SceneMgr.CurSceneItem = scene;
-        Player.BattleStartEndMgr.StartBattle();
-    }
-
     // Whether the battle's field is fighting.
     public static bool Fighting()
     {

@@ -5,42 +5,12 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Story dialogue, tower climbing and the dice games (issue 29) on the shipped rows and the stand-in's shipped replies,
-// each in the game started as `Host.exe --server` starts it (ServerGame, on the stand-in's default methods file
-// config.bin/offlinemethod.bytes and its player) until its pushes (the heroes, the team) are in.
+// Tower climbing and the dice games (issue 29; the story dialogue plays in BattleTests' first dungeon) on the shipped rows
+// and the stand-in's shipped replies, each in the game started as `Host.exe --server` starts it (ServerGame, on the
+// stand-in's default methods file config.bin/offlinemethod.bytes and its player) until its pushes (the heroes, the team) are in.
 [Collection("PlayerLoop")]
 public class StoryTowerDiceTests
 {
-    // The first dungeon's battle (map.bytes gives it dialogue 1 before its fight): UIManager.PerformDialog opens page
-    // 310, whose lines come from the dialog rows (a narration, then the captain) and go on by themselves; the page
-    // closes and the battle goes on to its fight.
-    [Fact]
-    public void TheFirstBattleShowsItsDialogueOnPage310AndFightsOnWhenItEnds()
-    {
-        using (var game = new ServerGame(player => player.FightTeamData.CurrentActiveTeamPrefab != null))
-        {
-            game.EnterTheFirstDungeon();
-            ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage != null && UIManager.Instance.CurrentPage.IsOpened, 20000);
-
-            var page = Assert.IsType<UIDialogNewPage>(UIManager.Instance.CurrentPage);
-            Assert.Equal(UIPageIDs.PAGE_ID_DIALOG_NEW, page.PageID);
-            LogicBattleField field = BattleSystemNew.Instance.Battle.CurrentBattleField;
-            Assert.Equal(LogicBattleFieldStateType.DialogBeforeFighting, field.CurrentState);
-            Transform dialog = page.PageBody.transform.Find("UIDialogNew");
-            Text story = dialog.Find("Story/Content").GetComponent<Text>();
-            ServerGame.PlayUntil(() => story.text.EndsWith("harbour."));                // typed out
-            Assert.Equal("Sails on the horizon: the pirates come for the harbour.", story.text);
-            Assert.Equal("Harbour", dialog.Find("Story/Title").GetComponent<Text>().text);
-
-            Text speaker = dialog.Find("NameBar/Text").GetComponent<Text>();
-            ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage != page);        // the lines go on by themselves (auto_next)
-            Assert.Equal("Captain", speaker.GetComponent<TextShowController>().content);   // the next line's speaker, from its role row
-            Assert.Null(UIManager.Instance.CurrentPage);
-            ServerGame.PlayUntil(() => field.CurrentState != LogicBattleFieldStateType.DialogBeforeFighting);
-            Assert.Equal(LogicBattleFieldStateType.Fighting, field.CurrentState);
-        }
-    }
-
     // EnterTower, called from Lua, on the shipped tower (type 1, scene 60001): one level a dungeon of the scene, ids 1001-1003 in order,
     // linked each to the next, the last marked the top, each with its dungeon's enemies; the tower's first dungeon is
     // the current one, whose start goes to the server.
