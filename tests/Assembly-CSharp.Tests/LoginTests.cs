@@ -30,10 +30,12 @@ public class LoginTests : IDisposable
         return (GeminiClientStatus)typeof(Client).GetField("m_eStatus", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Client.Instance);
     }
 
+    // The login fills the player from its reply, and the push after it (sync_send_user_info_list [0]) reaches the method
+    // the player registered for it.
     [Fact]
-    public void LoginFillsThePlayerFromTheReplyAndTheClientIsLoggedIn()
+    public void LoginFillsThePlayerFromTheReplyAndThePushAfterItReachesThePlayersMethod()
     {
-        GameMgr game = StartGame(0, player => Status() == GeminiClientStatus.LOGINED);
+        GameMgr game = StartGame(0, player => Status() == GeminiClientStatus.LOGINED && player.GotJack);
 
         Assert.Equal(GeminiClientStatus.LOGINED, Status());
         Assert.True(game.Logined);
@@ -44,14 +46,7 @@ public class LoginTests : IDisposable
         Assert.Equal(5000, player.Gold);
         Assert.Equal(16, player.Token.Length);                              // the session key the stand-in handed out
         Assert.Equal(player.Token, game.rpc.SessionKey);
-    }
-
-    [Fact]
-    public void PushAfterLoginReachesTheMethodThePlayerRegistered()
-    {
-        GameMgr game = StartGame(0, player => player.GotJack);
-
-        Assert.True(game.LocalPlayerInfo.GotJack);                          // sync_send_user_info_list [0]
+        Assert.True(player.GotJack);                                        // the push
     }
 
     [Fact]
