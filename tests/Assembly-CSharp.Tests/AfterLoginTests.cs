@@ -74,28 +74,22 @@ public class AfterLoginTests : IDisposable
         lock (m_Started.Server.Heard) Assert.Contains("GameServer: update_email_status [1]", m_Started.Server.Heard);   // read, as the server keeps it
     }
 
+    // The chat page (300) as the player chats on it: a world chat typed in and sent with its send button goes to the
+    // server (gs_chat), comes back from the player (sync_chat) and stands in the page's list, the sender and the text.
     [Fact]
-    public void AWorldChatSentComesBackToTheChatPagesEventFromThePlayer()
+    public void AWorldChatSentFromTheChatPageComesBackOnItFromThePlayer()
     {
-        System.Collections.Generic.Dictionary<string, string> got = null;
-        CoreEvent.EventCallback listener = e => got = (System.Collections.Generic.Dictionary<string, string>)e.Data;
-        EventMgr.Instance.AddEventListener((int)EventID.Public_World_Chat, listener);
-        try
-        {
-            // ChatDataMgr (internal) as the chat page sends: SendChat(Chat_World, text, no sensitive word)
-            Type chat = typeof(GameMgr).Assembly.GetType("ChatDataMgr");
-            chat.GetMethod("Dispose").Invoke(null, null);                      // made anew for this login, as its Init registers sync_chat
-            object mgr = chat.GetProperty("Instance").GetValue(null);
-            chat.GetMethod("SendChat").Invoke(mgr, new object[] { Enum.ToObject(chat.GetNestedType("eChatType"), 1), "ahoy", false });
-            ServerGame.PlayUntil(() => got != null);
-            Assert.Equal("ahoy", got["content"]);
-            Assert.Equal("Captain", got["sender"]);
-            Assert.Equal("10000001", got["playerId"]);
-        }
-        finally
-        {
-            EventMgr.Instance.RemoveEventListener((int)EventID.Public_World_Chat, listener);
-        }
+        UIBasePage page = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_PUBLIC_CHAT);
+        ServerGame.PlayUntil(() => page.IsShow);
+        string area = "PublicChatUIPage/GrpFrame/GrpRange/GrpChatArea/";
+        page.FindElement<InputField>(area + "ImgInput").text = "ahoy";
+        page.FindElement<Button>(area + "BtnSend").onClick.Invoke();
+        Transform list = page.FindElementGo(area + "GrpWindow/Mask/List").transform;
+        Func<Text[]> said = () => Array.FindAll(list.GetComponentsInChildren<Text>(), t => t.name == "LblContent" && t.text != "");
+        ServerGame.PlayUntil(() => said().Length > 0);
+        Transform bubble = Assert.Single(said()).transform.parent.parent.parent.parent;   // Item/ImgBubble/GrpContent/LblContent
+        Assert.Equal("ahoy", said()[0].text);
+        Assert.Equal("Captain", page.FindElement<Text>(bubble.gameObject, "Name/BtnName/LblName").text);
     }
 
     [Fact]
