@@ -155,17 +155,27 @@ public class AfterLoginTests : IDisposable
         }
     }
 
-    // The app sent to the background and back (OnApplicationPause, OnApplicationFocus) stays logged in.
+    // The app sent to the background and back in a fight (OnApplicationPause, OnApplicationFocus): the pause stops the
+    // battle's time under its pause page (203), as the pause button does, and the focus back turns the screen to
+    // landscape again. (In the city a pause only schedules the device's notifications, which the platform bridge's
+    // stand-in keeps none of.)
     [Fact]
-    public void PausingAndResumingTheAppKeepsTheLogin()
+    public void SendingTheAppToTheBackgroundPausesAFightAndItComesBackInLandscape()
     {
+        m_Game.StartCoroutine(m_Game.LocalPlayerInfo.SceneMgr.FirstEnterDungeon());   // the first dungeon, as the game enters it
+        ServerGame.PlayUntil(ServerGame.Fighting, 30000);
+        LogicBattle battle = BattleSystemNew.Instance.Battle;
+        Assert.False(battle.IsPaused);
+
         PlayerLoop.ApplicationPause(true);
         PlayerLoop.ApplicationFocus(false);
+        Screen.orientation = ScreenOrientation.Portrait;                      // the device turned meanwhile
         PlayerLoop.Run(30);
+        Assert.True(battle.IsPaused);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.IsType<UIBattlePausePage>(UIManager.Instance.CurrentPage);
         PlayerLoop.ApplicationPause(false);
         PlayerLoop.ApplicationFocus(true);
-        ServerGame.PlayUntil(() => false, 1000);
-        Assert.True(m_Game.Logined);
-        Assert.True(m_Game.rpc.IsLogined);
+        Assert.Equal(ScreenOrientation.LandscapeLeft, Screen.orientation);
     }
 }
