@@ -1187,7 +1187,7 @@ private void CheckInput() {
                     if (page.PageID == 201 || page.PageID == 204 
                         || page.PageID == 162 || page.PageID == 323 
                         || page.PageID == 239 || page.PageID == 202 
-                        || page.PageID == 304 || page.PageID == 270 
+                        || page.PageID == 304 || page.PageID == 305 || page.PageID == 270 
                         || page.PageID == 172 || page.PageID == 362 
                         || page.PageID == 311 || page.PageID == 219 
                         || page.PageID == 233 || page.PageID == 260
