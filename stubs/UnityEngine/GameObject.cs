@@ -219,6 +219,7 @@ namespace UnityEngine
             foreach (var c in m_Components.ToArray()) c.DestroyNow();
             foreach (var child in m_Transform.m_Children.ToArray()) child.gameObject.DestroyTree();
             m_Destroyed = true;
+            m_Transform.DestroyNow();  // the object's Transform goes with it
             s_Live.Remove(this);
         }
     }
