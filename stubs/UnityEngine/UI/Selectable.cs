@@ -277,7 +277,8 @@ namespace UnityEngine.UI
         public bool isFocused { get; private set; }
         public int characterLimit { get { return m_CharacterLimit; } set { m_CharacterLimit = Math.Max(0, value); text = m_Text; } }
 
-        // A change is cut to the character limit, shown in the text component and raises onValueChanged.
+        // The text is cut to the character limit and shown in the text component (on blank art the Text it holds,
+        // active or not); a change raises onValueChanged.
         public string text
         {
             get { return m_Text; }
@@ -285,10 +286,10 @@ namespace UnityEngine.UI
             {
                 string v = value ?? string.Empty;
                 if (m_CharacterLimit > 0 && v.Length > m_CharacterLimit) v = v.Substring(0, m_CharacterLimit);
+                if (textComponent == null && gameObject.m_IsPlaceholder) textComponent = GetComponentInChildren<Text>(true);
+                if (textComponent != null) textComponent.text = v;
                 if (m_Text == v) return;
                 m_Text = v;
-                if (textComponent == null && gameObject.m_IsPlaceholder) textComponent = GetComponentInChildren<Text>();
-                if (textComponent != null) textComponent.text = v;
                 onValueChanged.Invoke(v);
             }
         }
