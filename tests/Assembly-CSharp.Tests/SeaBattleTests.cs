@@ -48,6 +48,18 @@ public class SeaBattleTests : IDisposable
         return SeaBattleCtrl.Instance;
     }
 
+    // The guns and hit points the ship's battle model holds in its art (blank here): a gun under <side>_guns and a
+    // hit point under <side>_hurts, as SeaBattleShipCtrl.OnShipAssetLoaded finds them.
+    static void GiveGunsAndHitPoints(SeaBattleShipCtrl ship, string side)
+    {
+        foreach (Transform model in ship.transform)
+            if (model.name.Contains("_battle"))
+            {
+                model.Find(side + "_guns/gun1");
+                model.Find(side + "_hurts/hurt1");
+            }
+    }
+
     [Fact]
     public void TheActivitysStartRunsTheSeaBattleThroughItsBoardingToItsResultPageAndBackToTheCity()
     {
@@ -55,20 +67,31 @@ public class SeaBattleTests : IDisposable
         Assert.Equal(m_Game.LocalPlayerInfo.TeamMembers.Length, sea.LeftShip.FighterCount);
         Assert.Equal(2, sea.RightShip.FighterCount);                        // the activity's NPCs
         Assert.Equal("Pirates", sea.RightShip.TeamName);
+        GiveGunsAndHitPoints(sea.LeftShip, "right");                         // each on the side facing the other ship
+        GiveGunsAndHitPoints(sea.RightShip, "left");
 
         // The fight (the player taps the first bomb as its guide asks) until its time is up, then the boarding: the
-        // land battle on the corps war's dungeon, whose end reports the result (ship_activity_over).
-        int dungeonType = 0;
+        // land battle on the corps war's dungeon, whose end reports the result (ship_activity_over). Each shot lands on
+        // the other ship: the player's one shot (the guide's bomb) on the pirates', theirs (fired by themselves) on the player's.
+        int dungeonType = 0, playerLoss = 0, piratesLoss = 0;
+        int playerShot = Mathf.FloorToInt(sea.LeftShip.Attack * sea.Config.attackParam);
         PlayUntil(() =>
         {
             if (SeaBattleCtrl.Instance != null && SeaBattleCtrl.Instance.IsPaused)
                 Click(SeaBattleCtrl.Instance.UIScreen, "UISeaBattleScreen/Battle/Down/GrpGo/BtnGo");
+            if (sea != null)
+            {
+                playerLoss = sea.LeftShip.MaxLife - sea.LeftShip.Life;
+                piratesLoss = sea.RightShip.MaxLife - sea.RightShip.Life;
+            }
             if (BattleSystemNew.Instance != null && BattleSystemNew.Instance.Battle != null) dungeonType = BattleSystemNew.Instance.Battle.DungeonType;
             return UIManager.Instance.FindPage(UIPageIDs.PAGE_ID_SEA_BATTLE_VICTORY) || UIManager.Instance.FindPage(UIPageIDs.PAGE_ID_SEA_BATTLE_FAILED);
         }, 60000);
 
+        Assert.Equal(playerShot, piratesLoss);
+        Assert.True(playerLoss > 0);
         Assert.Equal(SceneData.SCENE_TYPE_SEA_BATTLE_COMBAT, dungeonType);
-        UIBasePage end = UIManager.Instance.CurrentPage;                    // 304 won, 305 lost: the shipped data loses
+        UIBasePage end = UIManager.Instance.CurrentPage;                    // 304 won, 305 lost
         Assert.Contains(end.PageID, new[] { (int)UIPageIDs.PAGE_ID_SEA_BATTLE_VICTORY, (int)UIPageIDs.PAGE_ID_SEA_BATTLE_FAILED });
 
         // Its background's tap (304 takes it once its rewards have shown) goes back through
