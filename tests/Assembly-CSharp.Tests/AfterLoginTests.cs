@@ -174,4 +174,30 @@ public class AfterLoginTests : IDisposable
         Assert.True(m_Game.Logined);
         Assert.True(m_Game.rpc.IsLogined);
     }
+
+    // The draw page (108): its gold draw's button draws one for the pool's price (lottery_group 1: one Draw Ticket, item 8,
+    // of the player's five). The ticket comes off with the reply; when the draw's animation ends (its clip's end event,
+    // which is art, calls DisActiveAnimEffect) the drawn Skill Notes and the extra Shop Voucher are in the inventory and
+    // the outcome panel shows what was drawn.
+    [Fact]
+    public void TheDrawPagesGoldDrawTakesItsTicketAndBringsTheDrawnItems()
+    {
+        UIBasePage page = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_DRAW_CARD);   // UIDrawCardPage (internal)
+        Func<bool> statusIn = () => { lock (m_Started.Server.Heard) return m_Started.Server.Heard.Contains("GameServer: get_lottery_status null"); };
+        Assert.True(ServerGame.PlayUntil(() => page.IsShow && statusIn() && !m_Game.LocalPlayerInfo.Lottery.BRequesting));
+        InventoryData inventory = m_Game.LocalPlayerInfo.Inventory;
+        Assert.Equal(5, inventory.GetItemQuantity(8));
+
+        page.FindElement<Button>("DrawCardUIPage/DrawCardFrame/DrawCardPanel/GoldDrawPanel/Mask/GrpOff/GrpUp/BtnBuyOne").onClick.Invoke();
+        Assert.True(ServerGame.PlayUntil(() => inventory.GetItemQuantity(8) == 4));
+        Assert.Equal(0, inventory.GetItemQuantity(30001));                               // shown when the animation ends
+
+        page.DisActiveAnimEffect(null);
+        GameObject outcome = page.FindElementGo("DrawCardUIPage/OutcomePanel");
+        Assert.True(ServerGame.PlayUntil(() => page.FindElementGo(outcome, "BtnOK").activeSelf));   // every item revealed
+        Assert.Equal(1, inventory.GetItemQuantity(30001));
+        Assert.Equal(2, inventory.GetItemQuantity(30002));
+        Assert.True(outcome.activeInHierarchy);
+        Assert.Contains("Skill Notes", page.FindElement<Text>(outcome, "ImgFrame/GrpTen/GridContent/item0/LblName").text);
+    }
 }

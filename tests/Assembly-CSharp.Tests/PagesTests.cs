@@ -54,6 +54,24 @@ public class PagesTests
         });
     }
 
+    // Pages that fill from the shipped system table, opened by id after a login as the Host plays it (the draw page,
+    // the badge and book pages, the relic war's rewards, the dalma card's): each shows within 30 frames.
+    [Fact]
+    public void ThePagesOnTheShippedTablesShowAfterALogin()
+    {
+        using (new ServerGame(player => player.DataReady))
+        {
+            foreach (int id in new[] { 108, 266, 394, 1002, 89766 })
+            {
+                UIBasePage page = UIManager.Instance.OpenPageWithRet(id);
+                PlayerLoop.Run(30);
+                Assert.True(page != null && page.IsShow, "page " + id);
+                page.Close();
+                PlayerLoop.Run(10);
+            }
+        }
+    }
+
     [Fact]
     public void AScreenReplacesThePages()
     {
