@@ -4,8 +4,8 @@
 public class UIConfig
 {
     public const int EquipIntensifyPage = 120264;
-    public const int UIEquipPubCartPage = 120267;
-    public const int UIEquipPubFriendRewardPage = 120268;
+    public const int UIEquipPubCartPage = UIPageIDs.PAGE_ID_EQUIP_LOTTERY_BAR_VIEW;
+    public const int UIEquipPubFriendRewardPage = UIPageIDs.PAGE_ID_EQUIP_LOTTERY_S_FELLOW_REWARD;
     public const int UIFellowSkinPage = 120289;
     public const int UIAdjutantSkinInfoPage = 120294;
     public class PageID
