@@ -8,7 +8,7 @@ using System.Linq;
 using System.Threading;
 using UnityEngine;
 
-static class Program
+public static class Program
 {
     static int Main(string[] args)
     {
@@ -28,8 +28,7 @@ static class Program
         {
             string[] server = args[at + 1].Split(':');
             ServerData.NetType = Constants.SERVER_TYPE;  // kept with the server, as the Lua boot sets it before a choice
-            new ServerData(new JSONObject(string.Format("{{\"server_id\":\"100\",\"server_name\":\"{0}\",\"server_ip\":\"{1}\"," +
-                "\"server_domain\":\"{1}\",\"server_port\":\"{2}\",\"server_memo\":\"\",\"server_state\":\"\"}}", args[at + 1], server[0], server[1]))).SaveServerData();
+            KeepServer(server[0], server[1]);
             args = Array.FindAll(args, a => a != "--server" && a != args[at + 1]);
         }
         int frames = int.MaxValue;
@@ -75,5 +74,13 @@ static class Program
         Console.WriteLine("Host: {0} frames played{1}", frame, PlayerLoop.QuitRequested ? ", Application.Quit called" : "");
         PlayerLoop.ApplicationQuit();
         return 0;
+    }
+
+    // Keeps HOST:PORT as the game server chosen (ServerData.SaveServerData), as picking it from the server list keeps it;
+    // the Lua boot, and a relogin, log in to the kept server.
+    public static void KeepServer(string host, string port)
+    {
+        new ServerData(new JSONObject(string.Format("{{\"server_id\":\"100\",\"server_name\":\"{0}:{1}\",\"server_ip\":\"{0}\"," +
+            "\"server_domain\":\"{0}\",\"server_port\":\"{1}\",\"server_memo\":\"\",\"server_state\":\"\"}}", host, port))).SaveServerData();
     }
 }

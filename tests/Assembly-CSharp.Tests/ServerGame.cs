@@ -31,8 +31,7 @@ sealed class ServerGame : IDisposable
             SeaBattleScene.Watch();
             Player = Game.LocalPlayerInfo;
             // kept as --server keeps it (with the server type the Lua boot set): a relogin logs in to it again
-            new ServerData(new JSONObject(string.Format("{{\"server_id\":\"100\",\"server_name\":\"127.0.0.1:{0}\",\"server_ip\":\"127.0.0.1\"," +
-                "\"server_domain\":\"127.0.0.1\",\"server_port\":\"{0}\",\"server_memo\":\"\",\"server_state\":\"\"}}", Server.Port))).SaveServerData();
+            Program.KeepServer("127.0.0.1", Server.Port.ToString());
             Game.ConnectGateway("127.0.0.1", "127.0.0.1", Server.Port);
             Game.Login();
             PlayUntil(() => ready(Player) && UIManager.Instance.CurrentScreen != null);   // the login lands under the city's main screen
