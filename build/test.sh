@@ -10,22 +10,28 @@ packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //'
 out=$(mktemp)
 # the tests start from a fresh install: PlayerPrefs and Patch/ (Application.persistentDataPath) go to a folder of their own
 export XDG_CONFIG_HOME=$(mktemp -d)
-runner=$(mktemp -d)
-trap 'rm -rf "$out" "$XDG_CONFIG_HOME" "$runner"' EXIT
+trap 'rm -rf "$out" "$XDG_CONFIG_HOME"' EXIT
 # the runner plays the game as Unity and the Host do (examples/Host/App.config): an exception left on a background
-# thread is printed and the run goes on, where Mono's own policy would end the whole run
-cp "${packages%/}"/xunit.runner.console/2.9.3/tools/net48/* "$runner"
-sed -i 's#<runtime>#<runtime><legacyUnhandledExceptionPolicy enabled="1" />#' "$runner/xunit.console.exe.config"
-xunit="$runner/xunit.console.exe"
+# thread is printed and the run goes on, where Mono's own policy would end the whole run. It runs the tests in its own
+# app domain (-appdomains denied), from the tests' folder (the domain's base, as the test domain's was): Mono's unload
+# of a test domain aborts the threads still blocked in a socket read and has crashed there (SIGSEGV after the last test)
+runner="${packages%/}"/xunit.runner.console/2.9.3/tools/net48
+run() {
+    cp -f "$runner"/* "$1"
+    sed -i 's#<runtime>#<runtime><legacyUnhandledExceptionPolicy enabled="1" />#' "$1/xunit.console.exe.config"
+    local bin=$1
+    shift
+    mono "$bin/xunit.console.exe" "$bin/Assembly-CSharp.Tests.dll" -noshadow -appdomains denied "$@" | tee -a "$out" || true
+}
 runs=0
 if [[ "$*" != *GuestTests* ]]; then
-    mono "$xunit" tests/Assembly-CSharp.Tests/bin/Debug/net48/Assembly-CSharp.Tests.dll -noshadow "$@" | tee "$out" || true
+    run tests/Assembly-CSharp.Tests/bin/Debug/net48 "$@"
     runs=1
 fi
 if [ $# -eq 0 ] || [[ "$*" == *GuestTests* ]]; then
     dotnet build tests/Assembly-CSharp.Tests/Assembly-CSharp.Tests.csproj -c Guest -nologo -v:q -clp:NoSummary
     [ $# -gt 0 ] || set -- -class GuestTests
-    mono "$xunit" tests/Assembly-CSharp.Tests/bin/Guest/net48/Assembly-CSharp.Tests.dll -noshadow "$@" | tee -a "$out" || true
+    run tests/Assembly-CSharp.Tests/bin/Guest/net48 "$@"
     runs=$((runs + 1))
 fi
 # the plain closing line: passed and failed counts from xunit's summaries, both runs summed (a run that ended
