@@ -17,10 +17,10 @@ trap 'rm -rf "$out" "$XDG_CONFIG_HOME"' EXIT
 # of a test domain aborts the threads still blocked in a socket read and has crashed there (SIGSEGV after the last test)
 runner="${packages%/}"/xunit.runner.console/2.9.3/tools/net48
 run() {
-    cp -f "$runner"/* "$1"
-    sed -i 's#<runtime>#<runtime><legacyUnhandledExceptionPolicy enabled="1" />#' "$1/xunit.console.exe.config"
     local bin=$1
     shift
+    cp -f "$runner"/* "$bin"
+    sed -i 's#<runtime>#<runtime><legacyUnhandledExceptionPolicy enabled="1" />#' "$bin/xunit.console.exe.config"
     mono "$bin/xunit.console.exe" "$bin/Assembly-CSharp.Tests.dll" -noshadow -appdomains denied "$@" | tee -a "$out" || true
 }
 runs=0
