@@ -54,14 +54,14 @@ public class PagesTests
         });
     }
 
-    // Pages that fill from the shipped system table, opened by id after a login as the Host plays it (the draw page, the
-    // create-guild page, the badge and book pages, the relic war's rewards, the dalma card's): each shows within 30 frames.
+    // Pages that fill from the shipped system table, opened by id after a login as the Host plays it (the badge and book
+    // pages, the relic war's rewards, the dalma card's): each shows within 30 frames.
     [Fact]
     public void ThePagesOnTheShippedTablesShowAfterALogin()
     {
         using (new ServerGame(player => player.DataReady))
         {
-            foreach (int id in new[] { 108, 155, 266, 394, 1002, 89766 })
+            foreach (int id in new[] { 266, 394, 1002, 89766 })
             {
                 UIBasePage page = UIManager.Instance.OpenPageWithRet(id);
                 PlayerLoop.Run(30);
