@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using LuaInterface;
 using UnityEngine;
@@ -22,22 +21,6 @@ public class LuaRuntimeTests : IDisposable
     [Fact]
     public void RepeatedErrorsFromAProjectWrapLeaveTheStateUsable()
     {
-        // Mono outlives a Lua error that jumps over its frames in xunit's test domain, not in a program's
-        // own domain: run this test again there, in a runner of its own.
-        if (!AppDomain.CurrentDomain.IsDefaultAppDomain())
-        {
-            ProcessStartInfo start = new ProcessStartInfo(Process.GetCurrentProcess().MainModule.FileName,
-                string.Format("\"{0}\" \"{1}\" -noshadow -noappdomain -method {2}.{3}", Environment.GetCommandLineArgs()[0],
-                    typeof(LuaRuntimeTests).Assembly.Location, nameof(LuaRuntimeTests), nameof(RepeatedErrorsFromAProjectWrapLeaveTheStateUsable)))
-            { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
-            using (Process runner = Process.Start(start))
-            {
-                string output = runner.StandardOutput.ReadToEnd() + runner.StandardError.ReadToEnd();
-                runner.WaitForExit();
-                Assert.True(runner.ExitCode == 0, output);
-            }
-            return;
-        }
         // Each bad call, twenty times over, raises its Lua error: no battle runs, so BattleShareData.IsFighting throws in
         // C#; no overload fits; a read-only field; a class without a constructor; a number expected; a method called
         // with '.' lacks its object.
