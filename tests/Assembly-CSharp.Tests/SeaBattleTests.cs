@@ -91,16 +91,15 @@ public class SeaBattleTests : IDisposable
         Assert.Equal(playerShot, piratesLoss);
         Assert.True(playerLoss > 0);
         Assert.Equal(SceneData.SCENE_TYPE_SEA_BATTLE_COMBAT, dungeonType);
-        UIBasePage end = UIManager.Instance.CurrentPage;                    // 304 won, 305 lost
-        Assert.Contains(end.PageID, new[] { (int)UIPageIDs.PAGE_ID_SEA_BATTLE_VICTORY, (int)UIPageIDs.PAGE_ID_SEA_BATTLE_FAILED });
+        UIBasePage end = UIManager.Instance.CurrentPage;                    // the shipped data wins the boarding: 304
+        Assert.Equal(UIPageIDs.PAGE_ID_SEA_BATTLE_VICTORY, end.PageID);
 
-        // Its background's tap (304 takes it once its rewards have shown) goes back through
+        // Its background's tap (taken once its rewards have shown) goes back through
         // TranscriptTool.ReturnToMainCityOrWorldMap: the loading screen (603) leaves the scene "Battle" and ends in
         // Lua's WorldMap:Open, in the city the login landed in.
-        string background = end is UISeaBattleVictoryPage ? "SeaBattleVictory/ImgBackground" : "UISeaBattleFailedPage/ImgBackground";
         PlayUntil(() =>
         {
-            if (end.IsShow) Click(end, background);
+            if (end.IsShow) Click(end, "SeaBattleVictory/ImgBackground");
             return UIManager.Instance.OpeningScreen != null;
         }, 100);
         Assert.IsType<UILoadingScreen>(UIManager.Instance.OpeningScreen);
