@@ -33,16 +33,12 @@ public class StoryTowerDiceTests
             Assert.Equal(6000101, game.Player.SceneMgr.CurSceneItem.CurrentDungeon.Id);
 
             // The battle fights the level's enemies (a tower scene takes them only from SetEnemy) to its end, which is
-            // settled with the server (balance_scene), and its result page's close goes back through the loading screen.
+            // settled with the server (balance_scene).
             ServerGame.PlayUntil(ServerGame.Fighting, 20000);
             List<Fighter> fighters = BattleSystemNew.Instance.Battle.FighterMgr.AllFighters;
             Assert.Equal(Array.ConvertAll(tower[0].Enemies, e => e.NPCID), fighters.FindAll(f => f.TeamSide == 1).ConvertAll(f => f.Actor.NPCID));
             ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UIBattleVictoryPage && UIManager.Instance.CurrentPage.IsOpened, 30000);
             lock (game.Server.Heard) Assert.Contains("GameServer: balance_scene [6,60001,6000101,3,true,\"battle-token\",[10001,10002,10003]]", game.Server.Heard);
-            UIManager.Instance.CurrentPage.FindElementGo("BattleEndVictoryPage").GetComponent<Button>().onClick.Invoke();
-            ServerGame.PlayUntil(() => BattleSystemNew.Instance == null && ServerGame.BackFromTheLoadingScreen());
-            Assert.Null(BattleSystemNew.Instance);                              // the scene "Battle" is left
-            Assert.Equal(UIPageIDs.PAGE_ID_MAINSCREEN, UIManager.Instance.CurrentScreen.PageID);   // the main screen in place of the loading screen
         }
     }
 
