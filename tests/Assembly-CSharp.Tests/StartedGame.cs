@@ -38,7 +38,11 @@ static class StartedGame
         foreach (var page in Object.FindObjectsOfType<UIBasePage>()) page.Dispose();
         foreach (var name in new[] { "GameUIRoot", "MusicMgr" }) Object.DestroyImmediate(GameObject.Find(name));
         Object.DestroyImmediate(gameMgr.gameObject);
-        if (LuaScriptMgr.Instance != null) LuaScriptMgr.Instance.Destroy();
+        if (LuaScriptMgr.Instance != null)
+        {
+            KeywordsMgr.Instance.Dispose();   // as the game's quit (GameMgr.QuitGame): its Lua table goes before the Lua state
+            LuaScriptMgr.Instance.Destroy();
+        }
         if (s_Gateway != null) s_Gateway.Stop();
         s_Gateway = null;
         PlayerPrefs.DeleteAll();   // a login keeps its server (LocalPlayerInfo.Save, CurServer the recommended one): the next start is a fresh one
