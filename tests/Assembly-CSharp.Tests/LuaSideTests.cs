@@ -24,20 +24,10 @@ public class LuaSideGame : IDisposable
     }
 }
 
-// The game's Lua side (issue 14): the start runs Main(), and the C# that reads Lua gets working answers.
+// The game's Lua side (issue 14): the C# that reads Lua gets working answers (the start's run of Main() is StartTests').
 [Collection("PlayerLoop")]
 public class LuaSideTests : IClassFixture<LuaSideGame>
 {
-    [Fact]
-    public void TheStartRunsMainWhichLoadsTheModulesAndBindsTheRest()
-    {
-        LuaScriptMgr lua = GameMgr.Instance.LuaMgr;
-        Assert.NotNull(lua.GetLuaFunction("LuaOnReLogin"));          // Main.lua ran
-        Assert.NotNull(lua.GetLuaTable("BattleStartEndMgr"));       // Main() loaded the modules
-        Assert.NotNull(lua.GetLuaTable("ServerData"));              // and GameMgr:BindLua() bound the rest
-        Assert.True(GameMgr.Instance.IsInMainCity);                  // the start is in the city
-    }
-
     [Fact]
     public void AnActivityTabLightsItsRedPointFromActivityData()
     {

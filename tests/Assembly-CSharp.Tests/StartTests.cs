@@ -1,22 +1,20 @@
 using UnityEngine;
 using Xunit;
 
-// The start: GameMgr as the first scene holds it (with ResMgr, and UIManager), played through GameStart on the
-// shipped data (Assets/StreamingAssets, Platform.BaseAssetBundlePath), as examples/Host runs it.
+// The start, as examples/Host runs it: VersionCheck's copy of the tables, then the first scene (GameMgr with ResMgr,
+// UIManager's GameUIRoot) played through GameStart on the shipped data (Assets/StreamingAssets,
+// Platform.BaseAssetBundlePath), whose Lua boot runs Assets/Lua/Main.lua (issue 14).
 [Collection("PlayerLoop")]
 public class StartTests
 {
     [Fact]
-    public void GameMgrStartsThroughGameStartOnTheShippedDataAndKeepsPlayingFrames()
+    public void GameMgrStartsThroughGameStartOnTheShippedDataRunsLuaMainAndKeepsPlayingFrames()
     {
-        var game = new GameObject("GameMgr");
-        game.AddComponent<ResMgr>();
-        var gameMgr = game.AddComponent<GameMgr>();
-        var ui = new GameObject("UIManager");
-        ui.AddComponent<UIManager>();
+        var check = new GameObject("VersionCheck").AddComponent<VersionCheck>();
+        for (int i = 0; i < 60 && !check.Ready; i++) PlayerLoop.Step();
+        GameMgr gameMgr = StartedGame.Start();
         try
         {
-            for (int i = 0; i < 30 && gameMgr.LuaMgr == null; i++) PlayerLoop.Step();
             PlayerLoop.Run(10);
 
             Assert.Same(gameMgr, GameMgr.Instance);
@@ -27,16 +25,18 @@ public class StartTests
             ResMgr.Instance.LoadGameObjectAsset("config", "placeholder", go => loaded = go);
             PlayerLoop.Run(5);
             Assert.NotNull(loaded);
-            Assert.Same(LuaScriptMgr.Instance, gameMgr.LuaMgr);                  // Lua started and FirstBind bound
-            Assert.NotNull(LuaScriptMgr.Instance.GetLuaTable("UIManager"));
+            LuaScriptMgr lua = gameMgr.LuaMgr;
+            Assert.Same(LuaScriptMgr.Instance, lua);                             // Lua started and FirstBind bound
+            Assert.NotNull(lua.GetLuaTable("UIManager"));
+            Assert.NotNull(lua.GetLuaFunction("LuaOnReLogin"));                  // Main.lua ran
+            Assert.NotNull(lua.GetLuaTable("BattleStartEndMgr"));               // Main() loaded the modules
+            Assert.NotNull(lua.GetLuaTable("ServerData"));                      // and GameMgr:BindLua() bound the rest
+            Assert.True(gameMgr.IsInMainCity);                                   // the start is in the city
         }
         finally
         {
-            Object.DestroyImmediate(ui);
-            Object.DestroyImmediate(game);
-            var root = GameObject.Find("GameUIRoot");                            // UIManager's own, for the login step's prompt
-            if (root != null) Object.DestroyImmediate(root);
-            if (LuaScriptMgr.Instance != null) LuaScriptMgr.Instance.Destroy();
+            StartedGame.Stop(gameMgr);
+            Object.DestroyImmediate(check.gameObject);
         }
     }
 }
