@@ -226,7 +226,7 @@ class UIUnionSetPage : UIBasePage
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_CHANGE_ANNO, new CoreEvent.EventCallback(OnChangeAnno));
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_SEND_GUILD_MAIL_SUCCESS, new CoreEvent.EventCallback(OnSendMailSuccess));
 
-        mAllGuildIcon = PortraitData.Instance.GuildIcons;
+        mAllGuildIcon = new List<GuildIconItem>(PortraitData.Instance.GuildIcons);
         ICONNUM = mAllGuildIcon.Count;
         mAllFreeGuildIcon = new List<GuildIconItem>();
         // Only unlocked icons go into the free list. The full list keeps its order, so indices
