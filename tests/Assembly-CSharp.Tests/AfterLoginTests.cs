@@ -82,13 +82,13 @@ public class AfterLoginTests : IDisposable
         UIBasePage page = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_PUBLIC_CHAT);
         ServerGame.PlayUntil(() => page.IsShow);
         string area = "PublicChatUIPage/GrpFrame/GrpRange/GrpChatArea/";
-        page.FindElement<InputField>(area + "ImgInput").text = "ahoy";
+        page.FindElement<InputField>(area + "ImgInput").text = "ahoy landlubber";   // a word of the ban-word list
         page.FindElement<Button>(area + "BtnSend").onClick.Invoke();
         Transform list = page.FindElementGo(area + "GrpWindow/Mask/List").transform;
         Func<Text[]> said = () => Array.FindAll(list.GetComponentsInChildren<Text>(), t => t.name == "LblContent" && t.text != "");
         ServerGame.PlayUntil(() => said().Length > 0);
         Transform bubble = Assert.Single(said()).transform.parent.parent.parent.parent;   // Item/ImgBubble/GrpContent/LblContent
-        Assert.Equal("ahoy", said()[0].text);
+        Assert.Equal("ahoy **********", said()[0].text);                           // masked
         Assert.Equal("Captain", page.FindElement<Text>(bubble.gameObject, "Name/BtnName/LblName").text);
     }
 
