@@ -2276,6 +2276,7 @@ public class LocalPlayerInfoData
         }
 
         TodayDay = TimeSync.LocalDateTime.Day;
+        GameMgr.Instance.InitChatMgr();
         RegisterRemoteMethods();
         mGetGameServerLogin = true;
 

@@ -180,7 +180,8 @@ public class AfterLoginTests : IDisposable
     }
 
     // The guild (issue 43): the hall (160) of a player with none hears so from the server (185) and opens the create page
-    // (155) in its place; a name typed there and created (its price confirmed by the dialog's OK) makes the guild, and the hall shows it by that name.
+    // (155) in its place; a name holding a ban word is refused there; a name typed there and created (its price confirmed by the
+    // dialog's OK) makes the guild, and the hall shows it by that name.
     [Fact]
     public void AGuildCreatedWithANameFromTheCreatePageIsTheOneTheHallShows()
     {
@@ -188,7 +189,12 @@ public class AfterLoginTests : IDisposable
         Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UICreateGuildPage create && create.IsShow));
         Assert.True(ServerGame.PlayUntil(() => m_Game.LocalPlayerInfo.GuildMgr.AllGuilds.Count == 1));   // its list of guilds to join
         UIBasePage page = UIManager.Instance.CurrentPage;
-        page.FindElement<InputField>("GuildUIPage/ImgFrame/GuildCreate/GrpGuildName/ImgNameBG/Name").text = "Gulls";
+        InputField name = page.FindElement<InputField>("GuildUIPage/ImgFrame/GuildCreate/GrpGuildName/ImgNameBG/Name");
+        name.text = "Scurvy Gulls";                                            // a word of the ban-word list, which the login loaded
+        page.FindElement<Button>("GuildUIPage/ImgFrame/GuildCreate/BtnFresh").onClick.Invoke();
+        ServerGame.PlayUntil(() => false, 200);
+        Assert.Same(page, UIManager.Instance.CurrentPage);                     // refused: no price to confirm
+        name.text = "Gulls";
         page.FindElement<Button>("GuildUIPage/ImgFrame/GuildCreate/BtnFresh").onClick.Invoke();   // asks to confirm its price
         UIDialogOkCancelPage confirm = null;
         Assert.True(ServerGame.PlayUntil(() => (confirm = UIManager.Instance.CurrentPage as UIDialogOkCancelPage) != null && confirm.IsShow));
@@ -199,7 +205,7 @@ public class AfterLoginTests : IDisposable
         Assert.True(ServerGame.PlayUntil(() => m_Game.LocalPlayerInfo.GuildMgr.HasGotGuildInfo));   // alliance_info: the guild made
         PlayerLoop.Run(10);
         Assert.Equal("Gulls", shown.FindElement<Text>("GuildHallUIPage/TopMenu/ImgFlag/GuildName").text);
-        lock (m_Started.Server.Heard) Assert.Contains("GameServer: alliance_create [\"Gulls\",1,101,2]", m_Started.Server.Heard);
+        lock (m_Started.Server.Heard) Assert.Equal("GameServer: alliance_create [\"Gulls\",1,101,2]", Assert.Single(m_Started.Server.Heard, h => h.Contains("alliance_create")));
     }
 
     // The draw page (108): its gold draw's button draws one for the pool's price (lottery_group 1: one Draw Ticket, item 8,
