@@ -567,17 +567,20 @@ namespace SelreNo
             Thread.Sleep(0);
 
             Debug.LogWarning("SelreNo listen");
+            m_ostateLocker.AcquireWriterLock(1000);   // the status read and its BROKEN as one step: a Connect's LISTENEREXITING comes before or after both
             if (m_eStatus == GeminiClientStatus.BROKEN ||
                 m_eStatus == GeminiClientStatus.TIMEOUT ||
                 m_eStatus == GeminiClientStatus.CONNECTING ||
                 m_eStatus == GeminiClientStatus.LISTENEREXITING)
             {
+                m_ostateLocker.ReleaseWriterLock();
                 mbListenExist = false;
                 return;
             }
 
             Debug.LogWarning("SelreNo listen thread will exit....");
             Next(GeminiClientStatus.BROKEN);
+            m_ostateLocker.ReleaseWriterLock();
             mbListenExist = false;
         }
 
