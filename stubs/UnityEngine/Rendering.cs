@@ -58,6 +58,7 @@ namespace UnityEngine
         HashSet<string> m_Keywords = new HashSet<string>();
         Material m_Owner;  // this material; after Instantiate's memberwise copy, the original, until the copy takes its own values
 
+        Material() { m_Owner = this; }  // the blank material Resources hands out for art that isn't here
         public Material(Shader shader) { this.shader = shader; m_Owner = this; }
         public Material(Material source)
         {
