@@ -1,4 +1,4 @@
 public class EGuildEvent
 {
-    public const int DataInfo = 7310111;
+    public const int DataInfo = GameEventIDs.EID_Get_Building_Info;
 }

@@ -1,4 +1,4 @@
 public enum eGuildPropertyType
 {
-    GuildProperty_Icon = 0
+    GuildProperty_Icon = GuildItem.SET_TYPE_ICON
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -194,7 +195,16 @@ public class AfterLoginTests : IDisposable
         page.FindElement<Button>("GuildUIPage/ImgFrame/GuildCreate/BtnFresh").onClick.Invoke();
         ServerGame.PlayUntil(() => false, 200);
         Assert.Same(page, UIManager.Instance.CurrentPage);                     // refused: no price to confirm
-        name.text = "Gulls";
+        var shown = CreateGuild(page, "Gulls");
+        PlayerLoop.Run(10);
+        Assert.Equal("Gulls", shown.FindElement<Text>("GuildHallUIPage/TopMenu/ImgFlag/GuildName").text);
+        lock (m_Started.Server.Heard) Assert.Equal("GameServer: alliance_create [\"Gulls\",1,101,2]", Assert.Single(m_Started.Server.Heard, h => h.Contains("alliance_create")));
+    }
+
+    // The create page's create with the name typed (its price confirmed by the dialog's OK): the hall that shows the guild made.
+    UIBasePage CreateGuild(UIBasePage page, string name)
+    {
+        page.FindElement<InputField>("GuildUIPage/ImgFrame/GuildCreate/GrpGuildName/ImgNameBG/Name").text = name;
         page.FindElement<Button>("GuildUIPage/ImgFrame/GuildCreate/BtnFresh").onClick.Invoke();   // asks to confirm its price
         UIDialogOkCancelPage confirm = null;
         Assert.True(ServerGame.PlayUntil(() => (confirm = UIManager.Instance.CurrentPage as UIDialogOkCancelPage) != null && confirm.IsShow));
@@ -203,9 +213,42 @@ public class AfterLoginTests : IDisposable
         Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UIGuildHallPage hall && hall.IsShow));
         var shown = UIManager.Instance.CurrentPage;
         Assert.True(ServerGame.PlayUntil(() => m_Game.LocalPlayerInfo.GuildMgr.HasGotGuildInfo));   // alliance_info: the guild made
-        PlayerLoop.Run(10);
-        Assert.Equal("Gulls", shown.FindElement<Text>("GuildHallUIPage/TopMenu/ImgFlag/GuildName").text);
-        lock (m_Started.Server.Heard) Assert.Equal("GameServer: alliance_create [\"Gulls\",1,101,2]", Assert.Single(m_Started.Server.Heard, h => h.Contains("alliance_create")));
+        return shown;
+    }
+
+    // The hall's logo panel and building hall (issue 51), from a guild made: the icon saved is the guild's (alliance_setting
+    // [1, icon, colour]); the building hall (151) lists the guild's buildings, and a donation to the member hall (its alm 1,
+    // 1000 gold) is answered (alliance_alms) with the player's gold, the donations left and the hall's new total. The cells
+    // are blank art's, made with no listener: their handlers are called as their listeners would.
+    [Fact]
+    public void TheGuildHallSavesTheIconChosenAndItsBuildingHallTakesADonation()
+    {
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GUILD);
+        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UICreateGuildPage create && create.IsShow));
+        UIBasePage hall = CreateGuild(UIManager.Instance.CurrentPage, "Gulls");
+        GuildItem guild = m_Game.LocalPlayerInfo.GuildMgr.CurGuildItem;
+        hall.FindElement<Button>("GuildHallUIPage/GrpAnim/GuildInfoOn/BtnChange").onClick.Invoke();
+        Handler(hall, "OnClickIcon", 1);                                       // the second icon's cell
+        hall.FindElement<Button>("GuildHallUIPage/GrpLogo/ImgFrame/BtnGO").onClick.Invoke();
+        Assert.True(ServerGame.PlayUntil(() => guild.IconId == 2));
+
+        hall.FindElement<Button>("GuildHallUIPage/GrpBuildings/BuildHall").onClick.Invoke();
+        UIBasePage page = null;
+        Assert.True(ServerGame.PlayUntil(() => (page = UIManager.Instance.CurrentPage as UIGuildBuildingPage) != null && guild.BuildingData.HasGotBuildingInfo));
+        Transform list = page.FindElementGo("GuildBulidUIPage/AnimeMidRect/ImgFrame/Mask/List").transform;
+        Func<string[]> rows = () => Array.ConvertAll(Array.FindAll(list.GetComponentsInChildren<Text>(), t => t.name == "LblTitle"), t => t.text);
+        Assert.True(ServerGame.PlayUntil(() => rows().Length == 4));
+        Assert.Equal(new[] { "Member Hall", "Development Hall", "Training Camp", "Guild Dungeon" }, rows());
+        Handler(page, "OnClickDonate", 0);                                      // the member hall's row
+        page.FindElement<Button>("GuildBulidUIPage/DonatePart/ImgFrame/Mask/List/item0/BtnDonate").onClick.Invoke();
+        Assert.True(ServerGame.PlayUntil(() => m_Game.LocalPlayerInfo.Gold == 4000));
+        Assert.Equal(0, guild.BuildingData.DonateCount);                       // VIP 0's one a day
+        Assert.Equal("10/100", page.FindElement<Text>(list.Find("Building0").gameObject, "GrpUnlock/ Not full level/Progress/text").text);
+    }
+
+    static void Handler(object page, string name, object arg)
+    {
+        page.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new[] { arg });
     }
 
     // The draw page (108): its gold draw's button draws one for the pool's price (lottery_group 1: one Draw Ticket, item 8,
