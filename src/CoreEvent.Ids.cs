@@ -8,8 +8,8 @@ public partial class CoreEvent
 {
     public const int ExitTreasureReward = 7320007;
     public const int FellowGetScroll = 7320008;
-    public const int GetTrainingAlloState = 7320011;
-    public const int GetTraningState = 7320012;
+    public const int GetTrainingAlloState = GameEventIDs.EID_GET_TRAIN_ACCELERATE_INFO;
+    public const int GetTraningState = GameEventIDs.EID_REFRESH_TRAINING_CAMP;
     public const int HeroPeaceResetReply = 7320013;
     public const int ITEM_SELL = 7320014;
     public const int LeaveGuild = 7320015;

@@ -23,7 +23,7 @@ public class EGameEvent
     public const int EGameEvent_VIPPayed = 7310072;
     public const int GameEvent_RoleLevelUp = 7310073;
     public const int EGameEvent_MailStatusChanged = 7310074;
-    public const int GameEvent_GuildMemberCheck = 7310075;
+    public const int GameEvent_GuildMemberCheck = GameEventIDs.EID_Guild_Join_Request;
     public const int GameEvent_KickEvent = 7310076;
     public const int GameEvent_AllowJoinGuild = 7310077;
     public const int GameEvent_SevenDaysTaskChange = 7310078;
@@ -34,7 +34,7 @@ public class EGameEvent
     public const int GameEvent_BangPaiZhanZongFen = 7310083;
     public const int GameEvent_BangPaiZhanUpdateData = 7310084;
     public const int GameEvent_ShipTradeSeaBeRobbedNum = 7310085;
-    public const int EGameEvent_GuildTask_Change = 7310086;
+    public const int EGameEvent_GuildTask_Change = GameEventIDs.EID_GUILD_GUILD_TASK_REGET;
     public const int EGameEvent_ShipTradeRobSync = 7310087;
     public const int GameEvent_OSSLoginResult = 7310088;
     public const int GameEvent_GetServerList = 7310089;

@@ -1,7 +1,7 @@
 public class EGuildBattleEvent
 {
     public const int SyncResultInfo = 7310107;
-    public const int ConnectEvt = 7310108;
-    public const int RequestStartBattle = 7310109;
-    public const int RequestEndBattle = 7310110;
+    public const int ConnectEvt = GameEventIDs.EID_CONNECTION_EVENT;
+    public const int RequestStartBattle = GameEventIDs.EID_GUILD_BATTLE_START;
+    public const int RequestEndBattle = GameEventIDs.EID_GUILD_BATTLE_END;
 }

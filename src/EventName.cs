@@ -14,6 +14,6 @@ public class EventName
     public const int SetMoreHelp = 7310295;
     public const int OnFinishReward = 7310296;
     public const int RefreshActivities2 = 7310297;
-    public const int ReGetInfo = 7310298;
+    public const int ReGetInfo = GameEventIDs.EID_GUILD_GUILD_TASK_REGET;
     public const int ChangeMainTaskPanelState = 7310299;
 }

@@ -1,6 +1,6 @@
 public enum EventTypeEnum
 {
-    OnRefreshGuildTrainingAcceleration = 7310314,
+    OnRefreshGuildTrainingAcceleration = GameEventIDs.EID_GET_TRAIN_ACCELERATE_INFO,
     ResetSuccess = 7310315
 }
 
