@@ -1,7 +1,7 @@
 public class CEvent
 {
-    public const int PrefabTeamChanged = 7310007;
-    public const int PrefabTeamSelected = 7310008;
+    public const int PrefabTeamChanged = GameEventIDs.EID_UI_REFRESH_PREFAB_TEAM;
+    public const int PrefabTeamSelected = GameEventIDs.EID_UI_SELECT_PREFAB_TEAM;
     public const int REQUEST_ADJUTANT_CHANGE = 7310009;
     public const int REQUEST_CABIN_LEVELUP = 7310010;
     public const int UI_FELLOW_INFORMATION_CLOSE = 7310011;

@@ -22,7 +22,7 @@ public class EGameEvent
     public const int GameEvent_CharityPay = 7310071;
     public const int EGameEvent_VIPPayed = 7310072;
     public const int GameEvent_RoleLevelUp = 7310073;
-    public const int EGameEvent_MailStatusChanged = 7310074;
+    public const int EGameEvent_MailStatusChanged = GameEventIDs.EID_NEW_MAIL_ARRIVE;
     public const int GameEvent_GuildMemberCheck = 7310075;
     public const int GameEvent_KickEvent = 7310076;
     public const int GameEvent_AllowJoinGuild = 7310077;
@@ -45,7 +45,7 @@ public class EGameEvent
     public const int GameEvent_LorlerenRequestPackageListResp = GameEventIDs.EID_CHECK_PACKAGE_LIST_OK;
     public const int GameEvent_Recommend_Server = 7310095;
     public const int GameEvent_GiftInfo = 7310096;
-    public const int GameEvent_NickName = 7310097;
+    public const int GameEvent_NickName = GameEventIDs.EID_PLAYER_INFOR_CHANGE_MESSAGEBACK;
     public const int GameEvent_JackReward = 7310098;
     public const int SERVER_RESPONSE_RecvSevenDayReward = GameEventIDs.EID_GET_SEVEN_DAYS_REFRESH;
     public const int SERVER_TASKTHIRD_TASKDATAUPDATE_Request = GameEventIDs.EID_TASK_LIST_INFO;

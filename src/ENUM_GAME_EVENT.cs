@@ -1,4 +1,4 @@
 public enum ENUM_GAME_EVENT
 {
-    Event_System_Data_Load_Complete = 7310114
+    Event_System_Data_Load_Complete = GameEventIDs.EID_Data_AllConfigLoaded
 }

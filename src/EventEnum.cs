@@ -26,5 +26,5 @@ public class EventEnum
     public const int SHIP_TRADE_SHIP_TRADE_HELP_LIST = GameEventIDs.EID_UI_SHIP_TRADE_GET_HELPER;
     public const int SHIP_TRADE_REFRESH_INFO = 7310178;
     public const int ShowChargeEffect = 7310179;
-    public const int MonthCardDataAnswer = 7310180;
+    public const int MonthCardDataAnswer = GameEventIDs.EID_MONTH_CARD_INFO;
 }

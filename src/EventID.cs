@@ -1,13 +1,13 @@
 public class EventID
 {
     public const int METHOD_GUIDE_GUIDEBATTLE = GameEventIDs.EID_BATTLE_NEW_FIGHTING_START;
-    public const int EVENT_SYSTEM_MERRY_SEND_CHAT = 7310182;
+    public const int EVENT_SYSTEM_MERRY_SEND_CHAT = GameEventIDs.EID_GM_BROADMSG;
     public const int Public_World_Chat_History = 7310183;
     public const int EVENT_SEND_RELICW_CHAT = 7310184;
     public const int EVENT_REV_SINGLE_CHAT = GameEventIDs.EID_CHAT_NEW_PRIVATE_CHAT;
     public const int Public_World_Chat = GameEventIDs.EID_CHAT_NEW_WORLD_CHAT;
     public const int Public_Faction_Chat = GameEventIDs.EID_CHAT_NEW_GUILD_CHAT;
-    public const int EVENT_CLOSE_SINGLE_CHAT = 7310188;
+    public const int EVENT_CLOSE_SINGLE_CHAT = GameEventIDs.EID_CHAT_REMVOE_PRIVATE_PLAYER;
     public const int EVENT_SYSTEM_MERRY = 7310189;
     public const int UpdateActivityState = GameEventIDs.EID_GET_SEVEN_DAYS_REFRESH;
     public const int NETWORKING_STATE = GameEventIDs.EID_CONNECTION_EVENT;

@@ -3,7 +3,7 @@
 /// </summary>
 public class GameEventType
 {
-    public const int GetToConnect = 120139;
+    public const int GetToConnect = GameEventIDs.EID_CONNECTION_EVENT;
     public const int DUNGEON_AUTH_OK = 120144;
     public const int UI_SetRandomBoxPageOpenState = 120147;
 }

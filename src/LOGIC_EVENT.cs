@@ -4,6 +4,6 @@
 public class LOGIC_EVENT
 {
     public const int HIDE_CHAT_BUTTON = 120165;
-    public const int HIDE_PRIVATE_CHAT_MEMBER = 120169;
+    public const int HIDE_PRIVATE_CHAT_MEMBER = GameEventIDs.EID_CHAT_REMVOE_PRIVATE_PLAYER;
     public const int SHOW_CHAT_BUTTON = 120172;
 }

@@ -233,4 +233,20 @@ public class AfterLoginTests : IDisposable
         Assert.True(outcome.activeInHierarchy);
         Assert.Contains("Skill Notes", page.FindElement<Text>(outcome, "ImgFrame/GrpTen/GridContent/item0/LblName").text);
     }
+
+    // The name page (134): a name typed on it and confirmed (its commit button) goes to the server (create_nickname); its
+    // reply (LocalPlayerInfoData raises it on 308, which the page waits on) closes the page and clears its spinner.
+    [Fact]
+    public void ANameTypedOnTheNamePageAndConfirmedIsThePlayersName()
+    {
+        UIBasePage page = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_PLAYER_CHANGENAME);
+        Assert.True(ServerGame.PlayUntil(() => page.IsShow));
+        Assert.Equal("Captain", m_Game.LocalPlayerInfo.NickName);
+        page.FindElement<InputField>("CreateNameUIPage/GrpFrame/ImgNameBG/LblName").text = "Bosun";
+        page.FindElement<Button>("CreateNameUIPage/GrpFrame/BtnCommit").onClick.Invoke();
+        Assert.True(ServerGame.PlayUntil(() => !page.IsShow));
+        Assert.Equal("Bosun", m_Game.LocalPlayerInfo.NickName);
+        Assert.False(UIManager.Instance.ShowAnimLoading);
+        lock (m_Started.Server.Heard) Assert.Contains("GameServer: create_nickname [\"Bosun\"]", m_Started.Server.Heard);
+    }
 }

@@ -24,7 +24,7 @@ public class GuestTests : IClassFixture<GuestTests.OfflineStart>
             m_Check = new GameObject("VersionCheck").AddComponent<VersionCheck>();
             for (int i = 0; i < 300 && !m_Check.Ready; i++) PlayerLoop.Step();   // as the Host starts
             Game = FirstScene.Create();
-            Game.gameObject.AddComponent<BattleConfig>();                // as the Host makes it beside the first scene
+            new GameObject("BattleConfig").AddComponent<BattleConfig>();   // as the Host makes it beside the first scene (it turns its object off once loaded)
             for (int i = 0; i < 300 && BattleShareData.StartBattleInfo == null; i++) PlayerLoop.Step();
         }
 
