@@ -1,5 +1,5 @@
 public class BattleUIEvent
 {
-    public const int OpenHeroGetPage = 7310004;
-    public const int CloseHeroGetPage = 7310005;
+    public const int OpenHeroGetPage = GameEventIDs.EID_FELLOW_GET_OPEN;
+    public const int CloseHeroGetPage = GameEventIDs.EID_FELLOW_GET_CLOSE;
 }

@@ -3,8 +3,8 @@ public class CEvent
     public const int PrefabTeamChanged = 7310007;
     public const int PrefabTeamSelected = 7310008;
     public const int REQUEST_ADJUTANT_CHANGE = 7310009;
-    public const int REQUEST_CABIN_LEVELUP = 7310010;
-    public const int UI_FELLOW_INFORMATION_CLOSE = 7310011;
+    public const int REQUEST_CABIN_LEVELUP = GameEventIDs.EID_ADJUTANT_CABIN_LEVEL_UP;
+    public const int UI_FELLOW_INFORMATION_CLOSE = GameEventIDs.EID_UI_FELLOW_DETAIL_CLOSE;
     public const int REQUEST_CABIN_INTRO_FELLOWHEAD_FRAME = 7310012;
     public const int Game_Battle_Dispose = 7310013;
 }

@@ -47,7 +47,7 @@ public partial class CoreEvent
         public const int EET_OnRequestSwitchActiveTeam = GameEventIDs.EID_FTEAM_TEAMSWITCH;
         public const int EET_OnRequestSwitchTeamEquipment = 7320047;
         public const int EET_OnRequestTeamInfo = GameEventIDs.EID_FTEAM_REQUESTINFO;
-        public const int EET_OnSwitchActorGem = 7320049;
+        public const int EET_OnSwitchActorGem = GameEventIDs.EID_EQUIP_GEM_SUCCESS;
         public const int EET_OnTeamMemberSwitch = 7320050;
     }
 

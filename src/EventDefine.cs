@@ -1,6 +1,6 @@
 public class EventDefine
 {
-    public const int OnDataChanged_EquipChanged = 7310147;
+    public const int OnDataChanged_EquipChanged = GameEventIDs.EID_FTEAM_EQUIPMENTSWITCH;
     public const int INSTANCE_HERO_PIECE_GET_FINISH = 7310148;
     public const int ShipTrade_Win_Ref_Sell_Price = 7310149;
     public const int ShipTrade_Win_Ref_Goods_No_Best = GameEventIDs.EID_UI_SHIP_TRADE_REFRESH_GOODS;

@@ -39,7 +39,7 @@ public class EventID
     public const int UI_TEAM_PAGE_CLOSE = 7310217;
     public const int GUIDE_CHECK = 7310218;
     public const int UIEquipListPage_ListInfoBack = GameEventIDs.EID_EQUIP_LIST_INFO;
-    public const int UIEquipListPage_MeltBack = 7310220;
+    public const int UIEquipListPage_MeltBack = GameEventIDs.EID_EQUIP_MELT_SUCCESS;
     public const int OnMoneyChage = GameEventIDs.EID_UI_REFRESH;
     public const int RequestActiveRelation = GameEventIDs.EID_FELLOW_RELATION_ACTIVE_SUCCESS;
     public const int CloseRelationActivePage = GameEventIDs.EID_FELLOW_RELATION_ACTIVE_CLOSE;
@@ -86,7 +86,7 @@ public class EventID
     public const int ACTOR_GEM_CHANGED = 7330102;
     public const int ACTOR_QUALITY_UP = 7330103;
     public const int ADJUTANT_ADD_REMOVE = 7330104;
-    public const int ADJUTANT_INFO_CHANGE = 7330105;
+    public const int ADJUTANT_INFO_CHANGE = GameEvent.OnTeamEditFellowAdjutantCabin;
     public const int BADGE_ITEM_EQUIP = GameEventIDs.EID_BADGE_EQUIP;
     public const int CLEAR_NEW_TAG = 7330107;
     public const int CLOSE_ADJUTANT_CABIN_PAGE = 7330108;
@@ -102,8 +102,8 @@ public class EventID
     public const int TEAM_EQUIP_CHANGE = GameEventIDs.EID_FTEAM_EQUIPMENTSWITCH;
     public const int TEAM_GEM_CHANGED = CoreEvent.EventEnum.EET_OnSwitchActorGem;
     public const int TEAM_MEMBER_CHANGE = GameEventIDs.EID_FTEAM_FELLOWSWITCH;
-    public const int UI_FELLOW_DETAIL_HIDE = 7330121;
-    public const int UI_FELLOW_DETAIL_SHOWED = 7330122;
+    public const int UI_FELLOW_DETAIL_HIDE = GameEventIDs.EID_UI_FELLOW_DETAIL_CLOSE;
+    public const int UI_FELLOW_DETAIL_SHOWED = GameEventIDs.EID_UI_FELLOW_DETAIL_OPEN;
     public const int UI_FUNC_RETURN_DEF = 7330123;
     public const int UI_QUALITY_UP = GameEventIDs.EID_UI_FELLOW_QUALITY_UP;
     public const int UI_VISUAL_FRESH = 7330125;

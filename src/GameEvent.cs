@@ -5,7 +5,7 @@ public class GameEvent
 {
     public const int BADGE_DETAIL_UPGRADE_SELECT = 120026;
     public const int BADGE_DETAIL_UPGRADE = 120027;
-    public const int BADGE_DETAIL_ENCHANT_SELECT = 120028;
+    public const int BADGE_DETAIL_ENCHANT_SELECT = GameEventIDs.EID_BADGE_ENCHANT_SELECTED;
     public const int BADGE_DETAIL_ENCHANT = 120029;
     public const int BADGE_DETAIL_RESET = 120030;
     public const int Ev_E_EmbattlePrefabReprot = 120031;
@@ -28,7 +28,7 @@ public class GameEvent
     public const int UI_INVENTORY_LIST_CHANGED = 120058;
     public const int UI_REQUEST_SIGNIN_PRIZE = 120059;
     public const int SHOW_GUIDE = 120060;
-    public const int INVENTORY_CRYSTAL_DATA = 120063;
+    public const int INVENTORY_CRYSTAL_DATA = GameEventIDs.EID_CRYSTAL_COMBINE;
     public const int EQUIP_GO_TO_ENCHANT_INFO = 120064;
     public const int INVENTORY_HERO_FRESH = 120069;
     public const int UI_LEVELUP = 120070;

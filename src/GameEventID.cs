@@ -4,7 +4,7 @@
 public class GameEventID
 {
     public const int ACTIVITY_LOTTERY_ = 120091;
-    public const int UpdateAdjutant = 120093;
+    public const int UpdateAdjutant = GameEventIDs.EID_ADJUTANT_CABIN_LEVEL_UP;
     public const int GameEvent_SDK = 120094;
     public const int GameEvent_Payment = 120095;
     public const int GameEvent_Binding_EG = 120096;
