@@ -1,4 +1,4 @@
 public enum CTCGameEvent
 {
-    GoldClash_RequestGetGoldClashRefresh = 7310035
+    GoldClash_RequestGetGoldClashRefresh = GameEventIDs.EID_GOLDCLASH_BUYCOUNT
 }

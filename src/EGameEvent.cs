@@ -35,7 +35,7 @@ public class EGameEvent
     public const int GameEvent_BangPaiZhanUpdateData = 7310084;
     public const int GameEvent_ShipTradeSeaBeRobbedNum = 7310085;
     public const int EGameEvent_GuildTask_Change = 7310086;
-    public const int EGameEvent_ShipTradeRobSync = 7310087;
+    public const int EGameEvent_ShipTradeRobSync = GameEventIDs.EID_UI_SHIP_TRADE_ROB_HAPPEN;
     public const int GameEvent_OSSLoginResult = 7310088;
     public const int GameEvent_GetServerList = 7310089;
     public const int GameEvent_ServerNotice = 7310090;
@@ -54,5 +54,5 @@ public class EGameEvent
     public const int EVT_GET_SEVENDAY_INFO_REFRESH = GameEventIDs.EID_GET_SEVEN_DAYS_REFRESH;
     public const int EVT_SEVEN_DAY_INFO = 7310104;
     public const int EVT_GET_TASK_INFO = GameEventIDs.EID_TASK_LIST_INFO;
-    public const int EGE_SHIP_TRADE_TRANSPORT_REFRESH = 7310106;
+    public const int EGE_SHIP_TRADE_TRANSPORT_REFRESH = GameEventIDs.EID_UI_SHIP_TRADE_REFRESH_BOTTOM;
 }

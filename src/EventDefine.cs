@@ -5,6 +5,6 @@ public class EventDefine
     public const int ShipTrade_Win_Ref_Sell_Price = 7310149;
     public const int ShipTrade_Win_Ref_Goods_No_Best = GameEventIDs.EID_UI_SHIP_TRADE_REFRESH_GOODS;
     public const int Global_Open_SceneMenu_Trade = GameEventIDs.EID_SHIP_OPEN_SEA;
-    public const int Global_Close_Main_No_Close_Other = 7310152;
+    public const int Global_Close_Main_No_Close_Other = GameEventIDs.EID_UI_SHIP_TRADE_CLOSE;
     public const int ShipTrade_Win_TopView = 7310153;
 }

@@ -17,7 +17,7 @@ public class EventID
     public const int SHIP_PART_LEVELUP = 7310195;
     public const int EVENTID_UPDATE_SHOP = GameEventIDs.EID_SHOP_LIST_INFO;
     public const int EVENTID_UPDATE_MONEY = GameEventIDs.EID_UI_REFRESH;
-    public const int EVENTID_CLEAR_CITYBUBBLE = 7310198;
+    public const int EVENTID_CLEAR_CITYBUBBLE = GameEventIDs.EID_ADVENTURE_SHOP_OPEN_OR_CLOSE;
     public const int EVENTID_END_GUIDE = 7310199;
     public const int GET_LOTTERY_STATUS = 7310200;
     public const int CLOSE_HERO_PEACE_COMPLISH = GameEventIDs.EID_HERO_PEACE;
@@ -51,7 +51,7 @@ public class EventID
     public const int ITEM_SHOP_GET_LIST = GameEventIDs.EID_SHOP_LIST_INFO;
     public const int LOCAL_PLAYER_MONEY_CHANGE = GameEventIDs.EID_UI_REFRESH;
     public const int LEAVE_GUILD = CoreEvent.LeaveGuild;
-    public const int UNALLIANCEWAR_REFERSH_INFO = 7310232;
+    public const int UNALLIANCEWAR_REFERSH_INFO = GameEventIDs.EID_RELIC_FIGHT_RESULT_CLOSE;
     public const int UITITLE_REFRESH_PERCENT = 7310233;
     public const int UITITLE_REFRESH_INFO = 7310234;
     public const int UPDATE_ALLIANCE_WAR_MAP = GameEventIDs.EID_RELIC_MAP;
@@ -70,7 +70,7 @@ public class EventID
     public const int EventSnatchResult = GameEventIDs.EID_GEM_START_SNATCH;
     public const int EventMenuActivity = 7310249;
     public const int ServerNotify_FteamSwitch = GameEventIDs.EID_FTEAM_TEAMSWITCH;
-    public const int SUB_MAP_DRAGGING = 7310251;
+    public const int SUB_MAP_DRAGGING = GameEventIDs.EID_MAP_DRAG;
     public const int EventShop = 7310252;
     public const int EVENT_ALLIANCESCENE_INFO = GameEventIDs.EID_GET_GUILD_DUNGEON_LIST;
     public const int EVENT_ALLIANCEGLOBAL_RANK = GameEventIDs.EID_GET_GUILD_DUNGEON_RANK;

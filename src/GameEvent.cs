@@ -16,7 +16,7 @@ public class GameEvent
     public const int FINISH_ORDER_SUCCESS = 120036;
     public const int GotoScreen = 120038;
     public const int DE_PLAYQUEUEINFO = 120040;
-    public const int SERVER_RESET_TIME = 120041;
+    public const int SERVER_RESET_TIME = GameEventIDs.EID_SERVER_TIME_NOTIFY;
     public const int NOTIFY_GUILD_BATTLE = 120042;
     public const int BATTLEPAUSEEVNET = 120043;
     public const int RELOGIN_RESET = 120044;

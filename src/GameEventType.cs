@@ -4,6 +4,6 @@
 public class GameEventType
 {
     public const int GetToConnect = 120139;
-    public const int DUNGEON_AUTH_OK = 120144;
+    public const int DUNGEON_AUTH_OK = (int)enumCrossServiceResourceEvent.EVENT_ENTER_BATTLE_RESPONSE;
     public const int UI_SetRandomBoxPageOpenState = 120147;
 }

@@ -179,7 +179,7 @@ public class UIRelicFightPage : UIBasePage
         EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_PLAYER_STATUS_CHG_NTF, OnDead);
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELIC_FIGHT_BATTLE_PLAYER_DEAD, OnMeDead);
         EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_REFRESH_RELIVEPOINT_RESULT, OnRefesh);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELIC_FIGHT_BUILD_STATUS, OnBuildShowEffect);
+        EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_WAR_STAGE_BUILD_STATUS, OnBuildShowEffect);
         EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_WAR_PLAYER_ATTACK_NTF, OnShootEffect);
      
 
@@ -202,7 +202,7 @@ public class UIRelicFightPage : UIBasePage
         EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_PLAYER_STATUS_CHG_NTF, OnDead);
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_RELIC_FIGHT_BATTLE_PLAYER_DEAD, OnMeDead);
         EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_REFRESH_RELIVEPOINT_RESULT, OnRefesh);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_RELIC_FIGHT_BUILD_STATUS, OnBuildShowEffect);
+        EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_WAR_STAGE_BUILD_STATUS, OnBuildShowEffect);
         EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_WAR_PLAYER_ATTACK_NTF, OnShootEffect);
        
     }

@@ -12,7 +12,7 @@ public class EventId
     public const int Relic_Notify_PlayerMove = GameEventIDs.EID_RELIC_FIGHT_MOVE;
     public const int Relic_Notify_BattleInfos = GameEventIDs.EID_RELIC_FIGHT_BATTLE;
     public const int Relic_Notify_BattleResult = GameEventIDs.EID_RELIC_FIGHT_RESULT;
-    public const int RelicClickBuildingNotityCampFlag = 7310275;
+    public const int RelicClickBuildingNotityCampFlag = GameEventIDs.EID_RELIC_FIGHT_BATTLE_BUILD_SHOW_OCCUPY_EFFECT;
     public const int Relic_Notify_PlayerRelived = GameEventIDs.EID_RELIC_FIGHT_RELIVE;
     public const int RelicFightHardStatusCoroutine = 7310277;
     public const int RELICFIGHT_CHAT = GameEventIDs.EID_RELIC_FIGHT_BATTLE_CHAT;
