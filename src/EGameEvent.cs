@@ -50,7 +50,7 @@ public class EGameEvent
     public const int SERVER_RESPONSE_RecvSevenDayReward = GameEventIDs.EID_GET_SEVEN_DAYS_REFRESH;
     public const int SERVER_TASKTHIRD_TASKDATAUPDATE_Request = GameEventIDs.EID_TASK_LIST_INFO;
     public const int PROTOCAL_QUEST_UPDATE = 7310101;
-    public const int EventEngine_RespondChestOpen = 7310102;
+    public const int EventEngine_RespondChestOpen = EventId.OnInventoryUse;
     public const int EVT_GET_SEVENDAY_INFO_REFRESH = GameEventIDs.EID_GET_SEVEN_DAYS_REFRESH;
     public const int EVT_SEVEN_DAY_INFO = 7310104;
     public const int EVT_GET_TASK_INFO = GameEventIDs.EID_TASK_LIST_INFO;

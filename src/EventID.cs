@@ -46,8 +46,8 @@ public class EventID
     public const int AddRelationAttribute = 7310224;
     public const int PLAYER_FRAGMENTINFO_GREW = 7310225;
     public const int PLAYER_FRAGMENTINFO_GET = 7310226;
-    public const int SMALL_MENU_FRESH = 7310227;
-    public const int PLAYER_GEM_MELT = 7310228;
+    public const int SMALL_MENU_FRESH = GameEventIDs.EID_UI_REFRESH;
+    public const int PLAYER_GEM_MELT = GameEventIDs.EID_GEM_MELT_SUCCESS;
     public const int ITEM_SHOP_GET_LIST = GameEventIDs.EID_SHOP_LIST_INFO;
     public const int LOCAL_PLAYER_MONEY_CHANGE = GameEventIDs.EID_UI_REFRESH;
     public const int LEAVE_GUILD = CoreEvent.LeaveGuild;
@@ -68,7 +68,7 @@ public class EventID
     public const int PickCurrentShip_FightReturn = 7310246;
     public const int EventSnatchData = GameEventIDs.EID_GEM_SNATCH_GOT_ENEMY;
     public const int EventSnatchResult = GameEventIDs.EID_GEM_START_SNATCH;
-    public const int EventMenuActivity = 7310249;
+    public const int EventMenuActivity = GameEventIDs.EID_UI_REFRESH;
     public const int ServerNotify_FteamSwitch = GameEventIDs.EID_FTEAM_TEAMSWITCH;
     public const int SUB_MAP_DRAGGING = 7310251;
     public const int EventShop = 7310252;

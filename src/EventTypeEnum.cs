@@ -1,7 +1,7 @@
 public enum EventTypeEnum
 {
     OnRefreshGuildTrainingAcceleration = 7310314,
-    ResetSuccess = 7310315
+    ResetSuccess = GameEventIDs.EID_EQUIP_RESET
 }
 
 public static class EventTypeEnumExtensions

@@ -31,7 +31,7 @@ public class GameEvent
     public const int INVENTORY_CRYSTAL_DATA = 120063;
     public const int EQUIP_GO_TO_ENCHANT_INFO = 120064;
     public const int INVENTORY_HERO_FRESH = 120069;
-    public const int UI_LEVELUP = 120070;
+    public const int UI_LEVELUP = GameEventIDs.EID_UI_REFRESH;
     public const int INVENTORY_SOUL_ADD = 120071;
     public const int SERV_PLAYER_PROFILE = 120072;
     public const int EVT_LOCALPLAYER_INFO = 120073;

@@ -11,7 +11,7 @@ public class GameEventID
     public const int GameEvent_Binding_Emall = 120097;
     public const int EXPEDITION_BUY_SHIP_REPAIR = 120100;
     public const int HERO_GETRESETDATA = 120113;
-    public const int LOBBY_REFRESH_NEWSMENU = 120121;
+    public const int LOBBY_REFRESH_NEWSMENU = GameEventIDs.EID_EQUIP_GET_CLOSE;
     public const int LOBBY_DISPLAY_TOPCURRENCE = 120122;
     public const int LOBBY_HIDE_TOPCURRENCE = 120123;
     public const int GUIDE_EVENT = 120124;

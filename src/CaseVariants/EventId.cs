@@ -4,8 +4,8 @@ public class EventId
     public const int Gemini = GameEventIDs.EID_CONNECTION_EVENT;
     public const int UpdateModuleHint = 7310265;
     public const int UpdatePortraitHintStatus = 7310266;
-    public const int OnInventoryUse = 7310267;
-    public const int OnInventoryList = 7310268;
+    public const int OnInventoryUse = GameEventIDs.EID_UI_INVENTORY_REFRESH;
+    public const int OnInventoryList = GameEventIDs.EID_ITEM_LIST_INFO;
     public const int FellowExpItemUsed = 7310269;
     public const int BadgeSellChanged = 7310270;
     public const int RelicFightSatatuSignNotation = 7310271;
