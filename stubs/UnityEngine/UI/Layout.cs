@@ -1,7 +1,8 @@
 // Stand-in for UnityEngine.UI's layout and scrolling (not Unity itself): layout groups, LayoutElement,
 // ContentSizeFitter, LayoutUtility, ScrollRect, Mask, RectMask2D, CanvasScaler, GraphicRaycaster and the mesh
 // effects keep what is set. ContentSizeFitter sizes its rect to the preferred size; ScrollRect keeps its
-// normalized position and raises onValueChanged when it moves. Nothing is drawn, nothing is hit by a ray.
+// normalized position and raises onValueChanged when it moves or its content's rect or position changes. Nothing is
+// drawn, nothing is hit by a ray.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -141,6 +142,23 @@ namespace UnityEngine.UI
         public float verticalNormalizedPosition { get { return m_NormalizedPosition.y; } set { normalizedPosition = new Vector2(m_NormalizedPosition.x, value); } }
 
         public void StopMovement() { velocity = Vector2.zero; }
+
+        // As Unity's LateUpdate: when the content's rect or position differs from what it last saw (with no layout pass
+        // here, the first look counts), onValueChanged is raised. On blank art the content is a child "List" the page found.
+        Rect m_PrevContent;
+        Vector2 m_PrevPosition;
+        bool m_HasPrev;
+        protected virtual void LateUpdate()
+        {
+            if (content == null)
+                foreach (Transform child in transform) if (child.name == "List") content = child as RectTransform;
+            if (content == null) return;
+            if (m_HasPrev && content.rect == m_PrevContent && content.anchoredPosition == m_PrevPosition) return;
+            m_HasPrev = true;
+            m_PrevContent = content.rect;
+            m_PrevPosition = content.anchoredPosition;
+            onValueChanged.Invoke(m_NormalizedPosition);
+        }
         public virtual void OnInitializePotentialDrag(PointerEventData eventData) { velocity = Vector2.zero; }
         public virtual void OnBeginDrag(PointerEventData eventData) { }
         public virtual void OnDrag(PointerEventData eventData) { }
