@@ -1,7 +1,7 @@
 public enum EventTypeEnum
 {
     OnRefreshGuildTrainingAcceleration = GameEventIDs.EID_GET_TRAIN_ACCELERATE_INFO,
-    ResetSuccess = 7310315
+    ResetSuccess = GameEventIDs.EID_EQUIP_RESET
 }
 
 public static class EventTypeEnumExtensions
