@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -293,25 +294,27 @@ public class AfterLoginTests : IDisposable
         lock (m_Started.Server.Heard) Assert.Contains("GameServer: create_nickname [\"Bosun\"]", m_Started.Server.Heard);
     }
 
-    // The bag (106) lists the items the login pushed (sync_send_item_list: a Shop Voucher and five Draw Tickets), each
-    // cell with its count; the Shop Voucher tapped and sold with its sell button (the quantity popup's one) is answered
+    // The bag (106) lists the items the login pushed (sync_send_equip_list's spare piece, no one's; sync_send_item_list: a
+    // Shop Voucher and five Draw Tickets), each cell with its count; the Shop Voucher tapped and sold with its sell button (the quantity popup's one) is answered
     // (sell), leaves the list and brings its price (item 30002's 50) in gold.
     [Fact]
     public void TheBagListsThePushedItemsAndAnItemSoldLeavesIt()
     {
         UIBasePage page = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_INVENTORY);
         Assert.True(ServerGame.PlayUntil(() => page.IsShow));
+        page.FindElement<RectTransform>("InventoryUIPage/InventoryContent/Mask").sizeDelta = new Vector2(300, 100);   // its viewport: a row of three cells (blank art's is one)
         Transform list = page.FindElementGo("InventoryUIPage/InventoryContent/Mask/List").transform;
-        Func<string[]> shown = () => Array.ConvertAll(Array.FindAll(list.GetComponentsInChildren<DoubleClickItemPointerEvent>(), c => c.mItem != null),
-            c => c.mItem.ID + " x" + page.FindElement<Text>(c.gameObject, "LblNumber").text);
-        ServerGame.PlayUntil(() => shown().Length == 2);
-        Assert.Equal(new[] { "30002 x1", "8 x5" }, shown());
+        Func<string[]> shown = () => list.GetComponentsInChildren<DoubleClickItemPointerEvent>().Where(c => c.mItem != null)
+            .OrderBy(c => ((RectTransform)c.transform).anchoredPosition.x)               // in the row's order
+            .Select(c => c.mItem.ID + " x" + page.FindElement<Text>(c.gameObject, "LblNumber").text).ToArray();
+        ServerGame.PlayUntil(() => shown().Length == 3);
+        Assert.Equal(new[] { "7001 x1", "30002 x1", "8 x5" }, shown());
 
         Array.Find(list.GetComponentsInChildren<DoubleClickItemPointerEvent>(), c => c.mItem.ID == 30002).GetComponent<Button>().onClick.Invoke();
         page.FindElement<Button>("InventoryUIPage/InventoryInfo/ImgBasicInfoBG/ImgDescribeBG/BtnBack").onClick.Invoke();   // sell: the quantity popup
         page.FindElement<Button>("InventoryUIPage/GrpSell/ImgFrame/BtnBuy").onClick.Invoke();
-        Assert.True(ServerGame.PlayUntil(() => shown().Length == 1));
-        Assert.Equal(new[] { "8 x5" }, shown());
+        Assert.True(ServerGame.PlayUntil(() => shown().Length == 2));
+        Assert.Equal(new[] { "7001 x1", "8 x5" }, shown());
         Assert.Equal(5050, m_Game.LocalPlayerInfo.Gold);
         Assert.False(UIManager.Instance.transform.Find("AnimeLoading").gameObject.activeSelf);   // no spinner left
     }
