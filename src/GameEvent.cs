@@ -39,6 +39,6 @@ public class GameEvent
     public const int Equip_Select_Consume = 120077;
     public class GameServerTimeNotifyT
     {
-        public const int EVENT_DEBUG = 120051;
+        public const int EVENT_DEBUG = 5;                          // the type GameMgr sends (GAME_RESET_HOUR), as the other lottery data read it
     }
 }

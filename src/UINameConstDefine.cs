@@ -4,5 +4,5 @@
 public class UINameConstDefine
 {
     public const int Battle_New_Resurrection_Page = 120321;
-    public const int UIActivityHallTaskPage = 120322;
+    public const int UIActivityHallTaskPage = UIPageIDs.PAGE_ID_GUILD_TASK;
 }
