@@ -295,8 +295,8 @@ public class AfterLoginTests : IDisposable
     }
 
     // The bag (106) lists the items the login pushed (sync_send_equip_list's spare piece, no one's; sync_send_item_list: a
-    // Shop Voucher and five Draw Tickets), each cell with its count; the Shop Voucher tapped and sold with its sell button (the quantity popup's one) is answered
-    // (sell), leaves the list and brings its price (item 30002's 50) in gold.
+    // Shop Voucher and five Draw Tickets), each cell with its count; the Shop Voucher tapped and sold with its sell button
+    // (the quantity popup's one) is answered (sell), leaves the list and brings its price (item 30002's 50) in gold.
     [Fact]
     public void TheBagListsThePushedItemsAndAnItemSoldLeavesIt()
     {
@@ -316,6 +316,6 @@ public class AfterLoginTests : IDisposable
         Assert.True(ServerGame.PlayUntil(() => shown().Length == 2));
         Assert.Equal(new[] { "7001 x1", "8 x5" }, shown());
         Assert.Equal(5050, m_Game.LocalPlayerInfo.Gold);
-        Assert.False(UIManager.Instance.transform.Find("AnimeLoading").gameObject.activeSelf);   // no spinner left
+        Assert.False(UIManager.Instance.ShowAnimLoading);                        // no spinner left
     }
 }

@@ -15,6 +15,7 @@ public class GuestTests : IClassFixture<GuestTests.OfflineStart>
     {
         public readonly GameMgr Game;
         readonly VersionCheck m_Check;
+        readonly GameObject m_Config;
 
         public OfflineStart()
         {
@@ -24,13 +25,14 @@ public class GuestTests : IClassFixture<GuestTests.OfflineStart>
             m_Check = new GameObject("VersionCheck").AddComponent<VersionCheck>();
             for (int i = 0; i < 300 && !m_Check.Ready; i++) PlayerLoop.Step();   // as the Host starts
             Game = FirstScene.Create();
-            new GameObject("BattleConfig").AddComponent<BattleConfig>();   // as the Host makes it beside the first scene (it turns its object off once loaded)
+            m_Config = new GameObject("BattleConfig", typeof(BattleConfig));   // as the Host makes it beside the first scene (it turns its object off once loaded)
             for (int i = 0; i < 300 && BattleShareData.StartBattleInfo == null; i++) PlayerLoop.Step();
         }
 
         public void Dispose()
         {
             UnityEngine.Object.DestroyImmediate(m_Check.gameObject);
+            UnityEngine.Object.DestroyImmediate(m_Config);
             StartedGame.Stop(Game);
         }
     }
