@@ -24,7 +24,7 @@ public class CoreEventType
     public const int RESPONSE_STAR_UP = (int)EV.FELLOW_CHANGE_STAR;
     public const int RESPONSE_UPGRADE_POTENTIAL = GameEventIDs.EID_FELLOW_POTENTIAL_ACTIVE;
     public const int RESPONSE_UPGRADE_SKILL = (int)EV.FELLOW_SKILLPOINT_UP;
-    public const int SELL_ITEM = EventId.OnInventoryUse;
+    public const int SELL_ITEM = EventId.BadgeSellChanged;
     public const int SERVER_UPDATE_RESOURCE = GameEventIDs.EID_UI_REFRESH;
     public const int SHOW_HERO_DETAIL_UI = 7340014;
     public const int SHOW_TARGET_PARTIAL_UI = GameEventIDs.EID_UI_FELLOW_DETAIL_CLOSE;
