@@ -327,4 +327,25 @@ public class AfterLoginTests : IDisposable
         Assert.Equal(80, m_Game.LocalPlayerInfo.CurrentStamina);
         Assert.False(UIManager.Instance.ShowAnimLoading);                        // no spinner left
     }
+
+    // The month card page (161) shows the card the login pushed (sync_send_month_card_info: vip_charge 4 held, last claimed
+    // on a past day) with its claim button; the claim (month_card_gift with the server's key) brings the card's daily
+    // credits (100), and the page, hearing the answer (964), shows the finished mark and clears its spinner.
+    [Fact]
+    public void TheMonthCardPagesClaimBringsTheCardsDailyCredits()
+    {
+        UIBasePage page = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_MONTH_CARD);
+        Assert.True(ServerGame.PlayUntil(() => page.IsShow));
+        GameObject card = page.FindElementGo("MonthCardUIPage/GameObject/Image/Image/Left");
+        Assert.True(page.FindElementGo(card, "BtnHave").activeSelf);
+        Assert.False(page.FindElementGo(card, "ImgFinishMark").activeSelf);
+        Assert.Equal(500, m_Game.LocalPlayerInfo.Credit);
+
+        page.FindElement<Button>(card, "BtnHave").onClick.Invoke();
+        Assert.True(ServerGame.PlayUntil(() => page.FindElementGo(card, "ImgFinishMark").activeSelf));
+        Assert.False(page.FindElementGo(card, "BtnHave").activeSelf);
+        Assert.Equal(600, m_Game.LocalPlayerInfo.Credit);
+        Assert.False(UIManager.Instance.ShowAnimLoading);
+        lock (m_Started.Server.Heard) Assert.Contains("GameServer: month_card_gift [1]", m_Started.Server.Heard);
+    }
 }
