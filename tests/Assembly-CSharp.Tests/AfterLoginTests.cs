@@ -318,4 +318,24 @@ public class AfterLoginTests : IDisposable
         Assert.Equal(5050, m_Game.LocalPlayerInfo.Gold);
         Assert.False(UIManager.Instance.ShowAnimLoading);                        // no spinner left
     }
+
+    // The sign-in page (255, opened by id) lists the month's days (activity_sign, the month's row) once the month's
+    // sign-in is in (activity_load [1]: none signed); today's day, the first, tapped signs it (activity_use [1, 0]): the
+    // day is signed in SignInMgr and its row shows the signed mark.
+    [Fact]
+    public void TheSignInPagesDayTappedIsSigned()
+    {
+        UIBasePage page = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_SIGN_IN);
+        SignInMgr sign = m_Game.LocalPlayerInfo.SignIn;
+        Assert.True(ServerGame.PlayUntil(() => page.IsShow && sign.mbItemListGot));
+        Transform list = page.FindElementGo("SignUIPage/GrpFrame/Mask/List").transform;
+        Assert.Equal(DateTime.DaysInMonth(TimeSync.LocalDateTime.Year, TimeSync.LocalDateTime.Month), list.Cast<Transform>().Count(t => t.name.StartsWith("Day")));
+        Assert.Equal(SignInMgr.State_CanSign, sign.SignInList[0].State);
+
+        list.Find("Day1").GetComponent<Button>().onClick.Invoke();
+        Assert.True(ServerGame.PlayUntil(() => sign.Sign_days.Contains(1)));
+        Assert.Equal(SignInMgr.State_Signed, sign.SignInList[0].State);
+        Assert.True(page.FindElementGo(list.Find("Day1").gameObject, "ImgAlpha").activeSelf);   // the signed mark
+        Assert.False(UIManager.Instance.ShowAnimLoading);                        // no spinner left
+    }
 }
