@@ -2,6 +2,6 @@ namespace EnumInfo
 {
     public enum TranscriptType
     {
-        TheWorldOfAdventure = 0
+        TheWorldOfAdventure = global::SceneData.SCENE_TYPE_THE_WORLD_OF_ADVENTURE
     }
 }
