@@ -318,4 +318,19 @@ public class AfterLoginTests : IDisposable
         Assert.Equal(5050, m_Game.LocalPlayerInfo.Gold);
         Assert.False(UIManager.Instance.ShowAnimLoading);                        // no spinner left
     }
+
+    // The daily activity page (172), opened as the week activity pages' task buttons open it: its requests are answered
+    // (the adventure's scene list, get_scene_info, the ship trade's state, shipping_trade_status, the resource dungeons'
+    // counts), its entries show their counts (challenge_game_info 2: three gold runs; three ship trades) and no spinner is
+    // left, well before a spinner's time-out would clear it.
+    [Fact]
+    public void TheDailyActivityPageFillsItsEntriesWithNoSpinnerLeft()
+    {
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DAILY_ACTIVITY, new JSONObject());
+        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UIDailyActivityPage daily && daily.IsShow));
+        UIBasePage page = UIManager.Instance.CurrentPage;
+        Func<string, string> count = entry => page.FindElement<Text>("DailyActivityUIPage/MaskContent/GrpActivity/" + entry + "/GrpFunction/LblTimeText/LblTime").text;
+        Assert.True(ServerGame.PlayUntil(() => count("GrpActivityTrade") == "3/3" && !UIManager.Instance.ShowAnimLoading, 1500));
+        Assert.Equal("3/3", count("GrpActivityCoin"));
+    }
 }
