@@ -9,7 +9,7 @@ using Xunit;
 // methods file the client ships and player.json), started as the Host starts it: the player's state it pushes, and
 // pages that read it or ask it.
 [Collection("PlayerLoop")]
-public class AfterLoginTests : IDisposable
+public partial class AfterLoginTests : IDisposable
 {
     readonly ServerGame m_Started;
     readonly GameMgr m_Game;
