@@ -262,8 +262,8 @@ public class EquipItemNew : VirtualItem
             return list;
         }
         List<int> cost = material ? param.MaterialCost : param.MoneyCost;
-        // The cost list is [item id, count] pairs.
-        for (int i = 0; cost != null && i + 1 < cost.Count; i += 2)
+        // The cost list is [type, item id, count], as EquipDataNew.GetResetMaterials reads it.
+        for (int i = 1; cost != null && i + 1 < cost.Count; i += 3)
         {
             VirtualItem item = VirtualItem.Creator(cost[i]);
             if (item != null)
@@ -284,7 +284,7 @@ public class EquipItemNew : VirtualItem
             return 0;
         }
         int money = 0;
-        for (int i = 1; i < param.MoneyCost.Count; i += 2)
+        for (int i = 2; i < param.MoneyCost.Count; i += 3)
         {
             money += param.MoneyCost[i];
         }
