@@ -722,9 +722,25 @@ public class FightTeamData
 		{
 			actor = GameMgr.Instance.LocalPlayerInfo.FellowInventory.GetFellow(mCurSwitchTeamMember);
 			oldMasterLevel = actor.EquipmentNew.BeforeMasterLevel;
+			// The pieces' wearers (what the lists read) change with the reply; a piece worn by
+			// another fellow leaves that fellow's slot, as the switch itself drops it from no one.
+			EquipItemNew equip = GameMgr.Instance.LocalPlayerInfo.Equip.GetEquipItemByEquipID(mCurSwitchEquipId);
+			EquipItemNew prevEquip = GameMgr.Instance.LocalPlayerInfo.Equip.GetEquipItemByEquipID(mPrevSwitchEquipId);
+			if (equip != null && equip.WearActor != null && equip.WearFellow != mCurSwitchTeamMember)
+			{
+				equip.WearActor.EquipmentNew[equip.EquipSeq - 1] = null;
+			}
 			if (mCurrentActivePrefab != null)
 			{
 				mCurrentActivePrefab.SwitchActorEquipment(mCurSwitchTeamMember, mCurSwitchEquipId, mPrevSwitchEquipId);
+			}
+			if (prevEquip != null)
+			{
+				prevEquip.SetWearFellow(0);
+			}
+			if (equip != null)
+			{
+				equip.SetWearFellow(mCurSwitchTeamMember);
 			}
 			actor.CalcDeltaAttr();
 		}

@@ -1150,7 +1150,9 @@ public class TeamMember
     /// </summary>
     public void SwitchEquipment(long equipId, long prevEquipId)
     {
-        EquipItemNew[] equips = mEquip;
+        // The fellow's own slots, where its pieces are worn (LocalPlayerInfoData.AutoEquipAllFellows) and
+        // the pages read them; the team's list holds none of them.
+        EquipItemNew[] equips = Actor.EquipmentNew.CurEquipItem;
         if(equipId == 0 && prevEquipId != 0)
         {
             for(int i = 0; i < equips.Length; ++i)
@@ -1158,7 +1160,7 @@ public class TeamMember
                 if(equips[i] != null && prevEquipId == equips[i].EquipID)
                 {
                     Actor.DropEquipment(equips[i].EquipID);
-                    equips[i] = null;
+                    Actor.EquipmentNew[i] = null;
                 }
             }
         }

@@ -1639,7 +1639,7 @@ public class UITeamChoosePage : UIBasePage
             // 根据装备位置从小到大排序
             mEquips.Sort(delegate (EquipItemNew a, EquipItemNew b)
                 {
-                    return a.EquipSeq - b.EquipSeq;
+                    return a == null || b == null ? 0 : a.EquipSeq - b.EquipSeq;
                 });
         }
         else
