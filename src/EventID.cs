@@ -67,7 +67,7 @@ public class EventID
     public const int ResAPISuccess = 7310245;
     public const int PickCurrentShip_FightReturn = 7310246;
     public const int EventSnatchData = GameEventIDs.EID_GEM_SNATCH_GOT_ENEMY;
-    public const int EventSnatchResult = GameEventIDs.EID_GEM_START_SNATCH;
+    public const int EventSnatchResult = GameEventIDs.EID_GEM_END_SNATCH;
     public const int EventMenuActivity = GameEventIDs.EID_UI_REFRESH;
     public const int ServerNotify_FteamSwitch = GameEventIDs.EID_FTEAM_TEAMSWITCH;
     public const int SUB_MAP_DRAGGING = GameEventIDs.EID_MAP_DRAG;

@@ -134,15 +134,22 @@ public class GemData
     }
 
     /// <summary>
-    /// The item IDs of the fragments the player has.
+    /// The item IDs of the gems whose fragments the player has (each fragment's gem in treasure_fragment).
     /// </summary>
     public int[] FragmentGem
     {
         get
         {
-            int[] ids = new int[m_Fragments.Count];
-            m_Fragments.Keys.CopyTo(ids, 0);
-            return ids;
+            List<int> ids = new List<int>();
+            foreach (int fragment in m_Fragments.Keys)
+            {
+                TreasureFragmentTable table = DataTableMgr.Instance.GetTreasureFragmentTable(fragment);
+                if (table != null && !ids.Contains(table.ItemID))
+                {
+                    ids.Add(table.ItemID);
+                }
+            }
+            return ids.ToArray();
         }
     }
 
@@ -153,17 +160,22 @@ public class GemData
     }
 
     /// <summary>
-    /// The fragments of an item the player has, as one item with their count (empty when none).
+    /// The fragments of gem item gemItemId (treasure_fragment_array) the player has, one item each with
+    /// its count (empty when none).
     /// </summary>
-    public List<FragmentItem> GetFragment(int itemId)
+    public List<FragmentItem> GetFragment(int gemItemId)
     {
         List<FragmentItem> list = new List<FragmentItem>();
-        int count = GetFragmentCount(itemId);
-        if (count > 0)
+        TreasureFragmentArrayTable table = DataTableMgr.Instance.GetTreasureFragmentArrayTable(gemItemId);
+        for (int i = 0; table != null && i < table.Fragments.Count; i++)
         {
-            FragmentItem item = new FragmentItem(itemId);
-            item.Count = count;
-            list.Add(item);
+            int count = GetFragmentCount(table.Fragments[i]);
+            if (count > 0)
+            {
+                FragmentItem item = new FragmentItem(table.Fragments[i]);
+                item.Count = count;
+                list.Add(item);
+            }
         }
         return list;
     }
@@ -335,11 +347,15 @@ public class GemData
         EventMgr.Instance.DispatchEvent(new CoreEvent(170, result));
     }
 
+    /// <summary>
+    /// The changed items as the reward readers take them ([type, id, total, extra...]): a gem ([3, id, 1, uid,
+    /// level]) joins the gems, a fragment sets its count, money its total.
+    /// </summary>
     private static void ReceiveChangedItems(JSONObject items)
     {
-        for (int i = 0; items != null && i < items.Count; i++)
+        if (items != null)
         {
-            UIUtility.ReceiveReward(VirtualItem.Creator((int)items[i][1].n, (int)items[i][0].n, (int)items[i][2].n));
+            RewardProcess.ProcessJsonRewardNotShow(items);
         }
     }
 

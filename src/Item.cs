@@ -13,9 +13,13 @@ public class Item
         RATED_RESIST_RATED_DEX = 5,
         RATING_MADE_PER_THOUSAND = 6,
     }
+    /// <summary>
+    /// Item types as the tables and replies give them: a gem is EItemType.GEM (GemItem's Type, the spare gems
+    /// UIGemDetailInfo counts in an awakening's materials).
+    /// </summary>
     public enum TYPE
     {
-        TREASURE = 0,
+        TREASURE = (int)EItemType.GEM,
         MONEY = 1,
     }
     public enum MATERIAL_ID

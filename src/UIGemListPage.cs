@@ -679,8 +679,8 @@ public class UIGemListPage : UIBasePage
         if (mCurrentType == OPEN_LIST)
         {
             JSONObject info = new JSONObject();
-            // In list mode the param boxed by FillGemList is a long GemID.
-            info.AddField("id", (long)param);
+            // In list mode the param boxed by FillGemList is a long GemID; the info page reads its gem.
+            info.AddField("gem", mPlayerData.GemMgr.GetGem((long)param));
             UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GEM_INFO, info);
         }
         else
