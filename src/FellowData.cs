@@ -63,7 +63,7 @@ public class FellowData
     }
 
     /// <summary>
-    /// Adds a fellow, or puts it in the place of the fellow with its id.
+    /// Adds a fellow, or puts it in the place of the fellow with its id; it is the local player's from then on.
     /// </summary>
     public void AddFellow(PlayerActor fellow)
     {
@@ -71,6 +71,7 @@ public class FellowData
         {
             return;
         }
+        fellow.IsLocalPlayerFellow = true;
         PlayerActor old;
         if (m_Fellows.TryGetValue(fellow.ID, out old))
         {
@@ -207,7 +208,8 @@ public class FellowData
     }
 
     /// <summary>
-    /// Composes a fellow from its soul; 0 when asked, -1 when the soul is not enough or it is had.
+    /// Composes a fellow from its soul; 0 when asked, -1 when the soul is not enough or it is had. The answer is
+    /// sent as EID_UI_FELLOW_GET, which the fellow list and the bag wait on.
     /// </summary>
     public int RequestAddFellow(int id)
     {
@@ -228,7 +230,7 @@ public class FellowData
                 AddFellow(id);
                 Sort();
             }
-            EventMgr.Instance.DispatchEvent(new CoreEvent(GameGlobal.MESSAGEBACK_RETURN.MESSAGEBACK_FELLOW_RESPONSE_FELLOWLIST, result));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_UI_FELLOW_GET, result));
         });
         return 0;
     }

@@ -1,7 +1,8 @@
 /// <summary>
-/// Ids read under this name (HeroPlayerActor.cs). Ids with no GameEventIDs/FunctionID counterpart take numbers from 120001 up, above every existing event and function id, so EventMgr sees no collision.
+/// Ids read under this name (HeroPlayerActor.cs). ID_BOOK_STORE is the book's function (144), whose attributes
+/// BookAdd holds, as LocalPlayerInfoData.UnlockBook checks it.
 /// </summary>
 public class FunctionMgr
 {
-    public const int ID_BOOK_STORE = 120002;
+    public const int ID_BOOK_STORE = FunctionID.Book;
 }

@@ -660,7 +660,7 @@ public class UIBookPage : UIBasePage
             JSONObject data = new JSONObject();
             data.AddField("ID", ID);
 
-            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_INFO, data);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_PUBLIC_FELLOW_INFO, data);
         }
         else
         {

@@ -174,7 +174,7 @@ public class UIFellowAttrPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIFellowAttrPage page = UIManager.Instance.gameObject.AddComponent<UIFellowAttrPage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_FELLOW;
+        page.PageID = (int)UIPageIDs.PAGE_ID_FELLOW_DETAIL;
         page.IsLoadFromResource = false;
         page.IsTop = true;
         page.IsAutoDispose = !page.IsResidentPage;
@@ -2231,7 +2231,7 @@ public class UIFellowAttrPage : UIBasePage
         JSONObject parameter = new JSONObject();
         parameter.AddField("ID", curActor.ID);
 
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_INFO, parameter);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_PUBLIC_FELLOW_INFO, parameter);
     }
 
     private void FillTopMenu()

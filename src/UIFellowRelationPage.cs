@@ -329,7 +329,7 @@ public class UIFellowRelationPage : UIBasePage
             {
                 JSONObject obj = new JSONObject();
                 obj.AddField("ID", fellow.ID);
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_INFO, obj);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_PUBLIC_FELLOW_INFO, obj);
             }
         }
         else if (virtualItem.Type == (int)EItemType.SHIP)

@@ -1,0 +1,37 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public partial class AfterLoginTests
+{
+    // The fellow page (110) as the player reaches it: the fellow list (107, opened as UIGuildListBattlePage opens it) and
+    // the captain's portrait tapped (OnClickPlayerUp; blank art's cells have no listener). Once its later part has loaded
+    // it shows the exp potions the login pushed (items 200-203, five each); its star tab's button stars the captain up
+    // (up_fellow_star [10001, 2]): star 2, the gold the reply gives, the star-up page showing two stars, no spinner left.
+    [Fact]
+    public void TheFellowPagesStarUpRaisesTheStarItShows()
+    {
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW, null);
+        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UIFellowListPage list && list.IsShow));
+        UIBasePage list107 = UIManager.Instance.CurrentPage;
+        GameObject captain = list107.FindElementGo("NewFellowUIPage/GrpChangeFrame/ScrollRectContent/VerticalContent/UnlockGridContent/actor10001");
+        Handler(list107, "OnClickPlayerUp", list107.FindElement<Button>(captain, "GrpPortrait"));
+        UIBasePage page = null;
+        Assert.True(ServerGame.PlayUntil(() => (page = UIManager.Instance.CurrentPage as UIFellowAttrPage) != null && page.IsShow
+            && page.FindElementGo("NewFellowDetailUIPage").transform.Cast<Transform>().Any(t => t.name == "FellowAttrLaterLoad")));
+        string right = "NewFellowDetailUIPage/FellowAttrLaterLoad/GrpRight/";
+        Assert.Equal("5", page.FindElement<Text>(right + "CultivatePart/GrpUp/GrpPotion/ScrollRectContent/GridContent/Potion3/LblAmount").text);
+        Assert.True(UIManager.Instance.FindPage(UIPageIDs.PAGE_ID_FELLOW_DETAIL));
+        var fellow = (HeroPlayerActor)m_Game.LocalPlayerInfo.FellowInventory.GetFellow(10001);
+
+        page.FindElement<Toggle>(right + "TabAll/Tab1").isOn = true;
+        page.FindElement<Button>(right + "StarUpPart/ImgFrame/GrpPiece/BtnGo").onClick.Invoke();
+        Transform shown = null;                                                // the star-up page, once its effect has played
+        Assert.True(ServerGame.PlayUntil(() => (shown = page.PageBody.transform.Cast<Transform>().FirstOrDefault(t => t.name == "StarUpUIPage")) != null));
+        Assert.Equal(2, fellow.Star);
+        Assert.Equal(2, Enumerable.Range(0, 6).Count(i => page.FindElementGo(shown.gameObject, "GrpStar/Item" + i + "/Star").activeSelf));
+        Assert.Equal(4980, m_Game.LocalPlayerInfo.Gold);
+        Assert.False(UIManager.Instance.ShowAnimLoading);
+    }
+}
