@@ -5,6 +5,6 @@ public class GameConstants
 {
     public class EventType
     {
-        public const int RequestEnemyActor = 120025;
+        public const int RequestEnemyActor = GameEventIDs.EID_MAGICCLASH_GET_RANKDETAIL;
     }
 }
