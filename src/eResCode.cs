@@ -1,5 +1,5 @@
 public enum eResCode
 {
-    RE_FAIL = 0,
-    RE_SUCCESS = 1
+    RE_FAIL = 1,
+    RE_SUCCESS = 0
 }

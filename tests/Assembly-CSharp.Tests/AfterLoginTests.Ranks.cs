@@ -1,3 +1,6 @@
+using System;
+using System.Linq;
+using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
@@ -20,5 +23,34 @@ public partial class AfterLoginTests
         Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UIFightRankDetailPage detail && detail.IsShow
             && detail.FindElement<Text>("FightRankUIPage/GrpFrame/GrpUp/Name").text == "Captain"));
         Assert.False(UIManager.Instance.ShowAnimLoading);
+    }
+
+    // The freight's battle report (279), from the freight's page (277), which the daily activity page's freight button
+    // opens once freight_getCommonInfo is in: it lists the raid the server reports (freight_fight_reports: lost to the
+    // First Mate). Its revenge goes through the Lua battle start to freight_start_fight, fights the raider's team on the
+    // freight's dungeon 1900101 and is settled with freight_end_fight, whose answer opens the result page (201).
+    [Fact]
+    public void TheFreightReportListsTheRaidAndItsRevengeIsFoughtAndSettled()
+    {
+        ResMgr.Instance.StartCoroutine(ResMgr.Instance.LoadCommonAsset("ui/comm/herolib"));   // the port icons' art, as the game holds it
+        Assert.True(ServerGame.PlayUntil(() => ResMgr.Instance.LoadSprite("ui/comm/herolib", "port_tortuga") != null));   // 277 sizes each icon by it
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DAILY_ACTIVITY, new JSONObject());
+        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UIDailyActivityPage daily && daily.IsShow));
+        UIManager.Instance.CurrentPage.FindElement<Button>("DailyActivityUIPage/CrossServiceMaskContent/GrpActivity/GrpCrossServiceResource/GrpFunction/ButtonGo").onClick.Invoke();
+        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UICrossServiceResourceDifficultyPage ports && ports.IsShow));
+        UIManager.Instance.CurrentPage.FindElement<Button>("CrossServiceResourceDifficultyUIPage/Bottom/BtnReport").onClick.Invoke();
+        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UICrossServiceResourceBattlefieldReportPage reports && reports.IsShow));
+        Transform list = UIManager.Instance.CurrentPage.FindElementGo("CrossServiceResourceBattlefieldReportUIPage/ImgFrame/Mask/List").transform;
+        Func<Text> raider = () => list.GetComponentsInChildren<Text>().FirstOrDefault(t => t.name == "Name" && t.text != "");
+        Assert.True(ServerGame.PlayUntil(() => raider() != null && !UIManager.Instance.ShowAnimLoading));
+        Assert.StartsWith("First Mate", raider().text);
+
+        raider().transform.parent.Find("BtnGo").GetComponent<Button>().onClick.Invoke();
+        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UIBattleVictoryPage, 30000));
+        lock (m_Started.Server.Heard)
+        {
+            Assert.Contains("GameServer: freight_start_fight [19,19001,1900101,[10001,10002,10003,0,0],100,10000002,501,1]", m_Started.Server.Heard);
+            Assert.Contains("GameServer: freight_end_fight [19,19001,1900101,1,\"freight-token\",null]", m_Started.Server.Heard);
+        }
     }
 }
