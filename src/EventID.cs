@@ -32,12 +32,12 @@ public class EventID
     public const int TEAMFIGHT_TOGGLE_CLOSE = 7310210;
     public const int UI_BOX_REWARD_GET = CoreEventType.GET_SCENE_REWARD;
     public const int UI_FIGHT_RESULT_GET = CoreEventType.GET_SCENE_RESPONSE;
-    public const int UI_STORY_UPDATE = 7310213;
+    public const int UI_STORY_UPDATE = GameEventIDs.EID_STORY_DOING;
     public const int UI_DUNGEON_REQUEST = CoreEventType.SWEEP_LEVEL_RESPONSE;
     public const int UI_DUNGEON_RESPOND = 7310215;
     public const int UI_BUY = EventIdDefines.EID_BUY_ELITE_FREASH_CNT;
     public const int UI_TEAM_PAGE_CLOSE = 7310217;
-    public const int GUIDE_CHECK = 7310218;
+    public const int GUIDE_CHECK = GameEventIDs.EID_STORY_QUERY;
     public const int UIEquipListPage_ListInfoBack = GameEventIDs.EID_EQUIP_LIST_INFO;
     public const int UIEquipListPage_MeltBack = GameEventIDs.EID_EQUIP_MELT_SUCCESS;
     public const int OnMoneyChage = GameEventIDs.EID_UI_REFRESH;

@@ -81,6 +81,7 @@ function Main()
     require "DanmuColors"
     require "GetUIPageBodyOffset"
     require "AllianceTableMgr"
+    require "Guide"
 
     -- The runtime opened with no game (no GameMgr, as the runtime's own tests open it): nothing to boot.
     local game = GameMgr.Instance
@@ -91,6 +92,7 @@ function Main()
     -- runs the offline start).
     game:BindLua()
     MainScreen.RegisterPage()
+    Guide:Start()
     if not game.IsOffline then
         LateUpdate = OpenCityAfterLogin
         LoginStep()

@@ -41,6 +41,7 @@ static class StartedGame
         if (LuaScriptMgr.Instance != null)
         {
             KeywordsMgr.Instance.Dispose();   // as the game's quit (GameMgr.QuitGame): its Lua table goes before the Lua state
+            EventMgr.Instance.Dispose();      // so do the Lua listeners it holds (the guide's)
             LuaScriptMgr.Instance.Destroy();
         }
         if (s_Gateway != null) s_Gateway.Stop();
