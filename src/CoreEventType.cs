@@ -6,7 +6,7 @@ public class CoreEventType
     public const int ALL_MESSAGE_BOX_REMOVE = 7310025;
     public const int OPEN_NEW_SCENE_RESPONSE = 7310026;
     public const int GET_SCENE_REWARD = 7310027;
-    public const int SWEEP_LEVEL_RESPONSE = 7310028;
+    public const int SWEEP_LEVEL_RESPONSE = GameEventIDs.EID_SWEEP_RESULT;
     public const int GET_SCENE_RESPONSE = 7310029;
     public const int TEAM_FELLOW_CHANGED = GameEventIDs.EID_FTEAM_FELLOWSWITCH;
     public const int TEAM_ACTIVE_TEAMID_CHANGED = GameEventIDs.EID_FTEAM_TEAMSWITCH;

@@ -2,7 +2,7 @@ namespace EnumInfo
 {
     public enum DungeonType
     {
-        NORMAL = 0,
-        ELITE = 1
+        NORMAL = SceneData.SCENE_TYPE_COMMON,
+        ELITE = SceneData.SCENE_TYPE_ELITE
     }
 }

@@ -10,7 +10,9 @@
 //                   player's own (pushMethods in player.json);
 //   gs_chat         also with the push sync_chat carrying the player and what was sent;
 //   alliance_create with the guild made from what was sent and the player, which it keeps for its run and answers
-//                   alliance_info with from then on (before, alliance_info is answered from the methods file).
+//                   alliance_info with from then on (before, alliance_info is answered from the methods file);
+//   balance_scene   also keeps a won dungeon's best stars for its run: get_scene_info's list from the methods file
+//                   says it passed with them from then on.
 // RSA bodies (login, reconnect) are read with server_private_key.xml beside it, the pair of the client's setting
 // Assets/Resources/server_public_key.xml.
 // Usage: GameServer.exe PORT [METHODS_FILE [PLAYER_FILE]]; the methods file defaults to the client's own
@@ -42,6 +44,7 @@ class GameServer
     private System.Random m_Random = new System.Random();
     private string m_Token = string.Empty;
     private List<object> m_Guild;
+    private Dictionary<int, int> m_Stars = new Dictionary<int, int>();
 
     static int Main(string[] args)
     {
@@ -149,7 +152,9 @@ class GameServer
         if (func != "heart_beat")
         {
             object reply = func == "alliance_create" ? CreateGuild(inargs)
-                : func == "alliance_info" && m_Guild != null ? new List<object> { 0, m_Guild } : Reply(func, inargs, args);
+                : func == "alliance_info" && m_Guild != null ? new List<object> { 0, m_Guild }
+                : func == "get_scene_info" ? SceneList((List<object>)Reply(func, inargs, args)) : Reply(func, inargs, args);
+            if (func == "balance_scene") Won(inargs);
             Send(net, seq, 1, enc == ENCRYPTION_DES ? ENCRYPTION_DES : ENCRYPTION_XOR, new List<object> { new List<object> { 0 }, reply }, desKey);
         }
         if (func == "gs_chat") Chat(net, inargs);
@@ -184,6 +189,33 @@ class GameServer
             role["might"].i, 1, 0, 0, 1, DateTimeOffset.UtcNow.ToUnixTimeSeconds(), 0, new List<object> { 0, new List<object>() } };
         m_Guild = new List<object> { info, new List<object>(), 0, new List<object> { leader } };
         return new List<object> { 0, new List<object> { new List<object> { 0, role["golds"].i, role["credits"].i }, info } };
+    }
+
+    // balance_scene [type, scene, dungeon, stars, won, token, fellows]: a won dungeon keeps its best stars.
+    void Won(JSONObject inargs)
+    {
+        int stars;
+        if (inargs[4].b && (!m_Stars.TryGetValue(inargs[2].i, out stars) || stars < inargs[3].i)) m_Stars[inargs[2].i] = inargs[3].i;
+    }
+
+    // get_scene_info [type]: the methods file's list, [[[scene, [dungeon, passed, stars]...]...], chest flags] as
+    // SceneData.OnRequestSceneList reads it, with each dungeon won since passed (1) with its best stars.
+    List<object> SceneList(List<object> reply)
+    {
+        JSONObject data = reply.Count > 1 ? reply[1] as JSONObject : null;
+        if (data == null || data.type != JSONObject.Type.ARRAY || data.Count == 0) return reply;
+        data = new JSONObject(data.Print(false));
+        foreach (JSONObject scene in data[0].list)
+        {
+            for (int i = 1; i < scene.Count; i++)
+            {
+                int stars;
+                if (!m_Stars.TryGetValue(scene[i][0].i, out stars)) continue;
+                scene[i].list[1] = new JSONObject(1);
+                scene[i].list[2] = new JSONObject(stars);
+            }
+        }
+        return new List<object> { 0, data };
     }
 
     // gs_chat [type, text, to]: the chat goes out as sync_chat [id, head, head frame, name, title, type, text, vip] from the

@@ -34,4 +34,36 @@ public partial class AfterLoginTests
         Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UIBattleVictoryPage, 40000));
         lock (m_Started.Server.Heard) Assert.Contains("GameServer: start_scene [1,10001,1000101,6,[10001,10002,10003,0,0]]", m_Started.Server.Heard);
     }
+
+    // The sweep: the first dungeon won at three stars, the scene list asked again says it passed with them, and 204 opened
+    // again sweeps it ten times (its scene type, 1, is DungeonType.NORMAL): 206 shows each run's reward (sweep
+    // [1,10001,1000101,10]: a Skill Note a run) with no spinner left.
+    [Fact]
+    public void ADungeonWonAtThreeStarsIsSweptTenTimesAndTheSweepPageShowsEachRunsReward()
+    {
+        UIDungeonChoosePage page = OpenTheChapter();
+        page.FindElement<Button>(ChapterInfo + "BtnBattleBegainAnime/BtnBattleBegain").onClick.Invoke();
+        ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UIBattleVictoryPage, 40000);
+        UIBasePage victory = UIManager.Instance.CurrentPage;
+        ServerGame.PlayUntil(() => victory.IsOpened);
+        victory.FindElementGo("BattleEndVictoryPage").GetComponent<Button>().onClick.Invoke();   // back to the city
+        ServerGame.PlayUntil(ServerGame.BackFromTheLoadingScreen);
+
+        page = OpenTheChapter();
+        SceneItem chapter = m_Game.LocalPlayerInfo.SceneMgr.CurSceneItem;
+        Assert.Equal(3, chapter.DungeonItems[0].Star);                                         // from the list asked again
+        page.FindElement<Button>("DungeonChooseUIPage/GrpChapterDetail/Mask/List/dungeon0").onClick.Invoke();   // its row
+        page.FindElement<Button>(ChapterInfo + "GrpSweep/BtnSweepFive/BtnSweepFiveYes").onClick.Invoke();
+        var sweep = Assert.IsType<UISweepPage>(UIManager.Instance.CurrentPage);
+        ServerGame.PlayUntil(() => sweep.IsShow);
+        const string run = "SweepRewardsSPage/ImgFrame/Mask/List/Item9/GrpItem/ImgRewardBG/";     // the last run's row
+        Text gold = sweep.FindElement<Text>(run + "GrpCurrency/LblGoldNum");
+        Assert.True(ServerGame.PlayUntil(() => gold.text == "+100"));                          // the dungeon's gold a run
+        Assert.True(sweep.FindElementGo(run + "Mask/List/Item9_nomal_0").activeSelf);           // and its drop
+        Assert.Equal(10, chapter.DungeonItems[0].mResultDropList.Count);
+        Assert.All(chapter.DungeonItems[0].mResultDropList, drops => Assert.Equal(30001, Assert.Single(drops).ID));
+        Assert.Equal(10, m_Game.LocalPlayerInfo.Inventory.GetItemQuantity(30001));
+        Assert.False(UIManager.Instance.ShowAnimLoading);
+        lock (m_Started.Server.Heard) Assert.Contains("GameServer: sweep [1,10001,1000101,10]", m_Started.Server.Heard);
+    }
 }
