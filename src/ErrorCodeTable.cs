@@ -1,5 +1,5 @@
 public class ErrorCodeTable
 {
     public const int NoError = 0;
-    public const int EC_SUCCESS = 1;
+    public const int EC_SUCCESS = (int)NetResultCode.Ok;
 }

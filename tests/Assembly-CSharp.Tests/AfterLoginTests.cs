@@ -329,19 +329,21 @@ public partial class AfterLoginTests : IDisposable
     }
 
     // The month card page (161) shows the card the login pushed (sync_send_month_card_info: vip_charge 4 held, last claimed
-    // on a past day) with its claim button; the claim (month_card_gift with the server's key) brings the card's daily
-    // credits (100), and the page, hearing the answer (964), shows the finished mark and clears its spinner.
+    // on a past day) with its claim button; the claim (month_card_gift with the server's key) shows the page's spinner
+    // while it is asked and brings the card's daily credits (100), and the page, hearing the answer (964), shows the
+    // finished mark and clears its spinner.
     [Fact]
     public void TheMonthCardPagesClaimBringsTheCardsDailyCredits()
     {
         UIBasePage page = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_MONTH_CARD);
-        Assert.True(ServerGame.PlayUntil(() => page.IsShow));
+        Assert.True(ServerGame.PlayUntil(() => page.IsShow && !UIManager.Instance.ShowAnimLoading));
         GameObject card = page.FindElementGo("MonthCardUIPage/GameObject/Image/Image/Left");
         Assert.True(page.FindElementGo(card, "BtnHave").activeSelf);
         Assert.False(page.FindElementGo(card, "ImgFinishMark").activeSelf);
         Assert.Equal(500, m_Game.LocalPlayerInfo.Credit);
 
         page.FindElement<Button>(card, "BtnHave").onClick.Invoke();
+        Assert.True(UIManager.Instance.ShowAnimLoading);                         // the claim's spinner, while it is asked
         Assert.True(ServerGame.PlayUntil(() => page.FindElementGo(card, "ImgFinishMark").activeSelf));
         Assert.False(page.FindElementGo(card, "BtnHave").activeSelf);
         Assert.Equal(600, m_Game.LocalPlayerInfo.Credit);
