@@ -297,7 +297,8 @@ public partial class AfterLoginTests : IDisposable
     // The bag (106) lists the items the login pushed (sync_send_equip_list's spare piece, no one's; sync_send_item_list: a
     // Shop Voucher, five Draw Tickets and three Stamina Rations), each cell with its count; the Shop Voucher tapped and sold
     // with its sell button (the quantity popup's one) is answered (sell), leaves the list and brings its price (item
-    // 30002's 50) in gold; a Stamina Ration tapped and used with its use button (item_use) brings its Value (20) in stamina.
+    // 30002's 50) in gold; a Stamina Ration tapped and used with its use button (item_use) brings its Value (20) in stamina,
+    // which the got-item popup shows (item 3, the stamina).
     [Fact]
     public void TheBagListsThePushedItemsAndAnItemSoldLeavesIt()
     {
@@ -325,6 +326,7 @@ public partial class AfterLoginTests : IDisposable
         Assert.True(ServerGame.PlayUntil(() => shown().Contains("248 x2")));
         Assert.Equal(new[] { "7001 x1", "8 x5", "248 x2" }, shown());
         Assert.Equal(80, m_Game.LocalPlayerInfo.CurrentStamina);
+        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.GetComponentsInChildren<Text>().Any(t => t.name == "LblGetNum" && t.text == "X 20")));
         Assert.False(UIManager.Instance.ShowAnimLoading);                        // no spinner left
     }
 

@@ -36,6 +36,7 @@ static class StartedGame
         // a shop page the next start's shop list.
         if (UIManager.Instance.CurrentScreen != null) UIManager.Instance.CurrentScreen.Close(null);   // its listeners go on close (a battle's screen)
         foreach (var page in Object.FindObjectsOfType<UIBasePage>()) page.Dispose();
+        UIMessage.Instance.Dispose();   // as the game's quit: its popups hang under the UIManager that goes here
         foreach (var name in new[] { "GameUIRoot", "MusicMgr" }) Object.DestroyImmediate(GameObject.Find(name));
         Object.DestroyImmediate(gameMgr.gameObject);
         if (LuaScriptMgr.Instance != null)
