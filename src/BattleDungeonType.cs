@@ -1,7 +1,7 @@
 public enum BattleDungeonType
 {
-    GoldResource = 0,
-    GoldClash = 1,
-    ExpResource = 2,
-    MagicClash = 3
+    GoldResource = SceneData.SCENE_TYPE_RESOURCE_GOLD,
+    GoldClash = SceneData.SCENE_TYPE_GOLDCLASH,
+    ExpResource = SceneData.SCENE_TYPE_RESOURCE_EXP,
+    MagicClash = SceneData.SCENE_TYPE_MAGICCLASH
 }

@@ -1,4 +1,4 @@
 public enum DropType
 {
-    EQUIP = 0
+    EQUIP = (int)EItemType.EQUIP
 }

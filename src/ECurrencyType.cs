@@ -1,6 +1,6 @@
 public enum ECurrencyType
 {
-    ECT_Gold = 0,
-    ECT_Cash = 1,
-    ECT_Stamina = 2
+    ECT_Gold = (int)EItemID.GOLD,
+    ECT_Cash = (int)EItemID.DIAMOND,
+    ECT_Stamina = (int)EItemID.STAMINA
 }

@@ -1,15 +1,15 @@
 public enum EFucntionID
 {
-    EFT_GOLD_MINE = 0,
-    EFT_STAMINA_RESOURCE = 1,
+    EFT_GOLD_MINE = FunctionID.ExpResourceDungeon,
+    EFT_STAMINA_RESOURCE = FunctionID.CoinResourceDungeon,
     EFT_GEM_INLAY = 2,
-    EFT_SHOP_CLOTH = 3,
-    EFT_GUILD = 4,
-    EFT_GEM = 5,
-    EFT_MULTIPLY_RESOURCE = 6,
-    EFT_FREE_TRADE = 7,
-    EFT_EXP_RESOURCE = 8,
-    EFT_SEABATTLE = 9,
+    EFT_SHOP_CLOTH = FunctionID.Shop,
+    EFT_GUILD = FunctionID.Guild,
+    EFT_GEM = FunctionID.Gem,
+    EFT_MULTIPLY_RESOURCE = FunctionID.TheWorldOfAdventure,
+    EFT_FREE_TRADE = FunctionID.ShipPlay,
+    EFT_EXP_RESOURCE = FunctionID.WorldExplore,
+    EFT_SEABATTLE = FunctionID.SeaBattleActivity,
     EFT_FRONT_LINE = 10,
     EFT_TACTICS = 11
 }

@@ -1,16 +1,16 @@
 public enum EFunctionOpenType
 {
-    EFOT_GOLD_LEASE = 0,
-    EFOT_RESOURCE = 1,
-    EFOT_ARENA = 2,
-    EFOT_GLOBAL_ARENA = 3,
-    EFOT_MALL = 4,
-    EFOT_GUILD = 5,
-    EFOT_GEM = 6,
+    EFOT_GOLD_LEASE = FunctionID.ExpResourceDungeon,
+    EFOT_RESOURCE = FunctionID.CoinResourceDungeon,
+    EFOT_ARENA = FunctionID.Arena,
+    EFOT_GLOBAL_ARENA = FunctionID.CrossServiceArena,
+    EFOT_MALL = FunctionID.Shop,
+    EFOT_GUILD = FunctionID.Guild,
+    EFOT_GEM = FunctionID.Gem,
     EFOT_ACTIVENESS = 7,
-    EFOT_TRADESHIP = 8,
+    EFOT_TRADESHIP = FunctionID.ShipPlay,
     EFOT_RANK = 9,
-    EFOT_WORLDEXPLORE = 10,
-    EFOT_SEABATTLE = 11,
+    EFOT_WORLDEXPLORE = FunctionID.WorldExplore,
+    EFOT_SEABATTLE = FunctionID.SeaBattleActivity,
     EFOT_WORLD_BOSS = 12
 }

@@ -1,4 +1,4 @@
 public enum EMassiveResources
 {
-    ENT_RESOURCE_EXP = 0
+    ENT_RESOURCE_EXP = SceneData.SCENE_TYPE_COMMON
 }

@@ -1,5 +1,5 @@
 public enum EResource
 {
-    EST_GOLD_MINE = 0,
-    EST_SPORTS_GROUND = 1
+    EST_GOLD_MINE = SceneData.SCENE_TYPE_RESOURCE_EXP,
+    EST_SPORTS_GROUND = SceneData.SCENE_TYPE_RESOURCE_GOLD
 }

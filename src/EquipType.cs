@@ -1,4 +1,4 @@
 public enum EquipType
 {
-    EQUIP_TYPE_GEM = 0
+    EQUIP_TYPE_GEM = (int)EItemType.GEM
 }

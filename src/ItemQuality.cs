@@ -1,8 +1,8 @@
 /// <summary>
-/// Values read under this name (EffectUtility.cs), numbered in declaration order.
+/// Values read under this name (EffectUtility.cs): an item's quality, as EnumInfo.VirtualItemQuality numbers it.
 /// </summary>
 public enum ItemQuality
 {
-    IQ_Orange = 0,
-    IQ_Purple = 1,
+    IQ_Orange = EnumInfo.VirtualItemQuality.Orange,
+    IQ_Purple = EnumInfo.VirtualItemQuality.Purple,
 }

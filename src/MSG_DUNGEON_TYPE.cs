@@ -1,8 +1,9 @@
 /// <summary>
-/// Values read under this name (UIResourceDungeonPage.cs), numbered in declaration order.
+/// Values read under this name (UIResourceDungeonPage.cs): the scene ids of the gold and exp resource dungeons, as
+/// UIItemPathFindPage finds them (30002 gold, 30001 exp).
 /// </summary>
 public enum MSG_DUNGEON_TYPE
 {
-    MSG_DUNGEON_SYSTEM_TYPE_COIN_ADV = 0,
-    MSG_DUNGEON_SYSTEM_TYPE_EXP_ADV = 1,
+    MSG_DUNGEON_SYSTEM_TYPE_COIN_ADV = 30002,
+    MSG_DUNGEON_SYSTEM_TYPE_EXP_ADV = 30001,
 }

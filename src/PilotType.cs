@@ -1,7 +1,7 @@
 /// <summary>
-/// Values read under this name (Adjutant.cs), numbered in declaration order.
+/// Values read under this name (Adjutant.cs): the item type of a level-up cost, where money is EItemType.BASE.
 /// </summary>
 public enum PilotType
 {
-    PT_MONEY = 0,
+    PT_MONEY = (int)EItemType.BASE,
 }

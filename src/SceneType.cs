@@ -9,7 +9,8 @@ public static class SceneType
     public const int GoldResource = 3;
     public const int Resource = 4;
     public const int RESOURCE = Resource;
-    public const int Experience = 5;
+    /// <summary>UIItemPathFindPage's gold resource scene (30002, opened as "sceneType" of page 240).</summary>
+    public const int Experience = SceneData.SCENE_TYPE_RESOURCE_GOLD;
     /// <summary>
     /// UIResourceDungeonPage's two kinds, as its openers pass them (11 exp, 3 gold) and the sweep page reads
     /// the scene it makes.

@@ -1,5 +1,5 @@
 public enum eCurrencyType
 {
-    Item = 0,
+    Item = (int)EItemID.Dice,
     CURRENCY_GEM = 1
 }

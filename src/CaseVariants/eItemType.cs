@@ -1,5 +1,5 @@
 public enum eItemType
 {
-    IT_EQUIP = 0,
-    IT_EQUIP_COMBINE = 1
+    IT_EQUIP = (int)EItemType.EQUIP,
+    IT_EQUIP_COMBINE = (int)EItemType.EQUIP_CONBINE_SCROLL
 }
