@@ -298,7 +298,8 @@ public partial class AfterLoginTests : IDisposable
     // sync_send_item_list a Shop Voucher, five Draw Tickets and three Stamina Rations, the cells this test follows, each with
     // its count; the other parts' pushed items stand between them); the Shop Voucher tapped and sold
     // with its sell button (the quantity popup's one) is answered (sell), leaves the list and brings its price (item
-    // 30002's 50) in gold; a Stamina Ration tapped and used with its use button (item_use) brings its Value (20) in stamina.
+    // 30002's 50) in gold; a Stamina Ration tapped and used with its use button (item_use) brings its Value (20) in stamina,
+    // which the got-item popup shows (item 3, the stamina).
     [Fact]
     public void TheBagListsThePushedItemsAndAnItemSoldLeavesIt()
     {
@@ -327,23 +328,26 @@ public partial class AfterLoginTests : IDisposable
         Assert.True(ServerGame.PlayUntil(() => shown().Contains("248 x2")));
         Assert.Equal(new[] { "7001 x1", "8 x5", "248 x2" }, shown());
         Assert.Equal(80, m_Game.LocalPlayerInfo.CurrentStamina);
+        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.GetComponentsInChildren<Text>().Any(t => t.name == "LblGetNum" && t.text == "X 20")));
         Assert.False(UIManager.Instance.ShowAnimLoading);                        // no spinner left
     }
 
     // The month card page (161) shows the card the login pushed (sync_send_month_card_info: vip_charge 4 held, last claimed
-    // on a past day) with its claim button; the claim (month_card_gift with the server's key) brings the card's daily
-    // credits (100), and the page, hearing the answer (964), shows the finished mark and clears its spinner.
+    // on a past day) with its claim button; the claim (month_card_gift with the server's key) shows the page's spinner
+    // while it is asked and brings the card's daily credits (100), and the page, hearing the answer (964), shows the
+    // finished mark and clears its spinner.
     [Fact]
     public void TheMonthCardPagesClaimBringsTheCardsDailyCredits()
     {
         UIBasePage page = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_MONTH_CARD);
-        Assert.True(ServerGame.PlayUntil(() => page.IsShow));
+        Assert.True(ServerGame.PlayUntil(() => page.IsShow && !UIManager.Instance.ShowAnimLoading));
         GameObject card = page.FindElementGo("MonthCardUIPage/GameObject/Image/Image/Left");
         Assert.True(page.FindElementGo(card, "BtnHave").activeSelf);
         Assert.False(page.FindElementGo(card, "ImgFinishMark").activeSelf);
         Assert.Equal(500, m_Game.LocalPlayerInfo.Credit);
 
         page.FindElement<Button>(card, "BtnHave").onClick.Invoke();
+        Assert.True(UIManager.Instance.ShowAnimLoading);                         // the claim's spinner, while it is asked
         Assert.True(ServerGame.PlayUntil(() => page.FindElementGo(card, "ImgFinishMark").activeSelf));
         Assert.False(page.FindElementGo(card, "BtnHave").activeSelf);
         Assert.Equal(600, m_Game.LocalPlayerInfo.Credit);
