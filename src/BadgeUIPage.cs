@@ -292,7 +292,7 @@ public class BadgeUIPage : UIBasePage
                 this.Close(null);
             }
         } else {
-            UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_BADGE_INFO, new JSONObject((JSONObject a) =>{
+            UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_PUBLIC_BADGE_INFO, new JSONObject((JSONObject a) =>{
                 a.AddField("item", selectItem.InstanceId);
             }));
         }

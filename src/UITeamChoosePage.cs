@@ -1919,7 +1919,7 @@ public class UITeamChoosePage : UIBasePage
                 param.AddField("ID", id);  // 表的 id
                 param.AddField("NotHave", 1);
                 param.AddField("overlap", true);
-                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BADGE_INFO, param);
+                UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, param);
             }
         }
     }
