@@ -295,27 +295,32 @@ public partial class AfterLoginTests : IDisposable
     }
 
     // The bag (106) lists the items the login pushed (sync_send_equip_list's spare piece, no one's; sync_send_item_list: a
-    // Shop Voucher, five Draw Tickets and three Stamina Rations), each cell with its count; the Shop Voucher tapped and sold
-    // with its sell button (the quantity popup's one) is answered (sell), leaves the list and brings its price (item
-    // 30002's 50) in gold; a Stamina Ration tapped and used with its use button (item_use) brings its Value (20) in stamina.
+    // Shop Voucher, five Draw Tickets and three Stamina Rations) and the spare badges it asks for (badge_list: four of
+    // five; asked for before it opens, as the bag, with the items in, fills at once and not again when they come), each
+    // cell with its count; the Shop Voucher tapped and sold with its sell button (the quantity popup's one) is answered
+    // (sell), leaves the list and brings its price (item 30002's 50) in gold; a Stamina Ration tapped and used with its
+    // use button (item_use) brings its Value (20) in stamina.
     [Fact]
     public void TheBagListsThePushedItemsAndAnItemSoldLeavesIt()
     {
+        BadgeManager.Instance.RequestBadgeList();                                // as the bag asks (its own ask is then none)
+        Assert.True(ServerGame.PlayUntil(() => BadgeManager.Instance.BadgeItems.Count == 5));
         UIBasePage page = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_INVENTORY);
         Assert.True(ServerGame.PlayUntil(() => page.IsShow));
-        page.FindElement<RectTransform>("InventoryUIPage/InventoryContent/Mask").sizeDelta = new Vector2(400, 100);   // its viewport: a row of four cells (blank art's is one)
+        page.FindElement<RectTransform>("InventoryUIPage/InventoryContent/Mask").sizeDelta = new Vector2(800, 100);   // its viewport: a row of eight cells (blank art's is one)
         Transform list = page.FindElementGo("InventoryUIPage/InventoryContent/Mask/List").transform;
         Func<string[]> shown = () => list.GetComponentsInChildren<DoubleClickItemPointerEvent>().Where(c => c.mItem != null)
             .OrderBy(c => ((RectTransform)c.transform).anchoredPosition.x)               // in the row's order
             .Select(c => c.mItem.ID + " x" + page.FindElement<Text>(c.gameObject, "LblNumber").text).ToArray();
-        ServerGame.PlayUntil(() => shown().Length == 4);
-        Assert.Equal(new[] { "7001 x1", "30002 x1", "8 x5", "248 x3" }, shown());
+        ServerGame.PlayUntil(() => shown().Length == 8);
+        string[] badges = Enumerable.Repeat("60001 x1", 4).ToArray();
+        Assert.Equal(new[] { "7001 x1" }.Concat(badges).Concat(new[] { "30002 x1", "8 x5", "248 x3" }), shown());
 
         Array.Find(list.GetComponentsInChildren<DoubleClickItemPointerEvent>(), c => c.mItem.ID == 30002).GetComponent<Button>().onClick.Invoke();
         page.FindElement<Button>("InventoryUIPage/InventoryInfo/ImgBasicInfoBG/ImgDescribeBG/BtnBack").onClick.Invoke();   // sell: the quantity popup
         page.FindElement<Button>("InventoryUIPage/GrpSell/ImgFrame/BtnBuy").onClick.Invoke();
-        Assert.True(ServerGame.PlayUntil(() => shown().Length == 3));
-        Assert.Equal(new[] { "7001 x1", "8 x5", "248 x3" }, shown());
+        Assert.True(ServerGame.PlayUntil(() => shown().Length == 7));
+        Assert.Equal(new[] { "7001 x1" }.Concat(badges).Concat(new[] { "8 x5", "248 x3" }), shown());
         Assert.Equal(5050, m_Game.LocalPlayerInfo.Gold);
 
         Assert.Equal(60, m_Game.LocalPlayerInfo.CurrentStamina);
@@ -323,7 +328,7 @@ public partial class AfterLoginTests : IDisposable
         Array.Find(list.GetComponentsInChildren<DoubleClickItemPointerEvent>(), c => c.mItem.ID == 248).GetComponent<Button>().onClick.Invoke();
         page.FindElement<Button>("InventoryUIPage/InventoryInfo/ImgBasicInfoBG/ImgDescribeBG/BtnFront").onClick.Invoke();   // use
         Assert.True(ServerGame.PlayUntil(() => shown().Contains("248 x2")));
-        Assert.Equal(new[] { "7001 x1", "8 x5", "248 x2" }, shown());
+        Assert.Equal(new[] { "7001 x1" }.Concat(badges).Concat(new[] { "8 x5", "248 x2" }), shown());
         Assert.Equal(80, m_Game.LocalPlayerInfo.CurrentStamina);
         Assert.False(UIManager.Instance.ShowAnimLoading);                        // no spinner left
     }
