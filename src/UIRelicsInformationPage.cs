@@ -20,6 +20,7 @@ public class UIRelicsInformationPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIRelicsInformationPage uibp = UIManager.Instance.UIRoot.AddComponent<UIRelicsInformationPage>();
+        uibp.PageID = UIPageIDs.PAGE_ID_RELIC_INFORMATION;
         uibp.IsTop = true;
         uibp.PageAnimInType = UIBasePage.ANIM_SCALEIN;
         uibp.PageAnimOutType = UIBasePage.ANIM_NO;

@@ -22,6 +22,7 @@ public class UIRelicsWarRewardPage : UIBasePage
     public static UIBasePage Creator()
     {
         var ui = UIManager.Instance.UIRoot.AddComponent<UIRelicsWarRewardPage>();
+        ui.PageID = UIPageIDs.PAGE_ID_RELIC_REWARD;
         ui.IsTop = true;
         ui.PageAnimInType = UIBasePage.ANIM_SCALEIN;
         ui.PageAnimOutType = PageAnimType.ScaleOut;
