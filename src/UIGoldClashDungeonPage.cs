@@ -1152,8 +1152,8 @@ public class UIGoldClashDungeonPage : UIBasePage
                     // built before the team page opens. Setting jd.n to 1 marks the open as a
                     // sweep.
                     mGoldClashData.CurrentScene = mCurSceneItem;
-                    SceneItem sceneItem = new SceneItem((int)UIPageIDs.PAGE_ID_GOLDCLASH, (int)SceneType.RESOURCE);
-                    DungeonItem dungeonItem = new DungeonItem((int)UIPageIDs.PAGE_ID_GOLDCLASH, mCurSceneItem.FightDungeonID);
+                    SceneItem sceneItem = new SceneItem((int)UIPageID.ID_GOLD_CLASH_PAGE, (int)SceneType.RESOURCE);
+                    DungeonItem dungeonItem = new DungeonItem((int)UIPageID.ID_GOLD_CLASH_PAGE, mCurSceneItem.FightDungeonID);
                     sceneItem.CurrentDungeon = dungeonItem;
                     mLocalPlayer.SceneMgr.CurSceneItem = sceneItem;
 
@@ -1185,8 +1185,8 @@ public class UIGoldClashDungeonPage : UIBasePage
             // The current scene is stored before the battle starts, so the battle flow and this
             // page's return refill see the chosen level.
             mGoldClashData.CurrentScene = mCurSceneItem;
-            sceneItem = new SceneItem((int)UIPageIDs.PAGE_ID_GOLDCLASH, (int)SceneType.RESOURCE);
-            dungeonItem = new DungeonItem((int)UIPageIDs.PAGE_ID_GOLDCLASH, mCurSceneItem.FightDungeonID);
+            sceneItem = new SceneItem((int)UIPageID.ID_GOLD_CLASH_PAGE, (int)SceneType.RESOURCE);
+            dungeonItem = new DungeonItem((int)UIPageID.ID_GOLD_CLASH_PAGE, mCurSceneItem.FightDungeonID);
 
         }
 

@@ -13,4 +13,9 @@ public class UIPageID
     public const int PAGE_INVENTORY_ENHANCE_CRYSTAL_PIECE = 120402;
     public const int PAGE_EQUIP_FORGE = 120404;
     public const int PAGE_PROMOTE = 120407;
+    /// <summary>
+    /// The gold clash's scene, which UIGoldClashDungeonPage's battle reads as a scene id (SceneItem, DungeonItem), as
+    /// UIItemPathFindPage keys it (the magic clash's is 30003): not the page's id.
+    /// </summary>
+    public const int ID_GOLD_CLASH_PAGE = 30004;
 }

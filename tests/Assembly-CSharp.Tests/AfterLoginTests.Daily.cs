@@ -1,0 +1,50 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public partial class AfterLoginTests
+{
+    // The gold dungeon (240), opened from the daily activity page's gold button as the week activity pages open 172: the
+    // stages it lists are gold_scene 1-8 (the gold_scene_get_info reply names none passed), and its go starts the chosen
+    // stage's battle, its gold_scene fight_scene_id in the gold dungeon's scene 30002, which the server grants.
+    [Fact]
+    public void TheGoldDungeonListsItsStageAndItsGoStartsTheStagesBattle()
+    {
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DAILY_ACTIVITY, new JSONObject());
+        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UIDailyActivityPage daily && daily.IsShow));
+        UIManager.Instance.CurrentPage.FindElement<Button>("DailyActivityUIPage/MaskContent/GrpActivity/GrpActivityCoin/GrpFunction/ButtonGo").onClick.Invoke();
+        UIBasePage page = null;
+        Assert.True(ServerGame.PlayUntil(() => (page = UIManager.Instance.CurrentPage as UIResourceDungeonPage) != null && page.IsShow && !UIManager.Instance.ShowAnimLoading));
+        Assert.Equal("Gold Cove", page.FindElement<Text>("NewDunResUIPage/ImgFrame/GrpLeft/List/Item0/Unlock/Level").text);
+
+        page.FindElement<Button>("NewDunResUIPage/ImgFrame/GrpRight/BtnGo").onClick.Invoke();
+        Assert.True(ServerGame.PlayUntil(ServerGame.Fighting, 20000));
+        Assert.Equal(3000201, BattleShareData.StartBattleInfo.dungeonItem.Id);
+        lock (m_Started.Server.Heard) Assert.Contains("GameServer: start_scene [3,30002,3000201,6,[10001,10002,10003,0,0]]", m_Started.Server.Heard);
+    }
+
+    // The world explore (260), opened as the week activity pages' GetDailyPlaying opens it once the day's count is in: its
+    // map is the server's 19 points (explore_get_map_info), the ship at the start point; started and a point next to it
+    // tapped, the ship sails there and the move is answered (explore_on_move), after which the ship stands on that point.
+    [Fact]
+    public void TheWorldExploresShipSailsToAPointTappedAndTheMoveIsAnswered()
+    {
+        WorldExploreData explore = WorldExploreData.Instance;
+        explore.RequestWorldExploreCount(false);
+        Assert.True(ServerGame.PlayUntil(() => explore.GetExploreCount));
+        UIManager.Instance.OpenPage(260, null);
+        UIBasePage page = null;
+        Assert.True(ServerGame.PlayUntil(() => (page = UIManager.Instance.CurrentPage as UIWorldExplore) != null && explore.CurrentPoint == WorldExploreData.start_point));
+        Transform points = page.FindElementGo("ExploreUIPage/GrpPoint").transform;
+        for (int i = 0; i < WorldExploreData.EXPLORE_POINT_COUNT; i++) points.Find(i.ToString()).position = new Vector3(i, 0, 0);   // apart, as the art places them
+
+        page.FindElement<Button>("ExploreUIPage/Start/ImgFrame/BtnGo").onClick.Invoke();
+        Assert.True(ServerGame.PlayUntil(() => explore.HasStart));
+        points.Find("2").GetComponent<Button>().onClick.Invoke();                 // next to the start point (1, 3): (1, 4)
+        Assert.True(ServerGame.PlayUntil(() => explore.CurrentPoint == 2));
+        PlayerLoop.Run(2);
+        Assert.Equal(new Vector3(2, 0, 0), page.FindElementGo("ExploreUIPage/MyShip").transform.position);
+        Assert.False(UIManager.Instance.ShowAnimLoading);
+        lock (m_Started.Server.Heard) Assert.Contains("GameServer: explore_on_move [[1,4],[0]]", m_Started.Server.Heard);
+    }
+}
