@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -14,8 +15,10 @@ public partial class AfterLoginTests
         Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UIDailyActivityPage daily && daily.IsShow));
         UIManager.Instance.CurrentPage.FindElement<Button>("DailyActivityUIPage/MaskContent/GrpActivity/GrpActivityCoin/GrpFunction/ButtonGo").onClick.Invoke();
         UIBasePage page = null;
-        Assert.True(ServerGame.PlayUntil(() => (page = UIManager.Instance.CurrentPage as UIResourceDungeonPage) != null && page.IsShow && !UIManager.Instance.ShowAnimLoading));
-        Assert.Equal("Gold Cove", page.FindElement<Text>("NewDunResUIPage/ImgFrame/GrpLeft/List/Item0/Unlock/Level").text);
+        Assert.True(ServerGame.PlayUntil(() => (page = UIManager.Instance.CurrentPage as UIResourceDungeonPage) != null && page.IsShow));
+        Func<string> stage = () => page.FindElement<Text>("NewDunResUIPage/ImgFrame/GrpLeft/List/Item0/Unlock/Level").text;
+        ServerGame.PlayUntil(() => stage() != "" && !UIManager.Instance.ShowAnimLoading);   // once gold_scene_get_info is in
+        Assert.Equal("Gold Cove", stage());
 
         page.FindElement<Button>("NewDunResUIPage/ImgFrame/GrpRight/BtnGo").onClick.Invoke();
         Assert.True(ServerGame.PlayUntil(ServerGame.Fighting, 20000));
