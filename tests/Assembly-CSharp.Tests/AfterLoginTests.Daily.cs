@@ -13,6 +13,7 @@ public partial class AfterLoginTests
     {
         UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DAILY_ACTIVITY, new JSONObject());
         Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UIDailyActivityPage daily && daily.IsShow));
+        Assert.True(ServerGame.PlayUntil(() => m_Game.LocalPlayerInfo.SceneMgr.GoldResourceScene.IsGetRestCount));   // its gold runs shown, as the player sees them
         UIManager.Instance.CurrentPage.FindElement<Button>("DailyActivityUIPage/MaskContent/GrpActivity/GrpActivityCoin/GrpFunction/ButtonGo").onClick.Invoke();
         UIBasePage page = null;
         Assert.True(ServerGame.PlayUntil(() => (page = UIManager.Instance.CurrentPage as UIResourceDungeonPage) != null && page.IsShow));
