@@ -1,5 +1,5 @@
 public enum AdjutantCabinType
 {
-    Master_Star = 0,
-    Master_Train = 1
+    Master_Star = FellowAdjutant.MASTER_TYPE_STAR,
+    Master_Train = FellowAdjutant.MASTER_TYPE_TRAIN
 }

@@ -46,7 +46,10 @@ public class FellowData
         m_AllFellows.Clear();
         for (int i = 0; i < response.Count; i++)
         {
-            AddFellow(PlayerActor.CreatePlayerActor(response[i]));
+            // A record parses as a team member's (ParseBaseData): it is free until the team push marks the members.
+            PlayerActor fellow = PlayerActor.CreatePlayerActor(response[i]);
+            fellow.FellowState = HeroPlayerActor.FELLOW_STATE_FREE;
+            AddFellow(fellow);
         }
         Sort();
     }

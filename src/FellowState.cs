@@ -1,6 +1,6 @@
 public enum FellowState
 {
-    FS_MAIN = 0,
-    FS_FREE = 1,
-    FS_ADJUTANT = 2
+    FS_MAIN = HeroPlayerActor.FELLOW_STATE_IN_TEAM,
+    FS_FREE = HeroPlayerActor.FELLOW_STATE_FREE,
+    FS_ADJUTANT = HeroPlayerActor.FELLOW_STATE_AS_ADJUTANT
 }

@@ -9,7 +9,7 @@ public class GameEvent
     public const int BADGE_DETAIL_ENCHANT = 120029;
     public const int BADGE_DETAIL_RESET = 120030;
     public const int Ev_E_EmbattlePrefabReprot = GameEventIDs.EID_UI_REFRESH_PREFAB_TEAM;
-    public const int OnTeamEditFellowAdjutantCabin = 120032;
+    public const int OnTeamEditFellowAdjutantCabin = GameEventIDs.EID_ADJUTANT_FELLOW_CHANGE;
     public const int EnableUI = 120033;
     public const int DoThirdSDKLogin = 120034;
     public const int DoThirdSDKLoginOut = 120035;

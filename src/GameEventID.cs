@@ -18,7 +18,7 @@ public class GameEventID
     public const int USER_UITEMPINVENTORYSHOW_UPDATE = 120138;
     public class AdjutantEvent
     {
-        public const int RequestAdjutantChange = 120132;
+        public const int RequestAdjutantChange = GameEventIDs.EID_ADJUTANT_FELLOW_CHANGE;
     }
     public class UI
     {

@@ -2,8 +2,8 @@ namespace EnumInfo
 {
     public enum PlayerFellowState
     {
-        FellowInCabin = 0,
-        FellowInHall = 1,
-        FellowInTeam = 2
+        FellowInCabin = HeroPlayerActor.FELLOW_STATE_AS_ADJUTANT,
+        FellowInHall = HeroPlayerActor.FELLOW_STATE_FREE,
+        FellowInTeam = HeroPlayerActor.FELLOW_STATE_IN_TEAM
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for UnityEngine.Transform (not Unity itself): the parent/child hierarchy of GameObjects with
 // local and world position, rotation and scale computed for real.
-// Find(path) on a blank placeholder (art that isn't shipped, see AssetFiles in Resources.cs) or its copy answers
-// a missing child with a blank placeholder child made on demand; on real objects a missing child is null. A
+// Find(path) and GetChild(index) on a blank placeholder (art that isn't shipped, see AssetFiles in Resources.cs) or
+// its copy answer a missing child with a blank placeholder child made on demand; on real objects a missing child is
+// null (GetChild throws, as Unity's does). A
 // placeholder is named after the asked asset, whose case Unity ignores, so Find matches its name in any case.
 using System;
 using System.Collections;
@@ -121,7 +122,12 @@ namespace UnityEngine
         public Transform root { get { var t = this; while (t.m_Parent != null) t = t.m_Parent; return t; } }
         public int childCount { get { return m_Children.Count; } }
         public int GetChildCount() { return m_Children.Count; }
-        public Transform GetChild(int index) { return m_Children[index]; }
+        // Below a placeholder a missing child is made on demand, as Find makes one.
+        public Transform GetChild(int index)
+        {
+            while (index >= m_Children.Count && index < MaxPlaceholderChildren && m_GameObject.m_IsPlaceholder) MakePlaceholderChild(this, "GameObject");
+            return m_Children[index];
+        }
         public int GetSiblingIndex() { return m_Parent == null ? 0 : m_Parent.m_Children.IndexOf(this); }
         public void SetSiblingIndex(int index)
         {

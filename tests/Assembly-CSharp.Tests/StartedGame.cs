@@ -41,6 +41,7 @@ static class StartedGame
         if (LuaScriptMgr.Instance != null)
         {
             KeywordsMgr.Instance.Dispose();   // as the game's quit (GameMgr.QuitGame): its Lua table goes before the Lua state
+            EffectUtility.Dispose();          // and EffectUtility's (its sounds)
             LuaScriptMgr.Instance.Destroy();
         }
         if (s_Gateway != null) s_Gateway.Stop();
