@@ -1,0 +1,33 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public partial class AfterLoginTests
+{
+    // The team page (205, opened with no parameters as the guild list and the adventure open it): its third slot
+    // (function 118) picked, its change button opens the fellow list (214), which lists the fourth fellow the login
+    // pushed (10004, in no team); picked there, the change is answered (edit_team_fellow) and the fellow stands in that
+    // slot of the team and is the fellow the page shows, with no spinner left.
+    [Fact]
+    public void TheTeamPageChangesAFellowForTheFourthTheLoginPushed()
+    {
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, null);
+        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UITeamChoosePage shown && shown.IsShow));
+        UIBasePage page = UIManager.Instance.CurrentPage;
+        string grid = "DungeonTeamUIPage/GrpBottom/GridContent/";
+        page.FindElement<Button>(grid + "BtnFellow2").onClick.Invoke();           // the Pirate, 10003
+        page.FindElement<Button>("DungeonTeamUIPage/GrpBottom/BtnChange").onClick.Invoke();
+        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UIFellowChangePage shown && shown.IsShow));
+        UIBasePage list = UIManager.Instance.CurrentPage;
+        Transform cells = list.FindElementGo("FellowChangeUIPage/ImgFrame/Mask/List").transform;
+        Assert.Equal(1, cells.childCount);                                       // the one fellow in no team
+        Assert.Equal("actor10004", cells.GetChild(0).GetChild(0).name);
+
+        cells.GetChild(0).GetChild(0).GetComponent<Button>().onClick.Invoke();
+        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage == page));
+        Assert.Equal(10004, m_Game.LocalPlayerInfo.FightTeamData.CurrentActiveTeamPrefab.TeamActors[2].ActorId);
+        Assert.Contains(">Quartermaster", page.FindElement<Text>("DungeonTeamMidUIPage/GrpMiddle/GrpInfo/GrpName/Text").text);   // the fellow shown
+        Assert.False(UIManager.Instance.ShowAnimLoading);
+        lock (m_Started.Server.Heard) Assert.Contains("GameServer: edit_team_fellow [0,10004,10003]", m_Started.Server.Heard);
+    }
+}
