@@ -1,7 +1,7 @@
 /// <summary>
-/// Values read under this name (UIInventoryPage.cs), numbered in declaration order.
+/// The "openPart" UIInventoryPage.cs passes to 216 (UIGemListPage), which reads it as its mCurrentType.
 /// </summary>
 public enum GemPart
 {
-    TYPE_GEM_MELT = 0,
+    TYPE_GEM_MELT = UIGemListPage.OPEN_RESOLVE,
 }
