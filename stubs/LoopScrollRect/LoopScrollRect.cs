@@ -118,7 +118,7 @@ namespace UnityEngine.UI
 			m_NormalizedPosition = Vector2.zero;
 		}
 
-		/// <summary>Removes every shown cell; the template stays.</summary>
+		/// <summary>Removes every shown cell and empties the list until its page sets totalCount again; the template stays.</summary>
 		public void ClearCells()
 		{
 			for (int i = 0; i < m_Cells.Count; i++)
@@ -126,6 +126,7 @@ namespace UnityEngine.UI
 			m_Cells.Clear();
 			itemTypeStart = 0;
 			itemTypeEnd = 0;
+			totalCount = 0;
 		}
 
 		/// <summary>Removes every shown cell and forgets the callbacks.</summary>
@@ -142,7 +143,8 @@ namespace UnityEngine.UI
 
 		void Fill(int start)
 		{
-			ClearCells();
+			while (m_Cells.Count > 0)
+				DeleteItemAtEnd();
 			itemTypeStart = start;
 			itemTypeEnd = start;
 			// A screenful when it is known; else every entry from start.
