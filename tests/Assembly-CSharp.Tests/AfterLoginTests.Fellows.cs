@@ -7,10 +7,13 @@ public partial class AfterLoginTests
 {
     // The fellow page (110) as the player reaches it: the fellow list (107, opened as UIGuildListBattlePage opens it) and
     // the captain's portrait tapped (OnClickPlayerUp; blank art's cells have no listener). Once its later part has loaded
-    // it shows the exp potions the login pushed (items 200-203, five each); its star tab's button stars the captain up
-    // (up_fellow_star [10001, 2]): star 2, the gold the reply gives, the star-up page showing two stars, no spinner left.
+    // it shows the exp potions the login pushed (items 200-203, five each); its quality tab shows the next quality's cost
+    // (fellow_quality_level: 1000 gold, two of the five Rank Stones) and its button raises the captain's quality
+    // (grow_fellow [10001, 2]): quality 2, the gold and stones the reply leaves, the quality-up page, the next cost; its
+    // star tab's button stars the captain up (up_fellow_star): star 2, the gold the reply gives, the star-up page showing
+    // two stars, no spinner left.
     [Fact]
-    public void TheFellowPagesStarUpRaisesTheStarItShows()
+    public void TheFellowPagesQualityUpAndStarUpRaiseWhatItShows()
     {
         UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW, null);
         Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UIFellowListPage list && list.IsShow));
@@ -24,6 +27,17 @@ public partial class AfterLoginTests
         Assert.Equal("5", page.FindElement<Text>(right + "CultivatePart/GrpUp/GrpPotion/ScrollRectContent/GridContent/Potion3/LblAmount").text);
         Assert.True(UIManager.Instance.FindPage(UIPageIDs.PAGE_ID_FELLOW_DETAIL));
         var fellow = (HeroPlayerActor)m_Game.LocalPlayerInfo.FellowInventory.GetFellow(10001);
+
+        string quality = right + "CultivatePart/GrpDown/NoMax/";
+        Assert.True(page.FindElementGo(quality + "BtnGo").activeInHierarchy);
+        Assert.Equal("<color=#ffffff>1000</color>", page.FindElement<Text>(quality + "GrpCost/LblNum").text);
+        Assert.Equal("5/2", page.FindElement<Text>(quality + "GrpPotion/ScrollRectContent/GridContent/GrpPotionKind0/LblAmount").text);
+        page.FindElement<Button>(quality + "BtnGo").onClick.Invoke();
+        Assert.True(ServerGame.PlayUntil(() => page.PageBody.transform.Cast<Transform>().Any(t => t.name == "QualityUpUIPage")));
+        Assert.Equal(2, fellow.Quality);
+        Assert.Equal(4000, m_Game.LocalPlayerInfo.Gold);
+        Assert.Equal(3, m_Game.LocalPlayerInfo.Inventory.GetItemQuantity(12));
+        Assert.Equal("<color=#ffffff>2000</color>", page.FindElement<Text>(quality + "GrpCost/LblNum").text);
 
         page.FindElement<Toggle>(right + "TabAll/Tab1").isOn = true;
         page.FindElement<Button>(right + "StarUpPart/ImgFrame/GrpPiece/BtnGo").onClick.Invoke();
