@@ -8,7 +8,11 @@ public static class SceneType
     public const int SCENE_TYPE_COMMON = 1;
     public const int GoldResource = 3;
     public const int Resource = 4;
-    public const int RESOURCE = Resource;
+    /// <summary>
+    /// UIGoldClashDungeonPage's scene type for its scene 30004 (SceneItem(id, type), as UIMagicClashDungeonPage passes
+    /// 20 for 30003): the gold clash's, as UISweepPage and the Lua battle start read the SceneItem it makes.
+    /// </summary>
+    public const int RESOURCE = GoldClash;
     /// <summary>UIItemPathFindPage's gold resource scene (30002, opened as "sceneType" of page 240).</summary>
     public const int Experience = SceneData.SCENE_TYPE_RESOURCE_GOLD;
     /// <summary>
