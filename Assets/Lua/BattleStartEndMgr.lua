@@ -13,6 +13,9 @@ end
 -- EID_BATTLE_START_DUNGEON (111) with its result; settle, its end request (won 1 or 0), whose reply raises
 -- EID_BATTLE_END_DUNGEON (112); result, the sceneType (BattleDungeonType) its result page (239) reads.
 local ResourceScenes = {
+    -- the gold clash (SceneData.SCENE_TYPE_GOLDCLASH, scene 30004) and the magic clash (SCENE_TYPE_MAGICCLASH, 30003)
+    [21] = { data = "GoldClashScene", start = "RequestGoldClashEnterBattle", settle = "RequestGoldClashEndDungeon", result = 21 },
+    [20] = { data = "MagicClashScene", start = "RequestMagicClashEnterBattle", settle = "RequestMagicClashEndDungeon", result = 20 },
 }
 
 -- The current scene's entry in ResourceScenes and its data, or nil.
