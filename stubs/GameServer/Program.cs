@@ -12,7 +12,9 @@
 //   alliance_create with the guild made from what was sent and the player, which it keeps for its run and answers
 //                   alliance_info with from then on (before, alliance_info is answered from the methods file);
 //   balance_scene   also keeps a won dungeon's best stars for its run: get_scene_info's list from the methods file
-//                   says it passed with them from then on.
+//                   says it passed with them from then on;
+//   X_fight_over    (a resource's end, sent on a win) also counts a run of X taken for its run: X_get_today_times's
+//                   reply from the methods file says that many more runs used (its first number) from then on.
 // RSA bodies (login, reconnect) are read with server_private_key.xml beside it, the pair of the client's setting
 // Assets/Resources/server_public_key.xml.
 // Usage: GameServer.exe PORT [METHODS_FILE [PLAYER_FILE]]; the methods file defaults to the client's own
@@ -45,6 +47,7 @@ class GameServer
     private string m_Token = string.Empty;
     private List<object> m_Guild;
     private Dictionary<int, int> m_Stars = new Dictionary<int, int>();
+    private Dictionary<string, int> m_Runs = new Dictionary<string, int>();
 
     static int Main(string[] args)
     {
@@ -153,8 +156,11 @@ class GameServer
         {
             object reply = func == "alliance_create" ? CreateGuild(inargs)
                 : func == "alliance_info" && m_Guild != null ? new List<object> { 0, m_Guild }
-                : func == "get_scene_info" ? SceneList((List<object>)Reply(func, inargs, args)) : Reply(func, inargs, args);
+                : func == "get_scene_info" ? SceneList((List<object>)Reply(func, inargs, args))
+                : func.EndsWith("_get_today_times") ? RunsUsed(func.Substring(0, func.Length - "_get_today_times".Length), (List<object>)Reply(func, inargs, args))
+                : Reply(func, inargs, args);
             if (func == "balance_scene") Won(inargs);
+            if (func.EndsWith("_fight_over")) Ran(func.Substring(0, func.Length - "_fight_over".Length));
             Send(net, seq, 1, enc == ENCRYPTION_DES ? ENCRYPTION_DES : ENCRYPTION_XOR, new List<object> { new List<object> { 0 }, reply }, desKey);
         }
         if (func == "gs_chat") Chat(net, inargs);
@@ -215,6 +221,26 @@ class GameServer
                 scene[i].list[2] = new JSONObject(stars);
             }
         }
+        return new List<object> { 0, data };
+    }
+
+    // X_fight_over: one more run of X taken.
+    void Ran(string resource)
+    {
+        int runs;
+        m_Runs.TryGetValue(resource, out runs);
+        m_Runs[resource] = runs + 1;
+    }
+
+    // X_get_today_times: the methods file's [runs used, ...] (as GoldClashSceneData and MagicClashSceneData read it), the
+    // runs of X taken since added to the first.
+    List<object> RunsUsed(string resource, List<object> reply)
+    {
+        int runs;
+        JSONObject data = reply.Count > 1 ? reply[1] as JSONObject : null;
+        if (!m_Runs.TryGetValue(resource, out runs) || data == null || data.type != JSONObject.Type.ARRAY || data.Count == 0) return reply;
+        data = new JSONObject(data.Print(false));
+        data.list[0] = new JSONObject(data[0].i + runs);
         return new List<object> { 0, data };
     }
 
