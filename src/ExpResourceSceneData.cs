@@ -310,8 +310,10 @@ public class ExpResourceSceneData
                 response.extraItems,
                 null);
 
-            RewardProcess.ProcessReward(RewardFrom.EndDungeon, response.items);
-            RewardProcess.ProcessReward(RewardFrom.EndDungeon, response.extraItems);
+            // Shown by the result page (239) from the result above, as the gold dungeon's end does; a popup opened
+            // here would refuse that page's open.
+            RewardProcess.ProcessReward(RewardFrom.EndDungeon, response.items, false);
+            RewardProcess.ProcessReward(RewardFrom.EndDungeon, response.extraItems, false);
         }
 
         EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_END_DUNGEON, response.Result));

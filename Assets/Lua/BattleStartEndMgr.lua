@@ -13,6 +13,12 @@ end
 -- EID_BATTLE_START_DUNGEON (111) with its result; settle, its end request (won 1 or 0), whose reply raises
 -- EID_BATTLE_END_DUNGEON (112); result, the sceneType (BattleDungeonType) its result page (239) reads.
 local ResourceScenes = {
+    -- the gold dungeon (SceneType.GOLD_SCENE, as UIResourceDungeonPage.OnBtnStartBattle sets it): gold_scene_fight and
+    -- gold_scene_fight_over; 239 reads BattleDungeonType.GoldResource
+    [3] = { data = "GoldResourceScene", start = "RequestGoldResourceEnterBattle", settle = "RequestGoldResourceEndDungeon", result = 3 },
+    -- the exp dungeon (SceneType.EXPERIENCE_SCENE): experience_scene_fight and experience_scene_fight_over; 239 reads
+    -- BattleDungeonType.ExpResource
+    [11] = { data = "ExpResourceScene", start = "RequestExpResourceEnterBattle", settle = "RequestExpResourceEndDungeon", result = 11 },
 }
 
 -- The current scene's entry in ResourceScenes and its data, or nil.

@@ -7,24 +7,49 @@ public partial class AfterLoginTests
 {
     // The gold dungeon (240), opened from the daily activity page's gold button as the week activity pages open 172: the
     // stages it lists are gold_scene 1-8 (the gold_scene_get_info reply names none passed), and its go starts the chosen
-    // stage's battle, its gold_scene fight_scene_id in the gold dungeon's scene 30002, which the server grants.
+    // stage's battle with gold_scene_fight, its gold_scene fight_scene_id in the gold dungeon's scene 30002. Won, it is
+    // settled with gold_scene_fight_over (the stage and the damage done, in percent), whose reply gives the gold's new
+    // total: the result page (239) shows the damage and the gold won, and 240 opened again shows one run fewer.
     [Fact]
-    public void TheGoldDungeonListsItsStageAndItsGoStartsTheStagesBattle()
+    public void TheGoldDungeonsGoFightsItsStageAndItsEndShowsTheGoldWonAndTakesARun()
     {
-        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DAILY_ACTIVITY, new JSONObject());
-        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UIDailyActivityPage daily && daily.IsShow));
-        Assert.True(ServerGame.PlayUntil(() => m_Game.LocalPlayerInfo.SceneMgr.GoldResourceScene.IsGetRestCount));   // its gold runs shown, as the player sees them
-        UIManager.Instance.CurrentPage.FindElement<Button>("DailyActivityUIPage/MaskContent/GrpActivity/GrpActivityCoin/GrpFunction/ButtonGo").onClick.Invoke();
         UIBasePage page = null;
-        Assert.True(ServerGame.PlayUntil(() => (page = UIManager.Instance.CurrentPage as UIResourceDungeonPage) != null && page.IsShow));
         Func<string> stage = () => page.FindElement<Text>("NewDunResUIPage/ImgFrame/GrpLeft/List/Item0/Unlock/Level").text;
-        ServerGame.PlayUntil(() => stage() != "" && !UIManager.Instance.ShowAnimLoading);   // once gold_scene_get_info is in
+        Func<string> runs = () => page.FindElement<Text>("NewDunResUIPage/ImgFrame/GrpRight/Times/Amount").text;
+        Action open = () =>
+        {
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DAILY_ACTIVITY, new JSONObject());
+            Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UIDailyActivityPage daily && daily.IsShow));
+            Assert.True(ServerGame.PlayUntil(() => m_Game.LocalPlayerInfo.SceneMgr.GoldResourceScene.IsGetRestCount));   // its gold runs shown, as the player sees them
+            UIManager.Instance.CurrentPage.FindElement<Button>("DailyActivityUIPage/MaskContent/GrpActivity/GrpActivityCoin/GrpFunction/ButtonGo").onClick.Invoke();
+            Assert.True(ServerGame.PlayUntil(() => (page = UIManager.Instance.CurrentPage as UIResourceDungeonPage) != null && page.IsShow));
+            ServerGame.PlayUntil(() => stage() != "" && !UIManager.Instance.ShowAnimLoading);   // once gold_scene_get_info is in
+        };
+        open();
         Assert.Equal("Gold Cove", stage());
+        Assert.Equal("3/3", runs());
 
         page.FindElement<Button>("NewDunResUIPage/ImgFrame/GrpRight/BtnGo").onClick.Invoke();
         Assert.True(ServerGame.PlayUntil(ServerGame.Fighting, 20000));
         Assert.Equal(3000201, BattleShareData.StartBattleInfo.dungeonItem.Id);
-        lock (m_Started.Server.Heard) Assert.Contains("GameServer: start_scene [3,30002,3000201,6,[10001,10002,10003,0,0]]", m_Started.Server.Heard);
+        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UIResourceDungeonVictoryPage, 30000));
+        UIBasePage result = UIManager.Instance.CurrentPage;
+        Assert.True(ServerGame.PlayUntil(() => result.IsOpened));
+        Button close = result.FindElement<Button>("DunResEndUIPage/ImgBackground");
+        Assert.True(ServerGame.PlayUntil(() => close.enabled));                          // its rewards shown
+        Assert.EndsWith("100.00%", result.FindElement<Text>("DunResEndUIPage/ImgFrame/Right/Hurt").text);
+        Assert.Equal("4.0K", result.FindElement<Text>("DunResEndUIPage/ImgFrame/Right/Reward/Item0/LblAmount").text);   // 9000 - 5000
+        Assert.Equal(9000, m_Game.LocalPlayerInfo.Gold);
+        lock (m_Started.Server.Heard)
+        {
+            Assert.Contains("GameServer: gold_scene_fight [1]", m_Started.Server.Heard);
+            Assert.Contains("GameServer: gold_scene_fight_over [1,100]", m_Started.Server.Heard);
+        }
+
+        close.onClick.Invoke();                                                        // back to the city
+        Assert.True(ServerGame.PlayUntil(ServerGame.BackFromTheLoadingScreen));
+        open();
+        Assert.Equal("2/3", runs());
     }
 
     // The world explore (260), opened as the week activity pages' GetDailyPlaying opens it once the day's count is in: its
