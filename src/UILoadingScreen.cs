@@ -47,8 +47,9 @@ public class UILoadingScreen : UIBaseScreen
         mLoadingProgressLabel = null;
         mTipsLabel = null;
 
-        // Only mLoadingCoroutine is stopped here; the coroutines started in InitializePage are not
-        // stored in it.
+        // The coroutines started in InitializePage stop with the screen: the progress bar's would
+        // run on over the fields cleared above.
+        StopAllCoroutines();
         if (null != mLoadingCoroutine)
         {
             StopCoroutine(mLoadingCoroutine);
