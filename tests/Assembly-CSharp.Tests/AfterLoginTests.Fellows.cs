@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -15,14 +16,7 @@ public partial class AfterLoginTests
     [Fact]
     public void TheFellowPagesQualityUpAndStarUpRaiseWhatItShows()
     {
-        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW, null);
-        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UIFellowListPage list && list.IsShow));
-        UIBasePage list107 = UIManager.Instance.CurrentPage;
-        GameObject captain = list107.FindElementGo("NewFellowUIPage/GrpChangeFrame/ScrollRectContent/VerticalContent/UnlockGridContent/actor10001");
-        Handler(list107, "OnClickPlayerUp", list107.FindElement<Button>(captain, "GrpPortrait"));
-        UIBasePage page = null;
-        Assert.True(ServerGame.PlayUntil(() => (page = UIManager.Instance.CurrentPage as UIFellowAttrPage) != null && page.IsShow
-            && page.FindElementGo("NewFellowDetailUIPage").transform.Cast<Transform>().Any(t => t.name == "FellowAttrLaterLoad")));
+        UIBasePage page = OpenTheCaptain();
         string right = "NewFellowDetailUIPage/FellowAttrLaterLoad/GrpRight/";
         Assert.Equal("5", page.FindElement<Text>(right + "CultivatePart/GrpUp/GrpPotion/ScrollRectContent/GridContent/Potion3/LblAmount").text);
         Assert.True(UIManager.Instance.FindPage(UIPageIDs.PAGE_ID_FELLOW_DETAIL));
@@ -47,5 +41,49 @@ public partial class AfterLoginTests
         Assert.Equal(2, Enumerable.Range(0, 6).Count(i => page.FindElementGo(shown.gameObject, "GrpStar/Item" + i + "/Star").activeSelf));
         Assert.Equal(4980, m_Game.LocalPlayerInfo.Gold);
         Assert.False(UIManager.Instance.ShowAnimLoading);
+    }
+
+    // The fellow page (110) of the captain, once its later part has loaded.
+    UIBasePage OpenTheCaptain()
+    {
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW, null);
+        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UIFellowListPage list && list.IsShow));
+        UIBasePage list107 = UIManager.Instance.CurrentPage;
+        GameObject captain = list107.FindElementGo("NewFellowUIPage/GrpChangeFrame/ScrollRectContent/VerticalContent/UnlockGridContent/actor10001");
+        Handler(list107, "OnClickPlayerUp", list107.FindElement<Button>(captain, "GrpPortrait"));
+        UIBasePage page = null;
+        Assert.True(ServerGame.PlayUntil(() => (page = UIManager.Instance.CurrentPage as UIFellowAttrPage) != null && page.IsShow
+            && page.FindElementGo("NewFellowDetailUIPage").transform.Cast<Transform>().Any(t => t.name == "FellowAttrLaterLoad")));
+        return page;
+    }
+
+    // The material path page (126) as the quality part's Rank Stone slot opens it (issue 75): with the captain's quality
+    // raised once, three stones are left of the four the next needs, and the slot opens 126 on the stone. It lists the
+    // stone's ways (item 12's Location: item_path 1-5), the open ones first once the day's counts are in: the General
+    // Store, then Gold Cove, Gold Clash and Storm Rift with their runs (challenge_game_info), and Harbour Raid locked (its
+    // dungeon not passed). The General Store tapped opens the shop page (109) on its goods in 126's place.
+    [Fact]
+    public void TheRankStonesSlotOpensItsWaysAndTheShopWayOpensTheShop()
+    {
+        UIBasePage page = OpenTheCaptain();
+        string quality = "NewFellowDetailUIPage/FellowAttrLaterLoad/GrpRight/CultivatePart/GrpDown/NoMax/";
+        string slot = quality + "GrpPotion/ScrollRectContent/GridContent/GrpPotionKind0";
+        page.FindElement<Button>(quality + "BtnGo").onClick.Invoke();
+        Assert.True(ServerGame.PlayUntil(() => page.FindElement<Text>(slot + "/LblAmount").text == "<color=#f43e35>3</color>/4"));
+        page.FindElement<Button>(slot).onClick.Invoke();
+        UIBasePage way = null;
+        Assert.True(ServerGame.PlayUntil(() => (way = UIManager.Instance.CurrentPage as UIItemPathFindPage) != null && way.IsShow));
+        Transform list = way.FindElementGo("WayFind/ImgFrame/Image/Mask/List").transform;
+        Func<Transform[]> cells = () => list.Cast<Transform>().Where(t => t.name.StartsWith("Path")).OrderBy(t => t.name).ToArray();
+        Assert.True(ServerGame.PlayUntil(() => cells().Length == 5));
+        Assert.Equal(new[] { "General Store", "Gold Cove", "Gold Clash", "Storm Rift", "Harbour Raid" }, cells().Select(c => way.FindElement<Text>(c.gameObject, "Mission").text));
+        Assert.Equal(new[] { "", "(3/3)", "(3/3)", "(3/3)" }, cells().Take(4).Select(c => way.FindElement<Text>(c.gameObject, "GrpUnlock/Times").text));
+        Assert.True(way.FindElementGo(cells()[4].gameObject, "GrpLock").activeSelf);
+
+        cells()[0].GetComponent<Button>().onClick.Invoke();
+        UIBasePage shop = null;
+        Assert.True(ServerGame.PlayUntil(() => (shop = UIManager.Instance.CurrentPage) != null && shop.PageID == UIPageIDs.PAGE_ID_SHOP && shop.IsShow));
+        Assert.True(ServerGame.PlayUntil(() => shop.FindElementGo("ShopUIPage/ContentPanel/ScrollRectContent/GridItemContent").transform.childCount == 2));
+        Assert.False(UIManager.Instance.FindPage(UIPageIDs.PID_METERIAL_PATH_FIND));
     }
 }
