@@ -51,8 +51,18 @@ public class ActorItemUI : MonoBehaviour
         {
             // 星级
             tmpTrans.gameObject.SetActive(true);
-            // The template star counts as the first one; Star - 1 copies are added. Calling this
-            // again on the same object adds more copies, since earlier ones are not removed.
+            // The template star counts as the first one; Star - 1 copies are added. Copies left
+            // from an earlier call on the same object are removed first.
+            Transform starParent = tmpTrans.parent;
+            for (int i = starParent.childCount - 1; i >= 0; --i)
+            {
+                Transform child = starParent.GetChild(i);
+                if (child != tmpTrans && child.name == tmpTrans.name + "(Clone)")
+                {
+                    child.SetParent(null);
+                    GameObject.Destroy(child.gameObject);
+                }
+            }
             for (int i = 1; i < actor.Star; ++i)
             {
                 GameObject go = GameObject.Instantiate(tmpTrans.gameObject) as GameObject;
