@@ -242,10 +242,7 @@ public class ArHelper
     [NoToLua]
     public void Dispose()
     {
-        if (mArCameraGo != null)
-        {
-            UnityEngineExtends.Destroy(mArCameraGo);
-        }
+        DisableArkit();
 	
 		mIsArkitEnable = false;
 	
