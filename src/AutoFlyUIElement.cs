@@ -27,6 +27,10 @@ public class AutoFlyUIElement : MonoBehaviour
     void OnEnable()
     {
         currentTime = 0;
+        if (fadeout && fadeElement != null)
+        {
+            fadeElement.color = fadeElement.color.SetAlpha(1f);
+        }
     }
 
     void Start()
