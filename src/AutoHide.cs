@@ -11,7 +11,7 @@ public class AutoHide : MonoBehaviour
         Invoke("Hide", playTime);
     }
 
-    void OnDisalbe()
+    void OnDisable()
     {
         if (IsInvoking() == true)
         {
