@@ -272,7 +272,7 @@ public class BadgeCombineUIPage : UIBasePage
         }
 
         #region 合成十次-按钮
-        if (mBadgeItems.Count >= MAX_SELECT_ITEM_COUNT)
+        if (mBadgeItems.Count >= MAX_SELECT_ITEM_COUNT && !mIsCombining)
         {
             Log.d("检测按钮时的总数为" + mBadgeItems.Count);
             UIUtility.EnableButton(UIUtility.GetComponentByPath<Button>(left, "BtnGOTEN"));
