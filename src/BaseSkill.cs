@@ -409,9 +409,9 @@ public class BaseSkill
 
     public void ResortEvents()
     {
-        // The null check covers the temporary set too, but only the loaded events are sorted. If
-        // only a temporary set exists, the list constructor receives null.
-        if (ActionFrameEvents == null)
+        // Only the loaded events are sorted, so the null check reads them directly and a
+        // temporary set alone does nothing here.
+        if (mSkillActionFrameEvents == null)
             return;
 
         List<SkillActionFrameEvent> events = new List<SkillActionFrameEvent>(mSkillActionFrameEvents);
