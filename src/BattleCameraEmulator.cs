@@ -173,7 +173,7 @@ public class BattleCameraEmulator : MonoBehaviour
         {
             // One unit above the bottom face of the field bounds, horizontally at the bounds
             // centre.
-            return Vector3.up * (-this.fieldBox.bounds.size.y / 2 + 1) + (this.fieldBox.bounds.center - this.fieldBox.transform.position);
+            return this.fieldBox.transform.InverseTransformPoint(Vector3.up * (-this.fieldBox.bounds.size.y / 2 + 1) + this.fieldBox.bounds.center);
         }
     }
 
