@@ -153,9 +153,9 @@ public class BattleFlyWord : MonoBehaviour
     }
 
     /// <summary>
-    /// Unity calls a method named OnDestroy; this one is named OnDestory.
+    /// Unity calls this method, named OnDestroy, when the component is destroyed.
     /// </summary>
-    private void OnDestory()
+    private void OnDestroy()
     {
         flyWordList.Clear();
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FIGHTER_HURT, OnFighterHurt);
@@ -164,7 +164,7 @@ public class BattleFlyWord : MonoBehaviour
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FIGHTER_IMMUNITY, OnFighterImmunity);
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FIGHTER_SPAWN, OnFighterSpawn);
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_RECLAIM_GAMEOBJECT, OnReclaimFlyWord);
-        mDelayFlywords.Clear();
+        if (mDelayFlywords != null) mDelayFlywords.Clear();
         mFighterLastFlywordTime.Clear();
     }
 
