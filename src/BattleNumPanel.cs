@@ -260,6 +260,7 @@ public class BattleNumPanel : MonoBehaviour
         // Turning the group off and on again restarts its animation even when it is already
         // active.
         grpAllHurt.gameObject.SetActive(false);
+        hurtTotal.parent.gameObject.SetActive(true);
         grpAllHurt.gameObject.SetActive(true);
     }
 
