@@ -192,7 +192,7 @@ public static class BattleProxy
             return false;
         }
         // 次数是否满足
-        if (dungeonItem.Type == DungeonType.Arena) { // 竞技场次数每天两次
+        if (dungeonItem.Type == DungeonType.Arena && dungeonItem.Rushed >= dungeonItem.RushMax) { // 竞技场次数每天两次
             UIManager.Instance.MessagePopUp(KeywordsMgr.T ("MSG_ENTER_MAX_CNT")); // "达到最大次数"
             return false;
         }
