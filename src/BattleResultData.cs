@@ -269,7 +269,7 @@ public class BattleResultData
             {
                 if (tempExtraItems[i].item_num > 0)
                 {
-                    if (mExtraRewards.ContainsKey(tempExtraItems[i].item_id))
+                    if (ExtraRewards.ContainsKey(tempExtraItems[i].item_id))
                     {
                         mExtraRewards[tempExtraItems[i].item_id].Count += tempExtraItems[i].item_num;
                     }
@@ -288,7 +288,7 @@ public class BattleResultData
             {
                 if (tempGalaDropItems[i].item_num > 0)
                 {
-                    if (mGalaDropRewards.ContainsKey(tempGalaDropItems[i].item_id))
+                    if (GalaDropRewards.ContainsKey(tempGalaDropItems[i].item_id))
                     {
                         mGalaDropRewards[tempGalaDropItems[i].item_id].Count += tempGalaDropItems[i].item_num;
                     }
