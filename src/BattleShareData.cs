@@ -812,8 +812,9 @@ public static class BattleShareData
         else
         {
             // In the interactive path, StartBattleInfo is the input and any earlier recorder is
-            // left as it was.
+            // cleared.
             StartBattleInfo = startInfo;
+            ReplayBattleRecorder = null;
             BattleSystemNew.LoadBattle();
         }
     }
