@@ -131,6 +131,7 @@ public class BattleStatisticsUI : MonoBehaviour
 
         List<FighterStatistics> formerFightersStats = new List<FighterStatistics>();
         List<FighterStatistics> latterFightersStats = new List<FighterStatistics>();
+        if (datas != null)
         foreach (var p in datas)
         {
             if (p.fighter.TeamSide == 0)
@@ -145,6 +146,7 @@ public class BattleStatisticsUI : MonoBehaviour
 
         int formerMaxIndex = GetMaxIndex(formerFightersStats);
         int latterMaxIndex = GetMaxIndex(latterFightersStats);
+        if (datas != null)
         foreach (var p in datas)
         {
             Transform t = null;
