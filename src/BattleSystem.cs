@@ -1552,7 +1552,7 @@ public class BattleSystem : MonoBehaviour
     {
         timeFromLastHitFly += Time.deltaTime;
 
-        if (timeFromLastHitFly > 0.2f && currentMaxHitFlyHeight < BattleConfig.Instance.maxHitFlyHeightDecreaseRate)
+        if (timeFromLastHitFly > 0.2f && currentMaxHitFlyHeight < BattleConfig.Instance.maxHitFlyHeight)
         {
             currentMaxHitFlyHeight += Time.deltaTime * BattleConfig.Instance.maxHitFlyHeightRecoverSpeed;
         }
