@@ -344,14 +344,15 @@ public class BattleTeamData
     }
 
     /// <summary>
-    /// A default name is count + 1, which can collide with an existing name after a removal, and
-    /// Add then throws.
+    /// A default name is count + 1, or the next higher number when that name is already taken.
     /// </summary>
     public string CreatePrefabTeam(string name = null)
     {
         if (string.IsNullOrEmpty(name))
         {
-            name = (mPrefabTeams.Count + 1).ToString();
+            int n = mPrefabTeams.Count + 1;
+            while (mPrefabTeams.ContainsKey(n.ToString())) n++;
+            name = n.ToString();
         }
 
         mPrefabTeams.Add(name, new int[5]);
