@@ -70,8 +70,8 @@ public class BookData
     public List<int[]> getAllHeroIlluBaseAttr()
     {
         var allFellow = GameMgr.Instance.LocalPlayerInfo.FellowInventory.GetAllFellow();
-        // Indexing [0] throws if the companion list is empty. The value taken is not used later.
-        PlayerActor player = allFellow[0];//任意取一个伙伴
+        // The first companion is taken only if one exists. The value taken is not used later.
+        PlayerActor player = allFellow.Count > 0 ? allFellow[0] : null;//任意取一个伙伴
         int count = GameMgr.Instance.LocalPlayerInfo.BookAdd.GetAllAttrValueCount();
         var baseAttrList = new List<int[]>(count);
         // Attribute indices 0 to 27 are scanned, and only non-zero values are kept as {index,
@@ -94,7 +94,7 @@ public class BookData
     public List<float[]> getAllHeroIlluBaseScale()
     {
         var allFellow = GameMgr.Instance.LocalPlayerInfo.FellowInventory.GetAllFellow();
-        PlayerActor player = allFellow[0];//任意取一个伙伴
+        PlayerActor player = allFellow.Count > 0 ? allFellow[0] : null;//任意取一个伙伴
         int count = GameMgr.Instance.LocalPlayerInfo.BookAdd.GetAllAttrScaleCount();
         var baseAttrList = new List<float[]>(count);
         // The same 28-index scan as above, but the scale values are kept as floats, with the index
@@ -662,9 +662,9 @@ public class BookData
                 info.mGroupInfos[item.GroupID] = new CPlayerEquipIllInfo.CEquipGroupIllustrationInfo(item.GroupID);
             var group = info.mGroupInfos[item.GroupID];
             group.EquipNum += 1;
-            // This keeps the lowest breakthrough level in the group. 0 is treated as unset, so
-            // once an item at level 0 appears, later items can overwrite it.
-            if (0 == group.BreakthroughLevel || group.BreakthroughLevel > item.BreakthroughLevel)
+            // This keeps the lowest breakthrough level in the group. The first item in the group
+            // sets the starting value.
+            if (1 == group.EquipNum || group.BreakthroughLevel > item.BreakthroughLevel)
                 group.BreakthroughLevel = item.BreakthroughLevel;
         }
         return info;
