@@ -60,6 +60,7 @@ public class BossComeShow : MonoBehaviour {
             }
             UIUtility.FillText(transform, element_path_dingwei, MLManager.GetString(tbl.SpecialDesc), true);
             
+            IsShow = true;
             mHeroShowPlatform = UIGameObjectPool.HeroShow.transform;
             if (mHeroShowPlatform != null) {
 			    // Loading may finish after the show has closed. A late model is destroyed instead
@@ -102,8 +103,7 @@ public class BossComeShow : MonoBehaviour {
 
             BattleSystemNew.Instance.ShowBattleUI();
             gameObject.SetActive(true);
-            // Set after the load call. A callback that fires at once sees IsShow false and
-            // discards the model.
+            // Also set before the load call, so a callback that fires at once keeps the model.
             IsShow = true;
         
             var img = UIUtility.GetComponentByPath<Button>(transform, element_path_bg, true);
