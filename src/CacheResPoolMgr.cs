@@ -226,7 +226,7 @@ public class CacheResPoolMgr
             showPrefabName = showPrefabName.Replace("skin", "heroshow");
             // This must match the key LoadModel builds, package + "/" + asset, and LoadModel
             // lowercases the package first.
-            string packageName = "monster/" + prefabName;
+            string packageName = ("monster/" + prefabName).ToLower();
             UnloadModel(packageName, prefabName);
             UnloadModel(packageName, showPrefabName);
         }
@@ -837,11 +837,14 @@ public class CacheResPoolMgr
     private void OnModelAssetLoaded(string pkg,string assetName,GameObject prefab)
     {
         string key = pkg + "/" + assetName;
+        if (mWaitingModel == null || mLoadedPkgList == null)
+        {
+            return;
+        }
         if (prefab != null)
         {
             List<ResMgr.GameObjectLoaderCallback> callBacks;
-            // mWaitingModel is assumed to exist because LoadModel creates it before any model load
-            // starts.
+            // mWaitingModel exists here, since the check above returns once Dispose has cleared it.
             if (mWaitingModel.TryGetValue(key, out callBacks))
             {
                 //因为有可能这时候正在回调 所以放到回调前
