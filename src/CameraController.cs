@@ -28,11 +28,12 @@ public class CameraController : MonoBehaviour
     {
         if (this.changescreen)
         {
-            // Stops only when the eased value exactly equals the end value.
-            float a = Tweener.SpringLerp(this.m_nowcameracount, this.m_cameracount, 5f, Time.time);
+            // Stops once the eased value has reached the end value.
+            float a = Tweener.SpringLerp(this.m_nowcameracount, this.m_cameracount, 5f, Time.deltaTime);
+            this.m_nowcameracount = a;
             // Samples the Animation component's default clip, so Start must have run.
             this.anima.clip.SampleAnimation(this.gameObject, a);
-            if (a == this.m_cameracount)
+            if (Mathf.Approximately(a, this.m_cameracount))
             {
                 this.changescreen = false;
             }
