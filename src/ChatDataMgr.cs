@@ -400,6 +400,7 @@ internal class ChatDataMgr
         int ret = (int)response[0].n;
         if (ret != 0)
         {
+            CleanAnimAction();
             UIManager.Instance.DealServerErrorMessage(ret);
         }
     }
