@@ -10,7 +10,7 @@ public class CombineSceneSkinnedMesh:MonoBehaviour
     {
         mSMR = GetComponent<SkinnedMeshRenderer>();
         if (mSMR != null)
-            UnityEngine.Object.Destroy(mSMR);
+            UnityEngine.Object.DestroyImmediate(mSMR);
         CombineToMesh ();
     }
     //将多个SkinnedMeshRender的Mesh绘制在同一张贴图上
