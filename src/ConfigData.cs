@@ -133,9 +133,9 @@ public class ConfigData
             byte[] data = new byte[len];
             fs.Read(data, 0, len);
             fs.Close();
-            // Files of 24 bytes or fewer count as unreadable. They still mark the local load
+            // Files shorter than the header count as unreadable. They still mark the local load
             // finished, so startup does not wait on them.
-            if (data.Length <= 24)
+            if (data.Length < md5Len)
             {
                 Log.e("读取动态配置文件失败");
                 LoadedLoacalSys = true;
@@ -183,7 +183,7 @@ public class ConfigData
             fs.Read(data, 0, len);
             fs.Close();
 
-            if (data.Length <= 24)
+            if (data.Length < md5Len)
             {
                 Log.SE("读取动态配置文件失败");
                 LoadedLoacalSys = true;
