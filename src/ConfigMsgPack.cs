@@ -176,8 +176,9 @@ public class ConfigMsgPack
         {
             this.mStream = stream;
             this.mOffset = 0;
-            // Note that Clean runs only after a successful parse; when an exception is thrown,
-            // mReadCount keeps its value into the next call.
+            // Note that Clean runs only after a successful parse, so the read counter is reset
+            // here at the start of each call.
+            this.mReadCount = 0;
             this.mDataCount = stream.Length;
             object obj = _unpackb();
             Clean();
@@ -188,6 +189,7 @@ public class ConfigMsgPack
         {
             this.mStream = stream;
             this.mOffset = offset;
+            this.mReadCount = 0;
             this.mDataCount = length;
             object obj = _unpackb();
             Clean();
@@ -198,9 +200,9 @@ public class ConfigMsgPack
         {
             this.mStream = Encoding.Default.GetBytes(stream);
             this.mOffset = 0;
-            // mDataCount is the character count, not the encoded byte count, so multi-byte
-            // characters can shrink or exceed the real budget.
-            this.mDataCount = stream.Length;
+            this.mReadCount = 0;
+            // mDataCount is the encoded byte count of the string.
+            this.mDataCount = this.mStream.Length;
             object obj = _unpackb();
             Clean();
             return obj;
@@ -330,9 +332,7 @@ public class ConfigMsgPack
             }
             else if (code == 0xc8)//ext 16
             {
-                // The 16 and 32-bit lengths are read as signed values, so 0x8000 and above come
-                // back negative and fail in readBytes.
-                length = BitConverter.ToInt16(readBytes(2), 0);
+                length = BitConverter.ToUInt16(readBytes(2), 0);
             }
             else if (code == 0xc9)//ext 32
             {
@@ -344,7 +344,7 @@ public class ConfigMsgPack
             }
             // The type byte is read before the payload, which matches the wire order of type, then
             // data.
-            result = new Ext(readBytes(1)[0], readBytes(length), length);
+            result = new Ext(readBytes(1)[0], readBytes(length, false), length);
             return result;
         }
 
@@ -357,7 +357,7 @@ public class ConfigMsgPack
             }
             else if (code == 0xc5)//bin 16
             {
-                length = BitConverter.ToInt16(readBytes(2), 0);
+                length = BitConverter.ToUInt16(readBytes(2), 0);
             }
             else if (code == 0xc6)//bin 32
             {
@@ -415,7 +415,7 @@ public class ConfigMsgPack
             }
             else if (code == 0xda)//str 16
             {
-                length = BitConverter.ToInt16(readBytes(2), 0);
+                length = BitConverter.ToUInt16(readBytes(2), 0);
             }
             else if (code == 0xdb)//str 32
             {
@@ -439,7 +439,7 @@ public class ConfigMsgPack
             }
             else if (code == 0xdc)//array 16
             {
-                length = BitConverter.ToInt16(readBytes(2), 0);
+                length = BitConverter.ToUInt16(readBytes(2), 0);
             }
             else if (code == 0xdd)//array 32
             {
@@ -471,7 +471,7 @@ public class ConfigMsgPack
             }
             else if (code == 0xde)//map 16
             {
-                length = BitConverter.ToInt16(readBytes(2), 0);
+                length = BitConverter.ToUInt16(readBytes(2), 0);
             }
             else if (code == 0xdf)//map 32
             {
@@ -545,7 +545,7 @@ public class ConfigMsgPack
             {
                 var tempBytes = readBytes(1);
                 // Two's-complement sign extension of one byte, e.g. 0x80 gives -128.
-                return -((~tempBytes[0] & 0xff) + 1);
+                return (sbyte)tempBytes[0];
             }
             else if (code == 0xcc)//uint 8
             {
