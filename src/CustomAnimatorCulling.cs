@@ -11,6 +11,7 @@ public class CustomAnimatorCulling : MonoBehaviour
 {
     private CullingGroup group;
     private int curTargetCount;
+    private Target[] groupTargets;
     private float fLastCheckTime;
 
     public class Target
@@ -43,7 +44,9 @@ public class CustomAnimatorCulling : MonoBehaviour
         curTargetCount = targets.Count;
         // Each sphere holds the position its Target had when constructed, so an object that moves
         // later keeps its old sphere.
-        group.SetBoundingSpheres(targets.Select(c => c.bound).ToArray());
+        groupTargets = targets.ToArray();
+        group.SetBoundingSpheres(groupTargets.Select(c => c.bound).ToArray());
+        group.SetBoundingSphereCount(groupTargets.Length);
     }
 
     void OnEnable()
@@ -77,12 +80,14 @@ public class CustomAnimatorCulling : MonoBehaviour
             return;
 
         curTargetCount = targets.Count;
-        group.SetBoundingSpheres(targets.Select(c => c.bound).ToArray());
+        groupTargets = targets.ToArray();
+        group.SetBoundingSpheres(groupTargets.Select(c => c.bound).ToArray());
+        group.SetBoundingSphereCount(groupTargets.Length);
     }
 
     void OnChange(CullingGroupEvent ev)
     {
-        Target tar = targets[ev.index];
+        Target tar = groupTargets[ev.index];
         tar.animator.enabled = ev.isVisible;
     }
 
