@@ -31,6 +31,11 @@ public class CustomParticleCulling : MonoBehaviour
                     // Stays hidden until the first visibility event shows it.
                     tf.gameObject.SetActive(false);
                 }
+                else
+                {
+                    // Placeholder keeps sphere indices aligned with target indices.
+                    bss.Add(new BoundingSphere(Vector3.zero, 0f));
+                }
             }
             m_CullingGroup.SetBoundingSpheres(bss.ToArray());
             m_CullingGroup.SetBoundingSphereCount(targets.Length);
