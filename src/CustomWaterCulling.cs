@@ -19,6 +19,7 @@ public class CustomWaterCulling : MonoBehaviour {
     public Transform ocean;
     public Camera targetCam;
     private CullingGroup m_CullingGroup;
+    private List<int> m_SphereToEntry = new List<int>();
 
     void Start() {
         m_CullingGroup = new CullingGroup ();
@@ -32,12 +33,13 @@ public class CustomWaterCulling : MonoBehaviour {
                 if (cullingTrans[i].target != null)
                 {
                     bss.Add(new BoundingSphere(cullingTrans[i].target.position, cullingTrans[i].cullingRadius));
+                    m_SphereToEntry.Add(i);
                 }
             }
         }
 
         m_CullingGroup.SetBoundingSpheres (bss.ToArray ());
-        m_CullingGroup.SetBoundingSphereCount (cullingTrans.Length);
+        m_CullingGroup.SetBoundingSphereCount (bss.Count);
 
         m_CullingGroup.onStateChanged += OnStateChanged;
     }
@@ -56,7 +58,7 @@ public class CustomWaterCulling : MonoBehaviour {
             return;
         }
 
-        stCullingWater cullingSetting = cullingTrans[e.index];
+        stCullingWater cullingSetting = cullingTrans[m_SphereToEntry[e.index]];
 
         float dis = Vector3.Distance(targetCam.transform.position, cullingSetting.target.position);
         // Entries more than 30 units from the camera never change the ocean, even when visible.
