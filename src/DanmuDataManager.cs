@@ -63,7 +63,7 @@ public class DanmuDataManager
         if (!mDungeonDanmus.ContainsKey(dungeonId))
         {
             mDungeonDanmus.Add(dungeonId, new List<DanmuDataWithSeq>());
-            mDungeonNextStart.Add(dungeonId, 0);
+            mDungeonNextStart[dungeonId] = 0;
         }
 
         // The list is captured before the request, so after a Clear the reply fills a list that is
