@@ -580,7 +580,8 @@ public partial class DataTableMgr
     /// <summary>
     /// Picks the row for the given quality whose BuyActivityNum equals buyNum. If there is none, it
     /// falls back to a lower row. The first row of that quality seeds the result, and a later row
-    /// replaces it only if its BuyActivityNum is above the current one and below buyNum. For
+    /// replaces it only if its BuyActivityNum is below buyNum and either the current one is above
+    /// buyNum or below the later row's. For
     /// example, with rows enumerated as 1, 3, 5 and buyNum 4, the result is the row for 3. Returns
     /// null when no row has that quality.
     /// </summary>
@@ -606,7 +607,7 @@ public partial class DataTableMgr
                     return t;
                 }
 
-                if (ret == null || (ret.BuyActivityNum < t.BuyActivityNum && t.BuyActivityNum < buyNum))
+                if (ret == null || (t.BuyActivityNum < buyNum && (ret.BuyActivityNum > buyNum || ret.BuyActivityNum < t.BuyActivityNum)))
                 {
                     ret = t;
                     continue;
