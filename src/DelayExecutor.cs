@@ -44,8 +44,11 @@ public class FrameDelayManager<T>
 			mList[i].mFrame--;
 			if (mList[i].mFrame <= 0)
 			{
-				mCallback(mList[i].mValue);
+				FrameDelayInfo<T> info = mList[i];
 				mList.RemoveAt(i);
+				int count = mList.Count;
+				mCallback(info.mValue);
+				i += mList.Count - count;
 			}
 		}
 	}
@@ -93,8 +96,11 @@ public class TimeDelayManager<T>
 			mList[i].mTime -= deltaTime;
 			if (mList[i].mTime <= 0)
 			{
-				mCallback(mList[i].mValue);
+				TimeDelayInfo<T> info = mList[i];
 				mList.RemoveAt(i);
+				int count = mList.Count;
+				mCallback(info.mValue);
+				i += mList.Count - count;
 			}
 		}
 	}
