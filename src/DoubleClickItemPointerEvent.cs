@@ -134,10 +134,10 @@ public class DoubleClickItemPointerEvent : MonoBehaviour
 
     bool ForcePressure()
     {
-        if (Input.touchPressureSupported)
+        if (Input.touchPressureSupported && Input.touchCount > 0)
         {
-            // Reads only the first touch; GetTouch(0) throws when no touch is active, which a
-            // mouse-driven pointer down can reach.
+            // Reads only the first touch, and only while a touch is active, since GetTouch(0)
+            // throws when none is, as after a mouse-driven pointer down.
             if (Input.GetTouch(0).pressure > 3)
             {
                 return true;
