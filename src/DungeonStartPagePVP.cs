@@ -100,6 +100,7 @@ public class DungeonStartPagePVP : UIBasePage
 
 	public override void Dispose ()
 	{
+		EventMgr.Instance.RemoveEventListener (541, OnSelectPrefabTeam);
 		mTipStr = null;
 		editPrefabTeamName = null;
 		mCurrTabTeamOn = null;
@@ -487,7 +488,8 @@ public class DungeonStartPagePVP : UIBasePage
 				if (teamData [i] == 0)
 					break;
 				PlayerActor a = GameMgr.Instance.LocalPlayerInfo.FellowInventory.GetFellow (teamData [i]);
-				fp += a.CombatPower;
+				if (a != null)
+					fp += a.CombatPower;
 			}
 			FillText (fightingLbl, fp.ToString ());
 		} else {
@@ -714,6 +716,7 @@ public class DungeonStartPagePVP : UIBasePage
 		grp.SetActive (true);
 		// The listener is removed again in OnSelectPrefabTeam, so each open of the preset panel
 		// handles one selection.
+		EventMgr.Instance.RemoveEventListener (541, OnSelectPrefabTeam);
 		EventMgr.Instance.AddEventListener (541, OnSelectPrefabTeam);
 	}
 	void OnSelectPrefabTeam(CoreEvent evt){
@@ -841,7 +844,7 @@ public class DungeonStartPagePVP : UIBasePage
 			// Puts the hero into the first empty (0) slot. When every slot is taken, the click is
 			// ignored.
 			for (int i = 0; i < teamData.Length; ++i) {
-				if (teamData [i] == 0) {
+				if (teamData [i] == 0 && (CurrentMapItemData == null || SelectHeroCount < CurrentMapItemData.maxHeroCount)) {
 					teamData [i] = newHeroID;
 					bHasHeroItem = true;
 					break;
@@ -895,7 +898,9 @@ public class DungeonStartPagePVP : UIBasePage
 			if( teamData[i]==0 ){
 				break;
 			}
-			list.Add( GameMgr.Instance.LocalPlayerInfo.FellowInventory.GetFellow(teamData[i]) );
+			PlayerActor a = GameMgr.Instance.LocalPlayerInfo.FellowInventory.GetFellow(teamData[i]);
+			if (a != null)
+				list.Add(a);
 		}
 		
 		int[] newteam = new int[teamData.Length];
