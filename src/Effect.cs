@@ -540,8 +540,7 @@ public class Effect
     {
         if (EffectGo != null)
         {
-            // Unlike creation, there is no camera-normal case here, so such effects return to the
-            // current battle-camera layer rather than FX.
+            // Same layer rules as creation, so camera-normal effects return to FX.
             if (mData.followTargetType == EffectFollowType.Effect_Follow_Camera_Back)
             {
                 Common.SetGameObjectLayer(mEffectGO, "BackScreenEffect");
@@ -551,6 +550,10 @@ public class Effect
                 if (!String.IsNullOrEmpty(mForceLayer))
                 {
                     Common.SetGameObjectLayer(mEffectGO, mForceLayer);
+                }
+                else if (mData.followTargetType == EffectFollowType.Effect_Follow_Camera_Normal)
+                {
+                    Common.SetGameObjectLayer(mEffectGO, "FX");
                 }
                 else
                 {
