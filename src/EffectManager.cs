@@ -14,7 +14,7 @@ public class EffectManager
 {
     /// <summary>
     /// At most this many copies of one effect ID may be listed per owner before the oldest is
-    /// paused to make room. The target cap below works the same way.
+    /// disposed to make room. The target cap below works the same way.
     /// </summary>
     private const int MAX_OWN_SAME_EFFECT_COUNT = 15;
     private const int MAX_TARGET_SAME_EFFECT_COUNT = 15;
@@ -174,7 +174,7 @@ public class EffectManager
         }
     }
     /// <summary>
-    /// Pauses the oldest copy, at index 0. PlayEffect uses this when the per-owner cap is reached.
+    /// Disposes the oldest copy, at index 0. PlayEffect uses this when the per-owner cap is reached.
     /// </summary>
     public void RemoveOneEffectByOwnerID(Transform t, int id)
     {
@@ -185,7 +185,8 @@ public class EffectManager
             {
                 if (target[id].Count > 0)
                 {
-                    mEffectMap[target[id][0]].Pause();
+                    mEffectMap[target[id][0]].Dispose();
+                    target[id].RemoveAt(0);
                 }
             }
         }
@@ -200,7 +201,8 @@ public class EffectManager
             {
                 if (target[id].Count > 0)
                 {
-                    mEffectMap[target[id][0]].Pause();
+                    mEffectMap[target[id][0]].Dispose();
+                    target[id].RemoveAt(0);
                 }
             }
         }
@@ -265,7 +267,7 @@ public class EffectManager
     public int PlayEffect(int effectId, Transform ownerTransform, Transform targetTransform, Transform bulletTransform = null, bool ignoreTimescale = false, bool fixFloor = false, int lookType = 0, bool mirrorable = true, string forceLayer = "")
     {
         // The cap is checked before the new effect is created. For example, with 15 copies already
-        // present the oldest is paused and a 16th is still added.
+        // present the oldest is disposed and a 16th is still added.
         if(ownerTransform != null)
         {
             if (GetOwnerEffectCount(ownerTransform, effectId) >= MAX_OWN_SAME_EFFECT_COUNT)
