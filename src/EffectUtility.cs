@@ -22,6 +22,7 @@ public class EffectUtility
     private LuaTable EffectSound = null;
 
     private Coroutine mEffect = null;
+    private GameObject mEffectGo = null;
     private static EffectUtility mInstance;
     private float mNoLimiteShowTime;
     private float mTimeNeed = 1.0f;
@@ -66,14 +67,16 @@ public class EffectUtility
         // Shared field read after the wait, so a later call with another time also changes the
         // wait of a coroutine already running.
         mTimeNeed = time;
-        // Only one interruptible effect runs at a time: a new call hides the passed object and
+        // Only one interruptible effect runs at a time: a new call hides the previous object and
         // stops the running coroutine before starting again.
         if (mEffect != null)
         {
-            go.SetActive(false);
+            if (mEffectGo != null)
+                mEffectGo.SetActive(false);
             GameMgr.Instance.StopCoroutine(mEffect);
             mEffect = null;
         }
+        mEffectGo = go;
         mEffect = GameMgr.Instance.StartCoroutine(ShowUIEffectAnim(go));
     }
 
