@@ -228,9 +228,12 @@ public class EventMgr
         if (this.mLuaDelegateRefs.TryGetValue(e.EventType, out refs))
         {
             LuaCoreEventCallback func = null;
+            refs = new List<int>(refs);
             for (int i = 0; i < refs.Count; i++)
             {
-                var v = mLuaDelegates[refs[i]];
+                KeyValuePair<LuaTable, Delegate> v;
+                if (!mLuaDelegates.TryGetValue(refs[i], out v))
+                    continue;
                 func = v.Value as LuaCoreEventCallback;
                 if (func != null)
                 {
