@@ -184,7 +184,7 @@ public class ExpResourceSceneData
             JSONObject li = response[1];
 
             // -1 means nothing has passed yet. Then index 0 is tested for unlock. If it fails,
-            // mResourceSceneItem[-1] is read.
+            // the first stage is kept as the current one.
             int maxUnlockIndex = -1;
             for (int i = 0; i < li.Count; i++)
             {
@@ -214,7 +214,7 @@ public class ExpResourceSceneData
                 }
                 else
                 {
-                    mCurrentScene = mResourceSceneItem[maxUnlockIndex];
+                    mCurrentScene = mResourceSceneItem[Math.Max(maxUnlockIndex, 0)];
                 }
             }
             else if (mResourceSceneItem.Count > 0)
@@ -355,10 +355,9 @@ public class ExpResourceSceneData
             item.CurrentDungeon.Exp = 0;
             item.CurrentDungeon.mResultDropList.Clear();
 
-            // Runs one pass per entry in response.items. Each pass adds a drop list built from the
-            // whole array and calls ProcessReward with the whole array, so N entries grant and
-            // show the rewards N times.
-            for (int i = 0; i < response.items.Length; ++i)
+            // Runs once when response.items has entries. It adds one drop list built from the
+            // whole array and calls ProcessReward with the whole array.
+            if (response.items.Length > 0)
             {
                 List<VirtualItem> dropList = new List<VirtualItem>();
 
