@@ -91,14 +91,8 @@ public class ExpeditionDungeonItem
     {
         if (mbDisposed) return;
 
-        for (int i = 0; mBoxRewards != null && i < mBoxRewards.Length ; i++)
-        {
-            if (mBoxRewards[i] != null)
-            {
-                mBoxRewards[i].Dispose();
-            }
-            mBoxRewards[i] = null;
-        }
+        // The reward entries belong to the config table, so only the reference is dropped.
+        mBoxRewards = null;
         mbDisposed = true;
     }
 
@@ -373,21 +367,24 @@ public class ExpeditionDungeonItem
 
             int totalBlood2 = 0;
             // This overwrites the local enemy health with the health recorded at the end of the
-            // fight. It assumes the recorded array exists and is no longer than EnemyBloodRatio.
-            for (int i = 0; i < LogicBattleRecorder.LastBattleRightLifeMillionPercents.Length; i++)
+            // fight, when it was recorded. It assumes the array is no longer than EnemyBloodRatio.
+            if (LogicBattleRecorder.LastBattleRightLifeMillionPercents != null)
             {
-                int realBloodPercent = LogicBattleRecorder.LastBattleRightLifeMillionPercents[i];
-                if (realBloodPercent == -1)
+                for (int i = 0; i < LogicBattleRecorder.LastBattleRightLifeMillionPercents.Length; i++)
                 {
-                    realBloodPercent = 1000000;
+                    int realBloodPercent = LogicBattleRecorder.LastBattleRightLifeMillionPercents[i];
+                    if (realBloodPercent == -1)
+                    {
+                        realBloodPercent = 1000000;
+                    }
+
+                    EnemyBloodRatio[i] = realBloodPercent;
+                    totalBlood2 += realBloodPercent;
                 }
 
-                EnemyBloodRatio[i] = realBloodPercent;
-                totalBlood2 += realBloodPercent;
+                // This uses the same fixed five-slot average as when parsing.
+                RestBlood = totalBlood2 / 5;
             }
-
-            // This uses the same fixed five-slot average as when parsing.
-            RestBlood = totalBlood2 / 5;
         }
 
         EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_END_DUNGEON, response.Result));
