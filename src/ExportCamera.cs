@@ -757,8 +757,8 @@ public class ExportCamera : MonoBehaviour
             return null;
         }
 
-        // id is one-based.
-        return cameraAdditonOptions[id - 1];
+        // id is one-based and matches the child name "Camera" + id.
+        return GetCameraOptionByName("Camera" + id);
     }
 
     AdditionBattleCameraOption GetCameraOptionByName(string name)
@@ -811,7 +811,7 @@ public class ExportCamera : MonoBehaviour
 
             string name = child.name;
             // The StartsWith check already covers the equality case.
-            if (name == startName || name.StartsWith(startName))
+            if ((name == startName || name.StartsWith(startName)) && !(name.Length > startName.Length && char.IsDigit(name[startName.Length])))
             {
                 comps.Add(comp);
             }
