@@ -172,9 +172,14 @@ public class FetchLORLERENConfig : MonoBehaviour
                 max = 0;
                 break;
             }
+            if (ivs1[i] > ivs2[i])
+            {
+                max = 1;
+                break;
+            }
         }
 
-        if (max != 0)
+        if (max == -1)
         {
             int t1 = ivs1[3];
             int t2 = ivs2[3];
