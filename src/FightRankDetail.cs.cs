@@ -178,7 +178,7 @@ public class FightRankDetail : MonoBehaviour
 		}
 
 		if (btnChat != null) {
-			btnChat.gameObject.SetActive(data.isShowChat);
+			btnChat.gameObject.SetActive(data.isShowChat && !(GameMgr.Instance.Banshu || GameMgr.Instance.AppleCheck));
 		}
 	}
 
