@@ -492,12 +492,14 @@ public class FightTeamData
 
 
 	/// <summary>
-	/// Any networking state change clears the in-flight flag, so a reply lost to a disconnect
+	/// Any networking state change clears the in-flight flags, so a reply lost to a disconnect
 	/// cannot block later requests.
 	/// </summary>
 	private void OnNetworkingState(CoreEvent evt)
 	{
 		mbRequesting = false;
+
+		bRequestingTeamInfo = false;
 	}
 
 	/// <summary>
