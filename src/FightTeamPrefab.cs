@@ -613,7 +613,7 @@ public class FightTeamPrefab
             // order here. Only slots that already hold an actor are filled.
             for (int i = 0; i < mTeamActors.Length; ++i)
             {
-                if (mTeamActors[i].ActorId != 0 && mTeamActors[i].Actor != null)
+                if (mTeamActors[i] != null && mTeamActors[i].ActorId != 0 && mTeamActors[i].Actor != null)
                 {
                     mTeamActors[i].Actor.ID = data[0][i][0].i;
                     mTeamActors[i].Actor.Initialize(data[0][i]);
@@ -702,7 +702,7 @@ public class FightTeamPrefab
 
             for(int i = 0; i < mTeamActors.Length; ++i)
             {
-                if(mTeamActors[i].ActorId != 0 && mTeamActors[i].Actor != null)
+                if(mTeamActors[i] != null && mTeamActors[i].ActorId != 0 && mTeamActors[i].Actor != null)
                 {
                     mTeamActors[i].Actor.ID = data[0][i][0].i;
 					mTeamActors[i].Actor.Initialize(data[0][i]);
