@@ -357,6 +357,8 @@ public class FighterBuffManager
                 {
                     if (indexOne < 0 || this.mBuffList[i].SortValue < this.mBuffList[indexOne].SortValue)
                     {
+                        if (indexOne >= 0)
+                            this.mBuffList[indexOne].HideEffect();
                         indexOne = i;
                     }
                     else
@@ -368,6 +370,8 @@ public class FighterBuffManager
                 {
                     if (indexTwo < 0 || this.mBuffList[i].SortValue < this.mBuffList[indexTwo].SortValue)
                     {
+                        if (indexTwo >= 0)
+                            this.mBuffList[indexTwo].HideEffect();
                         indexTwo = i;
                     }
                     else
@@ -380,6 +384,8 @@ public class FighterBuffManager
                 {
                     if (indexThree < 0 || this.mBuffList[i].SortValue < this.mBuffList[indexThree].SortValue)
                     {
+                        if (indexThree >= 0)
+                            this.mBuffList[indexThree].HideEffect();
                         indexThree = i;
                     }
                     else
