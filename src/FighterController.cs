@@ -748,7 +748,7 @@ public class FighterController: MonoBehaviour
         currentMoveSpeed = speed;
         currentPathOffset = pathOffset;
 
-        if ((CurrentState != FighterAnimatorHash.Run) && !Animator.GetBool(FighterAnimatorHash.Run))
+        if ((CurrentState != FighterAnimatorHash.StateRun) && !Animator.GetBool(FighterAnimatorHash.Run))
         {
             Animator.SetTrigger(FighterAnimatorHash.Run);
             return true;
