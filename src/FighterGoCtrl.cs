@@ -123,7 +123,7 @@ public class FighterGoCtrl : MonoBehaviour
         if (Fighter.NpcId > 0)
         {
             var dungeon = Fighter.Battle.Dungeon;
-            // Dungeon is null-checked here, but AttachStartEffect dereferences it without a check.
+            // Dungeon may be null, so it is checked before use.
             if ( dungeon != null && dungeon.ShowEnemyBoss != null && dungeon.ShowEnemyBoss.Contains(Fighter.NpcId))
             {
                 //播放怪物Boss出场特效
@@ -539,7 +539,7 @@ public class FighterGoCtrl : MonoBehaviour
 
         if (Fighter.Actor.IsNpc )
         {
-            if (Fighter.Battle.Dungeon.ShowEnemyBoss != null
+            if (Fighter.Battle.Dungeon != null && Fighter.Battle.Dungeon.ShowEnemyBoss != null
                  && Fighter.Battle.Dungeon.ShowEnemyBoss.Contains((int)Fighter.Actor.NPCID))
             {
                 //播放怪物Boss出场特效
