@@ -270,11 +270,10 @@ public class FighterManager
                 var r = DataTableMgr.Instance.GetYuanZhengBuffDungeonId(Battle.DungeonId);
                 if (r != null && r.Count > 0)
                 {
-                    // Only the count is checked, so this reads r[1] even when r holds a single
-                    // entry. Any exception from that is logged by the catch below, and the buffs
-                    // set so far are kept.
+                    // A table with a single entry gives no right scene buffs. Any exception is
+                    // logged by the catch below, and the buffs set so far are kept.
                     mSceneLeftBuffs = r[0];
-                    mSceneRightBuffs = r[1];
+                    mSceneRightBuffs = r.Count > 1 ? r[1] : null;
                 }
 
                 if (mBattle.LeftStartFighters != null && mBattle.LeftStartFighters.Count > 0)
