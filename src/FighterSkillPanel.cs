@@ -168,7 +168,7 @@ public class FighterSkillPanel : MonoBehaviour
 		bool flag4 = this.mImgDebuff != null;
 		if (flag4)
 		{
-			this.mImgDebuff.enabled = false;
+			this.mImgDebuff.gameObject.SetActive(false);
 		}
 		this.mTimeToLastFlyword = 9999;
 		this.InitBtnListener();
