@@ -184,7 +184,12 @@ public static class FileUtils
             }
         }
 
-        // Overwriting is always allowed here because the isOverride check has already run above.
+        if (File.Exists(finalDest) && !isOverride)
+        {
+            throw new Exception(string.Format("目标文件{0}已经存在", finalDest));
+        }
+
+        // Overwriting is always allowed here because the isOverride checks have already run above.
         File.Copy(srcFile, finalDest, true);
     }
 
@@ -276,7 +281,7 @@ public static class FileUtils
         {
             return filePath;
         }
-        string file = filePath.Substring(parent.Length);
+        string file = filePath.Substring(index + parent.Length);
         return file;
     }
 }
