@@ -115,9 +115,8 @@ public class FillRelicBuild : MonoBehaviour {
 
         }
 
-        // The icon is set once per instance and only at play time; buildInfo is dereferenced here
-        // even when it was null above.
-        if (!hasSetImage && Application.isPlaying)
+        // The icon is set once per instance and only at play time, once buildInfo is available.
+        if (!hasSetImage && Application.isPlaying && buildInfo != null)
         {
             WarBuildTable buildTable = DataTableMgr.Instance.GetRelicBuildTable(buildMapInfo.build_type);
             WarMapTable mapTable = DataTableMgr.Instance.GetRelicMapTable(RelicFightMgr.Instance.MapBaseInfo.id);
