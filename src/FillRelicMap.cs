@@ -691,8 +691,8 @@ public class FillRelicMap : MonoBehaviour {
         var mapTable = DataTableMgr.Instance.GetRelicMapTable(mapId);
         if (null == mapTable)
             return;
-        // The table's list is used directly, so ClearBuilds clearing buildInfos also clears it.
-        buildInfos = mapTable.map_builds;
+        // A copy of the table's list is used, so ClearBuilds clearing buildInfos leaves the table intact.
+        buildInfos = new List<WarMapBuildInfo>(mapTable.map_builds);
         paths = new List<RelicPathInfo>();
 
         for (int i = 0; i < buildInfos.Count; i++)
