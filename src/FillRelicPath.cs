@@ -44,7 +44,7 @@ public class FillRelicPath : MonoBehaviour
                 obj.transform.position = Vector3.Lerp(startPos, endPos, n * step / distance);
 
             Vector3 dir = (endPos - startPos).normalized;
-            float angle = Vector3.Angle(obj.transform.up, dir);
+            float angle = Vector3.Angle(pathPointGo.transform.up, dir);
 
             Debug.LogError("我的z坐标" + dir.z+"  "+dir.x+"   "+dir.y);
 
@@ -52,11 +52,11 @@ public class FillRelicPath : MonoBehaviour
             // the angle or its supplement.
             if (dir.x < 0 && dir.y < 0)
             {
-                obj.transform.rotation = Quaternion.Euler(obj.transform.rotation.x, obj.transform.rotation.y, obj.transform.rotation.z + angle);
+                obj.transform.rotation = Quaternion.Euler(pathPointGo.transform.rotation.x, pathPointGo.transform.rotation.y, pathPointGo.transform.rotation.z + angle);
             }
             else
             {
-                obj.transform.rotation = Quaternion.Euler(obj.transform.rotation.x, obj.transform.rotation.y, obj.transform.rotation.z + (180 - angle));
+                obj.transform.rotation = Quaternion.Euler(pathPointGo.transform.rotation.x, pathPointGo.transform.rotation.y, pathPointGo.transform.rotation.z + (180 - angle));
             }
 
             obj.SetActive(true);
