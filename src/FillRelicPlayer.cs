@@ -147,6 +147,7 @@ public class FillRelicPlayer : MonoBehaviour
 			mMoveEndCoroutine = null;
 		}
         float length = map.GetLength(playerInfo.pos_start, playerInfo.pos_end);
+        this.speed = 1f;
         // 根据行军速度的增益，计算当前速度
 		if (length > 0)
         {
