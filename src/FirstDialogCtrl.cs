@@ -26,7 +26,7 @@ public class FirstDialogCtrl : MonoBehaviour
 	void Start ()
 	{
 		s_instance = this;
-        this.gameObject.SetActive(false);
+        this.gameObject.GetComponent<Canvas>().enabled = false;
 
         m_backGround0 = this.gameObject.transform.Find("BackGround0").gameObject.GetComponent<Image>();
         if(this.transform.Find("Border")!=null)
