@@ -71,9 +71,13 @@ public class FreeCameraController : MonoBehaviour
     }
     #endregion
     #region system responsed
+    void OnEnable()
+    {
+        positionBackup = this.transform.localPosition;
+        anglesBackup = this.transform.localEulerAngles;
+    }
     /// <summary>
-    /// positionBackup and anglesBackup are never assigned here, so they stay zero unless set
-    /// elsewhere.
+    /// positionBackup and anglesBackup are not assigned here; OnEnable saves them.
     /// </summary>
     void OnDisable()
     {
