@@ -22,8 +22,7 @@ public class FriendData
     }
 
     /// <summary>
-    /// Each read replaces the stored list with a new empty one and returns it. The same holds for
-    /// RecommendFriends and AskFriends.
+    /// Returns the stored list. The same holds for RecommendFriends and AskFriends.
     /// </summary>
     public List<FriendItem> AllFriends
     {
@@ -31,7 +30,7 @@ public class FriendData
         {
             if (mAllFriends != null)
             {
-                return mAllFriends = new List<FriendItem>();
+                return mAllFriends;
             }
 
             return null;
@@ -44,7 +43,7 @@ public class FriendData
         {
             if (mRecommendFriends != null)
             {
-                return mRecommendFriends = new List<FriendItem>();
+                return mRecommendFriends;
             }
 
             return null;
@@ -57,7 +56,7 @@ public class FriendData
         {
             if (mAskFriends != null)
             {
-                return mAskFriends = new List<FriendItem>();
+                return mAskFriends;
             }
 
             return null;
@@ -84,7 +83,6 @@ public class FriendData
     public void Clear()
     {
         mCurFriendItem = null;
-        // These calls go through the getters, which already swap in empty lists.
         AllFriends.Clear();
         RecommendFriends.Clear();
         AskFriends.Clear();
@@ -107,8 +105,6 @@ public class FriendData
     /// <returns></returns>
     public FriendItem GetFriend(long id)
     {
-        // Reads the field directly, so it sees the list as it stands without the getter swapping
-        // it.
         for (int i = 0; i < mAllFriends.Count; i++)
         {
             if (mAllFriends[i].ID == id)
