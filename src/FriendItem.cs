@@ -146,9 +146,9 @@ public class FriendItem
             // 0001-01-01, Day is one more than the whole days elapsed: 3 days and 2 hours ago
             // gives Day 4, Hour 2.
             mLastTimeOnLine = new DateTime(((long)TimeSync.ServerTimeSeconds - mLastOnline) * 10000000);
-            // Day wraps each month of elapsed time, so this only holds within the first month.
+            // The first check counts whole elapsed days from the ticks, so it holds past the first month.
             // Under one minute gives an empty string.
-            if (mLastTimeOnLine.Day > 7)
+            if (mLastTimeOnLine.Ticks / TimeSpan.TicksPerDay >= 7)
             {
                 return mLastTimeOnLine.Year + KeywordsMgr.T("MSG_LOGIN_OVER_SEVEN_DAY");
             }
