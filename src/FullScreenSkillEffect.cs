@@ -39,9 +39,12 @@ public class FullScreenSkillEffect : MonoBehaviour
     }
     public void Play(string name, float time, bool follow, bool hideSelf, bool mirrorCamera)
     {
+        // Ends an earlier playback that is still active so OnDisable restores its state first.
+        if (isPlaying)
+            enabled = false;
+
         go = BattlePrecacheManager.Instance.GetMonsterPrefabGo(name);
-        // Disabling here runs OnDisable, but isPlaying is false unless an earlier playback is
-        // still active.
+        // Disabling here runs OnDisable, but isPlaying is already false by this point.
         if (go == null)
         {
             enabled = false;
