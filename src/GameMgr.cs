@@ -1123,7 +1123,7 @@ public void ChangeFaceUV(GameObject face, int faceIndex)
             uv = (Vector2[])mFaceUVs[face].Clone();
         } else {
             uv = (Vector2[])smr.sharedMesh.uv.Clone();
-            mFaceUVs[face] = uv;
+            mFaceUVs[face] = (Vector2[])uv.Clone();
         }
         for (int i = 0; i < uv.Length; ++i)
         {
