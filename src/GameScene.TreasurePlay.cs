@@ -275,6 +275,10 @@ public class TreasurePlaySceneMgr
 				RequestTreasurePlayEndDungeon(1);
 			}
 		}
+		else
+		{
+			mIsSkipBattle = false;
+		}
 		EventMgr.Instance.DispatchEvent(new CoreEvent(111, num));
 	}
 
@@ -505,7 +509,11 @@ public class TreasurePlaySceneMgr
 	public void DoSkipBattle()
 	{
 		// The flag stays set until a won end-of-dungeon reply clears it. If entering fails, the
-		// next normal battle will also skip.
+		// enter reply clears it.
+		if (mbRequesting)
+		{
+			return;
+		}
 		mIsSkipBattle = true;
 		RequestTreasurePlayEnterBattle();
 	}
