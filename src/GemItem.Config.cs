@@ -24,6 +24,11 @@ public partial class GemItem : VirtualItem
 
 		mMainAttrScale = 0;
 		mFightAttrScale = 0;
+		mQualityMainAttr = 0;
+		mQualityFightAttr = 0;
+		if (null != mOtherAttrDic) mOtherAttrDic.Clear();
+		if (null != mOtherAttrScaleDic) mOtherAttrScaleDic.Clear();
+		if (null != mBuffID) mBuffID.Clear();
         TreasureAttrFellowTable valueTable = DataTableMgr.Instance.GetTreasureAttrFellowTable(ID);
         if (null != valueTable)
         {
@@ -287,8 +292,7 @@ public partial class GemItem : VirtualItem
         {
             mBuffID = new List<int>();
         }
-        // Duplicate IDs are kept, and nothing clears this list on reload, so buffs add up across
-        // level changes.
+        // Duplicate IDs are kept within one load; ConfigItem clears this list on each reload.
         mBuffID.Add(buffid);
 
     }
@@ -787,9 +791,10 @@ public partial class GemItem : VirtualItem
             //重置信息
             mBlessCount = 0;
             mLevel = 0;
-            // Reload at level 0 before clearing the bless values, and set mBlessCount directly so
-            // the reset-material cache is not marked stale. ConfigItem does not touch the bless
-            // fields.
+            // Reload at level 0 before clearing the bless values, and set mBlessCount directly;
+            // the reset-material cache is marked stale so it is rebuilt. ConfigItem does not touch
+            // the bless fields.
+            mIsGetResetMaterial = false;
             ConfigItem();
 			mBlessMainAttr = 0;
 			mBlessFightAttr = 0;
