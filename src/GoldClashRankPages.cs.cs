@@ -134,14 +134,14 @@ public class GoldClashRankPages : UIBasePage {
             Image star3=FindElement<Image>(itemObj,"ImgFrame/SkinFellow1.1/GrpStar/Star3");
             Image star4=FindElement<Image>(itemObj,"ImgFrame/SkinFellow1.1/GrpStar/Star4");
             Image star5=FindElement<Image>(itemObj,"ImgFrame/SkinFellow1.1/GrpStar/Star5");
-			// Each star shows a tier sprite: star k shows tier (starslevel-k)/6+1, so 8 stars show
-			// tier 2 on stars 0-1 and tier 1 on stars 2-5.
-			FillImage(star0, "ui/comm/framelib", "icon_star" + ((starslevel-1)/6 + 1));
-			FillImage(star1, "ui/comm/framelib", "icon_star" + ((starslevel-2)/6 + 1));
-			FillImage(star2, "ui/comm/framelib", "icon_star" + ((starslevel-3)/6 + 1));
-			FillImage(star3, "ui/comm/framelib", "icon_star" + ((starslevel-4)/6 + 1));
-			FillImage(star4, "ui/comm/framelib", "icon_star" + ((starslevel-5)/6 + 1));
-			FillImage(star5, "ui/comm/framelib", "icon_star" + ((starslevel-6)/6 + 1));
+			// Each star within the star level shows a tier sprite and the rest are hidden: star k shows
+			// tier (starslevel-k-1)/6+1, so 8 stars show tier 2 on stars 0-1 and tier 1 on stars 2-5.
+			FillStar(star0, starslevel, 0);
+			FillStar(star1, starslevel, 1);
+			FillStar(star2, starslevel, 2);
+			FillStar(star3, starslevel, 3);
+			FillStar(star4, starslevel, 4);
+			FillStar(star5, starslevel, 5);
             Button fellowHead = FindElement<Button>(itemObj, "ImgFrame/SkinFellow1.1/ImgFellow");
 			int tempIndex = i;//用i的话存储的是上同方法的i
             AddButtonEventListener(fellowHead, OnClickPlayer, tempIndex);
@@ -201,6 +201,16 @@ public class GoldClashRankPages : UIBasePage {
 				
 			}
 			return mTeamData;
+		}
+	}
+
+	private void FillStar(Image star, int starslevel, int k)
+	{
+		if (starslevel > k) {
+			ActiveGo(star.gameObject);
+			FillImage(star, "ui/comm/framelib", "icon_star" + ((starslevel-k-1)/6 + 1));
+		} else {
+			DisActiveGo(star.gameObject);
 		}
 	}
 
