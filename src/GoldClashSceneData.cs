@@ -274,6 +274,8 @@ public class GoldClashSceneData
             return 1;
         }
 
+        mbRequesting = true;
+
         Log.d("购买次数" + count);
 
         // 请求购买剩余次数
@@ -625,7 +627,7 @@ public class GoldClashSceneData
             {
 
                 // The player moves on to the next stage only if it is unlocked. Otherwise the
-                // highest passed stage stays current.
+                // highest passed stage stays current, or the first when none is passed.
                 if (mResourceSceneItem[MaxIndex + 1].CheckUnLockCondition())
                 {
 
@@ -634,7 +636,7 @@ public class GoldClashSceneData
                 else
                 {
 
-                    mCurrentScene = mResourceSceneItem[MaxIndex];
+                    mCurrentScene = mResourceSceneItem[Math.Max(MaxIndex, 0)];
                 }
             }
             else
@@ -758,12 +760,12 @@ public class GoldClashSceneData
             SceneItem scene = player.SceneMgr.CurSceneItem;
 
             // 这里只处理扫荡收益。金币，经验，掉落
-            scene.CurrentDungeon.Gold = response.extraItems[0].item_num - player.Gold;
+            scene.CurrentDungeon.Gold = response.extraItems.Length > 0 ? response.extraItems[0].item_num - player.Gold : 0;
             scene.CurrentDungeon.Exp = 0;
 
             scene.CurrentDungeon.mResultDropList.Clear();
 
-            for (int i = 0; i < response.items.Length; i++)
+            if (response.items.Length > 0)
             {
                 List<VirtualItem> dropList = new List<VirtualItem>();
                 ProtoItemInfo[] itemList = RewardProcess.GetDiffRewardsForShow(response.items, null, RewardFrom.Unknown);
