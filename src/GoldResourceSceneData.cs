@@ -225,7 +225,7 @@ public class GoldResourceSceneData
             }
 
             // If the next stage is locked, the highest passed stage stays current. With nothing
-            // passed, index 0 is tried first.
+            // passed, index 0 is tried first and is current either way.
             if (MaxIndex < mResourceSceneItem.Count - 1)
             {
 
@@ -237,7 +237,7 @@ public class GoldResourceSceneData
                 else
                 {
 
-                    mCurrentScene = mResourceSceneItem[MaxIndex];
+                    mCurrentScene = mResourceSceneItem[Math.Max(MaxIndex, 0)];
                 }
             }
             else
@@ -346,12 +346,12 @@ public class GoldResourceSceneData
             SceneItem scene = player.SceneMgr.CurSceneItem;
 
             // 这里只处理扫荡收益。金币，经验，掉落
-            scene.CurrentDungeon.Gold = response.extraItems[0].item_num - player.Gold;
+            scene.CurrentDungeon.Gold = response.extraItems.Length > 0 ? response.extraItems[0].item_num - player.Gold : 0;
             scene.CurrentDungeon.Exp = 0;
 
             scene.CurrentDungeon.mResultDropList.Clear();
 
-            for (int i = 0; i < response.items.Length; i++)
+            if (response.items.Length > 0)
             {
                 List<VirtualItem> dropList = new List<VirtualItem>();
                 ProtoItemInfo[] itemList = RewardProcess.GetDiffRewardsForShow(response.items, null, RewardFrom.Unknown);
