@@ -75,6 +75,7 @@ public class GraphicHideHelper : MonoBehaviour {
 		GUI.backgroundColor = new Color(Color.yellow.r,Color.yellow.g,Color.yellow.b,1);
 		GUILayout.BeginArea(new Rect(100,100,Screen.width-150,Screen.height-150));
 		GUILayout.BeginHorizontal();
+		allTopObjs.RemoveAll(go => go == null);
 		for(int i = 0;i<allTopObjs.Count;++i)
 		{
 			bool oldState = allTopObjs[i].activeInHierarchy;
