@@ -738,8 +738,9 @@ public class GuildBattleMemberData
             if (Mathf.Abs(deltaX) >= 1)
             {
                 afterMulX = deltatime * deltaX;
-                // The ratio rescales dt*dx so the step length equals offset on that axis.
-                timescaleX = offset / Mathf.Abs(afterMulX);
+                // The ratio rescales dt*dx so the step length equals offset on that axis, or the
+                // remaining gap if that is shorter.
+                timescaleX = Mathf.Min(offset / Mathf.Abs(afterMulX), 1 / deltatime);
             }
 
             float deltaY = mPos.y - mOldPos.y;
