@@ -356,12 +356,9 @@ public class GuildBuildingItem
         }
         else if (ret == (int)PlayerServerErrorCode.BUILDING_LEVEL_MAX)
         {
-            for (int i = 0; i < mMaterials.Count; i++)
-            {
-                Level += 1;
-                LevelChanged = true;
-                mbHasGotContributeInfo = false;
-            }
+            Level += 1;
+            LevelChanged = true;
+            mbHasGotContributeInfo = false;
         }
         // Both events are fired whatever the result, so the UI refreshes even on failure.
         EventMgr.Instance.DispatchEvent(new CoreEvent(CoreEvent.RefreshAllianceContributeSuccess, ret));
