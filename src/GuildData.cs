@@ -113,7 +113,7 @@ public class GuildData
                     var beginTime = beginWeekDay*24*3600 + 5*3600;
                     var endTime = endWeekDay*24*3600 + 5*3600;
                     if ((timespan >= beginTime && timespan < endTime) ||
-                        (cycleTimespan >= beginTime && timespan < endTime))
+                        (cycleTimespan >= beginTime && cycleTimespan < endTime))
                     {
                         return i;
                     }
