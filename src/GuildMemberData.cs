@@ -88,9 +88,9 @@ public class GuildMemberData : IComparable<GuildMemberData>
 			mHonour = (Int32)data[index++].n;
 			mContribution = (Int32)data[index++].n;
 			mOnLine = (Int32)data[index++].n > 0 ? true : false;
-			// The last-online timestamp is present only when more than 11 entries arrive; index
+			// The last-online timestamp is present only when more than 12 entries arrive; index
 			// then shifts by one for the fields that follow.
-			if (data.Count > 11)
+			if (data.Count > index)
 			{
 				mLastOnline = data[index].l;
 				long diff = (long)TimeSync.ServerTimeSeconds - data[index].l;
@@ -104,8 +104,8 @@ public class GuildMemberData : IComparable<GuildMemberData>
 			}
 			mFellowNum = (Int32)data[index++].n;
 			// Team data is expected as [captainId, fellowArray] and is read only when the array
-			// has more than 12 entries.
-			if (data.Count > 12)
+			// has an entry after the fellow count.
+			if (data.Count > index)
 			{
 				mCaptainID = (Int32)data[index][0].n;
 				mTeamData = data[index][1];
