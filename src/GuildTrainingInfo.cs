@@ -329,9 +329,10 @@ public class GuildTrainingInfo
                 NPCFellow = PlayerActor.CreateNpcPlayerActor(npcID, 1);
             }
             int fellowOcc = (int)currentJson[3].n;
-            // Assigned to the field directly, so restraint is worked out only by the NPC setter
-            // above, which ran before this fellow was set.
+            // Assigned to the field directly, and restraint is then worked out against the
+            // current NPC's restraint type.
             mMyFellow = GameMgr.Instance.LocalPlayerInfo.FellowInventory.GetFellow(fellowOcc);
+            mIsRestraint = mMyFellow != null && mMyFellow.FellowCampID == mRestraintType;
 
             // The reward lists are built only once; later parses while training keep the lists
             // shown so far.
@@ -444,6 +445,7 @@ public class GuildTrainingInfo
             }
             int fellowOcc = (int)currentJson[2].n;
             mMyFellow = GameMgr.Instance.LocalPlayerInfo.FellowInventory.GetFellow(fellowOcc);
+            mIsRestraint = mMyFellow != null && mMyFellow.FellowCampID == mRestraintType;
         }
     }
 
@@ -651,6 +653,8 @@ public class GuildTrainingInfo
         {
             mIsMidEnter = false;
             mGetState = true;
+            mHaveGetItemList = new List<TrainingItem>();
+            mGetItemIDList = new List<int>();
             JSONObject jo = response[1];
             this.mTrainingState = 1;
             this.mTrainingStartTime = jo[0].n;
@@ -759,7 +763,7 @@ public class GuildTrainingInfo
             {
                 for (int i = 0; i < json1.Count; ++i)
                 {
-                    GemItem item = new GemItem((int)json1[i][1].n, 0, (long)(int)json1[i][0].n);
+                    GemItem item = new GemItem((int)json1[i][1].n, 0, (long)json1[i][0].n);
                     item.Count = 1;
                     GameMgr.Instance.LocalPlayerInfo.GemMgr.AddGem(item, false);
                     list.Add(item);
