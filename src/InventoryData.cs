@@ -937,8 +937,8 @@ public class InventoryData
             mAllItem.Clear();
         }
 
-        // An empty array clears mAllItem but leaves the classified lists, the sorted lists and the
-        // got flag as they were.
+        // An empty array clears mAllItem, the classified lists and the sorted lists, but leaves the
+        // got flag as it was.
         if (items.Count > 0)
         {
             for (int i = 0; i < items.Count; i++)
@@ -981,6 +981,15 @@ public class InventoryData
             tempItemId.Clear();
             Initialize();
             mbItemListGot = true;
+        }
+        else
+        {
+            mClassifiedItem.Clear();
+            foreach (KeyValuePair<int, List<InventoryItem>> kvp in mSortedInventoryItemDict)
+            {
+                kvp.Value.Clear();
+            }
+            mIsChangeCrystalItems = true;
         }		
     }
 
