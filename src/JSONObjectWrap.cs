@@ -1323,9 +1323,9 @@ public class JSONObjectWrap
 		else if (count == 4 && LuaScriptMgr.CheckTypes(L, 1, typeof(JSONObject), typeof(System.UInt32), typeof(System.String), typeof(JSONObject.FieldNotFound)))
 		{
 			JSONObject obj = (JSONObject)LuaScriptMgr.GetNetObjectSelf(L, 1, "JSONObject");
-			// This unboxing cast expects the boxed object to be exactly uint. Lua numbers usually
-			// box as double, and a double unboxed as uint throws InvalidCastException.
-			System.UInt32 arg0 = (uint)LuaScriptMgr.GetLuaObject(L, 2);
+			// Lua numbers arrive as doubles, so the value is read as a number and converted to
+			// uint rather than unboxed.
+			System.UInt32 arg0 = (System.UInt32)LuaScriptMgr.GetNumber(L, 2);
 		    System.String arg1 = LuaScriptMgr.GetString(L, 3);
 			JSONObject.FieldNotFound arg2 = null;
 			LuaTypes funcType = LuaDLL.lua_type(L, 4);
