@@ -99,6 +99,7 @@ namespace LORLEREN.Net.Simple
 						Pack (pack, val);
 					} else {
 						Log.e("CallServer, arg is null, opcode=" + opcode);
+						pack.PutString(string.Empty);
 					}
 				}
 			}
