@@ -11,6 +11,7 @@ public class LORLERENDataCmdsParse : IClientCmds
     public void HeartBeat(Command cmd)
     {
         //MEMO: receive heartbeat return
+        SimpleRPC.Instance.HeartBeatCallBack();
     }
 
     public void CheckResult(Command cmd, int errCode)

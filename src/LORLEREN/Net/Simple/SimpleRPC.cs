@@ -294,6 +294,7 @@ namespace LORLEREN.Net.Simple
         public void Update()
         {
             _sockConn.Update();
+            CheckHeartBeat();
             SendMsg();
 
             ProcessMsg();
