@@ -168,6 +168,7 @@ public class LORLERENDataMgr : IInvoker
     public void Dispose()
     {
         Reset();
+        EventMgr.Instance.RemoveEventListener(12008, OnNtpConnect);
         _instance = null;
     }
 
@@ -211,6 +212,7 @@ public class LORLERENDataMgr : IInvoker
     public void ChangeAndReconnect(string ip, int port)
     {
         Reset();
+        bCallInited = true;
         mCurIp = ip;
         mCurDomain = ip;
         mCurPort = port;
@@ -534,6 +536,7 @@ public class LORLERENDataMgr : IInvoker
             catch (Exception e)
             {
                 Log.e("CheckAuth: {0}", e.Message);
+                sendReqNtp = false;
                 SendAuth(true);
                 return;
             }
@@ -543,6 +546,7 @@ public class LORLERENDataMgr : IInvoker
         }
         else
         {
+            sendReqNtp = false;
             SendAuth(true);
         }
     }
