@@ -53,8 +53,8 @@ public class LevelAnimController : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Once armed by command 3, each event freezes the playing clip and records its value. Nothing
-	/// here resets eventAction, so every later event freezes too.
+	/// Once armed by command 3, the next event freezes the playing clip, records its value and
+	/// clears eventAction, so later events do not freeze until command 3 arms it again.
 	/// </summary>
 	void OnAnimEvent(int value){
 		if (eventAction == 1){
@@ -62,6 +62,7 @@ public class LevelAnimController : MonoBehaviour {
 			if (anim.isPlaying){
 				anim.GetPlayingAnimation().speed = 0;
 				eventValue = value;
+				eventAction = 0;
 			}
 		}
 	}
