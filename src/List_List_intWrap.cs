@@ -1016,10 +1016,9 @@ public class List_List_intWrap
 					func.PCall(top, 2);
 					object[] objs2 = func.PopValues(top);
 					func.EndPCall(top);
-					// The callback must return a value whose boxed type is exactly int. Unboxing a
-					// boxed value of any other type throws InvalidCastException. The sign orders
+					// The callback must return a number, and only its sign is used. The sign orders
 					// the pair: negative puts param0 first and zero means equal.
-					return (int)objs2[0];
+					return System.Math.Sign(System.Convert.ToDouble(objs2[0]));
 				};
 			}
 
