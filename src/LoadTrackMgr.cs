@@ -113,7 +113,7 @@ public class LoadTrackMgr
     public bool IsLoading(string tag)
     {
         // An unknown or cleared tag reports not loading.
-        return mTrackList.ContainsKey(tag) && ResMgr.Instance.CheckTasksLoading(mTrackList[tag]);
+        return mTrackList != null && mTrackList.ContainsKey(tag) && ResMgr.Instance.CheckTasksLoading(mTrackList[tag]);
     }
         
     private static LoadTrackMgr mInstance;
