@@ -2026,7 +2026,7 @@ public class LocalPlayerInfoData
             return;
 
         string name = string.Format("P{0}", DateTimeUtil.toUTP(DateTime.Now));
-        string password = "1";
+        string password = Guid.NewGuid().ToString("N");
 
         if (name == string.Empty || password == string.Empty)
         {
@@ -2915,7 +2915,7 @@ public class LocalPlayerInfoData
                 case 5:
                     break;
                 case 6:
-                    mTempInvetory.IsShowTempInventory = true;
+                    TempInventory.IsShowTempInventory = true;
                     EventMgr.Instance.DispatchEvent(new CoreEvent((int)EGameEvent.GameEvent_GoldChange, 0));
                     break;
                 case 7:
@@ -3473,6 +3473,7 @@ public class LocalPlayerInfoData
         }
 
         mServerListUrl = servlist_url; //shouldn't be removed; VERY IMPORTANT!
+        mCurrentIndex = index;
         int rows = Constants.SERVER_ROWS_PER_PAGE;
         string version = Constants.GetVersionString();
         string partner_id = Constants.GetPartnerId();
