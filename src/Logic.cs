@@ -79,7 +79,7 @@ public class NewDalmCard
 		{
 			return 0;
 		}
-		int count = 1;
+		int count = 0;
 		for (int i = 0; i < Cards_Selected.Length; i++)
 		{
 			Debug.LogError(Cards_Selected[i]);
