@@ -245,8 +245,8 @@ public class LogicBattleStartInfo {
 
         this.overrideLeftFighters = LogicBattleFighterStartInfo.ListFromJson(json[2]);
         // Every fighter on a side gets the same ship and book data, taken from one shared entry.
-        // The loop throws if element 2 held no fighters, because ListFromJson then returns null.
-        foreach (var val in this.overrideLeftFighters) {
+        // If element 2 held no fighters, ListFromJson returns null and the loop is skipped.
+        foreach (var val in this.overrideLeftFighters ?? new List<LogicBattleFighterStartInfo>()) {
             val.actor.ParseShipData(json[3]);
             if (json.Count > 8) {
                 val.actor.ParseBookAttr(json[8]);
@@ -254,7 +254,7 @@ public class LogicBattleStartInfo {
         }
 
         this.overrideRightFighters = LogicBattleFighterStartInfo.ListFromJson(json[4]);
-        foreach (var val in this.overrideRightFighters) {
+        foreach (var val in this.overrideRightFighters ?? new List<LogicBattleFighterStartInfo>()) {
             val.actor.ParseShipData(json[5]);
             if (json.Count > 9) {
                 val.actor.ParseBookAttr(json[9]);
