@@ -613,14 +613,14 @@ public class LogicBattle
     }
 
     /// <summary>
-    /// Despite the name, never clears IsLockAutoMode. It only sets the auto value, which
-    /// SwitchAutoMode still refuses to change while locked.
+    /// Clears IsLockAutoMode and sets the auto value, so SwitchAutoMode can change it again.
     /// </summary>
     public void UnlockAutoMode(bool isAutoCastSkill)
     {
         if (!IsLockAutoMode && IsAutoCastSkill == isAutoCastSkill)
             return;
 
+        IsLockAutoMode = false;
         IsAutoCastSkill = isAutoCastSkill;
 
         if (!IsLogicOnly) BattleSystemNew.Instance.OnAutoModeChange();
