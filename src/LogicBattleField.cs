@@ -272,8 +272,8 @@ public class LogicBattleField : LogicField
     /// </summary>
     public bool IsFighterAtPosition(Fighter fighter, Vector3 pos, Vector3 fieldLocalDiff)
     {
-        var fieldLocalFighterPos = TransformPoint(fighter.Position);
-        var fieldLocalTargetPos = TransformPoint(pos);
+        var fieldLocalFighterPos = InverseTransformPoint(fighter.Position);
+        var fieldLocalTargetPos = InverseTransformPoint(pos);
 
         return PocHelper.CompareUnScrict(Mathf.Abs(fieldLocalFighterPos.x - fieldLocalTargetPos.x), Mathf.Abs(fieldLocalDiff.x)) <= 0 &&
             PocHelper.CompareUnScrict(Mathf.Abs(fieldLocalFighterPos.y - fieldLocalTargetPos.y), Mathf.Abs(fieldLocalDiff.y)) <= 0 &&
