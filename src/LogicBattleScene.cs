@@ -800,10 +800,10 @@ public class LogicBattleScene
     private void GetInterludePath()
     {
         CurrentInterludeMovePath = null;
-        if (CurrentBattleInfo.interlude != null && CurrentBattleInfo.interlude.type == AutoInterludeType.AutoInterlude_RunToNextField)
+        if (mTrigger != null && CurrentBattleInfo.interlude != null && CurrentBattleInfo.interlude.type == AutoInterludeType.AutoInterlude_RunToNextField)
         {
-            // Assumes mTrigger is set whenever an interlude of the run-to-next-field type is
-            // present.
+            // Without a trigger layout no path is looked up and CurrentInterludeMovePath stays
+            // null.
             MovePath[] paths = mTrigger.GetComponentsInChildren<MovePath>(true);
             for (int i = 0; i < paths.Length; i++)
             {
