@@ -124,7 +124,20 @@ public class LogicTransform
 
     public float Scale { get; private set; }
 
-    public int Layer { get; set; }
+    private int mLayer;
+
+    public int Layer
+    {
+        get
+        {
+            return mLayer;
+        }
+        set
+        {
+            mLayer = value;
+            mGoDirty = true;
+        }
+    }
 
     public string LayerName
     {
@@ -530,18 +543,18 @@ public class LogicTransform
         float cos = Mathf.Abs(Vector3.Dot(Forward, Up));
         if (cos > 0.9999f)
         {
-            if (PocHelper.FEqual(Forward, Vector3.up, 1e-05f))
+            if (PocHelper.FEqual(Forward, Vector3.up, 1e-05f) || PocHelper.FEqual(Forward, Vector3.down, 1e-05f))
             {
-                Up = Vector3.Cross(Forward, Vector3.right);
+                Up = Vector3.Cross(Forward, Vector3.right).normalized;
             }
             else
             {
-                Up = Vector3.Cross(Forward, Vector3.Cross(Vector3.up, Forward));
+                Up = Vector3.Cross(Forward, Vector3.Cross(Vector3.up, Forward)).normalized;
             }
         }
         else if (cos > Mathf.Epsilon)
         {
-            Up = Vector3.Cross(Forward, Vector3.Cross(Up, Forward));
+            Up = Vector3.Cross(Forward, Vector3.Cross(Up, Forward)).normalized;
         }
     }
 
