@@ -69,7 +69,7 @@ public class LookForCamera : MonoBehaviour
 		}
 		else
 		{
-			color.a = 1f;
+			color.a = 0f;
 		}
 		this.textMesh.color = color;
 	}
