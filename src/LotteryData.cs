@@ -690,9 +690,12 @@ public class LotteryData
             }
             else if (mCurrentLotteryType == (int)LotteryType.LOTTERY_TYPE_PHOTO)
             {
-                // Photo draws return here, so the shared affection total, the one-time report and
-                // the finished event are all skipped for them.
-                return;
+                // Photo draws update the photo pool; as when the status is read, the photo pool
+                // never carries a countdown.
+                mPhotoLotterBox.FreeNum = response.lotteryBox.FreeNum;
+                mPhotoLotterBox.LotteryUpdateTime = 0;
+                mPhotoLotterBox.TotalNum = response.lotteryBox.TotalNum;
+                PhotoFavourableExp = response.lotteryBox.TotalFavourableExp;
             }
 
             TotalFavourableExp = response.totalFavourableExps;
