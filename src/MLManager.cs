@@ -163,8 +163,10 @@ public class MLManager
             return null;
         }
 
-        // The bundle is never unloaded here.
-        return ab.LoadAsset<TextAsset>(name);
+        // The bundle is unloaded right away; the loaded asset stays valid.
+        TextAsset asset = ab.LoadAsset<TextAsset>(name);
+        ab.Unload(false);
+        return asset;
     }
 
     static void Reload()
