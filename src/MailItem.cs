@@ -325,11 +325,12 @@ public class MailItem : IComparable<MailItem>
 	}
 
 	/// <summary>
-	/// This handler never clears mbRequesting, so after it runs, later claim or read requests on
-	/// this item return early.
+	/// This handler clears mbRequesting, so after it runs, later claim or read requests on
+	/// this item can proceed.
 	/// </summary>
 	private void OnProtoGetMailReward(ProtoGetMailReward response)
 	{
+		this.mbRequesting = false;
 		if (response.Result == 0)
 		{
 			this.mState = response.state;
