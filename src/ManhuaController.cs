@@ -95,8 +95,10 @@ public class ManhuaController : MonoBehaviour, IPointerClickHandler, IDragHandle
         mBeginDragPosition = eventData.position;
 
         mDragBeginElipsed = 0f;
+        float restz = mDragEndElipsed > 0f ? mDragEndZPos.y : this.transform.localPosition.z;
+        mDragEndElipsed = 0f;
         // x holds the Z at drag start, and y holds that Z plus the lift.
-        mDragBeginZPos = new Vector2(this.transform.localPosition.z, this.transform.localPosition.z + mDragTweenZPos);
+        mDragBeginZPos = new Vector2(restz, restz + mDragTweenZPos);
     }
 
     public void OnPointerUp(PointerEventData eventData)
