@@ -38,13 +38,13 @@ public class AutoInterludeInfo
 		{
 			return 0;
 		}
-		// An index is only accepted when at least one more element follows it (Count > idx + 1),
-		// so the last element is never returned by index.
-		if (this.parameters.IsArray && this.parameters.Count > idx + 1 && this.parameters[idx].IsNumber)
+		// An index is only accepted when it lies within the element count (Count > idx),
+		// so the last element can be returned by index.
+		if (this.parameters.IsArray && this.parameters.Count > idx && this.parameters[idx].IsNumber)
 		{
 			return (int)this.parameters[idx].n;
 		}
-		if (this.parameters.isContainer && this.parameters.list.Count > idx + 1 && this.parameters.list[idx].IsNumber)
+		if (this.parameters.isContainer && this.parameters.list.Count > idx && this.parameters.list[idx].IsNumber)
 		{
 			return (int)this.parameters.list[idx].n;
 		}
@@ -67,11 +67,11 @@ public class AutoInterludeInfo
 		{
 			return string.Empty;
 		}
-		if (this.parameters.IsArray && this.parameters.Count > idx + 1 && this.parameters[idx].IsString)
+		if (this.parameters.IsArray && this.parameters.Count > idx && this.parameters[idx].IsString)
 		{
 			return this.parameters[idx].str;
 		}
-		if (this.parameters.isContainer && this.parameters.list.Count > idx + 1 && this.parameters.list[idx].IsString)
+		if (this.parameters.isContainer && this.parameters.list.Count > idx && this.parameters.list[idx].IsString)
 		{
 			return this.parameters.list[idx].str;
 		}
@@ -103,11 +103,11 @@ public class AutoInterludeInfo
 		{
 			return Vector3.zero;
 		}
-		if (this.parameters.IsArray && this.parameters.Count > idx + 1 && this.parameters[idx].IsArray)
+		if (this.parameters.IsArray && this.parameters.Count > idx && this.parameters[idx].IsArray)
 		{
 			return JSONObject.ParseVector3FromJson(this.parameters[idx]);
 		}
-		if (this.parameters.isContainer && this.parameters.list.Count > idx + 1 && this.parameters.list[idx].IsArray)
+		if (this.parameters.isContainer && this.parameters.list.Count > idx && this.parameters.list[idx].IsArray)
 		{
 			return JSONObject.ParseVector3FromJson(this.parameters.list[idx]);
 		}
@@ -129,11 +129,11 @@ public class AutoInterludeInfo
 		{
 			return Vector2.zero;
 		}
-		if (this.parameters.IsArray && this.parameters.Count > idx + 1 && this.parameters[idx].IsArray)
+		if (this.parameters.IsArray && this.parameters.Count > idx && this.parameters[idx].IsArray)
 		{
 			return JSONObject.ParseVector2FromJson(this.parameters[idx]);
 		}
-		if (this.parameters.isContainer && this.parameters.list.Count > idx + 1 && this.parameters.list[idx].IsArray)
+		if (this.parameters.isContainer && this.parameters.list.Count > idx && this.parameters.list[idx].IsArray)
 		{
 			return JSONObject.ParseVector2FromJson(this.parameters.list[idx]);
 		}
