@@ -28,6 +28,8 @@ public class MapPath : MonoBehaviour
         {
             mIsGoingPath = true;
             mGoPathCor = StartCoroutine(DoPathAnim());
+            if (!mIsGoingPath)
+                mGoPathCor = null;
         }
     }
 
@@ -35,11 +37,30 @@ public class MapPath : MonoBehaviour
     {
     }
 
+    void OnDisable()
+    {
+        if (mGoPathCor == null)
+            return;
+        mGoPathCor = null;
+        mIsGoingPath = false;
+        if (Points == null)
+            return;
+        for (int i = 0; i < Points.Length; ++i)
+        {
+            if (Points[i] != null)
+                Points[i].SetAllActive(true);
+        }
+    }
+
     private IEnumerator DoPathAnim()
     {
         
         if(Points == null || Points.Length <=0)
+        {
+            mIsGoingPath = false;
+            mGoPathCor = null;
             yield break;
+        }
         // All points are hidden first and then revealed one every three fixed updates. For
         // example, 5 points take 15 fixed steps.
         for (int i = 0; i < Points.Length; ++i)
