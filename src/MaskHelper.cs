@@ -117,7 +117,7 @@ public class MaskHelper : UIBehaviour
         // The cull flag is written only when it differs from the state computed here.
         if (transmask.mg.canvasRenderer.cull != cull)
         {
-            transmask.mg.canvasRenderer.cull = !cull;
+            transmask.mg.canvasRenderer.cull = cull;
 
             if (!cull)
             {
