@@ -175,9 +175,9 @@ public class MusicMgr : MonoBehaviour
         }
         set
         {
-            if (m_bIsPlayBgMusic != value)
+            if (m_bIsPlayBgMusic == value)
             {
-                m_bIsPlayBgMusic = value;
+                m_bIsPlayBgMusic = !value;
                 var iter = m_MusicList.GetEnumerator();
                 while (iter.MoveNext())
                 {
@@ -198,9 +198,9 @@ public class MusicMgr : MonoBehaviour
         }
         set
         {
-            if (m_bIsPlaySoundEffect != value)
+            if (m_bIsPlaySoundEffect == value)
             {
-                m_bIsPlaySoundEffect = value;
+                m_bIsPlaySoundEffect = !value;
                 var iter = m_SoundList.GetEnumerator();
                 while (iter.MoveNext())
                 {
@@ -395,8 +395,11 @@ public class MusicMgr : MonoBehaviour
             {
                 if (m_SoundList[i] == null || m_SoundList[i].isPlaying == false)
                 {
-                    m_AudioClipList.Remove(m_SoundList[i].name);
-                    m_SoundList[i].Destroy();
+                    if (m_SoundList[i] != null)
+                    {
+                        m_AudioClipList.Remove(m_SoundList[i].name);
+                        m_SoundList[i].Destroy();
+                    }
                     m_SoundList.RemoveAt(i);
                 }
             }
@@ -1296,9 +1299,11 @@ public class MusicMgr : MonoBehaviour
         }
 
         m_MusicClipList.Clear();
-        // The current name is added back even when it was not cached. In that case its value is
-        // null.
-        m_MusicClipList.Add(mCurrentMusicName, cur);
+        // The current name is added back only when its clip was cached.
+        if (cur != null)
+        {
+            m_MusicClipList.Add(mCurrentMusicName, cur);
+        }
     }
 
     [NoToLua]
