@@ -35,6 +35,8 @@ public class NewAudioAttach : MonoBehaviour
 
 	private ulong mClipOrder;
 
+	private bool playedOnAwake;
+
 	private void Awake()
 	{
 		if (string.IsNullOrEmpty(this.clipName))
@@ -47,11 +49,17 @@ public class NewAudioAttach : MonoBehaviour
 		if (this.playOnAwake)
 		{
 			this.CheckSound();
+			this.playedOnAwake = this.playCount > 0;
 		}
 	}
 
 	private void OnEnable()
 	{
+		if (this.playedOnAwake)
+		{
+			this.playedOnAwake = false;
+			return;
+		}
 		this.timeFromEnable = 0f;
 		this.timeFromEnable = 0f;
 		this.nextInterval = 0f;
