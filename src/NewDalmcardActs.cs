@@ -340,6 +340,7 @@ public class NpcMove : MonoBehaviour
 			if(onlyOne)
 			{
 				curIndex = RandUtils.Rand(0, paths.Length);
+				curPathParam = paths[curIndex];
 				
 				PlayAnim(curPathParam.startAnim);
 
