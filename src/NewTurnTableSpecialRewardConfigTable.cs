@@ -44,8 +44,8 @@ public class NewTurnTableSpecialRewardConfigTable : TableBase
     public int GetRewardInfoByDoubleIndex(int actID, int itemID, int idx, int jdx)
     {
         List<stSpecialstRewardParam> list = DataTableMgr.Instance.GetNewTurnTableSpecialRewards(actID, itemID);
-        // A null list from the manager throws here, unlike GetLengthByIndex which returns -1.
-        if (idx < list.Count)
+        // A null list from the manager returns -1, like GetLengthByIndex.
+        if (null != list && idx < list.Count)
             return list[idx].Items[jdx];
         return -1;
     }
