@@ -56,13 +56,13 @@ public class NumSpring : MonoBehaviour
         if (lerpValue >= 0)
         {
             // The colour tags are markup codes; the green or red prefix is written before each
-            // shown value and closed by [-].
-            m_LabColor = "[1DF427]";
+            // shown value and closed by </color>.
+            m_LabColor = "<color=#1DF427>";
             m_bIsNegative = false;
         }
         else
         {
-            m_LabColor = "[FF1A00]";
+            m_LabColor = "<color=#FF1A00>";
             m_bIsNegative = true;
         }
 
@@ -102,7 +102,7 @@ public class NumSpring : MonoBehaviour
             m_iOriValue = m_iOriValue + m_iTempValue <= m_iTarValue ? (m_iOriValue + m_iTempValue) : m_iTarValue;
         }
 
-        m_Lab.text = string.Format("{0}{1}[-]", m_LabColor, m_iOriValue);
+        m_Lab.text = string.Format("{0}{1}</color>", m_LabColor, m_iOriValue);
 
         // Stops once the remaining amount reaches 0, which clamping above always reaches.
         if (m_iLerpValue == 0)
