@@ -195,7 +195,7 @@ public class PassiveMove
 
                 // If the field blocked all movement, velocity is cleared so the fighter does not
                 // keep pushing into the wall.
-                if (PocHelper.FEqual(mFighter.Position, originPosition, 0.00001f))
+                if (diff != Vector3.zero && PocHelper.FEqual(mFighter.Position, originPosition, 0.00001f))
                 {
                     mVelocity = Vector3.zero; 
                 }
