@@ -63,11 +63,14 @@ public class PathInfo
 			{
 				result = localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(num);
 			}
-			// The guild message overrides any feature-unlock hint for route 105, even when the
-			// player is already in a guild.
+			// The guild message overrides any feature-unlock hint for route 105 when the
+			// player is not in a guild.
 			if(num == 105)
 			{
-				result = KeywordsMgr.T("MSG_SHOP_GUILD_UNLOCK");
+				if (localPlayerInfo.GuildID == 0)
+				{
+					result = KeywordsMgr.T("MSG_SHOP_GUILD_UNLOCK");
+				}
 			}
 			else if (num == 121 || num == 114)
 			{
