@@ -52,7 +52,7 @@ public struct PlayerBaseInfoStruct
     public void Init(JSONObject data)
     {
         int i = 0;
-        // Only eight entries are checked, yet data[8] is read below for the hero list.
+        // Only eight entries are required; the hero list in data[8] is read below only when present.
         if(data == null || data.Count < 8)
         {
             return;
@@ -69,7 +69,7 @@ public struct PlayerBaseInfoStruct
         // Slot 8 is a nested array; each element is parsed by PlayerActorBaseInfoStruct.Init.
         JSONObject actorListJson = data[i];
         Actors = new List<PlayerActorBaseInfoStruct>();
-        for(int a = 0; a < actorListJson.Count; ++a)
+        for(int a = 0; actorListJson != null && a < actorListJson.Count; ++a)
         {
             PlayerActorBaseInfoStruct actor = new PlayerActorBaseInfoStruct();
             actor.Init(actorListJson[a]);
