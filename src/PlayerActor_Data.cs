@@ -1086,8 +1086,8 @@ public partial class PlayerActor
 				case EItemType.GEM:
 					return Gem != null && Gem.ID == conditionItemId;
 				case EItemType.SHIP:
-					// This reads ShipAdd without a null check. The base ShipAdd is always null.
-					return ShipAdd.UnlockShips != null && ShipAdd.UnlockShips.Find(a => a.ID == conditionItemId) != null;
+					// A missing ShipAdd counts as no unlocked ships. The base ShipAdd is always null.
+					return ShipAdd != null && ShipAdd.UnlockShips != null && ShipAdd.UnlockShips.Find(a => a.ID == conditionItemId) != null;
 				default:
 					return false;
 			}
