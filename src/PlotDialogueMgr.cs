@@ -313,7 +313,7 @@ public class PlotDialogueMgr : MonoBehaviour
 	{
 		string icon = DataMgr.Instance.DialogueData.CurDialogueItem.IconName;
 		if (icon != string.Empty) {
-			m_CurPerFab [m_LastDialogueItem [1].DialogRoleLocation].DiaAvatar.Changeface (icon);
+			m_CurPerFab [1].DiaAvatar.Changeface (icon);
 		}
 	}
 
