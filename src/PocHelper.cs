@@ -126,7 +126,7 @@ public static class PocHelper
             var animator = go.GetComponent<Animator>();
             if (animator != null && animator.enabled)
             {
-                animator.StopPlayback();
+                animator.enabled = false;
             }
         }
     }
