@@ -91,6 +91,7 @@ public class QuameVoEventHandle :  QuameVoListener
         if (userId.Length <= 0)
         {
             QuameVo.getInstance().login();
+            return;
         }
         LocalPlayerInfoData info = GameMgr.Instance.LocalPlayerInfo;
         info.Name = userInfo.openId;
@@ -143,6 +144,7 @@ public class QuameVoEventHandle :  QuameVoListener
         if (userId.Length <= 0)
         {
             QuameVo.getInstance().login();
+            return;
         }
         LocalPlayerInfoData info = GameMgr.Instance.LocalPlayerInfo;
         info.Name = userInfo.openId;
