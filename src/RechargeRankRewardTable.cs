@@ -56,7 +56,7 @@ public class RechargeRankRewardTable : TableBase
     {
         List<stRechargeRankRewardParam> paramList = DataTableMgr.Instance.GetRankRewards(actID, dayNum);
         // Only the upper bound is checked here.
-        if(idx < paramList.Count)
+        if(paramList != null && idx < paramList.Count)
         {
             return paramList[idx].Items;
         }
@@ -69,7 +69,7 @@ public class RechargeRankRewardTable : TableBase
     public ItemData GetRewardByDoubleIndex(int actID, int dayNum, int idx, int jdx)
     {
         List<stRechargeRankRewardParam> paramList = DataTableMgr.Instance.GetRankRewards(actID, dayNum);
-        if (idx < paramList.Count)
+        if (paramList != null && idx < paramList.Count)
         {
             return paramList[idx].Items[jdx];
         }
@@ -80,7 +80,7 @@ public class RechargeRankRewardTable : TableBase
     public int GetRewardLengthByIndex(int actID, int dayNum, int idx)
     {
         List<stRechargeRankRewardParam> paramList = DataTableMgr.Instance.GetRankRewards(actID, dayNum);
-        if (idx < paramList.Count)
+        if (paramList != null && idx < paramList.Count)
         {
             return paramList[idx].Items.Length;
         }
@@ -91,7 +91,7 @@ public class RechargeRankRewardTable : TableBase
     public int GetRankRangeByDoubleIndex(int actID, int dayNum, int idx, int jdx)
     {
         List<stRechargeRankRewardParam> paramList = DataTableMgr.Instance.GetRankRewards(actID, dayNum);
-        if (idx < paramList.Count)
+        if (paramList != null && idx < paramList.Count)
         {
             return paramList[idx].RankRange[jdx];
         }
