@@ -75,8 +75,8 @@ public class RedPointMgr
         {
             return;
         }
-        // CleanData also nulls s_Instance only when it reaches its last line. The assignment below
-        // clears it even when CleanData returns early at the Lua checks.
+        // CleanData also nulls s_Instance before its Lua checks. The assignment below keeps the
+        // reset explicit here.
         s_Instance.CleanData();
 
         s_Instance = null;
@@ -115,8 +115,11 @@ public class RedPointMgr
         mRedPointCreators.Clear();
         mRedPointCreators = null;
 
-        // Without a Lua manager or a MainCity table the method returns here, and s_Instance keeps
-        // pointing at this cleared instance.
+        // Cleared before the Lua checks, so an early return never leaves this emptied instance in
+        // place.
+        s_Instance = null;
+
+        // Without a Lua manager or a MainCity table the method returns here.
         if (LuaScriptMgr.Instance == null) return;
 
         LuaTable t = LuaScriptMgr.Instance.GetLuaTable("MainCity");
@@ -819,22 +822,28 @@ public class RedPointMgr
     public bool CheckRedPointStatus(int id)
     {
         BaseRedPoint point = null;
-        if (!mUIRedPointDic.ContainsKey(id))
+        if (!mUIRedPointDic.ContainsKey(id) || !mUIRedPointDic[id].ContainsKey(0))
         {
             point = CreateRedPoint(id);
             if (point != null)
             {
-                Dictionary<int, BaseRedPoint> dic = new Dictionary<int, BaseRedPoint>();
-                dic.Add(0, point);
-                mUIRedPointDic.Add(id, dic);
+                if (!mUIRedPointDic.ContainsKey(id))
+                {
+                    Dictionary<int, BaseRedPoint> dic = new Dictionary<int, BaseRedPoint>();
+                    dic.Add(0, point);
+                    mUIRedPointDic.Add(id, dic);
+                }
+                else
+                {
+                    mUIRedPointDic[id].Add(0, point);
+                }
                 point.Initialize();
                 point.InitRedPointStatus();
             }
         }
         else
         {
-            // This indexes key 0 directly. If the category's inner map was first filled by a
-            // host-keyed call with no key 0, this throws KeyNotFoundException.
+            // Key 0 is known to be present here.
             point = mUIRedPointDic[id][0];
             point.CheckRedPointStatus();
         }
