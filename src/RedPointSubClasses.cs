@@ -1443,7 +1443,7 @@ public class TeamGemChangeRedPoint : BaseRedPoint
                 // 排除自身
                 if (pair.Key == g.ID)
                 {
-                    return;
+                    continue;
                 }
                 // 宝石属性ID
                 else
