@@ -285,7 +285,7 @@ public class RelationItem
     //获取当前属性
     void GetCurrentRelationAttribute()
     {
-        if (mAllRelationAttribute.Count == 0)
+        if (mAllRelationAttribute == null || mAllRelationAttribute.Count == 0)
         {
             return;
         }
