@@ -102,9 +102,10 @@ public class RelicFightMgr
             }
 
             // Seconds from now until the next stage begins, both counted within the same week.
-            // When the next stage falls in the following week, this comes out negative, drops
-            // through both branches and returns empty.
+            // When the next stage falls in the following week, a week is added.
             int SurplusSeconds = GetWeekTimeSeconds(NextStageInfo.day, NextStageInfo.begin_time) - GetWeekTimeSeconds(LateLocalTime);
+            if (SurplusSeconds < 0)
+                SurplusSeconds += 7 * 24 * 3600;
             string _Minutes = string.Empty;
             string _Seconds = string.Empty;
             // The countdown only shows while no stage is running.
@@ -391,9 +392,12 @@ public class RelicFightMgr
             DateTime weekStart = GetWeekStart(currentLocal0);
 
             // NextStageInfo must already be set by RecalculateNextStage, otherwise this throws.
-            // Times in the following week are covered, because week seconds past 604799 are simply
-            // added to this Monday.
-            return weekStart.AddSeconds(GetWeekTimeSeconds(NextStageInfo.day, NextStageInfo.begin_time));
+            // Times in the following week are covered, because a start that is not after now is
+            // moved seven days ahead.
+            DateTime nextStart = weekStart.AddSeconds(GetWeekTimeSeconds(NextStageInfo.day, NextStageInfo.begin_time));
+            if (nextStart.Ticks <= currentLocal0.Ticks)
+                nextStart = nextStart.AddDays(7);
+            return nextStart;
         }
     }
     public WarSettingTable NextStageInfo
