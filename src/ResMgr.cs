@@ -281,9 +281,9 @@ public class ResMgr : MonoBehaviour
         /// </summary>
         public bool IsDone()
         {
-            if (mTask != null && mTask.IsDone)
+            if (mTask != null)
             {
-                return true;
+                return mTask.IsDone;
             }
 
             if (mMultiTasks != null)
@@ -1373,7 +1373,14 @@ public class ResMgr : MonoBehaviour
         {
             if (!mAssetbundleLoadTasks[i].Loader.isDependencyDone)
             {
-                CheckDependencyOnAssetbundleLoaded(mAssetbundleLoadTasks[i].Loader);
+                if (info.bundle == null && mAssetBundles[mAssetbundleLoadTasks[i].Loader.package].dependency.Contains(info.package))
+                {
+                    mAssetbundleLoadTasks[i].Loader.isDependencyDone = true;
+                }
+                else
+                {
+                    CheckDependencyOnAssetbundleLoaded(mAssetbundleLoadTasks[i].Loader);
+                }
             }
         }
 
@@ -1477,6 +1484,16 @@ public class ResMgr : MonoBehaviour
                     }
                     task.callback.DynamicInvoke(new object[] { task.luaSelf, textures });
                     textures = null;
+                }
+                else if (task.callback is LuaMultiSpriteCallback)
+                {
+                    Sprite[] sps = new Sprite[task.AllTasks.Length];
+                    for (int i = 0; i < sps.Length; i++)
+                    {
+                        sps[i] = (Sprite)task.AllTasks[i].Asset;
+                    }
+                    task.callback.DynamicInvoke(new object[] { task.luaSelf, sps });
+                    sps = null;
                 }
                 else
                 {
@@ -2049,7 +2066,7 @@ public class ResMgr : MonoBehaviour
         }
 
         // When nothing was skipped, the whole dictionary is cleared instead of removing each key.
-        if (mErasedTempAssetbundles.Count == 0)
+        if (mErasedTempAssetbundles.Count == m_TempAssetBundles.Count)
         {
             m_TempAssetBundles.Clear();
         }
@@ -2280,10 +2297,12 @@ public class ResMgr : MonoBehaviour
                 if (!isAsset && line.StartsWith("asset:"))
                 {
                     isAsset = true;
+                    isDependency = false;
                 }
                 else if (!isDependency && line.StartsWith("dependency:"))
                 {
                     isDependency = true;
+                    isAsset = false;
                 }
                 else
                 {
@@ -2692,6 +2711,10 @@ public class ResMgr : MonoBehaviour
         {
             bundle = m_SavedAssetBundles[package];
         }
+        else if (m_TempAssetBundles.ContainsKey(package))
+        {
+            bundle = m_TempAssetBundles[package];
+        }
         else
         {
             uint locFlag = GetAssetLocation(package);
@@ -2714,7 +2737,10 @@ public class ResMgr : MonoBehaviour
             }
 
             // A synchronous load goes into the saved cache, which Clean never unloads.
-            m_SavedAssetBundles[package] = bundle;
+            if (bundle != null)
+            {
+                m_SavedAssetBundles[package] = bundle;
+            }
         }
         return bundle == null ? null : bundle.LoadAsset<GameObject>(name);
     }
@@ -2910,8 +2936,7 @@ public class ResMgr : MonoBehaviour
     }
 
     /// <summary>
-    /// A task that is already running is removed without Dispose, so its asset parts stay in the
-    /// shared list.
+    /// A task is disposed as it is removed, so its asset parts leave the shared list.
     /// </summary>
     public void CancelLoadGameObjectAsset(int taskId)
     {
@@ -2919,6 +2944,7 @@ public class ResMgr : MonoBehaviour
         {
             if (mLoadTasks[i].taskId == taskId)
             {
+                mLoadTasks[i].Dispose();
                 mLoadTasks.RemoveAt(i);
                 return;
             }
@@ -2928,6 +2954,7 @@ public class ResMgr : MonoBehaviour
         {
             if (mPriorLoadTasks[i].taskId == taskId)
             {
+                mPriorLoadTasks[i].Dispose();
                 mPriorLoadTasks.RemoveAt(i);
                 return;
             }
@@ -2937,6 +2964,7 @@ public class ResMgr : MonoBehaviour
         {
             if (mProcessingTasks[i].taskId == taskId)
             {
+                mProcessingTasks[i].Dispose();
                 mProcessingTasks.RemoveAt(i);
                 return;
             }
