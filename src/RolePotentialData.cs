@@ -589,11 +589,7 @@ public class RolePotentialData
             }
 
             data = response[1][1];
-            if (data == null)
-            {
-                return;
-            }
-            for (int i = 0; i < data.Count; i++)
+            for (int i = 0; data != null && i < data.Count; i++)
             {
                 JSONObject o = data[i];
                 VirtualItem item = VirtualItem.Creator((int)data[i][1].n, (int)data[i][0].n, (int)data[i][2].n);
@@ -603,8 +599,8 @@ public class RolePotentialData
 
             // The fellow is marked dirty only on success; the event below fires whatever the
             // result.
-            mActor.DataDirty = true;
-            mActor.ResetData.ResetGotDataFlag();
+            Actor.DataDirty = true;
+            Actor.ResetData.ResetGotDataFlag();
         }
 
         EventMgr.Instance.DispatchEvent(new CoreEvent(550, result));
