@@ -26,6 +26,7 @@ public class SceneMonsterDropTable : TableBase {
         // A null Items is written as count 0.
         int num = (Items == null) ? 0 : Items.Count;
         WriteVariant(ref stream, num);
+        if (Items != null)
         foreach (KeyValuePair<int, SceneMonsterDropTable.stSceneMonsterDropItem> current in Items) {
             this.WriteInteger(current.Key);
             current.Value.Serialize(ref stream);
