@@ -53,8 +53,8 @@ public class SceneTable : TableBase
 	{
 		this.id = SceneTable.ReadInteger(stream);
 		int nCount = SceneTable.ReadVariant(stream);
-		// The array is allocated only on first load; a second load into the same object reuses the
-		// old array and needs nCount to fit within its length.
+		// The dictionary is allocated only on first load; the array is sized to nCount on every
+		// load.
 		if (null == this.Items)
 		{
 			this.Items = new Dictionary<int, stSceneItem>(nCount);
@@ -63,6 +63,7 @@ public class SceneTable : TableBase
 		else
 		{
 			this.Items.Clear();
+			this.ArrItems = new stSceneItem[nCount];
 		}
 		for (int idx = 0; idx < nCount; ++idx)
 		{
