@@ -525,7 +525,7 @@ public class SeaBattleCtrl : MonoBehaviour
         // The field speed moves toward the fighting speed at a rate covering the gap in about 0.3
         // seconds. The loop runs for 1 second, and the speed is then set exactly to the target to
         // clear any remainder.
-        float speedDiff = SeaBattleField.Instance.moveSpeed - config.fieldFightingMoveSpeed;
+        float speedDiff = Mathf.Abs(SeaBattleField.Instance.moveSpeed - config.fieldFightingMoveSpeed);
         while (time < 1f)
         {
             SeaBattleField.Instance.moveSpeed = Mathf.MoveTowards(SeaBattleField.Instance.moveSpeed, config.fieldFightingMoveSpeed, speedDiff * Time.deltaTime / 0.3f);
