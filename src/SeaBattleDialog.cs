@@ -33,6 +33,7 @@ public class SeaBattleDialog : MonoBehaviour {
 	}
 
 	int[] _actors;
+	private int talkingRoleId;
 
 	const float auto_next_interval = 0.4f;
 
@@ -117,7 +118,7 @@ public class SeaBattleDialog : MonoBehaviour {
 
 		string title = this.talkingData.title;
 		if(string.IsNullOrEmpty(title)) {
-			RoleTable role = DataTableMgr.Instance.GetRoleTable(GetRoleId(this.talkingData.roleid));
+			RoleTable role = DataTableMgr.Instance.GetRoleTable(this.talkingRoleId);
 			if(role != null) {
 				title = role.Name + "：";
 			}
@@ -167,6 +168,7 @@ public class SeaBattleDialog : MonoBehaviour {
 	}
 	IEnumerator DoInitRole() {
 		int roleid = this.GetRoleId(talkingData.roleid);
+		this.talkingRoleId = roleid;
 		// A resolved ID of 0 means no portrait is shown.
 		if(roleid == 0) {
 			yield break;
