@@ -697,7 +697,7 @@ public class SeaBattleShipCtrl : MonoBehaviour {
 			// otherwise the count stays and is checked again next frame.
 			if (perfectComboCount >= triggerLimit && bombs.Count >= triggerLimit) {
 				IEnumerator<SeaBattleShipBomb> couter = bombs.GetEnumerator();
-				for (int i=0; i<triggerLimit-1; ++i) {
+				for (int i=0; i<triggerLimit; ++i) {
 					couter.MoveNext();
 				}
 				// Only the triggerLimit-th queued bomb (counting from the oldest) becomes special;
