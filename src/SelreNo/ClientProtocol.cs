@@ -239,7 +239,7 @@ namespace SelreNo
 				else if (code == 0xca)
 					return _unpack_float (code);
 				else if (code == 0xcb)
-					return _unpack_int32 (code);
+					return BitConverter.ToDouble (readBytes (8), 0);
 				throw new MessagePackException (string.Format ("[ _unpackb ]unsupported code: {0}.", code));
 			}
 
@@ -251,7 +251,7 @@ namespace SelreNo
 					return BitConverter.ToSingle (bytes, 0);
 				} else if (code == 0xcb) {
 					bytes = readBytes (8);
-					// Not reached from _unpackb, which sends 0xcb to _unpack_int32 instead.
+					// Not reached from _unpackb, which reads 0xcb as a double itself.
 					return Convert.ToSingle (BitConverter.ToDouble (bytes, 0));
 				} else {
 					throw new MessagePackException (string.Format ("[ _unpack_float ]logic error, not float. code:{0}, offset:{1}.", code, mOffset));
@@ -485,6 +485,7 @@ namespace SelreNo
 			{
 				if(stream == null)
 					stream = new MemoryStream();
+				stream.SetLength (0);
 				_packb (obj);
 				byte[] result = stream.ToArray ();
 				stream.Dispose ();
