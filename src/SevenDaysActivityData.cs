@@ -267,7 +267,7 @@ public class SevenDaysActivityData
                         }
 
                     }
-                    else if (itemCards != null && itemCards.Count > 0)
+                    if (itemCards != null && itemCards.Count > 0)
                     {
                         for (int i = 0; i < itemCards.Count; ++i)
                         {
@@ -277,7 +277,7 @@ public class SevenDaysActivityData
                             items.Add(newItem);
                         }
                     }
-                    else if (gemCards != null && gemCards.Count > 0)
+                    if (gemCards != null && gemCards.Count > 0)
                     {
                         for (int i = 0; i < gemCards.Count; ++i)
                         {
@@ -287,7 +287,7 @@ public class SevenDaysActivityData
                             items.Add(gem);
                         }
                     }
-                    else
+                    if ((boyCard == null || boyCard.Count <= 0) && (itemCards == null || itemCards.Count <= 0) && (gemCards == null || gemCards.Count <= 0))
                     {
                         for (int i = 0; i < boyItems.Count; ++i)
                         {
@@ -411,7 +411,7 @@ public class SevenDaysActivityData
                             items.Add(itemData);
                         }
                     }
-                    else if (itemCards != null && itemCards.Count > 0)
+                    if (itemCards != null && itemCards.Count > 0)
                     {
                         for (int i = 0; i < itemCards.Count; ++i)
                         {
@@ -421,7 +421,7 @@ public class SevenDaysActivityData
                             items.Add(newItem);
                         }
                     }
-                    else if (gemCards != null && gemCards.Count > 0)
+                    if (gemCards != null && gemCards.Count > 0)
                     {
                         for (int i = 0; i < gemCards.Count; ++i)
                         {
@@ -431,7 +431,7 @@ public class SevenDaysActivityData
                             items.Add(gem);
                         }
                     }
-                    else
+                    if ((boyCard == null || boyCard.Count <= 0) && (itemCards == null || itemCards.Count <= 0) && (gemCards == null || gemCards.Count <= 0))
                     {
                         for (int i = 0; i < boyItems.Count; ++i)
                         {
