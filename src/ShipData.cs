@@ -654,11 +654,17 @@ public class ShipData
 			if (shipItemByShipID != null)
 			{
 				shipItemByShipID.ShipLevel = (int)jSONObject[1].n;
+				ExpeditionShipItem expeditonShip = GameMgr.Instance.LocalPlayerInfo.ExpeditionMgr.GetExpeditonShip(shipItemByShipID.ID);
+				if (expeditonShip != null)
+				{
+					expeditonShip.Star = shipItemByShipID.ShipLevel;
+				}
+				ResourceShipItem resourceShip = GameMgr.Instance.LocalPlayerInfo.CrossServiceResourceMgr.GetResourceShip(shipItemByShipID.ID);
+				if (resourceShip != null)
+				{
+					resourceShip.Star = shipItemByShipID.ShipLevel;
+				}
 			}
-			ExpeditionShipItem expeditonShip = GameMgr.Instance.LocalPlayerInfo.ExpeditionMgr.GetExpeditonShip(shipItemByShipID.ID);
-			expeditonShip.Star = shipItemByShipID.ShipLevel;
-			ResourceShipItem resourceShip = GameMgr.Instance.LocalPlayerInfo.CrossServiceResourceMgr.GetResourceShip(shipItemByShipID.ID);
-			resourceShip.Star = shipItemByShipID.ShipLevel;
 			this.SortAllShips();
 			JSONObject jSONObject2 = jSONObject[2];
 			for (int i = 0; i < jSONObject2.Count; i++)
