@@ -150,8 +150,8 @@ public class ShipPartItem : VirtualItem
         {
             ShipPartLevelupTable.stShipPartLevelupParam partParam;
             ItemData[] itemDatas;
-            // Costs come from the entry for the next level. When no such entry exists, earlier
-            // cost fields keep their old values.
+            // Costs come from the entry for the next level. When no such entry exists, the main
+            // cost is cleared.
             if (partLevelUpTable.data.TryGetValue(mShipPartLevel+1, out partParam))
             {
                 if (partParam.Cost != null && partParam.Cost.Length > 0)
@@ -178,6 +178,10 @@ public class ShipPartItem : VirtualItem
                 }
                 
                 mNeedRoleLevel = partParam.NeedRoleLevel;
+            }
+            else
+            {
+                mNeedFame = null;
             }
             int[] keyArr = new int[partLevelUpTable.data.Keys.Count];
             partLevelUpTable.data.Keys.CopyTo(keyArr, 0);
