@@ -1011,6 +1011,7 @@ public class ShipTradeData
 					};
 				}
 				this.mRestRobTimes = (int)detail[7].n;
+				this.mIslandID = this.mTradeState;
 				this.SetAllShowGoods(this.mTradeState);
 				EventMgr.Instance.DispatchEvent(new CoreEvent(334, result));
 			}
