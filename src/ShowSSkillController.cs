@@ -241,6 +241,7 @@ public class ShowSSkillController : MonoBehaviour
         ScaleTimeInfo.Instance.Stop();
         transform.SetAsLastSibling();
         BattleSystemNew.Instance.Battle.IsPaused = true;
+        IsPlaying = true;
         yield return new WaitForFixedUpdate();//wait a frame to hide ui and camera.
         BattleSystemNew.Instance.DisableBattleCamera(true);
         BattleSystemNew.Instance.HideBattleUI();
@@ -286,6 +287,7 @@ public class ShowSSkillController : MonoBehaviour
 
         // Undoes the pause, camera and UI steps taken above.
         BattleSystemNew.Instance.Battle.IsPaused = false;
+        IsPlaying = false;
         BattleSystemNew.Instance.EnableBattleCamera();
         BattleSystemNew.Instance.ShowBattleUI();
         fighter.Ctrl.ResumeAnim();
