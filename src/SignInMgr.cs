@@ -359,12 +359,16 @@ public class SignInMgr
             // see an empty day list.
             EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEvent.UI_SIGN_INFO_REFRESH, 0));
 
-            // Any claimed chest day other than 7 or 15 marks the third chest, and all three assume
-            // mChests holds three entries.
+            // Any claimed chest day other than 7 or 15 marks the third chest; states are set only
+            // when mChests holds three entries.
             for (int i = 0; i < box[3].Count; i++)
             {
                 mChest_days.Add(int.Parse(box[3][i].n.ToString()));
 
+                if (mChests.Count < 3)
+                {
+                    continue;
+                }
                 if (box[3][i].n == 7)
                 {
                     mChests[0].State = SignInBoxState.Received;
