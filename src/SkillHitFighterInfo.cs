@@ -330,11 +330,11 @@ public class SkillHitFighterInfo
         {
             if (Caster.TeamSide == 0 && Caster.Battle.LeftForce > Caster.Battle.RightForce)
             {
-                Damage *= Mathf.Max(Caster.Battle.LeftForce * BattleConfig.Instance.fight_power_damage_add_factor / Caster.Battle.RightForce, BattleConfig.Instance.max_fight_power_damage_add);
+                Damage *= Mathf.Min(Caster.Battle.LeftForce * BattleConfig.Instance.fight_power_damage_add_factor / Caster.Battle.RightForce, BattleConfig.Instance.max_fight_power_damage_add);
             }
             else if (Caster.TeamSide == 1 && Caster.Battle.LeftForce < Caster.Battle.RightForce)
             {
-                Damage *= Mathf.Max(Caster.Battle.RightForce * BattleConfig.Instance.fight_power_damage_add_factor / Caster.Battle.LeftForce, BattleConfig.Instance.max_fight_power_damage_add);
+                Damage *= Mathf.Min(Caster.Battle.RightForce * BattleConfig.Instance.fight_power_damage_add_factor / Caster.Battle.LeftForce, BattleConfig.Instance.max_fight_power_damage_add);
             }
         }
 
