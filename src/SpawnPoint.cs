@@ -121,6 +121,7 @@ public class SpawnPoint : MonoBehaviour
         if (fighterPool == null) fighterPool = new List<Fighter>();
 
         var fighters = BattleSystem.Instance.FighterMgr.GetUnSpawnedFighters(wave, spawnTeam);
+        fighterPool.AddRange(fighters);
         this.enabled = enabled;
         gameObject.SetActive(enabled);
         currentSpawnInterval = 0;
