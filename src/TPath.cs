@@ -326,7 +326,8 @@ public class TPath : MonoBehaviour
     {
         // The path object turns itself off at start; it serves only as data, and the queries still
         // work while it is inactive.
-        gameObject.SetActive(false);            //轨迹本身自动关闭
+        if (Application.isPlaying)
+            gameObject.SetActive(false);            //轨迹本身自动关闭
         // Start takes all descendants, while Valid reads only direct children; the two lists
         // differ when waypoints are nested.
         mWayPoints = GetComponentsInChildren<TWayPoint>();      //获取当前物体下所有TWayPoint类
@@ -400,6 +401,10 @@ public class TPath : MonoBehaviour
         for (int i = 1; i < mWayPoints.Length; i++)
         {
             TWayPoint wayPoint2 = mWayPoints[i];
+            if (wayPoint.outType == TWayPoint.TWayPointType.Unknown)
+            {
+                wayPoint.outType = TWayPoint.TWayPointType.Line;
+            }
             if (wayPoint.outType == TWayPoint.TWayPointType.Line)
             {
                 // A line segment closes any curve run still open, so its samples are built before
