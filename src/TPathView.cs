@@ -21,9 +21,9 @@ public class TPathView : MonoBehaviour
             TWayPoint.TWayPointItem frame = path.GetFrameByLength(mPathLength);          //给定长度, 获取该长度上的全局位置和朝向
             transform.localPosition = frame.position;       //赋值给要运动的物体
             transform.forward = frame.forward;
-            // Advances by the fixed timestep each rendered frame, so speed depends on frame rate;
+            // Advances by the elapsed frame time each rendered frame, so speed is independent of frame rate;
             // the distance keeps growing past the end, where the position stays clamped.
-            mPathLength += speed * Time.fixedDeltaTime;
+            mPathLength += speed * Time.deltaTime;
         }
 
         // Setting reset in the inspector restarts the movement from the path start.
