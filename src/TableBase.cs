@@ -86,6 +86,9 @@ public class TableBase
     /// </summary>
     protected bool HostToString(object host, StringBuilder sb)
     {
+        if (host == null)
+            return true;
+
         Type ht = host.GetType();
 
         IList hlist = host as IList;
@@ -217,6 +220,9 @@ public class TableBase
     /// </summary>
     protected void PropertyToString(object host, PropertyInfo info, StringBuilder sb)
     {
+        if (info.GetIndexParameters().Length > 0)
+            return;
+
         Type it = info.PropertyType;
         if (it == typeof(int) || it == typeof(uint) || it == typeof(float) || it == typeof(double) ||
             it == typeof(bool) || it == typeof(Byte) || it == typeof(Int16) || it == typeof(UInt16) || it == typeof(Int64) ||
