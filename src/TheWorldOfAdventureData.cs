@@ -512,8 +512,8 @@ public class TheWorldOfAdventureData
             verify = mCurrentSelectedDungeon.DungeonItem.CheckLevel;
         }
 
-        // When the reward processor is disabled, no settlement request is sent, but mbRequesting
-        // stays true and the timeout listener stays registered.
+        // When the reward processor is disabled, no settlement request is sent, and mbRequesting
+        // and the timeout listener are released.
         if (RewardProcess.ENABLE_REWARD_PROCESSOR)
         {
             ProtocolProxy.Request<ProtoAdventureEndBattle>(
@@ -530,6 +530,11 @@ public class TheWorldOfAdventureData
                     won > 0 && verify >= 2 ? LogicBattleRecorder.LastBattleVerifyParam : null // 是否上传校验数据
                 },
                 new ResponseCallBack<ProtoAdventureEndBattle>(OnRequestEndDungeon), false);
+        }
+        else
+        {
+            EventMgr.Instance.RemoveEventListener((int)CoreEvent.NetType.NetLongTimeNotResponse, OnNetStateOfEndDungeon);
+            mbRequesting = false;
         }
     }
 
@@ -792,6 +797,10 @@ public class TheWorldOfAdventureData
             adventureSceneItem = sceneItem;
         }
 
+        if (adventureSceneItem == null)
+        {
+            return null;
+        }
         // This is reached when every dungeon is passed, so the last dungeon of the last scene is
         // returned.
         return adventureSceneItem.AdventureDungeonItems[adventureSceneItem.AdventureDungeonItems.Count - 1];
@@ -1056,6 +1065,10 @@ public class TheWorldOfAdventureData
                 // s into a 300 s scene with 5 dungeons gives ceil(120 / 60) = 2, which is the
                 // second dungeon.
                 tmpIndex = (int)Math.Ceiling(tmpSceneTime / tmpIntervalTime);
+                if (tmpIndex < 1)
+                {
+                    tmpIndex = 1;
+                }
                 currDungeonItem = mSceneItemDic[i].AdventureDungeonItems[tmpIndex - 1];
                 // The percent counts only dungeons before the current one. In the example above, 1
                 // / 5 = 0.2.
@@ -1204,9 +1217,12 @@ public class TheWorldOfAdventureData
         {
             if (mCurrentAdventureSweepInfoDic.TryGetValue(sceneId, out info))
             {
-                // This lookup throws KeyNotFoundException when the scene is known but the dungeon
-                // has no reward entry.
-                return info.SweepRewardDic[dungeonId];
+                // This returns null when the scene is known but the dungeon has no reward entry.
+                List<VirtualItem> rewards;
+                if (info.SweepRewardDic.TryGetValue(dungeonId, out rewards))
+                {
+                    return rewards;
+                }
             }
         }
 
@@ -1326,6 +1342,7 @@ public class TheWorldOfAdventureData
             LocalPlayerInfoData playerInfo = GameMgr.Instance.LocalPlayerInfo;
             if (playerData == null || playerData.Count == 0)
             {
+                EventMgr.Instance.DispatchEvent(new CoreEvent((int)CoreEvent.NetType.ReqBuyAdventureSweep, result));
                 return;
             }
 
@@ -1589,8 +1606,8 @@ public class TheWorldOfAdventureData
         }
         else
         {
-            if (mCurrentAdventureSweepInfoDic.ContainsKey(sceneId) &&
-                mCurrentAdventureSweepInfoDic[sceneId] != null)
+            if (!mCurrentAdventureSweepInfoDic.ContainsKey(sceneId) ||
+                mCurrentAdventureSweepInfoDic[sceneId] == null)
             {
                 return 0;
             }
@@ -1642,6 +1659,10 @@ public class TheWorldOfAdventureData
                     tmpSceneTime = tmpRemainTime - (accTime - time);
                     tmpIntervalTime = (double)time / (double)mSceneItemDic[i].AdventureDungeonItems.Count;
                     tmpIndex = (int)Math.Ceiling(tmpSceneTime / tmpIntervalTime);
+                    if (tmpIndex < 1)
+                    {
+                        tmpIndex = 1;
+                    }
                     tmpDungeonItem = mSceneItemDic[i].AdventureDungeonItems[tmpIndex - 1];
                     tmpSceneSweepPercent = (float)tmpIndex / mSceneItemDic[i].AdventureDungeonItems.Count;
                     tmpIndex2 = tmpCount;
@@ -1656,11 +1677,11 @@ public class TheWorldOfAdventureData
                         {
                             foreach (VirtualItem item in items)
                             {
-                                // Items are merged by ID alone, and the first item object seen for
-                                // an ID is the one whose Count grows.
+                                // Items are merged by ID alone into copies, so the stored reward
+                                // objects keep their counts.
                                 if (!dic.ContainsKey(item.ID))
                                 {
-                                    dic.Add(item.ID, item);
+                                    dic.Add(item.ID, VirtualItem.Creator(item.ID, item.Type, item.Count));
                                 }
                                 else
                                 {
@@ -1685,7 +1706,7 @@ public class TheWorldOfAdventureData
                     {
                         if (!dic.ContainsKey(item.ID))
                         {
-                            dic.Add(item.ID, item);
+                            dic.Add(item.ID, VirtualItem.Creator(item.ID, item.Type, item.Count));
                         }
                         else
                         {
@@ -2346,7 +2367,7 @@ public class TheWorldOfAdventureData
             JSONObject box = response[1];
             for (int i = 0; i < box.Count; i++)
             {
-                mRandomBoxRewardList.Add(VirtualItem.Creator((int)box[1].n, (int)box[0].n, (int)box[2].n));
+                mRandomBoxRewardList.Add(VirtualItem.Creator((int)box[i][1].n, (int)box[i][0].n, (int)box[i][2].n));
             }
         }
 
@@ -2643,6 +2664,10 @@ public class TheWorldOfAdventureData
                         // GetAdventureDungeonItem can return null for a dungeon id the scene does
                         // not know.
                         dungeonItem = mSceneItemDic[Int32.Parse(jsonRootOne.keys[i])].GetAdventureDungeonItem(Int32.Parse(jsonInfo.keys[j]));
+                        if (dungeonItem == null)
+                        {
+                            continue;
+                        }
                         JSONObject info = jsonInfo.list[j];
                         for (int m = 0; m < info.keys.Count; m++)
                         {
