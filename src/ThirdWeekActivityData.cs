@@ -116,8 +116,8 @@ public class ThirdWeekActivityData
     #endregion
 
     /// <summary>
-    /// After Dispose the array is null. Only ResortTask and the refresh paths check for null.
-    /// Claim, buy and task-reward callbacks index the array directly.
+    /// After Dispose the array is null. ResortTask, the refresh paths and the task-reward callback
+    /// check for null; claim and buy callbacks index the array directly.
     /// </summary>
     public void Dispose()
     {
@@ -347,9 +347,8 @@ public class ThirdWeekActivityData
 		} 
 		else
 		{
-			// This path sends only the day. The reward-processor path also sends 5 and the item
-			// index.
-			GameMgr.Instance.rpc.DesCall("buy_task_7days_item", new object[] { day }, OnRequestBuySevenDaysGift);
+			// This path sends the same 5, day and item index as the reward-processor path.
+			GameMgr.Instance.rpc.DesCall("buy_task_7days_item", new object[] { 5, day, index }, OnRequestBuySevenDaysGift);
 		}
 		return 0;
 	}
@@ -503,7 +502,7 @@ public class ThirdWeekActivityData
                 if (response.Result == 0)
                 {
                     RewardProcess.ProcessReward(RewardFrom.Unknown, response.items);
-                    for (int i = 0; i < mSevenDayInfos.Length; i++)
+                    for (int i = 0; mSevenDayInfos != null && i < mSevenDayInfos.Length; i++)
                     {
                         for (int j = 0; j < mSevenDayInfos[i].TodayTarget.Count; j++)
                         {
