@@ -59,6 +59,10 @@ public class TowerManager
     /// Guards GoIntoBattle so a second StartBattle call cannot start an overlapping load coroutine.
     /// </summary>
     private bool mIsGoingIntoBattle;
+    /// <summary>
+    /// Set by OnRequestStartTower when the server rejects the start request.
+    /// </summary>
+    private bool mIsStartFailed;
 
     /// <summary>
     /// The star count and result from RequestEndTower, kept because OnRequestEndTower needs them
@@ -476,6 +480,12 @@ public class TowerManager
         }
 
         UIManager.Instance.CleanAnimLoading(animActionId);
+        if (mIsStartFailed)
+        {
+            mIsGoingIntoBattle = false;
+            EndBattle();
+            yield break;
+        }
         HideTowerUI();
         BattleSystem.Instance.StartBattle();
 
@@ -709,6 +719,7 @@ public class TowerManager
         mIsRequesting = false;
 
         int opcode = (int)response[0].n;
+        mIsStartFailed = opcode != (int)OpCode.OK;
         if (opcode == (int)OpCode.OK)
         {
             JSONObject array = response[1];
