@@ -133,8 +133,7 @@ public class TradeShipItemEvent : MonoBehaviour, IPointerClickHandler
         // Unit direction vector; a zero-length leg would divide by zero here.
         mX_scale = valueX/ sum;
         mY_scale = valueY / sum;
-        // Per-frame vertical step, frozen with the deltaTime of this frame, so later frames move
-        // by this fixed amount.
+        // Per-frame vertical step; Update recomputes it every frame from that frame's deltaTime.
         mMoveDistance = Time.deltaTime*mShipInfo.Speed/ DISTANCE_SCALE * mY_scale;
         mCurrentPosition = new Vector2(mShipInfo.StartPosition.x + valueX * nowSecond / mTotalSecond, mShipInfo.StartPosition.y + valueY * nowSecond / mTotalSecond);
         if (mShipInfo.IsMine)
@@ -175,6 +174,11 @@ public class TradeShipItemEvent : MonoBehaviour, IPointerClickHandler
         // Movement stops while the trade data pauses or after the voyage has ended.
         if (mShipTrade != null && !mIsEnd && !mShipTrade.IsPause)
         {
+            mMoveDistance = Time.deltaTime*mShipInfo.Speed/ DISTANCE_SCALE * mY_scale;
+            if (mShipInfo.IsMine && mIsMoveBackground == 2)
+            {
+                mShipTrade.BackgroundMoveSpeed = mMoveDistance;
+            }
             mCurrentPosition.x = mCurrentPosition.x + Time.deltaTime * mShipInfo.Speed/ DISTANCE_SCALE * mX_scale;
             // Subtracting the background speed keeps the ship fixed against the scrolling map.
             mCurrentPosition.y = mCurrentPosition.y +(mMoveDistance - mShipTrade.BackgroundMoveSpeed); //船的位置减去背景的移动距离
