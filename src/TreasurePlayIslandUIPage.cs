@@ -399,9 +399,8 @@ public class TreasurePlayIslandUIPage : UIBasePage
         SceneItem tmpSI = new SceneItem((int)SpecialSceneId.TREASURE_COMMON_TOPVIEW_MYST_ISLAND, (int)SceneType.STORY_SCENE);
         mLocal.SceneMgr.CurSceneItem = tmpSI;
 
-        // The fight scene ID is read from CurrentTreasureScene before it is set to mCurrentIsland
-        // below, so it comes from the previously stored island.
-        DungeonItem tmpDI = new DungeonItem((int)SpecialSceneId.TREASURE_COMMON_TOPVIEW_MYST_ISLAND, mTreasurePlayDataMgr.CurrentTreasureScene.CurrentFightSceneID);
+        // The fight scene ID is read from the island currently selected on this page.
+        DungeonItem tmpDI = new DungeonItem((int)SpecialSceneId.TREASURE_COMMON_TOPVIEW_MYST_ISLAND, mCurrentIsland.CurrentFightSceneID);
         mLocal.SceneMgr.CurSceneItem.CurrentDungeon = tmpDI;
 
         mTreasurePlayDataMgr.CurrentTreasureScene = mCurrentIsland;
