@@ -327,8 +327,8 @@ public class TreasureSceneItem
 				{
 					mDropIDList.Add(dropItemList[i]);
 				}
-				// If that key is missing, mDungeonIDs stays null, and ResetIsland and the dungeon
-				// callbacks would throw.
+				// If that key is missing, mDungeonIDs stays null, and the dungeon callbacks would
+				// throw.
 				mDungeonIDs = stTreasureGameIslandParam.SceneId;
 			}
 		}
@@ -357,7 +357,7 @@ public class TreasureSceneItem
 		mMystID = 0;
 		mMystOpenTime = 0L;
 		mPreDungeonID = 0;
-		if (mDungeonIDs.Count > 0)
+		if (mDungeonIDs != null && mDungeonIDs.Count > 0)
 		{
 			mCurrentCommonDungeonID = mDungeonIDs[0];
 			// Goes through the property so the fight info reloads.
