@@ -511,15 +511,15 @@ public class TreasureShipGameData
                 fDes = "LV" + param.argument;
                 break;
             case 2:
-                // The star text shows the player's current star total, not the required argument.
-                fDes = localPlayerData.SceneMgr.GetStar() + KeywordsMgr.T("NOTICE_STAR");
+                // The star text shows the required star count from the argument.
+                fDes = param.argument + KeywordsMgr.T("NOTICE_STAR");
                 break;
             case 3:
             case 4:
             case 5:
                 break;
             case 6:
-                fDes = localPlayerData.TowerMgr.FlageCount + KeywordsMgr.T("");
+                fDes = param.argument + KeywordsMgr.T("");
                 break;
             case 7:
                 fDes =  "VIP" + param.argument;
