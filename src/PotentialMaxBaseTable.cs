@@ -101,12 +101,12 @@ public class PotentialMaxBaseTable : TableBase
 	{
 		this.stream = stream;
 		this.WriteInteger(this.id);
-		// A null data writes a count of zero, but the loop below still enumerates data, so
-		// Serialize expects data to be set.
+		// A null data writes a count of zero and no entries.
 		int num = (this.data == null) ? 0 : this.data.Count;
 		TableBase.WriteVariant(ref this.stream, num);
 		// Each entry is written as its key followed by the struct's own nested lists, matching the
 		// read order in Deserialize.
+		if (this.data != null)
 		foreach (KeyValuePair<int, PotentialMaxBaseTable.stPotentialMaxBaseParam> current in this.data)
 		{
 			this.WriteInteger(current.Key);
