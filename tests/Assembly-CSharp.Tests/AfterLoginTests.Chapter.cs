@@ -35,6 +35,19 @@ public partial class AfterLoginTests
         lock (m_Started.Server.Heard) Assert.Contains("GameServer: start_scene [1,10001,1000101,6,[10001,10002,10003,0,0]]", m_Started.Server.Heard);
     }
 
+    // An arena dungeon (scene type 9) started as the chapter's is (BattleProxy.StartChooseDungeon): with one of its two
+    // runs of the day used, its start goes to the server (start_scene); with both used it is refused.
+    [Fact]
+    public void AnArenaDungeonStartsWhileItHasRunsLeftAndIsRefusedWithNone()
+    {
+        var arena = new DungeonItem(9000101) { Type = DungeonType.Arena, ScreenId = SceneData.SCENE_ID_ARENA, RushMax = 2, Rushed = 2 };
+        m_Game.LocalPlayerInfo.SceneMgr.CurSceneItem = new SceneItem { Type = SceneData.SCENE_TYPE_ARENA, CurrentDungeon = arena };
+        Assert.False(BattleProxy.StartChooseDungeon());
+        arena.Rushed = 1;
+        Assert.True(BattleProxy.StartChooseDungeon());
+        Assert.True(ServerGame.PlayUntil(() => { lock (m_Started.Server.Heard) return m_Started.Server.Heard.Exists(line => line.StartsWith("GameServer: start_scene [9,90001,9000101,")); }));
+    }
+
     // The sweep: the first dungeon won at three stars, the scene list asked again says it passed with them, and 204 opened
     // again sweeps it ten times (its scene type, 1, is DungeonType.NORMAL): 206 shows each run's reward (sweep
     // [1,10001,1000101,10]: a Skill Note a run) with no spinner left.
