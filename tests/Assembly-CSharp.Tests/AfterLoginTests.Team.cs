@@ -30,4 +30,19 @@ public partial class AfterLoginTests
         Assert.False(UIManager.Instance.ShowAnimLoading);
         lock (m_Started.Server.Heard) Assert.Contains("GameServer: edit_team_fellow [0,10004,10003]", m_Started.Server.Heard);
     }
+
+    // The presets as the preset page keeps them (PresetTeamPage's add, a row's delete): two added, the first deleted, and
+    // one more added gets a name of its own.
+    [Fact]
+    public void APresetAddedAfterOneIsDeletedGetsANameOfItsOwn()
+    {
+        BattleTeamData teams = m_Game.LocalPlayerInfo.TeamMgr;
+        string first = teams.CreatePrefabTeam(null);
+        string second = teams.CreatePrefabTeam(null);
+        teams.RemovePrefabTeam(first);
+        string third = teams.CreatePrefabTeam(null);
+        Assert.NotEqual(second, third);
+        Assert.Contains(second, teams.PrefabTeamNames);
+        Assert.Contains(third, teams.PrefabTeamNames);
+    }
 }
