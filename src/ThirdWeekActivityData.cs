@@ -228,8 +228,8 @@ public class ThirdWeekActivityData
 			JSONObject jsonGems = jsonItem [2];
 			List<VirtualItem> get_items=new List<VirtualItem>();
 			// Only the first pack inside the item list is read. Its item, equipment and gem lists
-			// are mutually exclusive: the first non-empty one wins. If all three are empty, the
-			// outer item list is read as plain items instead.
+			// are each applied. If all three are empty, the outer item list is read as plain items
+			// instead.
 			if(jsonItems!=null && jsonItems.Count>0)
 			{
 				JSONObject jsonItemsPack= jsonItems[0];
@@ -255,7 +255,7 @@ public class ThirdWeekActivityData
 							get_items.Add(item2);
 						}
 					}
-					else if(json_equips!=null && json_equips.Count>0)
+					if(json_equips!=null && json_equips.Count>0)
 					{
 						for (int i=0;i<json_equips.Count;i++)
 						{
@@ -265,7 +265,7 @@ public class ThirdWeekActivityData
 							get_items.Add(equip);
 						}
 					}
-					else if(json_gems!=null && json_gems.Count>0)
+					if(json_gems!=null && json_gems.Count>0)
 					{
 						for (int i=0;i<json_gems.Count;i++)
 						{
@@ -275,7 +275,7 @@ public class ThirdWeekActivityData
 							get_items.Add(item2);
 						}
 					}
-					else
+					if((json_items==null || json_items.Count<=0) && (json_equips==null || json_equips.Count<=0) && (json_gems==null || json_gems.Count<=0))
 					{
 						for (int i=0;i<jsonItems.Count;i++)
 						{
@@ -414,7 +414,7 @@ public class ThirdWeekActivityData
 							get_items.Add(item2);
 						}
 					}
-					else if(json_equips!=null && json_equips.Count>0)
+					if(json_equips!=null && json_equips.Count>0)
 					{
 						for (int i=0;i<json_equips.Count;i++)
 						{
@@ -424,7 +424,7 @@ public class ThirdWeekActivityData
 							get_items.Add(equip);
 						}
 					}
-					else if(json_gems!=null && json_gems.Count>0)
+					if(json_gems!=null && json_gems.Count>0)
 					{
 						for (int i=0;i<json_gems.Count;i++)
 						{
@@ -434,7 +434,7 @@ public class ThirdWeekActivityData
 							get_items.Add(item2);
 						}
 					}
-					else
+					if((json_items==null || json_items.Count<=0) && (json_equips==null || json_equips.Count<=0) && (json_gems==null || json_gems.Count<=0))
 					{
 						for (int i=0;i<jsonItems.Count;i++)
 						{
