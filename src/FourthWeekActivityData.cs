@@ -237,7 +237,7 @@ public class FourthWeekActivityData
                             itemsList.Add(vritem2);
                         }
                     }
-                    else if (item[1] != null && item[1].Count > 0)//equpi
+                    if (item[1] != null && item[1].Count > 0)//equpi
                     {
                         for (int j = 0; j < item[1].Count; j++)
                         {
@@ -247,7 +247,7 @@ public class FourthWeekActivityData
                             itemsList.Add((VirtualItem)eqItem);
                         }
                     }
-                    else if (item[2] != null && item[2].Count > 0)
+                    if (item[2] != null && item[2].Count > 0)
                     {
                         for (int j = 0; j < item[2].Count; j++)
                         {
@@ -257,7 +257,7 @@ public class FourthWeekActivityData
                             itemsList.Add((VirtualItem)gem);
                         }
                     }
-                    else
+                    if ((item[0] == null || item[0].Count <= 0) && (item[1] == null || item[1].Count <= 0) && (item[2] == null || item[2].Count <= 0))
                     {
                         // This fallback is used when the first element has no non-empty group. It
                         // reads items as a flat list of [type, id, count] entries.
@@ -403,7 +403,7 @@ public class FourthWeekActivityData
                             itemsList.Add(vritem2);
                         }
                     }
-                    else if (item[1] != null && item[1].Count > 0)//equpi
+                    if (item[1] != null && item[1].Count > 0)//equpi
                     {
                         for (int j = 0; j < item[1].Count; j++)
                         {
@@ -413,7 +413,7 @@ public class FourthWeekActivityData
                             itemsList.Add((VirtualItem)eqItem);
                         }
                     }
-                    else if (item[2] != null && item[2].Count > 0)
+                    if (item[2] != null && item[2].Count > 0)
                     {
                         for (int j = 0; j < item[2].Count; j++)
                         {
@@ -423,7 +423,7 @@ public class FourthWeekActivityData
                             itemsList.Add((VirtualItem)gem);
                         }
                     }
-                    else
+                    if ((item[0] == null || item[0].Count <= 0) && (item[1] == null || item[1].Count <= 0) && (item[2] == null || item[2].Count <= 0))
                     {
                         JSONObject itemTmp = (JSONObject)items;
                         //status
