@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using Xunit;
@@ -64,5 +65,17 @@ public class TablesAndMessagesTests
         Assert.Equal(-1, data.user_activity_data.GetLeftCombat(0));
         Assert.Equal(0, data.user_activity_data.GetLeftCombat(1));
         Assert.Equal(new[] { -1, 0 }, data.user_activity_data.ToParam()[3]);
+    }
+
+    // The game's wire format (SelreNo.MsgPack, every request and reply): a double comes back as the double sent, and a
+    // pack that throws on an unsupported value leaves no bytes in front of the next one.
+    [Fact]
+    public void MessagesCarryADoubleWholeAndAFailedPackLeavesNothingBehind()
+    {
+        var read = (List<object>)SelreNo.MsgPack.DeserializeBytes(SelreNo.MsgPack.SerializeBytes(new List<object> { 1.5 }));
+        Assert.Equal(1.5, read[0]);
+
+        Assert.ThrowsAny<Exception>(() => SelreNo.MsgPack.SerializeBytes(new List<object> { 1, new object() }));
+        Assert.Equal(new byte[] { 0x91, 0x02 }, SelreNo.MsgPack.SerializeBytes(new List<object> { 2 }));
     }
 }
