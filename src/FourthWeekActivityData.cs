@@ -112,7 +112,8 @@ public class FourthWeekActivityData
     public void Dispose()
     {
         // After Dispose, SevenDayInfos is null. Later requests or replies that index it would
-        // fail, apart from the null checks in RequestQuestStatus and OnUpdateData.
+        // fail, apart from the null checks in RequestQuestStatus, OnUpdateData and the task-reward
+        // reply.
         if (mSevenDayInfos != null)
         {
             for (int i = 0; i < mSevenDayInfos.Length; i++)
@@ -341,9 +342,8 @@ public class FourthWeekActivityData
         }
         else
         {
-            // This path sends only the day, not the event id or item index. mHalfPriceItemIndex
-            // still picks which item gets marked as bought.
-            GameMgr.Instance.rpc.DesCall("buy_task_7days_item", new object[] { day }, OnRequestBuySevenDaysGift);
+            // This path sends the same 6, day and item index as the reward-processor path.
+            GameMgr.Instance.rpc.DesCall("buy_task_7days_item", new object[] { 6, day, index }, OnRequestBuySevenDaysGift);
         }
 
         return 0;
@@ -498,7 +498,7 @@ public class FourthWeekActivityData
                 if (response.Result == 0)
                 {
                     RewardProcess.ProcessReward(RewardFrom.Unknown, response.items);
-                    for (int i = 0; i < mSevenDayInfos.Length; i++)
+                    for (int i = 0; mSevenDayInfos != null && i < mSevenDayInfos.Length; i++)
                     {
                         for (int j = 0; j < mSevenDayInfos[i].TodayTarget.Count; j++)
                         {
