@@ -354,8 +354,8 @@ public class SevenDaysActivityData
         }
         else
         {
-            // This path sends only the day; the index is applied locally from mHalfPriceItemIndex.
-            GameMgr.Instance.rpc.DesCall("gs_buy_7days_item", new object[] { day }, OnRequestBuySevenDaysGift);
+            // This path sends the same day and item index as the reward-processor path.
+            GameMgr.Instance.rpc.DesCall("gs_buy_7days_item", new object[] { day, index }, OnRequestBuySevenDaysGift);
         }
         return 0;
     }
