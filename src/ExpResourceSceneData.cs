@@ -1012,7 +1012,7 @@ public class ResourceSceneItem
             break;
 
             case (int)ITEM_UNLOCK_TYPE.IUT_LEVELLIMIT_STAR:
-            conString = localPlayer.SceneMgr.GetStar() + KeywordsMgr.T("NOTICE_STAR");
+            conString = param.argument + KeywordsMgr.T("NOTICE_STAR");
             break;
 
             case (int)ITEM_UNLOCK_TYPE.IUT_LEVELLIMIT_RPG:
