@@ -129,8 +129,7 @@ public class UnLockItem//解锁模块
                 res = "LV" + param.argument;
                 break;
             case UnlockByStarCount:
-                // Shows the player's current star total, not param.argument.
-                res = localInfo.SceneMgr.GetStar() + KeywordsMgr.T("NOTICE_STAR");
+                res = param.argument + KeywordsMgr.T("NOTICE_STAR");
                 break;
             case UnlockByTask:
                 break;
