@@ -427,7 +427,7 @@ namespace SelreNo
 					return code;
 				} else if (code == 0xd0) {
 					byte[] bytes = readBytes (1);
-					return -((~bytes [0] & 0xff) + 1);
+					return (sbyte)bytes [0];
 				} else if (code == 0xcc) {
 					return readBytes (1) [0];
 				} else if (code == 0xd1) {
