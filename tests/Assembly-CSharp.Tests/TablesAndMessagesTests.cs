@@ -32,6 +32,19 @@ public class TablesAndMessagesTests
         Assert.Equal(new List<int> { 12 }, read.GetSceneQuicklyFightUnlockConditionsByIndex(0)[0].param1);
     }
 
+    // The table packer the system table's rows are read with (ConfigMsgPack) reads back a list and a string of more than
+    // 32767, which it writes as array 16 and str 16, and an int 8 that holds a positive number
+    [Fact]
+    public void TheTablePackerReadsBackLongListsAndStringsAndPositiveInt8()
+    {
+        var rows = new List<object>();
+        for (int i = 0; i < 40000; i++) rows.Add(i % 100);
+        var read = (List<object>)ConfigMsgPack.DeserializeBytes(ConfigMsgPack.SerializeBytes(new List<object> { rows, new string('a', 40000) }));
+        Assert.Equal(rows, (List<object>)read[0]);
+        Assert.Equal(40000, ((string)read[1]).Length);
+        Assert.Equal(5, ConfigMsgPack.DeserializeBytes(new byte[] { 0xd0, 5 }));
+    }
+
     [Fact]
     public void EndDungeonReplyIsReadByPositionAndAnErrorLeavesItEmpty()
     {
