@@ -85,9 +85,10 @@ public class TouchPointerEvent : MonoBehaviour,
     {
         // On devices without pressure support this always returns false, so DoTouchFunction is
         // never called.
-        if (Input.touchPressureSupported)
+        if (Input.touchPressureSupported && Input.touchCount > 0)
         {
-            // Only the first touch is read, and GetTouch(0) throws when no touch is active.
+            // Only the first touch is read, and only while a touch is active, since GetTouch(0)
+            // throws when none is.
             if (Input.GetTouch(0).pressure > 3.0f)
                 return true;
         }
