@@ -1549,10 +1549,15 @@ public class VersionCheck : MonoBehaviour
 				newFlag = 0;
 				break;
 			}
+			if (persistVal[i] > streamingVal[i])
+			{
+				newFlag = 1;
+				break;
+			}
 		}
 
 		int persist4 = 0, streaming4 = 0;
-		if (newFlag != 0)
+		if (newFlag == -1)
 		{
 			persist4 = persistVal[3];
 			streaming4 = streamingVal[3];
