@@ -373,4 +373,27 @@ public class BattleTests
             }
         });
     }
+
+    [Fact]
+    public void ADelayedEventQueuedWhileOneFiresCostsNoWaitingOneAndNoneFiresTwice()
+    {
+        // The battle's delayed events (trigger events, delayed hits, fly words) run on TimeDelayManager; here the
+        // first one's callback queues another while the manager is firing.
+        var fired = new List<string>();
+        TimeDelayManager<string> events = null;
+        events = new TimeDelayManager<string>(ev =>
+        {
+            fired.Add(ev);
+            if (ev == "first") events.Add("queued", 1f);
+        });
+        events.Add("first", 0.1f);
+        events.Add("waiting", 0.5f);
+
+        events.Update(0.2f);
+        Assert.Equal(new[] { "first" }, fired);
+        events.Update(0.5f);
+        Assert.Equal(new[] { "first", "waiting" }, fired);
+        events.Update(1f);
+        Assert.Equal(new[] { "first", "waiting", "queued" }, fired);
+    }
 }
