@@ -68,6 +68,27 @@ public class IdsEventsTests : IDisposable
         Assert.Equal(6, worn.EquipSeq);
     }
 
+    [Fact]
+    public void AScriptListenerThatRemovesItselfOnItsEventLeavesTheNextListenerItsCall()
+    {
+        // A script's one-time listener (EventMgr.AddListener) drops itself by its handle while the event is dispatched.
+        const int type = 990001;
+        var heard = new System.Collections.Generic.List<string>();
+        int once = 0;
+        once = EventMgr.Instance.AddListener(type, null, (self, e) => { heard.Add("once"); EventMgr.Instance.RemoveListener(type, once); });
+        EventMgr.Instance.AddListener(type, null, (self, e) => heard.Add("next"));
+        try
+        {
+            EventMgr.Instance.DispatchEvent(new CoreEvent(type, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(type, 0));
+            Assert.Equal(new[] { "once", "next", "next" }, heard);
+        }
+        finally
+        {
+            EventMgr.Instance.RemoveAllListenerByType(type);
+        }
+    }
+
     public void Dispose()
     {
         if (m_Started != null) m_Started.Dispose();
