@@ -228,11 +228,11 @@ public class MagicClashSceneData
     [NoToLua]
     public int RequestGetMagicClashBuyCount(int count)
     {
-        // Unlike the others, this one does not set the busy flag, yet its callback clears it.
         if (mbRequesting)
         {
             return (int)ProtoErrorCode.DESSERVICE_IS_ENTERING;
         }
+        mbRequesting = true;
         Log.d("购买次数" + count);
         GameMgr.Instance.rpc.DesCall("global_res_scene_buy_times", new object[] { count }, OnRequestGetMagicClashBuyCount);
         return (int)ProtoErrorCode.DESSERVICE_SUCCEED;
@@ -578,9 +578,8 @@ public class MagicClashSceneData
             curSceneItem.CurrentDungeon.Exp = 0;
             curSceneItem.CurrentDungeon.mResultDropList.Clear();
 
-            // Adds one drop list per returned item, each built from the full item array, and
-            // grants the whole array on every pass, so n items grant n times.
-            for (int i = 0; i < response.items.Length; i++)
+            // One drop list is built from the full item array, and the array is granted once.
+            if (response.items.Length > 0)
             {
                 List<VirtualItem> dropList = new List<VirtualItem>();
                 ProtoItemInfo[] itemInfos = RewardProcess.GetDiffRewardsForShow(response.items, null, RewardFrom.Unknown, 0);
