@@ -47,4 +47,17 @@ public partial class AfterLoginTests
         Assert.Equal(24, m_Game.LocalPlayerInfo.Energy);                        // the search's stamina (scene 40001's dungeon 1: 6)
         Assert.False(UIManager.Instance.ShowAnimLoading);
     }
+
+    // The gem reset page (UIResetGemPage) lists what a reset gives back as it asks it (GetNoLoseResetMaterial): the pushed
+    // level-1 Sea Pearl gives itself and level 1's 500 gold; reset (treasure_reborn), it is level 0 and gives only itself.
+    [Fact]
+    public void AResetGemGivesBackOnlyItselfWhenResetAgain()
+    {
+        GemItem gem = null;
+        Assert.True(ServerGame.PlayUntil(() => (gem = m_Game.LocalPlayerInfo.GemMgr.GetGem(1)) != null));
+        Assert.Equal(2, gem.GetNoLoseResetMaterial().Count);
+        Assert.Equal(0, gem.RequestReset(1));
+        Assert.True(ServerGame.PlayUntil(() => gem.Level == 0));
+        Assert.Equal(new[] { 80001 }, gem.GetNoLoseResetMaterial().Select(item => item.ID));
+    }
 }
