@@ -725,8 +725,8 @@ public class List_PlayerActorWrap
 			}
 			else{
 			LuaInterface.LuaFunction func=LuaScriptMgr.GetLuaFunction(L,2);
-			// The Lua comparer gets both items and its first result is unboxed straight to int.
-			// Negative means param0 sorts first, zero means equal, and positive means param1 sorts
+			// The Lua comparer gets both items and only the sign of its first result, a number, is
+			// used. Negative means param0 sorts first, zero means equal, and positive means param1 sorts
 			// first. The result must be consistent, or List.Sort may throw or produce an arbitrary
 			// order.
 			comparison=(param0,param1)=>{
@@ -736,7 +736,7 @@ public class List_PlayerActorWrap
 				func.PCall(fref,2);
 				object[] objs=func.PopValues(fref);
 				func.EndPCall(fref);
-				return (int)objs[0];
+				return System.Math.Sign(System.Convert.ToDouble(objs[0]));
 			};
 			}
 			list.Sort(comparison);
