@@ -65,7 +65,8 @@ public class SplashTests : IDisposable
         return check;
     }
 
-    // With no server kept, the Lua boot asks the gateway for the lists and opens the server list page; the player's
+    // With no server kept, the Lua boot asks the gateway for the lists and opens the server list page, where the gateway
+    // stays connected while the player lingers (its heartbeats answered, past the client's ten-second timeout); the player's
     // choice is kept (with the channel's server type, so it is LocalPlayerInfo.CurServer) and logged in to.
     [Fact]
     public void TheServerListPageShowsTheGatewaysServersAndTheChosenOneIsLoggedInTo()
@@ -88,6 +89,10 @@ public class SplashTests : IDisposable
             Assert.True(PlayUntil(() => (list = UIManager.Instance.CurrentPage as UIServerList) != null && list.IsShow &&
                                         list.FindElement<Text>(first + "/LblServerName").text != string.Empty));
             Assert.Equal("127.0.0.1", list.FindElement<Text>(first + "/LblServerName").text);
+            float idle = Time.realtimeSinceStartup;
+            Assert.True(PlayUntil(() => Time.realtimeSinceStartup > idle + 15f, 20000));
+            Assert.True(LORLERENDataMgr.Instance.Connected);
+            Assert.True(LORLEREN.Net.Simple.SimpleRPC.Instance.DelayTime >= 0f);  // a heartbeat went and was answered
 
             list.FindElement<Toggle>(first).isOn = true;                          // the player's choice
             Assert.True(PlayUntil(() => game.Logined));
