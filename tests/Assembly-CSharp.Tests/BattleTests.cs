@@ -231,6 +231,13 @@ public class BattleTests
             auto.isOn = true;                                                    // the player switches auto mode on
             Assert.True(battle.IsAutoCastSkill);
             Assert.False(auto.transform.Find("Hand").gameObject.activeSelf);     // and the screen shows it: its manual icon goes
+            BattleShareData.LockAutoMode(true);                                  // a guide locks it and hands it back
+            Assert.False(auto.interactable);
+            BattleShareData.UnlockAutoMode(true);
+            Assert.True(auto.interactable);
+            auto.isOn = false;                                                   // the player's switch works again
+            Assert.False(battle.IsAutoCastSkill);
+            auto.isOn = true;
             var speedUp = screen.FindElement<UnityEngine.UI.Toggle>("BattleUIScreen/SpeedUp");
             BattleSystemNew.SetSpeedUp(true);
             Assert.True(speedUp.isOn);
