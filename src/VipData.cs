@@ -970,7 +970,7 @@ public class VipData
                 length = gemItemJsonArray.Count;
                 for (int j = 0; j < length; j++)
                 {
-                    GemItem gemItem = new GemItem((int)gemItemJsonArray[j][1].n, 0, (long)(int)gemItemJsonArray[j][0].n);
+                    GemItem gemItem = new GemItem((int)gemItemJsonArray[j][1].n, 0, (long)gemItemJsonArray[j][0].n);
                     gemItem.Count = 1;
                     GameMgr.Instance.LocalPlayerInfo.GemMgr.AddGem(gemItem, false);
                 }
