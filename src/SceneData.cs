@@ -850,7 +850,7 @@ public class SceneData
             result = response[1][2];
             for (int i = 0; i < result.Count; i++)
             {
-                GemItem gem = new GemItem((int)result[i][1].n, 0, (int)result[i][0].n);
+                GemItem gem = new GemItem((int)result[i][1].n, 0, (long)result[i][0].n);
                 player.GemMgr.AddGem(gem, false);
             }
 
