@@ -252,7 +252,7 @@ public class FourthWeekActivityData
                     {
                         for (int j = 0; j < item[2].Count; j++)
                         {
-                            GemItem gem = new GemItem((int)item[2][j][1].n, 0, (int)item[2][j][0].n);
+                            GemItem gem = new GemItem((int)item[2][j][1].n, 0, (long)item[2][j][0].n);
                             gem.Count = 1;
                             GameMgr.Instance.LocalPlayerInfo.GemMgr.AddGem(gem);
                             itemsList.Add((VirtualItem)gem);
@@ -288,7 +288,7 @@ public class FourthWeekActivityData
 
             for (int j = 0; j < gemItem.Count; j++)
             {
-                GemItem gem = new GemItem((int)gemItem[j][1].n, 0, (int)gemItem[j][0].n);
+                GemItem gem = new GemItem((int)gemItem[j][1].n, 0, (long)gemItem[j][0].n);
                 gem.Count = 1;
                 GameMgr.Instance.LocalPlayerInfo.GemMgr.AddGem(gem);
                 itemsList.Add((VirtualItem)gem);
@@ -417,7 +417,7 @@ public class FourthWeekActivityData
                     {
                         for (int j = 0; j < item[2].Count; j++)
                         {
-                            GemItem gem = new GemItem((int)item[2][j][1].n, 0, (int)item[2][j][0].n);
+                            GemItem gem = new GemItem((int)item[2][j][1].n, 0, (long)item[2][j][0].n);
                             gem.Count = 1;
                             GameMgr.Instance.LocalPlayerInfo.GemMgr.AddGem(gem);
                             itemsList.Add((VirtualItem)gem);
@@ -451,7 +451,7 @@ public class FourthWeekActivityData
 
             for (int j = 0; j < gemItem.Count; j++)
             {
-                GemItem gem = new GemItem((int)gemItem[j][1].n, 0, (int)gemItem[j][0].n);
+                GemItem gem = new GemItem((int)gemItem[j][1].n, 0, (long)gemItem[j][0].n);
                 gem.Count = 1;
                 GameMgr.Instance.LocalPlayerInfo.GemMgr.AddGem(gem);
                 itemsList.Add((VirtualItem)gem);
