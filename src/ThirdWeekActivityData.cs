@@ -269,7 +269,7 @@ public class ThirdWeekActivityData
 					{
 						for (int i=0;i<json_gems.Count;i++)
 						{
-							var item2 =   new GemItem((int)json_gems[i][1].n, 0, (long)((int)json_gems[i][0].n));
+							var item2 =   new GemItem((int)json_gems[i][1].n, 0, (long)json_gems[i][0].n);
 							item2.Count = 1;
 							GameMgr.Instance.LocalPlayerInfo.GemMgr.AddGem(item2, false);		// UI_Inventory中更新玩家宝石等数据
 							get_items.Add(item2);
@@ -304,7 +304,7 @@ public class ThirdWeekActivityData
 			}
 			for (int i=0;i<jsonGems.Count;i++)
 			{
-				var item2 =   new GemItem((int)jsonGems[i][1].n, 0, (long)((int)jsonGems[i][0].n));
+				var item2 =   new GemItem((int)jsonGems[i][1].n, 0, (long)jsonGems[i][0].n);
 				item2.Count = 1;
 				GameMgr.Instance.LocalPlayerInfo.GemMgr.AddGem(item2, false);		// UI_Inventory中更新玩家宝石等数据
 				get_items.Add(item2);
@@ -428,7 +428,7 @@ public class ThirdWeekActivityData
 					{
 						for (int i=0;i<json_gems.Count;i++)
 						{
-							var item2 =   new GemItem((int)json_gems[i][1].n, 0, (long)((int)json_gems[i][0].n));
+							var item2 =   new GemItem((int)json_gems[i][1].n, 0, (long)json_gems[i][0].n);
 							item2.Count = 1;
 							GameMgr.Instance.LocalPlayerInfo.GemMgr.AddGem(item2, false);		// UI_Inventory中更新玩家宝石等数据
 							get_items.Add(item2);
@@ -461,7 +461,7 @@ public class ThirdWeekActivityData
 			}
 			for (int i=0;i<jsonGems.Count;i++)
 			{
-				var item2 =   new GemItem((int)jsonGems[i][1].n, 0, (long)((int)jsonGems[i][0].n));
+				var item2 =   new GemItem((int)jsonGems[i][1].n, 0, (long)jsonGems[i][0].n);
 				item2.Count = 1;
 				GameMgr.Instance.LocalPlayerInfo.GemMgr.AddGem(item2, false);		// UI_Inventory中更新玩家宝石等数据
 				get_items.Add(item2);
