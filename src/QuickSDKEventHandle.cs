@@ -71,11 +71,11 @@ public class QuickSDKEventHandle : QuickSDKListener
           // A login already in progress ignores the callback after the status is recorded.
           if (GameMgr.Instance.LoginProgress)
                return;
-          // An empty uid asks the SDK to log in again, yet execution still continues and stores
-          // the empty uid.
+          // An empty uid asks the SDK to log in again.
           if (userInfo.uid.Trim().Length <= 0)
           {
                QuickSDK.getInstance().login();
+               return;
           }
           LocalPlayerInfoData localPlayerInfo = GameMgr.Instance.LocalPlayerInfo;
           {
@@ -109,6 +109,7 @@ public class QuickSDKEventHandle : QuickSDKListener
           if (userInfo.uid.Trim().Length <= 0)
           {
                QuickSDK.getInstance().login();
+               return;
           }
           LocalPlayerInfoData localPlayerInfo = GameMgr.Instance.LocalPlayerInfo;
           localPlayerInfo.Name = userInfo.uid;
