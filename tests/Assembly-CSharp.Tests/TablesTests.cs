@@ -70,6 +70,11 @@ public class TablesTests
             // equip_enchant_open keyed by required level (rows 10 and 20): a level-15 equipment may enchant once
             GameMgr.Instance.LocalPlayerInfo.Equip.SyncEquipItemList(new JSONObject("[]"));
             Assert.Equal(1, new EquipItemNew(41001, 15).CanRefineCount);
+            // an activity day with no ranking or special rewards (neither table ships): the pages' lookups miss
+            var rank = new RechargeRankRewardTable();
+            Assert.Null(rank.GetRewardByIndex(1, 1, 0));
+            Assert.Equal(-1, rank.GetRewardLengthByIndex(1, 1, 0));
+            Assert.Equal(-1, new NewTurnTableSpecialRewardConfigTable().GetRewardInfoByDoubleIndex(1, 1, 0, 0));
         }
         finally
         {
