@@ -112,7 +112,8 @@ public class FourthWeekActivityData
     public void Dispose()
     {
         // After Dispose, SevenDayInfos is null. Later requests or replies that index it would
-        // fail, apart from the null checks in RequestQuestStatus and OnUpdateData.
+        // fail, apart from the null checks in RequestQuestStatus, OnUpdateData and the task-reward
+        // reply.
         if (mSevenDayInfos != null)
         {
             for (int i = 0; i < mSevenDayInfos.Length; i++)
@@ -237,7 +238,7 @@ public class FourthWeekActivityData
                             itemsList.Add(vritem2);
                         }
                     }
-                    else if (item[1] != null && item[1].Count > 0)//equpi
+                    if (item[1] != null && item[1].Count > 0)//equpi
                     {
                         for (int j = 0; j < item[1].Count; j++)
                         {
@@ -247,17 +248,17 @@ public class FourthWeekActivityData
                             itemsList.Add((VirtualItem)eqItem);
                         }
                     }
-                    else if (item[2] != null && item[2].Count > 0)
+                    if (item[2] != null && item[2].Count > 0)
                     {
                         for (int j = 0; j < item[2].Count; j++)
                         {
-                            GemItem gem = new GemItem((int)item[2][j][1].n, 0, (int)item[2][j][0].n);
+                            GemItem gem = new GemItem((int)item[2][j][1].n, 0, (long)item[2][j][0].n);
                             gem.Count = 1;
                             GameMgr.Instance.LocalPlayerInfo.GemMgr.AddGem(gem);
                             itemsList.Add((VirtualItem)gem);
                         }
                     }
-                    else
+                    if ((item[0] == null || item[0].Count <= 0) && (item[1] == null || item[1].Count <= 0) && (item[2] == null || item[2].Count <= 0))
                     {
                         // This fallback is used when the first element has no non-empty group. It
                         // reads items as a flat list of [type, id, count] entries.
@@ -287,7 +288,7 @@ public class FourthWeekActivityData
 
             for (int j = 0; j < gemItem.Count; j++)
             {
-                GemItem gem = new GemItem((int)gemItem[j][1].n, 0, (int)gemItem[j][0].n);
+                GemItem gem = new GemItem((int)gemItem[j][1].n, 0, (long)gemItem[j][0].n);
                 gem.Count = 1;
                 GameMgr.Instance.LocalPlayerInfo.GemMgr.AddGem(gem);
                 itemsList.Add((VirtualItem)gem);
@@ -341,9 +342,8 @@ public class FourthWeekActivityData
         }
         else
         {
-            // This path sends only the day, not the event id or item index. mHalfPriceItemIndex
-            // still picks which item gets marked as bought.
-            GameMgr.Instance.rpc.DesCall("buy_task_7days_item", new object[] { day }, OnRequestBuySevenDaysGift);
+            // This path sends the same 6, day and item index as the reward-processor path.
+            GameMgr.Instance.rpc.DesCall("buy_task_7days_item", new object[] { 6, day, index }, OnRequestBuySevenDaysGift);
         }
 
         return 0;
@@ -403,7 +403,7 @@ public class FourthWeekActivityData
                             itemsList.Add(vritem2);
                         }
                     }
-                    else if (item[1] != null && item[1].Count > 0)//equpi
+                    if (item[1] != null && item[1].Count > 0)//equpi
                     {
                         for (int j = 0; j < item[1].Count; j++)
                         {
@@ -413,17 +413,17 @@ public class FourthWeekActivityData
                             itemsList.Add((VirtualItem)eqItem);
                         }
                     }
-                    else if (item[2] != null && item[2].Count > 0)
+                    if (item[2] != null && item[2].Count > 0)
                     {
                         for (int j = 0; j < item[2].Count; j++)
                         {
-                            GemItem gem = new GemItem((int)item[2][j][1].n, 0, (int)item[2][j][0].n);
+                            GemItem gem = new GemItem((int)item[2][j][1].n, 0, (long)item[2][j][0].n);
                             gem.Count = 1;
                             GameMgr.Instance.LocalPlayerInfo.GemMgr.AddGem(gem);
                             itemsList.Add((VirtualItem)gem);
                         }
                     }
-                    else
+                    if ((item[0] == null || item[0].Count <= 0) && (item[1] == null || item[1].Count <= 0) && (item[2] == null || item[2].Count <= 0))
                     {
                         JSONObject itemTmp = (JSONObject)items;
                         //status
@@ -451,7 +451,7 @@ public class FourthWeekActivityData
 
             for (int j = 0; j < gemItem.Count; j++)
             {
-                GemItem gem = new GemItem((int)gemItem[j][1].n, 0, (int)gemItem[j][0].n);
+                GemItem gem = new GemItem((int)gemItem[j][1].n, 0, (long)gemItem[j][0].n);
                 gem.Count = 1;
                 GameMgr.Instance.LocalPlayerInfo.GemMgr.AddGem(gem);
                 itemsList.Add((VirtualItem)gem);
@@ -498,7 +498,7 @@ public class FourthWeekActivityData
                 if (response.Result == 0)
                 {
                     RewardProcess.ProcessReward(RewardFrom.Unknown, response.items);
-                    for (int i = 0; i < mSevenDayInfos.Length; i++)
+                    for (int i = 0; mSevenDayInfos != null && i < mSevenDayInfos.Length; i++)
                     {
                         for (int j = 0; j < mSevenDayInfos[i].TodayTarget.Count; j++)
                         {

@@ -267,7 +267,7 @@ public class SevenDaysActivityData
                         }
 
                     }
-                    else if (itemCards != null && itemCards.Count > 0)
+                    if (itemCards != null && itemCards.Count > 0)
                     {
                         for (int i = 0; i < itemCards.Count; ++i)
                         {
@@ -277,7 +277,7 @@ public class SevenDaysActivityData
                             items.Add(newItem);
                         }
                     }
-                    else if (gemCards != null && gemCards.Count > 0)
+                    if (gemCards != null && gemCards.Count > 0)
                     {
                         for (int i = 0; i < gemCards.Count; ++i)
                         {
@@ -287,7 +287,7 @@ public class SevenDaysActivityData
                             items.Add(gem);
                         }
                     }
-                    else
+                    if ((boyCard == null || boyCard.Count <= 0) && (itemCards == null || itemCards.Count <= 0) && (gemCards == null || gemCards.Count <= 0))
                     {
                         for (int i = 0; i < boyItems.Count; ++i)
                         {
@@ -354,8 +354,8 @@ public class SevenDaysActivityData
         }
         else
         {
-            // This path sends only the day; the index is applied locally from mHalfPriceItemIndex.
-            GameMgr.Instance.rpc.DesCall("gs_buy_7days_item", new object[] { day }, OnRequestBuySevenDaysGift);
+            // This path sends the same day and item index as the reward-processor path.
+            GameMgr.Instance.rpc.DesCall("gs_buy_7days_item", new object[] { day, index }, OnRequestBuySevenDaysGift);
         }
         return 0;
     }
@@ -411,7 +411,7 @@ public class SevenDaysActivityData
                             items.Add(itemData);
                         }
                     }
-                    else if (itemCards != null && itemCards.Count > 0)
+                    if (itemCards != null && itemCards.Count > 0)
                     {
                         for (int i = 0; i < itemCards.Count; ++i)
                         {
@@ -421,7 +421,7 @@ public class SevenDaysActivityData
                             items.Add(newItem);
                         }
                     }
-                    else if (gemCards != null && gemCards.Count > 0)
+                    if (gemCards != null && gemCards.Count > 0)
                     {
                         for (int i = 0; i < gemCards.Count; ++i)
                         {
@@ -431,7 +431,7 @@ public class SevenDaysActivityData
                             items.Add(gem);
                         }
                     }
-                    else
+                    if ((boyCard == null || boyCard.Count <= 0) && (itemCards == null || itemCards.Count <= 0) && (gemCards == null || gemCards.Count <= 0))
                     {
                         for (int i = 0; i < boyItems.Count; ++i)
                         {

@@ -116,8 +116,8 @@ public class ThirdWeekActivityData
     #endregion
 
     /// <summary>
-    /// After Dispose the array is null. Only ResortTask and the refresh paths check for null.
-    /// Claim, buy and task-reward callbacks index the array directly.
+    /// After Dispose the array is null. ResortTask, the refresh paths and the task-reward callback
+    /// check for null; claim and buy callbacks index the array directly.
     /// </summary>
     public void Dispose()
     {
@@ -228,8 +228,8 @@ public class ThirdWeekActivityData
 			JSONObject jsonGems = jsonItem [2];
 			List<VirtualItem> get_items=new List<VirtualItem>();
 			// Only the first pack inside the item list is read. Its item, equipment and gem lists
-			// are mutually exclusive: the first non-empty one wins. If all three are empty, the
-			// outer item list is read as plain items instead.
+			// are each applied. If all three are empty, the outer item list is read as plain items
+			// instead.
 			if(jsonItems!=null && jsonItems.Count>0)
 			{
 				JSONObject jsonItemsPack= jsonItems[0];
@@ -255,7 +255,7 @@ public class ThirdWeekActivityData
 							get_items.Add(item2);
 						}
 					}
-					else if(json_equips!=null && json_equips.Count>0)
+					if(json_equips!=null && json_equips.Count>0)
 					{
 						for (int i=0;i<json_equips.Count;i++)
 						{
@@ -265,17 +265,17 @@ public class ThirdWeekActivityData
 							get_items.Add(equip);
 						}
 					}
-					else if(json_gems!=null && json_gems.Count>0)
+					if(json_gems!=null && json_gems.Count>0)
 					{
 						for (int i=0;i<json_gems.Count;i++)
 						{
-							var item2 =   new GemItem((int)json_gems[i][1].n, 0, (long)((int)json_gems[i][0].n));
+							var item2 =   new GemItem((int)json_gems[i][1].n, 0, (long)json_gems[i][0].n);
 							item2.Count = 1;
 							GameMgr.Instance.LocalPlayerInfo.GemMgr.AddGem(item2, false);		// UI_Inventory中更新玩家宝石等数据
 							get_items.Add(item2);
 						}
 					}
-					else
+					if((json_items==null || json_items.Count<=0) && (json_equips==null || json_equips.Count<=0) && (json_gems==null || json_gems.Count<=0))
 					{
 						for (int i=0;i<jsonItems.Count;i++)
 						{
@@ -304,7 +304,7 @@ public class ThirdWeekActivityData
 			}
 			for (int i=0;i<jsonGems.Count;i++)
 			{
-				var item2 =   new GemItem((int)jsonGems[i][1].n, 0, (long)((int)jsonGems[i][0].n));
+				var item2 =   new GemItem((int)jsonGems[i][1].n, 0, (long)jsonGems[i][0].n);
 				item2.Count = 1;
 				GameMgr.Instance.LocalPlayerInfo.GemMgr.AddGem(item2, false);		// UI_Inventory中更新玩家宝石等数据
 				get_items.Add(item2);
@@ -347,9 +347,8 @@ public class ThirdWeekActivityData
 		} 
 		else
 		{
-			// This path sends only the day. The reward-processor path also sends 5 and the item
-			// index.
-			GameMgr.Instance.rpc.DesCall("buy_task_7days_item", new object[] { day }, OnRequestBuySevenDaysGift);
+			// This path sends the same 5, day and item index as the reward-processor path.
+			GameMgr.Instance.rpc.DesCall("buy_task_7days_item", new object[] { 5, day, index }, OnRequestBuySevenDaysGift);
 		}
 		return 0;
 	}
@@ -415,7 +414,7 @@ public class ThirdWeekActivityData
 							get_items.Add(item2);
 						}
 					}
-					else if(json_equips!=null && json_equips.Count>0)
+					if(json_equips!=null && json_equips.Count>0)
 					{
 						for (int i=0;i<json_equips.Count;i++)
 						{
@@ -425,17 +424,17 @@ public class ThirdWeekActivityData
 							get_items.Add(equip);
 						}
 					}
-					else if(json_gems!=null && json_gems.Count>0)
+					if(json_gems!=null && json_gems.Count>0)
 					{
 						for (int i=0;i<json_gems.Count;i++)
 						{
-							var item2 =   new GemItem((int)json_gems[i][1].n, 0, (long)((int)json_gems[i][0].n));
+							var item2 =   new GemItem((int)json_gems[i][1].n, 0, (long)json_gems[i][0].n);
 							item2.Count = 1;
 							GameMgr.Instance.LocalPlayerInfo.GemMgr.AddGem(item2, false);		// UI_Inventory中更新玩家宝石等数据
 							get_items.Add(item2);
 						}
 					}
-					else
+					if((json_items==null || json_items.Count<=0) && (json_equips==null || json_equips.Count<=0) && (json_gems==null || json_gems.Count<=0))
 					{
 						for (int i=0;i<jsonItems.Count;i++)
 						{
@@ -462,7 +461,7 @@ public class ThirdWeekActivityData
 			}
 			for (int i=0;i<jsonGems.Count;i++)
 			{
-				var item2 =   new GemItem((int)jsonGems[i][1].n, 0, (long)((int)jsonGems[i][0].n));
+				var item2 =   new GemItem((int)jsonGems[i][1].n, 0, (long)jsonGems[i][0].n);
 				item2.Count = 1;
 				GameMgr.Instance.LocalPlayerInfo.GemMgr.AddGem(item2, false);		// UI_Inventory中更新玩家宝石等数据
 				get_items.Add(item2);
@@ -503,7 +502,7 @@ public class ThirdWeekActivityData
                 if (response.Result == 0)
                 {
                     RewardProcess.ProcessReward(RewardFrom.Unknown, response.items);
-                    for (int i = 0; i < mSevenDayInfos.Length; i++)
+                    for (int i = 0; mSevenDayInfos != null && i < mSevenDayInfos.Length; i++)
                     {
                         for (int j = 0; j < mSevenDayInfos[i].TodayTarget.Count; j++)
                         {

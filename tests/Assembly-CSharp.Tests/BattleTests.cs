@@ -231,6 +231,13 @@ public class BattleTests
             auto.isOn = true;                                                    // the player switches auto mode on
             Assert.True(battle.IsAutoCastSkill);
             Assert.False(auto.transform.Find("Hand").gameObject.activeSelf);     // and the screen shows it: its manual icon goes
+            BattleShareData.LockAutoMode(true);                                  // a guide locks it and hands it back
+            Assert.False(auto.interactable);
+            BattleShareData.UnlockAutoMode(true);
+            Assert.True(auto.interactable);
+            auto.isOn = false;                                                   // the player's switch works again
+            Assert.False(battle.IsAutoCastSkill);
+            auto.isOn = true;
             var speedUp = screen.FindElement<UnityEngine.UI.Toggle>("BattleUIScreen/SpeedUp");
             BattleSystemNew.SetSpeedUp(true);
             Assert.True(speedUp.isOn);
@@ -372,5 +379,28 @@ public class BattleTests
                 battle.Clear();
             }
         });
+    }
+
+    [Fact]
+    public void ADelayedEventQueuedWhileOneFiresCostsNoWaitingOneAndNoneFiresTwice()
+    {
+        // The battle's delayed events (trigger events, delayed hits, fly words) run on TimeDelayManager; here the
+        // first one's callback queues another while the manager is firing.
+        var fired = new List<string>();
+        TimeDelayManager<string> events = null;
+        events = new TimeDelayManager<string>(ev =>
+        {
+            fired.Add(ev);
+            if (ev == "first") events.Add("queued", 1f);
+        });
+        events.Add("first", 0.1f);
+        events.Add("waiting", 0.5f);
+
+        events.Update(0.2f);
+        Assert.Equal(new[] { "first" }, fired);
+        events.Update(0.5f);
+        Assert.Equal(new[] { "first", "waiting" }, fired);
+        events.Update(1f);
+        Assert.Equal(new[] { "first", "waiting", "queued" }, fired);
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using Xunit;
@@ -29,6 +30,19 @@ public class TablesAndMessagesTests
         var unlock = Assert.Single(read.GetSceneUnlockConditionsByIndex(0));
         Assert.Equal(new List<int> { 30 }, unlock.param1);
         Assert.Equal(new List<int> { 12 }, read.GetSceneQuicklyFightUnlockConditionsByIndex(0)[0].param1);
+    }
+
+    // The table packer the system table's rows are read with (ConfigMsgPack) reads back a list and a string of more than
+    // 32767, which it writes as array 16 and str 16, and an int 8 that holds a positive number
+    [Fact]
+    public void TheTablePackerReadsBackLongListsAndStringsAndPositiveInt8()
+    {
+        var rows = new List<object>();
+        for (int i = 0; i < 40000; i++) rows.Add(i % 100);
+        var read = (List<object>)ConfigMsgPack.DeserializeBytes(ConfigMsgPack.SerializeBytes(new List<object> { rows, new string('a', 40000) }));
+        Assert.Equal(rows, (List<object>)read[0]);
+        Assert.Equal(40000, ((string)read[1]).Length);
+        Assert.Equal(5, ConfigMsgPack.DeserializeBytes(new byte[] { 0xd0, 5 }));
     }
 
     [Fact]
@@ -64,5 +78,17 @@ public class TablesAndMessagesTests
         Assert.Equal(-1, data.user_activity_data.GetLeftCombat(0));
         Assert.Equal(0, data.user_activity_data.GetLeftCombat(1));
         Assert.Equal(new[] { -1, 0 }, data.user_activity_data.ToParam()[3]);
+    }
+
+    // The game's wire format (SelreNo.MsgPack, every request and reply): a double comes back as the double sent, and a
+    // pack that throws on an unsupported value leaves no bytes in front of the next one.
+    [Fact]
+    public void MessagesCarryADoubleWholeAndAFailedPackLeavesNothingBehind()
+    {
+        var read = (List<object>)SelreNo.MsgPack.DeserializeBytes(SelreNo.MsgPack.SerializeBytes(new List<object> { 1.5 }));
+        Assert.Equal(1.5, read[0]);
+
+        Assert.ThrowsAny<Exception>(() => SelreNo.MsgPack.SerializeBytes(new List<object> { 1, new object() }));
+        Assert.Equal(new byte[] { 0x91, 0x02 }, SelreNo.MsgPack.SerializeBytes(new List<object> { 2 }));
     }
 }
