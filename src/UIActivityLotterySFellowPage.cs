@@ -187,11 +187,20 @@ public class UIActivityLotterySFellowPage : UIBasePage
             RemoveAllButtonListeners( tmpFellowBtn );
             AddButtonEventListener( tmpFellowBtn, this.OnClickFellow, tmpActorInfo.ID );
 
-            // The first time cell 0 is filled, it is auto-selected so its highlight matches the
-            // default mSelectFellowId.
-            if (mCurSelectedImg == null && dataIndex == 0)
+            // A filled cell shows its highlight only when its fellow matches mSelectFellowId, so
+            // recycled cells follow the current selection.
+            Image tmpSelectImg = FindElement<Image>(go, "Select");
+            if (tmpActorInfo.ID == mSelectFellowId)
             {
                 OnClickFellow(tmpFellowBtn, tmpActorInfo.ID);
+            }
+            else if (tmpSelectImg != null)
+            {
+                tmpSelectImg.gameObject.SetActive(false);
+                if (mCurSelectedImg == tmpSelectImg)
+                {
+                    mCurSelectedImg = null;
+                }
             }
         }
 
