@@ -571,10 +571,10 @@ public class UIAdjutantAppointmentInfoPage : UIBasePage
 
     void OnBtnLevelUp()
     {
-        // Assumes NeedMoney is set, since the upgrade button is only reachable below MaxLevel.
+        // A cabin level without a money cost needs no money check.
         ItemData vItem = mCabinItem.NeedMoney;
-        int ownCount = GameMgr.Instance.LocalPlayerInfo.GetItemCount(vItem.ID, vItem.Type);
-        int needCount = vItem.Count;
+        int ownCount = vItem != null ? GameMgr.Instance.LocalPlayerInfo.GetItemCount(vItem.ID, vItem.Type) : 0;
+        int needCount = vItem != null ? vItem.Count : 0;
         if (ownCount >= needCount)
         {
             int ret = mCabinItem.RequestLevelUp(mTeamIndex, mTeamMemberIndex, mCabinIndex);
