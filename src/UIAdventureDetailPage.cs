@@ -355,11 +355,11 @@ public class UIAdventureDetailPage : UIBasePage
             UIUtility.SetChildVisible(mGoRewardList.transform, false);
         }
 
-        if (null == mDropItemList)
+        if (null == mDropItemList || null == mDungeonItem)
             return;
 
-        // Status 2 shows the "passed" label in place of the drops. mDungeonItem is not
-        // null-checked at this point.
+        // Status 2 shows the "passed" label in place of the drops. mDungeonItem is
+        // null-checked just above.
         if (mDungeonItem.DungeonStatus == 2)
         {
             UIUtility.SetVisible(PageBody.transform, "AdventureDetailUIPage/ImgFrame/Mask/GrpEnemy/GrpReward/LblPassed", true);
@@ -460,6 +460,8 @@ public class UIAdventureDetailPage : UIBasePage
             // A passed dungeon (status 2) can still be fought only when it is a boss dungeon.
             if (mDungeonItem.DungeonStatus == 1 || (mDungeonItem.DungeonStatus == 2 && mDungeonItem.DungeonItem.DungeonType == EnumInfo.DungeonMonsterType.Boss))
             {
+                if (null == mSceneItem)
+                    return;
                 mAdventureData.CurrentSelectedScene = mSceneItem;
                 // The selected scene's type is set to Adventure before the battle starts, so the
                 // battle reads this mode from it.
