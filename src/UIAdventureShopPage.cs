@@ -413,17 +413,17 @@ class UIAdventureShopPage : UIBasePage
         }
 
         // The float result is cut to an int. A discountCost of 0, from a missing cost entry or a
-        // small price with a small discount, would make the division below throw.
+        // small price with a small discount, leaves only the stock left as the limit.
         int discountCost = (int)(_costCount * mCurShopItem.Discount / 10f);
         int playerCount = GameMgr.Instance.LocalPlayerInfo.Inventory.GetItemQuantity(_costID);
 
         //最大购买量
-        return Mathf.Min(playerCount / discountCost, mCurShopItem.BuyItemMaxNum - mCurShopItem.HasBuyNum);
+        return Mathf.Min(discountCost > 0 ? playerCount / discountCost : int.MaxValue, mCurShopItem.BuyItemMaxNum - mCurShopItem.HasBuyNum);
     }
 
     /// <summary>
     /// Inside the expression, Min(0, x) is never more than 0, so Max(1, …) always gives 1. The
-    /// division still runs, though, so it throws in the same case as GetMaxBuyNumber.
+    /// division is skipped when the discounted price is 0.
     /// </summary>
     int GetMinBuyNumber()
     {
@@ -440,7 +440,7 @@ class UIAdventureShopPage : UIBasePage
         int playerCount = GameMgr.Instance.LocalPlayerInfo.Inventory.GetItemQuantity(_costID);
 
         //最小购买量
-        return Mathf.Max(1, Mathf.Min(0, playerCount / discountCost));
+        return Mathf.Max(1, Mathf.Min(0, discountCost > 0 ? playerCount / discountCost : 0));
     }
 
     /// <summary>
