@@ -76,6 +76,7 @@ public class UIBasePage : MonoBehaviour
     private bool mIsPageEnabled;
 
     protected bool mIsNotify;
+    private int mNotifyOpenCount;
 
     protected Vector2 mBodyOffset = Vector2.zero;
     protected bool mbBodyOffsetInited = false;
@@ -345,6 +346,7 @@ public class UIBasePage : MonoBehaviour
         if (mIsNotify)
         {
             UIManager.Instance.showNotifyFlag++;
+            mNotifyOpenCount++;
         }
 
         DisableGroupInteraction();
@@ -475,8 +477,9 @@ public class UIBasePage : MonoBehaviour
     {
 
         OnClose(parameter);
-        if (mIsNotify)
+        if (mIsNotify && mNotifyOpenCount > 0)
         {
+            mNotifyOpenCount--;
             UIManager.Instance.showNotifyFlag--;
         }
 
@@ -1260,7 +1263,7 @@ public class UIBasePage : MonoBehaviour
         GameObject title = FindElementGo(imgFlag, "Title");
         GameObject image = FindElementGo(imgFlag, "Image");
 
-        if(mTopMenu.HideTitle)
+        if(mTopMenu != null && mTopMenu.HideTitle)
         {
             DisActiveGo(imgFlag);
         }
@@ -2299,7 +2302,7 @@ public class UIBasePage : MonoBehaviour
         {
             for (int i = 0; i < mDisabledCameras.Count; ++i)
             {
-                if (mDisabledCameras != null)
+                if (mDisabledCameras[i])
                 {
                     mDisabledCameras[i].enabled = true;
                 }
@@ -3608,7 +3611,28 @@ public class UIBasePage : MonoBehaviour
 
         // A page disposed or stripped of its body while loading ignores late results; no child is
         // parented to a destroyed body.
-        if (mIsDisposed || !PageBody) return;
+        if (mIsDisposed || !PageBody)
+        {
+            if (go != null)
+            {
+                Destroy(go);
+            }
+
+            if (mMultiAssetsGo != null)
+            {
+                for (int i = 0; i < mMultiAssetsGo.Count; i++)
+                {
+                    if (mMultiAssetsGo[i] != null)
+                    {
+                        Destroy(mMultiAssetsGo[i]);
+                    }
+                }
+
+                mMultiAssetsGo.Clear();
+            }
+
+            return;
+        }
         // mMultiAssets below zero marks a single-request load. The multi-bundle path sets it to
         // the request count and counts down, so the page is built only when the last object
         // arrives. The array is in arrival order, not in mAssetBundle order.
