@@ -111,7 +111,7 @@ public class UIBattleDataPage : UIBasePage
         // right best 400 gives the right bar 0.5.
         int maxDamage = Mathf.Max(GetMaxDamageNumber(left), GetMaxDamageNumber(right));
         // 伤害排名
-        left.Sort((FighterStatistics a, FighterStatistics b) => { return a.damage >= b.damage ? -1 : 1; });
+        left.Sort((FighterStatistics a, FighterStatistics b) => { return b.damage.CompareTo(a.damage); });
         for (int i = 0; i < left.Count; ++i)
         {
             GameObject go;
@@ -137,7 +137,7 @@ public class UIBattleDataPage : UIBasePage
         DisActiveGo(itemGo);
 
         // 伤害排名
-        right.Sort((FighterStatistics a, FighterStatistics b) => { return a.damage >= b.damage ? -1 : 1; });
+        right.Sort((FighterStatistics a, FighterStatistics b) => { return b.damage.CompareTo(a.damage); });
         for (int i = 0; i < right.Count; ++i)
         {
             GameObject go;
