@@ -167,6 +167,11 @@ public class UIBookBuffActivePage : UIBasePage
         // active.
         ActiveGo(FindElementGo(templeteItem, "GrpFellow"));
         Transform fellow = templeteItem.transform.Find("GrpFellow");
+        foreach (Transform child in reward.transform)
+        {
+            if (child.name.StartsWith("actor"))
+                DisActiveGo(child.gameObject);
+        }
         for (i = 0; i < mFellowList.Count; i++)
         {
             var newItemName = String.Format("actor{0}", mFellowList[i]);
@@ -179,8 +184,8 @@ public class UIBookBuffActivePage : UIBasePage
                 itemGo.name = newItemName;
                 itemGo.transform.SetParent(reward.transform);
                 itemGo.transform.localScale = templeteItem.transform.localScale; ;
-                ActiveGo(itemGo);
             }
+            ActiveGo(itemGo);
 
             PlayerActor ta = GameMgr.Instance.LocalPlayerInfo.FellowInventory.GetFellow(mFellowList[i]);
             // Expects each item's first child's first child to hold the hero skin display.
