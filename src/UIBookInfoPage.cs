@@ -942,6 +942,7 @@ public class UIBookInfoPage : UIBasePage
             AvatarSizeData.Instance.SetAvatarRotation(mFellowInstance.name, mFellowInstance);
             ActiveGo(mFellowInstance);
         }
+        yield return null;
         mLoadAvartar = null;
     }
 
@@ -956,9 +957,9 @@ public class UIBookInfoPage : UIBasePage
         if (avatar != null)
         {
             avatar.transform.localPosition = new Vector3(1000, 0f, 0);
+            mLoadedAvatars.Add(avatar.name, avatar);
         }
         mFellowInstance = avatar;
-        mLoadedAvatars.Add(avatar.name, avatar);
     }
 
     /// <summary>
@@ -1039,10 +1040,21 @@ public class UIBookInfoPage : UIBasePage
     }
 
     /// <summary>
-    /// Destroys only the currently shown model and hides the shared hero show before closing.
+    /// Destroys every cached model and hides the shared hero show before closing.
     /// </summary>
     private void OnClickClose()
     {
+        if (mLoadedAvatars != null)
+        {
+            foreach (GameObject cached in mLoadedAvatars.Values)
+            {
+                if (cached != null && cached != mFellowInstance)
+                {
+                    cached.Destroy();
+                }
+            }
+            mLoadedAvatars.Clear();
+        }
         if (mFellowInstance != null)
         {
             mFellowInstance.Destroy();
