@@ -188,6 +188,7 @@ public class UIBookPage : UIBasePage
 
     bool HasShowed = false;
     int mRequestFellowID = 0;
+    private HashSet<GameObject> mBoundFellowButtons = new HashSet<GameObject>();
 
     void FillTopMenu()
     {
@@ -639,10 +640,13 @@ public class UIBookPage : UIBasePage
                 uiClick = button.AddComponent<Button>();
             }
 
-            // AddButtonEventListener is used on items that FillFellowHave reuses, so every refill
-            // can attach another copy of the handler.
-            AddButtonEventListener(uiClick, OnClickFellowButton);
-            RedPointMgr.Instance.AddRedPoint(button, button.GetComponent<RectTransform>(), ERedPointIDs.ERD_BOOK_FELLOW, player.ID);
+            // FillFellowHave reuses items, so the handler and red point are attached only once
+            // per button.
+            if (mBoundFellowButtons.Add(button))
+            {
+                AddButtonEventListener(uiClick, OnClickFellowButton);
+                RedPointMgr.Instance.AddRedPoint(button, button.GetComponent<RectTransform>(), ERedPointIDs.ERD_BOOK_FELLOW, player.ID);
+            }
         }
     }
 
@@ -756,7 +760,10 @@ public class UIBookPage : UIBasePage
                 uiClick = button.AddComponent<Button>();
             }
 
-            AddButtonEventListener(uiClick, OnClickNoFellowButton);
+            if (mBoundFellowButtons.Add(button))
+            {
+                AddButtonEventListener(uiClick, OnClickNoFellowButton);
+            }
         }
     }
 
@@ -856,7 +863,19 @@ public class UIBookPage : UIBasePage
         base.Show();
         if (HasShowed)
         {
+            mFellowData.Sort();
             mFellowData.SortUnHaveFellow();
+            mPlayers = mFellowData.GetAllFellow();
+            mNPlayers = mFellowData.GetAllFellowNotHave(0);
+            FilterInvalidPlayers();
+            foreach (var p in mPlayers)
+            {
+                GameObject stale = FindElementGo(GrpFellowGrid, string.Format("actorN{0}", p.ID));
+                if (stale != null)
+                {
+                    PushNFellowGo(stale);
+                }
+            }
             FillFellowHave();
             FillFellowNotHave();
             FillEquips();
