@@ -262,7 +262,7 @@ public class UICaptainExchangePage : UIBasePage
         }
         string str = (string)evt.Data;
         int result = -1;
-        if (str != null || str.Split('|').Length == 3)
+        if (str != null && str.Split('|').Length == 3)
         {
             result = int.Parse(str.Split('|')[0]);
         }
