@@ -547,7 +547,7 @@ public class UIChallengePage : UIBasePage
 
     void OnClickNextFloor()
     {
-        if (mAllChallengeScene == null || mAllChallengeScene.Count == 0)
+        if (mAllChallengeScene == null || mCurFloor >= mAllChallengeScene.Count - 1)
             return;
         mCurFloor++;
         mCurScene = mAllChallengeScene[mCurFloor];
