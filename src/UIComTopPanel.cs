@@ -28,8 +28,8 @@ class UIComTopPanel : UIBasePanel
 
     void OnAssetLoaded(GameObject go)
     {
-        // Unlike the button panel, there is no disposed or null check here, so a load finishing
-        // after Dispose uses the cleared parent.
+        // A load finishing after Dispose is ignored, since the parent has been cleared.
+        if (mbDisposed || mParent == null) return;
         mPanelBody = go;
 
         mPanelBody.transform.SetParent(mParent.transform);
