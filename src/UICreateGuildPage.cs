@@ -902,6 +902,7 @@ public class UICreateGuildPage : UIBasePage
             {
                 if (GameMgr.Instance.LocalPlayerInfo.CanReqJoinGuild())
                 {
+                    FreeGuild = false;
                     if (mAllGuild[(int)param].JoinType == 1)
                     {
                         // Remembered for OnJoinGuild: a join to a free guild opens the guild page,
@@ -930,6 +931,7 @@ public class UICreateGuildPage : UIBasePage
         {
             if (GameMgr.Instance.LocalPlayerInfo.CanReqJoinGuild())
             {
+                FreeGuild = false;
                 if (mResultGuilds[(int)param].JoinType == 1)
                 {
                     FreeGuild = true;
