@@ -277,7 +277,7 @@ public class UICrossServiceResourceDifficultyPage : UIBasePage
                 Toggle tog = FindElement<Toggle>(mMidGo, "Masktab/GrpTab/tab" + mCurIndex);
                 // The previous port is re-selected only if it is still open. Otherwise every tab's
                 // look is recomputed and the first open port is chosen.
-                if (mAllPort[mCurIndex].IsOpen == true)
+                if (mCurIndex >= 0 && mAllPort[mCurIndex].IsOpen == true)
                 {
                     tog.isOn = true;
                 } else {
@@ -453,15 +453,16 @@ public class UICrossServiceResourceDifficultyPage : UIBasePage
     private void OnGoToSailing(object param)
     {
         int index = (int)param;
-        // The chosen difficulty is stored on the manager before the map switch, so the sailing
-        // side can read it.
-        mResourceMgr.CurrentDifficulty = mTaskList[index];
         //如果港口没开启，跳转回去
         if (mAllPort[mCurIndex].IsOpen == false)
         {
             UIManager.Instance.MessagePopUp(KeywordsMgr.T("EXPEDITION_BATTLEFIELD_NO_OPEN"));
             ResetToggle();
+            return;
         }
+        // The chosen difficulty is stored on the manager before the map switch, so the sailing
+        // side can read it.
+        mResourceMgr.CurrentDifficulty = mTaskList[index];
 
         // Whether a "MainCity" object exists in the scene decides the path. Without one, the
         // freight world is entered through FreightWorldMgr; with one, the map is switched through
