@@ -216,10 +216,11 @@ public class UICrossServiceResourceScoreRankPage : UIBasePage
         {
             return;
         }
-        // The top record is inserted only while the list has at most one page. The list is the
-        // manager's own RankInfoList, so repeated refreshes of that same list would insert it
-        // again.
-        if(mSailingRankList.Count <= mGetCount)
+        // The top record is inserted only while the list has at most one page, and only if it is
+        // not already at row 0, since the list is the manager's own RankInfoList and is refreshed
+        // again on later page replies.
+        if(mSailingRankList.Count <= mGetCount &&
+           (mSailingRankList.Count == 0 || !ReferenceEquals(mSailingRankList[0], mTopScoreRankInfo)))
         {
             mSailingRankList.Insert(0, mTopScoreRankInfo);
         }
@@ -467,9 +468,9 @@ public class UICrossServiceResourceScoreRankPage : UIBasePage
             // mStartIndex advances only on success, and it becomes the offset of the next page
             // request.
             mStartIndex += mGetCount;
-            // A list of at most one page is treated as the initial load, so the top record is
-            // fetched next. A longer list means a later page arrived, and the view just refreshes.
-            if (mSailingRankList.Count <= mGetCount)
+            // Until the top record has arrived, the reply is treated as the initial load, so the
+            // top record is fetched next. Otherwise a later page arrived, and the view just refreshes.
+            if (mTopScoreRankInfo == null)
             {
                 int ret = mResourceMgr.RequestGetTopScoreRankInfo();
                 if (ret == (int)ETcpErrno.ETCPERR_SUCCESS)
