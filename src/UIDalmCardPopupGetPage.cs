@@ -441,7 +441,7 @@ public class UIDalmCardPopupGetPage : UIBasePage
 
                 UIUtility.FillIcon(soulStone, img);
                 UIUtility.FillFrame(soulStone, imgFrame);
-                FillText(tex, soulStone.Count.ToString());
+                FillText(FindElement<Text>(item, "LblNumber"), soulStone.Count.ToString());
                 EffectUtility.Instance.ShowEffectByVirtualItem(item, soulStone, EffectCfg, mEffectPONames, SortingOrder);
             }
 
@@ -834,13 +834,13 @@ public class UIDalmCardPopupGetPage : UIBasePage
         if (OpenTypeCommon == mCurType
             && protoItems != null && lastShowItemInfoIdx < (protoItems.Length - 1))
         {
-            StartCoroutine(ShowProtoItems(lastShowItemInfoIdx + 1));
+            mShow = StartCoroutine(ShowProtoItems(lastShowItemInfoIdx + 1));
             return;
         }
         if (OpenTypeExpeditionQuick == mCurType
             && protoItems != null && lastShowItemInfoIdx < (protoItems.Length - 1))
         {
-            StartCoroutine(ShowProtoItems(lastShowItemInfoIdx + 1));
+            mShow = StartCoroutine(ShowProtoItems(lastShowItemInfoIdx + 1));
             return;
         }
         
