@@ -101,6 +101,7 @@ public class UIDialogController : MonoBehaviour
     private void ResetDialog()
     {
         StopAllCoroutines();
+        moveCount = 0;
         ClearTalkAssets();
 
         talkInfos = null;
@@ -451,7 +452,7 @@ public class UIDialogController : MonoBehaviour
         if (!DeviceInfo.bWideScreen)
         {
             Transform talk = transform.Find("Bottom");
-            if (talk != null)
+            if (talk != null && go.transform.Find("imgHalfBody") != null)
             {
                 RectTransform bottomRect = talk.GetComponent<RectTransform>();
                 float bottomPosY = bottomRect.anchoredPosition.y;
@@ -723,7 +724,7 @@ public class UIDialogController : MonoBehaviour
         ResMgr.Instance.LoadMultiSpriteAsset(packageName, new string[] { imgName}, OnBgSpriteLoad);
         // Waits at most about 2 seconds for the sprite; if it has not loaded by then, no
         // background is shown.
-        for (float waitTime = 0; currentLoadingBgSprite == null && waitTime < 2; waitTime += Time.deltaTime)
+        for (float waitTime = 0; currentLoadingBgSprite == null && waitTime < 2; waitTime += Time.unscaledDeltaTime)
         {
             yield return 1;
         }
@@ -749,10 +750,10 @@ public class UIDialogController : MonoBehaviour
             img.sprite = currentLoadingBgSprite;
             img.gameObject.SetActive(true);
 
-            for (float time = 0, speed = 1 / defaultFadeBgTime; time < defaultFadeBgTime; time += Time.deltaTime)
+            for (float time = 0, speed = 1 / defaultFadeBgTime; time < defaultFadeBgTime; time += Time.unscaledDeltaTime)
             {
                 yield return 1;
-                img.color = img.color.SetAlpha(Mathf.MoveTowards(img.color.a, 1, speed * Time.deltaTime));
+                img.color = img.color.SetAlpha(Mathf.MoveTowards(img.color.a, 1, speed * Time.unscaledDeltaTime));
             }
             // Alpha is forced to 1 at the end, since the loop can finish just short of it.
             img.color = img.color.SetAlpha(1);
