@@ -41,7 +41,7 @@ public class UIDialogErrorPage : UIDialogPage
 
     /// <summary>
     /// Keys are lowercase here ("ok", "cancel"), unlike the "Ok" key of the other dialogs. A
-    /// missing key leaves the field as it was after the last opening.
+    /// missing commit or cancel key clears that text; another missing key leaves the field as it was after the last opening.
     /// </summary>
     public override void InitOpenParam()                          ///传递参数
     {
@@ -55,6 +55,10 @@ public class UIDialogErrorPage : UIDialogPage
         {
             m_commit = OpenPara["commit"].str;
         }
+        else
+        {
+            m_commit = string.Empty;
+        }
 
         if (OpenPara != null && OpenPara.HasField("title"))
         {
@@ -64,6 +68,10 @@ public class UIDialogErrorPage : UIDialogPage
         if (OpenPara != null && OpenPara.HasField("cancel"))
         {
             m_cancel = OpenPara["cancel"].str;
+        }
+        else
+        {
+            m_cancel = string.Empty;
         }
 
         if (OpenPara != null && OpenPara.HasField("ok"))
