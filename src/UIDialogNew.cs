@@ -92,6 +92,7 @@ public class UIDialogNew : MonoBehaviour
     private List<RectTransform> rightAssets = new List<RectTransform>();
     private List<RectTransform> centerAssets = new List<RectTransform>();
     private List<RectTransform> activeBubbles = new List<RectTransform>();
+    private List<RectTransform> closingBubbles = new List<RectTransform>();
 
     private RectTransform leftSide;
     private RectTransform rightSide;
@@ -249,12 +250,25 @@ public class UIDialogNew : MonoBehaviour
     /// <summary>
     /// StopAllCoroutines cancels the previous line's DoTalk and every animation it started (shake,
     /// move, scale, side slides, bubble close). Any of those cut off mid-way stays at its partial
-    /// position or scale.
+    /// position or scale, except closing bubbles, which are destroyed.
     /// </summary>
     private void Play(int idx)
     {
         StopAllCoroutines();
+        DestroyClosingBubbles();
         StartCoroutine(DoTalk(idx));
+    }
+
+    private void DestroyClosingBubbles()
+    {
+        for (int i = 0; i < closingBubbles.Count; ++i)
+        {
+            if (closingBubbles[i] != null)
+            {
+                closingBubbles[i].gameObject.Destroy();
+            }
+        }
+        closingBubbles.Clear();
     }
 
     private IEnumerator DoTalk(int idx)
@@ -683,6 +697,7 @@ public class UIDialogNew : MonoBehaviour
     {
         var bubbles = activeBubbles.ToArray();
         activeBubbles.Clear();
+        closingBubbles.AddRange(bubbles);
         if (bubbles.Length > 0)
         {
             for(float t = 0f; t < config.BubbleCloseTime; t += Time.deltaTime)
@@ -698,6 +713,7 @@ public class UIDialogNew : MonoBehaviour
             for (int i = 0; i < bubbles.Length; ++i)
             {
                 bubbles[i].gameObject.Destroy();
+                closingBubbles.Remove(bubbles[i]);
             }
         }
     }
@@ -1600,6 +1616,7 @@ public class UIDialogNew : MonoBehaviour
             }
         }
         activeBubbles.Clear();
+        DestroyClosingBubbles();
     }
 
     /// <summary>
