@@ -2005,7 +2005,8 @@ public class UIDungeonChoosePage : UIBasePage
         {
             return true;
         }
-        foreach (var item in GameMgr.Instance.LocalPlayerInfo.FightTeamData.CurrentActiveTeamPrefab.TeamActors)
+        FightTeamData fightTeamData = GameMgr.Instance.LocalPlayerInfo.FightTeamData;
+        foreach (var item in (fightTeamData.CurrentActiveTeamPrefab ?? fightTeamData.FightTeamPrefabs[0]).TeamActors)
         {
             if (item.Actor == null || item.Actor.AvatarData == null || string.IsNullOrEmpty(item.Actor.AvatarData.prefab))
             {
@@ -2027,7 +2028,8 @@ public class UIDungeonChoosePage : UIBasePage
         get
         {
             // Only slots with a nonzero ActorId count as filled.
-            teamData = GameMgr.Instance.LocalPlayerInfo.FightTeamData.CurrentActiveTeamPrefab.TeamActors;
+            FightTeamData fightTeamData = GameMgr.Instance.LocalPlayerInfo.FightTeamData;
+            teamData = (fightTeamData.CurrentActiveTeamPrefab ?? fightTeamData.FightTeamPrefabs[0]).TeamActors;
             int selectHeroCount = 0;
             for (int i = 0; i < teamData.Length; i++)
             {
@@ -2134,7 +2136,7 @@ public class UIDungeonChoosePage : UIBasePage
                 drop = dungeon.DropList;
             }
             bool isContain = false;
-            for (int i = 0; i < drop.Length; i++)
+            for (int i = 0; drop != null && i < drop.Length; i++)
             {
                 if (drop[i].ID == mFindID)
                 {
