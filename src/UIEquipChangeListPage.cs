@@ -297,7 +297,7 @@ public class UIEquipChangeListPage : UIBasePage
         for (var i = 0; i < equipItems.Count; i++)
         {
             var equipItem = equipItems[i];
-            if (mRecommendEquipIDs.Contains(equipItem.ID) && !repeatedEquipIds.Contains(equipItem.ID))
+            if (mRecommendEquipIDs != null && mRecommendEquipIDs.Contains(equipItem.ID) && !repeatedEquipIds.Contains(equipItem.ID))
             {
                 repeatedEquipIds.Add(equipItem.ID);
                 mRecommendEquipList.Add(equipItem);
