@@ -559,7 +559,7 @@ public class UIEquipCrystalCombinePage : UIBasePage
                             // Uses the count from before the list is rebuilt, minus one combine's
                             // use, as the remaining amount; for example 5 held, 3 per combine
                             // leaves 2, less than 3, so the selection is cleared.
-                            if (mCrystalItemLists[mChooseIndex].Count - items[i].Count < items[i].Count)
+                            if (mCurrentChooseCrystal.Count - items[i].Count < items[i].Count)
                             {
                                 mCurrentChooseCrystal = null;
                             }
