@@ -220,6 +220,9 @@ public class UIEquipInfoNewPage : UIBasePage
         if (srcObj != null)
         {
             newRedPointObj = GameObject.Instantiate(srcObj);
+            Transform oldChangeRedPoint = btnChange.transform.Find("redpoint");
+            if (oldChangeRedPoint != null)
+                GameObject.Destroy(oldChangeRedPoint.gameObject);
             newRedPointObj.transform.SetParent(btnChange.transform);
             newRedPointObj.name = "redpoint";
             RectTransform rect = newRedPointObj.transform.GetComponent<RectTransform>();
@@ -240,6 +243,9 @@ public class UIEquipInfoNewPage : UIBasePage
         if (srcObj != null)
         {
             newRedPointObj = GameObject.Instantiate(srcObj);
+            Transform oldIntensifyRedPoint = btnIntensify.transform.Find("redpoint");
+            if (oldIntensifyRedPoint != null)
+                GameObject.Destroy(oldIntensifyRedPoint.gameObject);
             newRedPointObj.transform.SetParent(btnIntensify.transform);
             newRedPointObj.name = "redpoint";
             RectTransform rect = newRedPointObj.transform.GetComponent<RectTransform>();
@@ -536,6 +542,7 @@ public class UIEquipInfoNewPage : UIBasePage
                 if (!string.IsNullOrEmpty(fellowName))
                 {
                     tOnlyParent.gameObject.SetActive(false);
+                    HideExclusiveRows(goAttribute);
                     int onlyIndex = 0;
                     tOnly = tOnlyParent;
                     foreach (int att in exclusiveAtt.Keys)
@@ -668,7 +675,19 @@ public class UIEquipInfoNewPage : UIBasePage
             else
             {
                 tOnlyParent.gameObject.SetActive(false);
+                HideExclusiveRows(goAttribute);
             }
+        }
+    }
+
+    private void HideExclusiveRows(GameObject goAttribute)
+    {
+        for (int k = 0; ; k++)
+        {
+            Transform old = FindElement<Transform>(goAttribute, "GrpOnly" + k);
+            if (old == null)
+                break;
+            old.gameObject.SetActive(false);
         }
     }
 
@@ -756,8 +775,8 @@ public class UIEquipInfoNewPage : UIBasePage
 
         GameObject goEquiped = FindElementGo(mRoot, "ImgFrame/GrpButton0");//已装备的装备
         // Other players' gear shows no buttons. For the player's own gear, GrpButton0 (swap,
-        // upgrade, remove, path) is for items equipped on this fellow. Otherwise GrpButton1 keeps
-        // its prefab visibility.
+        // upgrade, remove, path) is for items equipped on this fellow. Otherwise GrpButton1 is
+        // shown.
         if (mIsOtherPlayer)//查看某个装备信息不显示按钮
         {
             DisActiveGo(goButton);
@@ -768,6 +787,7 @@ public class UIEquipInfoNewPage : UIBasePage
             if (!isEquiped)
             {
                 DisActiveGo(goEquiped);
+                ActiveGo(goButton);
             }
             else
             {
