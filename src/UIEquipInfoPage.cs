@@ -710,6 +710,10 @@ public class UIEquipInfoPage : UIBasePage
     private void OnBtnOffEquip()
     {
         LocalPlayerInfoData info = GameMgr.Instance.LocalPlayerInfo;
+        if (mCurrentEquip.WearActor == null)
+        {
+            return;
+        }
         int flag = info.FightTeamData.SwitchActorEquipment(mCurrentEquip.WearActor.ID, 0L, mCurrentEquip.EquipID);
 
         // The loading popup is shown only when the request was actually sent. OnEquipSwitch closes
