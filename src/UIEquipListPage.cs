@@ -274,6 +274,12 @@ public class UIEquipListPage : UIBasePage
     private void OnRequestEquipList(CoreEvent eventData)
     {
         UIManager.Instance.CleanAnimLoading(mAnimActionId);
+
+        mEquip.SortAllEquipItem();
+        if (FindElementGo(mRoot, "GrpEquipment/Mask1").activeSelf == false)
+        {
+            FillEquipMeltContent(mIsFirst);
+        }
     }
 
     /// <summary>
