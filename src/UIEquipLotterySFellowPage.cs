@@ -213,6 +213,16 @@ public class UIEquipLotterySFellowPage : UIBasePage
             // equipment ID is bound.
             RemoveAllButtonListeners(fellow);
             AddButtonEventListener(fellow, OnClickEquip, equipNode.ID);
+            Image selImg = FindElement<Image>(go, "Select");
+            if (selImg != null)
+            {
+                bool isSel = equipNode.ID == mSelectEquipId;
+                selImg.gameObject.SetActive(isSel);
+                if (isSel)
+                {
+                    mCurSelectedImg = selImg;
+                }
+            }
             // 设置初始select
             if (mCurSelectedImg == null && dataIndex == 0)
             {
