@@ -380,8 +380,9 @@ public class UIEquipMasterPage : UIBasePage
         Text lblItemLevel = FindElement<Text>(go, "ImgEquipment/ImgLevelBg/LblNumberLevel");
         FillText(lblItemLevel, currentEquip.EquipLevel.ToString());
         Button btnEquipItem = FindElement<Button>(go, "ImgEquipment");
-        // The listener is added without clearing earlier ones, so each refill adds another handler
-        // to the same button.
+        // Earlier listeners are cleared first, so each refill leaves a single handler on the
+        // button.
+        RemoveAllButtonListeners(btnEquipItem);
         AddButtonEventListener(btnEquipItem, OnBtnEquipItemInfo, currentEquip.EquipID);
 
         var equipLevel = 0;
