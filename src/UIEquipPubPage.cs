@@ -591,6 +591,11 @@ class UIEquipPubPage : UIBasePage
             // flag cleared, and the outcome panel made clickable again.
             ShowFriendAni();
             ActiveGo(TopMenu);
+            ActiveGo(mMidGo);
+            if (mBackButton != null)
+            {
+                mBackButton.enabled = true;
+            }
             isPlayingEffect = false;
             if (mOutcomePanel != null)
             {
@@ -1360,8 +1365,8 @@ class UIEquipPubPage : UIBasePage
         {
             RemoveAllButtonListeners(btnTemp);
         }
-        // This uses the one-argument handler form, so btn is passed where OnCilckShowItemInfo
-        // expects an object[] holding RectTransform and id.
+        // The two-argument call is UIBasePage's OnCilckShowItemInfo(Button, int), not this page's
+        // object[] handler.
         AddButtonEventListener(btnTemp, (btn) =>
         {
             OnCilckShowItemInfo(btn, vi.ID);
