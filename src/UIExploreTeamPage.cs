@@ -120,7 +120,7 @@ public class UIExploreTeamPage : UIBasePage
             teamMembers = fightTeamPrefab.TeamActors;
 
         GameObject fellowRoot = FindElementGo("ExploreTeamUIPage/GrpFrame/GrpTeam/GridContent");
-        // teamMembers must hold at least five entries and must not be null.
+        // teamMembers must hold at least five entries when it is not null.
         for (int i = 0; i < 5; ++i)
         {
             GameObject fellowObj = FindElementGo(fellowRoot, "BtnFellow" + i);
@@ -130,7 +130,7 @@ public class UIExploreTeamPage : UIBasePage
             GameObject captainIcon = FindElementGo(heroIcon, "ImgCaptain");
             GameObject starInfo = FindElementGo(heroIcon, "GrpFellowStar");
 
-            if (teamMembers[i] == null || teamMembers[i].Actor == null)
+            if (teamMembers == null || teamMembers[i] == null || teamMembers[i].Actor == null)
             {
                 DisActiveGo(captainIcon);
                 ActiveGo(imgNo);
