@@ -3246,7 +3246,7 @@ public class UIFellowAttrPage : UIBasePage
         // Skill upgrades are batched. A request goes out at most once per call_internal seconds,
         // or sooner once max_cache_num clicks have piled up. mSkillSeqs is cleared only after the
         // request is built.
-        if (delta >= call_internal || curCallNum >= max_cache_num)
+        if (force || delta >= call_internal || curCallNum >= max_cache_num)
         {
             mLastCallLearnSkillTime = curTime;
             curCallNum = 0;
@@ -4191,6 +4191,11 @@ public class UIFellowAttrPage : UIBasePage
             if (mHasItem)
             {
                 RequestItemUsePotion();
+            }
+            // Pending potential and skill batches are both sent before closing.
+            if (ForceCheckCall())
+            {
+                ForceCheckCall();
             }
             EffectUtility.Instance.ShowEffectNewAsync(mFellowAttrGo, EffectCfg, "EFX_StarUpPart_liuguang_prefab", SortingOrder, false);
             Close();
