@@ -85,7 +85,7 @@ public class UIFellowGetPage : UIBasePage
             UIGameObjectPool.VisibleHeroShow = false;
 
             Transform ShowTrans = UIGameObjectPool.HeroShow.transform.Find("Show");
-            UIBasePage.ActiveGo(FindElementGo(ShowTrans.gameObject, "SceneParent"));
+            UIBasePage.ActiveGo(FindElementGo(ShowTrans.gameObject, "Hero_platform"));
             Camera cam = FindElement<Camera>(ShowTrans.gameObject, "Camera");
             if (null != cam)
             {
