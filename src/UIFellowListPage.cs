@@ -872,8 +872,8 @@ public class UIFellowListPage : UIBasePage
                 mRequestFellowID = player.ID;
                 // The clicked entry is removed at once. The grids are rebuilt when the inventory
                 // event reports the result.
-                btn.transform.parent.gameObject.SetActive(false);
-                btn.transform.parent.gameObject.Destroy();
+                btn.transform.parent.parent.gameObject.SetActive(false);
+                btn.transform.parent.parent.gameObject.Destroy();
             }
             else
             {
@@ -1048,7 +1048,7 @@ public class UIFellowListPage : UIBasePage
             }
             else
             {
-                GameObject preNgo = FindElementGo(mLockListGo, string.Format("actorN{0}", mFellowData.LastAddedActorID));
+                GameObject preNgo = FindElementGo(mUnlockListGo, string.Format("actorN{0}", mFellowData.LastAddedActorID));
                 if (preNgo != null)
                 {
                     preNgo.Destroy();
