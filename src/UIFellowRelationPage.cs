@@ -26,7 +26,7 @@ public class UIFellowRelationPage : UIBasePage
 
     /// <summary>
     /// Reads the open parameters. "ID" picks a hero from the local inventory, and a "fellow" field
-    /// overrides that with another player's actor. mIsOtherPlayer is set only in that case.
+    /// overrides that with another player's actor. mIsOtherPlayer is true only in that case.
     /// </summary>
     public override void InitOpenParam()
     {
@@ -52,6 +52,7 @@ public class UIFellowRelationPage : UIBasePage
         {
             // A hero the local player does not own is still shown, built from its ID with default
             // data. So mCurActor is never null on the local path.
+            mIsOtherPlayer = false;
             mCurActor = mFellowData.GetFellow(mFellowID);
             if (mCurActor == null)
             {
