@@ -1284,8 +1284,8 @@ public class UIGMPage : UIBasePage
 
     /// <summary>
     /// Sends one add request per row of the role table. AddedAllHero blocks a second run for as
-    /// long as this page instance lives. Every reply goes to OnAddHeroMessageBack, which reads
-    /// mActorId and not the id that was sent.
+    /// long as this page instance lives. Every reply sets mActorId to the id that was sent and
+    /// then goes to OnAddHeroMessageBack.
     /// </summary>
     void OnClickAddAllHero(Button btn)
     {
@@ -1303,7 +1303,12 @@ public class UIGMPage : UIBasePage
         {
             RoleTable role = (RoleTable)a.Value;
 
-            GameMgr.Instance.rpc.DesCall("add_gm_fellow", new object[4] { a.Key, 1, 1, 1 }, OnAddHeroMessageBack);
+            int sentId = a.Key;
+            GameMgr.Instance.rpc.DesCall("add_gm_fellow", new object[4] { a.Key, 1, 1, 1 }, (JSONObject json) =>
+            {
+                mActorId = sentId;
+                OnAddHeroMessageBack(json);
+            });
         }
 
         AddedAllHero = true;
