@@ -545,17 +545,17 @@ public static class UIGameObjectPool
 
             fxMeshRender.material.SetTextureOffset("_MainTex", offset);
 
-            // The renderer cached above is replaced by the platform's second child, so the next
-            // call reuses that child rather than "Hero_platform_fx".
-            fxMeshRender = s_HeroShowPlatform.GetChild(1).GetComponent<MeshRenderer>();
+            // The rank offset goes to the platform's second child; the cached renderer above is kept
+            // for "Hero_platform_fx".
+            MeshRenderer rankMeshRender = s_HeroShowPlatform.GetChild(1).GetComponent<MeshRenderer>();
             if (qualityRank == 1)
             {
-                fxMeshRender.gameObject.SetActive(false);
+                rankMeshRender.gameObject.SetActive(false);
                 SetHeroShowEffectVisible(qualityRank);
             }
             else
             {
-                fxMeshRender.gameObject.SetActive(true);
+                rankMeshRender.gameObject.SetActive(true);
 
                 // A rank above 5 keeps the offset chosen by the role mark.
                 switch (qualityRank)
@@ -576,7 +576,7 @@ public static class UIGameObjectPool
                 SetHeroShowEffectVisible(qualityRank);
 
             }
-            fxMeshRender.material.SetTextureOffset("_MainTex", offset);
+            rankMeshRender.material.SetTextureOffset("_MainTex", offset);
         }
     }
 
