@@ -1018,7 +1018,12 @@ public class UIGemDetailInfo : UIBasePage {
                         mCurEffect = value;
                     }
                     else {
-                        ResMgr.Instance.LoadGameObjectAsset("effect-ui", mCurGem.EffectName, delegate(GameObject eff) {
+                        string effectName = mCurGem.EffectName;
+                        ResMgr.Instance.LoadGameObjectAsset("effect-ui", effectName, delegate(GameObject eff) {
+                            if (eff != null && (effectName != mCurGem.EffectName || mEffectList.ContainsKey(effectName))) {
+                                UnityEngine.Object.Destroy(eff);
+                                return;
+                            }
                             OnEffectLoad(eff, img.gameObject);
                         });
                     }
@@ -1223,6 +1228,12 @@ public class UIGemDetailInfo : UIBasePage {
         if (mCurGem != null) {
             mCurGem.IsRequesting = false;
         }
+        if (QualityUpPart != null) {
+            Button button = FindElement<Button>(QualityUpPart, "GrpLevelNomax/BtnRefine");
+            if (button != null) {
+                button.enabled = true;
+            }
+        }
         GameMgr.Instance.LocalPlayerInfo.FightTeamData.IsRequesting = false;
     }
 
@@ -1412,6 +1423,10 @@ public class UIGemDetailInfo : UIBasePage {
     /// </summary>
     private void OnBlessSaveEvt(CoreEvent evt) {
         UIManager.Instance.CleanAnimLoading(mAnimActionId);
+        if ((int)evt.Data != 0) {
+            UIManager.Instance.DealServerErrorMessage((int)evt.Data);
+            return;
+        }
         Button button = FindElement<Button>(BlessPart, "BtnGo");
         UIUtility.RestoreButton(button);
         FillBlessPart();
@@ -1518,6 +1533,12 @@ public class UIGemDetailInfo : UIBasePage {
             FillDetailPart();
         }
         else {
+            if (QualityUpPart != null) {
+                Button button = FindElement<Button>(QualityUpPart, "GrpLevelNomax/BtnRefine");
+                if (button != null) {
+                    button.enabled = true;
+                }
+            }
             UIManager.Instance.DealServerErrorMessage((int)evt.Data);
         }
     }
