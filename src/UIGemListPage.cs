@@ -1153,6 +1153,7 @@ public class UIGemListPage : UIBasePage
         }
 
         yield return new WaitForSeconds(0.5f);
+        if (IsDisposed) yield break;
         CloseResolveDetail();
         mDecideMeltBtn.enabled = true;
 
