@@ -1027,6 +1027,7 @@ public class UIGoldClashDungeonPage : UIBasePage
 				UIBasePage.DisActiveGo(BtnDoneGo);
 				Button cBtn = FindElement<Button>(taskGo, "BtnGo");
 				int postion = i;
+				RemoveAllButtonListeners(cBtn);
 				AddButtonEventListener(cBtn, OnBtnGoReward, postion);
 			}
 			else if (mAchievementCheck[i].rewardCheck == 2)
@@ -1072,7 +1073,7 @@ public class UIGoldClashDungeonPage : UIBasePage
         Log.d("当前页面id为："+sceneItem.SceneID);
 
         // SceneID is used here as an index into mScenes by subtracting 10, so the rule holds only
-        // while scene IDs start at 10 and follow list order. For example, SceneID 12 checks
+        // while scene IDs start at 9 and follow list order. For example, SceneID 12 checks
         // mScenes[2] as the previous level. IDs 9 and below skip the previous-level check.
         if (sceneItem.SceneID > 9)
         {
