@@ -175,6 +175,16 @@ public class UIGuildAcceleratedTrainingPage : UIBasePage
 
         // Map each member to the cell now showing them so Update can write their countdown; a
         // recycled cell replaces the member's old entry.
+        List<GuildMemberData> staleMembers = new List<GuildMemberData>();
+        foreach (var pair in mShowItems)
+        {
+            if (pair.Value == itemGo && !object.Equals(pair.Key, mem))
+                staleMembers.Add(pair.Key);
+        }
+        for (int i = 0; i < staleMembers.Count; i++)
+        {
+            mShowItems.Remove(staleMembers[i]);
+        }
         if (!mShowItems.ContainsKey(mem))
         {
             mShowItems.Add(mem, itemGo);
