@@ -53,6 +53,7 @@ public class UIGuildBattleEndPage : UIBasePage {
         base.FillContent();
         Show();
         /*胜利星星*/
+        if(BattleVictory) {
         GameObject star = FindElementGo("BattleWinUIPage/GrpStar");
         GameObject grpEffect = FindElementGo(star, "fx_jiesuan_prefab");
         // Spawns the effect when the prefab lacks it; otherwise lifts its particles one order
@@ -75,6 +76,7 @@ public class UIGuildBattleEndPage : UIBasePage {
 
         } else {
             UIUtility.SetParticleSortingOrder(grpEffect.transform, SortingOrder + 1);
+        }
         }
         StartCoroutine(DelayClose());
     }
