@@ -69,7 +69,10 @@ public class UIGuildHallPage : UIBasePage
         // a request that was lost along with the connection.
         GameMgr.Instance.LocalPlayerInfo.GuildMgr.IsRequesting = false;
         mCurGuild.IsRequesting = false;
-        mTrainingData.IsRequesting = false;
+        if (mTrainingData != null)
+        {
+            mTrainingData.IsRequesting = false;
+        }
     }
 
     public override void InitOpenParam()
@@ -979,6 +982,7 @@ public class UIGuildHallPage : UIBasePage
 
     void OnClickChangeIcon()
     {
+        mCurLogoID = mCurGuild.IconId;
         FillLogoInfo();
         DisableButtonOfHall();
     }
