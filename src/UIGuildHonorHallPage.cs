@@ -297,6 +297,7 @@ class UIGuildHonorHallPage : UIBasePage
                         {
                             // A return of 0 means the request went out, so a loading popup is
                             // shown until the status event clears it.
+                            mCurrentAchievementData.RequestGetAchievementConditionStatus();
                             int requestRet = mCurGuild.RequestAllianceDailyRewardStatus();
                             if(requestRet == 0)
                             {
