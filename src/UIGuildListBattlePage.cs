@@ -96,6 +96,7 @@ public class UIGuildListBattlePage : UIBasePage
         var backpackBtn = this.FindElement<Button>(GrpSystem, "GrpBackpack/BtnBackpack");
         if (mGuildBattleData.IsFightMember)
         {
+            if (backpackBtn != null) backpackBtn.onClick.RemoveAllListeners();
             AddButtonEventListener(backpackBtn, this.OnClickOpenTeamChoosePage);
         }
         else
@@ -106,6 +107,7 @@ public class UIGuildListBattlePage : UIBasePage
         var hero = this.FindElement<Button>(GrpSystem, "GrpHero/BtnHero");
         if (mGuildBattleData.IsFightMember)
         {
+            if (hero != null) hero.onClick.RemoveAllListeners();
             AddButtonEventListener(hero, OnClickOpenHeroPage);
         }
         else
@@ -115,6 +117,7 @@ public class UIGuildListBattlePage : UIBasePage
         var bag = this.FindElement<Button>(GrpSystem, "GrpBag/BtnBag");
         if (mGuildBattleData.IsFightMember)
         {
+            if (bag != null) bag.onClick.RemoveAllListeners();
             AddButtonEventListener(bag, OnClickOpenBagPage);
         }
         else
@@ -125,6 +128,7 @@ public class UIGuildListBattlePage : UIBasePage
         var task = this.FindElement<Button>(GrpSystem, "GrpTask/BtnTask");
         if (mGuildBattleData.IsFightMember)
         {
+            if (task != null) task.onClick.RemoveAllListeners();
             AddButtonEventListener(task, OnClickOpenTaskPage);
         }
         else
@@ -135,6 +139,7 @@ public class UIGuildListBattlePage : UIBasePage
         Button okBtn = this.FindElement<Button>("GuildFightUIPage/GrpBattle/BtnGO");
         if (mGuildBattleData.IsFightMember)
         {
+            if (okBtn != null) okBtn.onClick.RemoveAllListeners();
             AddButtonEventListener(okBtn, OnClickStartBattle);
         }
         else
@@ -680,10 +685,17 @@ public class UIGuildListBattlePage : UIBasePage
 
 #region 玩法规则
 
+    private bool mbRuleLoading = false;
+
     private void OnClickShowRule()
     {
         if (RulePart == null)
         {
+            if (mbRuleLoading)
+            {
+                return;
+            }
+            mbRuleLoading = true;
             ResMgr.Instance.LoadGameObjectAsset("ui/guild", "GuildFightRuleUIPage", OnRulePartLoad);
         }
         else
@@ -694,6 +706,8 @@ public class UIGuildListBattlePage : UIBasePage
 
     private void OnRulePartLoad(GameObject go)
     {
+        mbRuleLoading = false;
+
         if (go != null)
         {
             RulePart = go;
