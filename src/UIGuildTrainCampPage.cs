@@ -521,7 +521,7 @@ public class UIGuildTrainCampPage : UIBasePage
                 UIBasePage.FillText(uIElement2, KeywordsMgr.T("MSG_GUILD_TRAIN_TIME"));
             }
             long num = (long)TimeSync.ServerTimeSeconds;
-            DateTime dateTime2 = new DateTime((guildTrainingInfo.TrainingTotalTime - (num - guildTrainingInfo.TrainingStartTime)) * 10000000L);
+            DateTime dateTime2 = new DateTime(Math.Max(0L, (guildTrainingInfo.TrainingTotalTime - (num - guildTrainingInfo.TrainingStartTime)) * 10000000L));
             TimeSpan timeSpan2 = new TimeSpan(dateTime2.Ticks);
             this.mRestTimes = new TimeSpan(dateTime2.Ticks);
             string str2 = string.Format("{0:00}:", Math.Floor(timeSpan2.TotalHours)) + dateTime2.ToString("mm:ss");
@@ -834,7 +834,7 @@ public class UIGuildTrainCampPage : UIBasePage
                             if (trainingState == 1)
                             {
                                 long num = (long)TimeSync.ServerTimeSeconds;
-                                dateTime = new DateTime((guildTrainingInfo.TrainingTotalTime - (num - guildTrainingInfo.TrainingStartTime)) * 10000000L);
+                                dateTime = new DateTime(Math.Max(0L, (guildTrainingInfo.TrainingTotalTime - (num - guildTrainingInfo.TrainingStartTime)) * 10000000L));
                             }
                         }
                         else
@@ -863,7 +863,7 @@ public class UIGuildTrainCampPage : UIBasePage
                     if (trainingState2 == 1)
                     {
                         long num3 = (long)TimeSync.ServerTimeSeconds;
-                        dateTime2 = new DateTime((guildTrainingInfo2.TrainingTotalTime - (num3 - guildTrainingInfo2.TrainingStartTime)) * 10000000L);
+                        dateTime2 = new DateTime(Math.Max(0L, (guildTrainingInfo2.TrainingTotalTime - (num3 - guildTrainingInfo2.TrainingStartTime)) * 10000000L));
                     }
                 }
                 else
