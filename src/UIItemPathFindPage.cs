@@ -1013,7 +1013,7 @@ public class UIItemPathFindPage : UIBasePage
                 string path = mCurItem.Location[i].Path;
 				// Entries with no path are skipped, so the path list can be shorter than Location
 				// and its indexes do not match Location indexes.
-				if ( path == null ) {
+				if ( string.IsNullOrEmpty(path) ) {
 					continue;
 				}
 				PathInfo pathInfo = new PathInfo ();
@@ -1063,7 +1063,7 @@ public class PathData
 			SortPathInfos ();
 			// Each read re-sorts the stored list in place and returns a fresh copy, so indexes
 			// taken from one read stay valid only while unlock states do not change between reads.
-			return paths.ToArray ();
+			return paths == null ? null : paths.ToArray ();
 		}
 	}
 	
