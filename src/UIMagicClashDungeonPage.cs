@@ -998,6 +998,7 @@ public class UIMagicClashDungeonPage : UIBasePage {
                 Button btnItemGo = this.FindElement<Button>(Item, "BtnGo");
                 // Copy of the loop index passed as the claim position for OnBtnGoReward.
                 int parm2 = p;
+                RemoveAllButtonListeners(btnItemGo);
                 AddButtonEventListener(btnItemGo, new ButtonListenerWithParam(OnBtnGoReward), parm2);
             } else if (mAchievementCheck[p].rewardCheck == 2) {//完成领取状态
                 UIBasePage.DisActiveGo(ItemBtnNo);
@@ -1235,7 +1236,10 @@ public class UIMagicClashDungeonPage : UIBasePage {
         if ((int)evt.Data == 0)
         {
             FillTopMenu();
-            FillDungeonInfo();
+            if (mCurSceneItem != null)
+            {
+                FillDungeonInfo();
+            }
         }   
         else
         {
