@@ -87,10 +87,11 @@ internal class UIMonthCardPage : UIBasePage
     {
       FillMonthCard(leftItemGo, mMonthCardTables[0]);
       Button btn = FindElement<Button>(leftItemGo, "BtnGo");
+      RemoveAllButtonListeners(btn);
       AddButtonEventListener(btn, OnGoRecharge);
       Button btnHave = FindElement<Button>(leftItemGo, "BtnHave");
-      // FillPage runs on every Show and every info event; clearing first keeps the claim button
-      // from collecting one extra listener per refill. BtnGo is not cleared and does collect them.
+      // FillPage runs on every Show and every info event; clearing first keeps the buttons
+      // from collecting one extra listener per refill.
       RemoveAllButtonListeners(btnHave);
       AddButtonEventListener(btnHave, OnGetReward, mMonthCardTables[0]);
 
@@ -98,6 +99,7 @@ internal class UIMonthCardPage : UIBasePage
       {
         FillMonthCard(rightItemGo, mMonthCardTables[1]);
         btn = FindElement<Button>(rightItemGo, "BtnGo");
+        RemoveAllButtonListeners(btn);
         AddButtonEventListener(btn, OnGoRecharge);
         btnHave = FindElement<Button>(rightItemGo, "BtnHave");
         RemoveAllButtonListeners(btnHave);
