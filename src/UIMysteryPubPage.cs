@@ -624,7 +624,7 @@ class UIMysteryPubPage : UIBasePage
             {
                 yield return 0;
             }
-            mFellowInstance = mLoadedAvatars[prefabName];
+            mLoadedAvatars.TryGetValue(prefabName, out mFellowInstance);
         }
 
 
@@ -653,7 +653,10 @@ class UIMysteryPubPage : UIBasePage
         mFellowInstance = avatar;
         // Dictionary.Add throws on a duplicate key. Each prefab name must therefore be loaded only
         // once, which the cache check in LoadAvatar provides.
-        mLoadedAvatars.Add(avatar.name, avatar);
+        if (avatar != null)
+        {
+            mLoadedAvatars.Add(avatar.name, avatar);
+        }
     }
 
     private void InitFriendPart()
@@ -1429,7 +1432,7 @@ class UIMysteryPubPage : UIBasePage
         {
             // A free draw has consumed nothing yet, so one draw's worth of the first currency is
             // enough to offer it again.
-            if (mPrices[0] != null && this.mPlayerInfo.GetItemCount(mPrices[0].ID) >= mPrices[0].Count || mPrices[1] == null)
+            if (mPrices[0] != null && (this.mPlayerInfo.GetItemCount(mPrices[0].ID) >= mPrices[0].Count || mPrices[1] == null))
             {
                 FillText(mAgainLbl, mPrices[0].Count);
                 UIUtility.FillSpesialIcon(mPrices[0].ID, mAgainImg);
@@ -1445,7 +1448,7 @@ class UIMysteryPubPage : UIBasePage
             // The Buy Again price shows the first currency only if the player can afford two
             // draws, this one and the next. Otherwise it falls back to the second currency when
             // that exists.
-            if (mPrices[0] != null && this.mPlayerInfo.GetItemCount(mPrices[0].ID) >= mPrices[0].Count * 2 || mPrices[1] == null)
+            if (mPrices[0] != null && (this.mPlayerInfo.GetItemCount(mPrices[0].ID) >= mPrices[0].Count * 2 || mPrices[1] == null))
             {
                 FillText(mAgainLbl, mPrices[0].Count);
                 UIUtility.FillSpesialIcon(mPrices[0].ID, mAgainImg);
@@ -1467,7 +1470,7 @@ class UIMysteryPubPage : UIBasePage
         else if (index == 2)
         {
             // Same two-draw rule for the ten-draw price.
-            if (mPrices[2] != null && this.mPlayerInfo.GetItemCount(mPrices[2].ID) >= mPrices[2].Count * 2 || mPrices[3] == null)
+            if (mPrices[2] != null && (this.mPlayerInfo.GetItemCount(mPrices[2].ID) >= mPrices[2].Count * 2 || mPrices[3] == null))
             {
                 FillText(mAgainLbl, mPrices[2].Count);
                 UIUtility.FillSpesialIcon(mPrices[2].ID, mAgainImg);
