@@ -33,15 +33,22 @@ public class UIPageBlur : MonoBehaviour
     {
         // The screenshot is written to FilePath and read back through WWW to fill the RawImage.
         CaptureScreenShot();
-        WWW www = new WWW(FilePath);
+        yield return new WaitForEndOfFrame();
+        while (!File.Exists(FilePath))
+        {
+            yield return 0;
+        }
+        WWW www = new WWW("file://" + FilePath);
         while (!www.isDone)
         {
             yield return 0;
         }
-        // An error is only logged. The texture is still assigned afterwards.
+        // On error the WWW is released and no texture is assigned.
         if (www.error != null)
         {
             Log.d("error");
+            ConfigData.ReleaseWWW(www);
+            yield break;
         }
         ShowTexture = www.texture;
         texture.texture = ShowTexture;
