@@ -76,6 +76,7 @@ public class UIPlayerChangeNamePage : UIBasePage
         }
 
         // 窗口资源自动销毁
+        EventMgr.Instance.RemoveEventListener(308, OnChangeNameResp);
         mInputTxt = null;
 
         base.Dispose();
@@ -120,8 +121,9 @@ public class UIPlayerChangeNamePage : UIBasePage
         }
 
         mAnimActionId = UIManager.Instance.PopupAnimLoading();
-        // Added on every valid commit but removed only on success, so retries after errors add
-        // more subscriptions.
+        // Re-registered on every valid commit, so only one subscription is active; removed on
+        // success and on Dispose.
+        EventMgr.Instance.RemoveEventListener(308, OnChangeNameResp);
         EventMgr.Instance.AddEventListener(308, OnChangeNameResp);
 
         // 设置昵称时临时切换事件通知状态，设置完成后恢复
