@@ -257,11 +257,11 @@ public class UIPopupGetPage : UIBasePage
 	{
 		btnClose.interactable = false;
 
-		for(int i = 0;i <mBoxContent.Count;i ++)
+		for(int i = 0;i <mBoxContent.Count && i < mInstGOList.Count;i ++)
 		{
 			VirtualItem vi = mBoxContent[i];
-			// Slots exist only for the first showCount entries made in InitData. Past ten, for
-			// capped types, this lookup finds no slot.
+			// Slots exist only for the first showCount entries made in InitData, so the loop stops
+			// at the last slot.
 			GameObject item = FindElementGo(mMaskList,"RewordItem"+i);
 
 			ActiveGo(item);
@@ -347,7 +347,7 @@ public class UIPopupGetPage : UIBasePage
 				UIUtility.FillIcon(soulStone, img);
 				UIUtility.FillFrame(soulStone, imgFrame);
 				
-				FillText(tex, soulStone.Count.ToString());
+				FillText(FindElement<Text>(item, "LblNumber"), soulStone.Count.ToString());
 				
 				EffectUtility.Instance.ShowEffectByVirtualItem(item, soulStone, EffectCfg, mEffectPONames, SortingOrder, true);
 			}
