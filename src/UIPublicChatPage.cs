@@ -1870,11 +1870,11 @@ public class UIPublicChatPage : UIBasePage
                         // raw text is also handed to SendWhisperChat.
                         var msg = chatDataMgr.ReplaceChatFace(content);
                         chatDataMgr.SendWhisperChat(myId, msg, content, mCurrentSelectedPlayer, IsContainSensitiveWord(content));
-                        if (!IsContainSensitiveWord(content))
+                        if (IsContainSensitiveWord(content))
                         {
                             GameMgr.Instance.LocalPlayerInfo.SendCheat(ECheatType.CHEAT_SENSITIVEWORD);
-                            ShowSelfPrivateContent(msg);
                         }
+                        ShowSelfPrivateContent(msg);
                         mInputField.text = string.Empty;
                         mPreSendPrivateChatTime = currentTime;
                     }
