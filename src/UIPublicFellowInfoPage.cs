@@ -298,6 +298,7 @@ public class UIPublicFellowInfoPage : UIBasePage
 			// The click gets both the skill index and its slot object. OnClickSkill returns early
 			// for an index outside 0 to 3 or for a null slot.
 			object[] param = new object[] { sIdx, goSkill };
+			RemoveAllButtonListeners(btnSkill);
 			AddButtonEventListener(btnSkill, OnClickSkill, param);
 		}
 
