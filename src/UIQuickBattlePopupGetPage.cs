@@ -639,7 +639,8 @@ public class UIQuickBattlePopupGetPage : UIBasePage
         
         if(mCurType == UIQuickBattlePopupGetPage.OpenTypeCommon && protoItems != null && lastShowItemInfoIdx < protoItems.Length - 1)
         {
-            StartCoroutine(ShowProtoItems(lastShowItemInfoIdx + 1));
+            btnClose.interactable = false;
+            mShow = StartCoroutine(ShowProtoItems(lastShowItemInfoIdx + 1));
             return;
         }
 
@@ -647,7 +648,8 @@ public class UIQuickBattlePopupGetPage : UIBasePage
         // trigger for another page.
         if(mCurType == UIQuickBattlePopupGetPage.OpenTypeExpeditionQuick && protoItems != null && lastShowItemInfoIdx < protoItems.Length - 1)
         {
-            StartCoroutine(ShowProtoItems(lastShowItemInfoIdx + 1));
+            btnClose.interactable = false;
+            mShow = StartCoroutine(ShowProtoItems(lastShowItemInfoIdx + 1));
             return;
         }
 
