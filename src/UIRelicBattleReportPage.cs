@@ -88,7 +88,7 @@ public class UIRelicBattleReportPage : UIBasePage {
         ProtoBattleData return_data = my_Report[index].report_detail.right_detal;
         ProtoBattleData this_data = my_Report[index].report_detail.left_detail;
         ProtoBattleData go_data;
-        if (GameMgr.Instance.LocalPlayerInfo.Cid == return_data.cid)
+        if (GameMgr.Instance.LocalPlayerInfo.Cid != return_data.cid)
         {
             go_data = return_data;
         }
