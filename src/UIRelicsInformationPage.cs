@@ -132,9 +132,9 @@ public class UIRelicsInformationPage : UIBasePage
 
     private void FillAllBattle()
     {
-        // The length is read without a null check. This is reached through FillBattleBegin or
+        // A null list is treated as empty. This is reached through FillBattleBegin or
         // BtnDown, and the war-running path can call it while mAllList is still null.
-        if (mAllList.Length == 0)
+        if (mAllList == null || mAllList.Length == 0)
         {
             DisActiveGo(FindElementGo(mAllFight, "Item"));
             
@@ -159,8 +159,8 @@ public class UIRelicsInformationPage : UIBasePage
     }
 
     /// <summary>
-    /// A side with alliance_id 0 is an empty slot, shown as NoEnemy. The filled branch never
-    /// re-hides NoEnemy, Flag or Name, so a reused cell may keep a previous row's state.
+    /// A side with alliance_id 0 is an empty slot, shown as NoEnemy. The filled branch restores
+    /// NoEnemy, Flag and Name, since a reused cell may keep a previous row's state.
     /// </summary>
     private void OnUpdateAllBata(GameObject go,int index)
     {
@@ -176,6 +176,9 @@ public class UIRelicsInformationPage : UIBasePage
         else
         {
 
+            ActiveGo(FindElementGo(go, "Left/Flag"));
+            ActiveGo(FindElementGo(go, "Left/Name"));
+            DisActiveGo(FindElementGo(go, "Left/NoEnemy"));
             FillAlliance list = FindElement<FillAlliance>(go, "Left");
             {
                 if (list != null)
@@ -204,6 +207,9 @@ public class UIRelicsInformationPage : UIBasePage
         }
         else
         {
+            ActiveGo(FindElementGo(go, "Right/Flag"));
+            ActiveGo(FindElementGo(go, "Right/Name"));
+            DisActiveGo(FindElementGo(go, "Right/NoEnemy"));
             FillAlliance list = FindElement<FillAlliance>(go, "Right");
             {
                 if (list != null)
@@ -326,7 +332,7 @@ public class UIRelicsInformationPage : UIBasePage
         // OnUpdateMyBata indexes into this list, so it must exist before the scroll rect asks for
         // cells.
         mMyBattle = new List<ProtoNewAllianceWarGetMatchInfo_match_info_list>();
-        for (int i = 0; i < mAllList.Length; i++)
+        for (int i = 0; mAllList != null && i < mAllList.Length; i++)
         {
             if (mAllList[i].left_alliance_info.alliance_id == GameMgr.Instance.LocalPlayerInfo.GuildID
                 || mAllList[i].right_alliance_info.alliance_id == GameMgr.Instance.LocalPlayerInfo.GuildID)
