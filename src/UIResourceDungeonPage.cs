@@ -451,6 +451,8 @@ public class UIResourceDungeonPage : UIBasePage
                 goReward.transform.localScale = Vector3.one;
             }
 
+            ActiveGo(goReward);
+
             Image imgReward = FindElement<Image>(goReward, "ImgItem");
             ItemData item = items[i];
             UIUtility.FillIcon(item.ID, imgReward);
