@@ -152,6 +152,7 @@ public class UISailingRankPage : UIBasePage
         if (nRet == 0)
         {
             _sailingRankList = _adventureData.AdventureRankInfoList;
+            _isTopScoreAdded = false;
             // A full page of 100 entries moves _start on to the next page. A shorter page leaves
             // it unchanged.
             if (_delta == _adventureData.AdventureRankInfoList.Count)
@@ -187,8 +188,16 @@ public class UISailingRankPage : UIBasePage
 
         // Row 0 becomes the top-score entry, which moves each ranked player down by one. A row's
         // index is then its rank, e.g. idx 1 is 1st place. The list is shared with _adventureData,
-        // so each Refresh inserts into that same list.
-        _sailingRankList.Insert(0, _topScoreRankInfo);
+        // so the entry is inserted once per fetched list and replaced on later refreshes.
+        if (_isTopScoreAdded)
+        {
+            _sailingRankList[0] = _topScoreRankInfo;
+        }
+        else
+        {
+            _sailingRankList.Insert(0, _topScoreRankInfo);
+            _isTopScoreAdded = true;
+        }
 
         scrollRect.totalCount = _sailingRankList == null ? 0 : _sailingRankList.Count;
         scrollRect.RefreshCells();
