@@ -132,6 +132,7 @@ public class UISeaBattleActivity : UIBasePage
             return;
         }
 
+        activityTransform.gameObject.SetActive(true);
         UIUtility.FillText(activityTransform, "Name", table.ActivityName);
 
         string sprite = "Fellow_A";
@@ -161,6 +162,7 @@ public class UISeaBattleActivity : UIBasePage
         // slot.
         if (table.ShowGifts.Length > 0)
         {
+            UIUtility.SetVisible(activityTransform, "GrpReward/Cost0", true);
             FillGift(activityTransform.Find("GrpReward/Cost0"), table.ShowGifts[0]);
             FillRelation(activityTransform.Find("GrpReward/Cost0"), table.ShowGifts[0]);
         }
@@ -171,6 +173,7 @@ public class UISeaBattleActivity : UIBasePage
 
         if (table.ShowGifts.Length > 1)
         {
+            UIUtility.SetVisible(activityTransform, "GrpReward/Cost1", true);
             FillGift(activityTransform.Find("GrpReward/Cost1"), table.ShowGifts[1]);
             FillRelation(activityTransform.Find("GrpReward/Cost1"), table.ShowGifts[1]);
         }
