@@ -299,9 +299,8 @@ public class UISeaBattleScreen : UIBaseScreen
             if (rightFellowBars == null)
             {
                 rightFellowBars = new List<RectTransform>();
-                // The right side loops only to count, so extra prefab slots keep whatever state
-                // they already had.
-                for (int i = 0; i < count; i++)
+                // The right side also walks every prefab slot past count, so extra slots are hidden.
+                for (int i = 0; i < count || PageBody.transform.Find("UISeaBattleScreen/Battle/Right/Item" + i) != null; i++)
                 {
                     SeaBattleShipFighter fighter = SeaBattleCtrl.Instance.RightShip.GetFighter(i);
                     RectTransform item = PageBody.transform.Find("UISeaBattleScreen/Battle/Right/Item" + i) as RectTransform;
