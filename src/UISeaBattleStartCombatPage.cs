@@ -195,6 +195,10 @@ public class UISeaBattleStartCombatPage : UIBasePage
 	/// </summary>
 	private void CreateDragRole(int id)
 	{
+		if (this.dragTarget != null)
+		{
+			this.dragTarget.gameObject.Destroy();
+		}
 		GameObject gameObject = new GameObject("drag");
 		gameObject.transform.SetParent(this.PageBody.transform);
 		gameObject.transform.localScale = Vector3.one;
@@ -207,12 +211,14 @@ public class UISeaBattleStartCombatPage : UIBasePage
 		// Positions the portrait at once so it doesn't flash at the origin before the first drag
 		// event.
 		this.OnDrag();
+		gameObject.SetActive(false);
 	}
 
 	private void OnDrag()
 	{
 		if (this.dragTarget != null)
 		{
+			this.dragTarget.gameObject.SetActive(true);
 			Vector3 vector = this.uiCamera.ScreenToViewportPoint(Input.mousePosition);
 			// Viewport 0..1 times the UI reference size, e.g. (0.5, 0.25) on 1280x720 gives (640,
 			// 180).
