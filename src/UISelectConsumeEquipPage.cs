@@ -309,9 +309,8 @@ public class UISelectConsumeEquipPage : UIBasePage
             go.name = "Item" + idx;
             Button btn = go.GetComponent<Button>();
             RemoveAllButtonListeners(btn);
-            // This reuses OnClickEquip with the chosen-list index, so the index is read against
-            // mEquips, not mChooseEquips.
-            AddButtonEventListener(btn, OnClickEquip, idx);
+            // Tapping a filled slot removes that item, the same as its clear button.
+            AddButtonEventListener(btn, OnClickRemoveEquip, equip);
             FillChooseEquipItem(equip, go);
         }
         else
