@@ -250,9 +250,8 @@ public class UISelectConsumeGemPage : UIBasePage
             go.name = "Item" + idx;
             Button btn = go.GetComponent<Button>();
             RemoveAllButtonListeners(btn);
-            // Chosen slots get the same OnClickGem handler with an index into mChooseGems, while
-            // OnClickGem reads that index from mGems; removal goes through BtnClear instead.
-            AddButtonEventListener(btn, OnClickGem, idx);
+            // Chosen slots pass their gem to OnClickRemoveGem, the same handler that BtnClear uses.
+            AddButtonEventListener(btn, OnClickRemoveGem, gem);
             FillChooseGemItem(gem, go);
         }
         else
