@@ -185,8 +185,8 @@ public class UISelectiveBoxQuickPage : UIBasePage
         ItemTable table = DataTableMgr.Instance.GetItemTable(mBoxID);
         if (table != null)
         {
-            // mBoxItems is sized to the full ChangeList, but rows with fewer than three values are
-            // skipped, leaving null slots at the end.
+            // mBoxItems is sized to the full ChangeList, rows with fewer than three values are
+            // skipped, and the array is then trimmed to the rows actually filled.
             mBoxItems = new ChangeObject[table.ChangeList.Length];
             int index = 0;
             for (var i = 0; i < table.ChangeList.Length; ++i)
@@ -199,6 +199,7 @@ public class UISelectiveBoxQuickPage : UIBasePage
                     ChangeObject item = mBoxItems[index++] = new ChangeObject(data[1], data[0], data[2]);
                 }
             }
+            System.Array.Resize(ref mBoxItems, index);
         }
         FillBoxItems();
 
@@ -384,10 +385,15 @@ public class UISelectiveBoxQuickPage : UIBasePage
         int[] data = new[] { item.type, item.id, item.count };
         int[][] finalData = new[] { data };
 
-        // The count is read from the input text at send time, so it relies on that text being a
-        // valid integer.
+        // The count is read from the input text at send time; the request is skipped if that text
+        // is not a valid integer.
         string str = mInput.text;
-        int num = int.Parse(str);
+        int num;
+        if (!int.TryParse(str, out num))
+        {
+            UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_INVENTORY_USE_MIN"));
+            return;
+        }
 
         Log.d("num=" + num);
         int result = mLocal.Inventory.RequestSelectiveChestItem((int)ClientSourceType.Box, mBoxID, finalData, num);
