@@ -1257,7 +1257,7 @@ public class UISevenDaysActivityPage : UIBasePage
                     sceneId = opencount;
                 }
                 JSONObject jd = new JSONObject();
-                jd.AddField("sceneId", opencount);
+                jd.AddField("sceneId", sceneId);
                 jd.AddField("sceneType", int.Parse(sceneInfoStr));
 
                 //打开地图界面
