@@ -448,6 +448,7 @@ public class UIShipChangeListPage : UIBasePage
                 ActiveGo(_des);
                 _textDes = _des.GetComponent<Text>();
             }
+            ActiveGo(FindElementGo(_goProperty, "Text0" + (i + 1)));
             FillText(_textDes, _list[i].GetShortDes());
         }
         // Checks names up to the sibling count, which covers every cloned line because clones
