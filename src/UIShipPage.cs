@@ -672,6 +672,8 @@ public class UIShipPage : UIBasePage
         if (mLoadAvartar == null)
         {
             mLoadAvartar = StartCoroutine(LoadAvatar());
+            if (!IsLoadingAvatar)
+            { mLoadAvartar = null; }
         }
     }
 
@@ -1270,14 +1272,14 @@ public class UIShipPage : UIBasePage
     }
 
     /// <summary>
-    /// Routes a tab request to its page. The info branch checks isLoadingRes only when a load is
-    /// needed, while parts and captain check it first, so those cannot even refresh while any load
-    /// is pending.
+    /// Routes a tab request to its page. Every request is ignored while any load is pending.
     /// </summary>
     void LoadRes(string res)
     {
-        // Stored before any early return, so a skipped request still changes which page a pending
-        // load completes into.
+        if (isLoadingRes)
+        { return; }
+        // Stored only when no load is pending, so a pending load completes into the page it
+        // requested.
         resLoading = res;
         if (resLoading == infoRes)
         {
@@ -1656,8 +1658,10 @@ public class UIShipPage : UIBasePage
                 UIUtility.FillSkill(heroSkill, this.FindElement<Image>(skillGo, "Item/Skill/Mask/ImgSkill"));
                 UIUtility.SetVisible(skillGo.transform, "Item/Skill/Lock", false);
 
-                // At max level the cost and button are hidden, and the activate button's listener
-                // is not rewired.
+                selectCaptainButton.onClick.RemoveAllListeners();
+                AddButtonEventListener(selectCaptainButton, OnClickCaptainActive);
+
+                // At max level the skill-up cost and button are hidden.
                 if(heroPlayer.IsMaxSkillLevel(heroSkill.SkillSeq))
                 {
                     DisActiveGo(skillUpConsumeGo);
@@ -1669,9 +1673,6 @@ public class UIShipPage : UIBasePage
                     ActiveGo(skillUpConsumeGo);
                     ActiveGo(skillUpLvButton.gameObject);
                     DisActiveGo(FindElementGo(heroInfoGo, "Max"));
-
-                    selectCaptainButton.onClick.RemoveAllListeners();
-                    AddButtonEventListener(selectCaptainButton, OnClickCaptainActive);
 
                     skillUpLvButton.onClick.RemoveAllListeners();
                     AddButtonEventListener(skillUpLvButton, OnClickSkillLevelUp);
@@ -2608,6 +2609,8 @@ public class UIShipPage : UIBasePage
         if (mLoadAvartar == null)
         {
             mLoadAvartar = StartCoroutine(LoadAvatar());
+            if (!IsLoadingAvatar)
+            { mLoadAvartar = null; }
         }
         else
         {
@@ -3167,13 +3170,13 @@ public class UIShipPage : UIBasePage
             {
                 //显示舰船信息
                 FillShipContent();
-                InitPlatForm();
                 if (currentChooseShip == null)
                 {
                     // Uses AllShips[0] when there is no active ship, which assumes the list is not
                     // empty.
                     currentChooseShip = local.Ship.ActiveShip == null ? local.Ship.AllShips[0] : local.Ship.ActiveShip;
                 }
+                InitPlatForm();
                 FillMainPageData(currentChooseShip.ID);
                 if (mCurType == (int)OpenType.Info)
                 {
