@@ -7,6 +7,7 @@ public class UIShipTradeHelperListPage : UIBasePage
     private LocalPlayerInfoData mLocal;
     private ShipTradeData mShipTrade;
     private GameObject mHelperInstance;
+    private List<GameObject> mHelperItems = new List<GameObject>();
 
     public static UIBasePage Creator()
     {
@@ -87,6 +88,11 @@ public class UIShipTradeHelperListPage : UIBasePage
     {
         var list = mLocal.Ship.ShipTrade.AllHelper;
         var noHelp = FindElementGo("HelpListUIPage/ImgFrame/NoHelp");
+        for (var j = 0; j < mHelperItems.Count; j++)
+        {
+            if (mHelperItems[j] != null) GameObject.Destroy(mHelperItems[j]);
+        }
+        mHelperItems.Clear();
         var count = 0;
         for (var i = 0; i < list.Count; i++)
         {
@@ -96,6 +102,7 @@ public class UIShipTradeHelperListPage : UIBasePage
                 continue;
             count++;
             var go = GameObject.Instantiate(mHelperInstance);
+            mHelperItems.Add(go);
             go.name = mHelperInstance.name + i;
             go.transform.SetParent(mHelperInstance.transform.parent);
             go.transform.localScale = UnityEngine.Vector3.one;
