@@ -45,6 +45,7 @@ public class UIShipTradePage : UIBasePage
         EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_SHIP_TRADE_SELL_OR_BUY_SUCCESS, OnBuyOrSellSuccess);
         EventMgr.Instance.RemoveEventListener((int)EventDefine.ShipTrade_Win_Ref_Goods_No_Best, OnRefreshGoodsNoBest);
         EventMgr.Instance.RemoveEventListener((int)EventDefine.Global_Open_SceneMenu_Trade, OnOpenSea);
+        EventMgr.Instance.RemoveEventListener((int)EventDefine.Global_Close_Main_No_Close_Other, OnClose);
         mGroup1 = null;
         mGroup2 = null;
         mGrpBottom = null;
@@ -79,7 +80,7 @@ public class UIShipTradePage : UIBasePage
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_SHIP_TRADE_REFRESH_MID, OnRefreshMid);
         EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_SHIP_TRADE_SELL_OR_BUY_SUCCESS, OnBuyOrSellSuccess);
         EventMgr.Instance.AddEventListener((int)EventDefine.ShipTrade_Win_Ref_Goods_No_Best, OnRefreshGoodsNoBest);
-        // Global_Close_Main_No_Close_Other is added here but not removed in Dispose.
+        // Global_Close_Main_No_Close_Other is added here and removed in Dispose.
         EventMgr.Instance.AddEventListener((int)EventDefine.Global_Close_Main_No_Close_Other, OnClose);
         EventMgr.Instance.AddEventListener((int)EventDefine.Global_Open_SceneMenu_Trade, OnOpenSea);
         mLocal = GameMgr.Instance.LocalPlayerInfo;
