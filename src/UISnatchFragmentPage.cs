@@ -288,6 +288,7 @@ public class UISnatchFragmentPage : UIBasePage
             {
                 fragment = mPlayerData.GemMgr.GetFragment(this.Gems[0].ID);
                 mCurGem = this.Gems[0];
+                mCurGemID = mCurGem.ID;
             }
 
             if (fragment == null)
