@@ -268,8 +268,10 @@ public class UIStarAndTrainingMasterInfoPage : UIBasePage
             para = index;
         }
 
-        // These listeners are added without removing the old ones, and this method runs on every
+        // The old listeners are removed before adding, since this method runs on every
         // refresh.
+        RemoveAllButtonListeners(BtnCabinItemInfo1);
+        RemoveAllButtonListeners(BtnCabinItemInfo2);
         this.AddButtonEventListener(BtnCabinItemInfo1, OnBtnCabinItemInfo, para);
         this.AddButtonEventListener(BtnCabinItemInfo2, OnBtnCabinItemInfo, para);
     }
@@ -511,7 +513,7 @@ public class UIStarAndTrainingMasterInfoPage : UIBasePage
         {
             if (_mCurrentType == (int)AdjutantCabinType.Master_Star)
             {
-                if (level == _mStarMasterList.Length)
+                if (level > _mStarMasterList.Length)
                 {
                     ActiveGo(texAfter.transform.gameObject);
                     DisActiveGo(texTitleAfter.transform.gameObject);
@@ -525,7 +527,7 @@ public class UIStarAndTrainingMasterInfoPage : UIBasePage
             }
             else if (_mCurrentType == (int)AdjutantCabinType.Master_Train)
             {
-                if (level == _mTrainMasterList.Length)
+                if (level > _mTrainMasterList.Length)
                 {
                     ActiveGo(texAfter.transform.gameObject);
                     DisActiveGo(texTitleAfter.transform.gameObject);
