@@ -189,6 +189,11 @@ public class UISweepPage : UIBasePage
                     FillText(text, string.Format(KeywordsMgr.T("MSG_SWEEP_BATTLE_NUMBER"),i+1));
                     origItem = FindElementGo(itemDropList, "GrpItem/ImgRewardBG/Mask/List/Item0");
                     DisActiveGo(origItem);
+                    HideChild(origItem.transform.parent);
+                    if (GalaList.Count > i)
+                    {
+                        FillRewards(GalaList[i], origItem, i, true);
+                    }
                     ActiveGo(itemDropList);
                 }
                 else
