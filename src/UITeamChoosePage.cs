@@ -549,9 +549,12 @@ public class UITeamChoosePage : UIBasePage
     /// </summary>
     IEnumerator LoadAvatar()
     {
-        // mCurMember.Actor is dereferenced here, before the null check further down, so this line
-        // needs a member with an actor.
-        UIGameObjectPool.SetHeroShowType(mCurMember.Actor.RoleMarkStr, PlayerActorUtil.GetQualityRank(mCurMember.Actor.Quality));
+        // The hero show type is set only for a member with an actor; the null check further down
+        // ends the load otherwise.
+        if (mCurMember != null && mCurMember.Actor != null)
+        {
+            UIGameObjectPool.SetHeroShowType(mCurMember.Actor.RoleMarkStr, PlayerActorUtil.GetQualityRank(mCurMember.Actor.Quality));
+        }
 
         // The previous model is hidden first, so when the current slot has no actor nothing stays
         // on the platform.
@@ -2966,7 +2969,7 @@ public class UITeamChoosePage : UIBasePage
         RoleStarUpAttrTable starUpAttrTable = DataTableMgr.Instance.GetRoleStarUpAttrTable(mCurMember.ActorId);
         RoleStarUpAttrTable.stRoleStarUpAttrParam param;
         // The hero's physical and magic attack at its current star decide the fill order. If
-        // either is 0, QuickCabinType stays 0, no branch runs, and all four ids come back 0.
+        // either is 0, QuickCabinType stays 0 and null is returned, so no crew is changed.
         if (starUpAttrTable.data.TryGetValue(mCurMember.Actor.Star, out param))
         {
             TYpePhysicalAttackValue = param.Agility;
@@ -3011,6 +3014,10 @@ public class UITeamChoosePage : UIBasePage
                 }
             }
 
+        }
+        if (QuickCabinType == 0)
+        {
+            return null;
         }
         #region 非防御型英雄位置类型为1,2
         //=1 位置1-->位置3-->位置4-->位置2
@@ -3797,7 +3804,9 @@ public class UITeamChoosePage : UIBasePage
             FillTopMenu();
             if (mLoadAvartar == null)
             {
-                StartCoroutine(LoadAvatar());
+                mLoadAvartar = StartCoroutine(LoadAvatar());
+                if (!IsLoadingAvatar)
+                    mLoadAvartar = null;
             }
 
             // Flag 3 is a member change: the attribute list and master rows are hidden and only
@@ -3829,7 +3838,9 @@ public class UITeamChoosePage : UIBasePage
         FillFellowAttr();
         if (mLoadAvartar == null)
         {
-            StartCoroutine(LoadAvatar());
+            mLoadAvartar = StartCoroutine(LoadAvatar());
+            if (!IsLoadingAvatar)
+                mLoadAvartar = null;
         }
     }
 
