@@ -77,6 +77,7 @@ public class UITeamPrefabPage : UIBasePage
         else
         {
             mTeamPrefab = mTeamData.CurrentActiveTeamPrefab;
+            mTeamIndex = mTeamPrefab.TeamIndex;
         }
 
         mMembers = mTeamPrefab.TeamActors;
