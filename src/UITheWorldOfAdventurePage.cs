@@ -2164,6 +2164,12 @@ public class UITheWorldOfAdventurePage : UIBasePage
         {
             Destroy(goCamera);
         }
+
+        if (targetTexture != null)
+        {
+            RenderTexture.ReleaseTemporary(targetTexture);
+            targetTexture = null;
+        }
         mGoEnemyModel = null;
         mCurrentShowDungeonId = -1;
         goCamera = null;
