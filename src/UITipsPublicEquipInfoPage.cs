@@ -268,6 +268,10 @@ public class UITipsPublicEquipInfoPage : UIBasePage
             Dictionary<int, int> exclusiveAddScale = mEquipItem.ExclusiveAddScale;
             int exclusiveAddCount = exclusiveAddValue.Count + exclusiveAddScale.Count;
             GameObject itemTemp = null;
+            for(int i = 0; element.Find("Attribute/GrpOnly" + i) != null; i++)
+            {
+                element.Find("Attribute/GrpOnly" + i).gameObject.SetActive(false);
+            }
             if(elementSecond != null)
             {
                 if(exclusiveAddCount > 0)
