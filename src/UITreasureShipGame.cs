@@ -1115,8 +1115,8 @@ public class UITreasureShipGame : UIBasePage
                         {
                             virtualItem = VirtualItem.Creator(item.item_id, item.item_type, itemWithNumber.item_num);
                         }
-                        // Captain wins are gathered into this list, which nothing in this loop
-                        // reads.
+                        // Captain wins are gathered into this list for the summary shown after
+                        // the loop.
                         if (IsCaptain)
                         {
                             if (Win){
@@ -1149,6 +1149,7 @@ public class UITreasureShipGame : UIBasePage
                         Invoke("SetPos", 0.2f);
                         yield return new WaitForSeconds(0.4f);
                     }
+                    CountCaptainRewardsItems(CaptainRewardsItemList);
                 }
             }
         }
