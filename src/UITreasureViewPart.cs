@@ -78,6 +78,23 @@ public class UITreasureViewPart : UIBasePage
         // passed to the click handler.
         VirtualItem[] vi = GameMgr.Instance.LocalPlayerInfo.GemMgr.PreView;
 
+        // Hide clones from an earlier fill; the current ones are shown again below.
+        foreach (string grp in new string[] { "List0", "List1", "List2" })
+        {
+            GameObject grpGo = FindElementGo(list, grp);
+            if (grpGo == null)
+            {
+                continue;
+            }
+            foreach (Transform child in grpGo.transform)
+            {
+                if (child.name.StartsWith("Item"))
+                {
+                    UIBasePage.DisActiveGo(child.gameObject);
+                }
+            }
+        }
+
         if (vi == null)
         {
             return;
