@@ -432,6 +432,7 @@ public class UIUnionDungeonPage : UIBasePage
                 FillText(FindElement<Text>(progress.gameObject, "text"), bloodPer * totalBlood + "/" + totalBlood);
             }
             Button contine = FindElement<Button>(resultFailGo, "BtnContinue");
+            RemoveAllButtonListeners(contine);
             AddButtonEventListener(contine, OnClickClose);
             ActiveGo(resultFailGo);
             DisActiveGo(resultWinGo);
@@ -508,14 +509,15 @@ public class UIUnionDungeonPage : UIBasePage
 
         FillText(FindElement<Text>(form, "ImgCountBG/Count"), currentDungeon.RestNumbers + "");
         ShowBoxState();
-        // The click listeners are added without first removing old ones. Each time the dungeon
-        // info arrives, another copy of the same handler gets attached.
+        // Old chest and stage click listeners are removed before adding, so each keeps a single
+        // handler however often the dungeon info arrives.
         for (int i = 0; i < currentDungeon.Chests.Count; i++)
         {
             Button boxBtn = FindElement<Button>(level, "GrpBox" + i);
             int j = i;
             if (boxBtn != null)
             {
+                RemoveAllButtonListeners(boxBtn);
                 boxBtn.onClick.AddListener(delegate ()
                 {
                     OnClickBox(j);
@@ -526,6 +528,7 @@ public class UIUnionDungeonPage : UIBasePage
         {
             Button btn = FindElement<Button>(level, "Grplevel" + i);
             int j = i;
+            RemoveAllButtonListeners(btn);
             btn.onClick.AddListener(delegate ()
             {
                 OnClickDungeon(j);
