@@ -825,6 +825,14 @@ class UIUnionSetPage : UIBasePage
         }
         Image img = this.FindElement<Image>(GrpSet, "GrpUnionLogo/ImgUnion");
         IconId = index;
+        for (int i = 0; i < mAllGuildIcon.Count; i++)
+        {
+            if (int.Parse(mAllGuildIcon[i].IconName.Substring(5)) == index)
+            {
+                IconIndex = i;
+                break;
+            }
+        }
         img.sprite = UIBasePage.LoadSprite(index);
     }
 
