@@ -2959,6 +2959,7 @@ public static class UIUtility
                 str += (int)p.Value;
                 Message.Enqueue(str);
             }
+            ShowAttrUpData();
         }
     }
 
@@ -4889,6 +4890,11 @@ public static class UIUtility
         // Lua numbers arrive as double, so each numeric boxed type is unboxed before converting.
         // Any other value gives 0.
         object ret = table == null ? 0 : table[idName];
+
+        if (ret == null)
+        {
+            return 0;
+        }
 
         System.Type t = ret.GetType();
         if (t == typeof(double))
