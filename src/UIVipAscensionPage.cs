@@ -120,7 +120,8 @@ class UIVipAscensionPage : UIBasePage
             mCanShowLevels = null;
         }
         // Rebuilt on every call from the not-yet-seen list, so arrow bounds follow that list as it
-        // stands when SetData runs. Mathf.Min and Mathf.Max below expect at least one entry.
+        // stands when SetData runs, widened to take in the shown level. Mathf.Min and Mathf.Max
+        // below expect at least one entry.
         mCanShowLevels = new int[mVipData.TempNoSeeVipList.Count];
         if (mVipGiftID == null)
         {
@@ -149,8 +150,8 @@ class UIVipAscensionPage : UIBasePage
             }
         }
         mIsFirstShow = false;
-        mMinLevel = Mathf.Min(mCanShowLevels);
-        mMaxLevel = Mathf.Max(mCanShowLevels);
+        mMinLevel = Mathf.Min(Mathf.Min(mCanShowLevels), mShowVip);
+        mMaxLevel = Mathf.Max(Mathf.Max(mCanShowLevels), mShowVip);
         FillVipGiftInfo();
         FillTopAndBottom();
     }
@@ -316,12 +317,12 @@ class UIVipAscensionPage : UIBasePage
                 itemGo.transform.SetParent(listGo.transform);
                 itemGo.transform.localScale = item0Go.transform.localScale;
                 itemGo.name = "RewordItem" + i;
-                Button btn = itemGo.GetComponent<Button>();
-                RemoveAllButtonListeners(btn);
-                // The click listener is bound only when a slot is created, so a reused slot keeps
-                // the reward item from its first fill.
-                AddButtonEventListener(btn, OnCilckShowItemInfo, item);
             }
+            Button btn = itemGo.GetComponent<Button>();
+            RemoveAllButtonListeners(btn);
+            // The click listener is rebound on every fill, so a reused slot shows the reward it
+            // currently displays.
+            AddButtonEventListener(btn, OnCilckShowItemInfo, item);
             Image img = FindElement<Image>(itemGo, "Image");
             Image imgBg = FindElement<Image>(itemGo,"ImgBG");
             UIUtility.FillIcon(item, img);
@@ -358,6 +359,7 @@ class UIVipAscensionPage : UIBasePage
     {
         mShowVip--;
         FillVipGiftInfo();
+        FillTopAndBottom();
     }
     /// <summary>
     /// 右侧的按钮
@@ -366,6 +368,7 @@ class UIVipAscensionPage : UIBasePage
     {
         mShowVip++;
         FillVipGiftInfo();
+        FillTopAndBottom();
     }
 
     /// <summary>
@@ -374,8 +377,16 @@ class UIVipAscensionPage : UIBasePage
     private void OnClickBuyGift()
     {
         int giftID = 0;
-        // A missing entry leaves giftID at 0, which is treated as nothing to buy.
-        mVipGiftID.TryGetValue(mShowVip, out giftID);
+        // A missing entry falls back to the shown level's table; with no table giftID stays 0,
+        // which is treated as nothing to buy.
+        if (!mVipGiftID.TryGetValue(mShowVip, out giftID))
+        {
+            RoleVipLevelTable levelTable = DataTableMgr.Instance.GetRoleVipLevelTable(mShowVip);
+            if (levelTable != null)
+            {
+                giftID = levelTable.ChestID;
+            }
+        }
         if (giftID != 0)
         {
             VipChargeTable vipTable = DataTableMgr.Instance.GetVipChargeTable(giftID);
