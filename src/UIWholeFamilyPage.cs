@@ -403,8 +403,9 @@ public class UIWholeFamilyPage : UIBasePage
     private void OnClickWeChat()                                //点击微信则进行分享
     {
         Log.d("分享至微信");
-        // Toggling the menus first takes the tab buttons and top menu out of the capture; this
-        // assumes they are showing, since OnClickGrpBg flips rather than sets their state.
+        // Toggling the menus first takes the tab buttons and top menu out of the capture; the
+        // flag is set first so OnClickGrpBg always takes its hiding branch.
+        TopMenuShow = true;
         OnClickGrpBg();
         // The player info panel must be visible before the coroutine renders the frame it
         // captures.
