@@ -659,6 +659,14 @@ namespace UnityEngine
             List<T> tList = new List<T>();
             for (int i = 0; i < transform.childCount; ++i)
             {
+                if (transform.GetChild(i).gameObject.name == name)
+                {
+                    T t = transform.GetChild(i).GetComponent<T>();
+                    if (t != null)
+                    {
+                        tList.Add(t);
+                    }
+                }
                 GetComponents(tList, transform.GetChild(i), name);
             }
             return tList;
