@@ -765,6 +765,7 @@ public class VersionCheck : MonoBehaviour
 		if (mOkBtn != null)
 		{
 			mOkBtn.interactable = true;
+			mOkBtn.onClick.RemoveAllListeners();
 			mOkBtn.onClick.AddListener(OnClickAssetsUpdate);
 		}
 		if (mCancelBtn != null)
