@@ -647,12 +647,11 @@ public class VirtualItem
     }
 
     /// <summary>
-    /// The count argument is not used. The price always covers the whole held stack: price 10 with
-    /// 5 held gives 50.
+    /// The price covers the requested count: price 10 with a count of 5 gives 50.
     /// </summary>
     public int SellItem(int count)
     {
-        return this.mSellPrice * (int)this.mCount;
+        return this.mSellPrice * count;
     }
 
     public static void AddToBag(VirtualItem item)
