@@ -97,8 +97,11 @@ public class WebImageRequest
         if(mDownloader == null)
             return false;
 
-        // Keeps returning true while the download has an error, so an error never ends the loop.
-        if(mDownloader.error != null || !mDownloader.isDone)
+        // An error ends the loop with no texture; an unfinished download keeps it going.
+        if(mDownloader.error != null)
+                return false;
+
+        if(!mDownloader.isDone)
                 return true;
 
         if(mDownloader.isDone)
