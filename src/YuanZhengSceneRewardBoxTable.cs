@@ -56,7 +56,7 @@ public class YuanZhengSceneRewardBoxTable : TableBase
         WriteVariant(ref this.stream, count);
         // Brackets are written through the parameter stream, while keys go through this.stream.
         // Both hold the same stream reference assigned above.
-        foreach (var kv in data)
+        foreach (var kv in data ?? new Dictionary<int, List<stYuanZhengSceneRewardBoxParam>>())
         {
             this.WriteInteger(kv.Key);
             List<stYuanZhengSceneRewardBoxParam> datas = kv.Value;
