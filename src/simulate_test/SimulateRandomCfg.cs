@@ -482,7 +482,7 @@ namespace simulate_test
         }
 
         /// <summary>
-        /// Maps each hero_relation row key to the data keys found in that row. Only keys strictly
+        /// Maps each hero_relation row key to the first data key found in that row. Only keys strictly
         /// between 100 and 150 are taken.
         /// </summary>
         private void FetchRoleRelationGemInfo()
@@ -494,7 +494,7 @@ namespace simulate_test
                 var iter = ((item.Value) as HeroRelationTable).data;
                 foreach (int subItem in iter.Keys)
                 {
-                    if (subItem > 100 && subItem < 150)
+                    if (subItem > 100 && subItem < 150 && !roleid_relation_gem_map.ContainsKey(item.Key))
                     {
                         roleid_relation_gem_map.Add(item.Key, subItem);
                     }
