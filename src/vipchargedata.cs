@@ -185,6 +185,7 @@ public class VipChargeData
     {
         // Every row is cast to VipChargeTable, so the table must contain only that row type.
         Dictionary<int, TableBase> vipCharge =  DataTableMgr.Instance.GetTableByName("vip_charge");
+        int channelPlatform = (int)PlatformType.ForAndroid;
         foreach (var pair in vipCharge)
         {
             int key = pair.Key;
@@ -209,6 +210,7 @@ public class VipChargeData
 							platform = tmp;
 					}
 				}
+			channelPlatform = platform;
 			// Only rows whose PlatformType matches the chosen platform are stored.
 			if (platform == data.PlatformType)
 			{
@@ -236,9 +238,10 @@ public class VipChargeData
 				}
 			}
         }
-        // When the channel has no plain top-up rows, the whole table is scanned again with the
-        // Android platform, so the shop still lists top-ups.
-        if (mChargeData.Count == 0)
+        // When a channel other than Android has no plain top-up rows, the whole table is scanned
+        // again with the Android platform, so the shop still lists top-ups; Android rows are
+        // already stored.
+        if (mChargeData.Count == 0 && channelPlatform != (int)PlatformType.ForAndroid)
 	    {
 	        foreach (var pair in vipCharge)
 	        {
