@@ -142,8 +142,7 @@ public class UnLockItem//解锁模块
                 res=localInfo.TowerMgr.FlageCount+KeywordsMgr.T("");
                 break;
             case UnlockByVIPLevel:
-                // Shows the player's own VIP level, not param.argument.
-                res = "VIP" + localInfo.VIPLv;
+                res = "VIP" + param.argument;
                 break;
             case UnlockByActivity:
                 break;
