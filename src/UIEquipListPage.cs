@@ -333,6 +333,7 @@ public class UIEquipListPage : UIBasePage
             i++;
         }
         yield return new WaitForSeconds(0.5f);
+        if (IsDisposed) yield break;
         CloseResolveDetail();
         mDecideMeltBtn.enabled = true;
         yield return 1;
