@@ -25,4 +25,22 @@ public partial class AfterLoginTests
         Assert.Equal("3/400", list.FindElement<Text>("ResolveUIPart/GrpEquipment/EquipAmount/Amount").text);   // 1, 19 and 20
         Assert.False(UIManager.Instance.ShowAnimLoading);
     }
+
+    // The crystal combine page (285, opened on the pushed Flame Shards, item 302, six held) with the Flame Shard chosen and
+    // another camp's tab shown: its combine (equip_compound_crystal [302, 1], compound_crystal 302: three shards) leaves
+    // three, so the shard stays chosen and the right part shows 3/3.
+    [Fact]
+    public void ACrystalCombinedFromAnotherCampsTabShowsWhatIsLeft()
+    {
+        var param = new JSONObject();
+        param.AddField("crystalID", 302);
+        UIBasePage page = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_EQUIP_CRYSTAL_COMBINE, param);
+        Assert.True(ServerGame.PlayUntil(() => page.IsShow));
+        Text left = page.FindElement<Text>("CrystalCombineUIPage/ImgFrame/GrpRight/Item0/GrpCrystal/LblNumberLevel");
+        Assert.Equal("6/3", left.text);
+        page.FindElement<Toggle>("CrystalCombineUIPage/ImgFrame/GrpLeft/GrpBtn/Btn2").isOn = true;
+        page.FindElement<Button>("CrystalCombineUIPage/ImgFrame/GrpRight/BtnCombineOne").onClick.Invoke();
+        Assert.True(ServerGame.PlayUntil(() => m_Game.LocalPlayerInfo.GetItemCount(302) == 3 && !UIManager.Instance.ShowAnimLoading));
+        Assert.Equal("3/3", left.text);
+    }
 }
