@@ -695,6 +695,8 @@ public class UITeamChoosePage : UIBasePage
             if (mLoadAvartar == null)
             {
                 mLoadAvartar = StartCoroutine(LoadAvatar());
+                if (!IsLoadingAvatar)
+                    mLoadAvartar = null;
             }
         }
     }
@@ -1167,6 +1169,8 @@ public class UITeamChoosePage : UIBasePage
         if (mLoadAvartar == null)
         {
             mLoadAvartar = StartCoroutine(LoadAvatar());
+            if (!IsLoadingAvatar)
+                mLoadAvartar = null;
         }
         mbLoadMiddlePart = false;
     }
@@ -2416,6 +2420,8 @@ public class UITeamChoosePage : UIBasePage
             if (mLoadAvartar == null)
             {
                 mLoadAvartar = StartCoroutine(LoadAvatar());
+                if (!IsLoadingAvatar)
+                    mLoadAvartar = null;
             }
 
             // Only the panel now shown is refilled; the other one is refilled when its mode is
@@ -3938,6 +3944,8 @@ public class UITeamChoosePage : UIBasePage
         if (mLoadAvartar == null)
         {
             mLoadAvartar = StartCoroutine(LoadAvatar());
+            if (!IsLoadingAvatar)
+                mLoadAvartar = null;
         }
 
         if (SceneParent != null)
