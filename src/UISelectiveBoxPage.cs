@@ -83,8 +83,8 @@ public class UISelectiveBoxPage : UIBasePage
 
         FillText(FindElement<Text>(mRoot, "GrpItem/bgTitle/Text"), KeywordsMgr.T("MSG_INVENTORY_SELECTIVE_DES"));
        
-        // mBoxItems is sized to the full ChangeList, but rows with fewer than three values are
-        // skipped, so trailing slots stay null whenever a row is short.
+        // mBoxItems is sized to the full ChangeList, rows with fewer than three values are
+        // skipped, and the array is then trimmed to the rows actually filled.
         ItemTable table = DataTableMgr.Instance.GetItemTable(mBoxID);
         if(table != null)
         {
@@ -100,6 +100,7 @@ public class UISelectiveBoxPage : UIBasePage
                     ChangeObject item = mBoxItems[index++] = new ChangeObject(data[1], data[0], data[2]);
                 }
             }
+            System.Array.Resize(ref mBoxItems, index);
         }
         // Runs after mBoxItems is built; if the box has no item table, mBoxItems stays null and
         // FillBoxItems returns at once.
