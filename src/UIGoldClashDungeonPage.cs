@@ -1222,7 +1222,10 @@ public class UIGoldClashDungeonPage : UIBasePage
         if ((int)evt.Data == 0)
         {
             FillTopMenu();
-            FillDungeonInfo();
+            if (mCurSceneItem != null)
+            {
+                FillDungeonInfo();
+            }
         }
         else
         {
