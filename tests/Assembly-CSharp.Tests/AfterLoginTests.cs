@@ -218,7 +218,7 @@ public partial class AfterLoginTests : IDisposable
     }
 
     // The hall's logo panel and building hall (issue 51), from a guild made: the icon saved is the guild's (alliance_setting
-    // [1, icon, colour]); the building hall (151) lists the guild's buildings, and a donation to the member hall (its alm 1,
+    // [1, icon, colour]), and one picked on the panel closed unsaved is not saved when it is reopened; the building hall (151) lists the guild's buildings, and a donation to the member hall (its alm 1,
     // 1000 gold) is answered (alliance_alms) with the player's gold, the donations left and the hall's new total. The cells
     // are blank art's, made with no listener: their handlers are called as their listeners would.
     [Fact]
@@ -232,6 +232,14 @@ public partial class AfterLoginTests : IDisposable
         Handler(hall, "OnClickIcon", 1);                                       // the second icon's cell
         hall.FindElement<Button>("GuildHallUIPage/GrpLogo/ImgFrame/BtnGO").onClick.Invoke();
         Assert.True(ServerGame.PlayUntil(() => guild.IconId == 2));
+        hall.FindElement<Button>("GuildHallUIPage/GrpAnim/GuildInfoOn/BtnChange").onClick.Invoke();
+        Handler(hall, "OnClickIcon", 0);                                       // picked, then the panel closed unsaved
+        hall.FindElement<Button>("GuildHallUIPage/GrpLogo/ImgFrame/BtnClose").onClick.Invoke();
+        PlayerLoop.Run(10);
+        hall.FindElement<Button>("GuildHallUIPage/GrpAnim/GuildInfoOn/BtnChange").onClick.Invoke();
+        hall.FindElement<Button>("GuildHallUIPage/GrpLogo/ImgFrame/BtnGO").onClick.Invoke();
+        ServerGame.PlayUntil(() => guild.IconId != 2, 500);
+        Assert.Equal(2, guild.IconId);                                         // reopened and saved as shown: the guild's
 
         hall.FindElement<Button>("GuildHallUIPage/GrpBuildings/BuildHall").onClick.Invoke();
         UIBasePage page = null;
