@@ -94,6 +94,28 @@ public partial class AfterLoginTests : IDisposable
         Assert.Equal("Captain", page.FindElement<Text>(bubble.gameObject, "Name/BtnName/LblName").text);
     }
 
+    // The chat page opened on a whisper to a player (its private channel, 3): a plain whisper sent goes to the server
+    // (gs_chat) with no cheat report (addCheatList), and the sender's own bubble shows it.
+    [Fact]
+    public void APlainWhisperSentFromTheChatPageShowsAndIsNotReportedAsACheat()
+    {
+        var param = new JSONObject();
+        param.AddField("channel", 3);                                          // Chat_Private
+        param.AddField("playerId", 102);
+        param.AddField("name", "Bosun");
+        UIBasePage page = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_PUBLIC_CHAT, param);
+        ServerGame.PlayUntil(() => page.IsShow);
+        string area = "PublicChatUIPage/GrpFrame/GrpRange/GrpChatArea/";
+        page.FindElement<InputField>(area + "ImgInput").text = "fair winds";
+        page.FindElement<Button>(area + "BtnSend").onClick.Invoke();
+        Func<bool> sent = () => { lock (m_Started.Server.Heard) return m_Started.Server.Heard.Contains("GameServer: gs_chat [3,\"fair winds\",102]"); };
+        Assert.True(ServerGame.PlayUntil(sent));
+        ServerGame.PlayUntil(() => false, 200);
+        lock (m_Started.Server.Heard) Assert.DoesNotContain(m_Started.Server.Heard, h => h.Contains("addCheatList"));
+        Transform list = page.FindElementGo(area + "GrpWindow/Mask/List").transform;
+        Assert.Contains("fair winds", Array.ConvertAll(Array.FindAll(list.GetComponentsInChildren<Text>(), t => t.name == "LblContent"), t => t.text));
+    }
+
     [Fact]
     public void TheShopPagesBuyButtonBuysTheGoodsAtTheirShownPrice()
     {
