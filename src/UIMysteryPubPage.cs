@@ -2077,10 +2077,15 @@ class UIMysteryPubPage : UIBasePage
         else
         {
             // On a failed draw, this undoes what PlayEffect and Lottery changed: the meter, the
-            // top menu and the effect flag are restored, and outcome panel input is turned back
-            // on.
+            // top menu, the middle group, the back button and the effect flag are restored, and
+            // outcome panel input is turned back on.
             ShowFriendAni();
             ActiveGo(TopMenu);
+            ActiveGo(mMidGo);
+            if (mBackButton != null)
+            {
+                mBackButton.enabled = true;
+            }
             isPlayingEffect = false;
 
             if (mOutcomePanel != null)
