@@ -86,4 +86,26 @@ public partial class AfterLoginTests
         Assert.True(ServerGame.PlayUntil(() => shop.FindElementGo("ShopUIPage/ContentPanel/ScrollRectContent/GridItemContent").transform.childCount == 2));
         Assert.False(UIManager.Instance.FindPage(UIPageIDs.PID_METERIAL_PATH_FIND));
     }
+
+    // The book page (89766) lists fellow 10005 among those missing; once it is the player's (as add_fellow's reply adds
+    // it) while a fellow's info (138, opened from an owned fellow's cell) covers the book, the book shown again lists it
+    // among those owned and no longer among those missing.
+    [Fact]
+    public void AFellowGotWhileTheBookIsCoveredIsListedAsOwnedWhenItShowsAgain()
+    {
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BOOK);
+        UIBasePage book = null;
+        Assert.True(ServerGame.PlayUntil(() => (book = UIManager.Instance.CurrentPage as UIBookPage) != null && book.IsShow));
+        Transform grid = book.FindElementGo("BookUIPage/GrpChangeFrame/FellowScrollRectContent/Mask/List").transform;
+        Func<string[]> shown = () => grid.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name).ToArray();
+        Assert.Contains("actorN10005", shown());
+
+        m_Game.LocalPlayerInfo.FellowInventory.AddFellow(10005);
+        grid.Find("actor10001/Item").GetComponent<Button>().onClick.Invoke();
+        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage.PageID == UIPageIDs.PAGE_ID_PUBLIC_FELLOW_INFO && UIManager.Instance.CurrentPage.IsShow));
+        UIManager.Instance.CurrentPage.Close();
+        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage == book && book.IsShow));
+        Assert.Contains("actor10005", shown());
+        Assert.DoesNotContain("actorN10005", shown());
+    }
 }
