@@ -55,4 +55,11 @@ public class LuaSideTests : IClassFixture<LuaSideGame>
         Assert.False(CacheResPoolMgr.Instance.IsResidentPage(UIPageIDs.PAGE_ID_MAINSCREEN));
         Assert.True(CacheResPoolMgr.Instance.IsResidentPage(UIPageIDs.PAGE_ID_DalmCardPopupGetPage));
     }
+
+    // A Lua page name that LuaPageIDs does not hold resolves to 0, so OpenLuaPage opens nothing.
+    [Fact]
+    public void ALuaPageNameLuaPageIDsLacksOpensNoPage()
+    {
+        Assert.Null(UIManager.Instance.OpenLuaPage("PID_NO_SUCH_PAGE", null));
+    }
 }
