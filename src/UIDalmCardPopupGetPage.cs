@@ -348,10 +348,8 @@ public class UIDalmCardPopupGetPage : UIBasePage
 
     IEnumerator ShowReward()
     {
-        // Loops over every reward while InitData may have built only 10 rows; FindElementGo gets
-        // no row for index 10 or above, so the display depends on mBoxContent staying within that
-        // count for these types.
-        for (int index = 0; index < mBoxContent.Count; ++index)
+        // InitData may have built only 10 rows, so the loop stops at the last row.
+        for (int index = 0; index < mBoxContent.Count && index < mInstGOList.Count; ++index)
         {
             VirtualItem vi = mBoxContent[index];
             
