@@ -348,10 +348,8 @@ public class UIDalmCardPopupGetPage : UIBasePage
 
     IEnumerator ShowReward()
     {
-        // Loops over every reward while InitData may have built only 10 rows; FindElementGo gets
-        // no row for index 10 or above, so the display depends on mBoxContent staying within that
-        // count for these types.
-        for (int index = 0; index < mBoxContent.Count; ++index)
+        // InitData may have built only 10 rows, so the loop stops at the last row.
+        for (int index = 0; index < mBoxContent.Count && index < mInstGOList.Count; ++index)
         {
             VirtualItem vi = mBoxContent[index];
             
@@ -441,7 +439,7 @@ public class UIDalmCardPopupGetPage : UIBasePage
 
                 UIUtility.FillIcon(soulStone, img);
                 UIUtility.FillFrame(soulStone, imgFrame);
-                FillText(tex, soulStone.Count.ToString());
+                FillText(FindElement<Text>(item, "LblNumber"), soulStone.Count.ToString());
                 EffectUtility.Instance.ShowEffectByVirtualItem(item, soulStone, EffectCfg, mEffectPONames, SortingOrder);
             }
 
@@ -834,13 +832,13 @@ public class UIDalmCardPopupGetPage : UIBasePage
         if (OpenTypeCommon == mCurType
             && protoItems != null && lastShowItemInfoIdx < (protoItems.Length - 1))
         {
-            StartCoroutine(ShowProtoItems(lastShowItemInfoIdx + 1));
+            mShow = StartCoroutine(ShowProtoItems(lastShowItemInfoIdx + 1));
             return;
         }
         if (OpenTypeExpeditionQuick == mCurType
             && protoItems != null && lastShowItemInfoIdx < (protoItems.Length - 1))
         {
-            StartCoroutine(ShowProtoItems(lastShowItemInfoIdx + 1));
+            mShow = StartCoroutine(ShowProtoItems(lastShowItemInfoIdx + 1));
             return;
         }
         

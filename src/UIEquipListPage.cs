@@ -274,6 +274,12 @@ public class UIEquipListPage : UIBasePage
     private void OnRequestEquipList(CoreEvent eventData)
     {
         UIManager.Instance.CleanAnimLoading(mAnimActionId);
+
+        mEquip.SortAllEquipItem();
+        if (FindElementGo(mRoot, "GrpEquipment/Mask1").activeSelf == false)
+        {
+            FillEquipMeltContent(mIsFirst);
+        }
     }
 
     /// <summary>
@@ -327,6 +333,7 @@ public class UIEquipListPage : UIBasePage
             i++;
         }
         yield return new WaitForSeconds(0.5f);
+        if (IsDisposed) yield break;
         CloseResolveDetail();
         mDecideMeltBtn.enabled = true;
         yield return 1;

@@ -94,6 +94,28 @@ public partial class AfterLoginTests : IDisposable
         Assert.Equal("Captain", page.FindElement<Text>(bubble.gameObject, "Name/BtnName/LblName").text);
     }
 
+    // The chat page opened on a whisper to a player (its private channel, 3): a plain whisper sent goes to the server
+    // (gs_chat) with no cheat report (addCheatList), and the sender's own bubble shows it.
+    [Fact]
+    public void APlainWhisperSentFromTheChatPageShowsAndIsNotReportedAsACheat()
+    {
+        var param = new JSONObject();
+        param.AddField("channel", 3);                                          // Chat_Private
+        param.AddField("playerId", 102);
+        param.AddField("name", "Bosun");
+        UIBasePage page = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_PUBLIC_CHAT, param);
+        ServerGame.PlayUntil(() => page.IsShow);
+        string area = "PublicChatUIPage/GrpFrame/GrpRange/GrpChatArea/";
+        page.FindElement<InputField>(area + "ImgInput").text = "fair winds";
+        page.FindElement<Button>(area + "BtnSend").onClick.Invoke();
+        Func<bool> sent = () => { lock (m_Started.Server.Heard) return m_Started.Server.Heard.Contains("GameServer: gs_chat [3,\"fair winds\",102]"); };
+        Assert.True(ServerGame.PlayUntil(sent));
+        ServerGame.PlayUntil(() => false, 200);
+        lock (m_Started.Server.Heard) Assert.DoesNotContain(m_Started.Server.Heard, h => h.Contains("addCheatList"));
+        Transform list = page.FindElementGo(area + "GrpWindow/Mask/List").transform;
+        Assert.Contains("fair winds", Array.ConvertAll(Array.FindAll(list.GetComponentsInChildren<Text>(), t => t.name == "LblContent"), t => t.text));
+    }
+
     [Fact]
     public void TheShopPagesBuyButtonBuysTheGoodsAtTheirShownPrice()
     {
@@ -218,7 +240,7 @@ public partial class AfterLoginTests : IDisposable
     }
 
     // The hall's logo panel and building hall (issue 51), from a guild made: the icon saved is the guild's (alliance_setting
-    // [1, icon, colour]); the building hall (151) lists the guild's buildings, and a donation to the member hall (its alm 1,
+    // [1, icon, colour]), and one picked on the panel closed unsaved is not saved when it is reopened; the building hall (151) lists the guild's buildings, and a donation to the member hall (its alm 1,
     // 1000 gold) is answered (alliance_alms) with the player's gold, the donations left and the hall's new total. The cells
     // are blank art's, made with no listener: their handlers are called as their listeners would.
     [Fact]
@@ -232,6 +254,14 @@ public partial class AfterLoginTests : IDisposable
         Handler(hall, "OnClickIcon", 1);                                       // the second icon's cell
         hall.FindElement<Button>("GuildHallUIPage/GrpLogo/ImgFrame/BtnGO").onClick.Invoke();
         Assert.True(ServerGame.PlayUntil(() => guild.IconId == 2));
+        hall.FindElement<Button>("GuildHallUIPage/GrpAnim/GuildInfoOn/BtnChange").onClick.Invoke();
+        Handler(hall, "OnClickIcon", 0);                                       // picked, then the panel closed unsaved
+        hall.FindElement<Button>("GuildHallUIPage/GrpLogo/ImgFrame/BtnClose").onClick.Invoke();
+        PlayerLoop.Run(10);
+        hall.FindElement<Button>("GuildHallUIPage/GrpAnim/GuildInfoOn/BtnChange").onClick.Invoke();
+        hall.FindElement<Button>("GuildHallUIPage/GrpLogo/ImgFrame/BtnGO").onClick.Invoke();
+        ServerGame.PlayUntil(() => guild.IconId != 2, 500);
+        Assert.Equal(2, guild.IconId);                                         // reopened and saved as shown: the guild's
 
         hall.FindElement<Button>("GuildHallUIPage/GrpBuildings/BuildHall").onClick.Invoke();
         UIBasePage page = null;
