@@ -602,9 +602,24 @@ public class UITeamChoosePage : UIBasePage
             }
         }
 
-        // Clearing the handle lets callers start a new load; they all test mLoadAvartar == null
-        // before calling StartCoroutine.
+        // Clearing the handle lets callers start a new load; they all go through StartLoadAvatar,
+        // which tests mLoadAvartar == null before calling StartCoroutine.
         mLoadAvartar = null;
+    }
+
+    /// <summary>
+    /// Starts LoadAvatar unless one is running. A load that ends without yielding (a cached model
+    /// or an empty slot) has cleared the handle before StartCoroutine returns, so that handle is
+    /// dropped too.
+    /// </summary>
+    void StartLoadAvatar()
+    {
+        if (mLoadAvartar == null)
+        {
+            mLoadAvartar = StartCoroutine(LoadAvatar());
+            if (!IsLoadingAvatar)
+                mLoadAvartar = null;
+        }
     }
 
     /// <summary>
@@ -692,12 +707,7 @@ public class UITeamChoosePage : UIBasePage
         }
         else
         {
-            if (mLoadAvartar == null)
-            {
-                mLoadAvartar = StartCoroutine(LoadAvatar());
-                if (!IsLoadingAvatar)
-                    mLoadAvartar = null;
-            }
+            StartLoadAvatar();
         }
     }
 
@@ -1166,12 +1176,7 @@ public class UITeamChoosePage : UIBasePage
         // Always asks the scene to reset the avatar position and always starts the model load,
         // even if attaching the panel failed.
         EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.UI_FUNC_RETURN_DEF, 0));
-        if (mLoadAvartar == null)
-        {
-            mLoadAvartar = StartCoroutine(LoadAvatar());
-            if (!IsLoadingAvatar)
-                mLoadAvartar = null;
-        }
+        StartLoadAvatar();
         mbLoadMiddlePart = false;
     }
 
@@ -2417,12 +2422,7 @@ public class UITeamChoosePage : UIBasePage
                 return;
             }
 
-            if (mLoadAvartar == null)
-            {
-                mLoadAvartar = StartCoroutine(LoadAvatar());
-                if (!IsLoadingAvatar)
-                    mLoadAvartar = null;
-            }
+            StartLoadAvatar();
 
             // Only the panel now shown is refilled; the other one is refilled when its mode is
             // entered.
@@ -3808,12 +3808,7 @@ public class UITeamChoosePage : UIBasePage
             Invoke("FillRedPoint", 0.1f);
             RedPointMgr.Instance.CheckRedPointStatus(ERedPointIDs.ERD_TEAM_TOP);
             FillTopMenu();
-            if (mLoadAvartar == null)
-            {
-                mLoadAvartar = StartCoroutine(LoadAvatar());
-                if (!IsLoadingAvatar)
-                    mLoadAvartar = null;
-            }
+            StartLoadAvatar();
 
             // Flag 3 is a member change: the attribute list and master rows are hidden and only
             // power and the exclusive-equipment note are shown.
@@ -3842,12 +3837,7 @@ public class UITeamChoosePage : UIBasePage
         FillEquip();
         Invoke("FillRedPoint", 0.1f);
         FillFellowAttr();
-        if (mLoadAvartar == null)
-        {
-            mLoadAvartar = StartCoroutine(LoadAvatar());
-            if (!IsLoadingAvatar)
-                mLoadAvartar = null;
-        }
+        StartLoadAvatar();
     }
 
     private bool CaptainChanged = false;
@@ -3941,12 +3931,7 @@ public class UITeamChoosePage : UIBasePage
 
         GameObject canvas = FindElementGo("DungeonTeamUIPage");
         UIGameObjectPool.VisibleHeroShow = true;
-        if (mLoadAvartar == null)
-        {
-            mLoadAvartar = StartCoroutine(LoadAvatar());
-            if (!IsLoadingAvatar)
-                mLoadAvartar = null;
-        }
+        StartLoadAvatar();
 
         if (SceneParent != null)
         {
