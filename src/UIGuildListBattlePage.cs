@@ -96,7 +96,7 @@ public class UIGuildListBattlePage : UIBasePage
         var backpackBtn = this.FindElement<Button>(GrpSystem, "GrpBackpack/BtnBackpack");
         if (mGuildBattleData.IsFightMember)
         {
-            if (backpackBtn != null) backpackBtn.onClick.RemoveAllListeners();
+            RemoveAllButtonListeners(backpackBtn);
             AddButtonEventListener(backpackBtn, this.OnClickOpenTeamChoosePage);
         }
         else
@@ -107,7 +107,7 @@ public class UIGuildListBattlePage : UIBasePage
         var hero = this.FindElement<Button>(GrpSystem, "GrpHero/BtnHero");
         if (mGuildBattleData.IsFightMember)
         {
-            if (hero != null) hero.onClick.RemoveAllListeners();
+            RemoveAllButtonListeners(hero);
             AddButtonEventListener(hero, OnClickOpenHeroPage);
         }
         else
@@ -117,7 +117,7 @@ public class UIGuildListBattlePage : UIBasePage
         var bag = this.FindElement<Button>(GrpSystem, "GrpBag/BtnBag");
         if (mGuildBattleData.IsFightMember)
         {
-            if (bag != null) bag.onClick.RemoveAllListeners();
+            RemoveAllButtonListeners(bag);
             AddButtonEventListener(bag, OnClickOpenBagPage);
         }
         else
@@ -128,7 +128,7 @@ public class UIGuildListBattlePage : UIBasePage
         var task = this.FindElement<Button>(GrpSystem, "GrpTask/BtnTask");
         if (mGuildBattleData.IsFightMember)
         {
-            if (task != null) task.onClick.RemoveAllListeners();
+            RemoveAllButtonListeners(task);
             AddButtonEventListener(task, OnClickOpenTaskPage);
         }
         else
@@ -139,7 +139,7 @@ public class UIGuildListBattlePage : UIBasePage
         Button okBtn = this.FindElement<Button>("GuildFightUIPage/GrpBattle/BtnGO");
         if (mGuildBattleData.IsFightMember)
         {
-            if (okBtn != null) okBtn.onClick.RemoveAllListeners();
+            RemoveAllButtonListeners(okBtn);
             AddButtonEventListener(okBtn, OnClickStartBattle);
         }
         else
