@@ -41,6 +41,14 @@ public class UIBookPage : UIBasePage
     {
         base.InitOpenParam();
         mFellowData = GameMgr.Instance.LocalPlayerInfo.FellowInventory;
+        ReadFellows();
+    }
+
+    /// <summary>
+    /// Reads the owned and missing fellows, sorted, without invalid ones.
+    /// </summary>
+    void ReadFellows()
+    {
         // The sort has to happen before GetAllFellow and GetAllFellowNotHave so that the grids are
         // built in sorted order.
         mFellowData.Sort();
@@ -863,11 +871,7 @@ public class UIBookPage : UIBasePage
         base.Show();
         if (HasShowed)
         {
-            mFellowData.Sort();
-            mFellowData.SortUnHaveFellow();
-            mPlayers = mFellowData.GetAllFellow();
-            mNPlayers = mFellowData.GetAllFellowNotHave(0);
-            FilterInvalidPlayers();
+            ReadFellows();
             foreach (var p in mPlayers)
             {
                 GameObject stale = FindElementGo(GrpFellowGrid, string.Format("actorN{0}", p.ID));
