@@ -500,9 +500,7 @@ public class TheWorldOfAdventureData
         // new battle start.
         GameMgr.Instance.LocalPlayerInfo.TheWorldOfAdventureData.StartedBattle = false;
 
-        mbRequesting = true;
         mWon = won;
-        EventMgr.Instance.AddEventListener((int)CoreEvent.NetType.NetLongTimeNotResponse, OnNetStateOfEndDungeon);
 
         int verify = 0;
 
@@ -512,10 +510,12 @@ public class TheWorldOfAdventureData
             verify = mCurrentSelectedDungeon.DungeonItem.CheckLevel;
         }
 
-        // When the reward processor is disabled, no settlement request is sent, and mbRequesting
-        // and the timeout listener are released.
+        // When the reward processor is disabled, no settlement request is sent, so nothing is left
+        // pending: mbRequesting and the timeout listener are set only for a request.
         if (RewardProcess.ENABLE_REWARD_PROCESSOR)
         {
+            mbRequesting = true;
+            EventMgr.Instance.AddEventListener((int)CoreEvent.NetType.NetLongTimeNotResponse, OnNetStateOfEndDungeon);
             ProtocolProxy.Request<ProtoAdventureEndBattle>(
                 "balance_scene",
                 new object[]
@@ -530,11 +530,6 @@ public class TheWorldOfAdventureData
                     won > 0 && verify >= 2 ? LogicBattleRecorder.LastBattleVerifyParam : null // 是否上传校验数据
                 },
                 new ResponseCallBack<ProtoAdventureEndBattle>(OnRequestEndDungeon), false);
-        }
-        else
-        {
-            EventMgr.Instance.RemoveEventListener((int)CoreEvent.NetType.NetLongTimeNotResponse, OnNetStateOfEndDungeon);
-            mbRequesting = false;
         }
     }
 
@@ -1340,13 +1335,7 @@ public class TheWorldOfAdventureData
             /********************玩家数据**********************/
             JSONObject playerData = response[1][1];
             LocalPlayerInfoData playerInfo = GameMgr.Instance.LocalPlayerInfo;
-            if (playerData == null || playerData.Count == 0)
-            {
-                EventMgr.Instance.DispatchEvent(new CoreEvent((int)CoreEvent.NetType.ReqBuyAdventureSweep, result));
-                return;
-            }
-
-            for (int j = 0; j < playerData.Count; j++)
+            for (int j = 0; playerData != null && j < playerData.Count; j++)
             {
                 // Only BaseData entries are applied from the player block. Other item types in it
                 // are ignored.
