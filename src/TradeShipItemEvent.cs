@@ -133,8 +133,6 @@ public class TradeShipItemEvent : MonoBehaviour, IPointerClickHandler
         // Unit direction vector; a zero-length leg would divide by zero here.
         mX_scale = valueX/ sum;
         mY_scale = valueY / sum;
-        // Per-frame vertical step; Update recomputes it every frame from that frame's deltaTime.
-        mMoveDistance = Time.deltaTime*mShipInfo.Speed/ DISTANCE_SCALE * mY_scale;
         mCurrentPosition = new Vector2(mShipInfo.StartPosition.x + valueX * nowSecond / mTotalSecond, mShipInfo.StartPosition.y + valueY * nowSecond / mTotalSecond);
         if (mShipInfo.IsMine)
         {
@@ -261,7 +259,6 @@ public class TradeShipItemEvent : MonoBehaviour, IPointerClickHandler
                         float sum = Mathf.Sqrt(Mathf.Pow(valueX, 2) + Mathf.Pow(valueY, 2));
                         mX_scale = valueX / sum;
                         mY_scale = valueY / sum;
-                        mMoveDistance = Time.deltaTime*mShipInfo.Speed/ DISTANCE_SCALE * mY_scale;
                     }
                 }
             }
