@@ -58,13 +58,12 @@ public class SceneTable : TableBase
 		if (null == this.Items)
 		{
 			this.Items = new Dictionary<int, stSceneItem>(nCount);
-			this.ArrItems = new stSceneItem[nCount];
 		}
 		else
 		{
 			this.Items.Clear();
-			this.ArrItems = new stSceneItem[nCount];
 		}
+		this.ArrItems = new stSceneItem[nCount];
 		for (int idx = 0; idx < nCount; ++idx)
 		{
 			int kkey;

@@ -504,7 +504,6 @@ public class TreasureShipGameData
     private string GetDes(ConditionParam param)
     {
         string fDes = string.Empty;
-        LocalPlayerInfoData localPlayerData = GameMgr.Instance.LocalPlayerInfo;
         switch (param.type)
         {
             case 1:

@@ -258,17 +258,6 @@ namespace SelreNo
 				}
 			}
 
-			int _unpack_int32(int code)
-			{
-				byte[] bytes;
-				if (code == 0xcb) {
-					bytes = readBytes (8);
-					return (int)(BitConverter.ToDouble (bytes, 0));
-				} else {
-					throw new MessagePackException (string.Format ("[ _unpack_float ]logic error, not float. code:{0}, offset:{1}.", code, mOffset));
-				}
-			}
-
 			Ext _unpack_ext(int code)
 			{
 				uint size;
