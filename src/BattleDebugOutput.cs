@@ -149,7 +149,6 @@ public class BattleDebugOutput : MonoBehaviour
         GUILayout.Label("stat: ");
         {
             var stats = battle.BattleStatistics.GetAllFighterStatistics();
-            if (stats != null)
             foreach (var t in stats)
             {
                 // Statistics entries can outlive or lack their fighter, so entries without one are

@@ -97,8 +97,7 @@ public class BattleStatistics
 
     public ICollection<FighterStatistics> GetAllFighterStatistics()
     {
-        // Returns null, not an empty collection, when no fighter has been looked up since creation
-        // or Reset.
-        return null == fighterStatistics ? null : fighterStatistics.Values;
+        // Returns an empty collection when no fighter has been looked up since creation or Reset.
+        return null == fighterStatistics ? new FighterStatistics[0] : fighterStatistics.Values;
     }
 }

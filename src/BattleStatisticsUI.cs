@@ -131,7 +131,6 @@ public class BattleStatisticsUI : MonoBehaviour
 
         List<FighterStatistics> formerFightersStats = new List<FighterStatistics>();
         List<FighterStatistics> latterFightersStats = new List<FighterStatistics>();
-        if (datas != null)
         foreach (var p in datas)
         {
             if (p.fighter.TeamSide == 0)
@@ -146,7 +145,6 @@ public class BattleStatisticsUI : MonoBehaviour
 
         int formerMaxIndex = GetMaxIndex(formerFightersStats);
         int latterMaxIndex = GetMaxIndex(latterFightersStats);
-        if (datas != null)
         foreach (var p in datas)
         {
             Transform t = null;

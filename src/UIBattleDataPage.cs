@@ -91,7 +91,6 @@ public class UIBattleDataPage : UIBasePage
         List<FighterStatistics> left = new List<FighterStatistics>();
         List<FighterStatistics> right = new List<FighterStatistics>();
 
-        if (stats != null)
         foreach (FighterStatistics ft in stats)
         {
             if (ft.fighter.TeamSide == TeamSide.Left)
