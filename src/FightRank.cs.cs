@@ -86,25 +86,21 @@ public class FightRank : MonoBehaviour
         if (itemData.rankValue == 2) {
             UIUtility.FillImage(item, null, ResMgr.Instance.LoadSprite("res/atlas_arenalist", "arena_rankbg_2"));
             UIUtility.FillImage(item, "ImgRank", ResMgr.Instance.LoadSprite("res/atlas_maincity", "arena_num_2nd"));
-            UIUtility.SetVisible(item, "ImgRank", true);
             UIUtility.SetVisible(item, "LblRank", false);
         }
         else if(itemData.rankValue == 3) {
             UIUtility.FillImage(item, null, ResMgr.Instance.LoadSprite("res/atlas_arenalist", "arena_rankbg_3"));
             UIUtility.FillImage(item, "ImgRank", ResMgr.Instance.LoadSprite("res/atlas_maincity", "arena_num_3rd"));
-            UIUtility.SetVisible(item, "ImgRank", true);
             UIUtility.SetVisible(item, "LblRank", false);
         }
         else if(itemData.rankValue > 3 && itemData.rankValue <= 10){
             UIUtility.FillImage(item, null, ResMgr.Instance.LoadSprite("res/atlas_arenalist", "arena_rankbg_5"));
             UIUtility.FillImage(item, "ImgRank", ResMgr.Instance.LoadSprite("res/atlas_maincity", "arena_num_" + itemData.rankValue));
-            UIUtility.SetVisible(item, "ImgRank", true);
             UIUtility.SetVisible(item, "LblRank", false);
         }
         else if(itemData.rankValue > 10){
             UIUtility.FillImage(item, null, ResMgr.Instance.LoadSprite("res/atlas_arenalist", "arena_rankbg_5"));
             UIUtility.FillText(item, "LblRank", itemData.rankValue.ToString());
-            UIUtility.SetVisible(item, "LblRank", true);
             UIUtility.SetVisible(item, "ImgRank", false);
         }
         UIUtility.FillText(item, "Fight", itemData.fightingValue.ToString());
