@@ -224,9 +224,9 @@ public class CacheResPoolMgr
             //显示预览用的模型
             string showPrefabName = prefabName.Replace("Skin", "heroshow");
             showPrefabName = showPrefabName.Replace("skin", "heroshow");
-            // This must match the key LoadModel builds, package + "/" + asset, and LoadModel
-            // lowercases the package first.
-            string packageName = ("monster/" + prefabName).ToLower();
+            // This must match the key LoadModel builds, package + "/" + asset; UnloadModel
+            // lowercases the package the same way LoadModel does.
+            string packageName = "monster/" + prefabName;
             UnloadModel(packageName, prefabName);
             UnloadModel(packageName, showPrefabName);
         }
@@ -819,6 +819,8 @@ public class CacheResPoolMgr
     /// </summary>
     public void UnloadModel(string packageName, string assetName)
     {
+        // Lowercased as in LoadModel, so the key matches the one it stored.
+        packageName = packageName.ToLower();
         string key = packageName + "/" + assetName;
         if (mCacheModelPrefabDict.ContainsKey(key))
         {
