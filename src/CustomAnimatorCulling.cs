@@ -10,7 +10,6 @@ using System.Linq;
 public class CustomAnimatorCulling : MonoBehaviour
 {
     private CullingGroup group;
-    private int curTargetCount;
     private Target[] groupTargets;
     private float fLastCheckTime;
 
@@ -28,8 +27,8 @@ public class CustomAnimatorCulling : MonoBehaviour
     }
 
     /// <summary>
-    /// Shared by all instances; RegisterCulling adds and removes entries, and culling event indices
-    /// are positions in this list.
+    /// Shared by all instances; RegisterCulling adds and removes entries. Culling event indices are
+    /// positions in groupTargets, the copy of this list taken when the spheres were last set.
     /// </summary>
     public static List<Target> targets = new List<Target>();
 
@@ -41,7 +40,11 @@ public class CustomAnimatorCulling : MonoBehaviour
 
     void Start()
     {
-        curTargetCount = targets.Count;
+        RebuildGroup();
+    }
+
+    void RebuildGroup()
+    {
         // Each sphere holds the position its Target had when constructed, so an object that moves
         // later keeps its old sphere.
         groupTargets = targets.ToArray();
@@ -76,13 +79,10 @@ public class CustomAnimatorCulling : MonoBehaviour
 
         fLastCheckTime = Time.time;
 
-        if (targets.Count == curTargetCount)
+        if (targets.Count == groupTargets.Length)
             return;
 
-        curTargetCount = targets.Count;
-        groupTargets = targets.ToArray();
-        group.SetBoundingSpheres(groupTargets.Select(c => c.bound).ToArray());
-        group.SetBoundingSphereCount(groupTargets.Length);
+        RebuildGroup();
     }
 
     void OnChange(CullingGroupEvent ev)
