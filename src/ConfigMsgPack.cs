@@ -159,8 +159,8 @@ public class ConfigMsgPack
 
         /// <summary>
         /// Caps the preallocated capacity at the bytes still unread, so a forged huge count cannot
-        /// allocate a huge list up front; a negative count, from a signed read of a 16 or 32-bit
-        /// length, throws.
+        /// allocate a huge list up front; a negative count, from the signed read of a 32-bit length,
+        /// throws.
         /// </summary>
         private int InitialCapacity(int length, int code)
         {

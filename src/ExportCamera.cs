@@ -752,11 +752,6 @@ public class ExportCamera : MonoBehaviour
 
     AdditionBattleCameraOption GetCameraOption(int id)
     {
-        if (cameraAdditonOptions == null)
-        {
-            return null;
-        }
-
         // id is one-based and matches the child name "Camera" + id.
         return GetCameraOptionByName("Camera" + id);
     }
