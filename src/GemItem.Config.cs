@@ -789,12 +789,11 @@ public partial class GemItem : VirtualItem
         {
 
             //重置信息
-            mBlessCount = 0;
+            BlessCount = 0;
             mLevel = 0;
-            // Reload at level 0 before clearing the bless values, and set mBlessCount directly;
-            // the reset-material cache is marked stale so it is rebuilt. ConfigItem does not touch
-            // the bless fields.
-            mIsGetResetMaterial = false;
+            // Reload at level 0 before clearing the bless values; the BlessCount setter marks the
+            // reset-material cache stale so it is rebuilt. ConfigItem does not touch the bless
+            // fields.
             ConfigItem();
 			mBlessMainAttr = 0;
 			mBlessFightAttr = 0;
