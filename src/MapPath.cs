@@ -58,7 +58,6 @@ public class MapPath : MonoBehaviour
         if(Points == null || Points.Length <=0)
         {
             mIsGoingPath = false;
-            mGoPathCor = null;
             yield break;
         }
         // All points are hidden first and then revealed one every three fixed updates. For
