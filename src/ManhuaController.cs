@@ -97,7 +97,8 @@ public class ManhuaController : MonoBehaviour, IPointerClickHandler, IDragHandle
         mDragBeginElipsed = 0f;
         float restz = mDragEndElipsed > 0f ? mDragEndZPos.y : this.transform.localPosition.z;
         mDragEndElipsed = 0f;
-        // x holds the Z at drag start, and y holds that Z plus the lift.
+        // x holds the rest Z (the release tween's target while that tween still runs, else the
+        // current Z), and y holds that Z plus the lift.
         mDragBeginZPos = new Vector2(restz, restz + mDragTweenZPos);
     }
 
