@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The chapter's dungeon page (204) as the week activity pages open it (issue 64).
+// The chapter's dungeon page (204) as the week activity pages open it.
 public partial class AfterLoginTests
 {
     const string ChapterInfo = "DungeonChooseUIPage/GrpChapterDetail/GrpEnemyInfo/";

@@ -57,7 +57,7 @@ public partial class AfterLoginTests
         return page;
     }
 
-    // The material path page (126) as the quality part's Rank Stone slot opens it (issue 75): with the captain's quality
+    // The material path page (126) as the quality part's Rank Stone slot opens it: with the captain's quality
     // raised once, three stones are left of the four the next needs, and the slot opens 126 on the stone. It lists the
     // stone's ways (item 12's Location: item_path 1-5), the open ones first once the day's counts are in: the General
     // Store, then Gold Cove, Gold Clash and Storm Rift with their runs (challenge_game_info), and Harbour Raid locked (its

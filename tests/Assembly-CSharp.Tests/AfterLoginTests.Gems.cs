@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The gems and the snatch after a login (issue 62).
+// The gems and the snatch after a login.
 public partial class AfterLoginTests
 {
     // The gem list (216, opened as the bag opens it) lists the two Sea Pearls the login pushed (sync_send_treasure_list,

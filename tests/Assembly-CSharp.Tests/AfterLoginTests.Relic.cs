@@ -6,7 +6,7 @@ using Xunit;
 // The relic war after a login, as the player reaches it.
 public partial class AfterLoginTests
 {
-    // The relic war (issue 67) from the GM page's relic button (998, TestRelicFight), once the player has made a guild:
+    // The relic war from the GM page's relic button (998, TestRelicFight), once the player has made a guild:
     // the war's map is answered (new_alliance_war_get_map_info, heard as EID_RELIC_MAP) and its join
     // (new_alliance_war_join: the player's guild against Sea Wolves), and 387 opens with its map: the two sides'
     // names and the cup's points (war_base), war_map 1's two buildings at relic_map_pos's places and both sides' ships.

@@ -203,7 +203,7 @@ public partial class AfterLoginTests : IDisposable
         Assert.Equal(ScreenOrientation.LandscapeLeft, Screen.orientation);
     }
 
-    // The guild (issue 43): the hall (160) of a player with none hears so from the server (185) and opens the create page
+    // The guild: the hall (160) of a player with none hears so from the server (185) and opens the create page
     // (155) in its place; a name holding a ban word is refused there; a name typed there and created (its price confirmed by the
     // dialog's OK) makes the guild, and the hall shows it by that name.
     [Fact]
@@ -239,7 +239,7 @@ public partial class AfterLoginTests : IDisposable
         return shown;
     }
 
-    // The hall's logo panel and building hall (issue 51), from a guild made: the icon saved is the guild's (alliance_setting
+    // The hall's logo panel and building hall, from a guild made: the icon saved is the guild's (alliance_setting
     // [1, icon, colour]), and one picked on the panel closed unsaved is not saved when it is reopened; the building hall (151) lists the guild's buildings, and a donation to the member hall (its alm 1,
     // 1000 gold) is answered (alliance_alms) with the player's gold, the donations left and the hall's new total. The cells
     // are blank art's, made with no listener: their handlers are called as their listeners would.

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// The guest build (issue 20; compiled only in the Guest configuration, where RELEASE_GUEST makes GameMgr.IsOffline
+// The guest build (compiled only in the Guest configuration, where RELEASE_GUEST makes GameMgr.IsOffline
 // true): the start on the Host's first scene runs the offline start (DataMgr.LoadLocalConfig ->
 // PrepareBasicDataForOffline, OfflineRPC.PushMethod, Lua OpenFirstBattle) on the shipped data, and the client's
 // calls are answered by OfflineRPC from config/offlinemethod.bytes.

@@ -1,6 +1,6 @@
 using Xunit;
 
-// The dispatch rules the ids drive (issues 8, 17): an event raised where the project raises it, under the name it was
+// The dispatch rules the ids drive: an event raised where the project raises it, under the name it was
 // pointed at, reaches a listener registered under GameEventIDs.
 [Collection("PlayerLoop")]
 public class IdDispatchTests

@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Ids, events and constants as the program joins them (issue 26): a page's button opens the page registered for its
+// Ids, events and constants as the program joins them: a page's button opens the page registered for its
 // id, pushed equipment lands in its slot. The game
 // logs in to the game-server stand-in (stubs/GameServer) on a free loopback port, answering from the test's files.
 [Collection("PlayerLoop")]

@@ -24,7 +24,7 @@ public class LuaSideGame : IDisposable
     }
 }
 
-// The game's Lua side (issue 14): the C# that reads Lua gets working answers (the start's run of Main() is StartTests').
+// The game's Lua side: the C# that reads Lua gets working answers (the start's run of Main() is StartTests').
 [Collection("PlayerLoop")]
 public class LuaSideTests : IClassFixture<LuaSideGame>
 {

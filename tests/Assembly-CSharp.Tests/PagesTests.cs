@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Pages through UIManager as the program joins it (issue 16): the start on the Host's first scene (FirstScene),
+// Pages through UIManager as the program joins it: the start on the Host's first scene (FirstScene),
 // pages built on blank placeholder art (no prefab ships), opened by id, filled from their open parameters,
 // shown, closed; a screen; a red point copied from the scene's PointUIPage.
 [Collection("PlayerLoop")]

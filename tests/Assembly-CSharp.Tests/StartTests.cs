@@ -3,7 +3,7 @@ using Xunit;
 
 // The start, as examples/Host runs it: VersionCheck's copy of the tables, then the first scene (GameMgr with ResMgr,
 // UIManager's GameUIRoot) played through GameStart on the shipped data (Assets/StreamingAssets,
-// Platform.BaseAssetBundlePath), whose Lua boot runs Assets/Lua/Main.lua (issue 14).
+// Platform.BaseAssetBundlePath), whose Lua boot runs Assets/Lua/Main.lua.
 [Collection("PlayerLoop")]
 public class StartTests
 {

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Tower climbing and the dice games (issue 29; the story dialogue plays in BattleTests' first dungeon) on the shipped rows
+// Tower climbing and the dice games (the story dialogue plays in BattleTests' first dungeon) on the shipped rows
 // and the stand-in's shipped replies, each in the game started as `Host.exe --server` starts it (ServerGame, on the
 // stand-in's default methods file config.bin/offlinemethod.bytes and its player) until its pushes (the heroes, the team) are in.
 [Collection("PlayerLoop")]
