@@ -715,106 +715,90 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
 
     void RegisterPages()
     {
-        // IDs 0x01–0x10 are built-in dialogs. The creator delegates are static and cached, so a
+        // IDs 1 to 16 are built-in dialogs. The creator delegates are static and cached, so a
         // new manager instance reuses them. The IDs are not consecutive in registration order, for
-        // example 0x0c is registered before 0x08.
-        int dlgOneButton = 0x01;
+        // example PAGE_ID_BUY_ENERGY (12) is registered before PAGE_ID_TASK_POPUPGET (8).
         if ( sDialogOkCreator == null )
         {
             sDialogOkCreator = new UIBasePage.UIPageCreator( UIDialogOkPage.Creator );
         }
-        RegisterPage( dlgOneButton, sDialogOkCreator );
-        int dlgTwoButton = 0x02;
+        RegisterPage( UIPageIDs.PAGE_ID_DIALOG_OK, sDialogOkCreator );
         if ( sDialogOkCancelCreator == null )
         {
             sDialogOkCancelCreator = new UIBasePage.UIPageCreator( UIDialogOkCancelPage.Creator );
         }
-        RegisterPage( dlgTwoButton, sDialogOkCancelCreator );
-        int dlgError = 0x03;
+        RegisterPage( UIPageIDs.PAGE_ID_DIALOG_OKCANCEL, sDialogOkCancelCreator );
         if ( sDialogErrorCreator == null )
         {
             sDialogErrorCreator = new UIBasePage.UIPageCreator( UIDialogErrorPage.Creator );
         }
-        RegisterPage( dlgError, sDialogErrorCreator );
-        int dlgPageEnemyInfo = 0x04;
+        RegisterPage( UIPageIDs.PAGE_ID_DIALOG_ERROR, sDialogErrorCreator );
         if ( sEnemyInfoCreator == null )
         {
             sEnemyInfoCreator = new UIBasePage.UIPageCreator( UIEnemyInfoPage.Creator );
         }
-        RegisterPage( dlgPageEnemyInfo, sEnemyInfoCreator );
-        int dlgPopupGet = 0x05;
+        RegisterPage( UIPageIDs.PAGE_ID_ENEMYINFO, sEnemyInfoCreator );
         if ( sPopupGetCreator == null )
         {
             sPopupGetCreator = new UIBasePage.UIPageCreator( UIPopupGetPage.Creator );
         }
-        RegisterPage( dlgPopupGet, sPopupGetCreator );
-        int dlgBuyGold = 0x06;
+        RegisterPage( UIPageIDs.PAGE_ID_POPUPGET, sPopupGetCreator );
         if ( sBuyGoldCreator == null )
         {
             sBuyGoldCreator = new UIBasePage.UIPageCreator( UIBuyGoldPage.Creator );
         }
-        RegisterPage( dlgBuyGold, sBuyGoldCreator );
-        int dlgBuyStamina = 0x07;
+        RegisterPage( UIPageIDs.PAGE_ID_BUY_GOLD, sBuyGoldCreator );
         if ( sBuyStaminaCreator == null )
         {
             sBuyStaminaCreator = new UIBasePage.UIPageCreator( UIBuyStaminaPage.Creator );
         }
-        RegisterPage( dlgBuyStamina, sBuyStaminaCreator );
-        int dlgBuyEnergy = 0x0c;
+        RegisterPage( UIPageIDs.PAGE_ID_BUY_STAMINA, sBuyStaminaCreator );
         if ( sBuyEnergyCreator == null )
         {
             sBuyEnergyCreator = new UIBasePage.UIPageCreator( UIBuyEnegyPage.Creator );
         }
-        RegisterPage( dlgBuyEnergy, sBuyEnergyCreator );
-        int dlgTaskGet = 0x08;
+        RegisterPage( UIPageIDs.PAGE_ID_BUY_ENERGY, sBuyEnergyCreator );
         if ( sPopupTaskGetCreator == null )
         {
             sPopupTaskGetCreator = new UIBasePage.UIPageCreator( UIPopupTaskGetPage.Creator );
         }
-        RegisterPage( dlgTaskGet, sPopupTaskGetCreator );
-        int dlgGetHeroToPeace = 0x09;
+        RegisterPage( UIPageIDs.PAGE_ID_TASK_POPUPGET, sPopupTaskGetCreator );
         if ( sGetHeroToPeaceCreator == null )
         {
             sGetHeroToPeaceCreator = new UIBasePage.UIPageCreator( UIGetHeroToPeacePage.Creator );
         }
-        RegisterPage( dlgGetHeroToPeace, sGetHeroToPeaceCreator );
-        int dlgOneButtonItem = 0x0a;
+        RegisterPage( UIPageIDs.PAGE_ID_GET_HERO_TO_PEACE, sGetHeroToPeaceCreator );
         if ( sDialogItemOkCreator == null )
         {
             sDialogItemOkCreator = new UIBasePage.UIPageCreator( UIDialogItemOkPage.Creator );
         }
-        RegisterPage( dlgOneButtonItem, sDialogItemOkCreator );
-        int dlgBuyDungeonTimes = 0x0b;
+        RegisterPage( UIPageIDs.PAGE_ID_DIALOG_ITEM_OK, sDialogItemOkCreator );
         if ( sBuyDungeonTimesCreator == null )
         {
             sBuyDungeonTimesCreator = new UIBasePage.UIPageCreator( UIBuyDungeonTimesPage.Creator );
         }
-        RegisterPage( dlgBuyDungeonTimes, sBuyDungeonTimesCreator );
-        int dlgBuyMeltripleTimes = 0x0d;
+        RegisterPage( UIPageIDs.PAGE_ID_BUY_DUNGEON_TIMES, sBuyDungeonTimesCreator );
         if ( sBuyDiceCreator == null )
         {
             sBuyDiceCreator = new UIBasePage.UIPageCreator( UIBuyDicePage.Creator );
         }
-        RegisterPage( dlgBuyMeltripleTimes, sBuyDiceCreator );
-        int dlgSkipBattleGetPage = 0x0e;
+        RegisterPage( UIPageIDs.PAGE_ID_BUY_DICE, sBuyDiceCreator );
         if ( sPopupSkipBattleGetCreator == null )
         {
             sPopupSkipBattleGetCreator = new UIBasePage.UIPageCreator( UIPopupSkipBattleGetPage.Creator );
         }
-        RegisterPage( dlgSkipBattleGetPage, sPopupSkipBattleGetCreator );
-        int ConfirmConsumeGem = 0x0f;
+        RegisterPage( UIPageIDs.PAGE_ID_SKIP_BATTLE_GET, sPopupSkipBattleGetCreator );
         if ( sConfirmConsumeGemCreator == null )
         {
             sConfirmConsumeGemCreator = new UIBasePage.UIPageCreator( UIConfirmConsumeGemPage.Creator );
         }
-        RegisterPage( ConfirmConsumeGem, sConfirmConsumeGemCreator );
+        RegisterPage( UIPageIDs.PAGE_ID_CONFIRM_CONSUME_GEM, sConfirmConsumeGemCreator );
 
-        int quickBattlePopupGetPage = 0x10;
         if ( sQuickBattlePopupGetCreator == null )
         {
             sQuickBattlePopupGetCreator = new UIBasePage.UIPageCreator( UIQuickBattlePopupGetPage.Creator );
         }
-        RegisterPage( quickBattlePopupGetPage, sQuickBattlePopupGetCreator );
+        RegisterPage( UIPageIDs.PAGE_ID_QUICK_BATTLE_POPUPGET, sQuickBattlePopupGetCreator );
     }
 
     void ResgisterEventListener()
@@ -1307,7 +1291,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
             // Leaving screen 500, 103 or 603 sends event 12 and delays Open by 0.15 s. The screen
             // is returned before it has actually opened, and mOpeningScreen is set early so
             // ShowScreen can pick it up.
-            if ( CurrentScreen.PageID == 500 || CurrentScreen.PageID == 103 || CurrentScreen.PageID == 603 )
+            if ( CurrentScreen.PageID == 500 || CurrentScreen.PageID == UIPageIDs.PAGE_ID_LOADINGSCREEN || CurrentScreen.PageID == 603 )
             {
                 mPageState = 1;
 
@@ -2651,7 +2635,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
                 // on. Page IDs 1 and 2 are the one-button and two-button dialogs in RegisterPages.
                 // Open events of other pages are dropped, so they do not complete the screen swap
                 // or reset the busy state.
-                if ( mIsNetworkPopupDlg && e.PageID != 1 && e.PageID != 2 )
+                if ( mIsNetworkPopupDlg && e.PageID != UIPageIDs.PAGE_ID_DIALOG_OK && e.PageID != UIPageIDs.PAGE_ID_DIALOG_OKCANCEL )
                 {
                     return;
                 }
@@ -2945,9 +2929,9 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
             return;
         }
 
-        // Page 0x012c counts as the chat page here. If it is open, the whisper target is sent as
-        // event 10306. Otherwise the page is opened with the whisper channel preset.
-        if ( HasOpenPage( 0x012c ) )
+        // PAGE_ID_PUBLIC_CHAT counts as the chat page here. If it is open, the whisper target is
+        // sent as event 10306. Otherwise the page is opened with the whisper channel preset.
+        if ( HasOpenPage( UIPageIDs.PAGE_ID_PUBLIC_CHAT ) )
         {
             var paramDic = new Dictionary<string, object>();
             paramDic.Add( "playerId", playerId );
@@ -2960,7 +2944,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
             param.AddField( "channel", ( int )ChatMessage.ChatChannel.CHANNEL_WHISPER );
             param.AddField( "playerId", playerId );
             param.AddField( "name", name );
-            OpenPage( 0x012c, param );
+            OpenPage( UIPageIDs.PAGE_ID_PUBLIC_CHAT, param );
         }
     }
 
@@ -3213,7 +3197,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
         if ( GameMgr.Instance.DoingTutorial ||
              ( null != BattleSystem.Instance &&
              CurrentScreen.PageID != 700 &&
-             CurrentScreen.PageID != 200 ) )
+             CurrentScreen.PageID != UIPageIDs.PAGE_ID_BATTLESCREEN ) )
         {
             if ( CurrentScreen.PageID != ( int )UIPagePath.UIignUpSchoolPreparedPage &&
                 CurrentScreen.PageID != ( int )UIPagePath.UIignUpSchoolPage )
