@@ -1047,7 +1047,7 @@ private void CheckLostConnected()
 private void CheckNetUpdate()
 {
     UIBaseScreen currentScreen = UIManager.Instance.CurrentScreen;
-    if (mLostConnected && (Time.time - mGetFocusTime) >= 6f && currentScreen != null && currentScreen.PageID != 601 && currentScreen.PageID != 103)
+    if (mLostConnected && (Time.time - mGetFocusTime) >= 6f && currentScreen != null && currentScreen.PageID != 601 && currentScreen.PageID != UIPageIDs.PAGE_ID_LOADINGSCREEN)
     {
         if (rpc != null && rpc.ShutDownServer)
         {
@@ -1075,12 +1075,12 @@ private void OnApplicationPause(bool pause) {
     } else {
         if (UIManager.Instance != null) {
             if (UIManager.Instance.CurrentScreen != null && 
-                UIManager.Instance.CurrentScreen.PageID == 200 && BattleSystemNew.Instance != null && BattleSystemNew.Instance.Battle != null && !BattleSystemNew.Instance.Battle.IsPaused) {
+                UIManager.Instance.CurrentScreen.PageID == UIPageIDs.PAGE_ID_BATTLESCREEN && BattleSystemNew.Instance != null && BattleSystemNew.Instance.Battle != null && !BattleSystemNew.Instance.Battle.IsPaused) {
                 if (Instance.IsOffline) {
                     return;
                 }
                 BattleSystemNew.Instance.DoPause(true);
-                UIManager.Instance.OpenPage(203, null);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BATTLE_PAUSE, null);
             }
 
         }
@@ -1184,15 +1184,15 @@ private void CheckInput() {
                 Log.w("进到back所在逻辑中");
                 if (UIManager.Instance.CurrentPage != null) {
                     UIBasePage page = UIManager.Instance.CurrentPage;
-                    if (page.PageID == 201 || page.PageID == 204 
-                        || page.PageID == 162 || page.PageID == 323 
-                        || page.PageID == 239 || page.PageID == 202 
-                        || page.PageID == 304 || page.PageID == 305 || page.PageID == 270 
-                        || page.PageID == 172 || page.PageID == 362 
-                        || page.PageID == 311 || page.PageID == 219 
-                        || page.PageID == 233 || page.PageID == 260
-                        || page.PageID == 280 || page.PageID == 381
-                        || (BattleSystemNew.Instance != null && BattleSystemNew.Instance.isPause && page.PageID == 203)) {
+                    if (page.PageID == UIPageIDs.PAGE_ID_BATTLEVICTORYPAGE || page.PageID == UIPageIDs.PAGE_ID_DUNGEON_SCENE 
+                        || page.PageID == UIPageIDs.PAGE_ID_GUILDBATTLE_RESULT || page.PageID == UIPageIDs.PAGE_ID_ADVENTURE_VICTORY 
+                        || page.PageID == UIPageIDs.PAGE_ID_RESOURCE_DUNGEON_VICTORY || page.PageID == UIPageIDs.PAGE_ID_BATTLELOSTPAGE 
+                        || page.PageID == UIPageIDs.PAGE_ID_SEA_BATTLE_VICTORY || page.PageID == UIPageIDs.PAGE_ID_SEA_BATTLE_FAILED || page.PageID == UIPageIDs.PAGE_ID_SIMPLE_BATTLE_END 
+                        || page.PageID == UIPageIDs.PAGE_ID_DAILY_ACTIVITY || page.PageID == UIPageIDs.PAGE_ID_TREASURE_SHIP_GAME 
+                        || page.PageID == UIPageIDs.PAGE_ID_SEA_BATTLE_OPEN_CHEST || page.PageID == UIPageIDs.PAGE_ID_SNATCH_FRAGMENT 
+                        || page.PageID == UIPageIDs.PAGE_ID_TREASURE_PLAY_CHOOSE_DUNGEON || page.PageID == UIPageIDs.PAGE_ID_WORLD_EXPLORE
+                        || page.PageID == UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SEA || page.PageID == UIPageIDs.PAGE_ID_SAILING_BATTLE_END
+                        || (BattleSystemNew.Instance != null && BattleSystemNew.Instance.isPause && page.PageID == UIPageIDs.PAGE_ID_BATTLE_PAUSE)) {
                         //禁止back返回的情况
                         UIManager.Instance.CurrentPage.NotifyDeviceBackClicked();
                         Log.w("CurrentPage.pageID:" + page.PageID + "NotifyDeviceBackClicked()");
@@ -1204,20 +1204,20 @@ private void CheckInput() {
                         UIManager.Instance.CurrentPage.NotifyDeviceBackClicked();
                         Log.w("CurrentPage.pageID:" + page.PageID + "NotifyDeviceBackClicked()");
                     } else {
-                        if (UIManager.Instance.CurrentPage.PageID != 261) {
+                        if (UIManager.Instance.CurrentPage.PageID != UIPageIDs.PAGE_ID_WORLD_EXPLORE_OPEN_CHEST) {
                             UIManager.Instance.CurrentPage.Close(null);
                             Log.w("CurrentPage.pageID:" + page.PageID + "Close(null)");
                         }
                     }
                 } else {
-                    if (UIManager.Instance.CurrentScreen.PageID == 200 ) {
+                    if (UIManager.Instance.CurrentScreen.PageID == UIPageIDs.PAGE_ID_BATTLESCREEN ) {
                         if (BattleSystemNew.Instance.isPause == false) {
                             Log.w("游戏中点击back暂停");
                             if (Instance.IsOffline) {
                                 return;
                             }
                             BattleSystemNew.Instance.DoPause(true);
-                            UIManager.Instance.OpenPage(203, null);
+                            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BATTLE_PAUSE, null);
                         }
                     } else {
                         Log.w("点击back显示退出游戏界面");
