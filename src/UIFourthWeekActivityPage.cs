@@ -73,7 +73,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 	
 	public static UIBasePage Creator() {
 		UIFourthWeekActivityPage instance = (UIFourthWeekActivityPage)UIManager.Instance.UIRoot.AddComponent<UIFourthWeekActivityPage>();
-		instance.PageID = 269;
+		instance.PageID = UIPageIDs.PAGE_ID_FOURTH_WEEK_ACTIVITY;
 		instance.PageAnimInType = UIBasePage.ANIM_LEFTIN;
 		instance.PageAnimOutType = UIBasePage.ANIM_RIGHTOUT;
 		instance.IsLoadFromResource = false;
@@ -901,7 +901,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 				param.AddField ("sceneId", sceneID);
 				param.AddField ("sceneType", sceneType);
 				
-				UIManager.Instance.OpenPage (204, param);
+				UIManager.Instance.OpenPage (UIPageIDs.PAGE_ID_DUNGEON_SCENE, param);
 			}
 			else{
 				UIManager.Instance.MessagePopUp(KeywordsMgr.T ("MSG_DUNGEONCHOOSE_LOCKED"));
@@ -940,7 +940,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 				yield return 1;
 			}
 		}
-		UIManager.Instance.OpenPage(171, null);
+		UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_CHALLENGE, null);
 	}
 	
 	//处理任务跳转按钮
@@ -990,12 +990,12 @@ public class UIFourthWeekActivityPage : UIBasePage {
 		//任务链跳转
 		if (task.Type == 1 || task.Type == 14)
 		{
-			UIManager.Instance.OpenPage(108, null);
+			UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DRAW_CARD, null);
 		}
 		else if (task.Type == 2 || task.Type == 6 || task.Type == 13
 				|| task.Type == 21 || task.Type == 23 || task.Type == 27)
 		{
-			UIManager.Instance.OpenPage(107, null);
+			UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW, null);
 		}
 		else if(task.Type == 3 || task.Type == 7)
 		{
@@ -1034,7 +1034,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 					JSONObject pageParam = new JSONObject ();
 					pageParam.AddField("sceneId", mSceneChangTargetID);
 					pageParam.AddField("sceneType", currtype);
-					UIManager.Instance.OpenPage (204, pageParam);
+					UIManager.Instance.OpenPage (UIPageIDs.PAGE_ID_DUNGEON_SCENE, pageParam);
 				} else if (currtype == 2) {
 					
 					StartCoroutine(GetEliteSceneList(mSceneChangTargetID, currtype));
@@ -1076,7 +1076,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 					JSONObject pageParam = new JSONObject ();
 					pageParam.AddField("sceneId", mSceneChangTargetID);
 					pageParam.AddField("sceneType", mSceneType);
-					UIManager.Instance.OpenPage (204, pageParam);
+					UIManager.Instance.OpenPage (UIPageIDs.PAGE_ID_DUNGEON_SCENE, pageParam);
 				}
 				else
 				{
@@ -1134,13 +1134,13 @@ public class UIFourthWeekActivityPage : UIBasePage {
 				JSONObject pageParam = new JSONObject ();
 				pageParam.AddField("sceneId", locaSceneLastID);
 				pageParam.AddField("sceneType", int.Parse(taskSceneName));
-				UIManager.Instance.OpenPage (204, pageParam);
+				UIManager.Instance.OpenPage (UIPageIDs.PAGE_ID_DUNGEON_SCENE, pageParam);
 			}
 		}
 		else if (task.Type == 12 || task.Type == 30)
 		{
 			if(UIManager.Instance.CheckFunction(102))
-				UIManager.Instance.OpenPage(511, null);
+				UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_ARENA_MAIN, null);
 			else
 				UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes(102));
 		}
@@ -1150,7 +1150,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 			{
 				JSONObject data = new JSONObject();
             	data.AddField("globalArena", 1);
-				UIManager.Instance.OpenPage(511, data);
+				UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_ARENA_MAIN, data);
 			}
 			else
 			{
@@ -1164,7 +1164,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 			{
 				JSONObject pageParam = new JSONObject();
 				pageParam.AddField("shopType",1);
-				UIManager.Instance.OpenPage(109, pageParam);
+				UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SHOP, pageParam);
 			}
 			else
 				UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes(101));
@@ -1208,7 +1208,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 					pageParam.AddField("sceneId", mSceneChangTargetID);
 					pageParam.AddField("sceneType", mSceneType);
 					
-					UIManager.Instance.OpenPage (204, pageParam);
+					UIManager.Instance.OpenPage (UIPageIDs.PAGE_ID_DUNGEON_SCENE, pageParam);
 				}
 				else
 				{
@@ -1249,7 +1249,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 				JSONObject pageParam = new JSONObject ();
 				pageParam.AddField("sceneId", mSceneID1);
 				pageParam.AddField("sceneType", mSceneType);
-				UIManager.Instance.OpenPage (204, pageParam);
+				UIManager.Instance.OpenPage (UIPageIDs.PAGE_ID_DUNGEON_SCENE, pageParam);
 			}
 			else
 			{
@@ -1262,7 +1262,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 		         task.Type == 28 || 
 		         task.Type == 29)
 		{
-			UIManager.Instance.OpenPage(205, null);
+			UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, null);
 		}
 		else if (task.Type == 22)
 		{
@@ -1277,7 +1277,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 				JSONObject pageParam = new JSONObject ();
 				pageParam.AddField("sceneId", mSceneID1);
 				pageParam.AddField("sceneType", mSceneType);
-				UIManager.Instance.OpenPage (204, pageParam);
+				UIManager.Instance.OpenPage (UIPageIDs.PAGE_ID_DUNGEON_SCENE, pageParam);
 			}
 			else
 			{
@@ -1298,7 +1298,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 			{
 				UIGameObjectPool.Clear();
 				Close (null);
-				UIManager.Instance.OpenPage (151, null);
+				UIManager.Instance.OpenPage (UIPageIDs.PAGE_ID_GUILD_BUILDING, null);
 			}
 		}
 		else if (task.Type == 33 || task.Type == 34)
@@ -1307,7 +1307,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 			{
 				UIGameObjectPool.Clear();
 				Close(null);
-				UIManager.Instance.OpenPage(216,null);
+				UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GEMLIST,null);
 			}
 			else
 			{
@@ -1321,7 +1321,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 				UIGameObjectPool.Clear();
 				Close(null);
 				JSONObject pageParam = new JSONObject();
-				UIManager.Instance.OpenPage(320, pageParam);
+				UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_THE_WORLD_OF_ADVENTURE, pageParam);
 			}
 			else
 			{
@@ -1334,7 +1334,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 			{
 				UIGameObjectPool.Clear();
 				Close(null);
-				UIManager.Instance.OpenPage(172, null);
+				UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DAILY_ACTIVITY, null);
 			}
 			else
 			{
@@ -1345,7 +1345,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 		{
 			if(UIManager.Instance.CheckFunction(127))
 			{
-				UIManager.Instance.OpenPage(232, null);
+				UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_PLAY_CHOOSE_ISLAND, null);
 			}
 			else
 				UIManager.Instance.MessagePopUp (GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(127));
@@ -1372,7 +1372,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 		{
 			if(UIManager.Instance.CheckFunction(131))
 			{
-				UIManager.Instance.OpenPage(362, null);
+				UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_SHIP_GAME, null);
 			}
 			else
 				UIManager.Instance.MessagePopUp (GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(131));
@@ -1381,7 +1381,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 		{
 			if(UIManager.Instance.CheckFunction(127))
 			{
-				UIManager.Instance.OpenPage(232, null);
+				UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_PLAY_CHOOSE_ISLAND, null);
 			}
 			else
 				UIManager.Instance.MessagePopUp (GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(127));
@@ -1390,7 +1390,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 		{
 			if(UIManager.Instance.CheckFunction(127))
 			{
-				UIManager.Instance.OpenPage(232, null);
+				UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_PLAY_CHOOSE_ISLAND, null);
 			}
 			else
 				UIManager.Instance.MessagePopUp (GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(127));
@@ -1399,7 +1399,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 		{
 			if(UIManager.Instance.CheckFunction(102))
 			{
-				UIManager.Instance.OpenPage(511, null);
+				UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_ARENA_MAIN, null);
 			}
 			else
 				UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes(102));
@@ -1420,7 +1420,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 				UIGameObjectPool.Clear();
 				Close(null);
 				JSONObject pageParam = new JSONObject();
-				UIManager.Instance.OpenPage(320, pageParam);
+				UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_THE_WORLD_OF_ADVENTURE, pageParam);
 			}
 			else
 			{
@@ -1434,7 +1434,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 				UIGameObjectPool.Clear();
 				Close(null);
 				JSONObject pageParam = new JSONObject();
-				UIManager.Instance.OpenPage(320, pageParam);
+				UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_THE_WORLD_OF_ADVENTURE, pageParam);
 			}
 			else
 			{
@@ -1445,7 +1445,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 		{
 			if(UIManager.Instance.CheckFunction(131))
 			{
-				UIManager.Instance.OpenPage(362, null);
+				UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_SHIP_GAME, null);
 			}
 			else
 				UIManager.Instance.MessagePopUp (GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(131));
@@ -1454,7 +1454,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 		{
 			if(UIManager.Instance.CheckFunction(131))
 			{
-				UIManager.Instance.OpenPage(362, null);
+				UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_SHIP_GAME, null);
 			}
 			else
 				UIManager.Instance.MessagePopUp (GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(131));
@@ -1463,7 +1463,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 		{
 			if(UIManager.Instance.CheckFunction(131))
 			{
-				UIManager.Instance.OpenPage(362, null);
+				UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_SHIP_GAME, null);
 			}
 			else
 				UIManager.Instance.MessagePopUp (GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(131));
@@ -1490,7 +1490,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 				yield return 1;
 			}
 			
-			UIManager.Instance.OpenPage(260, null);
+			UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_WORLD_EXPLORE, null);
 		}
 		else if (functionID == 128)
 		{
@@ -1504,7 +1504,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 				yield return 1;
 			}
 			
-			UIManager.Instance.OpenPage(306, null);
+			UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SEA_BATTLE_ACTIVITY, null);
 		}
 		else if (functionID == 130)       //打宝石
 		{
@@ -1522,7 +1522,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 			
 			JSONObject param = new JSONObject();
 			param.AddField("sceneType", 3);
-			UIManager.Instance.OpenPage(240, param);
+			UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_RESOURCE_DUNGEON, param);
 		}
 		else if (functionID == 129)       //打经验
 		{
@@ -1539,7 +1539,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 			}
 			JSONObject param = new JSONObject();
 			param.AddField("sceneType", 11);
-			UIManager.Instance.OpenPage(240, param);
+			UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_RESOURCE_DUNGEON, param);
 		}
 	}
 	
