@@ -13,7 +13,7 @@ public class UIPartyDayActivityPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIPartyDayActivityPage uIPartyDayActivityPage = UIManager.Instance.UIRoot.AddComponent<UIPartyDayActivityPage>();
-        uIPartyDayActivityPage.PageID = 365;
+        uIPartyDayActivityPage.PageID = UIPageIDs.PAGE_ID_PARTY_DAY;
         uIPartyDayActivityPage.PageAnimInType = 1;
         uIPartyDayActivityPage.PageAnimOutType = 2;
         uIPartyDayActivityPage.IsLoadFromResource = false;
@@ -699,7 +699,7 @@ public class UIPartyDayActivityPage : UIBasePage
                 JSONObject jsonobject = new JSONObject();
                 jsonobject.AddField("sceneId", sceneID);
                 jsonobject.AddField("sceneType", sceneType);
-                UIManager.Instance.OpenPage(204, jsonobject);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonobject);
             }
             else
             {
@@ -720,11 +720,11 @@ public class UIPartyDayActivityPage : UIBasePage
         TaskItem taskItem = (TaskItem)param;
         if (taskItem.Type == 1 || taskItem.Type == 14)
         {
-            UIManager.Instance.OpenPage(108, null);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DRAW_CARD, null);
         }
         else if (taskItem.Type == 2 || taskItem.Type == 6 || taskItem.Type == 13 || taskItem.Type == 21 || taskItem.Type == 23 || taskItem.Type == 27)
         {
-            UIManager.Instance.OpenPage(107, null);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW, null);
         }
         else if (taskItem.Type == 3 || taskItem.Type == 7)
         {
@@ -762,7 +762,7 @@ public class UIPartyDayActivityPage : UIBasePage
                     JSONObject jsonobject = new JSONObject();
                     jsonobject.AddField("sceneId", num2);
                     jsonobject.AddField("sceneType", num);
-                    UIManager.Instance.OpenPage(204, jsonobject);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonobject);
                 }
             }
             else
@@ -857,14 +857,14 @@ public class UIPartyDayActivityPage : UIBasePage
                 JSONObject jsonobject2 = new JSONObject();
                 jsonobject2.AddField("sceneId", num8);
                 jsonobject2.AddField("sceneType", int.Parse(sceneInfo3));
-                UIManager.Instance.OpenPage(204, jsonobject2);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonobject2);
             }
         }
         else if (taskItem.Type == 12 || taskItem.Type == 30)
         {
             if (UIManager.Instance.CheckFunction(0x66))
             {
-                UIManager.Instance.OpenPage(0x1ff, null);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_ARENA_MAIN, null);
             }
             else
             {
@@ -877,7 +877,7 @@ public class UIPartyDayActivityPage : UIBasePage
             {
                 JSONObject jsonobject3 = new JSONObject();
                 jsonobject3.AddField("shopType", 1);
-                UIManager.Instance.OpenPage(0x6d, jsonobject3);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SHOP, jsonobject3);
             }
             else
             {
@@ -924,7 +924,7 @@ public class UIPartyDayActivityPage : UIBasePage
                     JSONObject jsonobject4 = new JSONObject();
                     jsonobject4.AddField("sceneId", num9);
                     jsonobject4.AddField("sceneType", num10);
-                    UIManager.Instance.OpenPage(204, jsonobject4);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonobject4);
                 }
                 else
                 {
@@ -962,7 +962,7 @@ public class UIPartyDayActivityPage : UIBasePage
                 JSONObject jsonobject5 = new JSONObject();
                 jsonobject5.AddField("sceneId", num13);
                 jsonobject5.AddField("sceneType", num14);
-                UIManager.Instance.OpenPage(204, jsonobject5);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonobject5);
             }
             else
             {
@@ -971,7 +971,7 @@ public class UIPartyDayActivityPage : UIBasePage
         }
         else if (taskItem.Type == 0x14 || taskItem.Type == 0x18 || taskItem.Type == 0x1a || taskItem.Type == 0x1c || taskItem.Type == 0x1d)
         {
-            UIManager.Instance.OpenPage(0xcd, null);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, null);
         }
         else if (taskItem.Type == 0x16)
         {
@@ -994,7 +994,7 @@ public class UIPartyDayActivityPage : UIBasePage
             {
                 UIGameObjectPool.Clear();
                 this.Close(null);
-                UIManager.Instance.OpenPage(0x97, null);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GUILD_BUILDING, null);
             }
         }
         else if (taskItem.Type == 0x21 || taskItem.Type == 0x22)
@@ -1003,7 +1003,7 @@ public class UIPartyDayActivityPage : UIBasePage
             {
                 UIGameObjectPool.Clear();
                 this.Close(null);
-                UIManager.Instance.OpenPage(0xd8, null);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GEMLIST, null);
             }
             else
             {
@@ -1017,7 +1017,7 @@ public class UIPartyDayActivityPage : UIBasePage
                 UIGameObjectPool.Clear();
                 this.Close(null);
                 JSONObject jsonobject6 = new JSONObject();
-                UIManager.Instance.OpenPage(0x140, jsonobject6);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_THE_WORLD_OF_ADVENTURE, jsonobject6);
             }
             else
             {
@@ -1030,7 +1030,7 @@ public class UIPartyDayActivityPage : UIBasePage
             {
                 UIGameObjectPool.Clear();
                 this.Close(null);
-                UIManager.Instance.OpenPage(0xac, null);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DAILY_ACTIVITY, null);
             }
             else
             {
@@ -1041,7 +1041,7 @@ public class UIPartyDayActivityPage : UIBasePage
         {
             if (UIManager.Instance.CheckFunction(0x7f))
             {
-                UIManager.Instance.OpenPage(0xe8, null);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_PLAY_CHOOSE_ISLAND, null);
             }
             else
             {
@@ -1074,7 +1074,7 @@ public class UIPartyDayActivityPage : UIBasePage
         {
             if (UIManager.Instance.CheckFunction(0x83))
             {
-                UIManager.Instance.OpenPage(0x16a, null);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_SHIP_GAME, null);
             }
             else
             {
@@ -1085,7 +1085,7 @@ public class UIPartyDayActivityPage : UIBasePage
         {
             if (UIManager.Instance.CheckFunction(0x7f))
             {
-                UIManager.Instance.OpenPage(0xe8, null);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_PLAY_CHOOSE_ISLAND, null);
             }
             else
             {
@@ -1096,7 +1096,7 @@ public class UIPartyDayActivityPage : UIBasePage
         {
             if (UIManager.Instance.CheckFunction(0x7f))
             {
-                UIManager.Instance.OpenPage(0xe8, null);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_PLAY_CHOOSE_ISLAND, null);
             }
             else
             {
@@ -1107,7 +1107,7 @@ public class UIPartyDayActivityPage : UIBasePage
         {
             if (UIManager.Instance.CheckFunction(0x66))
             {
-                UIManager.Instance.OpenPage(0x1ff, null);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_ARENA_MAIN, null);
             }
             else
             {
@@ -1132,7 +1132,7 @@ public class UIPartyDayActivityPage : UIBasePage
                 UIGameObjectPool.Clear();
                 this.Close(null);
                 JSONObject jsonobject7 = new JSONObject();
-                UIManager.Instance.OpenPage(0x140, jsonobject7);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_THE_WORLD_OF_ADVENTURE, jsonobject7);
             }
             else
             {
@@ -1146,7 +1146,7 @@ public class UIPartyDayActivityPage : UIBasePage
                 UIGameObjectPool.Clear();
                 this.Close(null);
                 JSONObject jsonobject8 = new JSONObject();
-                UIManager.Instance.OpenPage(0x140, jsonobject8);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_THE_WORLD_OF_ADVENTURE, jsonobject8);
             }
             else
             {
@@ -1157,7 +1157,7 @@ public class UIPartyDayActivityPage : UIBasePage
         {
             if (UIManager.Instance.CheckFunction(0x83))
             {
-                UIManager.Instance.OpenPage(0x16a, null);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_SHIP_GAME, null);
             }
             else
             {
@@ -1168,7 +1168,7 @@ public class UIPartyDayActivityPage : UIBasePage
         {
             if (UIManager.Instance.CheckFunction(0x83))
             {
-                UIManager.Instance.OpenPage(0x16a, null);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_SHIP_GAME, null);
             }
             else
             {
@@ -1179,7 +1179,7 @@ public class UIPartyDayActivityPage : UIBasePage
         {
             if (UIManager.Instance.CheckFunction(0x83))
             {
-                UIManager.Instance.OpenPage(0x16a, null);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_SHIP_GAME, null);
             }
             else
             {
@@ -1207,7 +1207,7 @@ public class UIPartyDayActivityPage : UIBasePage
             {
                 yield return 1;
             }
-            UIManager.Instance.OpenPage(260, null);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_WORLD_EXPLORE, null);
         }
         else if (functionID == 0x80)
         {
@@ -1219,7 +1219,7 @@ public class UIPartyDayActivityPage : UIBasePage
             {
                 yield return 1;
             }
-            UIManager.Instance.OpenPage(306, null);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SEA_BATTLE_ACTIVITY, null);
         }
         else if (functionID == 130)
         {
@@ -1234,7 +1234,7 @@ public class UIPartyDayActivityPage : UIBasePage
             }
             JSONObject jsonobject = new JSONObject();
             jsonobject.AddField("sceneType", 3);
-            UIManager.Instance.OpenPage(240, jsonobject);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_RESOURCE_DUNGEON, jsonobject);
         }
         else if (functionID == 0x81)
         {
@@ -1249,7 +1249,7 @@ public class UIPartyDayActivityPage : UIBasePage
             }
             JSONObject jsonobject2 = new JSONObject();
             jsonobject2.AddField("sceneType", 11);
-            UIManager.Instance.OpenPage(240, jsonobject2);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_RESOURCE_DUNGEON, jsonobject2);
         }
         yield break;
     }
