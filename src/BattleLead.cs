@@ -133,7 +133,7 @@ public class BattleLead : MonoBehaviour {
 	[NoToLua]
 	public GameObject GetSkillPanelOfFighter(Fighter fighter) {
 		// Page 200 is taken to be the battle screen. On any other screen these return null.
-		if (UIManager.Instance.CurrentScreen != null && UIManager.Instance.CurrentScreen.PageID == 200) {
+		if (UIManager.Instance.CurrentScreen != null && UIManager.Instance.CurrentScreen.PageID == UIPageIDs.PAGE_ID_BATTLESCREEN) {
 			return (UIManager.Instance.CurrentScreen as UIBattleScreen).GetSkillPanelOfFighter(fighter);
 		}
 		return null;
@@ -141,7 +141,7 @@ public class BattleLead : MonoBehaviour {
 
 	[NoToLua]
 	public GameObject GetAutoSwitchGo() {
-		if (UIManager.Instance.CurrentScreen != null && UIManager.Instance.CurrentScreen.PageID == 200) {
+		if (UIManager.Instance.CurrentScreen != null && UIManager.Instance.CurrentScreen.PageID == UIPageIDs.PAGE_ID_BATTLESCREEN) {
 			return (UIManager.Instance.CurrentScreen as UIBattleScreen).GetAutoSwitchGo();
 		}
 		return null;
@@ -149,7 +149,7 @@ public class BattleLead : MonoBehaviour {
 
 	[NoToLua]
 	public GameObject GetUltraSkillPanel() {
-		if (UIManager.Instance.CurrentScreen != null && UIManager.Instance.CurrentScreen.PageID == 200) {
+		if (UIManager.Instance.CurrentScreen != null && UIManager.Instance.CurrentScreen.PageID == UIPageIDs.PAGE_ID_BATTLESCREEN) {
 			return (UIManager.Instance.CurrentScreen as UIBattleScreen).GetUltraSkillPanel();
 		}
 		return null;

@@ -717,7 +717,7 @@ public static class BattleShareData
         LogicBattleSimulator.SimulateAndSaveStatistics(new LogicBattleStartInfo(sceneId, dungeonId, leftActors, rightActors,
         leftTeamCaptainId, rightTeamCaptainId, true, leftForce, rightForce), randSeed);
         // Statistics are saved before the overlap page opens, so the page can show them.
-        UIManager.Instance.OpenOverlapPage(213, null);
+        UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_BATTLE_DATA_PAGE, null);
     }
 
     // 模拟大量的战斗，输入双方的用力值，保存统计信息
@@ -879,7 +879,7 @@ public static class BattleShareData
         // This saves statistics and opens the overlap page without loading a battle.
         // StartBattleInfo stays set afterwards.
         LogicBattleSimulator.SimulateAndSaveStatistics(startInfo, startInfo.forceRandomValue);
-        UIManager.Instance.OpenOverlapPage(213, null);
+        UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_BATTLE_DATA_PAGE, null);
     }
 
 

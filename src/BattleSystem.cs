@@ -882,8 +882,8 @@ public class BattleSystem : MonoBehaviour
             JSONObject json = new JSONObject();
             json.AddField("result", false);
             json.AddField("quit_to_main_scene", false);
-            json.AddField("openPage", 260);
-            UIManager.Instance.OpenPage(270, json);
+            json.AddField("openPage", UIPageIDs.PAGE_ID_WORLD_EXPLORE);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SIMPLE_BATTLE_END, json);
         }
 
         else if (SceneType == 13) // sea battle
@@ -1484,7 +1484,7 @@ public class BattleSystem : MonoBehaviour
 
         // Reuses page 200 when it is already on screen. It opens a new one only when no other
         // screen is opening, so BattleUIScreen may keep its old value otherwise.
-        if (UIManager.Instance.CurrentScreen != null && UIManager.Instance.CurrentScreen.PageID == 200)
+        if (UIManager.Instance.CurrentScreen != null && UIManager.Instance.CurrentScreen.PageID == UIPageIDs.PAGE_ID_BATTLESCREEN)
         {
             UIManager.Instance.CurrentScreen.Show();
             BattleUIScreen = UIManager.Instance.CurrentScreen as UIBattleScreen;
@@ -1496,7 +1496,7 @@ public class BattleSystem : MonoBehaviour
             {
                 param.AddBoolField("NoInitialize", true);
             }
-            BattleUIScreen = UIManager.Instance.OpenScreen(200, param) as UIBattleScreen;
+            BattleUIScreen = UIManager.Instance.OpenScreen(UIPageIDs.PAGE_ID_BATTLESCREEN, param) as UIBattleScreen;
         }
 
         if (m_TowerMgr != null && m_TowerMgr.IsTowerMode)
@@ -1511,7 +1511,7 @@ public class BattleSystem : MonoBehaviour
         {
             return;
         }
-        if (UIManager.Instance.CurrentScreen != null && UIManager.Instance.CurrentScreen.PageID == 200)
+        if (UIManager.Instance.CurrentScreen != null && UIManager.Instance.CurrentScreen.PageID == UIPageIDs.PAGE_ID_BATTLESCREEN)
         {
             UIManager.Instance.CurrentScreen.Hide();
         }
@@ -1522,7 +1522,7 @@ public class BattleSystem : MonoBehaviour
         get
         {
             return UIManager.Instance.CurrentScreen != null &&
-                UIManager.Instance.CurrentScreen.PageID == 200 &&
+                UIManager.Instance.CurrentScreen.PageID == UIPageIDs.PAGE_ID_BATTLESCREEN &&
                 UIManager.Instance.CurrentScreen.IsShow == true;
         }
     }
@@ -1867,9 +1867,9 @@ public class BattleSystem : MonoBehaviour
                 JSONObject json = new JSONObject();
                 json.AddField("result", true);
                 json.AddField("quit_to_main_scene", false);
-                json.AddField("openPage", 260);
+                json.AddField("openPage", UIPageIDs.PAGE_ID_WORLD_EXPLORE);
 
-                UIManager.Instance.OpenPage(270, json);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SIMPLE_BATTLE_END, json);
             }
             else if (SceneType == 13) // sea battle
             {
@@ -1918,7 +1918,7 @@ public class BattleSystem : MonoBehaviour
 
     public static void HideUIDialog()
     {
-        UIManager.Instance.CloseOpenPage(310);
+        UIManager.Instance.CloseOpenPage(UIPageIDs.PAGE_ID_DIALOG_NEW);
     }
 	
     #region 过场剧情

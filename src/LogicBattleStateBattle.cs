@@ -393,15 +393,14 @@ public class LogicBattleStateEnd : LogicBattleState
 		}
 		jobj.AddField("result", mBattle.BattleScore > 0);
 
-		int pageId = 270;
 		if(mBattle.DungeonType == 7) {
 			jobj.AddField("quit_to_main_scene", false);
-			jobj.AddField("openPage", 260);
+			jobj.AddField("openPage", UIPageIDs.PAGE_ID_WORLD_EXPLORE);
 		} else if(mBattle.DungeonType == 8) {
 			jobj.AddField("quit_to_main_scene", false);
 			jobj.AddField("openPage", UIUtility.LuaPageId("PID_GUILD_FIGHT_NEW"));
 		}
 
-		UIManager.Instance.OpenPage(pageId, jobj);
+		UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SIMPLE_BATTLE_END, jobj);
 	}
 }

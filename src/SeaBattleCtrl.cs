@@ -615,7 +615,7 @@ public class SeaBattleCtrl : MonoBehaviour
         // 打开界面
         if (UIScreen == null)
         {
-            UIScreen = UIManager.Instance.OpenScreen(303, null) as UISeaBattleScreen;
+            UIScreen = UIManager.Instance.OpenScreen(UIPageIDs.PAGE_ID_SEA_BATTLE, null) as UISeaBattleScreen;
             if (UIScreen == null)
             {
                 Log.E("open ui seabattlescreen failed!");

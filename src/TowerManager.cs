@@ -262,7 +262,7 @@ public class TowerManager
         if (evt is CorePageEvent)
         {
             CorePageEvent pageEvt = evt as CorePageEvent;
-            if (pageEvt.PageID == 200)
+            if (pageEvt.PageID == UIPageIDs.PAGE_ID_BATTLESCREEN)
             {
                 if (!mIsScreenLoaded)
                 {

@@ -106,19 +106,19 @@ public class UIBattleLosePage : UIBasePage
     {
         // This code, like the ones in the other shortcut handlers, is left in player info for
         // whatever runs after the battle ends.
-        GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 108;
+        GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = UIPageIDs.PAGE_ID_DRAW_CARD;
         OnClickBtnExit();
     }
 
     void OnClickBtnEquip()
     {
-        GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 205;
+        GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM;
         OnClickBtnExit();
     }
 
     void OnClickBtnFellow()
     {
-        GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 107;
+        GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = UIPageIDs.PAGE_ID_FELLOW;
         OnClickBtnExit();
     }
 

@@ -60,7 +60,7 @@ public class UIBattleScreen : UIBaseScreen
     public static UIBasePage Creator()
     {
         UIBattleScreen page = UIManager.Instance.UIRoot.AddComponent<UIBattleScreen>();
-        page.PageID = 200;
+        page.PageID = UIPageIDs.PAGE_ID_BATTLESCREEN;
         page.IsLoadFromResource = false;
         page.StrAssetBundle = new string[] { "ui/battle:BattleUIScreen.prefab" };
         return page;
@@ -518,7 +518,7 @@ public class UIBattleScreen : UIBaseScreen
             }
             BattleSystemNew.Instance.DoPause(true);
 
-            UIManager.Instance.OpenPage(203, null);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BATTLE_PAUSE, null);
         });
         // With mLastSetTime reset to 0, UpdateTime always redraws here, unless the remaining
         // seconds are exactly 0.
@@ -849,7 +849,7 @@ public class UIBattleScreen : UIBaseScreen
     private void OnClickGM()
     {
         BattleSystem.Instance.DoBattlePause(true);
-        UIManager.Instance.OpenPage(998, null);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GM, null);
         // This listener is added on each GM click and removed when page 998 closes, and it resumes
         // the battle then.
         EventMgr.Instance.AddEventListener(2, OnUIPageEvent);
@@ -860,7 +860,7 @@ public class UIBattleScreen : UIBaseScreen
         CorePageEvent pageEvt = evt as CorePageEvent;
         if (pageEvt != null)
         {
-            if (!pageEvt.IsPageOpened && pageEvt.PageID == 998)
+            if (!pageEvt.IsPageOpened && pageEvt.PageID == UIPageIDs.PAGE_ID_GM)
             {
                 EventMgr.Instance.RemoveEventListener(2, OnUIPageEvent);
                 BattleSystem.Instance.DoBattlePause(false);
