@@ -1124,7 +1124,7 @@ public class UIMagicClashDungeonPage : UIBasePage {
         // mShuting is set only after the player confirms the dialog. Until then, a second
         // day-change trigger or a battle button press can raise the dialog again.
         if (!mShuting) {
-            UIManager.Instance.CloseOpenPage(1);
+            UIManager.Instance.CloseOpenPage(UIPageIDs.PAGE_ID_DIALOG_OK);
             UIManager.Instance.MessageMostTopDialog(KeywordsMgr.T("MSG_DAILY_ACTIVITY_MAGICCLASH_SHUTPAGE"), KeywordsMgr.T("BTN_OK"), OnClickShutPage,false);
             UIManager.Instance.CleanAllAnimLoading();
         }

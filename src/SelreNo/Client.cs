@@ -1134,7 +1134,7 @@ namespace SelreNo
             {
                 if (!UIManager.Instance.IsNetworkWarningPopup)
                 {
-                    UIManager.Instance.CloseOpenPage(2);
+                    UIManager.Instance.CloseOpenPage(UIPageIDs.PAGE_ID_DIALOG_OKCANCEL);
                     Log.d("MessageMostTopDialog:{0}{1}", mbConnectFailed, mbCallReconnect);
 
                     UIManager.Instance.MessageMostTopDialog(
@@ -1155,7 +1155,7 @@ namespace SelreNo
             {
                 if (!UIManager.Instance.IsNetworkWarningPopup)
                 {
-                    UIManager.Instance.CloseOpenPage(1);
+                    UIManager.Instance.CloseOpenPage(UIPageIDs.PAGE_ID_DIALOG_OK);
 
                     UIManager.Instance.MessageMostTopDialog(
                         KeywordsMgr.T("MSG_NETWORK_MAX_PLAYER"),
@@ -1174,7 +1174,7 @@ namespace SelreNo
             {
                 if (!UIManager.Instance.IsNetworkWarningPopup)
                 {
-                    UIManager.Instance.CloseOpenPage(1);
+                    UIManager.Instance.CloseOpenPage(UIPageIDs.PAGE_ID_DIALOG_OK);
 
                     UIManager.Instance.MessageMostTopDialog(
                         KeywordsMgr.T("MSG_NETWORK_FORBID_PLAYER"),
@@ -1194,7 +1194,7 @@ namespace SelreNo
             {
                 if (!UIManager.Instance.IsNetworkWarningPopup)
                 {
-                    UIManager.Instance.CloseOpenPage(1);
+                    UIManager.Instance.CloseOpenPage(UIPageIDs.PAGE_ID_DIALOG_OK);
 
                     UIManager.Instance.MessageMostTopDialog(
                                         KeywordsMgr.T("MSG_SERVER_SHUT_DOWN"),
@@ -1216,7 +1216,7 @@ namespace SelreNo
             {
                 if (!UIManager.Instance.IsNetworkWarningPopup)
                 {
-                    UIManager.Instance.CloseOpenPage(1);
+                    UIManager.Instance.CloseOpenPage(UIPageIDs.PAGE_ID_DIALOG_OK);
                     
                     Log.d("MessageMostTopDialog: MessageRelogin {0}{1}",mbConnectFailed, mbCallReconnect);
                     string msg = !shutDownServer ? KeywordsMgr.T("MSG_NETWORK_RELOGIN2"):KeywordsMgr.T("MSG_SERVER_SHUT_DOWN");
