@@ -231,7 +231,7 @@ public class FellowRankDataMgr
 		// The detail page only opens if the list page is still visible when the reply arrives.
 		if (ui != null && ui.gameObject.activeInHierarchy && ui.enabled)
 		{
-			UIUtility.OpenOverlapPage(244, null);
+			UIUtility.OpenOverlapPage(UIPageIDs.PAGE_ID_RANK_FELLOW_DETAIL, null);
 		}
 	}
 }

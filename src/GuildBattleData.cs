@@ -330,7 +330,7 @@ public class GuildBattleData
         }
         NeedOpenGuildBattleField = false;
         // 168 is the guild battle field page (UIProtocol registers UIGuildBattleFightPage there).
-        UIManager.Instance.OpenPage(168, null);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_GUILD_BATTLE_FIGHT, null);
     }
 
     #region requests

@@ -237,7 +237,7 @@ public class GuildRankDataMgr
         SelectDetail = new GuildRankDetailData(response);
         if (ui != null && ui.gameObject.activeInHierarchy && ui.enabled)
         {
-            UIUtility.OpenOverlapPage(243);
+            UIUtility.OpenOverlapPage(UIPageIDs.PAGE_ID_RANK_GUILD_DETAIL);
         }
     }
 }

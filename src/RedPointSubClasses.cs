@@ -129,7 +129,7 @@ public class SevenDayDayRedPoint : BaseRedPoint
         }
 
         //页面是否刷新 --  新的一天开始
-        if (GameMgr.Instance.LocalPlayerInfo.IsChangeSevenDayTaskState && !UIManager.Instance.FindPage(256))
+        if (GameMgr.Instance.LocalPlayerInfo.IsChangeSevenDayTaskState && !UIManager.Instance.FindPage(UIPageIDs.PAGE_ID_SEVEN_DAYS_ACTIVITY))
         {
             mResStateRef = 1;
             return;
@@ -1678,7 +1678,7 @@ public class ThirdWeekDayRedPoint : BaseRedPoint
         }
 
         //页面是否刷新 --  新的一天开始  三周七日狂欢
-        if (GameMgr.Instance.LocalPlayerInfo.IsChangeThirdWeekTaskState && !UIManager.Instance.FindPage(268))
+        if (GameMgr.Instance.LocalPlayerInfo.IsChangeThirdWeekTaskState && !UIManager.Instance.FindPage(UIPageIDs.PAGE_ID_THIRD_WEEK_ACTIVITY))
         {
             mResStateRef = 1;
             return;

@@ -1572,7 +1572,7 @@ public class ShipTradeData
 			{
 				if (!this.mIsAutoSail)
 				{
-					UIManager.Instance.OpenPage(141, null);
+					UIManager.Instance.OpenPage(UIPageIDs.PID_SHIP_TRADE, null);
 				}
 				else
 				{
@@ -1863,7 +1863,7 @@ public class ShipTradeData
 			JSONObject pageParam = new JSONObject();
 			pageParam.AddField("overlap", true);
 			pageParam.AddField("proto_items", ProtoItemInfo.SummaryArrayToJson(items));
-			UIManager.Instance.OpenPage(144, pageParam);
+			UIManager.Instance.OpenPage(UIPageIDs.PID_SHIP_TRADE_REWARD, pageParam);
 			// A new buy round begins at once, so the shop is ready after the reward page.
 			this.RequestShipTradeBeginBuy();
 		}
@@ -1917,7 +1917,7 @@ public class ShipTradeData
 			this.ClearShipTradeInfo();
 			JSONObject pageParam = new JSONObject();
 			pageParam.AddField("overlap", true);
-			UIManager.Instance.OpenPage(144, pageParam);
+			UIManager.Instance.OpenPage(UIPageIDs.PID_SHIP_TRADE_REWARD, pageParam);
 			this.RequestShipTradeBeginBuy();
 		}
 	}

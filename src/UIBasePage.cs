@@ -1269,7 +1269,7 @@ public class UIBasePage : MonoBehaviour
         }
 
         // Page 160 shows the flag and guild name; every other page shows the title text.
-        if (mPageID != 160)
+        if (mPageID != UIPageIDs.PAGE_ID_GUILD)
         {
             DisActiveGo(flag);
             DisActiveGo(guildName);

@@ -802,7 +802,7 @@ public class WorldExploreData
     {
         if (UIExplore == null || !UIExplore.IsOpened)
         {
-            GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 260;
+            GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = UIPageIDs.PAGE_ID_WORLD_EXPLORE;
         }
 
         // A win moves onto the battle point. A loss against a normal enemy still moves there with
