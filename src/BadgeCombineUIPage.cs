@@ -23,7 +23,7 @@ public class BadgeCombineUIPage : UIBasePage
     {
         BadgeCombineUIPage page = UIManager.Instance.UIRoot.AddComponent<BadgeCombineUIPage>();
 
-        page.PageID = 263;
+        page.PageID = UIPageIDs.PAGE_ID_BADGE_COMBINE;
         page.PageAnimInType = PageAnimType.BottomToTop;
         page.PageAnimOutType = UIBasePage.ANIM_NO;
         page.IsLoadFromResource = false;

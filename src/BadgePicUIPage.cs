@@ -11,7 +11,7 @@ public class BadgePicUIPage : UIBasePage
 		// Factory used by the UI manager; the page lives as a component on the shared UI root, and
 		// the asset bundle entry is "bundle:prefab".
 		BadgePicUIPage panel = UIManager.Instance.UIRoot.AddComponent<BadgePicUIPage>();
-		panel.PageID = 266;
+		panel.PageID = UIPageIDs.PAGE_ID_BADGE_PIC;
 		panel.PageAnimInType = 1;
 		panel.PageAnimOutType = 0;
 		panel.IsLoadFromResource = false;

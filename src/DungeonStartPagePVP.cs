@@ -39,7 +39,7 @@ public class DungeonStartPagePVP : UIBasePage
 	{
 		DungeonStartPagePVP page = UIManager.Instance.UIRoot.AddComponent<DungeonStartPagePVP> ();
 
-		page.PageID = 211;
+		page.PageID = UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM_PVP;
 		page.PageAnimInType = UIBasePage.ANIM_SCALEIN;
 		page.PageAnimOutType = UIBasePage.ANIM_NO;
 		page.IsLoadFromResource = false;

@@ -40,7 +40,7 @@ public class UIActivityLotteryBarViewPage : UIBasePage
     {
         UIActivityLotteryBarViewPage page = UIManager.Instance.gameObject.AddComponent<UIActivityLotteryBarViewPage>() as UIActivityLotteryBarViewPage;
 
-        page.PageID = 359;
+        page.PageID = UIPageIDs.PAGE_ID_ACTIVITY_LOTTERY_BAR_VIEW;
 
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;

@@ -10,7 +10,7 @@ public class UIActivityLotterySFellowPage : UIBasePage
     public static UIBasePage Creator( )
     {
         UIActivityLotterySFellowPage _page = UIManager.Instance.gameObject.AddComponent<UIActivityLotterySFellowPage>();
-        _page.PageID = 358;
+        _page.PageID = UIPageIDs.PAGE_ID_ACTIVITY_LOTTERY_S_FELLOW_REWARD;
         _page.IsLoadFromResource = false;
         _page.IsAutoDispose = true;
         _page.IsTop = true;

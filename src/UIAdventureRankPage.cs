@@ -38,7 +38,7 @@ public class UIAdventureRankPage : UIBasePage
     {
         UIAdventureRankPage rankPage = UIManager.Instance.gameObject.AddComponent<UIAdventureRankPage>();
 
-        rankPage.PageID = 324;
+        rankPage.PageID = UIPageIDs.PAGE_ID_ADVENTURE_RANK;
 
         rankPage.IsLoadFromResource = false;
         rankPage.IsAutoDispose = true;

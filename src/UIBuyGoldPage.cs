@@ -28,7 +28,7 @@ public class UIBuyGoldPage : UIDialogPage
     public static UIBasePage Creator()
     {
         UIBuyGoldPage ui_buy_gold_page = UIManager.Instance.gameObject.AddComponent<UIBuyGoldPage>();
-        ui_buy_gold_page.PageID = 6;
+        ui_buy_gold_page.PageID = UIPageIDs.PAGE_ID_BUY_GOLD;
         ui_buy_gold_page.IsAutoDispose = true;
         ui_buy_gold_page.IsLoadFromResource = false;
         ui_buy_gold_page.PageAnimInType = UIBasePage.ANIM_LEFTIN;

@@ -16,7 +16,7 @@ public class UIBuyStaminaPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBuyStaminaPage ui_buy_stamina_page = UIManager.Instance.gameObject.AddComponent<UIBuyStaminaPage>();
-        ui_buy_stamina_page.PageID = 7;
+        ui_buy_stamina_page.PageID = UIPageIDs.PAGE_ID_BUY_STAMINA;
         ui_buy_stamina_page.IsTop = true;
         ui_buy_stamina_page.IsAutoDispose = true;
         ui_buy_stamina_page.IsLoadFromResource = false;

@@ -26,7 +26,7 @@ public class UIChallengePage : UIBasePage
     public static UIBasePage Creator()
     {
         UIChallengePage page = UIManager.Instance.gameObject.AddComponent<UIChallengePage>();
-        page.PageID = 171;
+        page.PageID = UIPageIDs.PAGE_ID_CHALLENGE;
         // Set false when a prefab has to be loaded from the asset bundle below.
         page.IsLoadFromResource = false;//IF HAVE A PREFAB NEEDED TO LOAD, SET FALSE
         page.IsTop = true;

@@ -35,7 +35,7 @@ public class UIConfirmConsumeGemPage : UIDialogPage
     public static UIBasePage Creator()
     {
         UIConfirmConsumeGemPage ui_confirm_consume_gem_page = UIManager.Instance.gameObject.AddComponent<UIConfirmConsumeGemPage>();
-        ui_confirm_consume_gem_page.PageID = 15;
+        ui_confirm_consume_gem_page.PageID = UIPageIDs.PAGE_ID_CONFIRM_CONSUME_GEM;
         ui_confirm_consume_gem_page.IsAutoDispose = true;
         ui_confirm_consume_gem_page.IsLoadFromResource = false;
         ui_confirm_consume_gem_page.PageAnimInType = UIBasePage.ANIM_LEFTIN;

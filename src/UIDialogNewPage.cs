@@ -13,7 +13,7 @@ public class UIDialogNewPage : UIBasePage
     {
         UIDialogNewPage page = UIManager.Instance.UIRoot.AddComponent<UIDialogNewPage>() as UIDialogNewPage;
 
-        page.PageID = 310;
+        page.PageID = UIPageIDs.PAGE_ID_DIALOG_NEW;
         page.PageAnimInType = 0;
         page.PageAnimOutType = 0;
         page.IsLoadFromResource = false;

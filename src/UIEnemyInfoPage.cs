@@ -12,7 +12,7 @@ public class UIEnemyInfoPage : UIBasePage
 	public static UIBasePage Creator()
 	{
 		UIEnemyInfoPage page = UIManager.Instance.gameObject.AddComponent<UIEnemyInfoPage>();
-		page.PageID = 4;
+		page.PageID = UIPageIDs.PAGE_ID_ENEMYINFO;
 		page.IsLoadFromResource = false;
 		page.IsTop = true;
 		page.PageAnimInType = (int)UIPageAnimation.PageAnimIn.ScaleFromBig1;

@@ -34,7 +34,7 @@ public class UIEquipLotteryBarViewPage : UIBasePage
     {
         UIEquipLotteryBarViewPage page = UIManager.Instance.gameObject.AddComponent<UIEquipLotteryBarViewPage>();
 
-        page.PageID = 356;
+        page.PageID = UIPageIDs.PAGE_ID_EQUIP_LOTTERY_BAR_VIEW;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;

@@ -25,7 +25,7 @@ public class UIEquipLotterySFellowPage : UIBasePage
     {
         UIEquipLotterySFellowPage page = UIManager.Instance.gameObject.AddComponent<UIEquipLotterySFellowPage>();
 
-        page.PageID = 355;
+        page.PageID = UIPageIDs.PAGE_ID_EQUIP_LOTTERY_S_FELLOW_REWARD;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;

@@ -17,7 +17,7 @@ public class UIEquipRefineUnlockPage : UIBasePage
     public static UIBasePage Creator()
     {
         var page = UIManager.Instance.gameObject.AddComponent<UIEquipRefineUnlockPage>();
-        page.PageID = 183;
+        page.PageID = UIPageIDs.PAGE_ID_EQUIP_REFINE_UNLOCK;
         page.IsLoadFromResource = false;
         page.IsTop = true;
         page.IsAutoDispose = true;

@@ -19,7 +19,7 @@ public class UIEquipResetPage : UIBasePage
     public static UIBasePage Creator()
     {
         var page = UIManager.Instance.gameObject.AddComponent<UIEquipResetPage>();
-        page.PageID = 185;
+        page.PageID = UIPageIDs.PID_EQUIP_RESET;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;

@@ -25,7 +25,7 @@ public class UIExchangeGemPage : UIBasePage
     public static UIBasePage Creator()
     {
         var page = UIManager.Instance.gameObject.AddComponent<UIExchangeGemPage>();
-        page.PageID = 230;
+        page.PageID = UIPageIDs.PAGE_ID_EXCHANGE_GEM;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;

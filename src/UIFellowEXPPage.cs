@@ -67,7 +67,7 @@ public class UIFellowEXPPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIFellowEXPPage page = UIManager.Instance.UIRoot.AddComponent<UIFellowEXPPage>();
-        page.PageID = 115;
+        page.PageID = UIPageIDs.PAGE_ID_FELLOWEXPPAGE;
         page.PageAnimInType = UIBasePage.ANIM_LEFTIN;
         page.PageAnimOutType = UIBasePage.ANIM_RIGHTOUT;
         page.IsLoadFromResource = false;

@@ -26,7 +26,7 @@ public class UIFellowGetScrollPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIFellowGetScrollPage mUIPage = UIManager.Instance.gameObject.AddComponent<UIFellowGetScrollPage>();
-        mUIPage.PageID = 112;
+        mUIPage.PageID = UIPageIDs.PAGE_ID_FELLOW_GET_SCROLL;
         mUIPage.IsLoadFromResource = false;
         mUIPage.IsAutoDispose = true;
         mUIPage.IsTop = true;

@@ -16,7 +16,7 @@ public class UIFellowRankDetailPage : UIBasePage
         UIFellowRankDetailPage oInfo = UIManager.Instance.UIRoot.AddComponent<UIFellowRankDetailPage>();
 
         // Page 244 loads two bundles: the detail frame and the shared skill popup prefab.
-        oInfo.PageID = 244;
+        oInfo.PageID = UIPageIDs.PAGE_ID_RANK_FELLOW_DETAIL;
         oInfo.PageAnimInType = UIBasePage.ANIM_LEFTIN;
         oInfo.PageAnimOutType = UIBasePage.ANIM_RIGHTOUT;
         oInfo.IsLoadFromResource = false;

@@ -14,7 +14,7 @@ public class UIFightRankDetailPage : UIBasePage
     {
         UIFightRankDetailPage oInfo = UIManager.Instance.UIRoot.AddComponent<UIFightRankDetailPage>();
 
-        oInfo.PageID = 242;
+        oInfo.PageID = UIPageIDs.PAGE_ID_RANK_FIGHT_DETAIL;
         oInfo.PageAnimInType = UIBasePage.ANIM_LEFTIN;
         oInfo.PageAnimOutType = UIBasePage.ANIM_RIGHTOUT;
         oInfo.IsLoadFromResource = false;

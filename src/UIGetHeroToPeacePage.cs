@@ -9,7 +9,7 @@ public class UIGetHeroToPeacePage : UIDialogPage
 	public static UIBasePage Creator()
 	{
 		UIGetHeroToPeacePage page = UIManager.Instance.gameObject.AddComponent<UIGetHeroToPeacePage>();
-		page.PageID = 9;
+		page.PageID = UIPageIDs.PAGE_ID_GET_HERO_TO_PEACE;
 		page.IsAutoDispose = true;
 		page.IsLoadFromResource = false;
 		page.PageAnimInType = (int)UIPageAnimation.PageAnimIn.ScaleFromBig1;

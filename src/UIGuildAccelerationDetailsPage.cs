@@ -28,7 +28,7 @@ public class UIGuildAccelerationDetailsPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIGuildAccelerationDetailsPage page = UIManager.Instance.UIRoot.AddComponent<UIGuildAccelerationDetailsPage>();
-        page.PageID = 186;
+        page.PageID = UIPageIDs.PID_GUILD_ACCELERATION_DETAILS;
         page.PageAnimInType = 1;
         page.IsTop = true;
         page.IsLoadFromResource = false;

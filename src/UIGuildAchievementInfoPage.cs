@@ -31,7 +31,7 @@ class UIGuildAchievementInfoPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIGuildAchievementInfoPage page = UIManager.Instance.UIRoot.AddComponent<UIGuildAchievementInfoPage>();
-        page.PageID = 175;
+        page.PageID = UIPageIDs.PAGE_ID_GUILD_ACHIEVEMENT_INFO;
         page.PageAnimInType = 1;
         page.PageAnimOutType = 2;
         // The page is disposed on close, so each opening rebuilds it.

@@ -15,7 +15,7 @@ public class UIGuildAdPage : UIBasePage {
     public static UIBasePage Creator()
     {
         UIGuildAdPage page = UIManager.Instance.UIRoot.AddComponent<UIGuildAdPage>();
-        page.PageID = 165;
+        page.PageID = UIPageIDs.PAGE_ID_GUILD_AD;
         page.PageAnimInType = 1;
         page.IsTop = true;
         page.IsLoadFromResource = false;

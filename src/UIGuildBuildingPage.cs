@@ -19,7 +19,7 @@ public class UIGuildBuildingPage : UIBasePage
     {
         UIGuildBuildingPage page =
             UIManager.Instance.UIRoot.AddComponent<UIGuildBuildingPage>();
-        page.PageID = 151;
+        page.PageID = UIPageIDs.PAGE_ID_GUILD_BUILDING;
         page.PageAnimInType = UIBasePage.ANIM_SCALEIN;
         page.IsTop = true;
         page.IsLoadFromResource = false;

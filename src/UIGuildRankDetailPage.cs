@@ -10,7 +10,7 @@ public class UIGuildRankDetailPage : UIBasePage
     {
         UIGuildRankDetailPage oInfo = UIManager.Instance.UIRoot.AddComponent<UIGuildRankDetailPage>();
 
-        oInfo.PageID = 243;
+        oInfo.PageID = UIPageIDs.PAGE_ID_RANK_GUILD_DETAIL;
         oInfo.PageAnimInType = UIBasePage.ANIM_LEFTIN;
         oInfo.PageAnimOutType = UIBasePage.ANIM_RIGHTOUT;
         oInfo.IsLoadFromResource = false;

@@ -17,7 +17,7 @@ public class UIHelpRulePage : UIBasePage
     public static UIBasePage Creator()
     {
         UIHelpRulePage page = UIManager.Instance.gameObject.AddComponent<UIHelpRulePage>();
-        page.PageID = 170;
+        page.PageID = UIPageIDs.PAGE_ID_HELP_RULE;
         page.IsLoadFromResource = false;
         page.IsTop = true;
         page.IsShow3DBackground = false;

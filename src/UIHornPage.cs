@@ -25,7 +25,7 @@ public class UIHornPage : UIBasePage
         UIHornPage page = UIManager.Instance.UIRoot.AddComponent<UIHornPage>();
 
         //页面ID号（也可以理解为他的优先级）
-        page.PageID = 1000;
+        page.PageID = UIPageIDs.PAGE_ID_HORN;
         //是否始终置顶
         page.IsTop = true;
         page.IsLoadFromResource = false;

@@ -70,7 +70,7 @@ public class UILotteryBarViewPage : UIBasePage {
     public static UIBasePage Creator()
     {
         UILotteryBarViewPage ui = UIManager.Instance.gameObject.AddComponent<UILotteryBarViewPage>();
-        ui.PageID = 360;
+        ui.PageID = UIPageIDs.PAGE_ID_LOTTERY_BAR_VIEW;
         ui.IsLoadFromResource = false;
         ui.IsAutoDispose = true;
         ui.IsTop = true;

@@ -11,7 +11,7 @@ public class UILotterySFellowPage : UIBasePage
     public static UIBasePage Creator()
     {
         var page = UIManager.Instance.gameObject.AddComponent<UILotterySFellowPage>();
-        page.PageID = 361;
+        page.PageID = UIPageIDs.PAGE_ID_LOTTERY_S_FELLOW_REWARD;
         page.IsLoadFromResource = false;
         page.StrAssetBundle = new string[] { "ui/pages:SFellowUIPage" };
         page.IsAutoDispose = true;

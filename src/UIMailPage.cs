@@ -40,7 +40,7 @@ public class UIMailPage : UIBasePage
     {
       UIMailPage page = UIManager.Instance.UIRoot.AddComponent<UIMailPage>();
 
-      page.PageID = 220;
+      page.PageID = UIPageIDs.PAGE_ID_MAIL;
       page.PageAnimInType = 1;
       page.IsLoadFromResource = false;
       page.IsAutoDispose = true;

@@ -24,7 +24,7 @@ public class UIMasterLevelUpPage : UIBasePage
     public static UIBasePage Creator()
     {
         var page = UIManager.Instance.gameObject.AddComponent<UIMasterLevelUpPage>();
-        page.PageID = 366;
+        page.PageID = UIPageIDs.PAGE_ID_MASTER_LEVEL_UP;
         page.IsLoadFromResource = false;
         page.IsTop = true;
         page.IsShow3DBackground = false;

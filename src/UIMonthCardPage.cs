@@ -17,7 +17,7 @@ internal class UIMonthCardPage : UIBasePage
   {
     UIBasePage page = UIManager.Instance.gameObject.AddComponent<UIMonthCardPage>();
 
-    page.PageID = 161;
+    page.PageID = UIPageIDs.PAGE_ID_MONTH_CARD;
     page.IsLoadFromResource = false;
     page.IsAutoDispose = true;
     page.IsTop = true;

@@ -10,7 +10,7 @@ public class UINewFunctionPage : UIBasePage
     public static UIBasePage Creator()
     {
         UINewFunctionPage page = UIManager.Instance.UIRoot.AddComponent<UINewFunctionPage>();
-        page.PageID = 118;
+        page.PageID = UIPageIDs.PAGE_ID_NEW_FUNCTION;
         page.PageAnimInType = 16; 			// 动画设置
         page.IsLoadFromResource = false; // 配置成资源动态更新
         page.IsAutoDispose = true; 		// 窗口资源自动销毁

@@ -11,7 +11,7 @@ public class UIPlayerChangeNamePage : UIBasePage
     public static UIBasePage Creator()
     {
         UIPlayerChangeNamePage page = UIManager.Instance.UIRoot.AddComponent<UIPlayerChangeNamePage>();
-        page.PageID = 134;
+        page.PageID = UIPageIDs.PAGE_ID_PLAYER_CHANGENAME;
         page.PageAnimInType = 0; 			// 动画设置
         page.PageAnimOutType = 0; 			// 动画设置
         page.IsLoadFromResource = false; 	// 配置成资源动态更新

@@ -17,7 +17,7 @@ class UIPopupRankRewardListPage : UIBasePage
 	{
 		var newPage = UIManager.Instance.UIRoot.AddComponent<UIPopupRankRewardListPage> ();
 
-		newPage.PageID = 384;
+		newPage.PageID = UIPageIDs.PAGE_ID_ADVENTURE_BOSS_RANK_REWARD;
 
 		newPage.PageAnimInType = UIBasePage.ANIM_SCALEIN;
 		newPage.PageAnimOutType = UIBasePage.ANIM_NO;

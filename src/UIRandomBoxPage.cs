@@ -27,7 +27,7 @@ public class UIRandomBoxPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIRandomBoxPage page = UIManager.Instance.UIRoot.AddComponent<UIRandomBoxPage>();
-        page.PageID = 259;
+        page.PageID = UIPageIDs.PAGE_ID_RANDOM_BOX;
         page.PageAnimInType = 1;
         page.PageAnimOutType = 0;
         page.IsLoadFromResource = false;

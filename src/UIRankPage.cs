@@ -19,7 +19,7 @@ public class UIRankPage : UIBasePage
     {
         UIRankPage oInfo = UIManager.Instance.UIRoot.AddComponent<UIRankPage>();
 
-        oInfo.PageID = 241;
+        oInfo.PageID = UIPageIDs.PAGE_ID_RANK;
         oInfo.PageAnimInType = UIBasePage.ANIM_LEFTIN;
         oInfo.PageAnimOutType = UIBasePage.ANIM_RIGHTOUT;
         oInfo.IsLoadFromResource = false;

@@ -16,7 +16,7 @@ public class UISeaBattleStartCombatPage : UIBasePage
 	public static UIBasePage Creator()
 	{
 		UISeaBattleStartCombatPage uISeaBattleStartCombatPage = UIManager.Instance.UIRoot.AddComponent<UISeaBattleStartCombatPage>();
-		uISeaBattleStartCombatPage.PageID = 307;
+		uISeaBattleStartCombatPage.PageID = UIPageIDs.PAGE_ID_SEA_BATTLE_START_COMBAT;
 		uISeaBattleStartCombatPage.PageAnimInType = 1;
 		uISeaBattleStartCombatPage.PageAnimOutType = 2;
 		uISeaBattleStartCombatPage.IsLoadFromResource = false;

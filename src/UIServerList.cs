@@ -42,7 +42,7 @@ public class UIServerList : UIBasePage
     public static UIBasePage Creator()
     {
         UIBasePage page = UIManager.Instance.gameObject.AddComponent<UIServerList>();
-        page.PageID = 105;
+        page.PageID = UIPageIDs.PAGE_ID_SERVER_LIST;
         page.IsLoadFromResource = false;
         page.PageAnimInType = 0;
         page.PageAnimOutType = 0;

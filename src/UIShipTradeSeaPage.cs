@@ -13,7 +13,7 @@ public class UIShipTradeSeaPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIShipTradeSeaPage page = UIManager.Instance.gameObject.AddComponent<UIShipTradeSeaPage>();
-        page.PageID = 146;
+        page.PageID = UIPageIDs.PID_SHIP_TRADE_SEA;
         page.IsLoadFromResource = false;
         page.IsTop = true;
         page.IsShow3DBackground = false;

@@ -91,7 +91,7 @@ public class UITeamChoosePage : UIBasePage
         // Page factory: registers this screen as page 205 and names the two asset bundle parts,
         // the bottom/top UI and the middle equipment panel, that make up its layout.
         UIBasePage page = UIManager.Instance.gameObject.AddComponent<UITeamChoosePage>();
-        page.PageID = 205;
+        page.PageID = UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM;
         page.IsLoadFromResource = false;
         // A resident page is never auto-disposed, so this flag is always the inverse of
         // IsResidentPage.

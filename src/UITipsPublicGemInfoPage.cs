@@ -23,7 +23,7 @@ public class UITipsPublicGemInfoPage : UIBasePage
     public static UIBasePage Creator()
     {
 		UIBasePage page = UIManager.Instance.gameObject.AddComponent<UITipsPublicGemInfoPage>();
-        page.PageID = 342;
+        page.PageID = UIPageIDs.PAGE_ID_PUBLIC_GEM_INFO;
         page.IsLoadFromResource = false;
 		page.IsAutoDispose = true;
         page.IsTop = true;

@@ -21,7 +21,7 @@ public class UITipsPublicShipInfoPage : UIBasePage
     public static UIBasePage Creator()
     {
 		UIBasePage page = UIManager.Instance.gameObject.AddComponent<UITipsPublicShipInfoPage>();
-        page.PageID = 343;
+        page.PageID = UIPageIDs.PAGE_ID_PUBLIC_SHIP_INFO;
         page.IsLoadFromResource = false;
 		page.IsAutoDispose = true;
         page.IsTop = true;

@@ -29,7 +29,7 @@ public class UITrainMasterLevelUpPage : UIBasePage
     public static UIBasePage Creator()
     {
         UITrainMasterLevelUpPage res = UIManager.Instance.gameObject.AddComponent<UITrainMasterLevelUpPage>();
-        res.PageID = 272;
+        res.PageID = UIPageIDs.PAGE_ID_TRAIN_MASTER_LEVEL_UP;
         res.IsLoadFromResource = false;
         res.IsTop = true;
         res.IsShow3DBackground = false;

@@ -23,7 +23,7 @@ public class UIUnionInstancePage : UIBasePage
     public static UIBasePage Creator()
     {
         UIUnionInstancePage unionBaseInfoPage = UIManager.Instance.UIRoot.AddComponent<UIUnionInstancePage>();
-        unionBaseInfoPage.PageID = 163;
+        unionBaseInfoPage.PageID = UIPageIDs.PAGE_ID_GUILD_INSTANCE_OPEN;
         unionBaseInfoPage.PageAnimInType = UIBasePage.ANIM_SCALEIN;
         unionBaseInfoPage.IsTop = true;
         unionBaseInfoPage.IsLoadFromResource = false;

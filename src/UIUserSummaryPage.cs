@@ -18,7 +18,7 @@ public class UIUserSummaryPage : UIBasePage
   {
     UIUserSummaryPage page = UIManager.Instance.UIRoot.AddComponent<UIUserSummaryPage>();
 
-    page.PageID = 386;
+    page.PageID = UIPageIDs.PAGE_ID_USER_SUMMARY;
     page.PageAnimInType = 1;
     page.PageAnimOutType = 0;
     page.IsLoadFromResource = false;

@@ -26,7 +26,7 @@ internal class UIVIPRechargePage : UIBasePage
    public static UIBasePage Creator()
    {
       UIBasePage page = UIManager.Instance.gameObject.AddComponent<UIVIPRechargePage>();
-      page.PageID = 121;
+      page.PageID = UIPageIDs.PAGE_ID_VIP_RECHARGE;
       page.IsLoadFromResource = false;
       page.IsAutoDispose = true;
       page.IsTop = true;

@@ -57,7 +57,7 @@ public class UIWholeFamilyPage : UIBasePage
     public static UIBasePage Creator()                                                                                      //场景初始化
     {
         UIWholeFamilyPage mSelf = UIManager.Instance.gameObject.AddComponent<UIWholeFamilyPage>();                          //挂载脚本到指定对象上
-        mSelf.PageID = 89768;                                                                                               //ID设定
+        mSelf.PageID = UIPageIDs.PAGE_ID_WHOLE_FAMILY;                                                                                               //ID设定
         mSelf.IsLoadFromResource = false;                                                                                   //是否有其余资源加载
         mSelf.IsTop = true;
         mSelf.IsAutoDispose = !mSelf.IsResidentPage;                                                                        //是否自动释放
