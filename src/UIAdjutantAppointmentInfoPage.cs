@@ -30,7 +30,7 @@ public class UIAdjutantAppointmentInfoPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIAdjutantAppointmentInfoPage page = UIManager.Instance.gameObject.AddComponent<UIAdjutantAppointmentInfoPage>();
-        page.PageID = 271;
+        page.PageID = UIPageIDs.PAGE_ID_ADJUTANT_APPOINTMENT_INFO;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;
@@ -561,7 +561,7 @@ public class UIAdjutantAppointmentInfoPage : UIBasePage
         jsonClass.AddField("ID", mCabinItem.AdjutantFellowID);
         jsonClass.AddField("opentype", (int)param);
         jsonClass.AddField("skipCloseAnimation", true);
-        UIManager.Instance.OpenPage(110, jsonClass);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_DETAIL, jsonClass);
     }
 
     void OnBtnCloseClick()
@@ -604,7 +604,7 @@ public class UIAdjutantAppointmentInfoPage : UIBasePage
             jsonClass.AddField("opentype", 1);
             jsonClass.AddField("skipCloseAnimation", true);
             
-            UIManager.Instance.OpenPage(110, jsonClass);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_DETAIL, jsonClass);
         }
         else
         {
@@ -624,7 +624,7 @@ public class UIAdjutantAppointmentInfoPage : UIBasePage
             jsonClass.AddField("mCabinIndex", mCabinIndex);
             jsonClass.AddField("mFellowId", mFellowID);
 
-            UIManager.Instance.OpenPage(214, jsonClass);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_CHANGE, jsonClass);
         }
     }
 
@@ -646,7 +646,7 @@ public class UIAdjutantAppointmentInfoPage : UIBasePage
         jsonClass.AddField("mCabinIndex", mCabinIndex);
         jsonClass.AddField("mFellowId", mFellowID);
 
-        UIManager.Instance.OpenPage(214, jsonClass);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_CHANGE, jsonClass);
     }
 
     void OnBtnCancelAdjutant()
@@ -694,7 +694,7 @@ public class UIAdjutantAppointmentInfoPage : UIBasePage
                     JSONObject jsonClass = new JSONObject();
                     jsonClass.AddField("level_before", mAdjutantData.BeforeStarMasterLevel);
                     jsonClass.AddField("level_after", mAdjutantData.CurrentStarMasterLevel);
-                    UIManager.Instance.OpenOverlapPage(273, jsonClass);
+                    UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_STAR_MASTER_LEVEL_UP, jsonClass);
                 }
             }
         }
@@ -779,7 +779,7 @@ public class UIAdjutantAppointmentInfoPage : UIBasePage
             JSONObject jsonClass = new JSONObject();
             jsonClass.AddField("level_before", mAdjutantData.BeforeTrainMasterLevel);
             jsonClass.AddField("level_after", mAdjutantData.CurrentTrainMasterLevel);
-            UIManager.Instance.OpenOverlapPage(272, jsonClass);
+            UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_TRAIN_MASTER_LEVEL_UP, jsonClass);
         }
     }
 

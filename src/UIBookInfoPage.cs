@@ -76,7 +76,7 @@ public class UIBookInfoPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBookInfoPage page = UIManager.Instance.gameObject.AddComponent<UIBookInfoPage>();
-        page.PageID = 89767;
+        page.PageID = UIPageIDs.PAGE_ID_BOOK_INFO;
         page.IsLoadFromResource = false;
         page.IsTop = true;
         page.IsAutoDispose = !page.IsResidentPage;
@@ -662,7 +662,7 @@ public class UIBookInfoPage : UIBasePage
     {
         JSONObject data = new JSONObject();
         data.AddField("ID", mCurActor.ID);
-        UIManager.Instance.OpenPage(138, data);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_PUBLIC_FELLOW_INFO, data);
     }
 
     private void OnClickIcon(Button btn, object param)
@@ -677,13 +677,13 @@ public class UIBookInfoPage : UIBasePage
                 data.AddField("ID", item.ID + 10000);
                 data.AddField("needCount", PlayerActorUtil.GetSoulToFellow(item.ID));
                 data.AddField("overlap", true);
-                UIManager.Instance.OpenPage(126, data);
+                UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, data);
             }
             else
             {
                 JSONObject data = new JSONObject();
                 data.AddField("fellowID", fellow.ID);
-                UIManager.Instance.OpenPage(135, data);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_INFO, data);
             }
         }
         else
@@ -706,7 +706,7 @@ public class UIBookInfoPage : UIBasePage
             {
                 JSONObject data = new JSONObject();
                 data.AddField("ID", item.ID);
-                UIManager.Instance.OpenPage(126, data);
+                UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, data);
             }
         }
     }
@@ -1034,7 +1034,7 @@ public class UIBookInfoPage : UIBasePage
             JSONObject data = new JSONObject();
             data.AddField("buffId", mNowBuff);
             data.AddField("sortingOrder", SortingOrder + 1);
-            UIManager.Instance.OpenPage(89769, data);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BOOK_BUFF_ACTIVE, data);
             FillRightSpecialCollect();
         }
     }

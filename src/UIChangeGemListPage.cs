@@ -56,7 +56,7 @@ public class UIChangeGemListPage : UIBasePage
 	public static UIBasePage Creator()
 	{
 		UIChangeGemListPage page = UIManager.Instance.gameObject.AddComponent<UIChangeGemListPage>();
-		page.PageID = 225;
+		page.PageID = UIPageIDs.PAGE_ID_CHANGE_GEM_LIST;
 		page.IsLoadFromResource = false;
 		page.IsAutoDispose = true;
 		page.IsTop = true;
@@ -924,7 +924,7 @@ public class UIChangeGemListPage : UIBasePage
 					data.AddField("overlap", true);
 					data.AddField("relationItemID", mChooseGem.ID);
 					data.AddField("fellowID", mActorId);
-					UIManager.Instance.OpenPage(140, data);
+					UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_RELATION_ACTIVE, data);
 					return;
 				}
 			}
@@ -967,13 +967,13 @@ public class UIChangeGemListPage : UIBasePage
 		{
 			JSONObject data = new JSONObject();
 			data.AddField("id", item.ID);
-			UIManager.Instance.OpenPage(219, data);
+			UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SNATCH_FRAGMENT, data);
 		}
 		else
 		{
 			JSONObject data = new JSONObject();
 			data.AddField("ID", item.ID);
-			UIManager.Instance.OpenPage(126, data);
+			UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, data);
 		}
 	}
 

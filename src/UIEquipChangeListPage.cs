@@ -63,7 +63,7 @@ public class UIEquipChangeListPage : UIBasePage
     public static UIBasePage Creator()
     {
         var ui = UIManager.Instance.gameObject.AddComponent<UIEquipChangeListPage>();
-        ui.PageID = 133;
+        ui.PageID = UIPageIDs.PID_EQUIP_CHANGE_LIST;
         ui.IsLoadFromResource = false;
         ui.IsTop = true;
         ui.IsAutoDispose = true;
@@ -1039,7 +1039,7 @@ public class UIEquipChangeListPage : UIBasePage
             var param1 = new JSONObject();
             param1.AddField("ID", equip.ID);
             param1.AddField("overlap", true);
-            UIManager.Instance.OpenPage(126, param1);
+            UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, param1);
         }
         else
         {
@@ -1071,7 +1071,7 @@ public class UIEquipChangeListPage : UIBasePage
                     param1.AddField("ID", combineId);
                     param1.AddField("needCount", needCount);
                     param1.AddField("overlap", true);
-                    UIManager.Instance.OpenPage(126, param1);
+                    UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, param1);
                 }
             }
         }
@@ -1117,7 +1117,7 @@ public class UIEquipChangeListPage : UIBasePage
                 var param = new JSONObject();
                 param.AddField("overlap", true);
                 param.AddField("equipId", mCombineEquipID);
-                UIManager.Instance.OpenPage(137, param);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_EQUIP_GET, param);
                 mCombineEquipID = 0;
             }
             

@@ -22,7 +22,7 @@ public class UIEquipMasterPage : UIBasePage
     public static UIBasePage Creator()
     {
         var page = UIManager.Instance.gameObject.AddComponent<UIEquipMasterPage>();
-        page.PageID = 132;
+        page.PageID = UIPageIDs.PID_EQUIP_MASTER;
         page.IsLoadFromResource = false;
         page.IsTop = true;
         page.IsAutoDispose = true;
@@ -414,7 +414,7 @@ public class UIEquipMasterPage : UIBasePage
         infoPara.AddField("overlap", true);
         infoPara.AddField("equipID", (long)param);
         infoPara.AddField("openType", (int)EquipInfoPageOpenType.FROM_MASTER);
-        UIManager.Instance.OpenPage(130, infoPara);
+        UIManager.Instance.OpenPage(UIPageIDs.PID_EQUIP_DETAIL, infoPara);
     }
 
     /// <summary>

@@ -209,7 +209,7 @@ public class UIEquipPubRankDescPage
         inputPara.AddField("openPageID", HostPage.PageID);
         // The leaderboard page receives the already-formatted fuzzy rank text and the host page
         // id.
-        UIManager.Instance.OpenPage(357, inputPara);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_ACTIVITY_LOTTERY_SCORE_RANK, inputPara);
     }
 
     /// <summary>

@@ -34,7 +34,7 @@ public class UIFellowGetPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIFellowGetPage mUIPage = UIManager.Instance.gameObject.AddComponent<UIFellowGetPage>();
-        mUIPage.PageID = 127;
+        mUIPage.PageID = UIPageIDs.PID_FELLOW_GET;
         mUIPage.IsLoadFromResource = false;
         mUIPage.IsAutoDispose = true;
         mUIPage.IsTop = true;
@@ -351,7 +351,7 @@ public class UIFellowGetPage : UIBasePage
             jsonData.AddField("overlap", true);
             jsonData.AddField("relationItemID", mFellowID);
             jsonData.AddField("sortingOrder", SortingOrder + 1);
-            UIManager.Instance.OpenPage(140, jsonData);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_RELATION_ACTIVE, jsonData);
         }
         StartCoroutine(SetClose(1));
     }

@@ -18,7 +18,7 @@ public class UIFellowInfoPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBasePage mUIPage = UIManager.Instance.gameObject.AddComponent<UIFellowInfoPage>();
-        mUIPage.PageID = 135;
+        mUIPage.PageID = UIPageIDs.PAGE_ID_FELLOW_INFO;
         mUIPage.IsLoadFromResource = false;
         mUIPage.IsAutoDispose = true;
         mUIPage.IsTop = true;
@@ -212,7 +212,7 @@ public class UIFellowInfoPage : UIBasePage
         JSONObject jsonData = new JSONObject();
         jsonData.AddField("ID", mCurActor.ID);
         jsonData.AddField("overlap", true);
-        UIManager.Instance.OpenPage(139, jsonData);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_RELATION, jsonData);
     }
     void FillAttributeInfo()
     {

@@ -967,7 +967,7 @@ public class UIFellowListPage : UIBasePage
                 JSONObject jsonData = new JSONObject();
                 jsonData.AddField("ID", conID);
                 jsonData.AddField("overlap", true);
-                UIManager.Instance.OpenPage(138, jsonData);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_PUBLIC_FELLOW_INFO, jsonData);
             }
         }
         else

@@ -669,7 +669,7 @@ public class UIFellowRelationPage : UIBasePage
             temp.AddField("fellowID", mFellowID);
             // The popup is opened by its numeric page ID. It receives the activated bond ID in
             // "relationItemID"; "overlap" is set to true.
-            UIManager.Instance.OpenPage(140, temp);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_RELATION_ACTIVE, temp);
             mIsOpenActivePage = true;
         }
         else

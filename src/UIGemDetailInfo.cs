@@ -125,7 +125,7 @@ public class UIGemDetailInfo : UIBasePage {
     /// </summary>
     public static UIBasePage Creator() {
         UIGemDetailInfo uIGemDetailInfo = UIManager.Instance.gameObject.AddComponent<UIGemDetailInfo>();
-        uIGemDetailInfo.PageID = 217;
+        uIGemDetailInfo.PageID = UIPageIDs.PAGE_ID_GEM_DETAIL_INFO;
         uIGemDetailInfo.IsLoadFromResource = false;
         uIGemDetailInfo.IsAutoDispose = true;
         uIGemDetailInfo.IsTop = true;
@@ -631,14 +631,14 @@ public class UIGemDetailInfo : UIBasePage {
             jSONObject.AddField("ID", virtualItem.ID);
             jSONObject.AddField("needCount", 1);
             jSONObject.AddField("overlap", true);
-            UIManager.Instance.OpenPage(126, jSONObject);
+            UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, jSONObject);
         }
         else {
             JSONObject jSONObject2 = new JSONObject();
             jSONObject2.AddField("ID", virtualItem.ID);
             jSONObject2.AddField("needCount", virtualItem.Count);
             jSONObject2.AddField("overlap", true);
-            UIManager.Instance.OpenPage(126, jSONObject2);
+            UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, jSONObject2);
         }
     }
 
@@ -859,7 +859,7 @@ public class UIGemDetailInfo : UIBasePage {
         JSONObject jSONObject = new JSONObject();
         jSONObject.AddField("ID", 120);
         jSONObject.AddField("overlap", true);
-        UIManager.Instance.OpenPage(126, jSONObject);
+        UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, jSONObject);
     }
 
     /// <summary>
@@ -1080,14 +1080,14 @@ public class UIGemDetailInfo : UIBasePage {
         JSONObject jSONObject = new JSONObject();
         jSONObject.AddField("overlap", true);
         jSONObject.AddField("gemId", mCurGem.GemID);
-        UIManager.Instance.OpenPage(342, jSONObject);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_PUBLIC_GEM_INFO, jSONObject);
     }
 
     private void OnClickReset() {
         JSONObject jSONObject = new JSONObject();
         jSONObject.AddField("id", mCurGem.GemID);
         jSONObject.AddField("overlap", true);
-        UIManager.Instance.OpenPage(231, jSONObject);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GEM_RESET, jSONObject);
     }
 
     /// <summary>
@@ -1337,14 +1337,14 @@ public class UIGemDetailInfo : UIBasePage {
                     jSONObject.AddField("gemid", mCurGem.GemID);
                     jSONObject.AddField("needCount", virtualItem.Count);
                     jSONObject.AddField("overlap", true);
-                    UIManager.Instance.OpenPage(229, jSONObject);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SELECT_CONSUME, jSONObject);
                 }
                 else if (GameMgr.Instance.LocalPlayerInfo.Inventory.GetItemQuantity(virtualItem.ID) < virtualItem.Count) {
                     JSONObject jSONObject2 = new JSONObject();
                     jSONObject2.AddField("ID", virtualItem.ID);
                     jSONObject2.AddField("needCount", virtualItem.Count);
                     jSONObject2.AddField("overlap", true);
-                    UIManager.Instance.OpenPage(126, jSONObject2);
+                    UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, jSONObject2);
                 }
                 else {
                     UIMessage.Instance.ShowDetailInfo(virtualItem, btn.gameObject.GetComponent<RectTransform>(), 1f);
@@ -1357,7 +1357,7 @@ public class UIGemDetailInfo : UIBasePage {
         if (GameMgr.Instance.LocalPlayerInfo.GemMgr.HaveUnEquipedGem) {
             JSONObject jSONObject = new JSONObject();
             jSONObject.AddField("actorid", mCurGem.WearFellow);
-            UIManager.Instance.OpenPage(225, jSONObject);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_CHANGE_GEM_LIST, jSONObject);
         }
         else {
             UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_BUILDTEAM_NO_OTHER_GEM"));

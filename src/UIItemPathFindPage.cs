@@ -22,7 +22,7 @@ public class UIItemPathFindPage : UIBasePage
 	{
 		UIBasePage page = null;
 		page = UIManager.Instance.gameObject.AddComponent<UIItemPathFindPage>();
-		page.PageID = 126;
+		page.PageID = UIPageIDs.PID_METERIAL_PATH_FIND;
 		page.IsLoadFromResource = false;
 		page.IsAutoDispose = true;
 		page.IsTop = true;
@@ -634,7 +634,7 @@ public class UIItemPathFindPage : UIBasePage
             {
                 jsonData.AddField("needCount", mNeedCount);
             }
-            UIManager.Instance.OpenPage(204, jsonData);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonData);
         }
 		else
 		{
@@ -829,7 +829,7 @@ public class UIItemPathFindPage : UIBasePage
                         {
                             jsonData.AddField("needCount", mNeedCount);
                         }
-                        UIManager.Instance.OpenPage(204, jsonData);
+                        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonData);
                     }
                 }
                 else
@@ -858,7 +858,7 @@ public class UIItemPathFindPage : UIBasePage
                             JSONObject jsonData = new JSONObject();
                             jsonData.AddField("sceneType", (int)SceneType.Experience);
                             jsonData.AddField("findItemID", mItemId);
-                            UIManager.Instance.OpenPage(240, jsonData);
+                            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_RESOURCE_DUNGEON, jsonData);
                         }
                     }
                     else
@@ -879,7 +879,7 @@ public class UIItemPathFindPage : UIBasePage
                             JSONObject jsonData = new JSONObject();
                             jsonData.AddField("sceneType", (int)SceneType.ExpResource);
                             jsonData.AddField("findItemID", mItemId);
-                            UIManager.Instance.OpenPage(240, jsonData);
+                            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_RESOURCE_DUNGEON, jsonData);
                         }
                     }
                     else
@@ -901,7 +901,7 @@ public class UIItemPathFindPage : UIBasePage
                         JSONObject jsonData = new JSONObject();
                         jsonData.AddField("sceneType", (int)SceneType.GoldClash);
                         jsonData.AddField("findItemID", mItemId);
-                        UIManager.Instance.OpenPage(2002, jsonData);
+                        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GOLDCLASH, jsonData);
                     }
                 }
                 else
@@ -922,7 +922,7 @@ public class UIItemPathFindPage : UIBasePage
                         JSONObject jsonData = new JSONObject();
                         jsonData.AddField("sceneType", (int)SceneType.MagicClash);
                         jsonData.AddField("findItemID", mItemId);
-                        UIManager.Instance.OpenPage(2001, jsonData);
+                        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_MAGICCLASH, jsonData);
                     }
                 }
                 else
@@ -944,7 +944,7 @@ public class UIItemPathFindPage : UIBasePage
                     else
                     {
                         JSONObject jsonData = new JSONObject();
-                        UIManager.Instance.OpenPage(320, jsonData);
+                        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_THE_WORLD_OF_ADVENTURE, jsonData);
                     }
                 }
                 else
@@ -957,7 +957,7 @@ public class UIItemPathFindPage : UIBasePage
                 {
                     JSONObject jsonData = new JSONObject();
                     jsonData.AddField("findItemID", mItemId);
-                    UIManager.Instance.OpenPage(511, jsonData);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_ARENA_MAIN, jsonData);
                 }
                 else
                 {

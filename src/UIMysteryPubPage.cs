@@ -112,7 +112,7 @@ class UIMysteryPubPage : UIBasePage
     public static UIBasePage Creator()
     {
         var instance = UIManager.Instance.gameObject.AddComponent<UIMysteryPubPage>();
-        instance.PageID = 187;
+        instance.PageID = UIPageIDs.PID_ACTIVITY_LOTTERY_PAGE;
         instance.IsLoadFromResource = false;
         instance.IsAutoDispose = true;
         instance.IsTop = true;
@@ -717,7 +717,7 @@ class UIMysteryPubPage : UIBasePage
     {
         JSONObject parameter = new JSONObject();
         parameter.AddField("overlap", true);
-        UIManager.Instance.OpenPage(359, parameter);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_ACTIVITY_LOTTERY_BAR_VIEW, parameter);
     }
 
     private void OnClickBtnFellow()
@@ -730,7 +730,7 @@ class UIMysteryPubPage : UIBasePage
 
         JSONObject parameter = new JSONObject();
         parameter.AddField("overlap", true);
-        UIManager.Instance.OpenPage(358, parameter);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_ACTIVITY_LOTTERY_S_FELLOW_REWARD, parameter);
     }
 
     private void OnLotteryFavourableReward(CoreEvent evt)
@@ -1748,7 +1748,7 @@ class UIMysteryPubPage : UIBasePage
                 parameter.AddField("fellowID", items[i].ID);
                 FillHeroPanel(items[i].ID);  ////设置需要打开到出城界面的人物ID
 
-                UIManager.Instance.OpenPage(112, parameter);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_GET_SCROLL, parameter);
             }
             else
             {
@@ -1932,7 +1932,7 @@ class UIMysteryPubPage : UIBasePage
         JSONObject parameter = new JSONObject();
         parameter.AddField("ID", mCurActor.ID);
         parameter.AddField("hideArrow", true);
-        UIManager.Instance.OpenPage(138, parameter);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_PUBLIC_FELLOW_INFO, parameter);
     }
 
     public void ShowFriendAni()
@@ -2032,7 +2032,7 @@ class UIMysteryPubPage : UIBasePage
                 JSONObject parameter = new JSONObject();
                 parameter.AddField("overlap", true);
                 parameter.AddField("fellowID", mHeroID2Peace);
-                UIManager.Instance.OpenPage(127, parameter);
+                UIManager.Instance.OpenPage(UIPageIDs.PID_FELLOW_GET, parameter);
             }
             mHeroID2Peace = 0;
         }
