@@ -38,7 +38,7 @@ public class UIFriendListPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIFriendListPage page = UIManager.Instance.gameObject.AddComponent<UIFriendListPage>();
-        page.PageID = 250;
+        page.PageID = UIPageIDs.PAGE_ID_FRIEND_LIST;
         page.IsLoadFromResource = false;
         page.IsTop = true;
         page.IsShow3DBackground = false;
@@ -499,7 +499,7 @@ public class UIFriendListPage : UIBasePage
         JSONObject jsonData = new JSONObject();
         // "overlap" is passed to page 251 with OpenPage.
         jsonData.AddField("overlap", true);
-        UIManager.Instance.OpenPage(251, jsonData);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FRIEND_SEARCH, jsonData);
     }
 
     private void OnClickGetAll()
@@ -587,7 +587,7 @@ public class UIFriendListPage : UIBasePage
         jsonData.AddField("overlap", true);
         // Page 252 is opened on top with the chosen friend's ID.
         jsonData.AddField("friendID", member.ID);
-        UIManager.Instance.OpenPage(252, jsonData);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FRIEND_ENEMY_INFO, jsonData);
     }
 
     private void OnClickApplyBtn(object param)

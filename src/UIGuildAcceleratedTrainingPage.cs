@@ -33,7 +33,7 @@ public class UIGuildAcceleratedTrainingPage : UIBasePage
     {
         UIGuildAcceleratedTrainingPage page = UIManager.Instance.UIRoot.AddComponent<UIGuildAcceleratedTrainingPage>();
         // Page 178; its details button opens page 186, the speed-up history.
-        page.PageID = 178;
+        page.PageID = UIPageIDs.PAGE_ID_GUILD_ACCELERATED_TRAINING;
         page.PageAnimInType = 1;
         page.IsTop = true;
         page.IsLoadFromResource = false;
@@ -287,7 +287,7 @@ public class UIGuildAcceleratedTrainingPage : UIBasePage
 
     private void OnClikDetails()
     {
-        UIManager.Instance.OpenPage(186);
+        UIManager.Instance.OpenPage(UIPageIDs.PID_GUILD_ACCELERATION_DETAILS);
     }
 
     private void OnClickRandomAccelerate()

@@ -103,7 +103,7 @@ public class UIGuildBattlePreparePage : UIBasePage
                 dayPassed = true;
                 // Opens page 166 before closing this one so the player lands on the next screen
                 // rather than the page below.
-                UIManager.Instance.OpenPage(166, null);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_GUILD_BATTLE_LIST, null);
                 OnClickClose();
             }
 

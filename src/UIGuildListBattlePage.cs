@@ -27,7 +27,7 @@ public class UIGuildListBattlePage : UIBasePage
     {
         UIGuildListBattlePage _ret = UIManager.Instance.UIRoot.AddComponent<UIGuildListBattlePage>();
         
-        _ret.PageID = 166;
+        _ret.PageID = UIPageIDs.PAGE_GUILD_BATTLE_LIST;
         _ret.PageAnimInType = 1;
         _ret.PageAnimOutType = 2;
         _ret.IsLoadFromResource = false;
@@ -651,22 +651,22 @@ public class UIGuildListBattlePage : UIBasePage
 
     private void OnClickOpenTeamChoosePage()
     {
-        UIManager.Instance.OpenPage(205, null);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, null);
     }
 
     private void OnClickOpenBagPage()
     {
-        UIManager.Instance.OpenPage(106, null);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_INVENTORY, null);
     }
 
     private void OnClickOpenHeroPage()
     {
-        UIManager.Instance.OpenPage(107, null);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW, null);
     }
 
     private void OnClickOpenTaskPage()
     {
-        UIManager.Instance.OpenPage(147, null);
+        UIManager.Instance.OpenPage(UIPageIDs.PID_SHIP_DETAIL, null);
     }
 
     private void OnClickStartBattle()
@@ -1115,11 +1115,11 @@ public class UIGuildListBattlePage : UIBasePage
     { 
         if ((int)evt.Data == 0)
         {
-            UIManager.Instance.OpenPage(168, null);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_GUILD_BATTLE_FIGHT, null);
         }
         else if ((int)evt.Data == 515 )
         {
-            UIManager.Instance.OpenPage(168, null);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_GUILD_BATTLE_FIGHT, null);
         }
         else
         {

@@ -43,7 +43,7 @@ public class UIGuildMemberPage : UIBasePage
     {
         UIGuildMemberPage pUIGuildMemberPage = UIManager.Instance.UIRoot.AddComponent<UIGuildMemberPage>();
 
-        pUIGuildMemberPage.PageID = 158;
+        pUIGuildMemberPage.PageID = UIPageIDs.PAGE_ID_MANAGE_MEMBER;
         pUIGuildMemberPage.PageAnimInType = 1;
         pUIGuildMemberPage.IsTop = true;
         pUIGuildMemberPage.IsLoadFromResource = false;
@@ -1402,7 +1402,7 @@ public class UIGuildMemberPage : UIBasePage
             pOpenBattlePage.AddField("memberID", tMemberID);
             pOpenBattlePage.AddField("overlap", true);
 
-            mOpenInfoPage = UIManager.Instance.OpenPageWithRet(180, pOpenBattlePage);
+            mOpenInfoPage = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_GUILD_MEMBER_DETAILS, pOpenBattlePage);
         }
     }
 

@@ -86,7 +86,7 @@ public class UIGuildTrainCampPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBasePage uIBasePage = UIManager.Instance.UIRoot.AddComponent<UIGuildTrainCampPage>();
-        uIBasePage.PageID = 150;
+        uIBasePage.PageID = UIPageIDs.PAGE_ID_GUILD_TRAIN_CAMP;
         uIBasePage.PageAnimInType = 1;
         uIBasePage.IsShow3DBackground = false;
         uIBasePage.IsTop = true;
@@ -373,7 +373,7 @@ public class UIGuildTrainCampPage : UIBasePage
             JSONObject jSONObject = new JSONObject();
             jSONObject.AddField("overlap", true);
             jSONObject.AddField("idx", this.mCurrentIdx);
-            UIManager.Instance.OpenPage(157, jSONObject);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TRAINING_FELLOW_CHANGE, jSONObject);
             this.ScrollRefresh();
         }
         GameObject gameObject = base.FindElementGo(((Component)btn).gameObject, "Select");
@@ -695,14 +695,14 @@ public class UIGuildTrainCampPage : UIBasePage
     {
         JSONObject jSONObject = new JSONObject();
         jSONObject.AddField("overlap", true);
-        UIManager.Instance.OpenPage(178, jSONObject);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GUILD_ACCELERATED_TRAINING, jSONObject);
     }
 
     private void OnClickOpenView()
     {
         JSONObject jSONObject = new JSONObject();
         jSONObject.AddField("overlap", true);
-        UIManager.Instance.OpenPage(179, jSONObject);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GUILD_TRAINER_VIEW, jSONObject);
     }
 
     /// <summary>
