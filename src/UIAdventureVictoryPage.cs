@@ -59,7 +59,7 @@ public class UIAdventureVictoryPage : UIBasePage
     {
         UIAdventureVictoryPage battleVictoryPage = UIManager.Instance.gameObject.AddComponent<UIAdventureVictoryPage>();
 
-        battleVictoryPage.PageID = 323;
+        battleVictoryPage.PageID = UIPageIDs.PAGE_ID_ADVENTURE_VICTORY;
 
         battleVictoryPage.IsLoadFromResource = false;
         battleVictoryPage.IsAutoDispose = true;
@@ -146,7 +146,7 @@ public class UIAdventureVictoryPage : UIBasePage
     {
         if(closing)
             return;
-        UIManager.Instance.OpenOverlapPage(213,null);
+        UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_BATTLE_DATA_PAGE,null);
     }
     public override void FillContent()
     {
@@ -245,7 +245,7 @@ public class UIAdventureVictoryPage : UIBasePage
                 data.AddField("overlap", true);
                 data.AddField("fellowID", (int)item.ID);
                 FillHeroPanel((int)item.ID);
-                UIManager.Instance.OpenPage(112, data);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_GET_SCROLL, data);
             }
             else
             {
@@ -426,7 +426,7 @@ public class UIAdventureVictoryPage : UIBasePage
                 JSONObject data = new JSONObject();
                 data.AddField("overlap", true);
                 data.AddField("fellowID", mHeroID2Peace);
-                UIManager.Instance.OpenPage(127, data);
+                UIManager.Instance.OpenPage(UIPageIDs.PID_FELLOW_GET, data);
             }
 
             mHeroID2Peace = 0;

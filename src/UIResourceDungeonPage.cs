@@ -256,7 +256,7 @@ public class UIResourceDungeonPage : UIBasePage
                     GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
                     JSONObject pageData = new JSONObject();
                     pageData.AddField("skipCloseAnimation", true);
-                    UIManager.Instance.OpenPage(205, pageData);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, pageData);
                 }
                 break;
         }

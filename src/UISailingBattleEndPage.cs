@@ -22,7 +22,7 @@ public class UISailingBattleEndPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBasePage page = UIManager.Instance.gameObject.AddComponent<UISailingBattleEndPage>();
-        page.PageID = 381;
+        page.PageID = UIPageIDs.PAGE_ID_SAILING_BATTLE_END;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;
@@ -108,7 +108,7 @@ public class UISailingBattleEndPage : UIBasePage
             return;
         }
 
-        UIManager.Instance.OpenPage(213, null);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BATTLE_DATA_PAGE, null);
     }
 
     public override void FillContent()

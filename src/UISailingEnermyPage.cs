@@ -12,7 +12,7 @@ public class UISailingEnermyPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBasePage page = UIManager.Instance.gameObject.AddComponent<UISailingEnermyPage>();
-        page.PageID = 383;
+        page.PageID = UIPageIDs.PAGE_ID_SAILING_ENERMY;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;
@@ -176,7 +176,7 @@ public class UISailingEnermyPage : UIBasePage
         jsonData.AddField("OtherPlayerName", _curEnermyInfo.Name);
         jsonData.AddField("openIndex", index);
         jsonData.AddField("hideAll", true);
-        UIManager.Instance.OpenPage(205, jsonData);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jsonData);
     }
 
     void OnClickClose()

@@ -42,7 +42,7 @@ public class UISailingRankPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBasePage page = UIManager.Instance.gameObject.AddComponent<UISailingRankPage>();
-        page.PageID = 380;
+        page.PageID = UIPageIDs.PAGE_ID_SAILING_RANK;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;
@@ -496,7 +496,7 @@ public class UISailingRankPage : UIBasePage
             curJsb.AddField("myscore", _adventureData.CurrentScore);
         }
 
-        UIManager.Instance.OpenPage(382, curJsb);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SAILING_RANK_REWARD_RULE, curJsb);
     }
 
     #endregion

@@ -29,7 +29,7 @@ public class UISeaBattleVictoryPage : UIBasePage
 	public static UIBasePage Creator()
 	{
 		UISeaBattleVictoryPage uISeaBattleVictoryPage = UIManager.Instance.UIRoot.AddComponent<UISeaBattleVictoryPage>();
-		uISeaBattleVictoryPage.PageID = 304;
+		uISeaBattleVictoryPage.PageID = UIPageIDs.PAGE_ID_SEA_BATTLE_VICTORY;
 		uISeaBattleVictoryPage.PageAnimInType = 1;
 		uISeaBattleVictoryPage.PageAnimOutType = 2;
 		uISeaBattleVictoryPage.IsLoadFromResource = false;
@@ -164,7 +164,7 @@ public class UISeaBattleVictoryPage : UIBasePage
 				jSONObject.AddField("activity_id", SeaBattleManager.Instance.ActivityId);
 				jSONObject.AddField("open_count", this.activityOverInfo.num);
 				jSONObject.AddField("quickly_fight", true);
-				UIManager.Instance.OpenPage(311, jSONObject);
+				UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SEA_BATTLE_OPEN_CHEST, jSONObject);
 				// Only the fast-fight path closes this page itself; the normal path leaves it to
 				// the opened page.
 				base.Close(null);
@@ -181,7 +181,7 @@ public class UISeaBattleVictoryPage : UIBasePage
 			jSONObject2.AddField("activity_id", SeaBattleManager.Instance.ActivityId);
 			jSONObject2.AddField("open_count", this.activityOverInfo.num);
 			jSONObject2.AddField("quickly_fight", false);
-			UIManager.Instance.OpenPage(311, jSONObject2);
+			UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SEA_BATTLE_OPEN_CHEST, jSONObject2);
 		}
 		else
 		{

@@ -17,7 +17,7 @@ public class UIShipInfoPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIShipInfoPage uipage = UIManager.Instance.gameObject.AddComponent<UIShipInfoPage>();
-        uipage.PageID = 148;
+        uipage.PageID = UIPageIDs.PID_SHIP_INFO;
         uipage.IsLoadFromResource = false;
         uipage.IsTop = true;
         uipage.IsAutoDispose = true;
@@ -327,7 +327,7 @@ public class UIShipInfoPage : UIBasePage
             JSONObject json = new JSONObject();
             json.AddField("shipItemID", mCurrentShip.ID);
             json.AddField("opentype", 0);
-            UIManager.Instance.OpenPage(147, json);
+            UIManager.Instance.OpenPage(UIPageIDs.PID_SHIP_DETAIL, json);
         }
         Close(null);
     }
@@ -345,7 +345,7 @@ public class UIShipInfoPage : UIBasePage
             JSONObject json = new JSONObject();
             json.AddField("shipItemID", mCurrentShip.ID);
             json.AddField("opentype", 1);
-            UIManager.Instance.OpenPage(147, json);
+            UIManager.Instance.OpenPage(UIPageIDs.PID_SHIP_DETAIL, json);
         }
         Close(null);
     }
@@ -356,7 +356,7 @@ public class UIShipInfoPage : UIBasePage
         {
             JSONObject json = new JSONObject();
             // The swap page opens with no parameters; the ship is not passed.
-            UIManager.Instance.OpenPage(149, null);
+            UIManager.Instance.OpenPage(UIPageIDs.PID_SHIP_CHANGE_LIST, null);
         }
         Close(null);
     }

@@ -17,7 +17,7 @@ public class UIShipTradePage : UIBasePage
     public static UIBasePage Creator()
     {
         UIShipTradePage obj = UIManager.Instance.gameObject.AddComponent<UIShipTradePage>();
-        obj.PageID = 141;
+        obj.PageID = UIPageIDs.PID_SHIP_TRADE;
         obj.IsLoadFromResource = false;
         obj.IsTop = true;
         obj.IsShow3DBackground = false;
@@ -240,7 +240,7 @@ public class UIShipTradePage : UIBasePage
         }
         JSONObject param = new JSONObject();
         param.AddField("overlap", true);
-        UIManager.Instance.OpenPage(142, param);
+        UIManager.Instance.OpenPage(UIPageIDs.PID_SHIP_TRADE_ADD_SHIP_LIST, param);
     }
 
     // 加号或者船员
@@ -248,7 +248,7 @@ public class UIShipTradePage : UIBasePage
     {
         JSONObject param = new JSONObject();
         param.AddField("overlap", true);
-        UIManager.Instance.OpenPage(143, param);
+        UIManager.Instance.OpenPage(UIPageIDs.PID_SHIP_TRADE_ADD_HELPER_LIST, param);
     }
 
 
@@ -1130,7 +1130,7 @@ public class UIShipTradePage : UIBasePage
         UIManager.Instance.CleanAnimLoading(mAnimActionId);
         if ((int)evt.Data == 0)
         {
-            UIManager.Instance.OpenPage(146);
+            UIManager.Instance.OpenPage(UIPageIDs.PID_SHIP_TRADE_SEA);
         }
         else
         {

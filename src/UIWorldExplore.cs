@@ -77,7 +77,7 @@ public class UIWorldExplore : UIBasePage
         // Creates the page as a component on the UI root. Page 260 is loaded from the explore
         // asset bundle, not from Resources.
         UIWorldExplore newPage = UIManager.Instance.UIRoot.AddComponent<UIWorldExplore>();
-        newPage.PageID = 260;
+        newPage.PageID = UIPageIDs.PAGE_ID_WORLD_EXPLORE;
         newPage.PageAnimInType = 1;
         newPage.PageAnimOutType = 0;
         newPage.IsLoadFromResource = false;
@@ -783,7 +783,7 @@ public class UIWorldExplore : UIBasePage
             JSONObject para = new JSONObject();
             para.AddField("point", point);
             para.AddField("overlap", true);
-            UIManager.Instance.OpenPage(261, para);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_WORLD_EXPLORE_OPEN_CHEST, para);
         }
         else 
         {
@@ -937,7 +937,7 @@ public class UIWorldExplore : UIBasePage
             JSONObject json = new JSONObject();
 
             json.AddField("Cost", needCostCredit);
-            UIManager.Instance.OpenPage(89770, json);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_WORLD_EXPLORE_QUICK_CHECK, json);
             Log.d("开始一键探索{0}", needCount);
         }
         #endregion
@@ -1194,7 +1194,7 @@ public class UIWorldExplore : UIBasePage
             JSONObject json = new JSONObject();
 
             json.AddField("Cost", needCostCredit);
-            UIManager.Instance.OpenPage(89770, json);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_WORLD_EXPLORE_QUICK_CHECK, json);
 
             Log.d("开始一键探索{0}", needCount);
         }
