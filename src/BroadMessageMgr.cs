@@ -62,7 +62,7 @@ public class BroadMessageMgr
 		mGMNoticeList = new List<STU_MSG_CONTENT>();
 		mHornQueue = new Queue<string[]> ();
 
-		EventMgr.Instance.AddEventListener(9001, new CoreEvent.EventCallback(OnClear));
+		EventMgr.Instance.AddEventListener(GameEventIDs.EID_Data_AllConfigLoaded, new CoreEvent.EventCallback(OnClear));
 	}
 
     /// <summary>
@@ -210,7 +210,7 @@ public class BroadMessageMgr
 			// three indexes, so every queued entry must keep at least three elements.
 			string[] shout = {((int)item[0].n).ToString(), item[1].str, item[2].str};
 			mHornQueue.Enqueue (shout);
-			EventMgr.Instance.DispatchEvent (new CoreEvent(12100, null));
+			EventMgr.Instance.DispatchEvent (new CoreEvent(GameEventIDs.EID_PLAYER_HORN, null));
 		}
 		else
 		{
@@ -348,8 +348,8 @@ public class BroadMessageMgr
 
         mGMNoticeList.Add(stuMsg);
 
-        UIManager.Instance.DispatchCoreEvent(new CoreEvent(208, iGMNotice));
-        EventMgr.Instance.DispatchEvent(new CoreEvent(208, iGMNotice));
+        UIManager.Instance.DispatchCoreEvent(new CoreEvent(GameEventIDs.EID_GM_BROADMSG, iGMNotice));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_GM_BROADMSG, iGMNotice));
     }
 
 	/// <summary>
@@ -594,7 +594,7 @@ public class BroadMessageMgr
             mList.Add(stuMsg);
 		}
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent(207, mStrMsg));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_MAIN_BROADMSG, mStrMsg));
     }
 
     /// <summary>
