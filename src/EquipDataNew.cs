@@ -220,7 +220,7 @@ public class EquipDataNew
 				}
 				value.Add(equipItemNew);
 				RedPointMgr.Instance.CheckRedPointStatus(ERedPointIDs.ERD_EQUIP_TOP);
-				EventMgr.Instance.DispatchEvent(new CoreEvent(533, 0));
+				EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_UI_REFRESH, 0));
 			}
 		}
 	}
@@ -627,7 +627,7 @@ public class EquipDataNew
 				mClassifiedEquipItem[equipItemByEquipID.EquipSeq].Remove(equipItemByEquipID);
 			}
 			RedPointMgr.Instance.CheckRedPointStatus(ERedPointIDs.ERD_EQUIP_TOP);
-			EventMgr.Instance.DispatchEvent(new CoreEvent(533, 0));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_UI_REFRESH, 0));
 		}
 	}
 
@@ -850,13 +850,13 @@ public class EquipDataNew
 			mFightFormulaKeys.Clear();
 			mFightFormulaKeys = null;
 		}
-		EventMgr.Instance.RemoveEventListener(53, OnNetworkingState);
+		EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CONNECTION_EVENT, OnNetworkingState);
 		mbDisposed = true;
 	}
 
 	private void AddEventListener()
 	{
-		EventMgr.Instance.AddEventListener(53, OnNetworkingState);
+		EventMgr.Instance.AddEventListener(GameEventIDs.EID_CONNECTION_EVENT, OnNetworkingState);
 	}
 
 	private void OnNetworkingState(CoreEvent evt)
@@ -1138,7 +1138,7 @@ public class EquipDataNew
 		}
 		if (mbEquipItemListGot)
 		{
-			EventMgr.Instance.DispatchEvent(new CoreEvent(590, 0));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_EQUIP_LIST_INFO, 0));
 			return 4;
 		}
 		mRequesting = true;
@@ -1177,7 +1177,7 @@ public class EquipDataNew
 			SortAllEquipItem();
 			mbEquipItemListGot = true;
 		}
-		EventMgr.Instance.DispatchEvent(new CoreEvent(590, num));
+		EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_EQUIP_LIST_INFO, num));
 	}
 
 	public int RequestEquipItemLevelUp(EquipItemNew currentEquipItem, int upKind)
@@ -1231,7 +1231,7 @@ public class EquipDataNew
 			RewardProcess.ProcessJsonRewardNotShow(jSONObject[2]);
 			int wearFellow = equipItemByEquipID.WearFellow;
 			GameMgr.Instance.LocalPlayerInfo.FightTeamData.CurrentActiveTeamPrefab.OnEquipUpgrade(wearFellow, num2, equipItemByEquipID.EquipID);
-			EventMgr.Instance.DispatchEvent(new CoreEvent(13035, new int[2]
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_EQUIP_UPGRADE, new int[2]
 			{
 				num,
 				(int)equipItemByEquipID.EquipID
@@ -1239,7 +1239,7 @@ public class EquipDataNew
 		}
 		else
 		{
-			EventMgr.Instance.DispatchEvent(new CoreEvent(13035, new int[1] { num }));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_EQUIP_UPGRADE, new int[1] { num }));
 		}
 	}
 
@@ -1292,7 +1292,7 @@ public class EquipDataNew
 				PlayerPrefs.Save();
 			}
 		}
-		EventMgr.Instance.DispatchEvent(new CoreEvent(543, num));
+		EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_EQUIP_LEVEL_UP, num));
 	}
 
 	public int RequestEquipItemEnchant(EquipItemNew currentEquipItem, int upKind)
@@ -1351,7 +1351,7 @@ public class EquipDataNew
 				UIUtility.ReceiveReward(item);
 			}
 		}
-		EventMgr.Instance.DispatchEvent(new CoreEvent(591, num));
+		EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_EQUIP_REFINE_UP, num));
 	}
 
 	public int RequestEquipItemLock(long equipID, int setState)
@@ -1379,11 +1379,11 @@ public class EquipDataNew
 		int num = (int)response[0].n;
 		if (num == 0)
 		{
-			EventMgr.Instance.DispatchEvent(new CoreEvent(593, num));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_EQUIP_CHANGE_LOCK, num));
 		}
 		else
 		{
-			EventMgr.Instance.DispatchEvent(new CoreEvent(593, num));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_EQUIP_CHANGE_LOCK, num));
 		}
 	}
 
@@ -1458,12 +1458,12 @@ public class EquipDataNew
 				UIUtility.ReceiveReward(array[j]);
 			}
 			GameMgr.Instance.StartCoroutine(ShowGet(array2));
-			EventMgr.Instance.DispatchEvent(new CoreEvent(594, num));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_EQUIP_MELT_SUCCESS, num));
 		}
 		else
 		{
 			mRequesting = false;
-			EventMgr.Instance.DispatchEvent(new CoreEvent(594, num));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_EQUIP_MELT_SUCCESS, num));
 		}
 	}
 
@@ -1507,7 +1507,7 @@ public class EquipDataNew
 			}
 			EquipCombineNum = jSONObject.Count - 1;
 		}
-		EventMgr.Instance.DispatchEvent(new CoreEvent(598, num));
+		EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_EQUIP_GET, num));
 	}
 
 	[NoToLua]
@@ -1530,7 +1530,7 @@ public class EquipDataNew
 			RewardProcess.ProcessReward(RewardFrom.Unknown, response.items);
 			RewardProcess.ProcessReward(RewardFrom.CrystalCombine, response.target_items, true);
 		}
-		EventMgr.Instance.DispatchEvent(new CoreEvent(586, response.Result));
+		EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_CRYSTAL_COMBINE, response.Result));
 	}
 
 	private IEnumerator ShowGet(VirtualItem[] mItem)
