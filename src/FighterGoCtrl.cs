@@ -133,7 +133,7 @@ public class FighterGoCtrl : MonoBehaviour
 
         
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent(20001, Fighter));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_FIGHTER_SPAWN, Fighter));
     }
 
     public void OnRelive()
@@ -144,35 +144,35 @@ public class FighterGoCtrl : MonoBehaviour
         //equal player Cloth_get_up
         EffectManager.Instance.PlayEffect(2312, Fighter, Fighter, null);
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent(20003, Fighter));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_FIGHTER_RELIVE, Fighter));
     }
 
     public void OnDie()
     {
         RemoveStartEffect();
         HideShadow();
-        EventMgr.Instance.DispatchEvent(new CoreEvent(20002, Fighter));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_FIGHTER_DIE, Fighter));
     }
 
 
     public void OnLifeChanged()
     {
-        EventMgr.Instance.DispatchEvent(new CoreEvent(20004, Fighter));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_FIGHTER_LIFE_CHANGED, Fighter));
     }
 
     public void OnManaChanged()
     {
-        EventMgr.Instance.DispatchEvent(new CoreEvent(20005, Fighter));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_FIGHTER_MANA_CHANGED, Fighter));
     }
 
     public void OnKillEnemy()
     {
-        EventMgr.Instance.DispatchEvent(new CoreEvent(20035, Fighter));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_FIGHTER_KILL_ENEMY, Fighter));
     }
 
     public void OnRageChanged(int diff)
     {
-        EventMgr.Instance.DispatchEvent(new CoreEvent(20006, Fighter, diff));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_FIGHTER_RAGE_CHANGED, Fighter, diff));
     }
 
     public void NotifyAddRage(int val, AddRageType type, string skillName = null)
@@ -180,7 +180,7 @@ public class FighterGoCtrl : MonoBehaviour
         // Rage gain is reported only for team side 0.
         if (Fighter.TeamSide == 0)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent(20036, val, (int)type, skillName));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_FIGHTER_ADD_RAGE, val, (int)type, skillName));
         }
     }
 
@@ -190,11 +190,11 @@ public class FighterGoCtrl : MonoBehaviour
         // damage value is a hurt, a negative one is a heal, and exactly zero dispatches nothing.
         if (hitInfo.IsImmunity)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent(20007, Fighter));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_FIGHTER_IMMUNITY, Fighter));
         }
         else if (hitInfo.IsDodge)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent(20008, Fighter));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_FIGHTER_DODGE, Fighter));
         }
         else if (hitInfo.Damage > 0f)
         {
@@ -205,7 +205,7 @@ public class FighterGoCtrl : MonoBehaviour
 
             // The displayed damage is rounded to the nearest int. The optional fixed-word position
             // is read from the x, y, randomx and randomy fields of the hit event.
-            EventMgr.Instance.DispatchEvent(new CoreEvent(20009, new UIEventParamFighterHurt(
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_FIGHTER_HURT, new UIEventParamFighterHurt(
                 Fighter,
                 (int)Mathf.Round(hitInfo.Damage),
                 hitInfo.IsCrit, hitInfo.AttackInfo.skill.SkillTypeID,
@@ -216,7 +216,7 @@ public class FighterGoCtrl : MonoBehaviour
             // 吸血
             if (hitInfo.Absorb > 0f && hitInfo.Caster != null && !hitInfo.Caster.IsDisposed)
             {
-                EventMgr.Instance.DispatchEvent(new CoreEvent(20010, hitInfo.Caster, (int)Mathf.Round(hitInfo.Absorb)));
+                EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_FIGHTER_HEAL, hitInfo.Caster, (int)Mathf.Round(hitInfo.Absorb)));
             }
 
             // 连击
@@ -240,7 +240,7 @@ public class FighterGoCtrl : MonoBehaviour
         else if (hitInfo.Damage < 0f)
         {
             // 受治疗
-            EventMgr.Instance.DispatchEvent(new CoreEvent(20010, Fighter, -(int)Mathf.Round(hitInfo.Damage)));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_FIGHTER_HEAL, Fighter, -(int)Mathf.Round(hitInfo.Damage)));
         }
     }
 
@@ -250,23 +250,23 @@ public class FighterGoCtrl : MonoBehaviour
         if (damage > 0)
         {
             // buff伤害
-            EventMgr.Instance.DispatchEvent(new CoreEvent(20009, new UIEventParamFighterHurt(Fighter, damage, false, -1, null)));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_FIGHTER_HURT, new UIEventParamFighterHurt(Fighter, damage, false, -1, null)));
         }
         else
         {
             // buff治疗
-            EventMgr.Instance.DispatchEvent(new CoreEvent(20010, Fighter, -damage));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_FIGHTER_HEAL, Fighter, -damage));
         }
     }
 
     public void OnCastBuff(BaseSkill skill, BuffData buffData, BadgeItem badgeItem)
     {
-        EventMgr.Instance.DispatchEvent(new CoreEvent(20031, Fighter, skill, buffData, badgeItem));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_NEW_CAST_BUFF, Fighter, skill, buffData, badgeItem));
     }
 
     public void OnAddBuff(BattleBuff buff)
     {
-        EventMgr.Instance.DispatchEvent(new CoreEvent(20032, Fighter, buff));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_NEW_ADD_BUFF, Fighter, buff));
     }
 
     public void OnDisposed(bool destroyImmediatly = false)
@@ -300,7 +300,7 @@ public class FighterGoCtrl : MonoBehaviour
         }
 
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent(20014, Fighter));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_FIGHTER_DISPOSE, Fighter));
     }
 
     public void OnForwardChanged()
@@ -342,7 +342,7 @@ public class FighterGoCtrl : MonoBehaviour
             //释放Final Strike
             ShowSSkillController.Instance.Show(Fighter);
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent(20029, Fighter, skill));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_NEW_ENTER_SKILL, Fighter, skill));
     }
 
 
@@ -414,7 +414,7 @@ public class FighterGoCtrl : MonoBehaviour
         }
 
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent(20030, Fighter, skill));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_NEW_LEAVE_SKILL, Fighter, skill));
     }
 
     #endregion
