@@ -208,7 +208,7 @@ public class TreasurePlaySceneMgr
 				}
 			}
 		}
-		EventMgr.Instance.DispatchEvent(new CoreEvent(362, num));
+		EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_TREASURE_PLAY_GET_INFO, num));
 	}
 
 
@@ -240,7 +240,7 @@ public class TreasurePlaySceneMgr
 			// must already be that island.
 			mEnterList.Add(mCurrentTreasureScene.IslandID);
 		}
-		EventMgr.Instance.DispatchEvent(new CoreEvent(363, num));
+		EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_TREASURE_PLAY_CHOOSE_SCENE, num));
 	}
 
 
@@ -279,7 +279,7 @@ public class TreasurePlaySceneMgr
 		{
 			mIsSkipBattle = false;
 		}
-		EventMgr.Instance.DispatchEvent(new CoreEvent(111, num));
+		EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_START_DUNGEON, num));
 	}
 
 
@@ -293,7 +293,7 @@ public class TreasurePlaySceneMgr
 		// A loss is not reported to the server. It only raises event 112 with code 0.
 		if (won != 1)
 		{
-			EventMgr.Instance.DispatchEvent(new CoreEvent(112, 0));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_END_DUNGEON, 0));
 		}
 		else
 		{
@@ -387,7 +387,7 @@ public class TreasurePlaySceneMgr
 				}
 			}
 		}
-		EventMgr.Instance.DispatchEvent(new CoreEvent(112, response.Result));
+		EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_END_DUNGEON, response.Result));
 	}
 
 
@@ -481,7 +481,7 @@ public class TreasurePlaySceneMgr
 		}
 		// Reuses event 362, the same one the info request raises, so listeners refresh the island
 		// view.
-		EventMgr.Instance.DispatchEvent(new CoreEvent(362, response.Result));
+		EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_TREASURE_PLAY_GET_INFO, response.Result));
 	}
 
 
@@ -502,7 +502,7 @@ public class TreasurePlaySceneMgr
 		mbRequesting = false;
 		int num = (int)response[0].n;
 		// Restart only reports its code. Local island state is not reset here.
-		EventMgr.Instance.DispatchEvent(new CoreEvent(364, num));
+		EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_TREASURE_PLAY_RESTART, num));
 	}
 
 
