@@ -1104,7 +1104,7 @@ public class GuildItem {
             // a failed update leaves the old text.
             this.mAnno = RequestingNotice;
         }
-        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(910, result));
+        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(GameEventIDs.EID_CHANGE_ANNO, result));
     }
 
     public void RequestAllianceSceneList() {
@@ -1171,7 +1171,7 @@ public class GuildItem {
             }
             // The event is raised only on success. A failed list request leaves the UI without a
             // notification.
-            EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(9990, result));
+            EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(GameEventIDs.EID_GET_GUILD_DUNGEON_LIST, result));
         }
     }
 
@@ -1221,7 +1221,7 @@ public class GuildItem {
             // The token returned at dungeon start is sent back unchanged by
             // RequestEndGuildDungeon, so this must succeed before ending a run.
             this.mToken = response[1].str;
-            EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(9993, result));
+            EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(GameEventIDs.EID_GUILD_DUNGEON_START, result));
         }
     }
 
@@ -1335,7 +1335,7 @@ public class GuildItem {
             if (this.mRequestMemberList.Count <= 0)
                 this.HasJoinRequest = false;
         }
-        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(905, result));
+        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(GameEventIDs.EID_Join_List_Guild, result));
     }
 
     public int RequestAudit(long id, int result) {
@@ -1380,7 +1380,7 @@ public class GuildItem {
         if (this.mRequestMemberList.Count <= 0)
             this.HasJoinRequest = false;
 
-        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(906, result));
+        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(GameEventIDs.EID_Guild_Audit_Member, result));
     }
 
     public int RequestSendEmail(string str) {
@@ -1397,7 +1397,7 @@ public class GuildItem {
     private void OnRequestSendEmail(JSONObject response) {
         this.mbRequesting = false;
         int result = (int)response[0].n;
-        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(824, result));
+        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(GameEventIDs.EID_SEND_GUILD_MAIL_SUCCESS, result));
     }
 
     public void RequestDissolve() {
@@ -1419,9 +1419,9 @@ public class GuildItem {
             GameMgr.Instance.LocalPlayerInfo.GuildName = string.Empty;
             // The same event is raised on success and failure. Only on success is the local guild
             // state wiped.
-            EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(913, result));
+            EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(GameEventIDs.EID_CLOSE_GUILD, result));
         } else {
-            EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(913, result));
+            EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(GameEventIDs.EID_CLOSE_GUILD, result));
         }
     }
 
@@ -1455,7 +1455,7 @@ public class GuildItem {
                 this.mMinLevel = this.Set_ID_Level;
             }
         }
-        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(911, result));
+        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(GameEventIDs.EID_GUILD_SETTING, result));
     }
 
     public int RequestKickMemberOut(long memberId) {
@@ -1479,7 +1479,7 @@ public class GuildItem {
             DeleteMember(this.KickedMemberID);
         }
 
-        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(907, result));
+        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(GameEventIDs.EID_KICK_MEMBER, result));
     }
 
     public int RequestAssignPos(int setType, long memberId) {
@@ -1538,7 +1538,7 @@ public class GuildItem {
                 memberData.Position = 4;
             }
         }
-        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(908, result));
+        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(GameEventIDs.EID_ASSIGN_POS, result));
     }
 
     public int RequestAllianceDailyRewardStatus() {
@@ -1562,7 +1562,7 @@ public class GuildItem {
                 this.mIsGetAchievementDailyReward = (int)data[0].n == 1;
             }
         }
-        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(938, result));
+        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(GameEventIDs.EID_GUILD_ACHIEVEMENT_FRESH_STATUS, result));
     }
 
     public int RequestAllianceReceiveDailyReward() {
@@ -1583,7 +1583,7 @@ public class GuildItem {
             this.mIsGetAchievementDailyReward = true;
             RewardProcess.ProcessReward(RewardFrom.Unknown, response.items);
         }
-        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(938, response.Result));
+        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(GameEventIDs.EID_GUILD_ACHIEVEMENT_FRESH_STATUS, response.Result));
     }
 
     public int RequestAllianceWeeklyRewardStatus() {
@@ -1607,7 +1607,7 @@ public class GuildItem {
                 this.mIsCanGetHonourWeeklyReward = (int)data[0].n == 1;
             }
         }
-        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(939, result));
+        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(GameEventIDs.EID_GUILD_HONOR_FRESH_STATUS, result));
     }
 
     public int RequestAllianceReceiveWeeklyReward() {
@@ -1627,7 +1627,7 @@ public class GuildItem {
             this.mIsCanGetHonourWeeklyReward = false;
             RewardProcess.ProcessReward(RewardFrom.Unknown, response.items);
         }
-        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(939, response.Result));
+        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(GameEventIDs.EID_GUILD_HONOR_FRESH_STATUS, response.Result));
     }
 
     public int RequestAllianceDungeonTaskList() {
@@ -1674,7 +1674,7 @@ public class GuildItem {
             }
             SortAllGuildDungeonTask();
         }
-        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(944, result));
+        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(GameEventIDs.EID_GUILD_GUILD_DUNGEON_TASK_FRESH, result));
     }
 
     public int RequestAllianceHonourDailyTaskList() {
@@ -1709,7 +1709,7 @@ public class GuildItem {
             }
             SortAllHonourPersonalTask();
         }
-        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(941, result));
+        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(GameEventIDs.EID_GUILD_PERSONAL_TASK_FRESH, result));
     }
 
     public int RequestAllianceHonourPublicTaskList() {
@@ -1782,7 +1782,7 @@ public class GuildItem {
             }
             SortAllHonourPublicTask();
         }
-        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(942, result));
+        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(GameEventIDs.EID_GUILD_GUILD_TASK_FRESH, result));
     }
 
     public int RequestAllianceReceiveBoxReward(int boxID) {
@@ -1810,6 +1810,6 @@ public class GuildItem {
                 }
             }
         }
-        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(942, response.Result));
+        EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(GameEventIDs.EID_GUILD_GUILD_TASK_FRESH, response.Result));
     }
 }
