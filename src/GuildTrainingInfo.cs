@@ -633,7 +633,7 @@ public class GuildTrainingInfo
         }
         // The event is sent whether or not the call succeeded, so listeners must check the state
         // themselves.
-        EventMgr.Instance.DispatchEvent(new CoreEvent(410, 3));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_REFRESH_TRAINING_CAMP, 3));
     }
 
     public int RequestStartTraining()
@@ -685,7 +685,7 @@ public class GuildTrainingInfo
                 }
             }
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent(410, 5));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_REFRESH_TRAINING_CAMP, 5));
     }
 
     public int RequestGetTrainingReward()
@@ -715,7 +715,7 @@ public class GuildTrainingInfo
             this.mMyFellow = null;
             RewardProcess.ProcessReward(RewardFrom.GuildTraining, response.items);
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent(410, 4));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_REFRESH_TRAINING_CAMP, 4));
     }
 
     void OnRequestGetTrainingReward(JSONObject response)
@@ -771,13 +771,13 @@ public class GuildTrainingInfo
             }
 
             // Equipment and gems are added to local stores here, not taken from a later sync.
-            EventMgr.Instance.DispatchEvent(new CoreEvent(126, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_GETREWARD_OPEN, 0));
             UIManager.Instance.MessagePopupGet(list);
             list.Clear();
             list = null;
 
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent(410, 4));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_REFRESH_TRAINING_CAMP, 4));
     }
 }
