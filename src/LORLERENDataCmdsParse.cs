@@ -16,7 +16,7 @@ public class LORLERENDataCmdsParse : IClientCmds
 
     public void CheckResult(Command cmd, int errCode)
     {
-        EventMgr.Instance.DispatchEvent(new CoreEvent(12006, errCode));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_CHECK_AUTH, errCode));
     }
 
     //从后台去取得更新的包相关信息
@@ -178,7 +178,7 @@ public class LORLERENDataCmdsParse : IClientCmds
 
         Log.w("OnPackageUpdateResponse end");
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent(12001, new object[] { bForceUpgrade, pkgUrl }));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_CHECK_PACKAGE_UPDATE_OK, new object[] { bForceUpgrade, pkgUrl }));
     }
 
     private void OnPackageListResponse(int retCode, string result)
@@ -216,32 +216,32 @@ public class LORLERENDataCmdsParse : IClientCmds
             NotifyCheckResUpdateFail();
             return;
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent(12002, new object[] { sourceUrl, maxVersion }));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_CHECK_PACKAGE_LIST_OK, new object[] { sourceUrl, maxVersion }));
     }
 
     private void OnServerListResponse(int retCode, string result)
     {
-        EventMgr.Instance.DispatchEvent(new CoreEvent(12003, new object[] { retCode, result}));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_RESPONSE_SERVER_LIST, new object[] { retCode, result}));
     }
 
     private void OnUserServerResponse(int retCode, string result)
     {
-        EventMgr.Instance.DispatchEvent(new CoreEvent(12004, new object[] { retCode, result }));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_RESPONSE_USER_SERVER, new object[] { retCode, result }));
     }
 
     private void OnServerNotice(int retCode, string result)
     {
-        EventMgr.Instance.DispatchEvent(new CoreEvent(12005, new object[] { retCode, result }));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_RESPONSE_SERVER_NOTICE, new object[] { retCode, result }));
     }
 
     private void NotifyCheckResUpdateFail()
     {
-        EventMgr.Instance.DispatchEvent(new CoreEvent(12000, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_GET_CHECK_RES_FAIL, 0));
     }
 
     private void OnRecommendServerResponse(int retCode, string result)
     {
-        EventMgr.Instance.DispatchEvent(new CoreEvent(12011, new object[] { retCode, result }));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_RESPONSE_RECOMMEND_SERVER_OK, new object[] { retCode, result }));
     }
 
     #endregion
