@@ -82,7 +82,7 @@ public class LORLERENDataMgr : IInvoker
     {
         mCmdParse = new LORLERENDataCmdsParse();
         lorlerenCfgList = new List<stLORLERENCfg>();
-        EventMgr.Instance.AddEventListener(12008, OnNtpConnect);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_NTP_CONNECT, OnNtpConnect);
     }
 
     private void OnNtpConnect(CoreEvent e)
@@ -168,7 +168,7 @@ public class LORLERENDataMgr : IInvoker
     public void Dispose()
     {
         Reset();
-        EventMgr.Instance.RemoveEventListener(12008, OnNtpConnect);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_NTP_CONNECT, OnNtpConnect);
         _instance = null;
     }
 
@@ -256,7 +256,7 @@ public class LORLERENDataMgr : IInvoker
             if (dTime > 2 * 60)
             {
                 checkFailed = true;
-                EventMgr.Instance.DispatchEvent(new CoreEvent(12007, 1));
+                EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SYNC_NTP_FAIL, 1));
             }
             else if (dTime > 2)
             {
@@ -450,7 +450,7 @@ public class LORLERENDataMgr : IInvoker
             else if (bInCallingAuth)
             {
                 checkFailed = true;
-                EventMgr.Instance.DispatchEvent(new CoreEvent(12007, 2));
+                EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SYNC_NTP_FAIL, 2));
                 return;
             }
             else
@@ -459,7 +459,7 @@ public class LORLERENDataMgr : IInvoker
                 if (bTryEnd)
                 {
                     checkFailed = true;
-                    EventMgr.Instance.DispatchEvent(new CoreEvent(12007, 1));
+                    EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SYNC_NTP_FAIL, 1));
                 }
             }
         }
