@@ -163,7 +163,7 @@ public class MailData
         }
         if (this.mHasGotMailList)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent(820, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_ON_GET_MAIL_LIST, 0));
             return;
         }
         this.mHasNewMail = false;
@@ -192,7 +192,7 @@ public class MailData
             this.mMailList.Sort();
             this.mHasGotMailList = true;
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent(820, num));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_ON_GET_MAIL_LIST, num));
     }
 
     /// <summary>
@@ -209,7 +209,7 @@ public class MailData
                 this.DeleteMail(num);
             }
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent(825, json.Count));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_MAIL_DELETE, json.Count));
     }
 
     /// <summary>
@@ -353,7 +353,7 @@ public class MailData
             }
             RewardProcess.ProcessReward(RewardFrom.Unknown, response.items, true);
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent(823, response.Result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_CHECK_MAIL, response.Result));
     }
 
     /// <summary>
@@ -422,7 +422,7 @@ public class MailData
                 }
             }
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent(823, num));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_CHECK_MAIL, num));
     }
 
     /// <summary>
