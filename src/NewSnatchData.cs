@@ -510,11 +510,11 @@ public class SnatchData
 		// themselves; raids send 165, searches send 166.
 		if (StartSnatchType == TypeSnatch)
 		{
-			EventMgr.Instance.DispatchEvent(new CoreEvent(165, _ret));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_GEM_START_SNATCH, _ret));
 		}
 		else
 		{
-			EventMgr.Instance.DispatchEvent(new CoreEvent(166, _ret));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_GEM_END_SNATCH, _ret));
 		}
 	}
 
@@ -577,7 +577,7 @@ public class SnatchData
 			}
 		}
 
-		EventMgr.Instance.DispatchEvent(new CoreEvent(166, _ret));
+		EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_GEM_END_SNATCH, _ret));
 	}
 
 	private bool mbHasGotEnemyData;
@@ -592,7 +592,7 @@ public class SnatchData
 		// cached list without asking the server.
 		if (mbHasGotEnemyData)
 		{
-			EventMgr.Instance.DispatchEvent(new CoreEvent(164, 0));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_GEM_SNATCH_GOT_ENEMY, 0));
 			return;
 		}
 		mbRequesting = true;
@@ -643,7 +643,7 @@ public class SnatchData
 			}
 		}
 
-		EventMgr.Instance.DispatchEvent(new CoreEvent(164, _ret));
+		EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_GEM_SNATCH_GOT_ENEMY, _ret));
 	}
 }
 
