@@ -658,7 +658,7 @@ public class ShipTradeData
 	{
 		// Any networking-state change (event 53) drops the in-flight flag. Otherwise a lost
 		// response would block every later Request call.
-		EventMgr.Instance.AddEventListener(53, new CoreEvent.EventCallback(this.OnNetworkingState));
+		EventMgr.Instance.AddEventListener(GameEventIDs.EID_CONNECTION_EVENT, new CoreEvent.EventCallback(this.OnNetworkingState));
 	}
 
 	/// <summary>
@@ -666,7 +666,7 @@ public class ShipTradeData
 	/// </summary>
 	public void Dispose()
 	{
-		EventMgr.Instance.RemoveEventListener(53, new CoreEvent.EventCallback(this.OnNetworkingState));
+		EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CONNECTION_EVENT, new CoreEvent.EventCallback(this.OnNetworkingState));
 	}
 
 	private void OnNetworkingState(CoreEvent evt)
@@ -684,7 +684,7 @@ public class ShipTradeData
 		// 0.
 		if (this.mGetState)
 		{
-			EventMgr.Instance.DispatchEvent(new CoreEvent(334, 0));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SHIP_TRADE_BUY_GOODS, 0));
 			return;
 		}
 		this.mbRequesting = true;
@@ -738,7 +738,7 @@ public class ShipTradeData
 					this.BestRefreshTimes = (int)detail[2].n;
 					this.mTradeState = 0;
 				}
-				EventMgr.Instance.DispatchEvent(new CoreEvent(334, result));
+				EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SHIP_TRADE_BUY_GOODS, result));
 			}
 			else if (this.mTradeState == 100 || this.mTradeState == 101 || this.mTradeState == 102)
 			{
@@ -947,7 +947,7 @@ public class ShipTradeData
 				{
 					this.mMyTradeShipItemData.SetPosition();
 				}
-				EventMgr.Instance.DispatchEvent(new CoreEvent(334, result));
+				EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SHIP_TRADE_BUY_GOODS, result));
 			}
 			else if (this.mTradeState == 1 || this.mTradeState == 2)
 			{
@@ -1013,7 +1013,7 @@ public class ShipTradeData
 				this.mRestRobTimes = (int)detail[7].n;
 				this.mIslandID = this.mTradeState;
 				this.SetAllShowGoods(this.mTradeState);
-				EventMgr.Instance.DispatchEvent(new CoreEvent(334, result));
+				EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SHIP_TRADE_BUY_GOODS, result));
 			}
 			else
 			{
@@ -1024,7 +1024,7 @@ public class ShipTradeData
 		}
 		else
 		{
-			EventMgr.Instance.DispatchEvent(new CoreEvent(334, result));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SHIP_TRADE_BUY_GOODS, result));
 		}
 	}
 
@@ -1068,7 +1068,7 @@ public class ShipTradeData
 				this.mShopGoodsID.Add((int)goodsList[i][1].n);
 			}
 			this.mTradeState = 0;
-			EventMgr.Instance.DispatchEvent(new CoreEvent(334, result));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SHIP_TRADE_BUY_GOODS, result));
 		}
 	}
 
@@ -1130,11 +1130,11 @@ public class ShipTradeData
 			}
 			// The UI event 336 carries 0 on success or the server code on failure.
 			this.mAllHelper = this.SortHelper(this.mAllHelper);
-			EventMgr.Instance.DispatchEvent(new CoreEvent(336, 0));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_UI_SHIP_TRADE_GET_HELPER, 0));
 		}
 		else
 		{
-			EventMgr.Instance.DispatchEvent(new CoreEvent(336, result));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_UI_SHIP_TRADE_GET_HELPER, result));
 		}
 	}
 
@@ -1176,11 +1176,11 @@ public class ShipTradeData
 			}
 			// Incrementing through the property also moves RefreshPrice to the next tier.
 			this.RefreshTimes++;
-			EventMgr.Instance.DispatchEvent(new CoreEvent(343, 0));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_UI_SHIP_TRADE_REFRESH_GOODS, 0));
 		}
 		else
 		{
-			EventMgr.Instance.DispatchEvent(new CoreEvent(343, result));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_UI_SHIP_TRADE_REFRESH_GOODS, result));
 		}
 	}
 
@@ -1221,11 +1221,11 @@ public class ShipTradeData
 				}
 			}
 			this.BestRefreshTimes++;
-			EventMgr.Instance.DispatchEvent(new CoreEvent(337, 0));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_UI_SHIP_TRADE_REFRESH_MID, 0));
 		}
 		else
 		{
-			EventMgr.Instance.DispatchEvent(new CoreEvent(337, result));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_UI_SHIP_TRADE_REFRESH_MID, result));
 		}
 	}
 
@@ -1271,7 +1271,7 @@ public class ShipTradeData
 			this.mBuyIDList.Clear();
 			this.mIsPause = false;
 			this.mTradeState = 100;
-			EventMgr.Instance.DispatchEvent(new CoreEvent(334, result));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SHIP_TRADE_BUY_GOODS, result));
 			// The local server clock is used as the start of the voyage. It drives SetPosition for
 			// this player's ship.
 			this.mEnterTime = (long)TimeSync.ServerTimeSeconds;
@@ -1409,7 +1409,7 @@ public class ShipTradeData
 			{
 				this.mMyTradeShipItemData.SetPosition();
 			}
-			EventMgr.Instance.DispatchEvent(new CoreEvent(347, result));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SHIP_OPEN_SEA, result));
 		}
 	}
 
@@ -1497,7 +1497,7 @@ public class ShipTradeData
 			// Kept for the result popup even when type 4 keeps it out of the log.
 			this.mRobEvent = robInfoData;
 			this.SetBestQuailtyGoods();
-			EventMgr.Instance.DispatchEvent(new CoreEvent(342, 0));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_UI_SHIP_TRADE_ROB_HAPPEN, 0));
 		}
 	}
 
@@ -1533,7 +1533,7 @@ public class ShipTradeData
 		{
 			this.mIsPause = true;
 			this.mTradeState = this.mIslandID;
-			EventMgr.Instance.DispatchEvent(new CoreEvent(334, result));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SHIP_TRADE_BUY_GOODS, result));
 			this.mCurrentGoods = new List<ShipGoodsItem>();
 			this.mShopGoods = new List<ShipGoodsItem>();
 			this.mShopGoodsID = new List<int>();
@@ -1665,7 +1665,7 @@ public class ShipTradeData
 			}
 			this.SortCurrentGoods();
 			this.mTempCoinCount = (int)response[1][2].n;
-			EventMgr.Instance.DispatchEvent(new CoreEvent(339, result));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_UI_SHIP_TRADE_SELL_OR_BUY_SUCCESS, result));
 		}
 	}
 
@@ -1692,7 +1692,7 @@ public class ShipTradeData
 			// Moving from docked island N to state N + 100 marks this player as sailing away from
 			// that island.
 			this.mTradeState += 100;
-			EventMgr.Instance.DispatchEvent(new CoreEvent(334, result));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SHIP_TRADE_BUY_GOODS, result));
 			this.mEnterTime = (long)TimeSync.ServerTimeSeconds;
 			this.mLuckyLogList = new List<List<LuckyEventData>>();
 			this.mRobLogList = new List<List<RobInfoData>>();
@@ -1819,11 +1819,11 @@ public class ShipTradeData
 			{
 				if (!this.IsAutoSail)
 				{
-					EventMgr.Instance.DispatchEvent(new CoreEvent(347, result));
+					EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SHIP_OPEN_SEA, result));
 				}
 				else
 				{
-					EventMgr.Instance.DispatchEvent(new CoreEvent(344, 0));
+					EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_UI_SHIP_TRADE_REFRESH_SEA, 0));
 				}
 			}
 		}
@@ -1854,7 +1854,7 @@ public class ShipTradeData
 		if (response.Result == 0)
 		{
 			this.mTradeState = 3;
-			EventMgr.Instance.DispatchEvent(new CoreEvent(334, response.Result));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SHIP_TRADE_BUY_GOODS, response.Result));
 			// One daily trade is used up each time a voyage is returned successfully.
 			this.mTradeRestTimes--;
 			ProtoItemInfo[] items = RewardProcess.GetDiffRewardsForShow(response.afterItems, null, RewardFrom.Unknown, 0);
@@ -1878,7 +1878,7 @@ public class ShipTradeData
 			this.mIsPause = true;
 			this.mEndGetReward = new List<VirtualItem>();
 			this.mTradeState = 3;
-			EventMgr.Instance.DispatchEvent(new CoreEvent(334, result));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SHIP_TRADE_BUY_GOODS, result));
 			JSONObject rewardData = response[1][1];
 			LocalPlayerInfoData localPlayerInfo = GameMgr.Instance.LocalPlayerInfo;
 			JSONObject itemList = rewardData[0];
@@ -2231,7 +2231,7 @@ public class ShipTradeData
 			{
 				this.mShowRedPointIndex = 2;
 			}
-			EventMgr.Instance.DispatchEvent(new CoreEvent(341, 0));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_UI_SHIP_TRADE_LUCKY_HAPPEN, 0));
 		}
 	}
 }
