@@ -490,9 +490,9 @@ public class UIAdventurePopGetPage : UIBasePage
     {
         // Every listener added here is removed with the same id in UnregisterEvent, so the two
         // lists must stay in step.
-        EventMgr.Instance.AddEventListener(127, OnCloseFellowGetPage);
-        EventMgr.Instance.AddEventListener(326, OnRequestCloseHeroPeace);
-        EventMgr.Instance.AddEventListener(131, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_FELLOW_GET_CLOSE, OnCloseFellowGetPage);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_HERO_PEACE, OnRequestCloseHeroPeace);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
     }
 
     /// <summary>
@@ -501,9 +501,9 @@ public class UIAdventurePopGetPage : UIBasePage
     [NoToLua]
     void UnregisterEvent()
     {
-        EventMgr.Instance.RemoveEventListener(127, OnCloseFellowGetPage);
-        EventMgr.Instance.RemoveEventListener(326, OnRequestCloseHeroPeace);
-        EventMgr.Instance.RemoveEventListener(131, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FELLOW_GET_CLOSE, OnCloseFellowGetPage);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_HERO_PEACE, OnRequestCloseHeroPeace);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
     }
     #endregion
 }
