@@ -598,8 +598,8 @@ public class UIBasePage : MonoBehaviour
     [NoToLua]
     public virtual void InitializePage()
     {
-        EventMgr.Instance.AddEventListener(53, OnConnectionEvent);
-        EventMgr.Instance.AddEventListener(11039, OnLogoutGame);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_CONNECTION_EVENT, OnConnectionEvent);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_LOGOUT_GAME, OnLogoutGame);
         mUseCustomMatList = CustomMatMgr.FetchCustomMat(PageBody);
         if (mLuaInitializePage != null) mLuaInitializePage.Call(mLuaPage);
     }
@@ -2281,8 +2281,8 @@ public class UIBasePage : MonoBehaviour
 
         mAddListenerComList.Clear();
 
-        EventMgr.Instance.RemoveEventListener(53, OnConnectionEvent);
-        EventMgr.Instance.RemoveEventListener(11039, OnLogoutGame);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CONNECTION_EVENT, OnConnectionEvent);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_LOGOUT_GAME, OnLogoutGame);
 
         if (mMaskableGraphicDict != null)
         {
@@ -2619,7 +2619,7 @@ public class UIBasePage : MonoBehaviour
         // Pages opened with a "MostTop" field send no click event for their buttons.
         if (OpenPara == null || !OpenPara.HasField("MostTop"))
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent(8, btn.name));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_UI_CLICKEVENT, btn.name));
         }
 
         return true;
@@ -2669,7 +2669,7 @@ public class UIBasePage : MonoBehaviour
 
         if (OpenPara == null || !OpenPara.HasField("MostTop"))
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent(8, go.name));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_UI_CLICKEVENT, go.name));
         }
     }
 
@@ -2719,7 +2719,7 @@ public class UIBasePage : MonoBehaviour
 
         if (OpenPara == null || !OpenPara.HasField("MostTop"))
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent(8, tog.name));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_UI_CLICKEVENT, tog.name));
         }
     }
 
@@ -3407,7 +3407,7 @@ public class UIBasePage : MonoBehaviour
             // Event 854 is sent only when no page remains in the stack.
             if (UIManager.Instance.PageDepth == 0)
             {
-                EventMgr.Instance.DispatchEvent(new CoreEvent(854, 0));
+                EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_REFRESH_MAINTITLE_REDPOINT, 0));
             }
         }
     }
