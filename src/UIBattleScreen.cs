@@ -161,32 +161,32 @@ public class UIBattleScreen : UIBaseScreen
 
     private void RegisterEvents()
     {
-        EventMgr.Instance.AddEventListener(20012, OnFightingStart);
-        EventMgr.Instance.AddEventListener(20013, OnNextWave);
-        EventMgr.Instance.AddEventListener(20011, OnSwitchAutoMode);
-        EventMgr.Instance.AddEventListener(20001, OnFighterSpawn);
-        EventMgr.Instance.AddEventListener(20017, OnBattleRestart);
-        EventMgr.Instance.AddEventListener(20018, OnChangeSkillPanelEnable);
-        EventMgr.Instance.AddEventListener(20020, OnBattleTimeout);
-        EventMgr.Instance.AddEventListener(20021, OnBattleDisposed);
-        EventMgr.Instance.AddEventListener(20025, OnStartingFight);
-        EventMgr.Instance.AddEventListener(20034, OnSceneBuff);
-        EventMgr.Instance.AddEventListener(20037, OnBattleSpeedChange);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_BATTLE_NEW_START_FIGHTING, OnFightingStart);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_BATTLE_NEW_NEXT_WAVE, OnNextWave);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_BATTLE_NEW_SWITCH_AUTOMODE, OnSwitchAutoMode);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_FIGHTER_SPAWN, OnFighterSpawn);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_BATTLE_NEW_RESTART, OnBattleRestart);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_BATTLE_NEW_SKILLPANEL_ENABLE, OnChangeSkillPanelEnable);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_BATTLE_NEW_TIMEOUT, OnBattleTimeout);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_BATTLE_NEW_DISPOSED, OnBattleDisposed);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_BATTLE_NEW_STARTING_FIGHT, OnStartingFight);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_BATTLE_NEW_SCENE_BUFF, OnSceneBuff);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_BATTLE_NEW_SPEED_CHANGE, OnBattleSpeedChange);
     }
 
     private void UnRegisterEvents()
     {
-        EventMgr.Instance.RemoveEventListener(20012, OnFightingStart);
-        EventMgr.Instance.RemoveEventListener(20013, OnNextWave);
-        EventMgr.Instance.RemoveEventListener(20011, OnSwitchAutoMode);
-        EventMgr.Instance.RemoveEventListener(20001, OnFighterSpawn);
-        EventMgr.Instance.RemoveEventListener(20017, OnBattleRestart);
-        EventMgr.Instance.RemoveEventListener(20018, OnChangeSkillPanelEnable);
-        EventMgr.Instance.RemoveEventListener(20020, OnBattleTimeout);
-        EventMgr.Instance.RemoveEventListener(20021, OnBattleDisposed);
-        EventMgr.Instance.RemoveEventListener(20025, OnStartingFight);
-        EventMgr.Instance.RemoveEventListener(20034, OnSceneBuff);
-        EventMgr.Instance.RemoveEventListener(20037, OnBattleSpeedChange);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BATTLE_NEW_START_FIGHTING, OnFightingStart);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BATTLE_NEW_NEXT_WAVE, OnNextWave);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BATTLE_NEW_SWITCH_AUTOMODE, OnSwitchAutoMode);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FIGHTER_SPAWN, OnFighterSpawn);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BATTLE_NEW_RESTART, OnBattleRestart);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BATTLE_NEW_SKILLPANEL_ENABLE, OnChangeSkillPanelEnable);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BATTLE_NEW_TIMEOUT, OnBattleTimeout);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BATTLE_NEW_DISPOSED, OnBattleDisposed);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BATTLE_NEW_STARTING_FIGHT, OnStartingFight);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BATTLE_NEW_SCENE_BUFF, OnSceneBuff);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BATTLE_NEW_SPEED_CHANGE, OnBattleSpeedChange);
     }
 
     void OnBattleSpeedChange(CoreEvent ev)
@@ -852,7 +852,7 @@ public class UIBattleScreen : UIBaseScreen
         UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GM, null);
         // This listener is added on each GM click and removed when page 998 closes, and it resumes
         // the battle then.
-        EventMgr.Instance.AddEventListener(2, OnUIPageEvent);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_PAGE_EVENT, OnUIPageEvent);
     }
 
     void OnUIPageEvent(CoreEvent evt)
@@ -862,7 +862,7 @@ public class UIBattleScreen : UIBaseScreen
         {
             if (!pageEvt.IsPageOpened && pageEvt.PageID == UIPageIDs.PAGE_ID_GM)
             {
-                EventMgr.Instance.RemoveEventListener(2, OnUIPageEvent);
+                EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_PAGE_EVENT, OnUIPageEvent);
                 BattleSystem.Instance.DoBattlePause(false);
             }
         }
