@@ -67,11 +67,11 @@ public class UICreateGuildPage : UIBasePage
         }
         // Removes the same five listeners InitializePage added; without this, a disposed page
         // would still receive guild events.
-        EventMgr.Instance.RemoveEventListener(901, OnGuildCreated);
-        EventMgr.Instance.RemoveEventListener(903, OnGuildListGet);
-        EventMgr.Instance.RemoveEventListener(904, OnJoinGuild);
-        EventMgr.Instance.RemoveEventListener(909, OnSearchEvt);
-        EventMgr.Instance.RemoveEventListener(533, OnFreshUI);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_Guild_Created, OnGuildCreated);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_Get_Guild_List, OnGuildListGet);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_Join_Guild, OnJoinGuild);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_SEARCH_INFO_BACK, OnSearchEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_REFRESH, OnFreshUI);
 
         mGuildMgr = null;
         mNullGo = null;
@@ -96,11 +96,11 @@ public class UICreateGuildPage : UIBasePage
     }
     public override void InitializePage()
     {
-        EventMgr.Instance.AddEventListener(901, OnGuildCreated);
-        EventMgr.Instance.AddEventListener(903, OnGuildListGet);
-        EventMgr.Instance.AddEventListener(904, OnJoinGuild);
-        EventMgr.Instance.AddEventListener(909, OnSearchEvt);
-        EventMgr.Instance.AddEventListener(533, OnFreshUI);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_Guild_Created, OnGuildCreated);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_Get_Guild_List, OnGuildListGet);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_Join_Guild, OnJoinGuild);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_SEARCH_INFO_BACK, OnSearchEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_REFRESH, OnFreshUI);
 
         GameObject imgFrame = FindElementGo("GuildUIPage/ImgFrame");
         GrpJoin = FindElementGo(imgFrame, "GuildJoin");
