@@ -61,7 +61,7 @@ public class UIFellowGetPage : UIBasePage
             sortingOrder = (int)OpenPara["sortingOrder"].n;
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent(128, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_FELLOW_GET_OPEN, 0));
     }
 
     public override void Dispose()
@@ -95,9 +95,9 @@ public class UIFellowGetPage : UIBasePage
             UIBasePage.ActiveGo(FindElementGo(ShowTrans.gameObject, "BGCamera"));
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent(127, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_FELLOW_GET_CLOSE, 0));
 
-        EventMgr.Instance.RemoveEventListener(133, OnCloseRelationActivePage);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FELLOW_RELATION_ACTIVE_CLOSE, OnCloseRelationActivePage);
         mCurFellow = null;
         mHeroPanel = null;
         SceneParent = null;
@@ -113,7 +113,7 @@ public class UIFellowGetPage : UIBasePage
         base.InitializePage();
         // Paired with the RemoveEventListener in Dispose; if either were dropped, a disposed page
         // could keep receiving event 133.
-        EventMgr.Instance.AddEventListener(133, OnCloseRelationActivePage);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_FELLOW_RELATION_ACTIVE_CLOSE, OnCloseRelationActivePage);
         mHeroPanel = FindElementGo("GetHeroUIPage/HeroPanel");
         mHeroPanel.SetActive(true);
         Button btnHeroPanel = mHeroPanel.GetComponent<Button>();
@@ -311,7 +311,7 @@ public class UIFellowGetPage : UIBasePage
         }
         UIBasePage.ActiveGo(FindElementGo(ShowTrans.gameObject, "BGCamera"));
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent(552, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_GET_FELLOW_CLOSE, 0));
         Close(null);
     }
 
