@@ -256,13 +256,13 @@ public class UIGemDetailInfo : UIBasePage {
     /// listeners are registered before base.InitializePage and the widget lookups that follow.
     /// </summary>
     public override void InitializePage() {
-        EventMgr.Instance.AddEventListener(533, OnMoneyChange);
-        EventMgr.Instance.AddEventListener(161, OnBlessEvt);
-        EventMgr.Instance.AddEventListener(163, OnBlessSaveEvt);
-        EventMgr.Instance.AddEventListener(595, OnGemChangeEvt);
-        EventMgr.Instance.AddEventListener(162, OnQualityEvt);
-        EventMgr.Instance.AddEventListener(169, OnConsumeGemChangeEvt);
-        EventMgr.Instance.AddEventListener(171, OnGemResetEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_REFRESH, OnMoneyChange);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GEM_BLESS, OnBlessEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GEM_SAVE_BLESS, OnBlessSaveEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_EQUIP_GEM_SUCCESS, OnGemChangeEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GEM_QUEALITYUP, OnQualityEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GEM_CONSUME_CHANGE, OnConsumeGemChangeEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GEM_RESET, OnGemResetEvt);
         base.InitializePage();
         // Sound is muted during setup so that setting toggle.isOn below does not click.
         // FillContent turns it back on.
@@ -1187,13 +1187,13 @@ public class UIGemDetailInfo : UIBasePage {
             if (mScrollRect != null) {
                 mScrollRect.DestroyCells();
             }
-            EventMgr.Instance.RemoveEventListener(533, OnMoneyChange);
-            EventMgr.Instance.RemoveEventListener(161, OnBlessEvt);
-            EventMgr.Instance.RemoveEventListener(163, OnBlessSaveEvt);
-            EventMgr.Instance.RemoveEventListener(162, OnQualityEvt);
-            EventMgr.Instance.RemoveEventListener(595, OnGemChangeEvt);
-            EventMgr.Instance.RemoveEventListener(169, OnConsumeGemChangeEvt);
-            EventMgr.Instance.RemoveEventListener(171, OnGemResetEvt);
+            EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_REFRESH, OnMoneyChange);
+            EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GEM_BLESS, OnBlessEvt);
+            EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GEM_SAVE_BLESS, OnBlessSaveEvt);
+            EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GEM_QUEALITYUP, OnQualityEvt);
+            EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_EQUIP_GEM_SUCCESS, OnGemChangeEvt);
+            EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GEM_CONSUME_CHANGE, OnConsumeGemChangeEvt);
+            EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GEM_RESET, OnGemResetEvt);
             if (mNewEffectPartCoroutine != null) {
                 StopCoroutine(mNewEffectPartCoroutine);
                 mNewEffectPartCoroutine = null;
