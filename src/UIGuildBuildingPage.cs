@@ -48,10 +48,10 @@ public class UIGuildBuildingPage : UIBasePage
     public override void InitializePage()
     {
         base.InitializePage();
-        EventMgr.Instance.AddEventListener(914, OnBuildingInfoEvt);
-        EventMgr.Instance.AddEventListener(921, OnDonateEvt);
-        EventMgr.Instance.AddEventListener(922, OnDonateResultEvt);
-        EventMgr.Instance.AddEventListener(533, OnUIFreshEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_Get_Building_Info, OnBuildingInfoEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_Guild_Donate_Info, OnDonateEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_Guild_Donate_Result, OnDonateResultEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_REFRESH, OnUIFreshEvt);
         BuildingData = GameMgr.Instance.LocalPlayerInfo.GuildMgr.CurGuildItem.BuildingData;
         Button btnClose = this.FindElement<Button>(this.TopMenu, "BtnBack");
         AddButtonEventListener(btnClose, OnClickClose);
@@ -77,10 +77,10 @@ public class UIGuildBuildingPage : UIBasePage
     public override void Dispose()
     {
         if (IsDisposed){return;}
-        EventMgr.Instance.RemoveEventListener(914, OnBuildingInfoEvt);
-        EventMgr.Instance.RemoveEventListener(921, OnDonateEvt);
-        EventMgr.Instance.RemoveEventListener(922, OnDonateResultEvt);
-        EventMgr.Instance.RemoveEventListener(533, OnUIFreshEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_Get_Building_Info, OnBuildingInfoEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_Guild_Donate_Info, OnDonateEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_Guild_Donate_Result, OnDonateResultEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_REFRESH, OnUIFreshEvt);
         BuildingData = null;
         mCurBuidling = null;
         InfoPart = null;
