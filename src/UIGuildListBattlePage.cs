@@ -63,13 +63,13 @@ public class UIGuildListBattlePage : UIBasePage
     {
         base.InitializePage();
 
-        EventMgr.Instance.AddEventListener(929, OnBattleEndEvt);
-        EventMgr.Instance.AddEventListener(924, OnBattleInfoEvt);
-        EventMgr.Instance.AddEventListener(925, OnGuessEvt);
-        EventMgr.Instance.AddEventListener(926, OnEnterBattleFieldEvt);
-        EventMgr.Instance.AddEventListener(931, OnBattleEndNotify);
-        EventMgr.Instance.AddEventListener(932, OnFreshSupportEvt);
-        EventMgr.Instance.AddEventListener(933, OnBattleFieldEndEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GUILD_BATTLE_TOTAL_END, OnBattleEndEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GUILD_BATTLE_INFO, OnBattleInfoEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GUILD_BATTLE_GUESS, OnGuessEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GUILD_BATTLE_ENTER_FIELD, OnEnterBattleFieldEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GUILD_BATTLE_TIME_NOTIFY, OnBattleEndNotify);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GUILD_BATTLE_FRESH_SUPPORTCOUNT, OnFreshSupportEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GUILD_BATTLE_FIELD_END, OnBattleFieldEndEvt);
 
         mGuildBattleData = GameMgr.Instance.LocalPlayerInfo.GuildBattleData;
 
@@ -593,13 +593,13 @@ public class UIGuildListBattlePage : UIBasePage
 
         // These must match the AddEventListener calls in InitializePage one for one. A missing
         // removal would leave the event manager calling handlers on a disposed page.
-        EventMgr.Instance.RemoveEventListener(929, OnBattleEndEvt);
-        EventMgr.Instance.RemoveEventListener(924, OnBattleInfoEvt);
-        EventMgr.Instance.RemoveEventListener(925, OnGuessEvt);
-        EventMgr.Instance.RemoveEventListener(926, OnEnterBattleFieldEvt);
-        EventMgr.Instance.RemoveEventListener(931, OnBattleEndNotify);
-        EventMgr.Instance.RemoveEventListener(932, OnFreshSupportEvt);
-        EventMgr.Instance.RemoveEventListener(933, OnBattleFieldEndEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GUILD_BATTLE_TOTAL_END, OnBattleEndEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GUILD_BATTLE_INFO, OnBattleInfoEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GUILD_BATTLE_GUESS, OnGuessEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GUILD_BATTLE_ENTER_FIELD, OnEnterBattleFieldEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GUILD_BATTLE_TIME_NOTIFY, OnBattleEndNotify);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GUILD_BATTLE_FRESH_SUPPORTCOUNT, OnFreshSupportEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GUILD_BATTLE_FIELD_END, OnBattleFieldEndEvt);
 
         base.Dispose();
     }
