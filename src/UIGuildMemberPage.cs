@@ -528,61 +528,61 @@ public class UIGuildMemberPage : UIBasePage
     /// </summary>
     void RegisterEvents()
     {
-        EventMgr.Instance.AddEventListener(905, OnJoinListEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_Join_List_Guild, OnJoinListEvt);
 
-        EventMgr.Instance.AddEventListener(906, OnAuditEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_Guild_Audit_Member, OnAuditEvt);
 
-        EventMgr.Instance.AddEventListener(913, OnLeaveGuildEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_CLOSE_GUILD, OnLeaveGuildEvt);
 
-        EventMgr.Instance.AddEventListener(908, OnAssignPosEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_ASSIGN_POS, OnAssignPosEvt);
 
-        EventMgr.Instance.AddEventListener(907, OnKickMemberEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_KICK_MEMBER, OnKickMemberEvt);
 
-        EventMgr.Instance.AddEventListener(920, OnJoinRequestEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_Guild_Join_Request, OnJoinRequestEvt);
 
-        EventMgr.Instance.AddEventListener(824, OnSendMailEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_SEND_GUILD_MAIL_SUCCESS, OnSendMailEvt);
 
-        EventMgr.Instance.AddEventListener(902, OnInfoGotEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_Guild_Info, OnInfoGotEvt);
 
-        EventMgr.Instance.AddEventListener(936, OnRefreshGuildCommonInfo);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GUILD_REFRESH_SELF_COMMON_INFO, OnRefreshGuildCommonInfo);
 
-        EventMgr.Instance.AddEventListener(937, OnRefreshGuildMember);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GUILD_REFRESH_MEMBER, OnRefreshGuildMember);
 
-        EventMgr.Instance.AddEventListener(533, OnUIFreshEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_REFRESH, OnUIFreshEvt);
 
-        EventMgr.Instance.AddEventListener(910, OnNoticeChangeEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_CHANGE_ANNO, OnNoticeChangeEvt);
 
-        EventMgr.Instance.AddEventListener(911, OnIconChangeEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GUILD_SETTING, OnIconChangeEvt);
 
     }
 
     void UnregisterEvents()
     {
-        EventMgr.Instance.RemoveEventListener(905, OnJoinListEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_Join_List_Guild, OnJoinListEvt);
 
-        EventMgr.Instance.RemoveEventListener(906, OnAuditEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_Guild_Audit_Member, OnAuditEvt);
 
-        EventMgr.Instance.RemoveEventListener(913, OnLeaveGuildEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CLOSE_GUILD, OnLeaveGuildEvt);
 
-        EventMgr.Instance.RemoveEventListener(908, OnAssignPosEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_ASSIGN_POS, OnAssignPosEvt);
 
-        EventMgr.Instance.RemoveEventListener(907, OnKickMemberEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_KICK_MEMBER, OnKickMemberEvt);
 
-        EventMgr.Instance.RemoveEventListener(920, OnJoinRequestEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_Guild_Join_Request, OnJoinRequestEvt);
 
-        EventMgr.Instance.RemoveEventListener(902, OnInfoGotEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_Guild_Info, OnInfoGotEvt);
 
-        EventMgr.Instance.RemoveEventListener(824, OnSendMailEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_SEND_GUILD_MAIL_SUCCESS, OnSendMailEvt);
 
-        EventMgr.Instance.RemoveEventListener(936, OnRefreshGuildCommonInfo);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GUILD_REFRESH_SELF_COMMON_INFO, OnRefreshGuildCommonInfo);
 
-        EventMgr.Instance.RemoveEventListener(937, OnRefreshGuildMember);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GUILD_REFRESH_MEMBER, OnRefreshGuildMember);
 
-        EventMgr.Instance.RemoveEventListener(533, OnUIFreshEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_REFRESH, OnUIFreshEvt);
 
-        EventMgr.Instance.RemoveEventListener(910, OnNoticeChangeEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CHANGE_ANNO, OnNoticeChangeEvt);
 
-        EventMgr.Instance.RemoveEventListener(911, OnIconChangeEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GUILD_SETTING, OnIconChangeEvt);
     }
 
 
