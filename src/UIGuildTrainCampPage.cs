@@ -122,9 +122,9 @@ public class UIGuildTrainCampPage : UIBasePage
         base.InitializePage();
         // Each listener added here is removed in Dispose with the same event id and method, so a
         // closed page no longer receives events.
-        EventMgr.Instance.AddEventListener(533, new CoreEvent.EventCallback(this.OnMoneyChage));
-        EventMgr.Instance.AddEventListener(410, new CoreEvent.EventCallback(this.Refresh));
-        EventMgr.Instance.AddEventListener(125, new CoreEvent.EventCallback(this.CloseGetEvt));
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_REFRESH, new CoreEvent.EventCallback(this.OnMoneyChage));
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_REFRESH_TRAINING_CAMP, new CoreEvent.EventCallback(this.Refresh));
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GETREWARD_CLOSE, new CoreEvent.EventCallback(this.CloseGetEvt));
         this.mTrainingData = GameMgr.Instance.LocalPlayerInfo.GuildMgr.CurGuildItem.TrainingData;
         this.mMyDepth = UIManager.Instance.PageDepth;
         this.mRoot = this.FindElementGo("GuildTrainUIPage");
@@ -186,9 +186,9 @@ public class UIGuildTrainCampPage : UIBasePage
         {
             return;
         }
-        EventMgr.Instance.RemoveEventListener(533, new CoreEvent.EventCallback(this.OnMoneyChage));
-        EventMgr.Instance.RemoveEventListener(410, new CoreEvent.EventCallback(this.Refresh));
-        EventMgr.Instance.RemoveEventListener(125, new CoreEvent.EventCallback(this.CloseGetEvt));
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_REFRESH, new CoreEvent.EventCallback(this.OnMoneyChage));
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_REFRESH_TRAINING_CAMP, new CoreEvent.EventCallback(this.Refresh));
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GETREWARD_CLOSE, new CoreEvent.EventCallback(this.CloseGetEvt));
         this.mTrainingData = null;
         this.mLblTrainingTime = null;
         this.mTrainingStartTime = null;
@@ -213,7 +213,7 @@ public class UIGuildTrainCampPage : UIBasePage
         BattleShareData.CloseShowBattle();
         MusicMgr.Instance.PlayBGMusic("Music_Maincity");
         this.Close(null);
-        EventMgr.Instance.DispatchEvent(new CoreEvent(211, true));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_CLOSE_GUILD_TRAINING, true));
     }
 
     /// <summary>
