@@ -89,12 +89,12 @@ public class UIMailPage : UIBasePage
         }
 
         // 移除监听事件
-        EventMgr.Instance.RemoveEventListener(820, OnMailListEvt);
-        EventMgr.Instance.RemoveEventListener(823, OnMailCheckEvt);
-        EventMgr.Instance.RemoveEventListener(533, OnUIEvt);
-        EventMgr.Instance.RemoveEventListener(822, OnMailArriveEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_ON_GET_MAIL_LIST, OnMailListEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CHECK_MAIL, OnMailCheckEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_REFRESH, OnUIEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_NEW_MAIL_ARRIVE, OnMailArriveEvt);
         // 删除单个邮件的监听
-        EventMgr.Instance.RemoveEventListener(825, OnMailDeleteEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_MAIL_DELETE, OnMailDeleteEvt);
         base.Dispose();
     }
 
@@ -114,12 +114,12 @@ public class UIMailPage : UIBasePage
     public override void InitializePage()
     {
         // 事件监听
-        EventMgr.Instance.AddEventListener(820, OnMailListEvt);
-        EventMgr.Instance.AddEventListener(823, OnMailCheckEvt);
-        EventMgr.Instance.AddEventListener(533, OnUIEvt);
-        EventMgr.Instance.AddEventListener(822, OnMailArriveEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_ON_GET_MAIL_LIST, OnMailListEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_CHECK_MAIL, OnMailCheckEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_REFRESH, OnUIEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_NEW_MAIL_ARRIVE, OnMailArriveEvt);
         // 删除单个邮件的监听
-        EventMgr.Instance.AddEventListener(825, OnMailDeleteEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_MAIL_DELETE, OnMailDeleteEvt);
 
         mMailData = GameMgr.Instance.LocalPlayerInfo.Mail;
 
