@@ -556,8 +556,8 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
         // CleanScreen runs before the collections are nulled, since it reads them. It can also
         // return early during a network warning or a pending open.
         CleanScreen();
-        RemoveEventListener( 2, OnPageEvent );
-        RemoveEventListener( 208, OnSystemNoticeReceived );
+        RemoveEventListener( GameEventIDs.EID_PAGE_EVENT, OnPageEvent );
+        RemoveEventListener( GameEventIDs.EID_GM_BROADMSG, OnSystemNoticeReceived );
         mNoticeUIPage = null;
         mUIPageCreators.Clear();
         mUIPageCreators = null;
@@ -803,8 +803,8 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
 
     void ResgisterEventListener()
     {
-        AddEventListener( 2, OnPageEvent );
-        AddEventListener( 208, OnSystemNoticeReceived );
+        AddEventListener( GameEventIDs.EID_PAGE_EVENT, OnPageEvent );
+        AddEventListener( GameEventIDs.EID_GM_BROADMSG, OnSystemNoticeReceived );
     }
 
     [NoToLua]
@@ -892,7 +892,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
     /// <returns>The UI animator and open page.</returns>
     IEnumerator PlayAnimatorAndOpenPage()
     {
-        EventMgr.Instance.DispatchEvent( new CoreEvent( 998, 0 ) );
+        EventMgr.Instance.DispatchEvent( new CoreEvent( GameEventIDs.EID_OPEN_PAGE, 0 ) );
         yield return new WaitForSeconds( 0.5f );
         if ( null == MainScreenTrans )
         {
@@ -1059,7 +1059,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
             {
                 if ( param.HasField( "hideChatPage" ) && param["hideChatPage"].b )
                 {
-                    EventMgr.Instance.DispatchEvent( new CoreEvent( 10307, 0 ) );
+                    EventMgr.Instance.DispatchEvent( new CoreEvent( GameEventIDs.EID_HIDE_CHAT_PAGE, 0 ) );
                 } else
                 {
                     // The previously remembered page is hidden before the current top takes its
@@ -1297,7 +1297,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
 
                 mOpeningScreen = screen;
 
-                EventMgr.Instance.DispatchEvent( new CoreEvent( 12, 0 ) );
+                EventMgr.Instance.DispatchEvent( new CoreEvent( GameEventIDs.EID_SWITCHLOADINGSCREEN, 0 ) );
 
                 StartCoroutine( DelayOpenScreen( screen, param ) );
                 return screen;
@@ -1835,12 +1835,12 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
 
     void OnBtnBack2()
     {
-        EventMgr.Instance.DispatchEvent( new CoreEvent( 999, 0 ) );
+        EventMgr.Instance.DispatchEvent( new CoreEvent( GameEventIDs.EID_CLOSE_PAGE, 0 ) );
     }
 
     void OnBtnBack()
     {
-        EventMgr.Instance.DispatchEvent( new CoreEvent( 999, 0 ) );
+        EventMgr.Instance.DispatchEvent( new CoreEvent( GameEventIDs.EID_CLOSE_PAGE, 0 ) );
     }
 
     [NoToLua]
@@ -2309,7 +2309,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
                 if ( ( ( needBackScene && top && !mainScreen.gameObject.activeSelf && PageDepth == 1 ) ||
                      ( null != top && 320/*PageId*/ == top.PageID && 1 == PageDepth ) ) )
                 {
-                    EventMgr.Instance.DispatchEvent( new CoreEvent( 999, 0 ) );
+                    EventMgr.Instance.DispatchEvent( new CoreEvent( GameEventIDs.EID_CLOSE_PAGE, 0 ) );
                     if ( !top.Ignore3DBackground )
                     {
                         mainScreen.gameObject.SetActive( true );
@@ -2402,7 +2402,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
         } else
         {
             // This event is sent only when the stack has become empty.
-            EventMgr.Instance.DispatchEvent( new CoreEvent( 6, 0 ) );
+            EventMgr.Instance.DispatchEvent( new CoreEvent( GameEventIDs.EID_BACKTOSCREEN, 0 ) );
 
         }
 
@@ -2600,13 +2600,13 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
             }
             Log.e( "close all opened page" );
         }
-        EventMgr.Instance.DispatchEvent( new CoreEvent( 999, 0 ) );
+        EventMgr.Instance.DispatchEvent( new CoreEvent( GameEventIDs.EID_CLOSE_PAGE, 0 ) );
     }
 
     public void CloseAllOpenedPages()
     {
         CleanScreen();
-        EventMgr.Instance.DispatchEvent( new CoreEvent( 999, 0 ) );
+        EventMgr.Instance.DispatchEvent( new CoreEvent( GameEventIDs.EID_CLOSE_PAGE, 0 ) );
     }
 
 
@@ -2936,7 +2936,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
             var paramDic = new Dictionary<string, object>();
             paramDic.Add( "playerId", playerId );
             paramDic.Add( "name", name );
-            EventMgr.Instance.DispatchEvent( new CoreEvent( 10306, paramDic ) );
+            EventMgr.Instance.DispatchEvent( new CoreEvent( GameEventIDs.EID_CHAT_ADD_PRIVATE_PLAYER, paramDic ) );
         } else
         {
             JSONObject param = new JSONObject();
@@ -3507,7 +3507,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
             mEquipGroupBookInfoPart = null;
         }
 
-        EventMgr.Instance.DispatchEvent( new CoreEvent( 7, 0 ) );
+        EventMgr.Instance.DispatchEvent( new CoreEvent( GameEventIDs.EID_PAGE_FILLCONTENT, 0 ) );
     }
 
 
@@ -3853,7 +3853,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
             mRebirthInfoPart = null;
         }
 
-        EventMgr.Instance.DispatchEvent( new CoreEvent( 7, 0 ) );
+        EventMgr.Instance.DispatchEvent( new CoreEvent( GameEventIDs.EID_PAGE_FILLCONTENT, 0 ) );
     }
 
     private void OnClickCloseBookBuffInfo()
@@ -3868,7 +3868,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
             mBookBuffInfoPart = null;
         }
 
-        EventMgr.Instance.DispatchEvent( new CoreEvent( 7, 0 ) );
+        EventMgr.Instance.DispatchEvent( new CoreEvent( GameEventIDs.EID_PAGE_FILLCONTENT, 0 ) );
     }
 
     private void OnClickCloseSkillInfo()
@@ -3883,7 +3883,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
             mSkillInfoPart = null;
         }
 
-        EventMgr.Instance.DispatchEvent( new CoreEvent( 7, 0 ) );
+        EventMgr.Instance.DispatchEvent( new CoreEvent( GameEventIDs.EID_PAGE_FILLCONTENT, 0 ) );
     }
 
     void FillBookBuffInfoPart( int star, int buffId )
