@@ -240,17 +240,17 @@ class UIMysteryPubPage : UIBasePage
         base.InitializePage();
 
         // 协议相关
-        EventMgr.Instance.AddEventListener(307, OnRequestLotteryStatus);
-        EventMgr.Instance.AddEventListener(326, OnRequestCloseHeroPeace);
-        EventMgr.Instance.AddEventListener(533, OnMoneyChage);
-        EventMgr.Instance.AddEventListener(551, OnGetPageCloseEvt);
-        EventMgr.Instance.AddEventListener(552, OnBtnBackHero);
-        EventMgr.Instance.AddEventListener(302, OnGetFellowList);
-        EventMgr.Instance.AddEventListener(131, OnFellowGetScrollCloseEvt);
-        EventMgr.Instance.AddEventListener(10501, OnLotteryFavourableReward);
-        EventMgr.Instance.AddEventListener(125, OnCloseGetPage);
-        EventMgr.Instance.AddEventListener(876, OnRefreshRank);
-        EventMgr.Instance.AddEventListener(10502, OnLotterySuccess);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_LOTTERY_INFO, OnRequestLotteryStatus);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_HERO_PEACE, OnRequestCloseHeroPeace);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_REFRESH, OnMoneyChage);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_SHOW_BOX_EFFECT, OnGetPageCloseEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GET_FELLOW_CLOSE, OnBtnBackHero);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_FELLOW_LIST_INFO, OnGetFellowList);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_LOTTERY_FAVOURABLE_REWARD, OnLotteryFavourableReward);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GETREWARD_CLOSE, OnCloseGetPage);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_ACTIVITY_LOTTERY_GET_RANK_LIST, OnRefreshRank);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_LOTTERY_ITEM, OnLotterySuccess);
 
         mRoot = FindElementGo("MysteryPubUIPage");
 
@@ -469,7 +469,7 @@ class UIMysteryPubPage : UIBasePage
         }
         DisActiveGo(mSceneParent);
         UIMessage.Instance.HideDetailInfo();
-        EventMgr.Instance.DispatchEvent(new CoreEvent(549, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_UI_FELLOW_DETAIL_CLOSE, 0));
         if (mLoadedAvatars != null)
         {
             foreach (KeyValuePair<string, GameObject> pair in mLoadedAvatars)
@@ -485,17 +485,17 @@ class UIMysteryPubPage : UIBasePage
 
     private void RemoveEvent()
     {
-        EventMgr.Instance.RemoveEventListener(307, OnRequestLotteryStatus);
-        EventMgr.Instance.RemoveEventListener(326, OnRequestCloseHeroPeace);
-        EventMgr.Instance.RemoveEventListener(533, OnMoneyChage);
-        EventMgr.Instance.RemoveEventListener(551, OnGetPageCloseEvt);
-        EventMgr.Instance.RemoveEventListener(552, OnBtnBackHero);
-        EventMgr.Instance.RemoveEventListener(302, OnGetFellowList);
-        EventMgr.Instance.RemoveEventListener(131, OnFellowGetScrollCloseEvt);
-        EventMgr.Instance.RemoveEventListener(10501, OnLotteryFavourableReward);
-        EventMgr.Instance.RemoveEventListener(125, OnCloseGetPage);
-        EventMgr.Instance.RemoveEventListener(876, OnRefreshRank);
-        EventMgr.Instance.RemoveEventListener(10502, OnLotterySuccess);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_LOTTERY_INFO, OnRequestLotteryStatus);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_HERO_PEACE, OnRequestCloseHeroPeace);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_REFRESH, OnMoneyChage);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_SHOW_BOX_EFFECT, OnGetPageCloseEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GET_FELLOW_CLOSE, OnBtnBackHero);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FELLOW_LIST_INFO, OnGetFellowList);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_LOTTERY_FAVOURABLE_REWARD, OnLotteryFavourableReward);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GETREWARD_CLOSE, OnCloseGetPage);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_ACTIVITY_LOTTERY_GET_RANK_LIST, OnRefreshRank);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_LOTTERY_ITEM, OnLotterySuccess);
     }
 
     private void InitHeroScene()
@@ -1089,7 +1089,7 @@ class UIMysteryPubPage : UIBasePage
             {
                 mRankPage.FillRankAndScore();
             }
-            EventMgr.Instance.DispatchEvent(new CoreEvent(7, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_PAGE_FILLCONTENT, 0));
 
         }
         else
@@ -1529,7 +1529,7 @@ class UIMysteryPubPage : UIBasePage
         // Buy Again repeats the same draw size. OnBtnBuyAgain only handles 1 and 10.
         AddButtonEventListener(mBuyAgain, OnBtnBuyAgain, num);
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent(533, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_UI_REFRESH, 0));
     }
 
     private void Lottery(int index, int lotteryCnt, int flag = 0)
@@ -1804,7 +1804,7 @@ class UIMysteryPubPage : UIBasePage
             UIUtility.EnableComponent(mOutcomePanel.transform, "GraphicRaycaster", true);
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent(542, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_DRAWCARD_RESP, 0));
     }
 
     private void CleanContent(ref GameObject[] content)
@@ -1884,7 +1884,7 @@ class UIMysteryPubPage : UIBasePage
 
         ShowFriendAni();
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent(533, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_UI_REFRESH, 0));
     }
 
 
@@ -2131,7 +2131,7 @@ class UIMysteryPubPage : UIBasePage
                     {
                         FillText(mLblEndTime, KeywordsMgr.T("MSG_ACTIVITY_TIME_OUT"));
                         DisActiveGo(FindElementGo(mFreeGo, "PointUIPage"));
-                        EventMgr.Instance.DispatchEvent(new CoreEvent(90017, null));
+                        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_GET_MYSTERY_PUB_CLOSE, null));
                         // When the event has ended, the page closes itself. This runs each second
                         // until the close begins.
                         OnBtnBack();
