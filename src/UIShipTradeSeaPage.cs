@@ -74,12 +74,12 @@ public class UIShipTradeSeaPage : UIBasePage
         mShipTrade = null;
 
         // These IDs and handlers mirror the AddEventListener calls in InitializePage.
-        EventMgr.Instance.RemoveEventListener(335, OnRefreshBottom);
-        EventMgr.Instance.RemoveEventListener(337, OnRefreshMid);
-        EventMgr.Instance.RemoveEventListener(338, OnClose);
-        EventMgr.Instance.RemoveEventListener(341, OnLuckyHappen);
-        EventMgr.Instance.RemoveEventListener(342, OnRobHappen);
-        EventMgr.Instance.RemoveEventListener(344, SetShips);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_SHIP_TRADE_REFRESH_BOTTOM, OnRefreshBottom);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_SHIP_TRADE_REFRESH_MID, OnRefreshMid);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_SHIP_TRADE_CLOSE_SEA, OnClose);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_SHIP_TRADE_LUCKY_HAPPEN, OnLuckyHappen);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_SHIP_TRADE_ROB_HAPPEN, OnRobHappen);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_SHIP_TRADE_REFRESH_SEA, SetShips);
 
         base.Dispose();
     }
@@ -88,12 +88,12 @@ public class UIShipTradeSeaPage : UIBasePage
     {
         base.InitializePage();
 
-        EventMgr.Instance.AddEventListener(335, OnRefreshBottom);
-        EventMgr.Instance.AddEventListener(337, OnRefreshMid);
-        EventMgr.Instance.AddEventListener(338, OnClose);
-        EventMgr.Instance.AddEventListener(341, OnLuckyHappen);
-        EventMgr.Instance.AddEventListener(342, OnRobHappen);
-        EventMgr.Instance.AddEventListener(344, SetShips);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_SHIP_TRADE_REFRESH_BOTTOM, OnRefreshBottom);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_SHIP_TRADE_REFRESH_MID, OnRefreshMid);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_SHIP_TRADE_CLOSE_SEA, OnClose);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_SHIP_TRADE_LUCKY_HAPPEN, OnLuckyHappen);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_SHIP_TRADE_ROB_HAPPEN, OnRobHappen);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_SHIP_TRADE_REFRESH_SEA, SetShips);
 
         mLocal = GameMgr.Instance.LocalPlayerInfo;
         mShipTrade = mLocal.Ship.ShipTrade;
@@ -215,7 +215,7 @@ public class UIShipTradeSeaPage : UIBasePage
         }
 
         // 商船结算
-        EventMgr.Instance.DispatchEvent(new CoreEvent(345, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_UI_SHIP_TRADE_CLOSE, 0));
         StartCoroutine(CloseTrade());
     }
 
@@ -1220,7 +1220,7 @@ public class UIShipTradeSeaPage : UIBasePage
             // The page closes before the follow-up event is dispatched, so the next page opens
             // after this one is gone.
             Close();
-            EventMgr.Instance.DispatchEvent(new CoreEvent(340, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_UI_SHIP_TRADE_AGAIN, 0));
         }
         else
         {
