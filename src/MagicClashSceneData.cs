@@ -5,14 +5,14 @@ using System;
 // 副本挑战场景相关数据
 public class MagicClashSceneData
 {
-    private const int EVENT_MAGICCLASH_TIMES = 89758;
-    private const int EVENT_MAGICCLASH_UPDATE = 89760;
-    private const int EVENT_MAGICCLASH_BUY = 89762;
-    private const int EVENT_MAGICCLASH_RANK = 89766;
-    private const int EVENT_MAGICCLASH_REWARD = 89767;
-    private const int EVENT_SCENE_ENTER_BATTLE = 111;
-    private const int EVENT_SCENE_END_DUNGEON = 112;
-    private const int EVENT_SCENE_END_BATTLE_SWEEP = 114;
+    private const int EVENT_MAGICCLASH_TIMES = GameEventIDs.EID_MAGICCLASH_GET_FINISH_COUNT;
+    private const int EVENT_MAGICCLASH_UPDATE = GameEventIDs.EID_MAGICCLASH_GET_INFO;
+    private const int EVENT_MAGICCLASH_BUY = GameEventIDs.EID_MAGICCLASH_BUYCOUNT;
+    private const int EVENT_MAGICCLASH_RANK = GameEventIDs.EID_MAGICCLASH_RANK;
+    private const int EVENT_MAGICCLASH_REWARD = GameEventIDs.EID_MAGICCLASH_REWARD;
+    private const int EVENT_SCENE_ENTER_BATTLE = GameEventIDs.EID_BATTLE_START_DUNGEON;
+    private const int EVENT_SCENE_END_DUNGEON = GameEventIDs.EID_BATTLE_END_DUNGEON;
+    private const int EVENT_SCENE_END_BATTLE_SWEEP = GameEventIDs.EID_SWEEP_RESULT;
 
     public int serverId;
     public int characterId;
