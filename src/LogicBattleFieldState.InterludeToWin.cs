@@ -371,7 +371,7 @@ public class LogicBattleFieldStateStartingFight : LogicBattleFieldState
 			}
 
 			EventMgr.Instance.DispatchEvent(new CoreEvent(
-				20025,
+				GameEventIDs.EID_BATTLE_NEW_STARTING_FIGHT,
 				null
 			));
 		}
