@@ -300,11 +300,11 @@ public class BattleConfig : MonoBehaviour
 		// serialized defaults stay in use meanwhile.
 		if (battleConfigTable == null)
 		{
-			EventMgr.Instance.AddEventListener(9001, OnAllConfigLoaded);
+			EventMgr.Instance.AddEventListener(GameEventIDs.EID_Data_AllConfigLoaded, OnAllConfigLoaded);
 			return;
 		}
 		// Unregisters here so the retry listener does not fire again after a successful load.
-		EventMgr.Instance.RemoveEventListener(9001, OnAllConfigLoaded);
+		EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_Data_AllConfigLoaded, OnAllConfigLoaded);
 		// Table values are fixed-point integers: /10000 for factors, e.g. 8500 gives 0.85.
 		// Thresholds and recovery amounts are copied as raw integers.
 		defenseFactor = (float)battleConfigTable.DefenseFactor / 10000f;

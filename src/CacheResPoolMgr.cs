@@ -196,7 +196,7 @@ public class CacheResPoolMgr
             m_MaxUIEffectCacheNum = 15;
         }
         //监听玩伴变化事件
-        EventMgr.Instance.AddEventListener(137, OnTeamFellowChangeEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_FTEAM_FELLOWSWITCH, OnTeamFellowChangeEvt);
     }
     /// <summary>
     /// The event data is a '|' separated string. The first field 0 marks a player fellow change and
@@ -324,7 +324,7 @@ public class CacheResPoolMgr
             mWaitingUIEffect.Clear();
         }
         mWaitingUIEffect = null;
-        EventMgr.Instance.RemoveEventListener(137, OnTeamFellowChangeEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FTEAM_FELLOWSWITCH, OnTeamFellowChangeEvt);
 
         s_Instance = null;
     }

@@ -20,7 +20,7 @@ public class ClickModel : MonoBehaviour, IPointerClickHandler,IDragHandler,IEndD
 
         // A click ending a drag would otherwise select the model; the flag is set in OnBeginDrag.
         if(!mbInDraging)
-            EventMgr.Instance.DispatchEvent(new CoreEvent(3, Id));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_MODLE_CLICK, Id));
     }
 
     #region IDragHandler implementation

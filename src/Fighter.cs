@@ -1782,7 +1782,7 @@ public class Fighter : LogicTransform
             // state.
             if (hitStrength.y > 0 && IsGround && CurrentStateId == FighterStateType.BeHit)
             {
-                EventMgr.Instance.DispatchEvent(new CoreEvent(20033, new object[]
+                EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_NEW_HIT_FLY, new object[]
                 {
                     hitInfo.Caster, 
                     this

@@ -364,7 +364,7 @@ public class LogicBattle
             if (mState != null) mState.OnEnter();
 
             if (!IsLogicOnly)
-                EventMgr.Instance.DispatchEvent(new CoreEvent(20027, new int[] { oldState, (int)CurrentState }));
+                EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_NEW_BATTLE_STATE_CHANGE, new int[] { oldState, (int)CurrentState }));
         }
     }
 
@@ -707,7 +707,7 @@ public class LogicBattle
 
         if (!IsLogicOnly)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent(20017, null));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_NEW_RESTART, null));
         }
     }
 
@@ -717,7 +717,7 @@ public class LogicBattle
         Start(0);
         if (!IsLogicOnly)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent(20017, null));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_NEW_RESTART, null));
         }
     }
 

@@ -337,7 +337,7 @@ public class LogicBattleField : LogicField
             if (mState != null) mState.OnEnter();
 
             if (!mBattle.IsLogicOnly)
-                EventMgr.Instance.DispatchEvent(new CoreEvent(20028, new int[] { oldState, (int)CurrentState }));
+                EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_NEW_FIELD_STATE_CHANGE, new int[] { oldState, (int)CurrentState }));
         }
     }
     #endregion
@@ -366,7 +366,7 @@ public class LogicBattleField : LogicField
     {
         Result = FightingResult.Timeout;
         if (!mBattle.IsLogicOnly)
-            EventMgr.Instance.DispatchEvent(new CoreEvent(20020, null));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_NEW_TIMEOUT, null));
     }
 
     /// <summary>

@@ -71,7 +71,7 @@ public class LogicBattleStateBattle : LogicBattleState
 
 		if(!mBattle.IsLogicOnly) {
 			EventMgr.Instance.DispatchEvent(new CoreEvent(
-				20013,
+				GameEventIDs.EID_BATTLE_NEW_NEXT_WAVE,
 				null
 			));
 		}
@@ -337,7 +337,7 @@ public class LogicBattleStateEnd : LogicBattleState
 				// Type 22 sends the extra event first, then the common event 20038 still follows.
 				if(mBattle.DungeonType == 22) {
 					EventMgr.Instance.DispatchEvent(new CoreEvent(
-						20039,
+						GameEventIDs.EID_WORLD_BOSS_BATTLE_NEW_AUTO_BATTLE_END,
 						new object[] {
 							mBattle.DungeonId,
 							mBattle.BattleScore,
@@ -351,7 +351,7 @@ public class LogicBattleStateEnd : LogicBattleState
 					));
 				}
 				EventMgr.Instance.DispatchEvent(new CoreEvent(
-					20038,
+					GameEventIDs.EID_BATTLE_NEW_AUTO_BATTLE_END,
 					new object[] {
 						mBattle.DungeonId,
 						mBattle.BattleScore,

@@ -106,7 +106,7 @@ public class ManhuaController : MonoBehaviour, IPointerClickHandler, IDragHandle
     {
         // Event 3 carries this object's instance id and is sent on every pointer up, whether or
         // not a drag happened.
-        EventMgr.Instance.DispatchEvent(new CoreEvent(3, this.GetInstanceID()));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_MODLE_CLICK, this.GetInstanceID()));
     }
 
     public void OnEndDrag(PointerEventData eventData)

@@ -2132,7 +2132,7 @@ public class ResMgr : MonoBehaviour
         }
 
         mbLoading = false;
-        EventMgr.Instance.DispatchEvent(new CoreEvent(4, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_COMMONRES_LOADED, 0));
     }
 
     /// <summary>

@@ -27,7 +27,7 @@ public class ShowSSkillController : MonoBehaviour
 
     const string trigger_name_battle_gskill                  = "Battle_GSkill{0}";
 
-    const int event_id_battle_ultra_skill = 20026;
+    const int event_id_battle_ultra_skill = GameEventIDs.EID_BATTLE_NEW_SHOW_SSKILL;
 
     static ShowSSkillController mInstance;
     readonly ResLoaderHelper mResLoaderHelper = new ResLoaderHelper(true);

@@ -171,7 +171,7 @@ public class UISeaBattleVictoryPage : UIBasePage
 			}
 			else
 			{
-				EventMgr.Instance.DispatchEvent(new CoreEvent(11001, 0));
+				EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SEA_BATTLE_REFRESH, 0));
 				base.Close(null);
 			}
 		}

@@ -141,7 +141,7 @@ public class UsePotionEvent : MonoBehaviour, IPointerDownHandler, IPointerUpHand
 			param.sliderLength = pl;
 			param.speed = (float)speedFactor;
 			param.sliderValue = (float)this.mFellow.Exp / (float)this.mFellow.ExpMax;
-			EventMgr.Instance.DispatchEvent(new CoreEvent(251, param));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_CLICK_POTION, param));
 		}
 		else
 		{
@@ -191,7 +191,7 @@ public class UsePotionEvent : MonoBehaviour, IPointerDownHandler, IPointerUpHand
         if (bt != null && !bt.enabled)
             return;
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent(8, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_UI_CLICKEVENT, 0));
         Log.d("使用经验药，发送事件8");
         #region autoUtil
         // A release after a long hold only resets state, because the uses were already applied in
