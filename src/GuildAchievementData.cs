@@ -150,6 +150,6 @@ using System.Collections.Generic;
                     }
                 }
             }
-            EventMgr.Instance.DispatchEvent(new CoreEvent(938, result));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_GUILD_ACHIEVEMENT_FRESH_STATUS, result));
         }
     }

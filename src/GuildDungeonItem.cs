@@ -301,7 +301,7 @@ public class GuildDungeonItem
             }
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent(9991, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_GET_GUILD_DUNGEON_INFO, result));
     }
 
     public void RequestAllianceDungeonRank(int sceneId, int dungeonId)
@@ -344,7 +344,7 @@ public class GuildDungeonItem
             }
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent(9995, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_GET_GUILD_DUNGEON_RANK_TOP, result));
     }
 
     public void RequestAllianceGlobalRank(int sceneId)
@@ -386,7 +386,7 @@ public class GuildDungeonItem
             }
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent(9992, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_GET_GUILD_DUNGEON_RANK, result));
     }
 
     /// <summary>
@@ -435,7 +435,7 @@ public class GuildDungeonItem
             mChests[boxIndex].State = 2;
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent(9997, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_GUILD_GET_BOX, result));
     
     }
 }

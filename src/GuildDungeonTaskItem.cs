@@ -148,6 +148,6 @@ using System.Collections.Generic;
                 RewardProcess.ProcessReward(RewardFrom.Unknown, response.items);
             }
 
-            EventMgr.Instance.DispatchEvent(new CoreEvent(944, response.Result));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_GUILD_GUILD_DUNGEON_TASK_FRESH, response.Result));
         }
     }

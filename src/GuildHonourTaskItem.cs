@@ -123,6 +123,6 @@
             }
 
             // Event 942 is raised with the result whether or not the claim succeeded.
-            EventMgr.Instance.DispatchEvent(new CoreEvent(942, response.Result));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_GUILD_GUILD_TASK_FRESH, response.Result));
         }
     }

@@ -134,6 +134,6 @@ using System.Collections.Generic;
             }
 
             // Raised on failure as well, carrying the result code, so listeners must check it.
-            EventMgr.Instance.DispatchEvent(new CoreEvent(941, response.Result));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_GUILD_PERSONAL_TASK_FRESH, response.Result));
         }
     }
