@@ -479,12 +479,12 @@ public class EquipItemNew : VirtualItem
 
     public int RequestEquipEnchant()
     {
-        return Request("equip_enchant", 585);
+        return Request("equip_enchant", GameEventIDs.EID_EQUIP_ENCHANT_SUCCESS);
     }
 
     public int RequestEquipReset()
     {
-        return Request("equip_reset", 584);
+        return Request("equip_reset", GameEventIDs.EID_EQUIP_RESET);
     }
 
     /// <summary>1 while a request is out; else sends it and dispatches the server's code as event eventId.</summary>

@@ -29,7 +29,7 @@ public class FellowRankDataMgr
 	{
 		// Clears the in-flight flag when the connection drops, otherwise RequestNext would stay
 		// blocked forever.
-		EventMgr.Instance.AddEventListener(53, OnConnectionLost);
+		EventMgr.Instance.AddEventListener(GameEventIDs.EID_CONNECTION_EVENT, OnConnectionLost);
 	}
 
 	public static FellowRankDataMgr Instance

@@ -179,7 +179,7 @@ public class FillRelicBuild : MonoBehaviour {
     private void OnClickTips()
     {
         // Event 13014 carries the building position to whoever opens the reward tip.
-        EventMgr.Instance.DispatchEvent(new CoreEvent(13014, buildMapInfo.pos));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_RELIC_FIGHT_BUILD_TIPS, buildMapInfo.pos));
     }
 }
 public class RelicPathInfo

@@ -245,7 +245,7 @@ public class FillRelicPlayer : MonoBehaviour
 		}
         else
             transform.position = map.GetPlayerRandomPos(playerInfo.pos_end, playerInfo.alliance_id);  
-		EventMgr.Instance.DispatchEvent(new CoreEvent(13012,playerInfo));
+		EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_RELIC_FIGHT_ARRIVED,playerInfo));
     }
     void OnHiding(int flag)
     {
@@ -353,7 +353,7 @@ public class FillRelicPlayer : MonoBehaviour
             transform.position = map.GetPos(RelicFightMgr.Instance.GetStartPos(playerInfo.alliance_id));
             waitingRelive = true;
 			if (playerInfo == RelicFightMgr.Instance.MyPlayerInfo) {
-				EventMgr.Instance.DispatchEvent(new CoreEvent(13017,null));
+				EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_RELIC_FIGHT_RELIVE_COUNTDOWN,null));
 			}
         }
     }
@@ -388,7 +388,7 @@ public class FillRelicPlayer : MonoBehaviour
             waitingRelive = true;
             if (playerInfo == RelicFightMgr.Instance.MyPlayerInfo)
             {
-                EventMgr.Instance.DispatchEvent(new CoreEvent(13017, null));
+                EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_RELIC_FIGHT_RELIVE_COUNTDOWN, null));
             }
         }
         OnHiding(4);

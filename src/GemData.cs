@@ -344,7 +344,7 @@ public class GemData
             }
             ReceiveChangedItems(response[1]);
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent(170, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_GEM_CONBINE_FRAGMENT, result));
     }
 
     /// <summary>

@@ -190,6 +190,6 @@ public class LianTongPackageData
             JSONObject data = response[1];
             this.SetPackageInfo(data);
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent(877, num));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_XIAO_WO_INFO, num));
     }
 }

@@ -151,8 +151,8 @@ public class LianTongPackageItem
         {
             RewardProcess.ProcessReward(RewardFrom.Unknown, response.items);
             this.mPackageState = 2;
-            EventMgr.Instance.DispatchEvent(new CoreEvent(533, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_UI_REFRESH, 0));
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent(877, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_XIAO_WO_INFO, result));
     }
 }

@@ -325,7 +325,7 @@ public class NewDalmCard
 
 		}
 		// Event 12102 follows both a board load and a pick result, so listeners re-read all state.
-		EventMgr.Instance.DispatchEvent(new CoreEvent(12102, null));
+		EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_NEWDALMCARD_PLAYNUMREFESH, null));
 	}
 	#endregion
 
@@ -419,7 +419,7 @@ public class NewDalmCard
 		}
 
 
-		EventMgr.Instance.DispatchEvent(new CoreEvent(12102, null));
+		EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_NEWDALMCARD_PLAYNUMREFESH, null));
 	}
 	ProtoItemInfo[] items;
 	ProtoItemInfo[] res;
@@ -458,7 +458,7 @@ public class NewDalmCard
 		Debug.Log("我发送了一次");
 		// Msg holds only the latest broadcast, so 12101 listeners must read it before the next
 		// AddMsg replaces it.
-		EventMgr.Instance.DispatchEvent(new CoreEvent(12101, null));
+		EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_NEWDALMCARD_MSG, null));
 	}
 	#endregion 
 	#endregion

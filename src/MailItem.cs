@@ -337,7 +337,7 @@ public class MailItem : IComparable<MailItem>
 			RewardProcess.ProcessReward(RewardFrom.Unknown, response.items, true);
 		}
 		// Event 823 fires on failure as well, carrying the result code so listeners can refresh.
-		EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(823, response.Result));
+		EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(GameEventIDs.EID_CHECK_MAIL, response.Result));
 	}
 
 	private void OnRequestGetMailReward(JSONObject response)
@@ -392,7 +392,7 @@ public class MailItem : IComparable<MailItem>
 				}
 			}
 		}
-		EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(823, num));
+		EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(GameEventIDs.EID_CHECK_MAIL, num));
 	}
 
 	public void RequestUpdataMailState()
@@ -415,7 +415,7 @@ public class MailItem : IComparable<MailItem>
 		{
 			this.mState = 1;
 		}
-		EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(823, num));
+		EventMgr.Instance.DispatchEvent<CoreEvent>(new CoreEvent(GameEventIDs.EID_CHECK_MAIL, num));
 	}
 
 	public int CompareTo(MailItem other)

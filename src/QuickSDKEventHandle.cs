@@ -92,7 +92,7 @@ public class QuickSDKEventHandle : QuickSDKListener
                else
                {
                     object[] args = new object[2] { 0, null };
-                    EventMgr.Instance.DispatchEvent(new CoreEvent(51, args));
+                    EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_ACCOUNT_LOGIN, args));
                }
           }
      }
@@ -123,7 +123,7 @@ public class QuickSDKEventHandle : QuickSDKListener
           else
           {
                object[] args = new object[2] { 0, null };
-               EventMgr.Instance.DispatchEvent(new CoreEvent(51, args));
+               EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_ACCOUNT_LOGIN, args));
           }
      }
 

@@ -562,7 +562,7 @@ public sealed class RewardProcess
             tmp_new_fellow_id_list.Add(itemInfo.item_id);
             player.FellowInventory.AddFellow(itemInfo.item_id);
             GameMgr.Instance.tpSDKUpdateRole("get_fellow", itemInfo.item_id.ToString());
-            EventMgr.Instance.DispatchEvent(new CoreEvent(547, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_UI_FELLOW_GET, 0));
         }
     }
 

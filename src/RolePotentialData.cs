@@ -603,6 +603,6 @@ public class RolePotentialData
             Actor.ResetData.ResetGotDataFlag();
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent(550, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_FELLOW_POTENTIAL_ACTIVE, result));
     }
 }

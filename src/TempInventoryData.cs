@@ -342,11 +342,11 @@ public class TempInventoryData
             this.tempItemId.Clear();
             this.mbItemListGot = true;
 
-            EventMgr.Instance.DispatchEvent(new CoreEvent(300, result));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_ITEM_LIST_INFO, result));
         }
         else
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent(300, result));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_ITEM_LIST_INFO, result));
         }
     }
 
@@ -437,12 +437,12 @@ public class TempInventoryData
 
                 RewardProcess.ProcessReward(RewardFrom.Unknown, response.items, false);
 
-                EventMgr.Instance.DispatchEvent(new CoreEvent(319, 0));
+                EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_TEMP_BAG_GET, 0));
             }
         }
         else
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent(319, response.Result));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_TEMP_BAG_GET, response.Result));
         }
     }
 

@@ -57,7 +57,7 @@ public class WorldExploreData
         CurrentPoint = -1;
         DelayShowItemAwards = null;
 
-        EventMgr.Instance.AddEventListener(53, OnConnectionLost);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_CONNECTION_EVENT, OnConnectionLost);
     }
 
     protected static int[][] pointPositionMap = null;
