@@ -47,7 +47,7 @@ public class UIActivityLotterySFellowPage : UIBasePage
     public override void InitializePage( )
     {
         base.InitializePage();
-        EventMgr.Instance.AddEventListener( 10501, new CoreEvent.EventCallback( this.OnLotteryFavourableReward ) );
+        EventMgr.Instance.AddEventListener( GameEventIDs.EID_LOTTERY_FAVOURABLE_REWARD, new CoreEvent.EventCallback( this.OnLotteryFavourableReward ) );
         mGoImgFrame = FindElementGo("SFellowUIPage/ImgFrame");
         mBtnClose = this.FindElement<Button>(mGoImgFrame, "BtnClose");
         AddButtonEventListener( mBtnClose, OnBtnCloseClick );
@@ -120,7 +120,7 @@ public class UIActivityLotterySFellowPage : UIBasePage
         }
         // The listener is removed with a new delegate over the same method. C# delegate equality
         // matches on target and method, so this removes the one added in InitializePage.
-        EventMgr.Instance.RemoveEventListener( 10501, new CoreEvent.EventCallback( this.OnLotteryFavourableReward ) );
+        EventMgr.Instance.RemoveEventListener( GameEventIDs.EID_LOTTERY_FAVOURABLE_REWARD, new CoreEvent.EventCallback( this.OnLotteryFavourableReward ) );
 
         this.mNeedFavourable = 0;
         this.mLotterData = null;

@@ -8,11 +8,11 @@ using UnityEngine.UI;
 public class UIBookInfoPage : UIBasePage
 {
     #region member
-    private const int CE_UNLOCK_BOOKBUFF_SUCCESS = 90030;
+    private const int CE_UNLOCK_BOOKBUFF_SUCCESS = GameEventIDs.EID_GET_UNLOCK_BOOK_BUFF;
 
-    private const int CE_RETURN_MAINCITY = 90032;
+    private const int CE_RETURN_MAINCITY = GameEventIDs.EID_BOOK_INFO_BACKTO_MAINCITY;
 
-    private const int CE_SHOW_MAINCITYFELLOW_REFRESH = 90033;
+    private const int CE_SHOW_MAINCITYFELLOW_REFRESH = GameEventIDs.EID_BOOK_INFO_BACKTO_MAINCITY_RESET_CAMERA;
 
     private FellowData mFellowData;
 

@@ -77,8 +77,8 @@ public class UIChallengePage : UIBasePage
 
         // Listeners are removed here to match the ones added in InitializePage, so events cannot
         // reach a disposed page.
-        EventMgr.Instance.RemoveEventListener(533, OnMoneyChage);
-        EventMgr.Instance.RemoveEventListener(114, FreshSweepInfo);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_REFRESH, OnMoneyChage);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_SWEEP_RESULT, FreshSweepInfo);
 
         mRootGo = null;
         mLocal = null;
@@ -99,8 +99,8 @@ public class UIChallengePage : UIBasePage
 	{
 		base.InitializePage ();
 
-        EventMgr.Instance.AddEventListener(533, OnMoneyChage);
-        EventMgr.Instance.AddEventListener(114, FreshSweepInfo);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_REFRESH, OnMoneyChage);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_SWEEP_RESULT, FreshSweepInfo);
         mLocal = GameMgr.Instance.LocalPlayerInfo;
         mSceneMgr = mLocal.SceneMgr;
 

@@ -65,7 +65,7 @@ public class UIEquipLotterySFellowPage : UIBasePage
     {
         base.InitializePage();
 
-        EventMgr.Instance.AddEventListener(10501, OnLotteryFavourableReward);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_LOTTERY_FAVOURABLE_REWARD, OnLotteryFavourableReward);
 
         mGoImgFrame = FindElementGo("SFellowUIPage/ImgFrame");
 
@@ -147,7 +147,7 @@ public class UIEquipLotterySFellowPage : UIBasePage
         if (IsDisposed == true)
             return;
 
-        EventMgr.Instance.RemoveEventListener(10501, OnLotteryFavourableReward);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_LOTTERY_FAVOURABLE_REWARD, OnLotteryFavourableReward);
 
         mNeedFavourable = 0;
         mLotterData = null;

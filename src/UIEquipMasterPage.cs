@@ -56,7 +56,7 @@ public class UIEquipMasterPage : UIBasePage
         {
             return;
         }
-        EventMgr.Instance.RemoveEventListener(533, OnRefreshMoney);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_REFRESH, OnRefreshMoney);
 
         ClearList(ref mlbl);
         mlbl = null;
@@ -92,7 +92,7 @@ public class UIEquipMasterPage : UIBasePage
         InitMenu(menu);
         FillMenu(menu);
 
-        EventMgr.Instance.AddEventListener(533, OnRefreshMoney);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_REFRESH, OnRefreshMoney);
     }
 
     public override void FillContent()

@@ -45,7 +45,7 @@ public class UIEquipResetPage : UIBasePage
     {
         base.InitializePage();
         // Reset results come back on event 584; it is removed in Dispose.
-        EventMgr.Instance.AddEventListener(584, OnResetSuccess);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_EQUIP_RESET, OnResetSuccess);
         mEquipData = GameMgr.Instance.LocalPlayerInfo.Equip;
         mCurrentEquip = mEquipData.GetEquipItemByEquipID(mEquipId);
         // The refund list is built for a single item by wrapping it in a one-element list.
@@ -124,7 +124,7 @@ public class UIEquipResetPage : UIBasePage
         {
             return;
         }
-        EventMgr.Instance.RemoveEventListener(584, OnResetSuccess);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_EQUIP_RESET, OnResetSuccess);
         mRoot = null;
         if (mMaterials != null)
         {

@@ -50,7 +50,7 @@ public class UIExchangeGemPage : UIBasePage
 
         // The listener for event 301 is added on initialize and removed in Dispose. Both must use
         // the same handler, or refreshes would reach a disposed page.
-        EventMgr.Instance.AddEventListener(301, OnShopDataGot);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_SHOP_LIST_INFO, OnShopDataGot);
         this.mRoot = FindElementGo("TreasureChangeUIPage");
         SellPage = FindElementGo(mRoot, "GrpSell");
         // Without the sell panel, none of the rest of setup runs: no list, no close button, no
@@ -547,7 +547,7 @@ public class UIExchangeGemPage : UIBasePage
     private void OnShopDataGot(CoreEvent evt)
     {
         // Event 169 is sent before the loading animation is cleared and the list is rebuilt.
-        EventMgr.Instance.DispatchEvent(new CoreEvent(169, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_GEM_CONSUME_CHANGE, 0));
         UIManager.Instance.CleanAnimLoading(this.mAnimActionId);
         mShopItems = mShop.GetShopItems(5);
         if (mShopItems != null)
@@ -566,7 +566,7 @@ public class UIExchangeGemPage : UIBasePage
         if (IsDisposed)
             return;
 
-        EventMgr.Instance.RemoveEventListener(301, OnShopDataGot);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_SHOP_LIST_INFO, OnShopDataGot);
         mRoot = null;
         ExChangePart = null;
         ExchangeContent = null;

@@ -57,7 +57,7 @@ public class UIFellowGetScrollPage : UIBasePage
             sortingOrder = (int)OpenPara["sortingOrder"].n;
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent(132, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_FELLOW_GET_SCROLL_OPEN, 0));
     }
 
     public override void InitializePage()
@@ -121,7 +121,7 @@ public class UIFellowGetScrollPage : UIBasePage
 
     void OnCloseButtonClick()
     {
-        EventMgr.Instance.DispatchEvent(new CoreEvent(131, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, 0));
         Close(null);
     }
 

@@ -62,7 +62,7 @@ public class UIFriendListPage : UIBasePage
             return;
         // Must match the AddEventListener in InitializePage, or the handler would keep firing on a
         // disposed page.
-        EventMgr.Instance.RemoveEventListener(533, OnMoneyChage);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_REFRESH, OnMoneyChage);
         mFriend = null;
         mFriendListGo = null;
         mFriendDeleteGo = null;
@@ -77,7 +77,7 @@ public class UIFriendListPage : UIBasePage
         base.InitializePage();
         // Event 533 carries an int result code: 0 refreshes the top menu, anything else is shown
         // as a server error.
-        EventMgr.Instance.AddEventListener(533, OnMoneyChage);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_REFRESH, OnMoneyChage);
         // Holds a reference to the player's friend data; lists are rebuilt from it each time a tab
         // is shown, not cached.
         mFriend = GameMgr.Instance.LocalPlayerInfo.Friend;

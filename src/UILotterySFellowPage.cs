@@ -73,7 +73,7 @@ public class UILotterySFellowPage : UIBasePage
     {
         base.InitializePage();
         
-        EventMgr.Instance.AddEventListener(10501, OnLotteryFavourableReward);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_LOTTERY_FAVOURABLE_REWARD, OnLotteryFavourableReward);
 
         mGoImgFrame = FindElementGo("SFellowUIPage/ImgFrame");
         mBtnClose = FindElement<Button>(mGoImgFrame, "BtnClose");
@@ -136,7 +136,7 @@ public class UILotterySFellowPage : UIBasePage
 
         // The listener is removed before the fields are cleared so a late reply cannot reach a
         // page that has been cleared.
-        EventMgr.Instance.RemoveEventListener(10501, OnLotteryFavourableReward);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_LOTTERY_FAVOURABLE_REWARD, OnLotteryFavourableReward);
 
         mNeedFavourable = 0;
         mLotterData = null;

@@ -31,7 +31,7 @@ public class UIPartyDayActivityPage : UIBasePage
 
     public override void Dispose()
     {
-        EventMgr.Instance.RemoveEventListener(0x34C, new CoreEvent.EventCallback(this.OnRefreshData));
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GET_SEVEN_DAYS_REFRESH, new CoreEvent.EventCallback(this.OnRefreshData));
         UIGameObjectPool.Clear();
         this.mLblEndTime = null;
         this.mActivityTog = null;
@@ -144,7 +144,7 @@ public class UIPartyDayActivityPage : UIBasePage
         }
         // This listener is removed in Dispose with the same event id; the two must stay in sync or
         // the page keeps receiving refreshes after disposal.
-        EventMgr.Instance.AddEventListener(0x34C, new CoreEvent.EventCallback(this.OnRefreshData));
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GET_SEVEN_DAYS_REFRESH, new CoreEvent.EventCallback(this.OnRefreshData));
     }
 
     public override void FillContent()
@@ -1327,7 +1327,7 @@ public class UIPartyDayActivityPage : UIBasePage
         TimeSpan timeSpan = PartyDayActivityData.Instance.EndTime.Subtract(TimeSync.LocalDateTime);
         if (timeSpan.TotalSeconds <= 0.0)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent(0x359, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_REFRESH_SEVERDAY, 0));
             UIGameObjectPool.Clear();
             this.Close(null);
         }

@@ -76,7 +76,7 @@ public class UIPlayerChangeNamePage : UIBasePage
         }
 
         // 窗口资源自动销毁
-        EventMgr.Instance.RemoveEventListener(308, OnChangeNameResp);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_PLAYER_INFOR_CHANGE_MESSAGEBACK, OnChangeNameResp);
         mInputTxt = null;
 
         base.Dispose();
@@ -123,8 +123,8 @@ public class UIPlayerChangeNamePage : UIBasePage
         mAnimActionId = UIManager.Instance.PopupAnimLoading();
         // Re-registered on every valid commit, so only one subscription is active; removed on
         // success and on Dispose.
-        EventMgr.Instance.RemoveEventListener(308, OnChangeNameResp);
-        EventMgr.Instance.AddEventListener(308, OnChangeNameResp);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_PLAYER_INFOR_CHANGE_MESSAGEBACK, OnChangeNameResp);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_PLAYER_INFOR_CHANGE_MESSAGEBACK, OnChangeNameResp);
 
         // 设置昵称时临时切换事件通知状态，设置完成后恢复
         bool eventstate = GameMgr.Instance.LocalPlayerInfo.NotifyEnabled;
@@ -157,7 +157,7 @@ public class UIPlayerChangeNamePage : UIBasePage
         // 创建角色有返回
         if (returnValue == 0)
         {
-            EventMgr.Instance.RemoveEventListener(308, OnChangeNameResp);
+            EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_PLAYER_INFOR_CHANGE_MESSAGEBACK, OnChangeNameResp);
             Close(null);
         }
         else if (returnValue == 14)

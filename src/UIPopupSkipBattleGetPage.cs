@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// </summary>
 public class UIPopupSkipBattleGetPage : UIBasePage
 {
-    private const int HeroGetPageCloseEvent = 552;
+    private const int HeroGetPageCloseEvent = GameEventIDs.EID_GET_FELLOW_CLOSE;
 
     private int mCurType;
     private GameObject mRoot;

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// </summary>
 public class UIPopupTaskGetPage : UIBasePage
 {
-    private const int HeroGetPageCloseEvent = 327;
+    private const int HeroGetPageCloseEvent = GameEventIDs.EID_CLOSE_GET_HERO;
 
     private List<VirtualItem> mBoxContent;
     private bool isstop;

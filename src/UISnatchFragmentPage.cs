@@ -74,8 +74,8 @@ public class UISnatchFragmentPage : UIBasePage
         base.InitializePage();
         // Event 170 ends a combine request and event 533 refreshes the top menu; both are removed
         // again in Dispose.
-        EventMgr.Instance.AddEventListener(170, OnFragmentConbineEvt);
-        EventMgr.Instance.AddEventListener(533, OnMenuFreshEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GEM_CONBINE_FRAGMENT, OnFragmentConbineEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_REFRESH, OnMenuFreshEvt);
 
         mRoot = FindElementGo("GetTreasureUIPage");
         mPlayerData = GameMgr.Instance.LocalPlayerInfo;
@@ -378,8 +378,8 @@ public class UISnatchFragmentPage : UIBasePage
         {
             return;
         }
-        EventMgr.Instance.RemoveEventListener(170, OnFragmentConbineEvt);
-        EventMgr.Instance.RemoveEventListener(533, OnMenuFreshEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GEM_CONBINE_FRAGMENT, OnFragmentConbineEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_REFRESH, OnMenuFreshEvt);
 
         mRoot = null;
         mCurGem = null;
