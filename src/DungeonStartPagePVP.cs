@@ -100,7 +100,7 @@ public class DungeonStartPagePVP : UIBasePage
 
 	public override void Dispose ()
 	{
-		EventMgr.Instance.RemoveEventListener (541, OnSelectPrefabTeam);
+		EventMgr.Instance.RemoveEventListener (GameEventIDs.EID_UI_SELECT_PREFAB_TEAM, OnSelectPrefabTeam);
 		mTipStr = null;
 		editPrefabTeamName = null;
 		mCurrTabTeamOn = null;
@@ -716,8 +716,8 @@ public class DungeonStartPagePVP : UIBasePage
 		grp.SetActive (true);
 		// The listener is removed again in OnSelectPrefabTeam, so each open of the preset panel
 		// handles one selection.
-		EventMgr.Instance.RemoveEventListener (541, OnSelectPrefabTeam);
-		EventMgr.Instance.AddEventListener (541, OnSelectPrefabTeam);
+		EventMgr.Instance.RemoveEventListener (GameEventIDs.EID_UI_SELECT_PREFAB_TEAM, OnSelectPrefabTeam);
+		EventMgr.Instance.AddEventListener (GameEventIDs.EID_UI_SELECT_PREFAB_TEAM, OnSelectPrefabTeam);
 	}
 	void OnSelectPrefabTeam(CoreEvent evt){
 		// Event 541 carries the chosen team name. A null or empty name just closes the panel and
@@ -734,7 +734,7 @@ public class DungeonStartPagePVP : UIBasePage
 		}
 		FindElementGo("DungeonStartPagePVP/GrpHeroList/GrpPreTeam").SetActive (false);
 		FindElementGo("DungeonStartPagePVP/GrpHeroList/GrpAutoArray").SetActive (true);
-		EventMgr.Instance.RemoveEventListener (541, OnSelectPrefabTeam);
+		EventMgr.Instance.RemoveEventListener (GameEventIDs.EID_UI_SELECT_PREFAB_TEAM, OnSelectPrefabTeam);
 	}
 
 	//self team button
