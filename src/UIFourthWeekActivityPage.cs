@@ -101,9 +101,9 @@ public class UIFourthWeekActivityPage : UIBasePage {
 	{
 		// These three listeners are added in InitializePage. Removing the same ids here stops
 		// callbacks from reaching a disposed page.
-		EventMgr.Instance.RemoveEventListener (844, OnSevenDayInfoRefresh);
-		EventMgr.Instance.RemoveEventListener (867, OnGetState);
-		EventMgr.Instance.RemoveEventListener (309, OnGetTaskInfo);	
+		EventMgr.Instance.RemoveEventListener (GameEventIDs.EID_GET_SEVEN_DAYS_REFRESH, OnSevenDayInfoRefresh);
+		EventMgr.Instance.RemoveEventListener (GameEventIDs.EID_WEEK_ACTIVITY_STATE_GET, OnGetState);
+		EventMgr.Instance.RemoveEventListener (GameEventIDs.EID_TASK_LIST_INFO, OnGetTaskInfo);	
 		UIGameObjectPool.Clear ();
 		mLblEndTime = null;
 		mLocal = null;
@@ -162,9 +162,9 @@ public class UIFourthWeekActivityPage : UIBasePage {
 		
 		// Event 844 carries welfare or purchase results, 867 quest-status failures and 309 task
 		// updates. In each, Data 0 means success.
-		EventMgr.Instance.AddEventListener (844, OnSevenDayInfoRefresh);
-		EventMgr.Instance.AddEventListener (867, OnGetState);
-		EventMgr.Instance.AddEventListener (309, OnGetTaskInfo);	
+		EventMgr.Instance.AddEventListener (GameEventIDs.EID_GET_SEVEN_DAYS_REFRESH, OnSevenDayInfoRefresh);
+		EventMgr.Instance.AddEventListener (GameEventIDs.EID_WEEK_ACTIVITY_STATE_GET, OnGetState);
+		EventMgr.Instance.AddEventListener (GameEventIDs.EID_TASK_LIST_INFO, OnGetTaskInfo);	
 		
 		mRoot = FindElementGo("SevenDayUIPage");
 		
@@ -1735,7 +1735,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 				else 
 				{
 					// Once time runs out, event 857 announces the end and the page closes itself.
-					EventMgr.Instance.DispatchEvent (new CoreEvent (857, 0));
+					EventMgr.Instance.DispatchEvent (new CoreEvent (GameEventIDs.EID_REFRESH_SEVERDAY, 0));
 					UIGameObjectPool.Clear();
 					Close (null);
 				}
