@@ -370,11 +370,11 @@ public class FillRelicPlayer : MonoBehaviour
         var paramsInfo = "Player_" + playerInfo.cid + "_" + playerInfo.serverid;
         yield return 1; 
 		if (playerInfo == RelicFightMgr.Instance.MyPlayerInfo || playerInfo == RelicFightMgr.Instance.myEnemyInfo) {
-			EventMgr.Instance.DispatchEvent (new CoreEvent (13030, paramsInfo));
+			EventMgr.Instance.DispatchEvent (new CoreEvent (GameEventIDs.EID_RELIC_FIGHT_BATTLE_ME_OR_ENEMY_DEAD, paramsInfo));
 		} 
 		else 
 		{
-			EventMgr.Instance.DispatchEvent (new CoreEvent (13026, paramsInfo));
+			EventMgr.Instance.DispatchEvent (new CoreEvent (GameEventIDs.EID_RELIC_FIGHT_BATTLE_PLAYER_DEAD, paramsInfo));
 		}
         while (time < 0.8)
         {
