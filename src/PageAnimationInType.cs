@@ -1,5 +1,5 @@
 /// <summary>
-/// Values read under this name (GoldClashRankPages.cs.cs), numbered in declaration order; page animation kinds that UIBasePage has no ANIM_* value for start at 100, where UIBasePage plays none.
+/// Values read under this name (GoldClashRankPages.cs), numbered in declaration order; page animation kinds that UIBasePage has no ANIM_* value for start at 100, where UIBasePage plays none.
 /// </summary>
 public class PageAnimationInType
 {
