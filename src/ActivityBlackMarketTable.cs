@@ -102,18 +102,18 @@ public class ActivityBlackMarketTable : TableBase
             cur.ConsumeItemList = new ItemData[ConsumeItemLen];
             for (int j = 0; j < ConsumeItemLen; j++)
             {
-                ItemData temp = new ItemData();
-                temp.Deserialize(stream);
-                cur.ConsumeItemList[j] = temp;
+                ItemData item = new ItemData();
+                item.Deserialize(stream);
+                cur.ConsumeItemList[j] = item;
             }
 
             int ExchangeItemLen = ReadVariant(stream);
             cur.ExchangeItemList = new ItemData[ExchangeItemLen];
             for (int j = 0; j < ExchangeItemLen; j++)
             {
-                ItemData temp = new ItemData();
-                temp.Deserialize(stream);
-                cur.ExchangeItemList[j] = temp;
+                ItemData item = new ItemData();
+                item.Deserialize(stream);
+                cur.ExchangeItemList[j] = item;
             }
             int WeekLoopLen = ReadVariant(stream); ;
             cur.WeekLoopList = new int[WeekLoopLen];
