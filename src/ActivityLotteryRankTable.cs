@@ -155,12 +155,12 @@ public class ActivityLotteryRankTable : TableBase
                         {
                             var item = rankItem.Value as Dictionary<object, object>;
                             param.RankItems[i] = new ActivityRankItem();
-                            object obj = null;
+                            object rankRange = null;
                             // A missing RankRange or RewardItemList leaves that field null in the
                             // entry.
-                            if (item.TryGetValue("RankRange", out obj))
+                            if (item.TryGetValue("RankRange", out rankRange))
                             {
-                                param.RankItems[i].RankRange = TableBase.ConvertIntArray(obj);
+                                param.RankItems[i].RankRange = TableBase.ConvertIntArray(rankRange);
                             }
                             object rewards = null;
                             if (item.TryGetValue("RewardItemList", out rewards))
@@ -184,10 +184,10 @@ public class ActivityLotteryRankTable : TableBase
                         {
                             var item = scoreItem.Value as Dictionary<object, object>;
                             param.ScoreItems[i] = new ActivityRankItem();
-                            object obj = null;
-                            if (item.TryGetValue("RankRange", out obj))
+                            object rankRange = null;
+                            if (item.TryGetValue("RankRange", out rankRange))
                             {
-                                param.ScoreItems[i].RankRange = TableBase.ConvertIntArray(obj);
+                                param.ScoreItems[i].RankRange = TableBase.ConvertIntArray(rankRange);
                             }
                             object rewards = null;
                             if (item.TryGetValue("RewardItemList", out rewards))
