@@ -46,9 +46,9 @@ public class AdventureSceneSpecialTable : TableBase
         public void Serialize(ref Stream stream)
         {
             //Items序列化
-            int num = BuyRandomInfo == null ? 0 : BuyRandomInfo.Count;
-            TableBase.WriteVariant(ref stream, num);
-            for (int i = 0; i < num; ++i)
+            int buyCount = BuyRandomInfo == null ? 0 : BuyRandomInfo.Count;
+            TableBase.WriteVariant(ref stream, buyCount);
+            for (int i = 0; i < buyCount; ++i)
                 TableBase.WriteInteger(ref stream, BuyRandomInfo[i]);
 
             // The write order here must match Deserialize field for field.
@@ -61,9 +61,9 @@ public class AdventureSceneSpecialTable : TableBase
         [NoToLua]
         public void Deserialize(Stream stream)
         {
-            int num = TableBase.ReadVariant(stream);
-            BuyRandomInfo = new List<int>(num);
-            for (int i = 0; i < num; ++i)
+            int buyCount = TableBase.ReadVariant(stream);
+            BuyRandomInfo = new List<int>(buyCount);
+            for (int i = 0; i < buyCount; ++i)
                 BuyRandomInfo.Add(TableBase.ReadInteger(stream));
 
             FreeNum = TableBase.ReadInteger(stream);
@@ -75,27 +75,27 @@ public class AdventureSceneSpecialTable : TableBase
         [NoToLua]
         public  void Parse(Dictionary<object, object> jsonObj)
         {
-            var list = (List<object>)jsonObj["BuyRandomInfo"];
+            var buyList = (List<object>)jsonObj["BuyRandomInfo"];
             // If the key is missing, the indexer throws before this check. The check only covers a
             // key that is present with a null value.
-            if (list != null)
+            if (buyList != null)
             {
-                BuyRandomInfo = new List<int>(list.Count);
-                for (int i = 0; i < list.Count; ++i)
-                    BuyRandomInfo.Add((int)list[i]);
+                BuyRandomInfo = new List<int>(buyList.Count);
+                for (int i = 0; i < buyList.Count; ++i)
+                    BuyRandomInfo.Add((int)buyList[i]);
             }
 
             FreeNum = (int)jsonObj["RandomFreeNum"];
             TreasureDropRate = (int)jsonObj["TreasureDropRate"];
 
-            var list2 = (List<object>)jsonObj["TreasureRandomInfo"];
-            if (list2 != null)
+            var treasureList = (List<object>)jsonObj["TreasureRandomInfo"];
+            if (treasureList != null)
             {
-                TreasureRandomInfo = new ItemData[list2.Count];
-                for (int i = 0; i < list2.Count; ++i)
+                TreasureRandomInfo = new ItemData[treasureList.Count];
+                for (int i = 0; i < treasureList.Count; ++i)
                 {
                     ItemData item = new ItemData();
-                    item.Parse(list2[i]);
+                    item.Parse(treasureList[i]);
                     TreasureRandomInfo[i] = item;
                 }
             }
@@ -128,9 +128,9 @@ public class AdventureSceneSpecialTable : TableBase
         this.WriteInteger(id);
 
         //Items序列化
-        int num = Items == null ? 0 : Items.Count;
+        int itemCount = Items == null ? 0 : Items.Count;
         // The count is written even when Items is null, so the reader always finds it.
-        TableBase.WriteVariant(ref stream, num);
+        TableBase.WriteVariant(ref stream, itemCount);
         if (Items != null)
         {
             foreach (var item in Items)
@@ -149,13 +149,13 @@ public class AdventureSceneSpecialTable : TableBase
         id = TableBase.ReadInteger(stream);
 
         //Items读取
-        int num = TableBase.ReadVariant(stream);
+        int itemCount = TableBase.ReadVariant(stream);
         // An existing dictionary is reused and cleared, so a repeated Deserialize replaces its
         // contents instead of merging into them.
-        if (Items == null) Items = new Dictionary<int, stAdventureSceneSpecialItem>(num);
+        if (Items == null) Items = new Dictionary<int, stAdventureSceneSpecialItem>(itemCount);
         else Items.Clear();
 
-        for (int i = 0; i < num; ++i)
+        for (int i = 0; i < itemCount; ++i)
         {
             int key = TableBase.ReadInteger(stream);
             stAdventureSceneSpecialItem item = new stAdventureSceneSpecialItem();
@@ -199,13 +199,13 @@ public class AdventureSceneSpecialTable : TableBase
                 info.id = key;
                 info.Items = new Dictionary<int,stAdventureSceneSpecialItem>(desc.Count);
 
-                foreach (KeyValuePair<object, object> pair2 in desc)
+                foreach (KeyValuePair<object, object> itemPair in desc)
                 {
-                    int key2 = (int)pair2.Key;
-                    var desc2 = (Dictionary<object, object>)pair2.Value;
+                    int itemKey = (int)itemPair.Key;
+                    var itemDesc = (Dictionary<object, object>)itemPair.Value;
                     stAdventureSceneSpecialItem item = new stAdventureSceneSpecialItem();
-                    item.Parse(desc2);
-                    info.Items.Add(key2, item);
+                    item.Parse(itemDesc);
+                    info.Items.Add(itemKey, item);
                 }
 
                 retObj.Add(key, info);
