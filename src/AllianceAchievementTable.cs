@@ -54,9 +54,9 @@ public class AllianceAchievementTable : TableBase
         ItemData.SerializeArray(ref stream, DailyRewards);
         ItemData.SerializeArray(ref stream, LevelRewards);
         // Null Aims are written as count 0 and read back as an empty list.
-        int num = Aims == null ? 0 : Aims.Count;
-        TableBase.WriteVariant(ref stream, num);
-        for (int i = 0; i < num; ++i)
+        int aimCount = Aims == null ? 0 : Aims.Count;
+        TableBase.WriteVariant(ref stream, aimCount);
+        for (int i = 0; i < aimCount; ++i)
             TableBase.WriteInteger(ref stream, Aims[i]);
 
     }//end of Serialize
@@ -70,9 +70,9 @@ public class AllianceAchievementTable : TableBase
         DailyRewards = ItemData.DeserializeArray(stream);
         LevelRewards = ItemData.DeserializeArray(stream);
 
-        int num = TableBase.ReadVariant(stream);
-        Aims = new List<int>(num);
-        for (int i = 0; i < num; i++)
+        int aimCount = TableBase.ReadVariant(stream);
+        Aims = new List<int>(aimCount);
+        for (int i = 0; i < aimCount; i++)
             Aims.Add(TableBase.ReadInteger(stream));
     }//end of Deserialize
 
