@@ -49,7 +49,7 @@ public class AllianceHonorPublicTaskScoreBoxTable : TableBase
         {
             AllianceHonorPublicTaskScoreBoxTable item = new AllianceHonorPublicTaskScoreBoxTable();
             item.Deserialize(stream);
-            dictionary.Add(item.id, (TableBase)item);
+            dictionary.Add(item.id, item);
         }
         return dictionary;
     }
