@@ -76,16 +76,16 @@ public class AllianceHonorSceneConsumeTable : TableBase
         if (CunsumeItemList == null) { CunsumeItemList = new ItemData[itemCount]; }
         for (int i = 0; i < itemCount; ++i)
         {
-            ItemData v = new ItemData(); v.Deserialize(stream);
-            CunsumeItemList[i] = v;
+            ItemData item = new ItemData(); item.Deserialize(stream);
+            CunsumeItemList[i] = item;
         }
         // The second count follows directly after the last consume item.
         itemCount = ReadVariant(stream);
         if (RewardItemList == null) { RewardItemList = new ItemData[itemCount]; }
         for (int i = 0; i < itemCount; i++)
         {
-            ItemData v = new ItemData(); v.Deserialize(stream);
-            RewardItemList[i] = v;
+            ItemData item = new ItemData(); item.Deserialize(stream);
+            RewardItemList[i] = item;
         }
     }
 
@@ -99,10 +99,10 @@ public class AllianceHonorSceneConsumeTable : TableBase
         Dictionary<int, TableBase> container = new Dictionary<int, TableBase>(rows);
         for (int i = 0; i < rows; i++)
         {
-            AllianceHonorSceneConsumeTable v = new AllianceHonorSceneConsumeTable();
-            v.Deserialize(stream);
+            AllianceHonorSceneConsumeTable row = new AllianceHonorSceneConsumeTable();
+            row.Deserialize(stream);
             // Dictionary.Add throws on a duplicate id, which aborts the whole load.
-            container.Add(v.id, v);
+            container.Add(row.id, row);
         }
         return container;
     }
@@ -127,30 +127,30 @@ public class AllianceHonorSceneConsumeTable : TableBase
             // other rows still load.
             try
             {
-                AllianceHonorSceneConsumeTable v = new AllianceHonorSceneConsumeTable();
-                v.id = entryID;
+                AllianceHonorSceneConsumeTable row = new AllianceHonorSceneConsumeTable();
+                row.id = entryID;
 
                 // A missing "CunsumeItemList" key throws KeyNotFoundException, so the row is
                 // dropped.
                 List<object> CunsumeItemListList = fields["CunsumeItemList"] as List<object>;
-                if (v.CunsumeItemList == null) { v.CunsumeItemList = new ItemData[CunsumeItemListList.Count]; }
+                if (row.CunsumeItemList == null) { row.CunsumeItemList = new ItemData[CunsumeItemListList.Count]; }
                 for (int i = 0; i < CunsumeItemListList.Count; i++)
                 {
                     ItemData value = new ItemData();
                     value.Parse(CunsumeItemListList[i]);
-                    v.CunsumeItemList[i] = value;
+                    row.CunsumeItemList[i] = value;
                 }
 
                 List<object> RewardItemListList = fields["RewardItemList"] as List<object>;
-                if (v.RewardItemList == null) { v.RewardItemList = new ItemData[RewardItemListList.Count]; }
+                if (row.RewardItemList == null) { row.RewardItemList = new ItemData[RewardItemListList.Count]; }
                 for (int i = 0; i < RewardItemListList.Count; i++)
                 {
                     ItemData value = new ItemData();
                     value.Parse(RewardItemListList[i]);
-                    v.RewardItemList[i] = value;
+                    row.RewardItemList[i] = value;
                 }
                 // Added only after both lists parse, so a failed row leaves no partial entry.
-                container.Add(entryID, v);
+                container.Add(entryID, row);
             }
             catch (Exception e)
             {
