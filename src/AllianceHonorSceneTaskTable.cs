@@ -82,9 +82,9 @@ public class AllianceHonorSceneTaskTable : TableBase
         Dictionary<int, TableBase> container = new Dictionary<int, TableBase>(rows);
         for (int i = 0; i < rows; i++)
         {
-            AllianceHonorSceneTaskTable v = new AllianceHonorSceneTaskTable();
-            v.Deserialize(stream);
-            container.Add(v.id, v);
+            AllianceHonorSceneTaskTable row = new AllianceHonorSceneTaskTable();
+            row.Deserialize(stream);
+            container.Add(row.id, row);
         }
         return container;
     }
@@ -106,12 +106,12 @@ public class AllianceHonorSceneTaskTable : TableBase
             Dictionary<object, object> fields = kvp.Value as Dictionary<object, object>;
             try
             {
-                AllianceHonorSceneTaskTable v = new AllianceHonorSceneTaskTable();
-                v.id = entryID;
+                AllianceHonorSceneTaskTable row = new AllianceHonorSceneTaskTable();
+                row.id = entryID;
 
                 // data
-                if (v.data == null) { v.data = new Dictionary<int, stAllianceHonorSceneTaskParam>(fields.Count); }
-                else { v.data.Clear(); }
+                if (row.data == null) { row.data = new Dictionary<int, stAllianceHonorSceneTaskParam>(fields.Count); }
+                else { row.data.Clear(); }
                 foreach (KeyValuePair<object, object> dkvp in fields)
                 {
                     // A non-int task key throws, and the whole row is logged and skipped.
@@ -136,9 +136,9 @@ public class AllianceHonorSceneTaskTable : TableBase
                         dataValue.Rewards[i] = value;
                     }
                     // A duplicate task key throws, and the row is skipped.
-                    v.data.Add(dataKey, dataValue);
+                    row.data.Add(dataKey, dataValue);
                 }
-                container.Add(entryID, v);
+                container.Add(entryID, row);
             }
             catch (Exception e)
             {
