@@ -88,9 +88,9 @@ public class AllianceHonorTable : TableBase
         Dictionary<int, TableBase> container = new Dictionary<int, TableBase>(rows);
         for (int i = 0; i < rows; i++)
         {
-            AllianceHonorTable v = new AllianceHonorTable();
-            v.Deserialize(stream);
-            container.Add(v.id, v);
+            AllianceHonorTable row = new AllianceHonorTable();
+            row.Deserialize(stream);
+            container.Add(row.id, row);
         }
         return container;
     }
@@ -112,26 +112,26 @@ public class AllianceHonorTable : TableBase
             Dictionary<object, object> fields = kvp.Value as Dictionary<object, object>;
             try
             {
-                AllianceHonorTable v = new AllianceHonorTable();
-                v.id = entryID;
+                AllianceHonorTable row = new AllianceHonorTable();
+                row.id = entryID;
 
                 // The JSON keys are snake_case here, unlike the property names. A missing key or a
                 // wrong type drops the row.
-                v.MinHonor = (int)fields["min_honor"];
-                v.Week = (int)fields["week"];
-                v.Icon = (string)fields["icon"];
-                v.Name = (string)fields["name"];
+                row.MinHonor = (int)fields["min_honor"];
+                row.Week = (int)fields["week"];
+                row.Icon = (string)fields["icon"];
+                row.Name = (string)fields["name"];
                 List<object> WeeklyRewardsList = fields["weekly_rewards"] as List<object>;
                 // An empty list gives an empty array. A missing "weekly_rewards" key throws and
                 // drops the row.
-                v.WeeklyRewards = new ItemData[WeeklyRewardsList.Count];
+                row.WeeklyRewards = new ItemData[WeeklyRewardsList.Count];
                 for (int i = 0; i < WeeklyRewardsList.Count; i++)
                 {
                     ItemData value = new ItemData();
                     value.Parse(WeeklyRewardsList[i]);
-                    v.WeeklyRewards[i] = value;
+                    row.WeeklyRewards[i] = value;
                 }
-                container.Add(entryID, v);
+                container.Add(entryID, row);
             }
             catch (Exception e)
             {
