@@ -394,9 +394,9 @@ public class AvatarController : MonoBehaviour
     {
         Texture2D tex;
         string name;
-        foreach (var v in texes)
+        foreach (var texture in texes)
         {
-            tex = v as Texture2D;
+            tex = texture as Texture2D;
             if (tex == null)
                 continue;
             name = tex.name;
