@@ -246,28 +246,28 @@ public class BadgeTable : TableBase
         {
             int id = (int)kv.Key;
             BadgeTable tableItem = new BadgeTable();
-            Dictionary<object, object> val = (Dictionary<object, object>)kv.Value;
+            Dictionary<object, object> itemRows = (Dictionary<object, object>)kv.Value;
             tableItem.ID = id; 
             {
                 // The per-ID dictionary is indexed with the integer keys 0 to Count-1, so its keys
                 // must run from 0 with no gaps or the lookup fails.
-                tableItem.Items = new BadgeTableItem[val.Count];
+                tableItem.Items = new BadgeTableItem[itemRows.Count];
                 for (int j = 0; j < tableItem.Items.Length; j++)
                 {
                      tableItem.Items[j].ID = tableItem.ID;
-                     tableItem.Items[j].Star = (int)((Dictionary<object, object>)val[j])["Star"];
-                     tableItem.Items[j].Level = (int)((Dictionary<object, object>)val[j])["Level"];
-                     tableItem.Items[j].TimeAdd = (int)((Dictionary<object, object>)val[j])["TimeAdd"];
-                     tableItem.Items[j].ValueAdd = (int)((Dictionary<object, object>)val[j])["ValueAdd"];
-                     tableItem.Items[j].BuffID = (int)((Dictionary<object, object>)val[j])["BufferId"];
-                     tableItem.Items[j].ConsumeItem = TableBase.ConvertTwoDemensionIntArray(((Dictionary<object, object>)val[j])["ConsumeItem"]);
+                     tableItem.Items[j].Star = (int)((Dictionary<object, object>)itemRows[j])["Star"];
+                     tableItem.Items[j].Level = (int)((Dictionary<object, object>)itemRows[j])["Level"];
+                     tableItem.Items[j].TimeAdd = (int)((Dictionary<object, object>)itemRows[j])["TimeAdd"];
+                     tableItem.Items[j].ValueAdd = (int)((Dictionary<object, object>)itemRows[j])["ValueAdd"];
+                     tableItem.Items[j].BuffID = (int)((Dictionary<object, object>)itemRows[j])["BufferId"];
+                     tableItem.Items[j].ConsumeItem = TableBase.ConvertTwoDemensionIntArray(((Dictionary<object, object>)itemRows[j])["ConsumeItem"]);
                      // At this point Describe holds the key from the sheet; Translate later
                      // replaces it with the localized text.
-                     tableItem.Items[j].Describe = (string)((Dictionary<object, object>)val[j])["BadgeDescribe"];
-                     tableItem.Items[j].BigImage = (string)((Dictionary<object, object>)val[j])["BigImage"];
-                     tableItem.Items[j].BadgeGameImage = (string)((Dictionary<object, object>)val[j])["BadgeGameImage"];
-                     tableItem.Items[j].BadgeType = (int)((Dictionary<object, object>)val[j])["BadgeType"];
-                     tableItem.Items[j].RebornConsumeItem = TableBase.ConvertTwoDemensionIntArray(((Dictionary<object, object>)val[j])["RebornConsumeItem"]);
+                     tableItem.Items[j].Describe = (string)((Dictionary<object, object>)itemRows[j])["BadgeDescribe"];
+                     tableItem.Items[j].BigImage = (string)((Dictionary<object, object>)itemRows[j])["BigImage"];
+                     tableItem.Items[j].BadgeGameImage = (string)((Dictionary<object, object>)itemRows[j])["BadgeGameImage"];
+                     tableItem.Items[j].BadgeType = (int)((Dictionary<object, object>)itemRows[j])["BadgeType"];
+                     tableItem.Items[j].RebornConsumeItem = TableBase.ConvertTwoDemensionIntArray(((Dictionary<object, object>)itemRows[j])["RebornConsumeItem"]);
                 }
             }
             container.Add(id, tableItem);
