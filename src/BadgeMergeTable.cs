@@ -157,19 +157,19 @@ public class BadgeMergeTable : TableBase
         {
             int id = (int)kv.Key;
             BadgeMergeTable tableItem = new BadgeMergeTable();
-            Dictionary<object, object> val = (Dictionary<object, object>)kv.Value;
+            Dictionary<object, object> fields = (Dictionary<object, object>)kv.Value;
             tableItem.ID = id; 
             {
-                tableItem.TargetStar = (int)val["TargetStar"];
+                tableItem.TargetStar = (int)fields["TargetStar"];
             }
             {
-                tableItem.ConsumeSelfNum = (int)val["ConsumeSelfNum"];
+                tableItem.ConsumeSelfNum = (int)fields["ConsumeSelfNum"];
             }
             {
-                tableItem.MergeRate = TableBase.ConvertTwoDemensionIntArray(val["MergeRate"]);
+                tableItem.MergeRate = TableBase.ConvertTwoDemensionIntArray(fields["MergeRate"]);
             }
             {
-                tableItem.ConsumeItem = TableBase.ConvertTwoDemensionIntArray(val["ConsumeItem"]);
+                tableItem.ConsumeItem = TableBase.ConvertTwoDemensionIntArray(fields["ConsumeItem"]);
             }
             container.Add(id, tableItem);
         }
