@@ -898,14 +898,14 @@ public class BadgeDetailUIPage : UIBasePage
 			BadgeItem fakeItem = new BadgeItem(item.ID, 0, 0);
 			for (int i = 0; i <= item.Level; i++)
 			{
-				GameObject go1 = GameObject.Instantiate(tpl) as GameObject;
+				GameObject itemGo = GameObject.Instantiate(tpl) as GameObject;
 				// Clones go under the template's parent so they sit in the same grid. The template
 				// itself stays hidden and is never destroyed.
-				go1.transform.SetParent(tpl.transform.parent);
-				go1.transform.localScale = tpl.transform.localScale;
-				itemGos.Add(go1);
-				FillReliveItem(go1.transform, fakeItem);
-				go1.SetActive(true);
+				itemGo.transform.SetParent(tpl.transform.parent);
+				itemGo.transform.localScale = tpl.transform.localScale;
+				itemGos.Add(itemGo);
+				FillReliveItem(itemGo.transform, fakeItem);
+				itemGo.SetActive(true);
 			}
 		}
 		FillConsume(FindElementGo(go, element_path_relife_ui_consume), item.RebornConsumeItem);
