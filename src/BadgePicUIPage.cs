@@ -171,7 +171,7 @@ public class BadgePicUIPage : UIBasePage
     /// </summary>
     void FetchBadgeData()
     {
-        var dic = new Dictionary<int, List<BadgeTableItem>>();
+        var badgesByType = new Dictionary<int, List<BadgeTableItem>>();
         var table = DataTableMgr.Instance.GetTableByName("badge");
         var tableEnum = table.GetEnumerator();
         while (tableEnum.MoveNext())
@@ -180,15 +180,15 @@ public class BadgePicUIPage : UIBasePage
             if (tableData.Items == null || tableData.Items.Length == 0 || tableData.Items[0].BadgeType == 0)
                 continue;
 
-            if(!dic.ContainsKey(tableData.Items[0].BadgeType))
+            if(!badgesByType.ContainsKey(tableData.Items[0].BadgeType))
             {
-                dic.Add(tableData.Items[0].BadgeType, new List<BadgeTableItem>());
+                badgesByType.Add(tableData.Items[0].BadgeType, new List<BadgeTableItem>());
             }
-            dic[tableData.Items[0].BadgeType].Add(tableData.Items[0]);
+            badgesByType[tableData.Items[0].BadgeType].Add(tableData.Items[0]);
         }
 
         // Dictionary value order is not guaranteed, so groups are ordered explicitly below.
-        var groups = new List<List<BadgeTableItem>>(dic.Values);
+        var groups = new List<List<BadgeTableItem>>(badgesByType.Values);
         mBadgeItems = groups.ConvertAll<List<BadgeItem>>((a) =>
         {
             return a.ConvertAll<BadgeItem>((b) =>
@@ -218,7 +218,7 @@ public class BadgePicUIPage : UIBasePage
     /// </summary>
     void FetchEnchantData()
     {
-        var dic = new Dictionary<int, List<EnchantTable>>();
+        var enchantsByType = new Dictionary<int, List<EnchantTable>>();
         var table = DataTableMgr.Instance.GetTableByName("enchants");
         var tableEnum = table.GetEnumerator();
         while (tableEnum.MoveNext())
@@ -227,14 +227,14 @@ public class BadgePicUIPage : UIBasePage
             if (tableData.EnchantType == 0)
                 continue;
             
-            if(!dic.ContainsKey(tableData.EnchantType))
+            if(!enchantsByType.ContainsKey(tableData.EnchantType))
             {
-                dic.Add(tableData.EnchantType, new List<EnchantTable>());
+                enchantsByType.Add(tableData.EnchantType, new List<EnchantTable>());
             }
-            dic[tableData.EnchantType].Add(tableData);
+            enchantsByType[tableData.EnchantType].Add(tableData);
         }
 
-        var groups = new List<List<EnchantTable>>(dic.Values);
+        var groups = new List<List<EnchantTable>>(enchantsByType.Values);
         mEnchantItems = groups.ConvertAll<List<EnchantItem>>((a) =>
         {
             return a.ConvertAll<EnchantItem>((b) =>
