@@ -350,12 +350,12 @@ public class BattleConfig : MonoBehaviour
 		// Packs one mode per byte, least significant first, e.g. 770 (0x0302) adds 2 then 3. Zero
 		// or a negative value adds nothing. A zero byte below a non-zero higher byte is added as
 		// mode 0.
-		int num = battleConfigTable.BattleBloodModes;
-		while (num > 0)
+		int packedModes = battleConfigTable.BattleBloodModes;
+		while (packedModes > 0)
 		{
-			int item = num % 256;
-			battle_blood_modes.Add(item);
-			num /= 256;
+			int mode = packedModes % 256;
+			battle_blood_modes.Add(mode);
+			packedModes /= 256;
 		}
 		// Multiplying by 0.0001f is the same fixed-point /10000 scale as above.
 		blood_mode_damage_rate = (float)battleConfigTable.BloodModeDamageRate * 0.0001f;
