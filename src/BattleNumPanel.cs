@@ -314,10 +314,10 @@ public class BattleNumPanel : MonoBehaviour
     void UpdateEfxFireShowState()
     {
         // The fire effect shows only while the combo is on screen and the battle UI is not hidden.
-        bool flag = isShowFight && mIsUIShow;
-        if (mEfxFire != null && mEfxFire.gameObject.activeSelf != flag)
+        bool showFire = isShowFight && mIsUIShow;
+        if (mEfxFire != null && mEfxFire.gameObject.activeSelf != showFire)
         {
-            mEfxFire.gameObject.SetActive(flag);
+            mEfxFire.gameObject.SetActive(showFire);
         }
     }
     #endregion
