@@ -1225,9 +1225,9 @@ public static class BattleShareData
         {
             // SafeToInt with 0.1f turns the float attributes into integers before they are joined.
             // Any other conversion here would give a different string and a different code.
-            string temp = item.actor.ID.ToString() + item.actor.Life.ToString() + LogicBattle.SafeToInt(item.actor.Attack, 0.1f).ToString() +
+            string fighterCode = item.actor.ID.ToString() + item.actor.Life.ToString() + LogicBattle.SafeToInt(item.actor.Attack, 0.1f).ToString() +
                             LogicBattle.SafeToInt(item.actor.Defense, 0.1f).ToString() + LogicBattle.SafeToInt(item.actor.MagicAttack, 0.1f).ToString() + LogicBattle.SafeToInt(item.actor.MagicDefense, 0.1f).ToString();
-            code += temp;
+            code += fighterCode;
         }
         code = MD5Util.Encode(code);
         code = code.Substring(0, 5);
@@ -1239,9 +1239,9 @@ public static class BattleShareData
         code = string.Empty;
         foreach (var item in startInfo.GetRightStartFighters())
         {
-            string temp = item.actor.ID.ToString() + item.actor.Life.ToString() + LogicBattle.SafeToInt(item.actor.Attack, 0.1f).ToString() +
+            string fighterCode = item.actor.ID.ToString() + item.actor.Life.ToString() + LogicBattle.SafeToInt(item.actor.Attack, 0.1f).ToString() +
                             LogicBattle.SafeToInt(item.actor.Defense, 0.1f).ToString() + LogicBattle.SafeToInt(item.actor.MagicAttack, 0.1f).ToString() + LogicBattle.SafeToInt(item.actor.MagicDefense, 0.1f).ToString();
-            code += temp;
+            code += fighterCode;
         }
         code = MD5Util.Encode(code);
         code = code.Substring(0, 5);
