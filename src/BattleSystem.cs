@@ -809,14 +809,14 @@ public class BattleSystem : MonoBehaviour
     void OnFlyWordResLoaded(GameObject[] gos)
     {
         BattleFlyWord flyword = gos[0].GetComponent<BattleFlyWord>(true);
-        BattleNumPanel num = gos[1].GetComponent<BattleNumPanel>(true);
+        BattleNumPanel numPanel = gos[1].GetComponent<BattleNumPanel>(true);
         if (flyword != null)
         {
             flyword.InitCanvas();
         }
-        if (num != null)
+        if (numPanel != null)
         {
-            num.InitCanvas();
+            numPanel.InitCanvas();
         }
 
         mLoadingStep = BattleLoadingStep.BattleLoadingStep_None;
