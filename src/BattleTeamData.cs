@@ -111,9 +111,9 @@ public class BattleTeamData
                     string strTeam = PlayerPrefs.GetString(string.Format(pid + "team.prefab.{0}", i));
                     string strCaptain = PlayerPrefs.GetString(string.Format(pid + "team.prefab.captain.{0}", i));
 
-                    string[] array = strTeam.Split(',');
-                    mPrefabTeams.Add(key[i], new int[] {int.Parse(array[0]), int.Parse(array[1]), int.Parse(array[2]), 
-					    int.Parse(array[3]), int.Parse(array[4])});
+                    string[] parts = strTeam.Split(',');
+                    mPrefabTeams.Add(key[i], new int[] {int.Parse(parts[0]), int.Parse(parts[1]), int.Parse(parts[2]), 
+					    int.Parse(parts[3]), int.Parse(parts[4])});
                     mPrefabTeamCaptains.Add(key[i], int.Parse(strCaptain));
                 }
                 key = null;
@@ -134,12 +134,12 @@ public class BattleTeamData
                     if (mDicTeams.ContainsKey(int.Parse(key[i]))) continue;
 
                     string strVal = PlayerPrefs.GetString(string.Format(pid + "team.type.{0}", key[i]));
-                    string[] array = strVal.Split(',');
+                    string[] parts = strVal.Split(',');
                     List<int> list = new List<int>();
                     list.AddRange(new int[]
 					    {
-						    int.Parse(array[0]), int.Parse(array[1]), int.Parse(array[2]), 
-						    int.Parse(array[3]), int.Parse(array[4])
+						    int.Parse(parts[0]), int.Parse(parts[1]), int.Parse(parts[2]), 
+						    int.Parse(parts[3]), int.Parse(parts[4])
 					    });
                     mDicTeams.Add(int.Parse(key[i]), list);
                 }
