@@ -31,9 +31,9 @@ public class BattleUIConfig : MonoBehaviour {
 			var ms = new MemoryStream(Convert.FromBase64String(asset.text));
 			// Layout: entry count, then pairs of integer type and sprite name. An empty name maps
 			// to a null sprite.
-			int num = TableBase.ReadVariant(ms);
-			skillFunctionTypeSpriteMap = new Dictionary<SkillFunctionType, Sprite>(num);
-			for (int i = 0; i < num; i++) {
+			int spriteCount = TableBase.ReadVariant(ms);
+			skillFunctionTypeSpriteMap = new Dictionary<SkillFunctionType, Sprite>(spriteCount);
+			for (int i = 0; i < spriteCount; i++) {
 				var skillType = (SkillFunctionType)TableBase.ReadInteger(ms);
 				var assetName = TableBase.ReadString(ms);
 				if (string.IsNullOrEmpty(assetName)) {
