@@ -96,14 +96,14 @@ public class BossRankRewardTable : TableBase
 	public static Dictionary<int, TableBase> Parser(Stream stream)
 	{
 		int count = ReadVariant(stream);
-		var dic = new Dictionary<int, TableBase>(count);
+		var result = new Dictionary<int, TableBase>(count);
 		for (int i = 0; i < count; ++i)
 		{
 			BossRankRewardTable element = new BossRankRewardTable();
 			element.Deserialize(stream);
-			dic.Add(element.id, element);
+			result.Add(element.id, element);
 		}
-		return dic;
+		return result;
 	}
 
 	[NoToLua]
@@ -113,9 +113,9 @@ public class BossRankRewardTable : TableBase
 		{
 			return null;
 		}
-		var dic = (Dictionary<object, object>)jsonData;
-		var ret = new Dictionary<int, TableBase>(dic.Count);
-		foreach (var item in dic)
+		var rows = (Dictionary<object, object>)jsonData;
+		var ret = new Dictionary<int, TableBase>(rows.Count);
+		foreach (var item in rows)
 		{
 			int id = (int)item.Key;
 			var element = (Dictionary<object, object>)item.Value;
@@ -134,9 +134,9 @@ public class BossRankRewardTable : TableBase
 				var reward = (List<object>)element["reward"];
 				data.Reward = new ItemData[reward.Count];
 				for (int i = 0; i < reward.Count; ++i) {
-					ItemData temp = new ItemData();
-					temp.Parse(reward[i]);
-					data.Reward [i] = temp;
+					ItemData rewardItem = new ItemData();
+					rewardItem.Parse(reward[i]);
+					data.Reward [i] = rewardItem;
 				}
 				ret.Add(id, data);
 			}
