@@ -200,12 +200,12 @@ public class BroadMessageMgr
 	{
 		if (response == null || response.Count == 0)
 			return;
-		JSONObject obj = response[0];
-		if (obj == null)
+		JSONObject notice = response[0];
+		if (notice == null)
 			return;
-		if ((int)obj[0].n == 11)
+		if ((int)notice[0].n == 11)
 		{
-			JSONObject item = obj[1];
+			JSONObject item = notice[1];
 			// Stored as {item[0] as an integer string, item[1], item[2]}. GetHeadHorn logs all
 			// three indexes, so every queued entry must keep at least three elements.
 			string[] shout = {((int)item[0].n).ToString(), item[1].str, item[2].str};
@@ -621,15 +621,15 @@ public class BroadMessageMgr
             for (int i = 0; i < mList.Count; ++i)
             {
                 STU_MSG_CONTENT story = mList[i];
-                bool b1 = false;
-                b1 = story.Type == myType;
-                if (b1 == false)
+                bool sameType = false;
+                sameType = story.Type == myType;
+                if (sameType == false)
                 {
                     continue;
                 }
                 else
                 {
-                    if (b1 == true)
+                    if (sameType == true)
                     ++iCount;
                     
                 }
