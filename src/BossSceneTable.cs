@@ -63,9 +63,9 @@ public class BossSceneTable : TableBase
 	{
 		// The row count comes first and also presizes the dictionary. A repeated id makes Add
 		// throw and ends the whole parse.
-		var num = TableBase.ReadVariant(stream);
-		var res = new Dictionary<int, TableBase>(num);
-		for (var i = 0; i < num; i++)
+		var count = TableBase.ReadVariant(stream);
+		var res = new Dictionary<int, TableBase>(count);
+		for (var i = 0; i < count; i++)
 		{
 			var value = new BossSceneTable();
 			value.Deserialize(stream);

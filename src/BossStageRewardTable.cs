@@ -45,9 +45,9 @@ public class BossStageRewardTable : TableBase
 	{
 		// The count prefix gives the number of rows. A duplicate id makes Add throw and stops the
 		// load.
-		var num = TableBase.ReadVariant(stream);
-		var res = new Dictionary<int, TableBase>(num);
-		for (var i = 0; i < num; i++)
+		var count = TableBase.ReadVariant(stream);
+		var res = new Dictionary<int, TableBase>(count);
+		for (var i = 0; i < count; i++)
 		{
 			var value = new BossStageRewardTable();
 			value.Deserialize(stream);
