@@ -100,9 +100,9 @@ public class BulletTable : TableBase
 	{
 		// The leading count gives the number of rows. A duplicated id throws on Add and stops
 		// parsing.
-		var num = TableBase.ReadVariant(stream);
-		var res = new Dictionary<int, TableBase>(num);
-		for (var i = 0; i < num; i++)
+		var count = TableBase.ReadVariant(stream);
+		var res = new Dictionary<int, TableBase>(count);
+		for (var i = 0; i < count; i++)
 		{
 			var value = new BulletTable();
 			value.Deserialize(stream);

@@ -54,9 +54,9 @@ public class BuyGoldTable : TableBase
 	}
 	public static Dictionary<int, TableBase> Parser(Stream stream)
 	{
-		var num = TableBase.ReadVariant(stream);
-		var res = new Dictionary<int, TableBase>(num);
-		for (var i = 0; i < num; i++)
+		var count = TableBase.ReadVariant(stream);
+		var res = new Dictionary<int, TableBase>(count);
+		for (var i = 0; i < count; i++)
 		{
 			var value = new BuyGoldTable();
 			value.Deserialize(stream);

@@ -27,9 +27,9 @@ public class ChallengeGameInfoTable : TableBase
 	public static Dictionary<int, TableBase> Parser(Stream stream)
 	{
 		// The count prefix presizes the result. A duplicate id throws and aborts the parse.
-		var num = TableBase.ReadVariant(stream);
-		var res = new Dictionary<int, TableBase>(num);
-		for (var i = 0; i < num; i++)
+		var count = TableBase.ReadVariant(stream);
+		var res = new Dictionary<int, TableBase>(count);
+		for (var i = 0; i < count; i++)
 		{
 			var value = new ChallengeGameInfoTable();
 			value.Deserialize(stream);

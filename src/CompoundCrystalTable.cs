@@ -49,9 +49,9 @@ public class CompoundCrystalTable : TableBase
 	public static Dictionary<int, TableBase> Parser(Stream stream)
 	{
 		// The row count comes first. A repeated id makes Add throw and ends the load.
-		var num = TableBase.ReadVariant(stream);
-		var res = new Dictionary<int, TableBase>(num);
-		for (var i = 0; i < num; i++)
+		var count = TableBase.ReadVariant(stream);
+		var res = new Dictionary<int, TableBase>(count);
+		for (var i = 0; i < count; i++)
 		{
 			var value = new CompoundCrystalTable();
 			value.Deserialize(stream);
