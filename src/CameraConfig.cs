@@ -107,14 +107,14 @@ public class CameraConfig
 	/// </summary>
 	private float TranslateFov(float fov)
 	{
-		float num = (float)Screen.width / (float)Screen.height;
-		float num2 = 1.77777779f;
+		float aspect = (float)Screen.width / (float)Screen.height;
+		float designAspect = 1.77777779f;
 		// The tolerance avoids recomputation and float drift when the screen is already 16:9.
-		if (PocHelper.FEqual(num, num2, 0.001f))
+		if (PocHelper.FEqual(aspect, designAspect, 0.001f))
 		{
 			return fov;
 		}
 		// 57.29578 converts radians back to degrees.
-		return Mathf.Atan(Mathf.Tan(Mathf.Deg2Rad * fov * 0.5f) * (num2 / num)) * 2f * 57.29578f;
+		return Mathf.Atan(Mathf.Tan(Mathf.Deg2Rad * fov * 0.5f) * (designAspect / aspect)) * 2f * 57.29578f;
 	}
 }
