@@ -597,27 +597,27 @@ internal class ChatDataMgr
     /// </summary>
     void AddPrivateContent(int playerId, int speakerid, string sender, string content)
     {
-        List<stChatContentItem> dic;
-        if (!mCachePrivateChatList.TryGetValue(playerId, out dic))
+        List<stChatContentItem> chatList;
+        if (!mCachePrivateChatList.TryGetValue(playerId, out chatList))
         {
-            dic = new List<stChatContentItem>();
-            mCachePrivateChatList.Add(playerId, dic);
+            chatList = new List<stChatContentItem>();
+            mCachePrivateChatList.Add(playerId, chatList);
         }
-        if (dic.Count < mMaxPrivateChatNum)
+        if (chatList.Count < mMaxPrivateChatNum)
         {
             stChatContentItem item = new stChatContentItem(speakerid, 0, sender, content, 0, TimeSync.LocalDateTime);
-            dic.Add(item);
+            chatList.Add(item);
         }
         else
         {
-            var item = dic[0];
-            dic.RemoveAt(0);
+            var item = chatList[0];
+            chatList.RemoveAt(0);
             item.sender = sender;
             item.content = content;
             item.playerId = speakerid;
             item.title = 0;
             item.recieveTime = TimeSync.LocalDateTime;
-            dic.Add(item);
+            chatList.Add(item);
         }
     }
 
@@ -781,11 +781,11 @@ internal class ChatDataMgr
     /// </summary>
     public List<stChatContentItem> ReadWhisperRecord(int playerId)
     {
-        List<stChatContentItem> dic;
-        if (mCachePrivateChatList.TryGetValue(playerId, out dic))
+        List<stChatContentItem> chatList;
+        if (mCachePrivateChatList.TryGetValue(playerId, out chatList))
         {
-            ChangeWhisperState(playerId, dic[0].sender, false);
-            return dic;
+            ChangeWhisperState(playerId, chatList[0].sender, false);
+            return chatList;
         }
         return null;
     }
