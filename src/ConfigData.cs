@@ -259,8 +259,7 @@ public class ConfigData
         int ret = int.Parse(vList[0].ToString());
         if (ret == 0)
         {
-            object obj = vList[1];
-            var extObj = (SelreNo.Ext)obj;
+            var extObj = (SelreNo.Ext)vList[1];
             byte[] pUnzipArray = extObj.Data;
 
             GameMgr.Instance.StartCoroutine(parseDownloadData(pUnzipArray));
@@ -295,8 +294,7 @@ public class ConfigData
         int ret = int.Parse(vList[0].ToString());
         if (ret == 0)
         {
-            object obj = vList[1];
-            var extObj = (SelreNo.Ext)obj;
+            var extObj = (SelreNo.Ext)vList[1];
             byte[] pUnzipArray = extObj.Data;
 
             GameMgr.Instance.StartCoroutine(parseDownloadSystable(pUnzipArray));
