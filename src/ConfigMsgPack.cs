@@ -180,9 +180,9 @@ public class ConfigMsgPack
             // here at the start of each call.
             this.mReadCount = 0;
             this.mDataCount = stream.Length;
-            object obj = _unpackb();
+            object result = _unpackb();
             Clean();
-            return obj;
+            return result;
         }
 
         private object DeSerializeValue(byte[] stream, int length, int offset)
@@ -191,9 +191,9 @@ public class ConfigMsgPack
             this.mOffset = offset;
             this.mReadCount = 0;
             this.mDataCount = length;
-            object obj = _unpackb();
+            object result = _unpackb();
             Clean();
-            return obj;
+            return result;
         }
 
         private object DeSerializeValue(string stream)
@@ -203,9 +203,9 @@ public class ConfigMsgPack
             this.mReadCount = 0;
             // mDataCount is the encoded byte count of the string.
             this.mDataCount = this.mStream.Length;
-            object obj = _unpackb();
+            object result = _unpackb();
             Clean();
-            return obj;
+            return result;
         }
 
         private void Clean()
@@ -652,30 +652,30 @@ public class ConfigMsgPack
             stream.Write(bytes, bytes.Length - offset, offset);
         }
 
-        private void _pack_integer(int v)
+        private void _pack_integer(int value)
         {
-            if (v < 0)
+            if (value < 0)
             {
-                if (v >= -32)
+                if (value >= -32)
                 {
-                    // Negative fixnum: the low byte of v in two's complement, e.g. -1 becomes
+                    // Negative fixnum: the low byte of value in two's complement, e.g. -1 becomes
                     // 0xff.
-                    _pack_bytes(v, 1);
+                    _pack_bytes(value, 1);
                 }
-                else if (v >= -Mathf.Pow(2, 7))
+                else if (value >= -Mathf.Pow(2, 7))
                 {
                     _pack_byte(0xd0);
-                    _pack_bytes(v, 1);
+                    _pack_bytes(value, 1);
                 }
-                else if (v >= -Mathf.Pow(2, 15))
+                else if (value >= -Mathf.Pow(2, 15))
                 {
                     _pack_byte(0xd1);
-                    _pack_bytes(v, 2);
+                    _pack_bytes(value, 2);
                 }
-                else if (v >= -Mathf.Pow(2, 31))
+                else if (value >= -Mathf.Pow(2, 31))
                 {
                     _pack_byte(0xd2);
-                    _pack_bytes(v, 4);
+                    _pack_bytes(value, 4);
                 }
                 else
                 {
@@ -684,24 +684,24 @@ public class ConfigMsgPack
             }
             else
             {
-                if (v <= 127)
+                if (value <= 127)
                 {
-                    _pack_bytes(v, 1);
+                    _pack_bytes(value, 1);
                 }
-                else if (v <= Mathf.Pow(2, 8) - 1)
+                else if (value <= Mathf.Pow(2, 8) - 1)
                 {
                     _pack_byte(0xcc);
-                    _pack_bytes(v, 1);
+                    _pack_bytes(value, 1);
                 }
-                else if (v <= Mathf.Pow(2, 16) - 1)
+                else if (value <= Mathf.Pow(2, 16) - 1)
                 {
                     _pack_byte(0xcd);
-                    _pack_bytes(v, 2);
+                    _pack_bytes(value, 2);
                 }
-                else if (v <= Mathf.Pow(2, 32) - 1)
+                else if (value <= Mathf.Pow(2, 32) - 1)
                 {
                     _pack_byte(0xce);
-                    _pack_bytes(v, 4);
+                    _pack_bytes(value, 4);
                 }
                 else
                 {
@@ -710,33 +710,33 @@ public class ConfigMsgPack
             }
         }
 
-        private void _pack_long(long v)
+        private void _pack_long(long value)
         {
-            if (v < 0)
+            if (value < 0)
             {
-                if (v >= -32)
+                if (value >= -32)
                 {
-                    _pack_bytes(v, 1);
+                    _pack_bytes(value, 1);
                 }
-                else if (v >= -Mathf.Pow(2, 7))
+                else if (value >= -Mathf.Pow(2, 7))
                 {
                     _pack_byte(0xd0);
-                    _pack_bytes(v, 1);
+                    _pack_bytes(value, 1);
                 }
-                else if (v >= -Mathf.Pow(2, 15))
+                else if (value >= -Mathf.Pow(2, 15))
                 {
                     _pack_byte(0xd1);
-                    _pack_bytes(v, 2);
+                    _pack_bytes(value, 2);
                 }
-                else if (v >= -Mathf.Pow(2, 31))
+                else if (value >= -Mathf.Pow(2, 31))
                 {
                     _pack_byte(0xd2);
-                    _pack_bytes(v, 4);
+                    _pack_bytes(value, 4);
                 }
-                else if (v >= -Mathf.Pow(2, 63))
+                else if (value >= -Mathf.Pow(2, 63))
                 {
                     _pack_byte(0xd3);
-                    _pack_bytes(v, 8);
+                    _pack_bytes(value, 8);
                 }
                 else
                 {
@@ -745,29 +745,29 @@ public class ConfigMsgPack
             }
             else
             {
-                if (v <= 127)
+                if (value <= 127)
                 {
-                    _pack_bytes(v, 1);
+                    _pack_bytes(value, 1);
                 }
-                else if (v <= Mathf.Pow(2, 8) - 1)
+                else if (value <= Mathf.Pow(2, 8) - 1)
                 {
                     _pack_byte(0xcc);
-                    _pack_bytes(v, 1);
+                    _pack_bytes(value, 1);
                 }
-                else if (v <= Mathf.Pow(2, 16) - 1)
+                else if (value <= Mathf.Pow(2, 16) - 1)
                 {
                     _pack_byte(0xcd);
-                    _pack_bytes(v, 2);
+                    _pack_bytes(value, 2);
                 }
-                else if (v <= Mathf.Pow(2, 32) - 1)
+                else if (value <= Mathf.Pow(2, 32) - 1)
                 {
                     _pack_byte(0xce);
-                    _pack_bytes(v, 4);
+                    _pack_bytes(value, 4);
                 }
-                else if (v <= Mathf.Pow(2, 64) - 1)
+                else if (value <= Mathf.Pow(2, 64) - 1)
                 {
                     _pack_byte(0xcf);
-                    _pack_bytes(v, 8);
+                    _pack_bytes(value, 8);
                 }
                 else
                 {
