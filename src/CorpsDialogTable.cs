@@ -130,9 +130,9 @@ public class CorpsDialogTable : TableBase
         for (int i = 0; i < count; ++i) 
         {
             int key = ReadInteger(stream);
-            stCorpsDialogItem val = new stCorpsDialogItem();
-            val.Deserialize(stream);
-            Items.Add(key, val);
+            stCorpsDialogItem dialog = new stCorpsDialogItem();
+            dialog.Deserialize(stream);
+            Items.Add(key, dialog);
         }
     }
 
@@ -143,9 +143,9 @@ public class CorpsDialogTable : TableBase
 
         for (int i = 0; i < count; ++i)
         {
-            CorpsDialogTable val = new CorpsDialogTable();
-            val.Deserialize(stream);
-            datas.Add(val.id, val);
+            CorpsDialogTable row = new CorpsDialogTable();
+            row.Deserialize(stream);
+            datas.Add(row.id, row);
         }
 
         return datas;
@@ -169,18 +169,18 @@ public class CorpsDialogTable : TableBase
 
             try
             {
-                CorpsDialogTable val = new CorpsDialogTable();
-                val.id = _id;
+                CorpsDialogTable row = new CorpsDialogTable();
+                row.id = _id;
                 // Keys must already be boxed ints. The cast throws on any other key type.
-                val.Items = new Dictionary<int, stCorpsDialogItem>(data.Count);
-                foreach (KeyValuePair<object, object> item2 in data)
+                row.Items = new Dictionary<int, stCorpsDialogItem>(data.Count);
+                foreach (KeyValuePair<object, object> dialogPair in data)
                 {
-                    int key = (int)item2.Key;
-                    stCorpsDialogItem val2 = new stCorpsDialogItem();
-                    val2.Parse(item2.Value as Dictionary<object, object>);
-                    val.Items.Add(key, val2);
+                    int key = (int)dialogPair.Key;
+                    stCorpsDialogItem dialog = new stCorpsDialogItem();
+                    dialog.Parse(dialogPair.Value as Dictionary<object, object>);
+                    row.Items.Add(key, dialog);
                 }
-                datas.Add(_id, val);
+                datas.Add(_id, row);
             }
             catch (Exception e)
             {
@@ -200,9 +200,9 @@ public class CorpsDialogTable : TableBase
         Dictionary<int, stCorpsDialogItem> newItems = new Dictionary<int, stCorpsDialogItem>();
         foreach (var item in Items)
         {
-            stCorpsDialogItem tmp = item.Value;
-            tmp.Translate();
-            newItems[item.Key] = tmp;
+            stCorpsDialogItem dialog = item.Value;
+            dialog.Translate();
+            newItems[item.Key] = dialog;
         }
 
         Items = newItems;
