@@ -491,8 +491,8 @@ public class CrossServiceResourceData
         ItemData[] tReward = new ItemData[mCurrentDifficulty.BaseReward.Length];
         for (int i = 0; i < tReward.Length; i++)
         {
-            ItemData temp = mCurrentDifficulty.BaseReward[i];
-            tReward[i] = new ItemData(temp.ID, temp.Type, temp.Count);
+            ItemData baseReward = mCurrentDifficulty.BaseReward[i];
+            tReward[i] = new ItemData(baseReward.ID, baseReward.Type, baseReward.Count);
             if (tReward[i].ID == tRewardPlusID)
             {
                 // RewardPlusValue is in units of 1/10000 and the result is rounded down. For
