@@ -566,10 +566,10 @@ public class DalmaCard
     /// Changes only the timing fields. The day start and end are not recalculated until
     /// UpdateToDayStartTime runs.
     /// </summary>
-    public void ForceSetRoundTimes(int t0, int t1, int t2)
+    public void ForceSetRoundTimes(int dailyStartTime, int prepareSeconds, int selectSeconds)
     {
-        DailyStartTime = t0;
-        PrepareSeconds = t1;
-        SelectSeconds = t2;
+        DailyStartTime = dailyStartTime;
+        PrepareSeconds = prepareSeconds;
+        SelectSeconds = selectSeconds;
     }
 }
