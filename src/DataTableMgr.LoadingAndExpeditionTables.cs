@@ -163,10 +163,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (ActivityBlackMarketOpenTable)tmp;
+        return (row == null) ? null : (ActivityBlackMarketOpenTable)row;
     }
 
     public ActivityBlackMarketTable GetBlackMarketTable(int id)
@@ -175,10 +175,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (ActivityBlackMarketTable)tmp;
+        return (row == null) ? null : (ActivityBlackMarketTable)row;
     }
     
 
@@ -215,10 +215,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (TreasureGameIslandTable)tmp;
+        return (row == null) ? null : (TreasureGameIslandTable)row;
     }
 
     public ExperienceSceneTable GetExperienceSceneTable(Int32 id)
@@ -227,10 +227,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (ExperienceSceneTable)tmp;
+        return (row == null) ? null : (ExperienceSceneTable)row;
     }
 
     public MagicClashSceneTable GetMagicClashSceneTable(Int32 id)
@@ -239,10 +239,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (MagicClashSceneTable)tmp;
+        return (row == null) ? null : (MagicClashSceneTable)row;
     }
     
     public GoldSceneTable GetGoldSceneTable(Int32 id)
@@ -251,10 +251,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (GoldSceneTable)tmp;
+        return (row == null) ? null : (GoldSceneTable)row;
     }
 
     public GoldClashRewardsTable GetGoldClashRewardsTable(Int32 id)
@@ -263,10 +263,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (GoldClashRewardsTable)tmp;
+        return (row == null) ? null : (GoldClashRewardsTable)row;
     }
 
     public MagicClashRewardsTable GetMagicClashRewardsTable(Int32 id)
@@ -275,10 +275,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (MagicClashRewardsTable)tmp;
+        return (row == null) ? null : (MagicClashRewardsTable)row;
     }
     
     public LuckyRouletteTable GetLuckyRouletteTable(int id)
@@ -287,10 +287,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (LuckyRouletteTable)tmp;
+        return (row == null) ? null : (LuckyRouletteTable)row;
     }
     
     public LuckyRouletteTables GetLuckyRouletteTable2(int id)
@@ -299,10 +299,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (LuckyRouletteTables)tmp;
+        return (row == null) ? null : (LuckyRouletteTables)row;
     }
 
     public BossStageRewardTable GetBossStageRewardTable(int id)
@@ -311,10 +311,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (BossStageRewardTable)tmp;
+        return (row == null) ? null : (BossStageRewardTable)row;
     }
 
     public RechargeRankRewardTable GetRechargeRankRewardTable(int id)
@@ -323,10 +323,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (RechargeRankRewardTable)tmp;
+        return (row == null) ? null : (RechargeRankRewardTable)row;
     }
 
     /// <summary>
@@ -350,10 +350,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (RechargePointRewardTable)tmp;
+        return (row == null) ? null : (RechargePointRewardTable)row;
     }
 
     public RechargeRankConfigTable GetRechargeRankConfigTable(int id)
@@ -362,10 +362,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (RechargeRankConfigTable)tmp;
+        return (row == null) ? null : (RechargeRankConfigTable)row;
     }
 
     public NewTurnTableRankRewardTable GetNewTurnTableRankRewardTable(int id)
@@ -374,10 +374,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (NewTurnTableRankRewardTable)tmp;
+        return (row == null) ? null : (NewTurnTableRankRewardTable)row;
     }
 
     public NewTurnTableBaseConfigTable GetNewTurnTableBaseConfigTable(int id)
@@ -386,10 +386,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (NewTurnTableBaseConfigTable)tmp;
+        return (row == null) ? null : (NewTurnTableBaseConfigTable)row;
     }
 
     public NewTurnTablePointRewardTable GetNewTurnTablePointRewardTable(int id)
@@ -398,10 +398,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (NewTurnTablePointRewardTable)tmp;
+        return (row == null) ? null : (NewTurnTablePointRewardTable)row;
     }
 
     public NewTurnTableSpecialRewardConfigTable GetNewTurnTableSpecialRewardConfigTable(int id)
@@ -410,10 +410,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (NewTurnTableSpecialRewardConfigTable)tmp;
+        return (row == null) ? null : (NewTurnTableSpecialRewardConfigTable)row;
     }
 
     /// <summary>
@@ -436,10 +436,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (HeroicIllustrationsTable)tmp;
+        return (row == null) ? null : (HeroicIllustrationsTable)row;
     }
 
     public SeckillItemTable GetSeckillItemTable(int id)
@@ -448,10 +448,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (SeckillItemTable)tmp;
+        return (row == null) ? null : (SeckillItemTable)row;
     }
 
     public SeckillTimeTable GetSeckillTimeTable(int id)
@@ -460,10 +460,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (SeckillTimeTable)tmp;
+        return (row == null) ? null : (SeckillTimeTable)row;
     }
 
     /// <summary>
@@ -509,10 +509,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (NewShouChongTable)tmp;
+        return (row == null) ? null : (NewShouChongTable)row;
     }
 
     public TreasureGameSceneTable GetTreasureGameSceneTable(int id)
@@ -521,10 +521,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (TreasureGameSceneTable)tmp;
+        return (row == null) ? null : (TreasureGameSceneTable)row;
     }
 
     public BadgeAttrTable GetBadgeAttrTable(int id)
@@ -533,10 +533,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (BadgeAttrTable)tmp;
+        return (row == null) ? null : (BadgeAttrTable)row;
     }
     
     public EnchantTable GetEnchantTable(int id)
@@ -545,10 +545,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return tmp as EnchantTable;
+        return row as EnchantTable;
     }
 
     //远征内船坞活动
@@ -558,10 +558,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return tmp as ShipActivityTable;
+        return row as ShipActivityTable;
     }
 
     //船坞乱斗活动
@@ -571,10 +571,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return tmp as ShipCorpsWarTable;
+        return row as ShipCorpsWarTable;
     }
 
     /// <summary>
@@ -625,10 +625,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return tmp as AdventureSceneSpecialTable;
+        return row as AdventureSceneSpecialTable;
     }
     
     //冒险关卡扫荡信息
@@ -638,10 +638,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return tmp as AdventureSceneSweepTable;
+        return row as AdventureSceneSweepTable;
     }
 
     /// <summary>
@@ -654,19 +654,19 @@ public partial class DataTableMgr
         if (null == table)
             return null;
         
-        TableBase tmp = null;
+        TableBase row = null;
 
         {
             var enumerator = table.GetEnumerator();
 
             if (enumerator.MoveNext())
             {
-                tmp = enumerator.Current.Value;
+                row = enumerator.Current.Value;
             }
             enumerator.Dispose();
         }
 
-        return tmp as TreasureShipGameCommonInfoTable;
+        return row as TreasureShipGameCommonInfoTable;
     }
 
     public TreasureShipGameOppoConfigTable GetTreasureShipGameOppoConfigTable(int id)
@@ -675,10 +675,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : tmp as TreasureShipGameOppoConfigTable;
+        return (row == null) ? null : row as TreasureShipGameOppoConfigTable;
     }
 
     public AdventureShopTable GetAdventureShopTable(int id)
@@ -687,10 +687,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : tmp as AdventureShopTable;
+        return (row == null) ? null : row as AdventureShopTable;
     }
 
     public QuestOpenInfoTable GetQuestOpenInfoTable(int id)
@@ -699,10 +699,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : tmp as QuestOpenInfoTable;
+        return (row == null) ? null : row as QuestOpenInfoTable;
     }
 
     /// <summary>
@@ -714,19 +714,19 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
+        TableBase row = null;
 
         {
             var enumerator = table.GetEnumerator();
 
             if (enumerator.MoveNext())
             {
-                tmp = enumerator.Current.Value;
+                row = enumerator.Current.Value;
             }
             enumerator.Dispose();
         }
 
-        return tmp as DiceDebugArgsTable;
+        return row as DiceDebugArgsTable;
     }
 
     public AllianceWarSettingTable GetAllianceWarSettingTable(int id)
@@ -735,10 +735,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return tmp as AllianceWarSettingTable;
+        return row as AllianceWarSettingTable;
     }
 
     /// <summary>
@@ -845,10 +845,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (UISwitchTable)tmp;
+        return (row == null) ? null : (UISwitchTable)row;
     }
 
     public SensitiveWordTable GetSensitiveWordTable(int id)
@@ -857,10 +857,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (SensitiveWordTable)tmp;
+        return (row == null) ? null : (SensitiveWordTable)row;
     }
 
     public FreightCommonInfoTable GetFreightCommonInfoTable(int id)
@@ -869,10 +869,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (FreightCommonInfoTable)tmp;
+        return (row == null) ? null : (FreightCommonInfoTable)row;
     }
 
     public FreightPortInfoTable GetFreightPortInfoTable(int id)
@@ -881,10 +881,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (FreightPortInfoTable)tmp;
+        return (row == null) ? null : (FreightPortInfoTable)row;
     }
 
     public FreightShipInfoTable GetFreightShipInfoTable(int id)
@@ -893,10 +893,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (FreightShipInfoTable)tmp;
+        return (row == null) ? null : (FreightShipInfoTable)row;
     }
 
     public FreightCalendarInfoTable GetFreightCalendarInfoTable(int id)
@@ -905,10 +905,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (FreightCalendarInfoTable)tmp;
+        return (row == null) ? null : (FreightCalendarInfoTable)row;
     }    
 
     public FreightRankInfoTable GetFreightRankInfoTable(int id)
@@ -917,10 +917,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (FreightRankInfoTable)tmp;
+        return (row == null) ? null : (FreightRankInfoTable)row;
     }
 
     public CrystalItemTable GetCrystalItemTable(int id)
@@ -929,10 +929,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (CrystalItemTable)tmp;
+        return (row == null) ? null : (CrystalItemTable)row;
     }
 
     public CompoundCrystalTable GetCompoundCrystalTable(int id)
@@ -941,10 +941,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (CompoundCrystalTable)tmp;
+        return (row == null) ? null : (CompoundCrystalTable)row;
     }
 
     public EquipBreakThrouhtTable GetEquipBreakThrouhtTable(int id)
@@ -953,10 +953,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (EquipBreakThrouhtTable)tmp;
+        return (row == null) ? null : (EquipBreakThrouhtTable)row;
     }
 
     public ImbueSrystalTable GetImbueSrystalTable(int id)
@@ -965,10 +965,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (ImbueSrystalTable)tmp;
+        return (row == null) ? null : (ImbueSrystalTable)row;
     }
 
 
@@ -978,10 +978,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (YuanZhengSceneInfoTable)tmp;
+        return (row == null) ? null : (YuanZhengSceneInfoTable)row;
     }
 
     /// <summary>
@@ -998,8 +998,7 @@ public partial class DataTableMgr
         {
             if ((iter as YuanZhengSceneInfoTable).data.ContainsKey(id))
             {
-                YuanZhengSceneInfoTable.stYuanZhengSceneInfoParam temp = (iter as YuanZhengSceneInfoTable).data[id];
-                return temp.TargetBuffList;
+                return (iter as YuanZhengSceneInfoTable).data[id].TargetBuffList;
             }
         }
         
@@ -1041,7 +1040,7 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
+        TableBase row = null;
 
 
         {
@@ -1049,12 +1048,12 @@ public partial class DataTableMgr
             
             if (enumerator.MoveNext())
             {
-                tmp = enumerator.Current.Value;
+                row = enumerator.Current.Value;
             }
             enumerator.Dispose() ;
         }
 
-        return tmp as BossSceneTable;
+        return row as BossSceneTable;
     }
 
     /// <summary>
@@ -1063,10 +1062,10 @@ public partial class DataTableMgr
     /// </summary>
     public List<int> GetYuanZhengShipBuff(int shipId, int shipLevel)
     {
-        YuanZhengShipInfoTable temp = GetYuanZhengShipInfoTable(shipId);
-        if(temp != null && temp.data.ContainsKey(shipLevel))
+        YuanZhengShipInfoTable shipTable = GetYuanZhengShipInfoTable(shipId);
+        if(shipTable != null && shipTable.data.ContainsKey(shipLevel))
         {
-            return temp.data[shipLevel].BuffIDList;
+            return shipTable.data[shipLevel].BuffIDList;
         }
 
         return null;
@@ -1079,10 +1078,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (YuanZhengSceneRewardBoxTable)tmp;
+        return (row == null) ? null : (YuanZhengSceneRewardBoxTable)row;
     }
 
     public YuanZhengCalendarInfoTable GetYuanZhengCalendarInfoTable(int id)
@@ -1091,10 +1090,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (YuanZhengCalendarInfoTable)tmp;
+        return (row == null) ? null : (YuanZhengCalendarInfoTable)row;
     }
 
     public YuanZhengShipInfoTable GetYuanZhengShipInfoTable(int id)
@@ -1103,10 +1102,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (YuanZhengShipInfoTable)tmp;
+        return (row == null) ? null : (YuanZhengShipInfoTable)row;
     }
         
     public YuanZhengResetInfoTable GetYuanZhengResetInfoTable(int id)
@@ -1115,10 +1114,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (YuanZhengResetInfoTable)tmp;
+        return (row == null) ? null : (YuanZhengResetInfoTable)row;
     }
 
     public ServerNameDesTable GetServerNameDesTable(int id)
@@ -1127,10 +1126,10 @@ public partial class DataTableMgr
         if (null == table)
             return null;
 
-        TableBase tmp = null;
-        table.TryGetValue(id, out tmp);
+        TableBase row = null;
+        table.TryGetValue(id, out row);
 
-        return (tmp == null) ? null : (ServerNameDesTable)tmp;
+        return (row == null) ? null : (ServerNameDesTable)row;
     }
 
     /// <summary>
