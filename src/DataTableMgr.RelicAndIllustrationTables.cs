@@ -656,9 +656,9 @@ public partial class DataTableMgr
     {
         foreach (var item in mTableData)
         {
-            foreach (var v in item.Value)
+            foreach (var row in item.Value)
             {
-                v.Value.Translate();
+                row.Value.Translate();
             }
         }
     }
@@ -668,9 +668,9 @@ public partial class DataTableMgr
         Dictionary<int, TableBase> table = null;
         if (mTableData.TryGetValue(name, out table))
         {
-            foreach (var v in table)
+            foreach (var row in table)
             {
-                v.Value.Translate();
+                row.Value.Translate();
             }
         }
     }
