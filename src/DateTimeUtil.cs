@@ -45,8 +45,8 @@ public class DateTimeUtil
         long subValue;
         // Both times are cut to midnight before subtracting, so this counts calendar-day
         // boundaries, e.g. 23:59 yesterday to 00:01 today gives 1.
-        DateTime s1 = nowTime.Subtract(nowTime.TimeOfDay);
-        subValue = s1.Ticks - time.Subtract(time.TimeOfDay).Ticks;
+        DateTime nowMidnight = nowTime.Subtract(nowTime.TimeOfDay);
+        subValue = nowMidnight.Ticks - time.Subtract(time.TimeOfDay).Ticks;
         int canChargeDays = (int)(subValue / eachDayTimeStamp);
         return canChargeDays;
     }
