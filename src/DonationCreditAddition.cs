@@ -132,9 +132,9 @@ public class DailyConsumeActivityRewardTable : TableBase
 
         for (int i = 0; i < count; ++i)
         {
-            DailyConsumeActivityRewardTable val = new DailyConsumeActivityRewardTable();
-            val.Deserialize(stream);
-            datas.Add(val.id, val);
+            DailyConsumeActivityRewardTable row = new DailyConsumeActivityRewardTable();
+            row.Deserialize(stream);
+            datas.Add(row.id, row);
         }
 
         return datas;
@@ -158,16 +158,16 @@ public class DailyConsumeActivityRewardTable : TableBase
 
             try
             {
-                DailyConsumeActivityRewardTable val = new DailyConsumeActivityRewardTable();
-                val.id = _id;
+                DailyConsumeActivityRewardTable row = new DailyConsumeActivityRewardTable();
+                row.id = _id;
                 // On a new instance data is always null, so the Clear branch never runs here.
-                if (val.data == null)
+                if (row.data == null)
                 {
-                    val.data = new Dictionary<int, stDailyConsumeActivityRewardParam>(data.Count);
+                    row.data = new Dictionary<int, stDailyConsumeActivityRewardParam>(data.Count);
                 }
                 else
                 {
-                    val.data.Clear();
+                    row.data.Clear();
                 }
 
                 foreach (KeyValuePair<object, object> dataItem in data)
@@ -190,9 +190,9 @@ public class DailyConsumeActivityRewardTable : TableBase
                         reward.Rewards[tmpIndex] = itemData;
                     }
 
-                    val.data.Add(index, reward);
+                    row.data.Add(index, reward);
                 }
-                datas.Add(_id, val);
+                datas.Add(_id, row);
             }
             catch (Exception e)
             {
@@ -254,9 +254,9 @@ public class DalmaCardOpenTimeTable : TableBase
 
         for (int i = 0; i < count; i++)
         {
-            DalmaCardOpenTimeTable val = new DalmaCardOpenTimeTable();
-            val.Deserialize(stream);
-            datas.Add(val.id, val);
+            DalmaCardOpenTimeTable row = new DalmaCardOpenTimeTable();
+            row.Deserialize(stream);
+            datas.Add(row.id, row);
         }
 
         return datas;
@@ -273,21 +273,21 @@ public class DalmaCardOpenTimeTable : TableBase
         Dictionary<int, TableBase> datas = new Dictionary<int, TableBase>();
         using (var itor = dataList.GetEnumerator())
         {
-            DalmaCardOpenTimeTable val;
+            DalmaCardOpenTimeTable row;
             while (itor.MoveNext())
             {
-                val = new DalmaCardOpenTimeTable();
-                val.id = (int)itor.Current.Key;
+                row = new DalmaCardOpenTimeTable();
+                row.id = (int)itor.Current.Key;
                 try
                 {
                     var data = itor.Current.Value as Dictionary<object, object>;
-                    val.begin_time = (string)data["begin_time"];
-                    val.end_time = (string)data["end_time"];
-                    val.picking_time = (int)data["picking_time"];
+                    row.begin_time = (string)data["begin_time"];
+                    row.end_time = (string)data["end_time"];
+                    row.picking_time = (int)data["picking_time"];
                     // The JSON field order does not matter. The binary order puts ready_time
                     // before picking_time.
-                    val.ready_time = (int)data["ready_time"];
-                    datas.Add(val.id, val);
+                    row.ready_time = (int)data["ready_time"];
+                    datas.Add(row.id, row);
                 }
                 catch (Exception e)
                 {
@@ -358,9 +358,9 @@ public class DanmuCostTable : TableBase
 
         for (int i = 0; i < count; ++i)
         {
-            DanmuCostTable val = new DanmuCostTable();
-            val.Deserialize(stream);
-            datas.Add(val.id, val);
+            DanmuCostTable row = new DanmuCostTable();
+            row.Deserialize(stream);
+            datas.Add(row.id, row);
         }
 
         return datas;
@@ -379,16 +379,16 @@ public class DanmuCostTable : TableBase
         Dictionary<int, TableBase> datas = new Dictionary<int, TableBase>();
         using (Dictionary<object, object>.Enumerator itor = (obj as Dictionary<object, object>).GetEnumerator())
         {
-            DanmuCostTable val;
+            DanmuCostTable row;
             while (itor.MoveNext())
             {
-                val = new DanmuCostTable();
-                val.id = (int)itor.Current.Key;
+                row = new DanmuCostTable();
+                row.id = (int)itor.Current.Key;
                 try
                 {
                     Dictionary<object, object> data = itor.Current.Value as Dictionary<object, object>;
-                    val.CostItems = ProtoItemInfo.ParseArrayFromConfigObject(data["cost"]);
-                    datas.Add(val.id, val);
+                    row.CostItems = ProtoItemInfo.ParseArrayFromConfigObject(data["cost"]);
+                    datas.Add(row.id, row);
                 }
                 catch (Exception e)
                 {
