@@ -422,12 +422,12 @@ public class DungeonItem : IComparable<DungeonItem>
                 {
                     // Waves with no rows stay null in the array. For example, rows for waves 0 and
                     // 2 give a length of 3 with index 1 null.
-                    PlayerActor[][] arr = new PlayerActor[maxWave + 1][];
+                    PlayerActor[][] waves = new PlayerActor[maxWave + 1][];
                     foreach (KeyValuePair<int, List<PlayerActor>> kvp in waveList)
                     {
-                        arr[kvp.Key] = kvp.Value.ToArray();
+                        waves[kvp.Key] = kvp.Value.ToArray();
                     }
-                    return arr;
+                    return waves;
                 }
             }
         }
@@ -959,14 +959,14 @@ public class DungeonItem : IComparable<DungeonItem>
         int result = (int)response[0].n;
         if (result == 0)
         {
-            JSONObject arr = response[1];
+            JSONObject replyData = response[1];
             // The token from the start reply is sent back in every settle request for this battle.
-            mToken = arr[0][0].str;
+            mToken = replyData[0][0].str;
             // Pre-battle check data is present only when the reply carries a second, non-empty
             // element.
-            if (arr.Count > 1 && arr[1].Count > 0) // 战前校验比分
+            if (replyData.Count > 1 && replyData[1].Count > 0) // 战前校验比分
             {
-                BattleShareData.LastVerifyServerTeamData = arr[1];
+                BattleShareData.LastVerifyServerTeamData = replyData[1];
             }
             GameMgr.Instance.LocalPlayerInfo.SceneMgr.StartedBattle = true;
             EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_START_DUNGEON, result));
@@ -1270,9 +1270,9 @@ public class DungeonItem : IComparable<DungeonItem>
         {
             // Reply layout: [0] items, [1] level, [2] exp, [3] gold, [4] credits, [5] stamina, [6]
             // stamina time, [7] equipment.
-            JSONObject arr = response[1];
-            JSONObject itemsJson = arr[0];
-            JSONObject equipsJson = arr[7];
+            JSONObject replyData = response[1];
+            JSONObject itemsJson = replyData[0];
+            JSONObject equipsJson = replyData[7];
             LocalPlayerInfoData local = GameMgr.Instance.LocalPlayerInfo;
 
             List<VirtualItem> vitems = new List<VirtualItem>();
@@ -1305,12 +1305,12 @@ public class DungeonItem : IComparable<DungeonItem>
                 }
             }
 
-            local.Level = (int)arr[1].n;
-            local.CurrentExp = (int)arr[2].n;
-            local.Gold = (int)arr[3].n;
-            local.Credit = (int)arr[4].n;
-            local.CurrentStamina = (int)arr[5].n;
-            local.StaminaTimeClock.LastTimeSeconds = arr[6].n + 1;
+            local.Level = (int)replyData[1].n;
+            local.CurrentExp = (int)replyData[2].n;
+            local.Gold = (int)replyData[3].n;
+            local.Credit = (int)replyData[4].n;
+            local.CurrentStamina = (int)replyData[5].n;
+            local.StaminaTimeClock.LastTimeSeconds = replyData[6].n + 1;
 
             vitems = local.Inventory.SortItemByQuaily(vitems);
 
