@@ -324,11 +324,11 @@ public class EnchantData
             if (item.Count > 1)
             {
                 int crystalID = item[0].i;
-                int num = item[1].i;
+                int count = item[1].i;
                 // A repeated crystal ID keeps the first count and ignores later ones.
                 if (!mUseCrystalDic.ContainsKey(crystalID))
                 {
-                    mUseCrystalDic.Add(crystalID, num);
+                    mUseCrystalDic.Add(crystalID, count);
                 }
             }
         }
@@ -365,12 +365,12 @@ public class EnchantData
         foreach (KeyValuePair<int, int> item in mUseCrystalDic)
         {
             int crystalID = item.Key;
-            int num = item.Value;
+            int count = item.Value;
             CrystalItemTable crystalData = DataTableMgr.Instance.GetCrystalItemTable(crystalID);
             if (crystalData != null)
             {
                 // E.g. 3 crystals of exp 20 add 60 exp.
-                mEnchantExp += crystalData.Exp * num;
+                mEnchantExp += crystalData.Exp * count;
                 //key教阵营类型，然后不同的铸魂属性做为value的key
                 int campType = crystalData.CampType;
                 int campAttackType = crystalData.AttrType;
@@ -387,11 +387,11 @@ public class EnchantData
                 {
                     // Buff levels are summed per BuffID across all crystals sharing it, and are
                     // recorded even when the buff table row is missing.
-                    mBuffLevelDic.Add(crystalData.BuffID, (crystalData.Addition * num));
+                    mBuffLevelDic.Add(crystalData.BuffID, (crystalData.Addition * count));
                 }
                 else
                 {
-                    mBuffLevelDic[crystalData.BuffID] += crystalData.Addition * num;
+                    mBuffLevelDic[crystalData.BuffID] += crystalData.Addition * count;
                 }
 
                 RoleBuffFunctionTable buffConfig = DataTableMgr.Instance.GetRoleBuffFunTable(crystalData.BuffID);
@@ -405,13 +405,13 @@ public class EnchantData
                         plusItem.PlusType = campAttackType;
                         // Same sign rule as CrystalItem: AttrType 1 positive, others negative;
                         // e.g. value 50, addition 2, count 3 gives 300.
-                        plusItem.PlusValue = buffParam.Value * crystalData.Addition * num * (crystalData.AttrType == 1 ? 1 : -1);
+                        plusItem.PlusValue = buffParam.Value * crystalData.Addition * count * (crystalData.AttrType == 1 ? 1 : -1);
                         subCrystalPlusDic.Add(campAttackType, plusItem);
                     }
                     else
                     {
                         // Crystals with the same camp and attribute type merge into one entry.
-                        plusItem.PlusValue += buffParam.Value * crystalData.Addition * num * (crystalData.AttrType == 1 ? 1 : -1);
+                        plusItem.PlusValue += buffParam.Value * crystalData.Addition * count * (crystalData.AttrType == 1 ? 1 : -1);
                     }
                 }
             }
