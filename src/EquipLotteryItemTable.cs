@@ -74,17 +74,17 @@ public class EquipLotteryItemTable : TableBase
 	public static Dictionary<int, TableBase> Parser(Stream stream)
 	{
 		var count = TableBase.ReadVariant(stream);
-		var obj = new Dictionary<int, TableBase>(count);
+		var result = new Dictionary<int, TableBase>(count);
 		for (var i = 0; i < count; i++)
 		{
 			var item = new EquipLotteryItemTable();
 			item.Deserialize(stream);
 			
 			// Duplicate ids throw here and stop the whole load.
-			obj.Add(item.id, item);
+			result.Add(item.id, item);
 		}
 		
-		return obj;
+		return result;
 	}
 	
 	public static Dictionary<int, TableBase> Converter(object jsonData)
@@ -93,7 +93,7 @@ public class EquipLotteryItemTable : TableBase
 		
 		// 尽可能的预分配和重用空间，避免频繁内存分配
 		var table = (Dictionary<object, object>)jsonData;
-		var obj = new Dictionary<int, TableBase>(table.Count);
+		var result = new Dictionary<int, TableBase>(table.Count);
 		
 		foreach (var kv in table)
 		{
@@ -140,7 +140,7 @@ public class EquipLotteryItemTable : TableBase
 						item.data.Add(key, value);
 					}
 				}
-				obj.Add(idKey, item);
+				result.Add(idKey, item);
 			}
 			catch (Exception exc)
 			{
@@ -148,7 +148,7 @@ public class EquipLotteryItemTable : TableBase
 			}
 		}
 		
-		return obj;
+		return result;
 	}
 
   /// <summary>

@@ -73,17 +73,17 @@ public class EquipLotteryScoreTable : TableBase
 	public static Dictionary<int, TableBase> Parser(Stream stream)
 	{
 		var count = TableBase.ReadVariant(stream);
-		var obj = new Dictionary<int, TableBase>(count);
+		var result = new Dictionary<int, TableBase>(count);
 		for (var i = 0; i < count; i++)
 		{
 			var item = new EquipLotteryScoreTable();
 			item.Deserialize(stream);
 			
 			// A repeated id throws and ends the load.
-			obj.Add(item.id, item);
+			result.Add(item.id, item);
 		}
 		
-		return obj;
+		return result;
 	}
 	
 	public static Dictionary<int, TableBase> Converter(object jsonData)
@@ -92,7 +92,7 @@ public class EquipLotteryScoreTable : TableBase
 		
 		// 尽可能的预分配和重用空间，避免频繁内存分配
 		var table = (Dictionary<object, object>)jsonData;
-		var obj = new Dictionary<int, TableBase>(table.Count);
+		var result = new Dictionary<int, TableBase>(table.Count);
 		
 		foreach (var kv in table)
 		{
@@ -127,7 +127,7 @@ public class EquipLotteryScoreTable : TableBase
 						item.data.Add(key, value);
 					}
 				}
-				obj.Add(idKey, item);
+				result.Add(idKey, item);
 			}
 			catch (Exception exc)
 			{
@@ -135,7 +135,7 @@ public class EquipLotteryScoreTable : TableBase
 			}
 		}
 		
-		return obj;
+		return result;
 	}
 
   [StructLayout(LayoutKind.Sequential, Size = 1)]

@@ -56,17 +56,17 @@ public class EquipMeltingTable : TableBase
 	public static Dictionary<int, TableBase> Parser(Stream stream)
 	{
 		var count = TableBase.ReadVariant(stream);
-		var obj = new Dictionary<int, TableBase>(count);
+		var result = new Dictionary<int, TableBase>(count);
 		for (var i = 0; i < count; i++)
 		{
 			var item = new EquipMeltingTable();
 			item.Deserialize(stream);
 			
 			// Duplicate ids throw and abort the parse.
-			obj.Add(item.id, item);
+			result.Add(item.id, item);
 		}
 		
-		return obj;
+		return result;
 	}
 	
 	public static Dictionary<int, TableBase> Converter(object jsonData)
@@ -75,7 +75,7 @@ public class EquipMeltingTable : TableBase
 		
 		// 尽可能的预分配和重用空间，避免频繁内存分配
 		var table = (Dictionary<object, object>)jsonData;
-		var obj = new Dictionary<int, TableBase>(table.Count);
+		var result = new Dictionary<int, TableBase>(table.Count);
 		
 		foreach (var kv in table)
 		{
@@ -99,7 +99,7 @@ public class EquipMeltingTable : TableBase
 						item.MeltingGetItem[i] = item_MeltingGetItem;
 					}
 				}
-				obj.Add(idKey, item);
+				result.Add(idKey, item);
 			}
 			catch (Exception exc)
 			{
@@ -107,6 +107,6 @@ public class EquipMeltingTable : TableBase
 			}
 		}
 		
-		return obj;
+		return result;
 	}
 }
