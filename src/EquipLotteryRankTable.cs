@@ -106,16 +106,16 @@ public EquipLotteryRankTable.ActivityRankItem[] ScoreItems { get; private set; }
 	public static Dictionary<int, TableBase> Parser(Stream stream)
 	{
 		var count = TableBase.ReadVariant(stream);
-		var obj = new Dictionary<int, TableBase>(count);
+		var result = new Dictionary<int, TableBase>(count);
 		for (var i = 0; i < count; i++)
 		{
 			var item = new EquipLotteryRankTable();
 			item.Deserialize(stream);
 			
-			obj.Add(item.id, item);
+			result.Add(item.id, item);
 		}
 		
-		return obj;
+		return result;
 	}
 	
 	public static Dictionary<int, TableBase> Converter(object jsonData)
@@ -123,7 +123,7 @@ public EquipLotteryRankTable.ActivityRankItem[] ScoreItems { get; private set; }
 		if (jsonData == null) return null;	
 		// 尽可能的预分配和重用空间，避免频繁内存分配
 		var table = (Dictionary<object, object>)jsonData;
-		var obj = new Dictionary<int, TableBase>(table.Count);
+		var result = new Dictionary<int, TableBase>(table.Count);
 		
 		// A single try covers every row, so the first bad row stops the conversion and only rows
 		// added before it are returned.
@@ -139,33 +139,33 @@ public EquipLotteryRankTable.ActivityRankItem[] ScoreItems { get; private set; }
 
 
 					{
-						object temp = null;
+						object tiersValue = null;
 						// Rank tiers sit under the integer key 1 and score tiers under key 2; if a
 						// key is missing, that array stays null.
-						if (record.TryGetValue(1, out temp))
+						if (record.TryGetValue(1, out tiersValue))
 						{
-							var dictionary = temp as Dictionary<object, object>;
-							if (dictionary != null)
+							var tiers = tiersValue as Dictionary<object, object>;
+							if (tiers != null)
 							{
 						  // Converted tiers are not sorted, unlike tiers read from the binary
 						  // stream.
-						  item.RankItems = new ActivityRankItem[dictionary.Count];
+						  item.RankItems = new ActivityRankItem[tiers.Count];
 						  int ii = 0;
-						  foreach (var kv2 in dictionary)
+						  foreach (var tierPair in tiers)
 						  {
 							// A tier with no "RankRange" keeps a null range, and the comparer
 							// places such tiers last.
-							var record2 = kv2.Value as Dictionary<object, object>;
+							var tier = tierPair.Value as Dictionary<object, object>;
 							item.RankItems[ii] = new ActivityRankItem();
-							object v1 = null;
-							if (record2.TryGetValue("RankRange", out v1))
+							object rankRange = null;
+							if (tier.TryGetValue("RankRange", out rankRange))
 							{
-								item.RankItems[ii].RankRange = TableBase.ConvertIntArray(v1);
+								item.RankItems[ii].RankRange = TableBase.ConvertIntArray(rankRange);
 							}
-							object v2 = null;
-							if (record2.TryGetValue("RewardItemList", out v2))
+							object rewards = null;
+							if (tier.TryGetValue("RewardItemList", out rewards))
 							{
-								item.RankItems[ii].RewardList = ItemData.ParseArray(v2);
+								item.RankItems[ii].RewardList = ItemData.ParseArray(rewards);
 							}
 							++ii;
 						  }
@@ -173,27 +173,27 @@ public EquipLotteryRankTable.ActivityRankItem[] ScoreItems { get; private set; }
 						}
 					}
 					{
-						object temp = null;
-						if (record.TryGetValue(2, out temp))
+						object tiersValue = null;
+						if (record.TryGetValue(2, out tiersValue))
 						{
-							var dictionary = temp as Dictionary<object, object>;
-							if (dictionary != null)
+							var tiers = tiersValue as Dictionary<object, object>;
+							if (tiers != null)
 							{
-						  item.ScoreItems = new ActivityRankItem[dictionary.Count];
+						  item.ScoreItems = new ActivityRankItem[tiers.Count];
 						  int ii = 0;
-						  foreach (var kv2 in dictionary)
+						  foreach (var tierPair in tiers)
 						  {
-							var record2 = kv2.Value as Dictionary<object, object>;
+							var tier = tierPair.Value as Dictionary<object, object>;
 							item.ScoreItems[ii] = new ActivityRankItem();
-							object v1 = null;
-							if (record2.TryGetValue("RankRange", out v1))
+							object rankRange = null;
+							if (tier.TryGetValue("RankRange", out rankRange))
 							{
-								item.ScoreItems[ii].RankRange = TableBase.ConvertIntArray(v1);
+								item.ScoreItems[ii].RankRange = TableBase.ConvertIntArray(rankRange);
 							}
-							object v2 = null;
-							if (record2.TryGetValue("RewardItemList", out v2))
+							object rewards = null;
+							if (tier.TryGetValue("RewardItemList", out rewards))
 							{
-								item.ScoreItems[ii].RewardList = ItemData.ParseArray(v2);
+								item.ScoreItems[ii].RewardList = ItemData.ParseArray(rewards);
 							}
 							++ii;
 						  }
@@ -201,7 +201,7 @@ public EquipLotteryRankTable.ActivityRankItem[] ScoreItems { get; private set; }
 						}
 					}
 				
-				obj.Add(idKey, item);
+				result.Add(idKey, item);
 			}
 		}
 		catch (Exception exc)
@@ -209,7 +209,7 @@ public EquipLotteryRankTable.ActivityRankItem[] ScoreItems { get; private set; }
 			Log.e("解析 EquipLotteryRankTable 表格失败：{0}", exc.StackTrace);
 		}
 		
-		return obj;
+		return result;
 	}
     public struct ActivityRankItem
     {
