@@ -82,9 +82,9 @@ public class EquipResetTable : TableBase
                 prop.Cost = new ItemData[costArray.Count];
                 for (int i = 0; i < costArray.Count; i++)
                 {
-                    var item2 = new ItemData();
-                    item2.Parse(costArray[i]);
-                    prop.Cost[i] = item2;
+                    var cost = new ItemData();
+                    cost.Parse(costArray[i]);
+                    prop.Cost[i] = cost;
                 }
 
 				res.Add(id, prop);
