@@ -159,13 +159,13 @@ public class ExDropInfoTable : TableBase
 				prop.data = new Dictionary<int, stDropInfo>();
 				for (int i = 0; i < data.Count; i++) 
 				{
-					var data2 = data[i] as Dictionary<object, object>;
+					var entry = data[i] as Dictionary<object, object>;
 
 					// Entries are keyed by SceneType; two entries with the same SceneType throw,
 					// and the whole row is logged and skipped.
-					int	sceneType	= (int)data2["SceneType"];
+					int	sceneType	= (int)entry["SceneType"];
 					stDropInfo dropInfo	= new stDropInfo();
-					dropInfo.Parse(data2);
+					dropInfo.Parse(entry);
 
 					prop.data.Add(sceneType, dropInfo);
 				}
