@@ -249,26 +249,26 @@ public class EquipDataNew
 		{
 			return;
 		}
-		Dictionary<int, EquipItemNew> value;
-		if (QualityClassify.TryGetValue(equip.EquipQuality, out value))
+		Dictionary<int, EquipItemNew> bucket;
+		if (QualityClassify.TryGetValue(equip.EquipQuality, out bucket))
 		{
-			EquipItemNew value2;
-			if (value.TryGetValue(equip.ID, out value2))
+			EquipItemNew kept;
+			if (bucket.TryGetValue(equip.ID, out kept))
 			{
-				if (value2.EquipLevel < equip.EquipLevel)
+				if (kept.EquipLevel < equip.EquipLevel)
 				{
-					value[equip.ID] = equip;
+					bucket[equip.ID] = equip;
 				}
 			}
 			else
 			{
-				value.Add(equip.ID, equip);
+				bucket.Add(equip.ID, equip);
 			}
 			return;
 		}
-		value = new Dictionary<int, EquipItemNew>();
-		value.Add(equip.ID, equip);
-		QualityClassify.Add(equip.EquipQuality, value);
+		bucket = new Dictionary<int, EquipItemNew>();
+		bucket.Add(equip.ID, equip);
+		QualityClassify.Add(equip.EquipQuality, bucket);
 		CalculateMaxQuality();
 	}
 
@@ -278,10 +278,10 @@ public class EquipDataNew
 		{
 			return null;
 		}
-		Dictionary<int, EquipItemNew> value;
-		if (QualityClassify.TryGetValue(quality, out value))
+		Dictionary<int, EquipItemNew> bucket;
+		if (QualityClassify.TryGetValue(quality, out bucket))
 		{
-			return value;
+			return bucket;
 		}
 		return null;
 	}
@@ -318,24 +318,24 @@ public class EquipDataNew
 		}
 		foreach (KeyValuePair<int, EquipItemNew> item in maxQualityEquip)
 		{
-			EquipItemNew value = item.Value;
-			if (value == null || value.GroupID <= 0)
+			EquipItemNew equip = item.Value;
+			if (equip == null || equip.GroupID <= 0)
 			{
 				continue;
 			}
-			List<EquipItemNew> value2;
-			if (mCurGroupInfo.TryGetValue(value.GroupID, out value2))
+			List<EquipItemNew> group;
+			if (mCurGroupInfo.TryGetValue(equip.GroupID, out group))
 			{
-				value2.Add(value);
+				group.Add(equip);
 				continue;
 			}
-			value2 = new List<EquipItemNew>();
-			value2.Add(value);
-			mCurGroupInfo.Add(value.GroupID, value2);
+			group = new List<EquipItemNew>();
+			group.Add(equip);
+			mCurGroupInfo.Add(equip.GroupID, group);
 		}
 	}
 
-	private void GetGroupIDsByGroupEquipNum(int num, ref List<int> groupdIds)
+	private void GetGroupIDsByGroupEquipNum(int groupSize, ref List<int> groupdIds)
 	{
 		if (groupdIds == null)
 		{
@@ -343,8 +343,8 @@ public class EquipDataNew
 		}
 		foreach (KeyValuePair<int, List<EquipItemNew>> item in mCurGroupInfo)
 		{
-			List<EquipItemNew> value = item.Value;
-			if (value.Count == num)
+			List<EquipItemNew> group = item.Value;
+			if (group.Count == groupSize)
 			{
 				groupdIds.Add(item.Key);
 			}
@@ -365,31 +365,31 @@ public class EquipDataNew
 		for (int i = 0; i < equips.Count; i++)
 		{
 			EquipItemNew equipItemNew = equips[i];
-			int num = equipItemNew.EquipSeq - 1;
-			if (num < 0 || num >= equipmentNew.Count)
+			int slot = equipItemNew.EquipSeq - 1;
+			if (slot < 0 || slot >= equipmentNew.Count)
 			{
 				continue;
 			}
-			EquipItemNew equipItemNew2 = equipmentNew[num];
-			if (equipItemNew2 == null || equipItemNew2.EquipQuality <= equipItemNew.EquipQuality)
+			EquipItemNew worn = equipmentNew[slot];
+			if (worn == null || worn.EquipQuality <= equipItemNew.EquipQuality)
 			{
-				actor.EquipmentNew[num] = equipItemNew;
+				actor.EquipmentNew[slot] = equipItemNew;
 			}
 		}
 	}
 
 	/// <summary>
-	/// The method tries the groups of size num on the actor, measures CompareCombatPower, and picks
+	/// The method tries the groups of size groupSize on the actor, measures CompareCombatPower, and picks
 	/// one group. Whatever it tries, it always restores the original gear from mOldEquips before
 	/// returning. The chosen pieces, after dropping those that are lower quality than what is
-	/// already worn, are removed by slot from QualityClassify, so repeated calls with smaller num
+	/// already worn, are removed by slot from QualityClassify, so repeated calls with smaller groupSize
 	/// see only the slots that are left.
 	/// </summary>
-	public List<EquipItemNew> GetMaxFightPowerGroupEquip(PlayerActor actor, int num)
+	public List<EquipItemNew> GetMaxFightPowerGroupEquip(PlayerActor actor, int groupSize)
 	{
-		int num2 = actor.CompareCombatPower;
+		int bestPower = actor.CompareCombatPower;
 		mEquipIds.Clear();
-		GetGroupIDsByGroupEquipNum(num, ref mEquipIds);
+		GetGroupIDsByGroupEquipNum(groupSize, ref mEquipIds);
 		if (mEquipIds.Count <= 0)
 		{
 			return null;
@@ -406,30 +406,30 @@ public class EquipDataNew
 			int combatPower = actor.CompareCombatPower;
 			// If power did not change, the group is still removed from the classification by slot
 			// but null is returned, so the caller gets no set to equip.
-			bool changed = combatPower != num2;
+			bool changed = combatPower != bestPower;
 			if (changed)
 			{
 				// The loop walks backward because items are removed from the shared mCurGroupInfo
 				// list as it goes. This changes the cached group itself, not a copy.
-				for (int num4 = list.Count - 1; num4 >= 0; num4--)
+				for (int index = list.Count - 1; index >= 0; index--)
 				{
-					EquipItemNew equipItemNew = list[num4];
-					int num5 = equipItemNew.EquipSeq - 1;
-					EquipItemNew equipItemNew2 = mOldEquips[num5];
-					if (equipItemNew2 == null)
+					EquipItemNew equipItemNew = list[index];
+					int slot = equipItemNew.EquipSeq - 1;
+					EquipItemNew worn = mOldEquips[slot];
+					if (worn == null)
 					{
 						continue;
 					}
-					if (combatPower > num2)
+					if (combatPower > bestPower)
 					{
-						if (equipItemNew2.EquipQuality > equipItemNew.EquipQuality)
+						if (worn.EquipQuality > equipItemNew.EquipQuality)
 						{
-							list.RemoveAt(num4);
+							list.RemoveAt(index);
 						}
 					}
-					else if (equipItemNew2.EquipQuality >= equipItemNew.EquipQuality)
+					else if (worn.EquipQuality >= equipItemNew.EquipQuality)
 					{
-						list.RemoveAt(num4);
+						list.RemoveAt(index);
 					}
 				}
 			}
@@ -443,58 +443,58 @@ public class EquipDataNew
 			mEquipIds.Clear();
 			return changed ? list : null;
 		}
-		int num6 = -1;
+		int chosenGroupId = -1;
 		for (int j = 0; j < mEquipIds.Count; j++)
 		{
-			List<EquipItemNew> list2 = mCurGroupInfo[mEquipIds[j]];
+			List<EquipItemNew> group = mCurGroupInfo[mEquipIds[j]];
 			// An exclusive group for this actor wins outright and stops the search, whatever power
 			// the other groups would give.
-			if (list2.Count > 0 && list2[0].ExclusiveFellowID == actor.ID)
+			if (group.Count > 0 && group[0].ExclusiveFellowID == actor.ID)
 			{
-				num6 = mEquipIds[j];
+				chosenGroupId = mEquipIds[j];
 				break;
 			}
-			SwitchEquip(actor, list2);
-			int combatPower2 = actor.CompareCombatPower;
-			if (combatPower2 > num2)
+			SwitchEquip(actor, group);
+			int groupPower = actor.CompareCombatPower;
+			if (groupPower > bestPower)
 			{
-				num6 = mEquipIds[j];
-				num2 = combatPower2;
+				chosenGroupId = mEquipIds[j];
+				bestPower = groupPower;
 				continue;
 			}
 			// On a tie the group becomes the candidate and its items are taken out of
 			// QualityClassify right away. Unlike the other branches, the gear is not rolled back,
 			// so the next group is tried on top of this one.
-			if (combatPower2 == num2)
+			if (groupPower == bestPower)
 			{
-				num6 = mEquipIds[j];
-				for (int k = 0; k < list2.Count; k++)
+				chosenGroupId = mEquipIds[j];
+				for (int k = 0; k < group.Count; k++)
 				{
-					RemoveEquipInQualityClassifiedByEquip(list2[k]);
+					RemoveEquipInQualityClassifiedByEquip(group[k]);
 				}
 				continue;
 			}
 			// Even when power drops, the group is kept as the candidate if none of its slots is
 			// currently holding an equal or better quality piece.
-			bool flag = true;
-			for (int l = 0; l < list2.Count; l++)
+			bool keepGroup = true;
+			for (int l = 0; l < group.Count; l++)
 			{
-				EquipItemNew equipItemNew3 = list2[l];
-				int num7 = equipItemNew3.EquipSeq - 1;
-				EquipItemNew equipItemNew4 = mOldEquips[num7];
-				if (equipItemNew4 == null)
+				EquipItemNew equip = group[l];
+				int slot = equip.EquipSeq - 1;
+				EquipItemNew worn = mOldEquips[slot];
+				if (worn == null)
 				{
 					continue;
 				}
-				if (equipItemNew4.EquipQuality >= equipItemNew3.EquipQuality)
+				if (worn.EquipQuality >= equip.EquipQuality)
 				{
-					flag = false;
+					keepGroup = false;
 				}
 			}
-			if (flag)
+			if (keepGroup)
 			{
-				num6 = mEquipIds[j];
-				num2 = combatPower2;
+				chosenGroupId = mEquipIds[j];
+				bestPower = groupPower;
 			}
 			else
 			{
@@ -504,37 +504,37 @@ public class EquipDataNew
 		}
 		actor.DropAllEquipment();
 		actor.WearEquip(mOldEquips);
-		List<EquipItemNew> list3 = null;
-		if (num6 != -1)
+		List<EquipItemNew> chosen = null;
+		if (chosenGroupId != -1)
 		{
-			list3 = mCurGroupInfo[num6];
-			for (int num8 = list3.Count - 1; num8 >= 0; num8--)
+			chosen = mCurGroupInfo[chosenGroupId];
+			for (int index = chosen.Count - 1; index >= 0; index--)
 			{
-				EquipItemNew equipItemNew5 = list3[num8];
-				int num9 = equipItemNew5.EquipSeq - 1;
-				EquipItemNew equipItemNew6 = mOldEquips[num9];
-				if (equipItemNew6 != null && equipItemNew6.EquipQuality > equipItemNew5.EquipQuality)
+				EquipItemNew equip = chosen[index];
+				int slot = equip.EquipSeq - 1;
+				EquipItemNew worn = mOldEquips[slot];
+				if (worn != null && worn.EquipQuality > equip.EquipQuality)
 				{
-					list3.RemoveAt(num8);
+					chosen.RemoveAt(index);
 				}
 			}
-			for (int m = 0; m < list3.Count; m++)
+			for (int m = 0; m < chosen.Count; m++)
 			{
-				RemoveEquipInQualityClassifiedByPos(list3[m].EquipSeq);
+				RemoveEquipInQualityClassifiedByPos(chosen[m].EquipSeq);
 			}
 		}
 		mOldEquips.Clear();
 		mEquipIds.Clear();
-		return list3;
+		return chosen;
 	}
 
 	private void RemoveEquipInQualityClassifiedByEquip(EquipItemNew equip)
 	{
-		Dictionary<int, EquipItemNew> value;
-		if (QualityClassify.TryGetValue(equip.EquipQuality, out value))
+		Dictionary<int, EquipItemNew> bucket;
+		if (QualityClassify.TryGetValue(equip.EquipQuality, out bucket))
 		{
-			value.Remove(equip.ID);
-			if (value.Count == 0)
+			bucket.Remove(equip.ID);
+			if (bucket.Count == 0)
 			{
 				QualityClassify.Remove(equip.EquipQuality);
 				CalculateMaxQuality();
@@ -550,21 +550,21 @@ public class EquipDataNew
 	{
 		foreach (KeyValuePair<int, Dictionary<int, EquipItemNew>> item in QualityClassify)
 		{
-			Dictionary<int, EquipItemNew> value = item.Value;
+			Dictionary<int, EquipItemNew> bucket = item.Value;
 			mTempInts.Clear();
-			foreach (KeyValuePair<int, EquipItemNew> item2 in value)
+			foreach (KeyValuePair<int, EquipItemNew> entry in bucket)
 			{
-				EquipItemNew value2 = item2.Value;
-				if (value2.EquipSeq == pos)
+				EquipItemNew equip = entry.Value;
+				if (equip.EquipSeq == pos)
 				{
-					mTempInts.Enqueue(item2.Key);
+					mTempInts.Enqueue(entry.Key);
 				}
 			}
 			while (mTempInts.Count > 0)
 			{
-				value.Remove(mTempInts.Dequeue());
+				bucket.Remove(mTempInts.Dequeue());
 			}
-			if (value.Count <= 0)
+			if (bucket.Count <= 0)
 			{
 				if (mToRemoveQualityIds == null)
 				{
@@ -573,12 +573,12 @@ public class EquipDataNew
 				mToRemoveQualityIds.Enqueue(item.Key);
 			}
 		}
-		bool flag = mToRemoveQualityIds != null && mToRemoveQualityIds.Count > 0;
+		bool anyRemoved = mToRemoveQualityIds != null && mToRemoveQualityIds.Count > 0;
 		while (mToRemoveQualityIds != null && mToRemoveQualityIds.Count > 0)
 		{
 			QualityClassify.Remove(mToRemoveQualityIds.Dequeue());
 		}
-		if (flag)
+		if (anyRemoved)
 		{
 			CalculateMaxQuality();
 		}
@@ -591,15 +591,15 @@ public class EquipDataNew
 
 	public int GetCanUseEquipCount(long curEquipId, int id)
 	{
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < mAllEquipItem.Count; i++)
 		{
 			if (mAllEquipItem[i].EquipID != curEquipId && mAllEquipItem[i].ID == id && mAllEquipItem[i].WearFellow == 0)
 			{
-				num++;
+				count++;
 			}
 		}
-		return num;
+		return count;
 	}
 
 	public List<EquipItemNew> GetCanUseEquips(long curEquipId, int id)
@@ -775,18 +775,18 @@ public class EquipDataNew
 		}
 		if (QualityClassify != null)
 		{
-			foreach (KeyValuePair<int, Dictionary<int, EquipItemNew>> item2 in QualityClassify)
+			foreach (KeyValuePair<int, Dictionary<int, EquipItemNew>> qualityPair in QualityClassify)
 			{
-				if (item2.Value != null)
+				if (qualityPair.Value != null)
 				{
-					foreach (KeyValuePair<int, EquipItemNew> item3 in QualityClassify[item2.Key])
+					foreach (KeyValuePair<int, EquipItemNew> equipPair in QualityClassify[qualityPair.Key])
 					{
-						if (item3.Value != null)
+						if (equipPair.Value != null)
 						{
-							item3.Value.Dispose();
+							equipPair.Value.Dispose();
 						}
 					}
-					QualityClassify[item2.Key].Clear();
+					QualityClassify[qualityPair.Key].Clear();
 				}
 			}
 			QualityClassify.Clear();
@@ -794,18 +794,18 @@ public class EquipDataNew
 		}
 		if (mClassifiedEquipItem != null)
 		{
-			foreach (KeyValuePair<int, List<EquipItemNew>> item4 in mClassifiedEquipItem)
+			foreach (KeyValuePair<int, List<EquipItemNew>> slotPair in mClassifiedEquipItem)
 			{
-				if (item4.Value != null)
+				if (slotPair.Value != null)
 				{
-					foreach (EquipItemNew item5 in mClassifiedEquipItem[item4.Key])
+					foreach (EquipItemNew equip in mClassifiedEquipItem[slotPair.Key])
 					{
-						if (item5 != null)
+						if (equip != null)
 						{
-							item5.Dispose();
+							equip.Dispose();
 						}
 					}
-					mClassifiedEquipItem[item4.Key].Clear();
+					mClassifiedEquipItem[slotPair.Key].Clear();
 				}
 			}
 			mClassifiedEquipItem.Clear();
@@ -813,18 +813,18 @@ public class EquipDataNew
 		}
 		if (mCurGroupInfo != null)
 		{
-			foreach (KeyValuePair<int, List<EquipItemNew>> item6 in mCurGroupInfo)
+			foreach (KeyValuePair<int, List<EquipItemNew>> groupPair in mCurGroupInfo)
 			{
-				if (item6.Value != null)
+				if (groupPair.Value != null)
 				{
-					foreach (EquipItemNew item7 in mCurGroupInfo[item6.Key])
+					foreach (EquipItemNew equip in mCurGroupInfo[groupPair.Key])
 					{
-						if (item7 != null)
+						if (equip != null)
 						{
-							item7.Dispose();
+							equip.Dispose();
 						}
 					}
-					mCurGroupInfo[item6.Key].Clear();
+					mCurGroupInfo[groupPair.Key].Clear();
 				}
 			}
 			mCurGroupInfo.Clear();
@@ -906,11 +906,9 @@ public class EquipDataNew
 	public bool GetFellowEquipCanLevelUp()
 	{
 		bool result = false;
-		bool[] array = CanEquipLevelUp();
-		bool[] array2 = array;
-		foreach (bool flag in array2)
+		foreach (bool canLevelUp in CanEquipLevelUp())
 		{
-			if (flag)
+			if (canLevelUp)
 			{
 				result = true;
 				break;
@@ -921,12 +919,12 @@ public class EquipDataNew
 
 	public bool[] CanEquipLevelUp()
 	{
-		bool[] array = new bool[6];
+		bool[] canLevelUp = new bool[6];
 		for (int i = 0; i < 6; i++)
 		{
-			array[i] = CheckLevelUpCondition(i);
+			canLevelUp[i] = CheckLevelUpCondition(i);
 		}
-		return array;
+		return canLevelUp;
 	}
 
 	public bool CheckEquipMaterial(int index)
@@ -1037,22 +1035,22 @@ public class EquipDataNew
 					{
 						continue;
 					}
-					Dictionary<int, int> dictionary = new Dictionary<int, int>();
+					Dictionary<int, int> masterAttrs = new Dictionary<int, int>();
 					for (int i = 0; i < equipMasterResult.Count; i++)
 					{
 						List<int> list = equipMasterResult[i];
-						int key2 = list[0];
+						int attrId = list[0];
 						int value = list[1];
-						if (!dictionary.ContainsKey(key2))
+						if (!masterAttrs.ContainsKey(attrId))
 						{
-							dictionary.Add(key2, value);
+							masterAttrs.Add(attrId, value);
 						}
 						else
 						{
-							dictionary[key2] += value;
+							masterAttrs[attrId] += value;
 						}
 					}
-					mEquipMasterAtt.Add(key, dictionary);
+					mEquipMasterAtt.Add(key, masterAttrs);
 				}
 			}
 			return mEquipMasterAtt;
@@ -1221,8 +1219,8 @@ public class EquipDataNew
 		if (num == 0)
 		{
 			JSONObject jSONObject = response[1];
-			long num2 = jSONObject[0].n;
-			RemoveEquipItem(num2);
+			long oldEquipId = jSONObject[0].n;
+			RemoveEquipItem(oldEquipId);
 			JSONObject jSONObject2 = jSONObject[1];
 			AddEquipItem(jSONObject2[0].n, jSONObject2[1].i);
 			EquipItemNew equipItemByEquipID = GetEquipItemByEquipID(jSONObject2[0].i);
@@ -1230,7 +1228,7 @@ public class EquipDataNew
 			equipItemByEquipID.EquipRefineCount = jSONObject2[3].i;
 			RewardProcess.ProcessJsonRewardNotShow(jSONObject[2]);
 			int wearFellow = equipItemByEquipID.WearFellow;
-			GameMgr.Instance.LocalPlayerInfo.FightTeamData.CurrentActiveTeamPrefab.OnEquipUpgrade(wearFellow, num2, equipItemByEquipID.EquipID);
+			GameMgr.Instance.LocalPlayerInfo.FightTeamData.CurrentActiveTeamPrefab.OnEquipUpgrade(wearFellow, oldEquipId, equipItemByEquipID.EquipID);
 			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_EQUIP_UPGRADE, new int[2]
 			{
 				num,
@@ -1250,22 +1248,22 @@ public class EquipDataNew
 		if (num == 0)
 		{
 			JSONObject jSONObject = response[1];
-			int num2 = (int)jSONObject[0].n;
+			int equipId = (int)jSONObject[0].n;
 			for (int i = 0; i < mAllEquipItem.Count; i++)
 			{
-				if (mAllEquipItem[i].EquipID == num2)
+				if (mAllEquipItem[i].EquipID == equipId)
 				{
 					mAllEquipItem[i].EquipLevel = (int)jSONObject[1].n;
-					mEquipItemByID[num2].EquipLevel = (int)jSONObject[1].n;
+					mEquipItemByID[equipId].EquipLevel = (int)jSONObject[1].n;
 					break;
 				}
 			}
-			EquipItemNew equipItemNew = mEquipItemByID[num2];
+			EquipItemNew equipItemNew = mEquipItemByID[equipId];
 			// This assumes the item's slot list exists in mClassifiedEquipItem; a slot outside
 			// 1..6 has no list and the lookup throws.
 			for (int j = 0; j < mClassifiedEquipItem[equipItemNew.EquipSeq].Count; j++)
 			{
-				if (mClassifiedEquipItem[equipItemNew.EquipSeq][j].EquipID == num2)
+				if (mClassifiedEquipItem[equipItemNew.EquipSeq][j].EquipID == equipId)
 				{
 					mClassifiedEquipItem[equipItemNew.EquipSeq][j].EquipLevel = (int)jSONObject[1].n;
 					break;
@@ -1279,10 +1277,10 @@ public class EquipDataNew
 			JSONObject jSONObject2 = jSONObject[2];
 			for (int k = 0; k < jSONObject2.Count; k++)
 			{
-				int num3 = (int)jSONObject2[k][0].n;
+				int itemId = (int)jSONObject2[k][0].n;
 				int type = (int)jSONObject2[k][1].n;
 				int count = (int)jSONObject2[k][2].n;
-				VirtualItem item = VirtualItem.Creator(type, num3, count);
+				VirtualItem item = VirtualItem.Creator(type, itemId, count);
 				UIUtility.ReceiveReward(item);
 			}
 			if (!PlayerPrefs.HasKey("equip_up"))
@@ -1318,20 +1316,20 @@ public class EquipDataNew
 		if (num == 0)
 		{
 			JSONObject jSONObject = response[1];
-			int num2 = (int)jSONObject[0].n;
+			int equipId = (int)jSONObject[0].n;
 			for (int i = 0; i < mAllEquipItem.Count; i++)
 			{
-				if (mAllEquipItem[i].EquipID == num2)
+				if (mAllEquipItem[i].EquipID == equipId)
 				{
 					mAllEquipItem[i].EquipRefineCount = (int)jSONObject[1].n;
-					mEquipItemByID[num2].EquipRefineCount = (int)jSONObject[1].n;
+					mEquipItemByID[equipId].EquipRefineCount = (int)jSONObject[1].n;
 					break;
 				}
 			}
-			EquipItemNew equipItemNew = mEquipItemByID[num2];
+			EquipItemNew equipItemNew = mEquipItemByID[equipId];
 			for (int j = 0; j < mClassifiedEquipItem[equipItemNew.EquipSeq].Count; j++)
 			{
-				if (mClassifiedEquipItem[equipItemNew.EquipSeq][j].EquipID == num2)
+				if (mClassifiedEquipItem[equipItemNew.EquipSeq][j].EquipID == equipId)
 				{
 					mClassifiedEquipItem[equipItemNew.EquipSeq][j].EquipRefineCount = (int)jSONObject[1].n;
 					break;
@@ -1344,10 +1342,10 @@ public class EquipDataNew
 			JSONObject jSONObject2 = jSONObject[2];
 			for (int k = 0; k < jSONObject2.Count; k++)
 			{
-				int num3 = (int)jSONObject2[k][0].n;
+				int itemId = (int)jSONObject2[k][0].n;
 				int type = (int)jSONObject2[k][1].n;
 				int count = (int)jSONObject2[k][2].n;
-				VirtualItem item = VirtualItem.Creator(type, num3, count);
+				VirtualItem item = VirtualItem.Creator(type, itemId, count);
 				UIUtility.ReceiveReward(item);
 			}
 		}
@@ -1394,10 +1392,10 @@ public class EquipDataNew
 			return 1;
 		}
 		mRequesting = true;
-		long[] array = new long[meltList.Count];
+		long[] equipIds = new long[meltList.Count];
 		for (int i = 0; i < meltList.Count; i++)
 		{
-			array[i] = meltList[i].EquipID;
+			equipIds[i] = meltList[i].EquipID;
 		}
 		JSONObject jSONObject = new JSONObject();
 		for (int j = 0; j < items.Count; j++)
@@ -1408,7 +1406,7 @@ public class EquipDataNew
 			jSONObject2.Add(items[j].Count);
 			jSONObject.Add(jSONObject2);
 		}
-		GameMgr.Instance.rpc.DesCall("equip_melt", new object[2] { array, jSONObject }, OnRequestEquipItemMelt);
+		GameMgr.Instance.rpc.DesCall("equip_melt", new object[2] { equipIds, jSONObject }, OnRequestEquipItemMelt);
 		return 0;
 	}
 
@@ -1421,43 +1419,43 @@ public class EquipDataNew
 		int num = (int)response[0].n;
 		if (num == 0)
 		{
-			JSONObject jSONObject = response[1][0];
-			JSONObject jSONObject2 = response[1][1];
-			for (int i = 0; i < jSONObject.Count; i++)
+			JSONObject meltedIds = response[1][0];
+			JSONObject rewardList = response[1][1];
+			for (int i = 0; i < meltedIds.Count; i++)
 			{
-				RemoveEquipItem(jSONObject[i].n);
+				RemoveEquipItem(meltedIds[i].n);
 			}
-			VirtualItem[] array = new VirtualItem[jSONObject2.Count];
-			VirtualItem[] array2 = new VirtualItem[jSONObject2.Count];
-			for (int j = 0; j < jSONObject2.Count; j++)
+			VirtualItem[] rewards = new VirtualItem[rewardList.Count];
+			VirtualItem[] shownRewards = new VirtualItem[rewardList.Count];
+			for (int j = 0; j < rewardList.Count; j++)
 			{
-				int id = (int)jSONObject2[j][0].n;
-				int num2 = (int)jSONObject2[j][1].n;
-				int count = (int)jSONObject2[j][2].n;
-				array[j] = VirtualItem.Creator(num2, id, count);
-				array2[j] = VirtualItem.Creator(num2, id, count);
-				if (num2 == 1)
+				int id = (int)rewardList[j][0].n;
+				int type = (int)rewardList[j][1].n;
+				int count = (int)rewardList[j][2].n;
+				rewards[j] = VirtualItem.Creator(type, id, count);
+				shownRewards[j] = VirtualItem.Creator(type, id, count);
+				if (type == 1)
 				{
 					// The popup count is the reply amount minus the current balance, read before
 					// ReceiveReward applies it. This relies on the reply carrying the new total,
 					// not the amount gained.
-					array2[j].Count = array[j].Count - GameMgr.Instance.LocalPlayerInfo.Gold;
+					shownRewards[j].Count = rewards[j].Count - GameMgr.Instance.LocalPlayerInfo.Gold;
 				}
-				else if (num2 == 2)
+				else if (type == 2)
 				{
-					array2[j].Count = array[j].Count - GameMgr.Instance.LocalPlayerInfo.Credit;
+					shownRewards[j].Count = rewards[j].Count - GameMgr.Instance.LocalPlayerInfo.Credit;
 				}
-				else if (num2 == 7)
+				else if (type == 7)
 				{
-					array2[j].Count = array[j].Count - GameMgr.Instance.LocalPlayerInfo.CurrentExp;
+					shownRewards[j].Count = rewards[j].Count - GameMgr.Instance.LocalPlayerInfo.CurrentExp;
 				}
 				else
 				{
-					array2[j].Count = array[j].Count - GameMgr.Instance.LocalPlayerInfo.Inventory.GetItemQuantity(array[j].ID);
+					shownRewards[j].Count = rewards[j].Count - GameMgr.Instance.LocalPlayerInfo.Inventory.GetItemQuantity(rewards[j].ID);
 				}
-				UIUtility.ReceiveReward(array[j]);
+				UIUtility.ReceiveReward(rewards[j]);
 			}
-			GameMgr.Instance.StartCoroutine(ShowGet(array2));
+			GameMgr.Instance.StartCoroutine(ShowGet(shownRewards));
 			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_EQUIP_MELT_SUCCESS, num));
 		}
 		else
@@ -1546,10 +1544,10 @@ public class EquipDataNew
 
 	public List<VirtualItem> GetMeltMeterials(EquipItemNew equip)
 	{
-		Dictionary<int, VirtualItem> dictionary = new Dictionary<int, VirtualItem>();
+		Dictionary<int, VirtualItem> materials = new Dictionary<int, VirtualItem>();
 		int equipQuality = equip.EquipQuality;
-		int num = 1;
-		Dictionary<int, VirtualItem> dictionary2 = new Dictionary<int, VirtualItem>();
+		int equipCopies = 1;
+		Dictionary<int, VirtualItem> spent = new Dictionary<int, VirtualItem>();
 		EquipLevelupConsumptionTable equipLevelupConsumptionTable = DataTableMgr.Instance.GetEquipLevelupConsumptionTable(equipQuality);
 		// Level 1 is the starting level and cost nothing, so the level-up refund sums the table
 		// rows from level 2 up to the current EquipLevel. Missing rows are skipped, not treated as
@@ -1566,30 +1564,30 @@ public class EquipDataNew
 			// least 3 entries; MoneyCost is guarded only by being non-empty.
 			int key = materialCost[1];
 			int count = materialCost[2];
-			if (dictionary2.ContainsKey(key))
+			if (spent.ContainsKey(key))
 			{
-				dictionary2[key].Count += count;
+				spent[key].Count += count;
 			}
 			else
 			{
 				VirtualItem virtualItem = VirtualItem.Creator(key);
 				virtualItem.Count = count;
-				dictionary2.Add(key, virtualItem);
+				spent.Add(key, virtualItem);
 			}
 			List<int> moneyCost = value.MoneyCost;
 			if (moneyCost.Count != 0)
 			{
-				int key2 = moneyCost[1];
-				int count2 = moneyCost[2];
-				if (dictionary2.ContainsKey(key2))
+				int moneyId = moneyCost[1];
+				int moneyCount = moneyCost[2];
+				if (spent.ContainsKey(moneyId))
 				{
-					dictionary2[key2].Count += count2;
+					spent[moneyId].Count += moneyCount;
 				}
 				else
 				{
-					VirtualItem virtualItem2 = VirtualItem.Creator(key2);
-					virtualItem2.Count = count2;
-					dictionary2.Add(key2, virtualItem2);
+					VirtualItem moneyItem = VirtualItem.Creator(moneyId);
+					moneyItem.Count = moneyCount;
+					spent.Add(moneyId, moneyItem);
 				}
 			}
 		}
@@ -1598,38 +1596,38 @@ public class EquipDataNew
 		{
 			for (int j = 1; j <= equip.EquipRefineCount; j++)
 			{
-				EquipEnchantConsumptionTable.stEquipECParam value2;
-				if (!equipEnchantConsumptionTable.data.TryGetValue(j, out value2))
+				EquipEnchantConsumptionTable.stEquipECParam value;
+				if (!equipEnchantConsumptionTable.data.TryGetValue(j, out value))
 				{
 					continue;
 				}
-				List<int> materialCost2 = value2.MaterialCost;
-				int key3 = materialCost2[1];
-				int count3 = materialCost2[2];
-				if (dictionary2.ContainsKey(key3))
+				List<int> materialCost = value.MaterialCost;
+				int key = materialCost[1];
+				int count = materialCost[2];
+				if (spent.ContainsKey(key))
 				{
-					dictionary2[key3].Count += count3;
+					spent[key].Count += count;
 				}
 				else
 				{
-					VirtualItem virtualItem3 = VirtualItem.Creator(key3);
-					virtualItem3.Count = count3;
-					dictionary2.Add(key3, virtualItem3);
+					VirtualItem virtualItem = VirtualItem.Creator(key);
+					virtualItem.Count = count;
+					spent.Add(key, virtualItem);
 				}
-				List<int> moneyCost2 = value2.MoneyCost;
-				if (moneyCost2.Count != 0)
+				List<int> moneyCost = value.MoneyCost;
+				if (moneyCost.Count != 0)
 				{
-					int key4 = moneyCost2[1];
-					int count4 = moneyCost2[2];
-					if (dictionary2.ContainsKey(key4))
+					int moneyId = moneyCost[1];
+					int moneyCount = moneyCost[2];
+					if (spent.ContainsKey(moneyId))
 					{
-						dictionary2[key4].Count += count4;
+						spent[moneyId].Count += moneyCount;
 					}
 					else
 					{
-						VirtualItem virtualItem4 = VirtualItem.Creator(key4);
-						virtualItem4.Count = count4;
-						dictionary2.Add(key4, virtualItem4);
+						VirtualItem moneyItem = VirtualItem.Creator(moneyId);
+						moneyItem.Count = moneyCount;
+						spent.Add(moneyId, moneyItem);
 					}
 				}
 			}
@@ -1642,24 +1640,24 @@ public class EquipDataNew
 			Dictionary<int, EquipBreakThrouhtTable.stEquipBreakThrouhtParam> data = equipBreakThrouhtTable.data;
 			for (int k = 1; k <= equip.BreakthroughLevel; k++)
 			{
-				EquipBreakThrouhtTable.stEquipBreakThrouhtParam value3;
-				if (!data.TryGetValue(k, out value3))
+				EquipBreakThrouhtTable.stEquipBreakThrouhtParam step;
+				if (!data.TryGetValue(k, out step))
 				{
 					continue;
 				}
-				num += value3.EquipItemNum;
-				for (int l = 0; l < value3.ConsumeItems.Length; l++)
+				equipCopies += step.EquipItemNum;
+				for (int l = 0; l < step.ConsumeItems.Length; l++)
 				{
-					int iD = value3.ConsumeItems[l].ID;
-					int count5 = value3.ConsumeItems[l].Count;
-					if (dictionary2.ContainsKey(iD))
+					int itemId = step.ConsumeItems[l].ID;
+					int itemCount = step.ConsumeItems[l].Count;
+					if (spent.ContainsKey(itemId))
 					{
-						dictionary2[iD].Count += count5;
+						spent[itemId].Count += itemCount;
 						continue;
 					}
-					VirtualItem virtualItem5 = VirtualItem.Creator(iD);
-					virtualItem5.Count = count5;
-					dictionary2.Add(iD, virtualItem5);
+					VirtualItem consumedItem = VirtualItem.Creator(itemId);
+					consumedItem.Count = itemCount;
+					spent.Add(itemId, consumedItem);
 				}
 			}
 		}
@@ -1668,58 +1666,58 @@ public class EquipDataNew
 		{
 			ItemData[] meltingGetItem = equipMeltingTable.MeltingGetItem;
 			int meltingCE = equipMeltingTable.MeltingCE;
-			foreach (KeyValuePair<int, VirtualItem> item in dictionary2)
+			foreach (KeyValuePair<int, VirtualItem> item in spent)
 			{
-				int key5 = item.Key;
-				VirtualItem value4 = item.Value;
+				int itemId = item.Key;
+				VirtualItem spentItem = item.Value;
 				// MeltingCE is a ratio scaled by 10000 and the result is truncated toward zero.
 				// For example, 250 spent with MeltingCE 6000 gives 250 * 0.6 = 150, while 3 spent
 				// gives (int)1.8 = 1. Small totals can round down to zero.
-				value4.Count = (int)((float)value4.Count * ((float)meltingCE / 10000f));
-				if (dictionary.ContainsKey(key5))
+				spentItem.Count = (int)((float)spentItem.Count * ((float)meltingCE / 10000f));
+				if (materials.ContainsKey(itemId))
 				{
-					dictionary[key5].Count += dictionary2[key5].Count;
+					materials[itemId].Count += spent[itemId].Count;
 					continue;
 				}
-				VirtualItem virtualItem6 = VirtualItem.Creator(key5);
-				virtualItem6.Count = dictionary2[key5].Count;
-				dictionary.Add(key5, virtualItem6);
+				VirtualItem meltedItem = VirtualItem.Creator(itemId);
+				meltedItem.Count = spent[itemId].Count;
+				materials.Add(itemId, meltedItem);
 			}
 			for (int m = 0; m < meltingGetItem.Length; m++)
 			{
 				ItemData itemData = meltingGetItem[m];
-				int iD2 = itemData.ID;
-				// num starts at 1 for the equip itself and grows by EquipItemNum for each
+				int yieldId = itemData.ID;
+				// equipCopies starts at 1 for the equip itself and grows by EquipItemNum for each
 				// breakthrough step found, so the fixed melt yield is paid once per equip that
-				// went into it. For example, two steps that each consumed 1 copy give num 3, so a
+				// went into it. For example, two steps that each consumed 1 copy give equipCopies 3, so a
 				// 5-count yield becomes 15.
-				int count6 = itemData.Count * num;
-				if (dictionary.ContainsKey(iD2))
+				int yieldCount = itemData.Count * equipCopies;
+				if (materials.ContainsKey(yieldId))
 				{
-					dictionary[iD2].Count += count6;
+					materials[yieldId].Count += yieldCount;
 					continue;
 				}
-				VirtualItem virtualItem7 = VirtualItem.Creator(iD2);
-				virtualItem7.Count = count6;
-				dictionary.Add(iD2, virtualItem7);
+				VirtualItem yieldItem = VirtualItem.Creator(yieldId);
+				yieldItem.Count = yieldCount;
+				materials.Add(yieldId, yieldItem);
 			}
 		}
-		List<VirtualItem> list = new List<VirtualItem>(dictionary.Count);
-		list.AddRange(dictionary.Values);
+		List<VirtualItem> list = new List<VirtualItem>(materials.Count);
+		list.AddRange(materials.Values);
 		return list;
 	}
 
 	public List<VirtualItem> GetMeltMeterials(List<EquipItemNew> equipItems)
 	{
-		Dictionary<int, VirtualItem> dictionary = new Dictionary<int, VirtualItem>();
+		Dictionary<int, VirtualItem> materials = new Dictionary<int, VirtualItem>();
 		for (int i = 0; i < equipItems.Count; i++)
 		{
-			// num is reset for each equip so that one item's breakthrough copies never multiply
+			// equipCopies is reset for each equip so that one item's breakthrough copies never multiply
 			// another item's fixed yield.
-			int num = 1;
+			int equipCopies = 1;
 			EquipItemNew equipItemNew = equipItems[i];
 			int equipQuality = equipItemNew.EquipQuality;
-			Dictionary<int, VirtualItem> dictionary2 = new Dictionary<int, VirtualItem>();
+			Dictionary<int, VirtualItem> spent = new Dictionary<int, VirtualItem>();
 			EquipLevelupConsumptionTable equipLevelupConsumptionTable = DataTableMgr.Instance.GetEquipLevelupConsumptionTable(equipQuality);
 			for (int j = 2; j <= equipItemNew.EquipLevel; j++)
 			{
@@ -1731,30 +1729,30 @@ public class EquipDataNew
 				List<int> materialCost = value.MaterialCost;
 				int key = materialCost[1];
 				int count = materialCost[2];
-				if (dictionary2.ContainsKey(key))
+				if (spent.ContainsKey(key))
 				{
-					dictionary2[key].Count += count;
+					spent[key].Count += count;
 				}
 				else
 				{
 					VirtualItem virtualItem = VirtualItem.Creator(key);
 					virtualItem.Count = count;
-					dictionary2.Add(key, virtualItem);
+					spent.Add(key, virtualItem);
 				}
 				List<int> moneyCost = value.MoneyCost;
 				if (moneyCost.Count != 0)
 				{
-					int key2 = moneyCost[1];
-					int count2 = moneyCost[2];
-					if (dictionary2.ContainsKey(key2))
+					int moneyId = moneyCost[1];
+					int moneyCount = moneyCost[2];
+					if (spent.ContainsKey(moneyId))
 					{
-						dictionary2[key2].Count += count2;
+						spent[moneyId].Count += moneyCount;
 					}
 					else
 					{
-						VirtualItem virtualItem2 = VirtualItem.Creator(key2);
-						virtualItem2.Count = count2;
-						dictionary2.Add(key2, virtualItem2);
+						VirtualItem moneyItem = VirtualItem.Creator(moneyId);
+						moneyItem.Count = moneyCount;
+						spent.Add(moneyId, moneyItem);
 					}
 				}
 			}
@@ -1763,38 +1761,38 @@ public class EquipDataNew
 			{
 				for (int k = 1; k <= equipItemNew.EquipRefineCount; k++)
 				{
-					EquipEnchantConsumptionTable.stEquipECParam value2;
-					if (!equipEnchantConsumptionTable.data.TryGetValue(k, out value2))
+					EquipEnchantConsumptionTable.stEquipECParam value;
+					if (!equipEnchantConsumptionTable.data.TryGetValue(k, out value))
 					{
 						continue;
 					}
-					List<int> materialCost2 = value2.MaterialCost;
-					int key3 = materialCost2[1];
-					int count3 = materialCost2[2];
-					if (dictionary2.ContainsKey(key3))
+					List<int> materialCost = value.MaterialCost;
+					int key = materialCost[1];
+					int count = materialCost[2];
+					if (spent.ContainsKey(key))
 					{
-						dictionary2[key3].Count += count3;
+						spent[key].Count += count;
 					}
 					else
 					{
-						VirtualItem virtualItem3 = VirtualItem.Creator(key3);
-						virtualItem3.Count = count3;
-						dictionary2.Add(key3, virtualItem3);
+						VirtualItem virtualItem = VirtualItem.Creator(key);
+						virtualItem.Count = count;
+						spent.Add(key, virtualItem);
 					}
-					List<int> moneyCost2 = value2.MoneyCost;
-					if (moneyCost2.Count != 0)
+					List<int> moneyCost = value.MoneyCost;
+					if (moneyCost.Count != 0)
 					{
-						int key4 = moneyCost2[1];
-						int count4 = moneyCost2[2];
-						if (dictionary2.ContainsKey(key4))
+						int moneyId = moneyCost[1];
+						int moneyCount = moneyCost[2];
+						if (spent.ContainsKey(moneyId))
 						{
-							dictionary2[key4].Count += count4;
+							spent[moneyId].Count += moneyCount;
 						}
 						else
 						{
-							VirtualItem virtualItem4 = VirtualItem.Creator(key4);
-							virtualItem4.Count = count4;
-							dictionary2.Add(key4, virtualItem4);
+							VirtualItem moneyItem = VirtualItem.Creator(moneyId);
+							moneyItem.Count = moneyCount;
+							spent.Add(moneyId, moneyItem);
 						}
 					}
 				}
@@ -1805,24 +1803,24 @@ public class EquipDataNew
 				Dictionary<int, EquipBreakThrouhtTable.stEquipBreakThrouhtParam> data = equipBreakThrouhtTable.data;
 				for (int l = 1; l <= equipItemNew.BreakthroughLevel; l++)
 				{
-					EquipBreakThrouhtTable.stEquipBreakThrouhtParam value3;
-					if (!data.TryGetValue(l, out value3))
+					EquipBreakThrouhtTable.stEquipBreakThrouhtParam step;
+					if (!data.TryGetValue(l, out step))
 					{
 						continue;
 					}
-					num += value3.EquipItemNum;
-					for (int m = 0; m < value3.ConsumeItems.Length; m++)
+					equipCopies += step.EquipItemNum;
+					for (int m = 0; m < step.ConsumeItems.Length; m++)
 					{
-						int iD = value3.ConsumeItems[m].ID;
-						int count5 = value3.ConsumeItems[m].Count;
-						if (dictionary2.ContainsKey(iD))
+						int itemId = step.ConsumeItems[m].ID;
+						int itemCount = step.ConsumeItems[m].Count;
+						if (spent.ContainsKey(itemId))
 						{
-							dictionary2[iD].Count += count5;
+							spent[itemId].Count += itemCount;
 							continue;
 						}
-						VirtualItem virtualItem5 = VirtualItem.Creator(iD);
-						virtualItem5.Count = count5;
-						dictionary2.Add(iD, virtualItem5);
+						VirtualItem consumedItem = VirtualItem.Creator(itemId);
+						consumedItem.Count = itemCount;
+						spent.Add(itemId, consumedItem);
 					}
 				}
 			}
@@ -1836,37 +1834,37 @@ public class EquipDataNew
 			}
 			ItemData[] meltingGetItem = equipMeltingTable.MeltingGetItem;
 			int meltingCE = equipMeltingTable.MeltingCE;
-			foreach (KeyValuePair<int, VirtualItem> item in dictionary2)
+			foreach (KeyValuePair<int, VirtualItem> item in spent)
 			{
-				int key5 = item.Key;
-				VirtualItem value4 = item.Value;
-				value4.Count = (int)((float)value4.Count * ((float)meltingCE / 10000f));
-				if (dictionary.ContainsKey(key5))
+				int itemId = item.Key;
+				VirtualItem spentItem = item.Value;
+				spentItem.Count = (int)((float)spentItem.Count * ((float)meltingCE / 10000f));
+				if (materials.ContainsKey(itemId))
 				{
-					dictionary[key5].Count += dictionary2[key5].Count;
+					materials[itemId].Count += spent[itemId].Count;
 					continue;
 				}
-				VirtualItem virtualItem6 = VirtualItem.Creator(key5);
-				virtualItem6.Count = dictionary2[key5].Count;
-				dictionary.Add(key5, virtualItem6);
+				VirtualItem meltedItem = VirtualItem.Creator(itemId);
+				meltedItem.Count = spent[itemId].Count;
+				materials.Add(itemId, meltedItem);
 			}
 			for (int n = 0; n < meltingGetItem.Length; n++)
 			{
 				ItemData itemData = meltingGetItem[n];
-				int iD2 = itemData.ID;
-				int num2 = itemData.Count * num;
-				if (dictionary.ContainsKey(iD2))
+				int yieldId = itemData.ID;
+				int yieldCount = itemData.Count * equipCopies;
+				if (materials.ContainsKey(yieldId))
 				{
-					dictionary[iD2].Count += num2;
+					materials[yieldId].Count += yieldCount;
 					continue;
 				}
-				VirtualItem virtualItem7 = VirtualItem.Creator(iD2);
-				virtualItem7.Count = num2;
-				dictionary.Add(iD2, virtualItem7);
+				VirtualItem yieldItem = VirtualItem.Creator(yieldId);
+				yieldItem.Count = yieldCount;
+				materials.Add(yieldId, yieldItem);
 			}
 		}
-		List<VirtualItem> list = new List<VirtualItem>(dictionary.Count);
-		list.AddRange(dictionary.Values);
+		List<VirtualItem> list = new List<VirtualItem>(materials.Count);
+		list.AddRange(materials.Values);
 		return list;
 	}
 
@@ -1880,7 +1878,7 @@ public class EquipDataNew
 	public List<ItemData> GetResetMaterials(List<EquipItemNew> equipItems)
 	{
 		List<ItemData> list = new List<ItemData>();
-		Dictionary<int, ItemData> dictionary = new Dictionary<int, ItemData>();
+		Dictionary<int, ItemData> materials = new Dictionary<int, ItemData>();
 		for (int i = 0; i < equipItems.Count; i++)
 		{
 			EquipItemNew equipItemNew = equipItems[i];
@@ -1896,35 +1894,35 @@ public class EquipDataNew
 				List<int> materialCost = value.MaterialCost;
 				int key = materialCost[1];
 				int count = materialCost[2];
-				if (dictionary.ContainsKey(key))
+				if (materials.ContainsKey(key))
 				{
-					dictionary[key].Count += count;
+					materials[key].Count += count;
 				}
 				else
 				{
-					ItemData value2 = new ItemData(key)
+					ItemData materialItem = new ItemData(key)
 					{
 						Count = count
 					};
-					dictionary.Add(key, value2);
+					materials.Add(key, materialItem);
 				}
 				List<int> moneyCost = value.MoneyCost;
 				if (moneyCost.Count != 0)
 				{
-					int key2 = moneyCost[1];
-					int count2 = moneyCost[2];
-					if (dictionary.ContainsKey(key2))
+					int moneyId = moneyCost[1];
+					int moneyCount = moneyCost[2];
+					if (materials.ContainsKey(moneyId))
 					{
-						dictionary[key2].Count += count2;
+						materials[moneyId].Count += moneyCount;
 						// This continue only skips to the next level row, which has no effect
 						// because it is the last statement in the loop body.
 						continue;
 					}
-					ItemData value3 = new ItemData(key2)
+					ItemData moneyItem = new ItemData(moneyId)
 					{
-						Count = count2
+						Count = moneyCount
 					};
-					dictionary.Add(key2, value3);
+					materials.Add(moneyId, moneyItem);
 				}
 			}
 			EquipEnchantConsumptionTable equipEnchantConsumptionTable = DataTableMgr.Instance.GetEquipEnchantConsumptionTable(equipQuality);
@@ -1932,41 +1930,41 @@ public class EquipDataNew
 			{
 				for (int k = 1; k <= equipItemNew.EquipRefineCount; k++)
 				{
-					EquipEnchantConsumptionTable.stEquipECParam value4;
-					if (!equipEnchantConsumptionTable.data.TryGetValue(k, out value4))
+					EquipEnchantConsumptionTable.stEquipECParam value;
+					if (!equipEnchantConsumptionTable.data.TryGetValue(k, out value))
 					{
 						continue;
 					}
-					List<int> materialCost2 = value4.MaterialCost;
-					int key3 = materialCost2[1];
-					int count3 = materialCost2[2];
-					if (dictionary.ContainsKey(key3))
+					List<int> materialCost = value.MaterialCost;
+					int key = materialCost[1];
+					int count = materialCost[2];
+					if (materials.ContainsKey(key))
 					{
-						dictionary[key3].Count += count3;
+						materials[key].Count += count;
 					}
 					else
 					{
-						ItemData value5 = new ItemData(key3)
+						ItemData materialItem = new ItemData(key)
 						{
-							Count = count3
+							Count = count
 						};
-						dictionary.Add(key3, value5);
+						materials.Add(key, materialItem);
 					}
-					List<int> moneyCost2 = value4.MoneyCost;
-					if (moneyCost2.Count != 0)
+					List<int> moneyCost = value.MoneyCost;
+					if (moneyCost.Count != 0)
 					{
-						int key4 = moneyCost2[1];
-						int count4 = moneyCost2[2];
-						if (dictionary.ContainsKey(key4))
+						int moneyId = moneyCost[1];
+						int moneyCount = moneyCost[2];
+						if (materials.ContainsKey(moneyId))
 						{
-							dictionary[key4].Count += count4;
+							materials[moneyId].Count += moneyCount;
 							continue;
 						}
-						ItemData value6 = new ItemData(key4)
+						ItemData moneyItem = new ItemData(moneyId)
 						{
-							Count = count4
+							Count = moneyCount
 						};
-						dictionary.Add(key4, value6);
+						materials.Add(moneyId, moneyItem);
 					}
 				}
 			}
@@ -1978,34 +1976,34 @@ public class EquipDataNew
 			Dictionary<int, EquipBreakThrouhtTable.stEquipBreakThrouhtParam> data = equipBreakThrouhtTable.data;
 			for (int l = 1; l <= equipItemNew.BreakthroughLevel; l++)
 			{
-				EquipBreakThrouhtTable.stEquipBreakThrouhtParam value7;
-				if (!data.TryGetValue(l, out value7))
+				EquipBreakThrouhtTable.stEquipBreakThrouhtParam step;
+				if (!data.TryGetValue(l, out step))
 				{
 					continue;
 				}
-				for (int m = 0; m < value7.EquipItemNum; m++)
+				for (int m = 0; m < step.EquipItemNum; m++)
 				{
 					ItemData item = new ItemData(equipItemNew.ID);
 					list.Add(item);
 				}
-				for (int n = 0; n < value7.ConsumeItems.Length; n++)
+				for (int n = 0; n < step.ConsumeItems.Length; n++)
 				{
-					int iD = value7.ConsumeItems[n].ID;
-					int count5 = value7.ConsumeItems[n].Count;
-					if (dictionary.ContainsKey(iD))
+					int itemId = step.ConsumeItems[n].ID;
+					int itemCount = step.ConsumeItems[n].Count;
+					if (materials.ContainsKey(itemId))
 					{
-						dictionary[iD].Count += count5;
+						materials[itemId].Count += itemCount;
 						continue;
 					}
-					ItemData value8 = new ItemData(iD)
+					ItemData consumedItem = new ItemData(itemId)
 					{
-						Count = count5
+						Count = itemCount
 					};
-					dictionary.Add(iD, value8);
+					materials.Add(itemId, consumedItem);
 				}
 			}
 		}
-		list.AddRange(dictionary.Values);
+		list.AddRange(materials.Values);
 		return list;
 	}
 
@@ -2021,23 +2019,23 @@ public class EquipDataNew
 			return;
 		}
 		mAllEquipItem = SortEquipItem(mAllEquipItem);
-		List<EquipItemNew>[] array = new List<EquipItemNew>[6];
+		List<EquipItemNew>[] bySlot = new List<EquipItemNew>[6];
 		for (int i = 0; i < 6; i++)
 		{
-			array[i] = new List<EquipItemNew>();
+			bySlot[i] = new List<EquipItemNew>();
 		}
 		for (int j = 0; j < TotalEquipNum; j++)
 		{
 			EquipItemNew equipItemNew = mAllEquipItem[j];
 			if (equipItemNew.EquipSeq > 0 && equipItemNew.EquipSeq < 7)
 			{
-				array[equipItemNew.EquipSeq - 1].Add(equipItemNew);
+				bySlot[equipItemNew.EquipSeq - 1].Add(equipItemNew);
 			}
 		}
 		mClassifiedEquipItem.Clear();
 		for (int k = 0; k < 6; k++)
 		{
-			mClassifiedEquipItem.Add(k + 1, array[k]);
+			mClassifiedEquipItem.Add(k + 1, bySlot[k]);
 		}
 	}
 
@@ -2122,80 +2120,80 @@ public class EquipDataNew
 	public List<EquipItemNew> SortEquipItem(List<EquipItemNew> allEquipItems)
 	{
 		List<EquipItemNew> list = new List<EquipItemNew>();
-		List<EquipItemNew> list2 = new List<EquipItemNew>();
-		List<EquipItemNew> list3 = new List<EquipItemNew>();
+		List<EquipItemNew> equipped = new List<EquipItemNew>();
+		List<EquipItemNew> unequipped = new List<EquipItemNew>();
 		for (int i = 0; i < allEquipItems.Count; i++)
 		{
 			if (allEquipItems[i].IsEquipped)
 			{
-				list2.Add(allEquipItems[i]);
+				equipped.Add(allEquipItems[i]);
 			}
 			else
 			{
-				list3.Add(allEquipItems[i]);
+				unequipped.Add(allEquipItems[i]);
 			}
 		}
-		for (int j = 0; j < list2.Count - 1; j++)
+		for (int j = 0; j < equipped.Count - 1; j++)
 		{
-			for (int k = j + 1; k < list2.Count; k++)
+			for (int k = j + 1; k < equipped.Count; k++)
 			{
-				if (list2[j].EquipQuality < list2[k].EquipQuality)
+				if (equipped[j].EquipQuality < equipped[k].EquipQuality)
 				{
-					EquipItemNew equipItemNew = list2[j];
-					list2[j] = list2[k];
-					list2[k] = equipItemNew;
+					EquipItemNew equipItemNew = equipped[j];
+					equipped[j] = equipped[k];
+					equipped[k] = equipItemNew;
 				}
-				else if (list2[j].EquipQuality == list2[k].EquipQuality)
+				else if (equipped[j].EquipQuality == equipped[k].EquipQuality)
 				{
-					if (list2[j].EquipFight < list2[k].EquipFight)
+					if (equipped[j].EquipFight < equipped[k].EquipFight)
 					{
-						EquipItemNew equipItemNew2 = list2[j];
-						list2[j] = list2[k];
-						list2[k] = equipItemNew2;
+						EquipItemNew equipItemNew2 = equipped[j];
+						equipped[j] = equipped[k];
+						equipped[k] = equipItemNew2;
 					}
-					else if (list2[j].EquipFight == list2[k].EquipFight && list2[j].EquipID > list2[k].EquipID)
+					else if (equipped[j].EquipFight == equipped[k].EquipFight && equipped[j].EquipID > equipped[k].EquipID)
 					{
-						EquipItemNew equipItemNew3 = list2[j];
-						list2[j] = list2[k];
-						list2[k] = equipItemNew3;
+						EquipItemNew equipItemNew3 = equipped[j];
+						equipped[j] = equipped[k];
+						equipped[k] = equipItemNew3;
 					}
 				}
 			}
 		}
-		for (int l = 0; l < list3.Count - 1; l++)
+		for (int l = 0; l < unequipped.Count - 1; l++)
 		{
-			for (int m = l + 1; m < list3.Count; m++)
+			for (int m = l + 1; m < unequipped.Count; m++)
 			{
-				if (list3[l].EquipQuality < list3[m].EquipQuality)
+				if (unequipped[l].EquipQuality < unequipped[m].EquipQuality)
 				{
-					EquipItemNew equipItemNew4 = list3[l];
-					list3[l] = list3[m];
-					list3[m] = equipItemNew4;
+					EquipItemNew equipItemNew4 = unequipped[l];
+					unequipped[l] = unequipped[m];
+					unequipped[m] = equipItemNew4;
 				}
-				else if (list3[l].EquipQuality == list3[m].EquipQuality)
+				else if (unequipped[l].EquipQuality == unequipped[m].EquipQuality)
 				{
-					if (list3[l].EquipFight < list3[m].EquipFight)
+					if (unequipped[l].EquipFight < unequipped[m].EquipFight)
 					{
-						EquipItemNew equipItemNew5 = list3[l];
-						list3[l] = list3[m];
-						list3[m] = equipItemNew5;
+						EquipItemNew equipItemNew5 = unequipped[l];
+						unequipped[l] = unequipped[m];
+						unequipped[m] = equipItemNew5;
 					}
-					else if (list3[l].EquipFight == list3[m].EquipFight && list3[l].EquipID > list3[m].EquipID)
+					else if (unequipped[l].EquipFight == unequipped[m].EquipFight && unequipped[l].EquipID > unequipped[m].EquipID)
 					{
-						EquipItemNew equipItemNew6 = list3[l];
-						list3[l] = list3[m];
-						list3[m] = equipItemNew6;
+						EquipItemNew equipItemNew6 = unequipped[l];
+						unequipped[l] = unequipped[m];
+						unequipped[m] = equipItemNew6;
 					}
 				}
 			}
 		}
-		for (int n = 0; n < list2.Count; n++)
+		for (int n = 0; n < equipped.Count; n++)
 		{
-			list.Add(list2[n]);
+			list.Add(equipped[n]);
 		}
-		for (int num = 0; num < list3.Count; num++)
+		for (int index = 0; index < unequipped.Count; index++)
 		{
-			list.Add(list3[num]);
+			list.Add(unequipped[index]);
 		}
 		return list;
 	}
@@ -2272,26 +2270,26 @@ public class EquipDataNew
 				}
 			}
 		}
-		List<InventoryItem> list2 = new List<InventoryItem>();
+		List<InventoryItem> inventoryItems = new List<InventoryItem>();
 		for (int l = 0; l < list.Count; l++)
 		{
 			InventoryItem item = new InventoryItem(list[l].ID, list[l].Type, list[l].Count, list[l].EquipID, 0L, list[l].IsNew);
-			list2.Add(item);
+			inventoryItems.Add(item);
 		}
-		return list2;
+		return inventoryItems;
 	}
 
 	public int GetEquipMaxBreakthroughLevel(int id)
 	{
-		int num = 0;
+		int maxLevel = 0;
 		foreach (EquipItemNew allEquipItem in AllEquipItem)
 		{
-			if (allEquipItem.ID == id && allEquipItem.BreakthroughLevel > num)
+			if (allEquipItem.ID == id && allEquipItem.BreakthroughLevel > maxLevel)
 			{
-				num = allEquipItem.BreakthroughLevel;
+				maxLevel = allEquipItem.BreakthroughLevel;
 			}
 		}
-		return num;
+		return maxLevel;
 	}
 
 	public List<EquipItemNew> GetEquipmentById(int id)
