@@ -22,12 +22,12 @@ public class FellowQualityLevelTable : TableBase
         {
             foreach (var item in data)
             {
-                Dictionary<int, stFellowQualityLevelItem> array = item.Value;
-                foreach (var kv in array)
+                Dictionary<int, stFellowQualityLevelItem> items = item.Value;
+                foreach (var kv in items)
                 {
                     kv.Value.Dispose();
                 }
-                array.Clear();
+                items.Clear();
             }
             data.Clear();
             data = null;
@@ -49,10 +49,10 @@ public class FellowQualityLevelTable : TableBase
         foreach (var kvs in data)
         {
 			WriteInteger(kvs.Key);
-			Dictionary<int, stFellowQualityLevelItem> dic = kvs.Value;
-			int length2 = (dic == null ? 0 : dic.Count);
-			WriteVariant(ref this.stream, length2);
-			foreach (var kv in dic)
+			Dictionary<int, stFellowQualityLevelItem> items = kvs.Value;
+			int itemCount = (items == null ? 0 : items.Count);
+			WriteVariant(ref this.stream, itemCount);
+			foreach (var kv in items)
 			{
 				WriteInteger(kv.Key);
 				// Items are written straight to the parameter stream, while the keys before them
@@ -170,12 +170,12 @@ public class FellowQualityLevelTable : TableBase
 						for (int p = 0; p < materialCost.Count; p++)
 						{
 							var list = (List<object>)materialCost[p];
-							List<int> v = new List<int>(list.Count);
+							List<int> cost = new List<int>(list.Count);
 							for (int k = 0; k < list.Count; k++)
 							{
-								v.Add((int)list[k]);
+								cost.Add((int)list[k]);
 							}
-							sub.MaterialCost.Add(v);
+							sub.MaterialCost.Add(cost);
 						}
 						dics1.Add(i, sub);
 					}
