@@ -133,8 +133,8 @@ public class FellowTrainingTable : TableBase
         WriteVariant(ref this.stream, TrainingCostLenth);
         for (int i = 0; i < TrainingCostLenth; ++i)
         {
-			stFellowTrainingParam v = TrainingCost[i];
-			v.Serialize(ref stream);
+			stFellowTrainingParam cost = TrainingCost[i];
+			cost.Serialize(ref stream);
         }
 		ItemData.SerializeArray(ref stream, DropForCertain);
         // A null inner pool list is written with count 0 and comes back as an empty list.
@@ -267,10 +267,10 @@ public class FellowTrainingTable : TableBase
                 {
 					// Each TrainingCost entry is a positional pair: index 0 is the Type and index
 					// 1 is the item list. A shorter entry throws and drops the row.
-					var obj1 = (List<object>)_TrainingCost[i];
+					var costEntry = (List<object>)_TrainingCost[i];
 					stFellowTrainingParam Struct1 = new stFellowTrainingParam();
-					Struct1.Type = (int)obj1[0];
-					var _ItemList = (List<object>)obj1[1];
+					Struct1.Type = (int)costEntry[0];
+					var _ItemList = (List<object>)costEntry[1];
 					// A new struct's ItemList is always null, so only the allocating branch ever
 					// runs.
 					if (Struct1.ItemList == null)
@@ -307,12 +307,11 @@ public class FellowTrainingTable : TableBase
                 arg.TrainingNPCPool = new List<List<int>>(_TrainingNPCPool.Count);
                 for (int i = 0; i < _TrainingNPCPool.Count; i++)
                 {
-				var obj1 = (List<object>)_TrainingNPCPool[i];
-				var tSubNode1 = new List<int>(obj1.Count);
-			    for(int j = 0; j < obj1.Count; j++)
+				var poolEntry = (List<object>)_TrainingNPCPool[i];
+				var tSubNode1 = new List<int>(poolEntry.Count);
+			    for(int j = 0; j < poolEntry.Count; j++)
 			    {
-					var obj2 = (int)obj1[j];
-					tSubNode1.Add(obj2);
+					tSubNode1.Add((int)poolEntry[j]);
 				}
 				arg.TrainingNPCPool.Add(tSubNode1);
 				}
