@@ -36,15 +36,15 @@ public class FestivalAchievementRewardTable : TableBase
         {
             for (int i = 0; i < RewardData.Length; i++)
             {
-                var dic2 = RewardData[i];
-                WriteInteger(dic2.AchievementType);
-                WriteInteger(dic2.Score);
+                var achievement = RewardData[i];
+                WriteInteger(achievement.AchievementType);
+                WriteInteger(achievement.Score);
                 // RewardItemList is not null-checked here, unlike RewardData, so every tier needs
                 // an array, which can be empty.
-                WriteVariant(ref stream, dic2.RewardItemList.Length);
-				for (int i2 = 0; i2 < dic2.RewardItemList.Length; i2++)
+                WriteVariant(ref stream, achievement.RewardItemList.Length);
+				for (int i2 = 0; i2 < achievement.RewardItemList.Length; i2++)
 				{
-					dic2.RewardItemList[i2].Serialize(ref stream);
+					achievement.RewardItemList[i2].Serialize(ref stream);
 
 				}
 			}
@@ -60,18 +60,18 @@ public class FestivalAchievementRewardTable : TableBase
         RewardData = new AchievementReward[RewardData_n];
         for (int i = 0; i < RewardData_n; i++)
         {
-			AchievementReward dic2 = new AchievementReward();
-			dic2.AchievementType = ReadInteger(stream);
-			dic2.Score = ReadInteger(stream);
+			AchievementReward achievement = new AchievementReward();
+			achievement.AchievementType = ReadInteger(stream);
+			achievement.Score = ReadInteger(stream);
             int RewardData_n3 = ReadVariant(stream);
-            dic2.RewardItemList = new ItemData[RewardData_n3];
+            achievement.RewardItemList = new ItemData[RewardData_n3];
             for (int i2 = 0; i2 < RewardData_n3; i2++)
             {
 				ItemData item = new ItemData();
                 item.Deserialize(stream);
-                dic2.RewardItemList[i2] = item;
+                achievement.RewardItemList[i2] = item;
             }
-			RewardData[i] = dic2;
+			RewardData[i] = achievement;
         }
     }
  
@@ -113,19 +113,19 @@ public class FestivalAchievementRewardTable : TableBase
                     for (var i1 = 0; i1 < __item.Count; i1++)
                     {
                         var __item1 = (Dictionary<object, object>)__item[i1]; 
-						AchievementReward dic2 = new AchievementReward();
-						dic2.AchievementType = (int)__item1["AchievementType"];
-						dic2.Score = (int)__item1["Score"];
+						AchievementReward achievement = new AchievementReward();
+						achievement.AchievementType = (int)__item1["AchievementType"];
+						achievement.Score = (int)__item1["Score"];
                         var RewardItemList = (List<object>)__item1["RewardItemList"];
-                        dic2.RewardItemList = new ItemData[RewardItemList.Count];
+                        achievement.RewardItemList = new ItemData[RewardItemList.Count];
                         for (var i2 = 0; i2 < RewardItemList.Count; i2++)
                         {
                             ItemData Reward = new ItemData();
                             Reward.Parse(RewardItemList[i2]);
-                            dic2.RewardItemList[i2] = Reward;
+                            achievement.RewardItemList[i2] = Reward;
                         }
 						// Tiers keep their source order; nothing sorts them by Score.
-						arg.RewardData[i1] = dic2;
+						arg.RewardData[i1] = achievement;
                     }
                   
                 }
