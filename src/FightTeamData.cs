@@ -175,13 +175,13 @@ public class FightTeamData
 		// The response的结构
 		// [[队伍id, 队伍名, 生效(0 or 1), [侠客, 是否队长, [装备ID], [装备槽序号]]]]
 
-		var val = response;
+		var teams = response;
 
-		if (val.Count > 0)
+		if (teams.Count > 0)
 		{
-			for (var i = 0; i < val.Count; i++)
+			for (var i = 0; i < teams.Count; i++)
 			{
-				JSONObject teamVal = val[i];
+				JSONObject teamVal = teams[i];
 
 				FightTeamPrefab fightTeamPrefab = new FightTeamPrefab();
 
@@ -514,11 +514,11 @@ public class FightTeamData
 
 		if (res == 0)
 		{
-			var val = response[1];
+			var teams = response[1];
 
-			for (var i = 0; i < val.Count; i++)
+			for (var i = 0; i < teams.Count; i++)
 			{
-				JSONObject teamVal = val[i];
+				JSONObject teamVal = teams[i];
 
 				FightTeamPrefab fightTeamPrefab = new FightTeamPrefab();
 
