@@ -96,16 +96,16 @@ public class FightTeamPrefab
     {
         get
         {
-            int num = 0;
+            int count = 0;
             for (int i = 0; i < mTeamActors.Length; ++i)
             {
                 if (mTeamActors[i] != null && mTeamActors[i].Actor != null)
                 {
-                    num++;
+                    count++;
                 }
             }
 
-            return num;
+            return count;
         }
     }
 
@@ -545,12 +545,12 @@ public class FightTeamPrefab
         {
             if (mTeamActors[i] != null && mTeamActors[i].Actor != null)
             {
-                List<RelationItem> temp = mTeamActors[i].Actor.FellowRelation.CurRelationItems;
-                for (int j = 0; j < temp.Count; j++)
+                List<RelationItem> relationItems = mTeamActors[i].Actor.FellowRelation.CurRelationItems;
+                for (int j = 0; j < relationItems.Count; j++)
                 {
-                    if (!mRelationItemID.Contains(temp[j].RelationItemID))
+                    if (!mRelationItemID.Contains(relationItems[j].RelationItemID))
                     {
-                        mRelationItemID.Add(temp[j].RelationItemID);
+                        mRelationItemID.Add(relationItems[j].RelationItemID);
                     }
                 }
             }
