@@ -1836,8 +1836,8 @@ public class Fighter : LogicTransform
                 // The splash is a percentage of this hit's damage, set by the caster's buff. For
                 // example, 1000 damage with a buff value of 2000 (20%) deals 200 to each other
                 // teammate of the target.
-                int val = Mathf.RoundToInt(hitInfo.Damage * hitInfo.Caster.GetBuffPercentValue(Buff_Function_Type.Extra_Damage_On_Target_TeamMate));
-                if (val != 0)
+                int extraDamage = Mathf.RoundToInt(hitInfo.Damage * hitInfo.Caster.GetBuffPercentValue(Buff_Function_Type.Extra_Damage_On_Target_TeamMate));
+                if (extraDamage != 0)
                 {
                     foreach (var f in FighterMgr.AllFighters)
                     {
@@ -1845,14 +1845,14 @@ public class Fighter : LogicTransform
                         // so unbeatable fighters and buff-damage modifiers are honored.
                         if (f.IsAlive && f.TeamSide == TeamSide && f != this && f.IsAlive)
                         {
-                            f.ProcessBuffHurt(val);
+                            f.ProcessBuffHurt(extraDamage);
 
                             if (Battle.BattleStatistics != null)
                             {
                                 var fs = Battle.BattleStatistics.GetFighterStatistics(hitInfo.Caster);
                                 if (fs != null)
                                 {
-                                    fs.StatBuffDamage(hitInfo.Caster, val);
+                                    fs.StatBuffDamage(hitInfo.Caster, extraDamage);
                                 }
                             }
                         }
@@ -1862,21 +1862,21 @@ public class Fighter : LogicTransform
 
             if (hitInfo.Caster.HaveBuffFunction(Buff_Function_Type.Extra_Damage_On_Target_Enemy))
             {
-                int val = Mathf.RoundToInt(hitInfo.Damage * hitInfo.Caster.GetBuffPercentValue(Buff_Function_Type.Extra_Damage_On_Target_Enemy));
-                if (val != 0)
+                int extraDamage = Mathf.RoundToInt(hitInfo.Damage * hitInfo.Caster.GetBuffPercentValue(Buff_Function_Type.Extra_Damage_On_Target_Enemy));
+                if (extraDamage != 0)
                 {
                     foreach (var f in FighterMgr.AllFighters)
                     {
                         if (f.IsAlive && f.TeamSide != TeamSide && f != this && f.IsAlive)
                         {
-                            f.ProcessBuffHurt(val);
+                            f.ProcessBuffHurt(extraDamage);
 
                             if (Battle.BattleStatistics != null)
                             {
                                 var fs = Battle.BattleStatistics.GetFighterStatistics(hitInfo.Caster);
                                 if (fs != null)
                                 {
-                                    fs.StatBuffDamage(hitInfo.Caster, val);
+                                    fs.StatBuffDamage(hitInfo.Caster, extraDamage);
                                 }
                             }
                         }
@@ -1886,8 +1886,8 @@ public class Fighter : LogicTransform
 
             if (hitInfo.Caster.HaveBuffFunction(Buff_Function_Type.Extra_Damage_On_Target_Enemy_Less_Life))
             {
-                int val = Mathf.RoundToInt(hitInfo.Damage * hitInfo.Caster.GetBuffPercentValue(Buff_Function_Type.Extra_Damage_On_Target_Enemy_Less_Life));
-                if (val != 0)
+                int extraDamage = Mathf.RoundToInt(hitInfo.Damage * hitInfo.Caster.GetBuffPercentValue(Buff_Function_Type.Extra_Damage_On_Target_Enemy_Less_Life));
+                if (extraDamage != 0)
                 {
                     Fighter target = null;
                     foreach (var f in FighterMgr.AllFighters)
@@ -1907,14 +1907,14 @@ public class Fighter : LogicTransform
 
                     if (target != null)
                     {
-                        target.ProcessBuffHurt(val);
+                        target.ProcessBuffHurt(extraDamage);
 
                         if (Battle.BattleStatistics != null)
                         {
                             var fs = Battle.BattleStatistics.GetFighterStatistics(hitInfo.Caster);
                             if (fs != null)
                             {
-                                fs.StatBuffDamage(hitInfo.Caster, val);
+                                fs.StatBuffDamage(hitInfo.Caster, extraDamage);
                             }
                         }
                     }
