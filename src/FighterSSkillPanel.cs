@@ -48,8 +48,7 @@ public class FighterSSkillPanel : MonoBehaviour
 		{
 			// Reassigning the same fighter is a no-op; a new one forces a refill, which waits
 			// until Start has run.
-			bool flag = mFighter != value;
-			if (flag)
+			if (mFighter != value)
 			{
 				mFighter = value;
 				mHasFillFighter = false;
@@ -210,8 +209,7 @@ public class FighterSSkillPanel : MonoBehaviour
 			Fighter fighter = args[0] as Fighter;
 			int diff = (int)args[1];
 			// The event is broadcast for every fighter, so only this panel's fighter is handled.
-			bool flag = fighter != this.mFighter;
-			if (flag)
+			if (fighter != this.mFighter)
 			{
 				return;
 			}
@@ -229,13 +227,12 @@ public class FighterSSkillPanel : MonoBehaviour
 
 	private void OnFighterDie(CoreEvent ev)
 	{
-		bool flag = ev.Data != this.mFighter;
-		if (!flag)
+		bool otherFighter = ev.Data != this.mFighter;
+		if (!otherFighter)
 		{
 			// The panel is hidden only when the fighter is not really alive, so a death that still
 			// leaves it really alive keeps it visible.
-			bool flag2 = !this.mFighter.IsRealAlive;
-			if (flag2)
+			if (!this.mFighter.IsRealAlive)
 			{
 				base.gameObject.SetActive(false);
 			}
@@ -246,8 +243,7 @@ public class FighterSSkillPanel : MonoBehaviour
 	private void OnUIShow(CoreEvent e)
 	{
 		this.mIsBattleUIShow = true;
-		bool flag = this.mFighter != null;
-		if (flag)
+		if (this.mFighter != null)
 		{
 			this.UpdateRage(0);
 		}
@@ -256,8 +252,7 @@ public class FighterSSkillPanel : MonoBehaviour
 	private void OnUIHide(CoreEvent e)
 	{
 		this.mIsBattleUIShow = false;
-		bool flag = this.mFighter != null;
-		if (flag)
+		if (this.mFighter != null)
 		{
 			this.UpdateRage(0);
 		}
@@ -266,8 +261,7 @@ public class FighterSSkillPanel : MonoBehaviour
 	private void OnBattleScreenShow(CoreEvent e)
 	{
 		this.mIsBattleScreenShow = true;
-		bool flag = this.mFighter != null;
-		if (flag)
+		if (this.mFighter != null)
 		{
 			this.UpdateRage(0);
 		}
@@ -276,8 +270,7 @@ public class FighterSSkillPanel : MonoBehaviour
 	private void OnBattleScreenHide(CoreEvent e)
 	{
 		this.mIsBattleScreenShow = false;
-		bool flag = this.mFighter != null;
-		if (flag)
+		if (this.mFighter != null)
 		{
 			this.UpdateRage(0);
 		}
@@ -287,14 +280,13 @@ public class FighterSSkillPanel : MonoBehaviour
 	{
 		// Runs only once per fighter and only after Start, because the lookups from Start are
 		// needed.
-		bool flag = !this.mHasStart || this.mHasFillFighter || this.mFighter == null;
-		if (!flag)
+		bool cannotFill = !this.mHasStart || this.mHasFillFighter || this.mFighter == null;
+		if (!cannotFill)
 		{
 			this.mSkill = this.mFighter.UltraSkill;
 			// A fighter without an enabled ultra skill is dropped and the panel hidden, so later
 			// handlers see a null fighter.
-			bool flag2 = this.mSkill == null || !this.mSkill.IsEnabled;
-			if (flag2)
+			if (this.mSkill == null || !this.mSkill.IsEnabled)
 			{
 				this.mFighter = null;
 				this.mSkill = null;
@@ -312,15 +304,13 @@ public class FighterSSkillPanel : MonoBehaviour
 
 	private void UpdateRage(int diff)
 	{
-		bool flag = this.mSlideRage != null;
-		if (flag)
+		if (this.mSlideRage != null)
 		{
 			// Slider shows rage as a fraction of the cost, e.g. 1500 rage for a 3000 cost gives
 			// 0.5; values past 1 are left to the slider to clamp.
 			this.mSlideRage.value = (float)this.mFighter.Rage / (float)this.mSkill.RageCost;
 		}
-		bool flag2 = this.mEfxActive != null;
-		if (flag2)
+		if (this.mEfxActive != null)
 		{
 			// The ready effect shows only while both the battle UI and the battle screen are
 			// visible and rage covers the cost.
