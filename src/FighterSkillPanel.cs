@@ -59,13 +59,12 @@ public class FighterSkillPanel : MonoBehaviour
 		set
 		{
 			// Assigning null unregisters events; a new fighter refills only once Start has run.
-			bool flag = this.mFighter == value;
-			if (!flag)
+			bool sameFighter = this.mFighter == value;
+			if (!sameFighter)
 			{
 				this.mFighter = value;
 				this.mHasFillFellow = false;
-				bool flag2 = this.mFighter == null;
-				if (flag2)
+				if (this.mFighter == null)
 				{
 					this.UnRegisterEvents();
 				}
@@ -86,12 +85,11 @@ public class FighterSkillPanel : MonoBehaviour
 		set
 		{
 			// Colors are reapplied only when the state really changes.
-			bool flag = this.mIconState == value;
-			if (!flag)
+			bool sameState = this.mIconState == value;
+			if (!sameState)
 			{
 				this.mIconState = value;
-				bool flag2 = this.mImgIcon != null;
-				if (flag2)
+				if (this.mImgIcon != null)
 				{
 					switch (this.mIconState)
 					{
@@ -109,8 +107,7 @@ public class FighterSkillPanel : MonoBehaviour
 						break;
 					}
 				}
-				bool flag3 = this.mImgFrame != null;
-				if (flag3)
+				if (this.mImgFrame != null)
 				{
 					switch (this.mIconState)
 					{
@@ -142,8 +139,7 @@ public class FighterSkillPanel : MonoBehaviour
 		Transform transform = base.transform.Find(element_path_grp_fellow);
 		// Portrait and frame are read from the first child of the fellow group, which
 		// FirstFillFellow also fills.
-		bool flag = transform != null && transform.childCount > 0;
-		if (flag)
+		if (transform != null && transform.childCount > 0)
 		{
 			this.mImgIcon = UIUtility.GetComponentByPath<Image>(transform.GetChild(0), element_path_fellow_img_fellow, false);
 			this.mImgFrame = UIUtility.GetComponentByPath<Image>(transform.GetChild(0), element_path_fellow_img_frame, false);
@@ -155,18 +151,15 @@ public class FighterSkillPanel : MonoBehaviour
 		this.mImgDebuff = UIUtility.GetComponentByPath<Image>(base.gameObject, element_path_img_debuff, false);
 		this.mTextPanelFlyword = base.transform.Find(element_path_txt_panel_flyword);
 
-		bool flag2 = this.mEfxSkillEnable != null;
-		if (flag2)
+		if (this.mEfxSkillEnable != null)
 		{
 			this.mEfxSkillEnable.SetActive(false);
 		}
-		bool flag3 = this.mEfxTouch != null;
-		if (flag3)
+		if (this.mEfxTouch != null)
 		{
 			this.mEfxTouch.SetActive(false);
 		}
-		bool flag4 = this.mImgDebuff != null;
-		if (flag4)
+		if (this.mImgDebuff != null)
 		{
 			this.mImgDebuff.gameObject.SetActive(false);
 		}
@@ -199,8 +192,7 @@ public class FighterSkillPanel : MonoBehaviour
 	{
 		// Guards against double registration, since FirstFillFellow runs for each new fighter
 		// assigned.
-		bool flag = this.mHasRegistered;
-		if (!flag)
+		if (!this.mHasRegistered)
 		{
 			EventMgr.Instance.AddEventListener(GameEventIDs.EID_FIGHTER_LIFE_CHANGED, new CoreEvent.EventCallback(this.OnFighterLifeChange));
 			EventMgr.Instance.AddEventListener(GameEventIDs.EID_FIGHTER_MANA_CHANGED, new CoreEvent.EventCallback(this.OnFighterManaChange));
@@ -222,8 +214,8 @@ public class FighterSkillPanel : MonoBehaviour
 
 	private void UnRegisterEvents()
 	{
-		bool flag = !this.mHasRegistered;
-		if (!flag)
+		bool notRegistered = !this.mHasRegistered;
+		if (!notRegistered)
 		{
 			EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FIGHTER_LIFE_CHANGED, new CoreEvent.EventCallback(this.OnFighterLifeChange));
 			EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FIGHTER_MANA_CHANGED, new CoreEvent.EventCallback(this.OnFighterManaChange));
@@ -380,8 +372,7 @@ public class FighterSkillPanel : MonoBehaviour
 
 	private void OnFighterLifeChange(CoreEvent ev)
 	{
-		bool flag = ev.Data == this.mFighter;
-		if (flag)
+		if (ev.Data == this.mFighter)
 		{
 			this.UpdateBlood();
 		}
@@ -389,8 +380,7 @@ public class FighterSkillPanel : MonoBehaviour
 
 	private void OnFighterManaChange(CoreEvent ev)
 	{
-		bool flag = ev.Data == this.mFighter;
-		if (flag)
+		if (ev.Data == this.mFighter)
 		{
 			this.UpdateMana();
 			this.UpdateSkillState();
@@ -399,14 +389,12 @@ public class FighterSkillPanel : MonoBehaviour
 
 	private void OnFighterDie(CoreEvent ev)
 	{
-		bool flag = ev.Data == this.mFighter;
-		if (flag)
+		if (ev.Data == this.mFighter)
 		{
 			this.UpdateIconState();
 			// Listeners stay in place while the fighter is still really alive, so a relive can
 			// update the portrait.
-			bool flag2 = !this.mFighter.IsRealAlive;
-			if (flag2)
+			if (!this.mFighter.IsRealAlive)
 			{
 				this.UnRegisterEvents();
 			}
@@ -415,8 +403,7 @@ public class FighterSkillPanel : MonoBehaviour
 
 	private void OnFighterRelive(CoreEvent ev)
 	{
-		bool flag = ev.Data == this.mFighter;
-		if (flag)
+		if (ev.Data == this.mFighter)
 		{
 			this.UpdateIconState();
 		}
@@ -424,8 +411,7 @@ public class FighterSkillPanel : MonoBehaviour
 
 	private void OnFighterDispose(CoreEvent ev)
 	{
-		bool flag = ev.Data == this.mFighter;
-		if (flag)
+		if (ev.Data == this.mFighter)
 		{
 			this.UnRegisterEvents();
 		}
@@ -434,8 +420,7 @@ public class FighterSkillPanel : MonoBehaviour
 	private void OnUIShow(CoreEvent ev)
 	{
 		this.mIsBattleUIShow = true;
-		bool flag = this.mFighter != null;
-		if (flag)
+		if (this.mFighter != null)
 		{
 			this.UpdateSkillState();
 		}
@@ -444,8 +429,7 @@ public class FighterSkillPanel : MonoBehaviour
 	private void OnUIHide(CoreEvent ev)
 	{
 		this.mIsBattleUIShow = false;
-		bool flag = this.mFighter != null;
-		if (flag)
+		if (this.mFighter != null)
 		{
 			this.UpdateSkillState();
 		}
@@ -454,8 +438,7 @@ public class FighterSkillPanel : MonoBehaviour
 	private void OnBattleScreenShow(CoreEvent ev)
 	{
 		this.mIsBattleScreenShow = true;
-		bool flag = this.mFighter != null;
-		if (flag)
+		if (this.mFighter != null)
 		{
 			this.UpdateSkillState();
 		}
@@ -464,8 +447,7 @@ public class FighterSkillPanel : MonoBehaviour
 	private void OnBattleScreenHide(CoreEvent ev)
 	{
 		this.mIsBattleScreenShow = false;
-		bool flag = this.mFighter != null;
-		if (flag)
+		if (this.mFighter != null)
 		{
 			this.UpdateSkillState();
 		}
@@ -485,14 +467,12 @@ public class FighterSkillPanel : MonoBehaviour
 		Transform transform = base.transform.Find("GrpHero0");
 		// The built-in Button is disabled so taps go only through the trigger listener below.
 		Button button = transform.GetComponent<Button>();
-		bool flag = button != null;
-		if (flag)
+		if (button != null)
 		{
 			button.enabled = false;
 		}
 		UIEventTriggerListener triggerListener = base.GetComponent<UIEventTriggerListener>();
-		bool flag2 = triggerListener == null;
-		if (flag2)
+		if (triggerListener == null)
 		{
 			triggerListener = base.gameObject.AddComponent<UIEventTriggerListener>();
 		}
@@ -500,8 +480,7 @@ public class FighterSkillPanel : MonoBehaviour
 		{
 			// Same gate as the ultra panel but for the advance skill; the touch effect plays for
 			// 0.8 seconds on a successful tap.
-			bool flag3 = this.mFighter != null && !this.mFighter.Battle.IsAutoCastSkill && this.mFighter.ArrangedSkillType < 0 && this.mFighter.CanDoSkill(SkillType.Advance);
-			if (flag3)
+			if (this.mFighter != null && !this.mFighter.Battle.IsAutoCastSkill && this.mFighter.ArrangedSkillType < 0 && this.mFighter.CanDoSkill(SkillType.Advance))
 			{
 				this.mFighter.ArrangeManualSkill(SkillType.Advance);
 				UIBasePage.ReActiveGoForTime(this.mEfxTouch, 0.8f);
@@ -512,21 +491,20 @@ public class FighterSkillPanel : MonoBehaviour
 
 	private void FirstFillFellow()
 	{
-		bool flag = this.mFighter == null || this.mHasFillFellow || !this.mHasStart;
-		if (flag)
+		if (this.mFighter == null || this.mHasFillFellow || !this.mHasStart)
 		{
 			return;
 		}
 		// The assist tag shows only for NPC fighters.
 		UIUtility.SetVisible(base.transform, element_path_tag_assit, this.mFighter.NpcId > 0);
 		Transform transform = base.transform.Find(element_path_grp_fellow);
-		bool flag2 = transform == null;
-		if (!flag2)
+		bool missingGroup = transform == null;
+		if (!missingGroup)
 		{
 			Transform parent = transform.GetChild(0);
 
-			bool flag3 = parent == null;
-			if (!flag3)
+			bool missingParent = parent == null;
+			if (!missingParent)
 			{
 				UIUtility.FillFellowSkin(this.mFighter.Actor, parent.gameObject, true, true, 0);
 				// Bars and state are filled before events are registered, so the first update does
@@ -555,23 +533,22 @@ public class FighterSkillPanel : MonoBehaviour
 		BaseSkill advanceSkill = this.mFighter.AdvanceSkill;
 		// The ready effect needs both screens visible, a living fighter, an enabled advance skill
 		// and enough mana.
-		bool flag = mIsBattleUIShow && mIsBattleScreenShow
+		bool skillReady = mIsBattleUIShow && mIsBattleScreenShow
 		            && this.mFighter.IsAlive
 		            && advanceSkill.IsEnabled
 		            && this.mFighter.Mana >= advanceSkill.ManaCost;
-		this.mEfxSkillEnable.SetActive(flag);
+		this.mEfxSkillEnable.SetActive(skillReady);
 	}
 
 	private void UpdateIconState()
 	{
-		bool flag = !this.mFighter.IsDisposed;
+		bool notDisposed = !this.mFighter.IsDisposed;
 		FighterIconState fighterIconState;
 
-		if (flag)
+		if (notDisposed)
 		{
 			// Not really alive shows as disabled, ahead of the alive check that picks dead.
-			bool flag2 = !this.mFighter.IsRealAlive;
-			if (flag2)
+			if (!this.mFighter.IsRealAlive)
 			{
 				fighterIconState = FighterIconState.Disable;
 			}
@@ -581,8 +558,8 @@ public class FighterSkillPanel : MonoBehaviour
 				if (isAlive)
 				{
 					// Below 20% counts as low life, e.g. under 200 of 1000.
-					bool flag4 = this.mFighter.Life < this.mFighter.MaxLife * 0.2f;
-					if (!flag4)
+					bool lowLife = this.mFighter.Life < this.mFighter.MaxLife * 0.2f;
+					if (!lowLife)
 					{
 						fighterIconState = FighterIconState.Normal;
 					}
