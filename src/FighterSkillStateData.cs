@@ -158,7 +158,7 @@ public class FighterSkillStateData
             // Enchant buffs with the same id across items are merged by summing levels, then cast
             // once per id. Example: two items with buff 7 at levels 2 and 3 cast buff 7 at level
             // 5. Key 0 is skipped.
-            Dictionary<int, int> dic = new Dictionary<int, int>();
+            Dictionary<int, int> buffLevels = new Dictionary<int, int>();
             for (int i = 0; i < mFighter.Actor.EquipmentNew.Count; i++)
             {
                 if (mFighter.Actor.EquipmentNew[i] != null && mFighter.Actor.EquipmentNew[i].EnchantData != null
@@ -168,18 +168,18 @@ public class FighterSkillStateData
                     {
                         if (kv.Key == 0)
                             continue;
-                        if (!dic.ContainsKey(kv.Key))
+                        if (!buffLevels.ContainsKey(kv.Key))
                         {
-                            dic.Add(kv.Key, kv.Value);
+                            buffLevels.Add(kv.Key, kv.Value);
                         }
                         else
                         {
-                            dic[kv.Key] += kv.Value;
+                            buffLevels[kv.Key] += kv.Value;
                         }
                     }
                 }
             }
-            foreach (var kv in dic)
+            foreach (var kv in buffLevels)
             {
                 mFighter.CastBuff(null, kv.Key, null, kv.Value);
             }
