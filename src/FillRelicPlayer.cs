@@ -215,10 +215,10 @@ public class FillRelicPlayer : MonoBehaviour
             else
             {
                 // MoveTowards插值移动处理
-                var v = (startPos - endPos);
+                var span = (startPos - endPos);
                 // The visual speed is 1.5 times the nominal map speed, so MoveTowards can catch up
                 // to the interpolated target instead of lagging behind it.
-                var tempSpeed = ((v)).magnitude / (length / speed) * 1.5f;
+                var tempSpeed = ((span)).magnitude / (length / speed) * 1.5f;
                 var moveVector = newPos - transform.position;
                 // Sets bit 1 when moving right and bit 0 when moving up, giving a value from 0 to
                 // 3 that UpdateDir decodes.
