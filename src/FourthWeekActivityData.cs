@@ -575,7 +575,7 @@ public class FourthWeekActivityData
                         {
                             //二进制
                             string sevenStatus = Convert.ToString(response.buy_status[i], 2);
-                            char[] arr = sevenStatus.ToCharArray();
+                            char[] bits = sevenStatus.ToCharArray();
 
                             //对应的七天标签
                             SevenDaysItem dayItem = mSevenDayInfos[i];
@@ -583,7 +583,7 @@ public class FourthWeekActivityData
                             // than the item list. Items beyond the string's length keep their old
                             // isBuy value instead of being reset. Entries in buy_status past the
                             // seventh would index past mSevenDayInfos.
-                            int index = arr.Length >= dayItem.HalfPriceItems.Count ? dayItem.HalfPriceItems.Count : arr.Length;
+                            int index = bits.Length >= dayItem.HalfPriceItems.Count ? dayItem.HalfPriceItems.Count : bits.Length;
                             //对应某天半价item的标签
                             for (int j = 0; j < index; j++)
                             {
@@ -591,7 +591,7 @@ public class FourthWeekActivityData
                                 // of a day follows bit j of that day's mask. Example: buy_status 5
                                 // gives "101", which marks items 0 and 2 as bought and item 1 as
                                 // not bought.
-                                dayItem.HalfPriceItems[j].isBuy = (arr[arr.Length - 1 - j] == '1') ? true : false;
+                                dayItem.HalfPriceItems[j].isBuy = (bits[bits.Length - 1 - j] == '1') ? true : false;
                             }
                         }
 
@@ -601,7 +601,7 @@ public class FourthWeekActivityData
                         // of reward_status in turn (0x80, 0x40 and so on down to 0x02). Day i+1
                         // reads bit i+1, so bit 0 is never looked at. Example: reward_status 0x06
                         // marks days 1 and 2 as claimed and the rest as not claimed.
-                        int temp = 0x80;
+                        int weight = 0x80;
                         for (int i = 6; i >= 0; i--)
                         {
                             //对应的七天标签
@@ -611,17 +611,17 @@ public class FourthWeekActivityData
                             // weight, so this compare acts as a bit test. It needs reward_status
                             // to be non-negative and below 0x100. A bigger value would mark every
                             // day as claimed.
-                            if (welfareStatus >= temp)
+                            if (welfareStatus >= weight)
                             {
                                 dayItem.IsGetWelfare = true;
-                                welfareStatus -= temp;
+                                welfareStatus -= weight;
                             }
                             else
                             {
                                 dayItem.IsGetWelfare = false;
                             }
 
-                            temp /= 2;
+                            weight /= 2;
                         }
                     }
                     if (cb != null)
