@@ -39,30 +39,30 @@ public class FullSizeBg : MonoBehaviour
         {
             return;
         }
-        Vector2 v2 = Vector2.one;
+        Vector2 containerSize = Vector2.one;
         if (fillType == FillType.FillRect)
         {
-            v2 = (transform.parent as RectTransform).rect.size;
+            containerSize = (transform.parent as RectTransform).rect.size;
         }
         else if (fillType == FillType.FillScreen)
         {
-            v2 = UIManager.Instance.transform.GetComponent<RectTransform>().rect.size;
+            containerSize = UIManager.Instance.transform.GetComponent<RectTransform>().rect.size;
         }
         // For example, a target of 1920x1080 with aspect 1 under PreferOuter gives expand 1.78 >
         // 1. The offset is 0.5 * (1920 - 1080) = 420 on each vertical side, so the rect becomes
         // 1920x1920.
-        var expand = v2.x / v2.y;
+        var expand = containerSize.x / containerSize.y;
         if (expandType == ExpandType.PreferInner)
         {
             if (expand > aspect)
             {
-                var offset = .5f * (v2.y * aspect - v2.x);
+                var offset = .5f * (containerSize.y * aspect - containerSize.x);
                 rt.offsetMin = rt.offsetMin.SetX(-offset);
                 rt.offsetMax = rt.offsetMax.SetX(offset);
             }
             else
             {
-                var offset = .5f * (v2.x / aspect - v2.y);
+                var offset = .5f * (containerSize.x / aspect - containerSize.y);
                 rt.offsetMin = rt.offsetMin.SetY(-offset);
                 rt.offsetMax = rt.offsetMax.SetY(offset);
             }
@@ -71,13 +71,13 @@ public class FullSizeBg : MonoBehaviour
 		{
         	if(expand > aspect)
         	{
-                var offset = .5f * (v2.x / aspect - v2.y);
+                var offset = .5f * (containerSize.x / aspect - containerSize.y);
         		rt.offsetMin = rt.offsetMin.SetY(-offset);
         		rt.offsetMax = rt.offsetMax.SetY(offset);
         	}
         	else
         	{
-                var offset = .5f * (v2.y * aspect - v2.x);
+                var offset = .5f * (containerSize.y * aspect - containerSize.x);
         		rt.offsetMin = rt.offsetMin.SetX(-offset);
         		rt.offsetMax = rt.offsetMax.SetX(offset);
         	}
