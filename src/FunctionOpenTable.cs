@@ -59,12 +59,12 @@ public class FunctionOpenTable : TableBase
         public void Parse(List<object> jsonObj)
         {
             this.param0 = (int)jsonObj[0];
-            object obj = jsonObj[1];
+            object requirement = jsonObj[1];
             // Any generic type is taken to be List<object>; another generic type would fail the
             // cast below.
-            if (obj.GetType().IsGenericType)
+            if (requirement.GetType().IsGenericType)
             {
-                List<object> triggerRequirement = (List<object>)obj;
+                List<object> triggerRequirement = (List<object>)requirement;
                 this.param1 = new List<int>(triggerRequirement.Count);
                 for (int i = 0; i < triggerRequirement.Count; ++i)
                 {
@@ -74,7 +74,7 @@ public class FunctionOpenTable : TableBase
             else
             {
                 this.param1 = new List<int>();
-                this.param1.Add((int)obj);
+                this.param1.Add((int)requirement);
             }
         }
     }
@@ -204,12 +204,12 @@ public class FunctionOpenTable : TableBase
                 info.icon = (string)pParamList["icon"];
                 info.tips = (string)pParamList["tips"];
                 info.iconTxt = (string)pParamList["iconTxt"];
-                object obj = pParamList["UnlockRequirements"];
+                object fieldValue = pParamList["UnlockRequirements"];
                 // When UnlockRequirements is not a list, the property stays null; Serialize then
                 // writes 0 and it reads back as an empty list.
-                if (obj.GetType().IsGenericType)
+                if (fieldValue.GetType().IsGenericType)
                 {
-                    List<object> list = (List<object>)obj;
+                    List<object> list = (List<object>)fieldValue;
                     info.UnlockRequirements = new List<stUnlockCondition>(list.Count);
                     for (int i = 0; i < list.Count; ++i)
                     {
@@ -225,10 +225,10 @@ public class FunctionOpenTable : TableBase
                         info.UnlockRequirements.Add(condition);
                     }
                 }
-                obj = pParamList["conditions"];
-                if (obj.GetType().IsGenericType)
+                fieldValue = pParamList["conditions"];
+                if (fieldValue.GetType().IsGenericType)
                 {
-                    List<object> list = (List<object>)obj;
+                    List<object> list = (List<object>)fieldValue;
                     info.conditions = new List<stUnlockCondition>(list.Count);
                     for (int i = 0; i < list.Count; ++i)
                     {
