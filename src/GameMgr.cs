@@ -1084,27 +1084,27 @@ private void OnApplicationPause(bool pause) {
             }
 
         }
-        JSONObject obj = new JSONObject(JSONObject.Type.OBJECT);
-        obj.AddField("nid", 51);
-        obj.AddField("repeat",1);
-        obj.AddField("schedule", "12:00:00,18:00:00");
-        obj.AddField("message", KeywordsMgr.T("MSG_NOTIFICATION_TILI"));
-        MeltaNo.TPUnityProtocol.Instance.doLocalNotification(obj.Print(false));
-        obj.Clear();
-        obj = new JSONObject(JSONObject.Type.OBJECT);
-        obj.AddField("nid", 52);
-        obj.AddField("repeat", 0);
-        obj.AddField("schedule", "03:00:00:00");
-        obj.AddField("message", KeywordsMgr.T("MSG_NOTIFICATION_3NOLOGIN"));
-        MeltaNo.TPUnityProtocol.Instance.doLocalNotification(obj.Print(false));
-        obj.Clear();
-        obj = new JSONObject(JSONObject.Type.OBJECT);
-        obj.AddField("nid", 53);
-        obj.AddField("repeat", 0);
-        obj.AddField("schedule", "07:00:00:00");
-        obj.AddField("message", KeywordsMgr.T("MSG_NOTIFICATION_7NOLOGIN"));
-        MeltaNo.TPUnityProtocol.Instance.doLocalNotification(obj.Print(false));
-        obj.Clear();
+        JSONObject notification = new JSONObject(JSONObject.Type.OBJECT);
+        notification.AddField("nid", 51);
+        notification.AddField("repeat",1);
+        notification.AddField("schedule", "12:00:00,18:00:00");
+        notification.AddField("message", KeywordsMgr.T("MSG_NOTIFICATION_TILI"));
+        MeltaNo.TPUnityProtocol.Instance.doLocalNotification(notification.Print(false));
+        notification.Clear();
+        notification = new JSONObject(JSONObject.Type.OBJECT);
+        notification.AddField("nid", 52);
+        notification.AddField("repeat", 0);
+        notification.AddField("schedule", "03:00:00:00");
+        notification.AddField("message", KeywordsMgr.T("MSG_NOTIFICATION_3NOLOGIN"));
+        MeltaNo.TPUnityProtocol.Instance.doLocalNotification(notification.Print(false));
+        notification.Clear();
+        notification = new JSONObject(JSONObject.Type.OBJECT);
+        notification.AddField("nid", 53);
+        notification.AddField("repeat", 0);
+        notification.AddField("schedule", "07:00:00:00");
+        notification.AddField("message", KeywordsMgr.T("MSG_NOTIFICATION_7NOLOGIN"));
+        MeltaNo.TPUnityProtocol.Instance.doLocalNotification(notification.Print(false));
+        notification.Clear();
 
     }
 }
