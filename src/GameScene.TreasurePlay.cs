@@ -136,12 +136,12 @@ public class TreasurePlaySceneMgr
 			for (int i = 0; i < jsonobject.Count; i++)
 			{
 				JSONObject jsonobject2 = jsonobject[i];
-				int num2 = (int)jsonobject2[0].n;
+				int islandId = (int)jsonobject2[0].n;
 				// Rows with island id 0 are skipped.
-				if (num2 != 0)
+				if (islandId != 0)
 				{
-					mEnterList.Add(num2);
-					TreasureSceneItem island = GetIsland(num2);
+					mEnterList.Add(islandId);
+					TreasureSceneItem island = GetIsland(islandId);
 					if (island != null)
 					{
 						island.MystID = (int)jsonobject2[2].n;
