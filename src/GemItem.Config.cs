@@ -503,10 +503,10 @@ public partial class GemItem : VirtualItem
             mNoLoseResetMaterial = new List<VirtualItem>();
 
             
-            Dictionary<int, ItemData> dic = new Dictionary<int,ItemData>();
+            Dictionary<int, ItemData> materials = new Dictionary<int,ItemData>();
             // The gem itself is always returned, counted as one.
             ItemData geme = new ItemData(mId, (int)Item.TYPE.TREASURE, 1);
-            dic.Add(mId, geme);
+            materials.Add(mId, geme);
             // Bless cost always comes from row 1 times the bless count, whatever level each bless
             // was done at.
             TreasureBelessingTable blessData = DataTableMgr.Instance.GetTreasureBelessingTable(1);
@@ -515,15 +515,15 @@ public partial class GemItem : VirtualItem
             {
                 foreach (ItemData itemData in blessData.ReqData)
                 {
-                    ItemData temp;
-                    if (dic.TryGetValue(itemData.ID, out temp))
+                    ItemData material;
+                    if (materials.TryGetValue(itemData.ID, out material))
                     {
-                        temp.Count += itemData.Count * mBlessCount;
+                        material.Count += itemData.Count * mBlessCount;
                     }
                     else
                     {
-                        temp = new ItemData(itemData.ID, itemData.Type, itemData.Count * mBlessCount);
-                        dic.Add(itemData.ID, temp);
+                        material = new ItemData(itemData.ID, itemData.Type, itemData.Count * mBlessCount);
+                        materials.Add(itemData.ID, material);
                     }
                 }
             }
@@ -541,28 +541,28 @@ public partial class GemItem : VirtualItem
                         for (int j = 0; j < data.ReqData.Length; ++j)
                         {
                             ItemData itemData = data.ReqData[j];
-                            ItemData temp;
-                            if (dic.TryGetValue(itemData.ID, out temp))
+                            ItemData material;
+                            if (materials.TryGetValue(itemData.ID, out material))
                             {
-                                temp.Count += itemData.Count;
+                                material.Count += itemData.Count;
                             }
                             else
                             {
-                                temp = new ItemData(itemData.ID, itemData.Type, itemData.Count);
-                                dic.Add(itemData.ID, temp);
+                                material = new ItemData(itemData.ID, itemData.Type, itemData.Count);
+                                materials.Add(itemData.ID, material);
                             }
                         }
                     }
                 }
             }
 
-            foreach (ItemData itemData in dic.Values)
+            foreach (ItemData itemData in materials.Values)
             {
                 VirtualItem item = VirtualItem.Creator(itemData.ID, itemData.Type, itemData.Count);
                 mNoLoseResetMaterial.Add(item);
             }
 
-            dic.Clear();
+            materials.Clear();
 
             mIsGetResetMaterial = true;
         }
@@ -610,8 +610,7 @@ public partial class GemItem : VirtualItem
 
             if (item.ID != (int)EItemID.GemLowCoin && cnt != 0)
             {
-                VirtualItem temp = VirtualItem.Creator(item.ID, item.Type, cnt);
-                mLoseResetMaterial.Add(temp);
+                mLoseResetMaterial.Add(VirtualItem.Creator(item.ID, item.Type, cnt));
             }
         }
 
@@ -747,8 +746,8 @@ public partial class GemItem : VirtualItem
             }
 
 
-            JSONObject array = response[1];
-            JSONObject changedItems = array[0];
+            JSONObject replyData = response[1];
+            JSONObject changedItems = replyData[0];
             for (int i = 0; i < changedItems.Count; ++i)
             {
                 if ((int)changedItems[i][0].n != (int)Item.TYPE.MONEY)
@@ -763,7 +762,7 @@ public partial class GemItem : VirtualItem
 
             // Set last: the Level setter reloads stats and re-sorts after the inventory has been
             // updated.
-            Level = (int)array[1].n;
+            Level = (int)replyData[1].n;
         }
 
         EventMgr.Instance.DispatchEvent(new CoreEvent((int)EVENT_TYPE.ONQUALITYUP_COMPLETE, condition));
@@ -797,19 +796,19 @@ public partial class GemItem : VirtualItem
             ConfigItem();
 			mBlessMainAttr = 0;
 			mBlessFightAttr = 0;
-            JSONObject array = response[1];
-            // array[0] holds returned items and money as [type, id, count]; array[1] holds
+            JSONObject replyData = response[1];
+            // replyData[0] holds returned items and money as [type, id, count]; replyData[1] holds
             // returned gems as [id, level].
-            if (null != array && array.Count >= 2)
+            if (null != replyData && replyData.Count >= 2)
             {
-                JSONObject changedItems = array[0];
+                JSONObject changedItems = replyData[0];
                 for (int i = 0; i < changedItems.Count; ++i)
                 {
                     UIUtility.ReceiveRewardFromServer((int)changedItems[i][1].n, (int)changedItems[i][0].n, (int)changedItems[i][2].n);
                 }
 
                 //返回的宝石
-                changedItems = array[1];
+                changedItems = replyData[1];
                 for (int i = 0; i < changedItems.Count; ++i)
                 {
                     UIUtility.ReveiveGemFromServer((int)changedItems[i][0].n, (int)changedItems[i][1].n);
