@@ -146,8 +146,8 @@ public class GenSysTable : MonoBehaviour
         for (int i=0; i<DataTableMgr.Instance.TableNameList.Count; i++)
         {
             string name = DataTableMgr.Instance.TableNameList[i];
-            Stream tmp = new MemoryStream();
-            bool success = DataTableMgr.Instance.WriteTable(name, ref tmp);
+            Stream tableStream = new MemoryStream();
+            bool success = DataTableMgr.Instance.WriteTable(name, ref tableStream);
             if (success)
             {
                 // 先写key
@@ -156,7 +156,7 @@ public class GenSysTable : MonoBehaviour
                 ms.Write(kLengthBuf, 0, kLengthBuf.Length);
                 ms.Write(kBuffer, 0, kBuffer.Length);
 
-                byte[] bufdata = ((MemoryStream)tmp).ToArray();
+                byte[] bufdata = ((MemoryStream)tableStream).ToArray();
                 kLengthBuf = System.BitConverter.GetBytes(System.Net.IPAddress.HostToNetworkOrder(bufdata.Length));
                 ms.Write(kLengthBuf, 0, kLengthBuf.Length);
                 ms.Write(bufdata, 0, bufdata.Length);
