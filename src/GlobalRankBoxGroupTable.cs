@@ -101,11 +101,11 @@ public class GlobalRankBoxGroupTable : TableBase
         }
         for (int i = 0; i < dataLength; ++i){
             int k = ReadInteger(stream);
-            stGlobalRankBoxGroupParam v = new stGlobalRankBoxGroupParam();
-            v.Deserialize(stream);
+            stGlobalRankBoxGroupParam param = new stGlobalRankBoxGroupParam();
+            param.Deserialize(stream);
             // Add throws on a repeated key, which aborts the whole load because Parser does no
             // catching.
-            data.Add(k , v);
+            data.Add(k , param);
         }
 	}
 
@@ -165,9 +165,9 @@ public class GlobalRankBoxGroupTable : TableBase
                             List<object> _list = (List<object>)_rawobj["cost"];
                             _value.Cost = new ItemData[_list.Count];
                             for (int i1 = 0; i1 < _list.Count; ++i1){
-                                ItemData tmp = new ItemData();
-                                tmp.Parse(_list[i1]);
-                                _value.Cost[i1] = tmp;
+                                ItemData cost = new ItemData();
+                                cost.Parse(_list[i1]);
+                                _value.Cost[i1] = cost;
                             }
                         }
 
