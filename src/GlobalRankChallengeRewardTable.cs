@@ -130,9 +130,9 @@ public class GlobalRankChallengeRewardTable : TableBase
                     List<object> _list1 = (List<object>)dl["Reward"];
                     data.Reward = new ItemData[_list1.Count];
                     for (int i1 = 0; i1 < _list1.Count; ++i1){
-                        ItemData tmp1 = new ItemData();
-                        tmp1.Parse(_list1[i1]);
-                        data.Reward[i1] = tmp1;
+                        ItemData reward = new ItemData();
+                        reward.Parse(_list1[i1]);
+                        data.Reward[i1] = reward;
                     }
                 }
 
