@@ -107,17 +107,17 @@ public class GoldClashRewardsTable : TableBase
 
                 WriteInteger(kv.Key);
                 // Copies the struct; reading its fields is enough here.
-                stGoldClashRewardsParam v = kv.Value;
+                stGoldClashRewardsParam param = kv.Value;
 
-                WriteInteger(v.time_node); 
+                WriteInteger(param.time_node); 
 
                 // Unlike data, Items has no null guard, so a null Items array throws here.
-                int Itemslength = v.Items.Length;
+                int Itemslength = param.Items.Length;
                 // Writes the items inline instead of through ItemData.SerializeArray, so this
                 // format is its own and must match the loop in Deserialize.
                 WriteVariant(ref this.stream, Itemslength);
                 for (int i = 0; i < Itemslength; ++i){
-                    v.Items[i].Serialize(ref stream);
+                    param.Items[i].Serialize(ref stream);
                 }
             }
             
@@ -142,18 +142,18 @@ public class GoldClashRewardsTable : TableBase
         }
         for (int i = 0; i < dataLength; ++i){
             int k = ReadInteger(stream);
-            stGoldClashRewardsParam v = new stGoldClashRewardsParam();
+            stGoldClashRewardsParam param = new stGoldClashRewardsParam();
 
-            v.time_node = ReadInteger(stream); 
+            param.time_node = ReadInteger(stream); 
             // The item count comes before the items, matching the write order in Serialize.
             int ItemsLength = ReadVariant(stream);
-            v.Items = new ItemData[ItemsLength];
+            param.Items = new ItemData[ItemsLength];
             for (int j = 0; j < ItemsLength; ++j){
-                ItemData tmp = new ItemData();
-                tmp.Deserialize(stream);
-                v.Items[j] = tmp;
+                ItemData item = new ItemData();
+                item.Deserialize(stream);
+                param.Items[j] = item;
             }
-            data.Add(k , v);
+            data.Add(k , param);
         }
 		
 	}
@@ -218,9 +218,9 @@ public class GoldClashRewardsTable : TableBase
                             List<object> _list = (List<object>)_rawobj["reward"];
                             _value.Items = new ItemData[_list.Count];
                             for (int i1 = 0; i1 < _list.Count; ++i1){
-                                ItemData tmp = new ItemData();
-                                tmp.Parse(_list[i1]);
-                                _value.Items[i1] = tmp;
+                                ItemData item = new ItemData();
+                                item.Parse(_list[i1]);
+                                _value.Items[i1] = item;
                             }
                         }
 
