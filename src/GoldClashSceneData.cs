@@ -250,11 +250,11 @@ public class GoldClashSceneData
 
         if (result == 0)
         {
-            JSONObject obj = response[1];
+            JSONObject replyData = response[1];
 
             // The reply payload is the count already played, then the count already bought.
-            mHavePlayCount = obj[0].i;
-            mHaveBuyCount = obj[1].i;
+            mHavePlayCount = replyData[0].i;
+            mHaveBuyCount = replyData[1].i;
 
         }
 
@@ -291,13 +291,13 @@ public class GoldClashSceneData
 
         if (result == 0)
         {
-            JSONObject obj = response[1];
+            JSONObject replyData = response[1];
             // 购买次数信息
-            mHavePlayCount = obj[0].i;
-            mHaveBuyCount = obj[1].i;
+            mHavePlayCount = replyData[0].i;
+            mHaveBuyCount = replyData[1].i;
 
             // 购买储存奖励信息
-            ProtoItemInfo[] result_items = ProtoItemInfo.ParseArray(obj[2]);
+            ProtoItemInfo[] result_items = ProtoItemInfo.ParseArray(replyData[2]);
             RewardProcess.ProcessReward(RewardFrom.Unknown, result_items, false);
         }
 
@@ -402,19 +402,19 @@ public class GoldClashSceneData
 
             // The payload is rank rows, the own rank, the reward claim states, and the own best
             // time in milliseconds, in that order.
-            JSONObject obj = response[1];
+            JSONObject replyData = response[1];
 
-            // 战斗信息 obj[0]
-            JSONObject rank_item = obj[0];
+            // 战斗信息 replyData[0]
+            JSONObject rank_item = replyData[0];
 
             // 排名
-            rank_num = obj[1].i;
+            rank_num = replyData[1].i;
 
             // 奖励领取序列
-            JSONObject states_info = obj[2];
+            JSONObject states_info = replyData[2];
 
             // 自己的副本通关时间
-            mSelfBestTime = obj[3].i;
+            mSelfBestTime = replyData[3].i;
 
             Log.d("最快时间最快时间最快时间最快时间：" + mSelfBestTime);
 
@@ -422,7 +422,7 @@ public class GoldClashSceneData
             if (rank_item != null)
             {
 
-                for (int num = 0; num < rank_item.Count; num++)
+                for (int index = 0; index < rank_item.Count; index++)
                 {
 
                     // Each row is a full instance, so its constructor runs again and reads the
@@ -435,40 +435,40 @@ public class GoldClashSceneData
                     int resultPoz = 0;
 
                     // 服务器ID
-                    sceen.serverId = (int)rank_item[num][resultPoz++].n;
+                    sceen.serverId = (int)rank_item[index][resultPoz++].n;
 
                     // 角色ID
-                    sceen.characterId = (int)rank_item[num][resultPoz++].n;
+                    sceen.characterId = (int)rank_item[index][resultPoz++].n;
 
                     // 头像Icon
-                    sceen.iconId = (int)rank_item[num][resultPoz++].n;
+                    sceen.iconId = (int)rank_item[index][resultPoz++].n;
 
                     // 角色名
-                    sceen.name = rank_item[num][resultPoz++].str;
+                    sceen.name = rank_item[index][resultPoz++].str;
 
                     // 最快时间  单位：毫秒
-                    sceen.costTime = (int)rank_item[num][resultPoz++].n;
+                    sceen.costTime = (int)rank_item[index][resultPoz++].n;
 
                     // 个人信息（头像，战力，等级，联盟，宠物）
 
                     // 头像ID
-                    sceen.head_icon_id = (int)rank_item[num][resultPoz][0].n;
+                    sceen.head_icon_id = (int)rank_item[index][resultPoz][0].n;
 
                     // 战力
-                    sceen.fight = (int)rank_item[num][resultPoz][1].n;
+                    sceen.fight = (int)rank_item[index][resultPoz][1].n;
 
                     // 等级
-                    sceen.level = (int)rank_item[num][resultPoz][2].n;
+                    sceen.level = (int)rank_item[index][resultPoz][2].n;
 
                     // 联盟
-                    sceen.alliance_name = rank_item[num][resultPoz][3].str;
+                    sceen.alliance_name = rank_item[index][resultPoz][3].str;
 
                     // 宠物数量
-                    sceen.FellowLength = rank_item[num][resultPoz][4].Count;
+                    sceen.FellowLength = rank_item[index][resultPoz][4].Count;
 
                     // The pet arrays hold five entries, so a profile must list at most five pets.
                     // Slots beyond the listed count keep 0.
-                    int FellowLength = rank_item[num][resultPoz][4].Count;
+                    int FellowLength = rank_item[index][resultPoz][4].Count;
 
                     Log.d("length:::::::" + FellowLength);
 
@@ -476,21 +476,21 @@ public class GoldClashSceneData
                     for (int a = 0; a < FellowLength; a++)
                     {
                         // 宠物ID
-                        sceen.fellow_id[a] = (int)rank_item[num][resultPoz][4][a][0].n;
+                        sceen.fellow_id[a] = (int)rank_item[index][resultPoz][4][a][0].n;
 
                         // 宠物等级
-                        sceen.fellow_lv[a] = (int)rank_item[num][resultPoz][4][a][1].n;
+                        sceen.fellow_lv[a] = (int)rank_item[index][resultPoz][4][a][1].n;
 
                         // 宠物星级
-                        sceen.fellow_star[a] = (int)rank_item[num][resultPoz][4][a][2].n;
+                        sceen.fellow_star[a] = (int)rank_item[index][resultPoz][4][a][2].n;
 
                         // 宠物品阶
-                        sceen.fellow_quality[a] = (int)rank_item[num][resultPoz][4][a][3].n;
+                        sceen.fellow_quality[a] = (int)rank_item[index][resultPoz][4][a][3].n;
 
                     }
 
                     // 通关难度
-                    sceen.chapter_id = (int)rank_item[num][resultPoz][5].n;
+                    sceen.chapter_id = (int)rank_item[index][resultPoz][5].n;
 
                     Rankitems.Add(sceen);
                 }
@@ -500,14 +500,14 @@ public class GoldClashSceneData
             if (states_info != null)
             {
 
-                for (int num = 0; num < states_info.Count; num++)
+                for (int index = 0; index < states_info.Count; index++)
                 {
 
                     GoldClashSceneData scenex = new GoldClashSceneData();
 
                     // One row per reward state, so an entry's index in RewardList is its
                     // achievement position.
-                    scenex.rewardCheck = (int)states_info[num].n;
+                    scenex.rewardCheck = (int)states_info[index].n;
 
                     RewardList.Add(scenex);
                 }
@@ -545,23 +545,23 @@ public class GoldClashSceneData
             // The reply carries the full updated claim states, so the old list is discarded before
             // refilling.
             RewardList.Clear();
-            JSONObject obj = response[1];
+            JSONObject replyData = response[1];
 
             // 奖励领取序列
-            JSONObject states_info = obj[0];
+            JSONObject states_info = replyData[0];
 
             // 领取奖励
-            ProtoItemInfo[] result_items = ProtoItemInfo.ParseArray(obj[1]);
+            ProtoItemInfo[] result_items = ProtoItemInfo.ParseArray(replyData[1]);
             RewardProcess.ProcessReward(RewardFrom.Unknown, result_items, true);
 
             // 奖励领取附带排序信息
             if (states_info != null)
             {
-                for (int num = 0; num < states_info.Count; num++)
+                for (int index = 0; index < states_info.Count; index++)
                 {
                     GoldClashSceneData scenex = new GoldClashSceneData();
-                    scenex.rewardCheck = (int)states_info[num].n;
-                    Log.d(scenex.rewardCheck + "dasjidisadjasi    " + num);
+                    scenex.rewardCheck = (int)states_info[index].n;
+                    Log.d(scenex.rewardCheck + "dasjidisadjasi    " + index);
                     RewardList.Add(scenex);
                 }
             }
@@ -598,19 +598,19 @@ public class GoldClashSceneData
 
             // 获取应打副本信息
 
-            JSONObject obj = response[1];
+            JSONObject replyData = response[1];
 
             // MaxIndex is the highest list index of a passed stage, and -1 when none has been
             // passed. With -1, MaxIndex + 1 selects the first stage.
             int MaxIndex = -1;
 
-            for (int i = 0; i < obj.Count; i++)
+            for (int i = 0; i < replyData.Count; i++)
             {
 
                 for (int j = 0; j < mResourceSceneItem.Count; j++)
                 {
 
-                    if (mResourceSceneItem[j].SceneID == (int)obj[i].n)
+                    if (mResourceSceneItem[j].SceneID == (int)replyData[i].n)
                     {
 
                         mResourceSceneItem[j].IsPass = true;
