@@ -172,9 +172,9 @@ public class GoldClashSceneTable : TableBase
 		}
 		for (int i = 0; i < ItemsLength; ++i)
 		{
-			var tmp = new ItemData ();
-			tmp.Deserialize (stream);
-			Items.Add (tmp);
+			var item = new ItemData ();
+			item.Deserialize (stream);
+			Items.Add (item);
 		}
 		
 		var SceneQuicklyFightUnlockConditionsLength = ReadVariant (stream);
@@ -275,9 +275,9 @@ public class GoldClashSceneTable : TableBase
                     }
                     
                     for (int i1 = 0; i1 < _list1.Count; ++i1){
-                        ItemData tmp1 = new ItemData();
-                        tmp1.Parse(_list1[i1]);
-                        data.Items.Add(tmp1);
+                        ItemData item = new ItemData();
+                        item.Parse(_list1[i1]);
+                        data.Items.Add(item);
                     }
                 }
 
@@ -286,16 +286,16 @@ public class GoldClashSceneTable : TableBase
                     // Only a list value is converted; any other value leaves the list null, and a
                     // later Serialize writes that null list as zero conditions.
                     if (_rawobj2.GetType().IsGenericType){//List<T>
-                        List<object> data2 = (List<object>)_rawobj2;
+                        List<object> conditionList = (List<object>)_rawobj2;
                         if (data.SceneQuicklyFightUnlockConditions == null){
-                            data.SceneQuicklyFightUnlockConditions =new List<FunctionOpenTable.stUnlockCondition>(data2.Count);
+                            data.SceneQuicklyFightUnlockConditions =new List<FunctionOpenTable.stUnlockCondition>(conditionList.Count);
 
                         }
                         else{
                             data.SceneQuicklyFightUnlockConditions.Clear();
                         }
-                        for (int i1 = 0; i1 < data2.Count; ++i1){
-                            List<object> _rawobj1 = (List<object>)data2[i1];
+                        for (int i1 = 0; i1 < conditionList.Count; ++i1){
+                            List<object> _rawobj1 = (List<object>)conditionList[i1];
                             // Entries with fewer than two fields are skipped without a log, so the
                             // result can be shorter than the source.
                             if (_rawobj1.Count < 2)//unlock condition must contain 2 fields
@@ -325,11 +325,11 @@ public class GoldClashSceneTable : TableBase
                             List<object> _rawobj = (List<object>)_list1[i1];
                             if (_rawobj.Count < 2)//unlock condition must contain 2 fields
                                 continue;
-                            FunctionOpenTable.stUnlockCondition tmp1 = new FunctionOpenTable.stUnlockCondition();
+                            FunctionOpenTable.stUnlockCondition condition = new FunctionOpenTable.stUnlockCondition();
                             
-                            tmp1.Parse(_rawobj);
+                            condition.Parse(_rawobj);
 
-                            data.SceneUnlockConditions.Add(tmp1);
+                            data.SceneUnlockConditions.Add(condition);
                         }
                     }
                 }
