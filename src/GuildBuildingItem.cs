@@ -237,8 +237,7 @@ public class GuildBuildingItem
         AllianceBuildLevelTable table = DataTableMgr.Instance.GetAllianceBuildLevelTable(mID);
         if (table != null)
         {
-            Dictionary<int, AllianceBuildLevelTable.AllianceBuildStruct> dictionary = table.AllianceBuildData;
-            foreach (KeyValuePair<int, AllianceBuildLevelTable.AllianceBuildStruct> pair in dictionary)
+            foreach (KeyValuePair<int, AllianceBuildLevelTable.AllianceBuildStruct> pair in table.AllianceBuildData)
             {
                 // The key comparison keeps the highest qualifying level, whatever order the
                 // dictionary enumerates in.
