@@ -320,9 +320,9 @@ public class GuildData
         if (ret == (int)PlayerServerErrorCode.OK)
         {
             LocalPlayerInfoData data = GameMgr.Instance.LocalPlayerInfo;
-            JSONObject array = response[1][0];
-            data.Gold = (int)array[1].n;
-            data.Credit = (int)array[2].n;
+            JSONObject playerInfo = response[1][0];
+            data.Gold = (int)playerInfo[1].n;
+            data.Credit = (int)playerInfo[2].n;
             JSONObject alliance = response[1][1];
             // This writes the field directly, bypassing the setter; GuildID is set separately
             // below.
@@ -380,15 +380,15 @@ public class GuildData
         if (ret == (int)PlayerServerErrorCode.OK)
         {
             HasGotGuildInfo = true;
-            JSONObject array = response[1][0];
+            JSONObject guildInfo = response[1][0];
             if (CurGuildItem == null)
             {
                 // Goes through the setter, so GuildID is updated when the first info arrives.
-                CurGuildItem = new GuildItem(array);
+                CurGuildItem = new GuildItem(guildInfo);
             }
             else
             {
-                mCurGuildItem.SetGuildInfo(array);
+                mCurGuildItem.SetGuildInfo(guildInfo);
             }
 
             JSONObject building = response[1][1];
@@ -458,10 +458,10 @@ public class GuildData
             }            
             mTempGuild.Clear();
 
-            JSONObject array = response[1][0];
-            for (int i = 0; i < array.Count; i++)
+            JSONObject guilds = response[1][0];
+            for (int i = 0; i < guilds.Count; i++)
             {
-                JSONObject info = array[i];
+                JSONObject info = guilds[i];
                 GuildItem item = new GuildItem();
                 int index = 0;
                 item.GuildIndex = GuildIndex;
@@ -584,10 +584,10 @@ public class GuildData
         if (ret == (int)PlayerServerErrorCode.OK)
         {
             mSearchResult.Clear();
-            JSONObject array = response[1];
-            for (int i = 0; i < array.Count; i++)
+            JSONObject guilds = response[1];
+            for (int i = 0; i < guilds.Count; i++)
             {
-                JSONObject info = array[i];
+                JSONObject info = guilds[i];
                 GuildItem item = new GuildItem();
                 int index = 0;
                 item.Id = (int)info[index++].n;
@@ -657,8 +657,8 @@ public class GuildData
         var ret = (int)response[0].n;
         if (ret == (int)PlayerServerErrorCode.OK)
         {
-            JSONObject array = response[1];
-            int length = array.Count;
+            JSONObject infos = response[1];
+            int length = infos.Count;
             // An empty list returns without firing the done event.
             if (length == 0)
             {
@@ -666,7 +666,7 @@ public class GuildData
             }
             for (int i = 0; i < length; ++i)
             {
-                var info = array[i];
+                var info = infos[i];
                 if (info.Count == 0)
                     continue;
 
