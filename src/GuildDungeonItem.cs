@@ -247,9 +247,9 @@ public class GuildDungeonItem
                     if (te != null)
                     {
                         int fellowId = te.NpcId;
-                        NpcBaseData data1 = new NpcBaseData((int)dungeonIds[x]);
+                        NpcBaseData npcData = new NpcBaseData((int)dungeonIds[x]);
 
-                        PlayerActor actor = PlayerActor.CreatePlayerActor(data1.fellowId, data1);
+                        PlayerActor actor = PlayerActor.CreatePlayerActor(npcData.fellowId, npcData);
                         // Current HP is base life scaled up by the NPC's life bonus, then by the
                         // remaining share. Life 1000, bonus 2000 and share 5000 give 1000 × 1.2 ×
                         // 0.5 = 600.
