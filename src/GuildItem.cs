@@ -851,23 +851,23 @@ public class GuildItem {
         this.mAllMember.CopyTo(allMemberArray);
 
         for (int i = 0; i < allMemberArray.Length; ++i) {
-            GuildMemberData temp = allMemberArray[i];
+            GuildMemberData member = allMemberArray[i];
 
-            if (temp.ID != CurrentMember.ID) {
-                if (true == temp.OnLine) {
-                    OnlineMembers.Add(temp);
+            if (member.ID != CurrentMember.ID) {
+                if (true == member.OnLine) {
+                    OnlineMembers.Add(member);
                     // SortType and ReversedOrder are static, so the values set here stay in effect
                     // for later Sort calls on any member list.
                     GuildMemberData.SortType = 2;
                     OnlineMembers.Sort();
                 } else {
-                    OfflineMembers.Add(temp);
+                    OfflineMembers.Add(member);
                     GuildMemberData.SortType = 5;
                     GuildMemberData.ReversedOrder = false;
                     OfflineMembers.Sort();
                 }
             } else {
-                this.mCurrentMember = temp;
+                this.mCurrentMember = member;
             }
         }
 
@@ -990,10 +990,10 @@ public class GuildItem {
         List<GuildDungeonTaskItem>notFinishList = new List<GuildDungeonTaskItem>();
         List<GuildDungeonTaskItem>notGetRewadList = new List<GuildDungeonTaskItem>();
         List<GuildDungeonTaskItem>getRewadList = new List<GuildDungeonTaskItem>();
-        GuildDungeonTaskItem[] temp = new GuildDungeonTaskItem[mGuildDungeonTask.Count];
-        mGuildDungeonTask.CopyTo(temp);
-        for (int i = 0; i < temp.Length; i++) {
-            GuildDungeonTaskItem item = temp[i];
+        GuildDungeonTaskItem[] tasks = new GuildDungeonTaskItem[mGuildDungeonTask.Count];
+        mGuildDungeonTask.CopyTo(tasks);
+        for (int i = 0; i < tasks.Length; i++) {
+            GuildDungeonTaskItem item = tasks[i];
             if (!item.IsFinish) {
                 notFinishList.Add(item);
             } else if (!item.IsGetReward) {
@@ -1022,10 +1022,10 @@ public class GuildItem {
         List<PersonalHonourTaskItem>notFinishList = new List<PersonalHonourTaskItem>();
         List<PersonalHonourTaskItem>notGetRewadList = new List<PersonalHonourTaskItem>();
         List<PersonalHonourTaskItem>getRewadList = new List<PersonalHonourTaskItem>();
-        PersonalHonourTaskItem[] temp = new PersonalHonourTaskItem[mHonourPersonalTask.Count];
-        mHonourPersonalTask.CopyTo(temp);
-        for (int i = 0; i < temp.Length; i++) {
-            PersonalHonourTaskItem item = temp[i];
+        PersonalHonourTaskItem[] tasks = new PersonalHonourTaskItem[mHonourPersonalTask.Count];
+        mHonourPersonalTask.CopyTo(tasks);
+        for (int i = 0; i < tasks.Length; i++) {
+            PersonalHonourTaskItem item = tasks[i];
             if (!item.IsFinish) {
                 notFinishList.Add(item);
             } else if (!item.IsGetReward) {
@@ -1053,10 +1053,10 @@ public class GuildItem {
         List<GuildHonourTaskItem>notFinishList = new List<GuildHonourTaskItem>();
         List<GuildHonourTaskItem>notGetRewadList = new List<GuildHonourTaskItem>();
         List<GuildHonourTaskItem>getRewadList = new List<GuildHonourTaskItem>();
-        GuildHonourTaskItem[] temp = new GuildHonourTaskItem[mHonourGuildTask.Count];
-        mHonourGuildTask.CopyTo(temp);
-        for (int i = 0; i < temp.Length; i++) {
-            GuildHonourTaskItem item = temp[i];
+        GuildHonourTaskItem[] tasks = new GuildHonourTaskItem[mHonourGuildTask.Count];
+        mHonourGuildTask.CopyTo(tasks);
+        for (int i = 0; i < tasks.Length; i++) {
+            GuildHonourTaskItem item = tasks[i];
             if (!item.IsFinish) {
                 notFinishList.Add(item);
             } else if (!item.IsGetReward) {
@@ -1126,21 +1126,21 @@ public class GuildItem {
             for (int i = 0; i < data.Count; ++i) {
                 // Dungeon entries are keyed by the strings "1" to "n", so position i reads key
                 // i+1. data.Count must match that numbering.
-                JSONObject temp = data.GetField("" + (i + 1));
+                JSONObject dungeonJson = data.GetField("" + (i + 1));
                 GuildDungeonItem item = new GuildDungeonItem();
                 // Each entry carries exactly three candidate dungeon ids, and DungeonIDs must
                 // already hold at least three slots.
                 for (int j = 0; j < 3; j++) {
-                    item.DungeonIDs[j] = temp[0][j].n;
+                    item.DungeonIDs[j] = dungeonJson[0][j].n;
                 }
-                item.DungeonID = temp[1].n;
-                item.State = (int)temp[2].n;
-                item.RestNumbers = (int)temp[3].n;
+                item.DungeonID = dungeonJson[1].n;
+                item.State = (int)dungeonJson[2].n;
+                item.RestNumbers = (int)dungeonJson[3].n;
                 item.StartTime = new TimeSync();
                 // One second is added to the server's remaining time before AdjustLastTime is
                 // called.
-                item.StartTime.LastTimeSeconds = temp[4].n + 1;
-                item.Count = (int)temp[5].n;
+                item.StartTime.LastTimeSeconds = dungeonJson[4].n + 1;
+                item.Count = (int)dungeonJson[5].n;
                 SceneSettingTable settingTable = DataTableMgr.Instance.GetSceneSettingTable((int)item.DungeonID);
                 if (settingTable != null) {
                     item.Diff = settingTable.SceneDiff;
