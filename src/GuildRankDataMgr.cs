@@ -144,20 +144,20 @@ public class GuildRankDataMgr
                 for (int i = 0; i < rTable.Count; i++)
                 {
                     var item = new GuildRankItem();
-                    var arr = rTable[i];
+                    var row = rTable[i];
 
                     int index = 0;
 
-                    item.rankValue = (int)arr[index++].n;
-                    item.guildId = (int)arr[index++].n;
-                    item.name = arr[index++].str;
-                    item.peopleCount = (int)arr[index++].n;
-                    item.maxPeopleCount = (int)arr[index++].n;
-                    item.fightingValue = (int)arr[index++].n;
-                    item.activeValue = (int)arr[index++].n;
-                    item.guildIconId = (int)arr[index++].n;
-                    item.guildColorId = (int)arr[index++].n;
-                    item.guildAchievementLevel = (int)arr[index++].n;
+                    item.rankValue = (int)row[index++].n;
+                    item.guildId = (int)row[index++].n;
+                    item.name = row[index++].str;
+                    item.peopleCount = (int)row[index++].n;
+                    item.maxPeopleCount = (int)row[index++].n;
+                    item.fightingValue = (int)row[index++].n;
+                    item.activeValue = (int)row[index++].n;
+                    item.guildIconId = (int)row[index++].n;
+                    item.guildColorId = (int)row[index++].n;
+                    item.guildAchievementLevel = (int)row[index++].n;
 
                     // Rows must continue the list without gaps: with 20 items loaded the next row
                     // must be rank 21. On a mismatch loading stops; rows added earlier in this
