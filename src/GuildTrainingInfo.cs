@@ -348,9 +348,9 @@ public class GuildTrainingInfo
                 JSONObject json1 = NoGetitemArray[i];
                 if (json1.Count > 2)
                 {
-                    VirtualItem v = VirtualItem.Creator((int)json1[1].n, (int)json1[0].n, (int)json1[2].n);
-                    mNoGetItemList.Add(v);
-                    totalNum += v.Count;
+                    VirtualItem pending = VirtualItem.Creator((int)json1[1].n, (int)json1[0].n, (int)json1[2].n);
+                    mNoGetItemList.Add(pending);
+                    totalNum += pending.Count;
                 }
             }
 
@@ -387,12 +387,12 @@ public class GuildTrainingInfo
             while (canDropCount > 0 && NoGetItemList.Count > 0)
             {
                 int index = Random.Range(0, NoGetItemList.Count);
-                VirtualItem v = VirtualItem.Creator(NoGetItemList[index].ID);
-                v.Count = Mathf.Min(Random.Range(1, NoGetItemList[index].Count + 1), canDropCount);
-                if (GetItemIDList.Contains(v.ID) == false)
+                VirtualItem drop = VirtualItem.Creator(NoGetItemList[index].ID);
+                drop.Count = Mathf.Min(Random.Range(1, NoGetItemList[index].Count + 1), canDropCount);
+                if (GetItemIDList.Contains(drop.ID) == false)
                 {
-                    TrainingItem item = new TrainingItem(v.ID);
-                    item.Count = v.Count;
+                    TrainingItem item = new TrainingItem(drop.ID);
+                    item.Count = drop.Count;
                     item.IsMustDrop = false;
                     HaveGetItemList.Add(item);
                     mGetItemIDList.Add(item.ID);
@@ -402,18 +402,18 @@ public class GuildTrainingInfo
                     bool ok = false;
                     for (int i = 0; !ok && i < HaveGetItemList.Count; i++)
                     {
-                        if (HaveGetItemList[i].ID == v.ID)
+                        if (HaveGetItemList[i].ID == drop.ID)
                         {
-                            HaveGetItemList[i].Count += v.Count;
+                            HaveGetItemList[i].Count += drop.Count;
                             ok = true;
                         }
                     }
                 }
 
-                canDropCount -= v.Count;
+                canDropCount -= drop.Count;
                 // Each taken amount leaves the pool, so the pool plus the got list keep the total
                 // the server sent.
-                RemoveItemFromNoGetList(v);
+                RemoveItemFromNoGetList(drop);
 
             }
         }
@@ -620,8 +620,8 @@ public class GuildTrainingInfo
                 JSONObject json = jo[0][i];
                 if (json.Count > 2)
                 {
-                    VirtualItem v = VirtualItem.Creator((int)json[1].n, (int)json[0].n, (int)json[2].n);
-                    UIUtility.ReceiveReward(v);
+                    VirtualItem reward = VirtualItem.Creator((int)json[1].n, (int)json[0].n, (int)json[2].n);
+                    UIUtility.ReceiveReward(reward);
                 }
             }
 
@@ -664,8 +664,8 @@ public class GuildTrainingInfo
                 JSONObject json = jo[2][i];
                 if (json.Count > 2)
                 {
-                    VirtualItem v = VirtualItem.Creator((int)json[1].n, (int)json[0].n, (int)json[2].n);
-                    UIUtility.ReceiveReward(v);
+                    VirtualItem reward = VirtualItem.Creator((int)json[1].n, (int)json[0].n, (int)json[2].n);
+                    UIUtility.ReceiveReward(reward);
                 }
             }
             // The not-yet-got list is optional. totalNum is added to here without being reset.
@@ -678,9 +678,9 @@ public class GuildTrainingInfo
                     JSONObject json1 = json[i];
                     if (json1.Count > 2)
                     {
-                        VirtualItem v = VirtualItem.Creator((int)json1[1].n, (int)json1[0].n, (int)json1[2].n);
-                        this.mNoGetItemList.Add(v);
-                        totalNum += v.Count;
+                        VirtualItem pending = VirtualItem.Creator((int)json1[1].n, (int)json1[0].n, (int)json1[2].n);
+                        this.mNoGetItemList.Add(pending);
+                        totalNum += pending.Count;
                     }
                 }
             }
@@ -737,13 +737,13 @@ public class GuildTrainingInfo
                 int id = (int)itemArr[i][1].n;
                 int count = (int)itemArr[i][2].n;
 
-                VirtualItem v = VirtualItem.Creator(id, type, count);
-                VirtualItem temp = VirtualItem.Creator(id);
+                VirtualItem reward = VirtualItem.Creator(id, type, count);
+                VirtualItem shown = VirtualItem.Creator(id);
                 // The popup entry holds the reply count minus the quantity already in the
                 // inventory, and can be zero or negative.
-                temp.Count = count - GameMgr.Instance.LocalPlayerInfo.Inventory.GetItemQuantity(id);
-                list.Add(temp);
-                UIUtility.ReceiveReward(v);
+                shown.Count = count - GameMgr.Instance.LocalPlayerInfo.Inventory.GetItemQuantity(id);
+                list.Add(shown);
+                UIUtility.ReceiveReward(reward);
             }
 
             JSONObject json = jo[1];
