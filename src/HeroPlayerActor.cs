@@ -2275,8 +2275,8 @@ public class HeroPlayerActor : PlayerActor
 			{
 				int itemId = (int)items[i][0].n;
 				int itemType = (int)items[i][1].n;
-				int num = (int)items[i][2].n;
-				UIUtility.ReceiveRewardFromServer (itemType, itemId, num);
+				int count = (int)items[i][2].n;
+				UIUtility.ReceiveRewardFromServer (itemType, itemId, count);
 			}
 
 			EquipmentNew.SetMasterLevel();
@@ -2514,12 +2514,12 @@ public class HeroPlayerActor : PlayerActor
 			mQuality = (int)data[1].n;
 			JSONObject costLists = data[2];//非装备
             //更新各种货币，道具
-			VirtualItem v = null;
+			VirtualItem cost = null;
 			for (int i=0;i<costLists.Count;i++)
 			{
-				v = VirtualItem.Creator((int)costLists[i][1].n,(int)costLists[i][0].n,(int)costLists[i][2].n);
-				if (v != null)
-					GameMgr.Instance.LocalPlayerInfo.Inventory.SetItem (v);
+				cost = VirtualItem.Creator((int)costLists[i][1].n,(int)costLists[i][0].n,(int)costLists[i][2].n);
+				if (cost != null)
+					GameMgr.Instance.LocalPlayerInfo.Inventory.SetItem (cost);
 			}
 
 			//突破开启技能
