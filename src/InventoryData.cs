@@ -137,29 +137,29 @@ public class InventoryData
             {
                 if (keyValueP.Value != null)
                 {
-                    Dictionary<int, List<CrystalItem>> dictionary = keyValueP.Value;
+                    Dictionary<int, List<CrystalItem>> crystalLists = keyValueP.Value;
                     {
-                        foreach (KeyValuePair<int, List<CrystalItem>> keyValueC in dictionary)
+                        foreach (KeyValuePair<int, List<CrystalItem>> keyValueC in crystalLists)
                         {
                             if (keyValueC.Value != null)
                             {
-                                List<CrystalItem> value = keyValueC.Value;
-                                for (int i = 0; i < value.Count; i++)
+                                List<CrystalItem> crystals = keyValueC.Value;
+                                for (int i = 0; i < crystals.Count; i++)
                                 {
-                                    if (value[i] != null)
+                                    if (crystals[i] != null)
                                     {
-                                        value[i].Dispose();
-                                        value[i] = null;
+                                        crystals[i].Dispose();
+                                        crystals[i] = null;
                                     }
                                 }
 
-                                value.Clear();
-                                value = null;
+                                crystals.Clear();
+                                crystals = null;
                             }
                         }
 
-                        dictionary.Clear();
-                        dictionary = null;
+                        crystalLists.Clear();
+                        crystalLists = null;
                     }
                 }
             }
