@@ -26,9 +26,9 @@ namespace LORLEREN.Net.Simple
 				return pack.GetString();
 			}
 			else if(typeof(IWrapper).IsAssignableFrom(type)){
-                IWrapper temp = Activator.CreateInstance(type) as IWrapper;
-				temp.Decode (pack);
-				return temp;
+                IWrapper wrapper = Activator.CreateInstance(type) as IWrapper;
+				wrapper.Decode (pack);
+				return wrapper;
 			}
 			else if(type.IsArray){
 				short length = pack.GetShort ();
@@ -69,8 +69,8 @@ namespace LORLEREN.Net.Simple
 				pack.PutString(val as string);
 			}
 			else if(typeof(IWrapper).IsAssignableFrom(type)){
-                IWrapper temp = val as IWrapper;
-                    temp.Encode(pack);
+                IWrapper wrapper = val as IWrapper;
+                    wrapper.Encode(pack);
 			}
 			else if(type.IsArray){
 				var array = val as Array;
