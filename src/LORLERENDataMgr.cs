@@ -290,10 +290,10 @@ public class LORLERENDataMgr : IInvoker
 				break;
 			case 1:
 				if(!checkFailed){
-					int flag = pack.GetInt();
-					int bytesLen = pack.GetInt();
+					int errcode = pack.GetInt();
+					int optype = pack.GetInt();
 					string json = pack.GetString();
-                    mCmdParse.OssResult(cmd, flag, bytesLen, json);
+                    mCmdParse.OssResult(cmd, errcode, optype, json);
 				}
 				break;
 			case 2:
