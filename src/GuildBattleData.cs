@@ -177,7 +177,7 @@ public class GuildBattleData
         }
     }
 
-    private bool IsTodayGroup(int num)
+    private bool IsTodayGroup(int groupIndex)
     {
         int start = RoundStart(Date);
         if (start < 0)
@@ -185,31 +185,31 @@ public class GuildBattleData
             return false;
         }
         int end = start == FinalGroup ? GroupCount : (start == 0 ? 8 : (start == 8 ? 12 : 14));
-        return num >= start && num < end;
+        return groupIndex >= start && groupIndex < end;
     }
 
     /// <summary>Line n of the chart leads to match n: light once decided, dotted while today's, else dark.</summary>
-    public int GetLineState(int num)
+    public int GetLineState(int groupIndex)
     {
-        if (num < 0 || num >= GroupCount)
+        if (groupIndex < 0 || groupIndex >= GroupCount)
         {
             return LineDark;
         }
-        if (mGroups[num].GameOvered)
+        if (mGroups[groupIndex].GameOvered)
         {
             return LineLight;
         }
-        return IsTodayGroup(num) && !mGroups[num].HaveNullTeam() ? LineDotted : LineDark;
+        return IsTodayGroup(groupIndex) && !mGroups[groupIndex].HaveNullTeam() ? LineDotted : LineDark;
     }
 
     /// <summary>0: no guess, 1: already guessed, 2: can guess (today's match, both teams known).</summary>
-    public int GetGuessState(int num)
+    public int GetGuessState(int groupIndex)
     {
-        if (num < 0 || num >= GroupCount)
+        if (groupIndex < 0 || groupIndex >= GroupCount)
         {
             return 0;
         }
-        GroupInfo group = mGroups[num];
+        GroupInfo group = mGroups[groupIndex];
         if (group.HaveNullTeam() || group.GameOvered)
         {
             return 0;
@@ -218,7 +218,7 @@ public class GuildBattleData
         {
             return 1;
         }
-        return IsTodayGroup(num) ? 2 : 0;
+        return IsTodayGroup(groupIndex) ? 2 : 0;
     }
 
     public int GetFinalGuessState()
@@ -226,13 +226,13 @@ public class GuildBattleData
         return GetGuessState(FinalGroup);
     }
 
-    public GuildBattleItem[] GetGuessGuild(int num)
+    public GuildBattleItem[] GetGuessGuild(int groupIndex)
     {
-        if (num < 0 || num >= GroupCount)
+        if (groupIndex < 0 || groupIndex >= GroupCount)
         {
             return new GuildBattleItem[0];
         }
-        return new GuildBattleItem[] { mGroups[num].TeamA, mGroups[num].TeamB };
+        return new GuildBattleItem[] { mGroups[groupIndex].TeamA, mGroups[groupIndex].TeamB };
     }
 
     public ItemData GetGuessReward()
