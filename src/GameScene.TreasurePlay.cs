@@ -131,12 +131,12 @@ public class TreasurePlaySceneMgr
 			// Rebuilt from scratch: mLastIndex is counted again from 0 and the enter list replaces
 			// the old one.
 			mLastIndex = 0;
-			JSONObject jsonobject = response[1];
+			JSONObject islands = response[1];
 			mEnterList = new List<int>();
-			for (int i = 0; i < jsonobject.Count; i++)
+			for (int i = 0; i < islands.Count; i++)
 			{
-				JSONObject jsonobject2 = jsonobject[i];
-				int islandId = (int)jsonobject2[0].n;
+				JSONObject islandJson = islands[i];
+				int islandId = (int)islandJson[0].n;
 				// Rows with island id 0 are skipped.
 				if (islandId != 0)
 				{
@@ -144,14 +144,14 @@ public class TreasurePlaySceneMgr
 					TreasureSceneItem island = GetIsland(islandId);
 					if (island != null)
 					{
-						island.MystID = (int)jsonobject2[2].n;
-						island.MystOpenTime = jsonobject2[3].n;
-						island.PreDungeonID = (int)jsonobject2[4].n;
-						island.IsPass = ((int)jsonobject2[5].n == 1);
+						island.MystID = (int)islandJson[2].n;
+						island.MystOpenTime = islandJson[3].n;
+						island.PreDungeonID = (int)islandJson[4].n;
+						island.IsPass = ((int)islandJson[5].n == 1);
 						// Each passed island moves the index one step further, but never past the
 						// last position of the reply array. With 4 rows and 2 passed, the index
 						// becomes 2.
-						if (island.IsPass && mLastIndex != jsonobject.Count - 1)
+						if (island.IsPass && mLastIndex != islands.Count - 1)
 						{
 							mLastIndex++;
 						}
