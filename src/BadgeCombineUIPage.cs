@@ -316,28 +316,28 @@ public class BadgeCombineUIPage : UIBasePage
             // A label turns red when its cost exceeds the player's gold, and white otherwise.
             if (consumeGold > GameMgr.Instance.LocalPlayerInfo.Gold)
             {
-                GradientWithShadow text = FindElement<GradientWithShadow>(left.gameObject,  "GrpCost/LblAmount");
-                if (text != null)
-                    text.SetTopAndBottomColor(Color.red);
+                GradientWithShadow amountLabel = FindElement<GradientWithShadow>(left.gameObject,  "GrpCost/LblAmount");
+                if (amountLabel != null)
+                    amountLabel.SetTopAndBottomColor(Color.red);
             }
             else
             {
-                GradientWithShadow text = FindElement<GradientWithShadow>(left.gameObject,  "GrpCost/LblAmount");
-                if (text != null)
-                    text.SetTopAndBottomColor(Color.white);
+                GradientWithShadow amountLabel = FindElement<GradientWithShadow>(left.gameObject,  "GrpCost/LblAmount");
+                if (amountLabel != null)
+                    amountLabel.SetTopAndBottomColor(Color.white);
             }
 
             if (allCostGold > GameMgr.Instance.LocalPlayerInfo.Gold)
             {
-                GradientWithShadow text = FindElement<GradientWithShadow>(left.gameObject, "GrpCostTEN/LblAmount");
-                if (text != null)
-                    text.SetTopAndBottomColor(Color.red);
+                GradientWithShadow amountLabel = FindElement<GradientWithShadow>(left.gameObject, "GrpCostTEN/LblAmount");
+                if (amountLabel != null)
+                    amountLabel.SetTopAndBottomColor(Color.red);
             }
             else
             {
-                GradientWithShadow text = FindElement<GradientWithShadow>(left.gameObject, "GrpCostTEN/LblAmount");
-                if (text != null)
-                    text.SetTopAndBottomColor(Color.white);
+                GradientWithShadow amountLabel = FindElement<GradientWithShadow>(left.gameObject, "GrpCostTEN/LblAmount");
+                if (amountLabel != null)
+                    amountLabel.SetTopAndBottomColor(Color.white);
             }
 
 
