@@ -113,7 +113,7 @@ public static class BattleShareData
 	/// <summary>
 	/// Without a battle object, a fixed type is returned when SeaBattleCtrl exists and 0 otherwise.
 	/// </summary>
-	public static int DungeonType { get { return (BattleSystemNew.Instance != null && BattleSystemNew.Instance.Battle != null) ? BattleSystemNew.Instance.Battle.DungeonType : ((SeaBattleCtrl.Instance != null) ? 14 : (int)0); } }	// 当前玩家进入的战斗地图类型
+	public static int DungeonType { get { return (BattleSystemNew.Instance != null && BattleSystemNew.Instance.Battle != null) ? BattleSystemNew.Instance.Battle.DungeonType : ((SeaBattleCtrl.Instance != null) ? 14 : 0); } }	// 当前玩家进入的战斗地图类型
 	public static DungeonItem BattleDungeon { get { return (BattleSystemNew.Instance != null && BattleSystemNew.Instance.Battle != null) ? BattleSystemNew.Instance.Battle.Dungeon : null; } }			// 当前地图信息
 
 	public static PlayerActor[] LeftActors { 
