@@ -145,8 +145,7 @@ public class UIGuildTrainCampPage : UIBasePage
         // The red-point template is copied from the global point page. It is instantiated later,
         // under the collect button, once a slot is finished.
         this.mRedPoint = GameObject.Find("GameUIRoot").transform.Find("PointUIPage").gameObject;
-        int num = this.mTrainingData.RequestTrainingState();
-        if (num == 0)
+        if (this.mTrainingData.RequestTrainingState() == 0)
         {
             this.mIndex1 = UIManager.Instance.PopupAnimLoading();
         }
@@ -164,10 +163,10 @@ public class UIGuildTrainCampPage : UIBasePage
         this.Show();
         // Draws the sweep effect on the collect button one sorting order above the page, so the
         // page canvas does not hide it.
-        GameObject gameObject = base.FindElementGo(this.mRoot, "Bottom/BtnGet/fx_xunlianjieshu_prefab");
-        GameObject gameObject2 = base.FindElementGo(gameObject, "saoguang1");
-        Renderer component = gameObject2.GetComponent<Renderer>();
-        component.sortingOrder = this.SortingOrder + 1;
+        GameObject fxGo = base.FindElementGo(this.mRoot, "Bottom/BtnGet/fx_xunlianjieshu_prefab");
+        GameObject sweepGo = base.FindElementGo(fxGo, "saoguang1");
+        Renderer sweepRenderer = sweepGo.GetComponent<Renderer>();
+        sweepRenderer.sortingOrder = this.SortingOrder + 1;
     }
 
     private void FillTopMenu()
@@ -227,16 +226,16 @@ public class UIGuildTrainCampPage : UIBasePage
         // Cells are named "Item"+index so FillSelectHero, Update and OnClickChooseFellow can find
         // them by slot index later.
         go.name = "Item" + idx;
-        Button component = go.GetComponent<Button>();
+        Button cellButton = go.GetComponent<Button>();
         // Recycled cells keep their old listeners, so the listeners are cleared before the click
         // is bound to this index.
-        UIBasePage.RemoveAllButtonListeners(component);
-        base.AddButtonEventListener(component, new UIBasePage.ButtonListenerWithParam2(this.OnClickHero), idx);
+        UIBasePage.RemoveAllButtonListeners(cellButton);
+        base.AddButtonEventListener(cellButton, new UIBasePage.ButtonListenerWithParam2(this.OnClickHero), idx);
         // With nothing selected yet, the first cell built is selected automatically. That also
         // fills the bottom panel.
         if (this.mCurrentIdx == -1 && this.mSelectItemGo == null)
         {
-            this.OnClickHero(component, idx);
+            this.OnClickHero(cellButton, idx);
         }
         else if (idx == this.mCurrentIdx)
         {
@@ -249,30 +248,30 @@ public class UIGuildTrainCampPage : UIBasePage
             this.mSelectItemGo = gameObject;
             UIBasePage.ActiveGo(gameObject);
         }
-        GameObject go2 = base.FindElementGo(go, "Lock");
-        GameObject gameObject2 = base.FindElementGo(go, "NoHero");
-        GameObject gameObject3 = base.FindElementGo(go, "GrpFellow");
-        GameObject gameObject4 = base.FindElementGo(go, "Foot");
-        Text uIElement = base.FindElement<Text>(go, "Foot/TrainTime");
-        GameObject go3 = base.FindElementGo(go, "Foot/HeroHeard");
-        UIUtility.FillFellowSkinForEnemy(guildTrainingInfo.NPCFellow, go3, false);
+        GameObject lockGo = base.FindElementGo(go, "Lock");
+        GameObject noHeroGo = base.FindElementGo(go, "NoHero");
+        GameObject fellowGo = base.FindElementGo(go, "GrpFellow");
+        GameObject footGo = base.FindElementGo(go, "Foot");
+        Text trainTimeText = base.FindElement<Text>(go, "Foot/TrainTime");
+        GameObject npcHeadGo = base.FindElementGo(go, "Foot/HeroHeard");
+        UIUtility.FillFellowSkinForEnemy(guildTrainingInfo.NPCFellow, npcHeadGo, false);
         DateTime dateTime = new DateTime(0L);
-        UIEffectCfg component2 = go.GetComponent<UIEffectCfg>();
-        GameObject gameObject5 = EffectUtility.Instance.ShowEffectNewSync(go, component2, "EFX_GuidTrainUIPage_prefab", this.SortingOrder, true);
-        UIBasePage.DisActiveGo(gameObject5);
+        UIEffectCfg effectCfg = go.GetComponent<UIEffectCfg>();
+        GameObject slotEffectGo = EffectUtility.Instance.ShowEffectNewSync(go, effectCfg, "EFX_GuidTrainUIPage_prefab", this.SortingOrder, true);
+        UIBasePage.DisActiveGo(slotEffectGo);
         // The slot effect plays only once per unlocked slot. IsShowEffect stays set on the shared
         // info, so scrolling back does not replay it.
         if (guildTrainingInfo.TrainingState != -1 && !guildTrainingInfo.IsShowEffect)
         {
-            UIBasePage.ActiveGo(gameObject5);
+            UIBasePage.ActiveGo(slotEffectGo);
             guildTrainingInfo.IsShowEffect = true;
         }
         if (guildTrainingInfo.TrainingState == -1)
         {
-            UIBasePage.DisActiveGo(gameObject2);
-            UIBasePage.DisActiveGo(gameObject3);
-            UIBasePage.ActiveGo(go2);
-            this.FillLock(go2, idx);
+            UIBasePage.DisActiveGo(noHeroGo);
+            UIBasePage.DisActiveGo(fellowGo);
+            UIBasePage.ActiveGo(lockGo);
+            this.FillLock(lockGo, idx);
             // Seconds are turned into DateTime ticks, at 10,000,000 per second. For example, 3725
             // s becomes 37,250,000,000 ticks: TotalHours is about 1.03, which floors to 1, and
             // "mm:ss" gives "02:05".
@@ -280,46 +279,46 @@ public class UIGuildTrainCampPage : UIBasePage
         }
         else if (guildTrainingInfo.TrainingState == 0)
         {
-            UIBasePage.ActiveGo(gameObject2);
-            this.FillNoHero(gameObject2, idx);
-            UIBasePage.DisActiveGo(go2);
-            UIBasePage.DisActiveGo(gameObject3);
+            UIBasePage.ActiveGo(noHeroGo);
+            this.FillNoHero(noHeroGo, idx);
+            UIBasePage.DisActiveGo(lockGo);
+            UIBasePage.DisActiveGo(fellowGo);
             if (guildTrainingInfo.MyFellow != null)
             {
                 // An empty slot cannot keep a chosen hero from an earlier state, so any leftover
                 // hero is dropped here.
                 guildTrainingInfo.MyFellow = null;
             }
-            long num = (long)TimeSync.ServerTimeSeconds;
+            long now = (long)TimeSync.ServerTimeSeconds;
             dateTime = new DateTime(guildTrainingInfo.TrainingTotalTime * 10000000L);
         }
         else if (guildTrainingInfo.TrainingState == 1)
         {
-            UIBasePage.DisActiveGo(gameObject2);
-            UIBasePage.DisActiveGo(go2);
-            UIBasePage.ActiveGo(gameObject3);
+            UIBasePage.DisActiveGo(noHeroGo);
+            UIBasePage.DisActiveGo(lockGo);
+            UIBasePage.ActiveGo(fellowGo);
             this.FillHeroHref(go, guildTrainingInfo.MyFellow);
-            long num = (long)TimeSync.ServerTimeSeconds;
+            long now = (long)TimeSync.ServerTimeSeconds;
             // Time left equals total minus the time since the server-side start. For example,
             // total 3600, start 1000 and now 1600 leave 3000 s, shown as 0 h plus "50:00".
-            dateTime = new DateTime((guildTrainingInfo.TrainingTotalTime - (num - guildTrainingInfo.TrainingStartTime)) * 10000000L);
+            dateTime = new DateTime((guildTrainingInfo.TrainingTotalTime - (now - guildTrainingInfo.TrainingStartTime)) * 10000000L);
         }
         else if (guildTrainingInfo.TrainingState == 2)
         {
-            UIBasePage.DisActiveGo(gameObject2);
-            UIBasePage.DisActiveGo(go2);
+            UIBasePage.DisActiveGo(noHeroGo);
+            UIBasePage.DisActiveGo(lockGo);
             this.FillHeroHref(go, guildTrainingInfo.MyFellow);
-            UIBasePage.ActiveGo(gameObject3);
+            UIBasePage.ActiveGo(fellowGo);
         }
-        string str = KeywordsMgr.T("MSG_GUILD_TRAIN_AFTER");
+        string timeText = KeywordsMgr.T("MSG_GUILD_TRAIN_AFTER");
         // A zero remaining time (finished, or the state-2 default) shows the "after" text instead
         // of a countdown. Hours come from TotalHours because "mm:ss" alone drops whole hours.
         if (dateTime.Ticks > 0L)
         {
             TimeSpan timeSpan = new TimeSpan(dateTime.Ticks);
-            str = string.Format(KeywordsMgr.T("MSG_GUILD_TRAIN_DOWN_TIME"), Math.Floor(timeSpan.TotalHours)) + dateTime.ToString("mm:ss");
+            timeText = string.Format(KeywordsMgr.T("MSG_GUILD_TRAIN_DOWN_TIME"), Math.Floor(timeSpan.TotalHours)) + dateTime.ToString("mm:ss");
         }
-        UIBasePage.FillText(uIElement, str);
+        UIBasePage.FillText(trainTimeText, timeText);
         UIBasePage.ActiveGo(go);
     }
 
@@ -331,9 +330,9 @@ public class UIGuildTrainCampPage : UIBasePage
         GuildTrainingInfo guildTrainingInfo = this.mTrainingData.GuildTrainingInfos[idx];
         Text uIElement = base.FindElement<Text>(go, "Text");
         UIBasePage.FillText(uIElement, KeywordsMgr.T("MSG_GUILD_TRAIN_ADD_HERO"));
-        Button uIElement2 = base.FindElement<Button>(go, "Plus");
-        UIBasePage.RemoveAllButtonListeners(uIElement2);
-        base.AddButtonEventListener(uIElement2, new UIBasePage.ButtonListenerWithParam(this.OnClickChooseFellow), idx);
+        Button plusButton = base.FindElement<Button>(go, "Plus");
+        UIBasePage.RemoveAllButtonListeners(plusButton);
+        base.AddButtonEventListener(plusButton, new UIBasePage.ButtonListenerWithParam(this.OnClickChooseFellow), idx);
     }
 
     /// <summary>
@@ -376,10 +375,10 @@ public class UIGuildTrainCampPage : UIBasePage
             UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TRAINING_FELLOW_CHANGE, jSONObject);
             this.ScrollRefresh();
         }
-        GameObject gameObject = base.FindElementGo(((Component)btn).gameObject, "Select");
+        GameObject gameObject = base.FindElementGo(btn.gameObject, "Select");
         UIBasePage.ActiveGo(gameObject);
         this.mSelectItemGo = gameObject;
-        this.mCurrentItemGo = ((Component)btn).gameObject;
+        this.mCurrentItemGo = btn.gameObject;
         this.FillBottom();
     }
 
@@ -441,28 +440,28 @@ public class UIGuildTrainCampPage : UIBasePage
         {
             Text uIElement = base.FindElement<Text>(go, "GrpFellow/Name");
             uIElement.text = fellow.Name;
-            Image uIElement2 = base.FindElement<Image>(go, "GrpFellow/HeroPaint");
-            UIBasePage.FillImage(uIElement2, "res/heropaint", "role-" + fellow.ID);
-            Image uIElement3 = base.FindElement<Image>(go, "GrpFellow/Kind");
-            UIUtility.FillFellowMainType(fellow.CharacterType, uIElement3);
+            Image heroPaint = base.FindElement<Image>(go, "GrpFellow/HeroPaint");
+            UIBasePage.FillImage(heroPaint, "res/heropaint", "role-" + fellow.ID);
+            Image kindImage = base.FindElement<Image>(go, "GrpFellow/Kind");
+            UIUtility.FillFellowMainType(fellow.CharacterType, kindImage);
             GameObject gameObject = base.FindElementGo(go, "GrpFellow/GrpStar");
             Transform transform = gameObject.transform;
-            GameObject gameObject2 = base.FindElementGo(gameObject, "Star");
+            GameObject starTemplate = base.FindElementGo(gameObject, "Star");
             // Six star slots are kept. Missing ones are cloned from the "Star" template, which is
             // hidden afterwards so only the numbered copies show.
             for (int i = 0; i < 6; i++)
             {
-                GameObject gameObject3 = base.FindElementGo(gameObject, "Star" + i);
-                if (gameObject3 == null)
+                GameObject starGo = base.FindElementGo(gameObject, "Star" + i);
+                if (starGo == null)
                 {
-                    gameObject3 = UnityEngine.Object.Instantiate<GameObject>(gameObject2);
-                    gameObject3.name = "Star" + i;
-                    gameObject3.transform.SetParent(transform);
-                    gameObject3.transform.localScale = gameObject2.transform.localScale;
+                    starGo = UnityEngine.Object.Instantiate<GameObject>(starTemplate);
+                    starGo.name = "Star" + i;
+                    starGo.transform.SetParent(transform);
+                    starGo.transform.localScale = starTemplate.transform.localScale;
                 }
-                UIUtility.FillNewStar(gameObject3, fellow.Star, i, 0);
+                UIUtility.FillNewStar(starGo, fellow.Star, i, 0);
             }
-            UIBasePage.DisActiveGo(gameObject2);
+            UIBasePage.DisActiveGo(starTemplate);
         }
     }
 
@@ -479,29 +478,29 @@ public class UIGuildTrainCampPage : UIBasePage
         }
         GameObject go = base.FindElementGo(this.mRoot, "Bottom");
         Text uIElement = base.FindElement<Text>(go, "GrpItem/Text");
-        GameObject gameObject = base.FindElementGo(go, "BtnGo");
-        GameObject gameObject2 = base.FindElementGo(go, "BtnGet");
-        Text uIElement2 = base.FindElement<Text>(go, "Text");
-        GameObject gameObject3 = base.FindElementGo(go, "GrpItem/DropTip");
+        GameObject goButtonGo = base.FindElementGo(go, "BtnGo");
+        GameObject getButtonGo = base.FindElementGo(go, "BtnGet");
+        Text stateText = base.FindElement<Text>(go, "Text");
+        GameObject dropTipGo = base.FindElementGo(go, "GrpItem/DropTip");
         UIBasePage.FillText(uIElement, KeywordsMgr.T("MSG_GUILD_TRAIN_SHOW_REWARD"));
         GuildTrainingInfo guildTrainingInfo = this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx];
-        List<TrainingItem> list = this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx].DropShowList;
+        List<TrainingItem> rewardItems = this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx].DropShowList;
         if (guildTrainingInfo.TrainingState == -1)
         {
-            UIBasePage.DisActiveGo(gameObject);
-            UIBasePage.DisActiveGo(gameObject2);
+            UIBasePage.DisActiveGo(goButtonGo);
+            UIBasePage.DisActiveGo(getButtonGo);
         }
         else if (guildTrainingInfo.TrainingState == 0)
         {
-            UIBasePage.ActiveGo(gameObject);
-            UIBasePage.DisActiveGo(gameObject2);
-            UIBasePage.FillText(uIElement2, KeywordsMgr.T("MSG_GUILD_TRAIN_TIME"));
-            UIBasePage.FillText(base.FindElement<Text>(gameObject, "Cost/Amount"), this.mTrainingData.CostCoinCount());
+            UIBasePage.ActiveGo(goButtonGo);
+            UIBasePage.DisActiveGo(getButtonGo);
+            UIBasePage.FillText(stateText, KeywordsMgr.T("MSG_GUILD_TRAIN_TIME"));
+            UIBasePage.FillText(base.FindElement<Text>(goButtonGo, "Cost/Amount"), this.mTrainingData.CostCoinCount());
             DateTime dateTime = new DateTime(guildTrainingInfo.TrainingTotalTime * 10000000L);
             TimeSpan timeSpan = new TimeSpan(dateTime.Ticks);
             this.mRestTimes = new TimeSpan(dateTime.Ticks);
-            string str = string.Format("{0:00}:", Math.Floor(timeSpan.TotalHours)) + dateTime.ToString("mm:ss");
-            UIBasePage.FillText(this.mLblTrainingTime, str);
+            string restTime = string.Format("{0:00}:", Math.Floor(timeSpan.TotalHours)) + dateTime.ToString("mm:ss");
+            UIBasePage.FillText(this.mLblTrainingTime, restTime);
         }
         else if (guildTrainingInfo.TrainingState == 1)
         {
@@ -516,144 +515,144 @@ public class UIGuildTrainCampPage : UIBasePage
             else
             {
                 this.mRestTimes = new TimeSpan(this.mTrainingStartTime.CountDown.Ticks);
-                UIBasePage.DisActiveGo(gameObject);
-                UIBasePage.DisActiveGo(gameObject2);
-                UIBasePage.FillText(uIElement2, KeywordsMgr.T("MSG_GUILD_TRAIN_TIME"));
+                UIBasePage.DisActiveGo(goButtonGo);
+                UIBasePage.DisActiveGo(getButtonGo);
+                UIBasePage.FillText(stateText, KeywordsMgr.T("MSG_GUILD_TRAIN_TIME"));
             }
-            long num = (long)TimeSync.ServerTimeSeconds;
-            DateTime dateTime2 = new DateTime(Math.Max(0L, (guildTrainingInfo.TrainingTotalTime - (num - guildTrainingInfo.TrainingStartTime)) * 10000000L));
-            TimeSpan timeSpan2 = new TimeSpan(dateTime2.Ticks);
-            this.mRestTimes = new TimeSpan(dateTime2.Ticks);
-            string str2 = string.Format("{0:00}:", Math.Floor(timeSpan2.TotalHours)) + dateTime2.ToString("mm:ss");
-            UIBasePage.FillText(this.mLblTrainingTime, str2);
+            long now = (long)TimeSync.ServerTimeSeconds;
+            DateTime restDate = new DateTime(Math.Max(0L, (guildTrainingInfo.TrainingTotalTime - (now - guildTrainingInfo.TrainingStartTime)) * 10000000L));
+            TimeSpan restSpan = new TimeSpan(restDate.Ticks);
+            this.mRestTimes = new TimeSpan(restDate.Ticks);
+            string restTime = string.Format("{0:00}:", Math.Floor(restSpan.TotalHours)) + restDate.ToString("mm:ss");
+            UIBasePage.FillText(this.mLblTrainingTime, restTime);
             // While training, the reward list shows the pending items with counts in place of the
             // drop preview.
-            list = new List<TrainingItem>();
+            rewardItems = new List<TrainingItem>();
             for (int i = 0; i < this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx].NoGetItemList.Count; i++)
             {
                 VirtualItem item = this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx].NoGetItemList[i];
                 TrainingItem trainingItem = new TrainingItem(item.ID);
                 trainingItem.Count = item.Count;
-                list.Add(trainingItem);
+                rewardItems.Add(trainingItem);
             }
         }
         if (guildTrainingInfo.TrainingState == 2)
         {
-            UIBasePage.DisActiveGo(gameObject);
-            UIBasePage.ActiveGo(gameObject2);
+            UIBasePage.DisActiveGo(goButtonGo);
+            UIBasePage.ActiveGo(getButtonGo);
             // Only one red point is created under the collect button. Later calls reuse it.
             if (this.mRedPoint != null && this.mRedPointGos == null)
             {
                 GameObject redPointGo = UnityEngine.Object.Instantiate<GameObject>(this.mRedPoint);
-                redPointGo.transform.SetParent(gameObject2.transform);
+                redPointGo.transform.SetParent(getButtonGo.transform);
                 this.mRedPointGos = redPointGo;
-                RectTransform component = redPointGo.transform.GetComponent<RectTransform>();
-                RectTransform component2 = gameObject2.GetComponent<RectTransform>();
-                component.localPosition = new Vector3(component2.rect.width / 2f, component2.rect.height / 2f) + RedPointMgr.Instance.GetRedPointPositon(ERedPointIDs.ERD_GUILD_TRAIN_GET_REWARD);
-                component.localScale = Vector3.one;
+                RectTransform redPointRect = redPointGo.transform.GetComponent<RectTransform>();
+                RectTransform getButtonRect = getButtonGo.GetComponent<RectTransform>();
+                redPointRect.localPosition = new Vector3(getButtonRect.rect.width / 2f, getButtonRect.rect.height / 2f) + RedPointMgr.Instance.GetRedPointPositon(ERedPointIDs.ERD_GUILD_TRAIN_GET_REWARD);
+                redPointRect.localScale = Vector3.one;
             }
-            UIBasePage.FillText(uIElement2, KeywordsMgr.T("MSG_GUILD_TRAIN_END"));
+            UIBasePage.FillText(stateText, KeywordsMgr.T("MSG_GUILD_TRAIN_END"));
             DateTime dateTime3 = new DateTime(0L);
             TimeSpan timeSpan3 = new TimeSpan(dateTime3.Ticks);
             this.mRestTimes = new TimeSpan(dateTime3.Ticks);
-            string str3 = string.Format("{0:00}:", Math.Floor(timeSpan3.TotalHours)) + dateTime3.ToString("mm:ss");
-            UIBasePage.FillText(this.mLblTrainingTime, str3);
+            string restTime = string.Format("{0:00}:", Math.Floor(timeSpan3.TotalHours)) + dateTime3.ToString("mm:ss");
+            UIBasePage.FillText(this.mLblTrainingTime, restTime);
             // For a finished slot the pending items are added after the DropShowList entries.
             for (int j = 0; j < this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx].NoGetItemList.Count; j++)
             {
-                VirtualItem item2 = this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx].NoGetItemList[j];
-                TrainingItem trainingItem2 = new TrainingItem(item2.ID);
-                trainingItem2.Count = item2.Count;
-                list.Add(trainingItem2);
+                VirtualItem item = this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx].NoGetItemList[j];
+                TrainingItem trainingItem = new TrainingItem(item.ID);
+                trainingItem.Count = item.Count;
+                rewardItems.Add(trainingItem);
             }
         }
         if (guildTrainingInfo.IsRestraint)
         {
-            UIBasePage.ActiveGo(gameObject3);
+            UIBasePage.ActiveGo(dropTipGo);
         }
         else
         {
-            UIBasePage.DisActiveGo(gameObject3);
+            UIBasePage.DisActiveGo(dropTipGo);
         }
-        GameObject gameObject4 = base.FindElementGo(this.mRoot, "Bottom/GrpItem/Mask/List");
+        GameObject listGo = base.FindElementGo(this.mRoot, "Bottom/GrpItem/Mask/List");
         // ItemYes stays hidden as the template. Its copies are named ItemYes0, ItemYes1 and so on,
         // and are reused between calls.
-        GameObject gameObject5 = base.FindElementGo(gameObject4, "ItemYes");
-        GameObject gameObject6 = base.FindElementGo(gameObject4, "ItemNo");
-        UIBasePage.DisActiveGo(gameObject5);
+        GameObject itemTemplate = base.FindElementGo(listGo, "ItemYes");
+        GameObject itemNoGo = base.FindElementGo(listGo, "ItemNo");
+        UIBasePage.DisActiveGo(itemTemplate);
         // The child count is taken before any cloning. It bounds the loop that hides copies left
         // over from a longer earlier list.
-        int childCount = gameObject5.transform.parent.childCount;
-        for (int k = 0; k < list.Count; k++)
+        int childCount = itemTemplate.transform.parent.childCount;
+        for (int k = 0; k < rewardItems.Count; k++)
         {
-            GameObject gameObject7 = base.FindElementGo(gameObject4, "ItemYes" + k);
-            if (gameObject7 == null)
+            GameObject itemGo = base.FindElementGo(listGo, "ItemYes" + k);
+            if (itemGo == null)
             {
-                gameObject7 = UnityEngine.Object.Instantiate<GameObject>(gameObject5);
-                gameObject7.name = gameObject5.name + k;
-                gameObject7.transform.SetParent(gameObject5.transform.parent);
-                gameObject7.transform.localScale = Vector3.one;
+                itemGo = UnityEngine.Object.Instantiate<GameObject>(itemTemplate);
+                itemGo.name = itemTemplate.name + k;
+                itemGo.transform.SetParent(itemTemplate.transform.parent);
+                itemGo.transform.localScale = Vector3.one;
             }
-            Image uIElement3 = base.FindElement<Image>(gameObject7, "ImgItem");
-            UIUtility.FillIcon(list[k], uIElement3);
-            UIUtility.FillFrame(list[k], base.FindElement<Image>(gameObject7, "ImgItem/ImgFrame"));
-            if (uIElement3 != null)
+            Image iconImage = base.FindElement<Image>(itemGo, "ImgItem");
+            UIUtility.FillIcon(rewardItems[k], iconImage);
+            UIUtility.FillFrame(rewardItems[k], base.FindElement<Image>(itemGo, "ImgItem/ImgFrame"));
+            if (iconImage != null)
             {
-                uIElement3.raycastTarget = true;
+                iconImage.raycastTarget = true;
             }
-            Button button = uIElement3.GetComponent<Button>();
+            Button button = iconImage.GetComponent<Button>();
             if (button == null)
             {
-                button = uIElement3.gameObject.AddComponent<Button>();
+                button = iconImage.gameObject.AddComponent<Button>();
             }
             else
             {
                 UIBasePage.RemoveAllButtonListeners(button);
             }
             // Copied into a local on each pass, so each button's callback keeps its own item id.
-            int rewardID = list[k].ID;
+            int rewardID = rewardItems[k].ID;
             base.AddButtonEventListener(button, new UIBasePage.ButtonListener(delegate(Button b)
             {
                 this.OnCilckShowItemInfo(b, rewardID);
             }));
-            Text uIElement4 = base.FindElement<Text>(gameObject7, "ImgItem/Amount");
+            Text amountText = base.FindElement<Text>(itemGo, "ImgItem/Amount");
             // Empty slots show the preview without amounts. Other states show the counts.
             if (this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx].TrainingState == 0)
             {
-                UIBasePage.DisActiveGo(uIElement4.gameObject);
+                UIBasePage.DisActiveGo(amountText.gameObject);
             }
             else
             {
-                UIBasePage.ActiveGo(uIElement4.gameObject);
-                UIBasePage.FillText(uIElement4, list[k].Count);
+                UIBasePage.ActiveGo(amountText.gameObject);
+                UIBasePage.FillText(amountText, rewardItems[k].Count);
             }
-            GameObject go2 = base.FindElementGo(gameObject7, "ImgItem/Must");
-            if (list[k].IsMustDrop)
-                UIBasePage.ActiveGo(go2);
+            GameObject mustGo = base.FindElementGo(itemGo, "ImgItem/Must");
+            if (rewardItems[k].IsMustDrop)
+                UIBasePage.ActiveGo(mustGo);
             else
-                UIBasePage.DisActiveGo(go2);
-            UIBasePage.ActiveGo(gameObject7);
+                UIBasePage.DisActiveGo(mustGo);
+            UIBasePage.ActiveGo(itemGo);
         }
-        for (int l = list.Count; l < childCount; l++)
+        for (int l = rewardItems.Count; l < childCount; l++)
         {
-            GameObject gameObject8 = base.FindElementGo(gameObject4, "ItemYes" + l);
-            if (gameObject8 != null)
+            GameObject itemGo = base.FindElementGo(listGo, "ItemYes" + l);
+            if (itemGo != null)
             {
-                UIBasePage.DisActiveGo(gameObject8);
+                UIBasePage.DisActiveGo(itemGo);
             }
         }
         // Keeps the ItemNo element after all reward copies.
-        gameObject6.transform.SetAsLastSibling();
+        itemNoGo.transform.SetAsLastSibling();
     }
 
     private void OnClickChooseFellow(object proj)
     {
         GameObject gameObject = base.FindElementGo(this.mRoot, "Mid/GrpSFellow/BG/Mask/List");
-        int num = (int)proj;
-        Button uIElement = base.FindElement<Button>(gameObject, "Item" + num);
+        int idx = (int)proj;
+        Button uIElement = base.FindElement<Button>(gameObject, "Item" + idx);
         if (uIElement != null)
         {
-            this.OnClickHero(uIElement, num);
+            this.OnClickHero(uIElement, idx);
         }
     }
 
@@ -675,8 +674,7 @@ public class UIGuildTrainCampPage : UIBasePage
         }
         this.mUpdateFightTime = 0f;
         this.mChangeType = 0;
-        int num = this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx].RequestStartTraining();
-        if (num == 0)
+        if (this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx].RequestStartTraining() == 0)
         {
             this.mIndex7 = UIManager.Instance.PopupAnimLoading();
         }
@@ -684,8 +682,7 @@ public class UIGuildTrainCampPage : UIBasePage
 
     private void OnClickEndTraining()
     {
-        int num = this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx].RequestGetTrainingReward();
-        if (num == 0)
+        if (this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx].RequestGetTrainingReward() == 0)
         {
             this.mIndex6 = UIManager.Instance.PopupAnimLoading();
         }
@@ -793,8 +790,7 @@ public class UIGuildTrainCampPage : UIBasePage
     {
         if ((int)evt.Data == 0)
         {
-            int num = this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx].RequestGetTrainingNPC();
-            if (num == 0)
+            if (this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx].RequestGetTrainingNPC() == 0)
             {
                 this.mIndex4 = UIManager.Instance.PopupAnimLoading();
             }
@@ -833,21 +829,21 @@ public class UIGuildTrainCampPage : UIBasePage
                         {
                             if (trainingState == 1)
                             {
-                                long num = (long)TimeSync.ServerTimeSeconds;
-                                dateTime = new DateTime(Math.Max(0L, (guildTrainingInfo.TrainingTotalTime - (num - guildTrainingInfo.TrainingStartTime)) * 10000000L));
+                                long now = (long)TimeSync.ServerTimeSeconds;
+                                dateTime = new DateTime(Math.Max(0L, (guildTrainingInfo.TrainingTotalTime - (now - guildTrainingInfo.TrainingStartTime)) * 10000000L));
                             }
                         }
                         else
                         {
                             dateTime = new DateTime(guildTrainingInfo.TrainingTotalTime * 10000000L);
                         }
-                        string str = KeywordsMgr.T("MSG_GUILD_TRAIN_AFTER");
+                        string timeText = KeywordsMgr.T("MSG_GUILD_TRAIN_AFTER");
                         if (dateTime.Ticks > 0L)
                         {
                             TimeSpan timeSpan = new TimeSpan(dateTime.Ticks);
-                            str = string.Format(KeywordsMgr.T("MSG_GUILD_TRAIN_DOWN_TIME"), Math.Floor(timeSpan.TotalHours)) + dateTime.ToString("mm:ss");
+                            timeText = string.Format(KeywordsMgr.T("MSG_GUILD_TRAIN_DOWN_TIME"), Math.Floor(timeSpan.TotalHours)) + dateTime.ToString("mm:ss");
                         }
-                        UIBasePage.FillText(uIElement, str);
+                        UIBasePage.FillText(uIElement, timeText);
                     }
                 }
             }
@@ -855,15 +851,15 @@ public class UIGuildTrainCampPage : UIBasePage
             if (this.mCurrentIdx >= 0)
             {
                 GuildTrainingInfo guildTrainingInfo2 = this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx];
-                long num2 = (long)TimeSync.ServerTimeSeconds;
+                long now = (long)TimeSync.ServerTimeSeconds;
                 DateTime dateTime2 = new DateTime(0L);
                 int trainingState2 = guildTrainingInfo2.TrainingState;
                 if (trainingState2 != -1 && trainingState2 != 0)
                 {
                     if (trainingState2 == 1)
                     {
-                        long num3 = (long)TimeSync.ServerTimeSeconds;
-                        dateTime2 = new DateTime(Math.Max(0L, (guildTrainingInfo2.TrainingTotalTime - (num3 - guildTrainingInfo2.TrainingStartTime)) * 10000000L));
+                        long serverSeconds = (long)TimeSync.ServerTimeSeconds;
+                        dateTime2 = new DateTime(Math.Max(0L, (guildTrainingInfo2.TrainingTotalTime - (serverSeconds - guildTrainingInfo2.TrainingStartTime)) * 10000000L));
                     }
                 }
                 else
@@ -872,8 +868,8 @@ public class UIGuildTrainCampPage : UIBasePage
                 }
                 TimeSpan timeSpan2 = new TimeSpan(dateTime2.Ticks);
                 this.mRestTimes = new TimeSpan(dateTime2.Ticks);
-                string str2 = string.Format("{0:00}:", Math.Floor(timeSpan2.TotalHours)) + dateTime2.ToString("mm:ss");
-                UIBasePage.FillText(this.mLblTrainingTime, str2);
+                string restTime = string.Format("{0:00}:", Math.Floor(timeSpan2.TotalHours)) + dateTime2.ToString("mm:ss");
+                UIBasePage.FillText(this.mLblTrainingTime, restTime);
             }
         }
     }
