@@ -1639,12 +1639,12 @@ public class UIInventoryPage : UIBasePage
         }
         else if (item.InventoryType == (int)InventoryType.Fellow)
         {
-            string str;
-            int val = item.ID;
-            str = val.ToString();
+            string idText;
+            int itemId = item.ID;
+            idText = itemId.ToString();
             // The fellow id is the item id without its first digit. Example: 10023 gives "0023",
             // parsed as 23.
-            PlayerActor fellow = mLocal.FellowInventory.GetFellow(int.Parse(str.Substring(1, str.Length - 1)));
+            PlayerActor fellow = mLocal.FellowInventory.GetFellow(int.Parse(idText.Substring(1, idText.Length - 1)));
             if (fellow == null)
             {
                 FillText(txtFront, KeywordsMgr.T("MSG_INVENTORY_COMPOSE"));
@@ -1946,13 +1946,13 @@ public class UIInventoryPage : UIBasePage
 
     void OnClickDecideMelt(EquipItemNew equip, List<VirtualItem> mMaterial)
     {
-        string str = string.Empty;
+        string materialText = string.Empty;
         for (int i = 0; i < mMaterial.Count; i++)
         {
-            str += string.Format("<color={0}>{1}</color>", ColorInfo.red, mMaterial[i].Name + "*" + mMaterial[i].Count);
+            materialText += string.Format("<color={0}>{1}</color>", ColorInfo.red, mMaterial[i].Name + "*" + mMaterial[i].Count);
             if (i < mMaterial.Count - 1)
             {
-                str += string.Format("<color={0}>{1}</color>", ColorInfo.red, "、");
+                materialText += string.Format("<color={0}>{1}</color>", ColorInfo.red, "、");
             }
         }
 
@@ -1961,7 +1961,7 @@ public class UIInventoryPage : UIBasePage
         if (!mEquipMeltRemind.Contains(equip.EquipID))
         {
             UIManager.Instance.MessageDialog
-                        (string.Format(KeywordsMgr.T("MSG_EQUIP_IN_BAG_MELT"), equip.Name, str, ColorInfo.rank[equip.Quality - 1]),
+                        (string.Format(KeywordsMgr.T("MSG_EQUIP_IN_BAG_MELT"), equip.Name, materialText, ColorInfo.rank[equip.Quality - 1]),
                          KeywordsMgr.T("BTN_OK"), KeywordsMgr.T("BTN_CANCEL"),
                          (x) => { OnClickDoMelt(x, equip, mMaterial); }, true);
         }
@@ -1978,19 +1978,19 @@ public class UIInventoryPage : UIBasePage
     }
     void OnClickDecideMelt(GemItem gem, List<VirtualItem> mMaterial)
     {
-        string str = string.Empty;
+        string materialText = string.Empty;
         for (int i = 0; i < mMaterial.Count; i++)
         {
-            str += string.Format("<color={0}>{1}</color>", ColorInfo.red, mMaterial[i].Name + "*" + mMaterial[i].Count);
+            materialText += string.Format("<color={0}>{1}</color>", ColorInfo.red, mMaterial[i].Name + "*" + mMaterial[i].Count);
             if (i < mMaterial.Count - 1)
             {
-                str += string.Format("<color={0}>{1}</color>", ColorInfo.red, "、");
+                materialText += string.Format("<color={0}>{1}</color>", ColorInfo.red, "、");
             }
         }
         if (!mGemMeltRemind.Contains(gem.GemID))
         {
             UIManager.Instance.MessageDialog
-                        (string.Format(KeywordsMgr.T("MSG_EQUIP_IN_BAG_MELT"), gem.Name, str, ColorInfo.rank[gem.Quality - 1]),
+                        (string.Format(KeywordsMgr.T("MSG_EQUIP_IN_BAG_MELT"), gem.Name, materialText, ColorInfo.rank[gem.Quality - 1]),
                          KeywordsMgr.T("BTN_OK"), KeywordsMgr.T("BTN_CANCEL"),
                          (x) => { OnClickDoMelt(x, gem, mMaterial); }, true);
         }
@@ -2643,12 +2643,12 @@ public class UIInventoryPage : UIBasePage
             }
             else if (item.InventoryType == (int)InventoryType.Fellow)
             {
-                string str;
-                int val = item.ID;
-                str = val.ToString();
+                string idText;
+                int itemId = item.ID;
+                idText = itemId.ToString();
                 // Same id scheme as FillInfoItemBottom: the first digit is stripped to get the
                 // fellow id.
-                int fellowId = int.Parse(str.Substring(1, str.Length - 1));
+                int fellowId = int.Parse(idText.Substring(1, idText.Length - 1));
                 PlayerActor fellow = mLocal.FellowInventory.GetFellow(fellowId);
                 if (fellow == null)
                 {
@@ -3339,10 +3339,10 @@ public class UIInventoryPage : UIBasePage
         Text name = FindElement<Text>(itemGo, "Name");
         FillText(name, string.Format("<color={0}>{1}</color>", EnumInfo.FontColorInfo.ColorQualitiy[mCurItem.Quality - 1], mCurItem.Name));
 
-        Text num = FindElement<Text>(itemGo, "Amount");
-        if (num != null)
+        Text amountText = FindElement<Text>(itemGo, "Amount");
+        if (amountText != null)
         {
-            ActiveGo(num.gameObject);
+            ActiveGo(amountText.gameObject);
             int itemNum = mLocal.Inventory.GetItemQuantity(mCurItem.ID);
             EquipCombineNewTable equipCombin = DataTableMgr.Instance.GetEquipCombineNewTable(mCurItem.ID);
             int needCount = 0;
@@ -3352,18 +3352,18 @@ public class UIInventoryPage : UIBasePage
             }
             if (needCount == 0)
             {
-                FillText(num, KeywordsMgr.T("MSG_SHOP_HAVE") + itemNum);
+                FillText(amountText, KeywordsMgr.T("MSG_SHOP_HAVE") + itemNum);
             }
             else
             {
                 int useTime = itemNum / needCount;
                 if (useTime == 1)
                 {
-                    FillText(num, "Can be composed " + useTime + " time");
+                    FillText(amountText, "Can be composed " + useTime + " time");
                 }
                 else
                 {
-                    FillText(num, "Can be composed " + useTime + " times");
+                    FillText(amountText, "Can be composed " + useTime + " times");
                 }
             }
 
@@ -3401,12 +3401,12 @@ public class UIInventoryPage : UIBasePage
             return;
         }
         int ID = item.ID;
-        int num = 0;
+        int needCount = 0;
         EquipCombineNewTable equipCombin = DataTableMgr.Instance.GetEquipCombineNewTable(ID);
         if (equipCombin != null)
         {
-            num = equipCombin.Cnt;
-            if (item.Count >= num)
+            needCount = equipCombin.Cnt;
+            if (item.Count >= needCount)
             {
                 // Stored so that OnMsgEquipGet can show the result's icon and count.
                 mCombineEquipID = equipCombin.CombineTargetID;
@@ -3454,12 +3454,12 @@ public class UIInventoryPage : UIBasePage
         Text name = FindElement<Text>(itemGo, "Name");
         FillText(name, string.Format("<color={0}>{1}</color>", EnumInfo.FontColorInfo.ColorQualitiy[mCurItem.Quality - 1], mCurItem.Name));
 
-        Text num = FindElement<Text>(itemGo, "Amount");
-        if (num != null)
+        Text amountText = FindElement<Text>(itemGo, "Amount");
+        if (amountText != null)
         {
-            ActiveGo(num.gameObject);
+            ActiveGo(amountText.gameObject);
             int itemNum = mLocal.Inventory.GetItemQuantity(mCurItem.ID);
-            FillText(num, KeywordsMgr.T("MSG_SHOP_HAVE") + itemNum);
+            FillText(amountText, KeywordsMgr.T("MSG_SHOP_HAVE") + itemNum);
         }
 
         GameObject price = FindElementGo(itemGo, "Item/LblNumber");
@@ -3523,7 +3523,7 @@ public class UIInventoryPage : UIBasePage
         Image frame = FindElement<Image>(itemGo, "Item/ImgFrame");
         Text name = FindElement<Text>(itemGo, "Name");
         GameObject price = FindElementGo(itemGo, "Item/LblNumber");
-        Text num = FindElement<Text>(itemGo, "Amount");
+        Text amountText = FindElement<Text>(itemGo, "Amount");
         Text cost = FindElement<Text>(itemGo, "GrpOneCost/Amount");
         Image coin = FindElement<Image>(itemGo, "GrpOneCost/Coin");
         FillImage(coin, "res/atlas_common", "icon_gold");
@@ -3552,15 +3552,15 @@ public class UIInventoryPage : UIBasePage
         {
             DisActiveGo(price);
         }
-        if (num != null)
+        if (amountText != null)
         {
             if (mCurItem.Type == (int)EItemType.EQUIP || mCurItem.Type == (int)EItemType.GEM || mCurItem.Type == (int)EItemType.BADGE_ITEM)
             {
-                DisActiveGo(num.gameObject);
+                DisActiveGo(amountText.gameObject);
             }
             else
             {
-                ActiveGo(num.gameObject);
+                ActiveGo(amountText.gameObject);
                 int itemNum = mLocal.Inventory.GetItemQuantity(mCurItem.ID);
                 int needCount = 0;
                 if (mCurItem.Type == (int)DBItemType.ItemType.Chip)
@@ -3579,17 +3579,17 @@ public class UIInventoryPage : UIBasePage
                 }
                 if (needCount == 0)
                 {
-                    FillText(num, KeywordsMgr.T("MSG_SHOP_HAVE") + itemNum);
+                    FillText(amountText, KeywordsMgr.T("MSG_SHOP_HAVE") + itemNum);
                 }
                 else
                 {
                     if (needCount <= itemNum)
                     {
-                        FillText(num, KeywordsMgr.T("MSG_SHOP_HAVE") + itemNum + "/" + needCount);
+                        FillText(amountText, KeywordsMgr.T("MSG_SHOP_HAVE") + itemNum + "/" + needCount);
                     }
                     else
                     {
-                        FillText(num, KeywordsMgr.T("MSG_SHOP_HAVE")
+                        FillText(amountText, KeywordsMgr.T("MSG_SHOP_HAVE")
                         + string.Format("<color={0}>{1}</color>", ColorInfo.red, itemNum) + "/" + needCount);
 
                     }
@@ -3626,12 +3626,12 @@ public class UIInventoryPage : UIBasePage
             FillText(btnText, KeywordsMgr.T("MSG_INVENTORY_SELL"));
         }
         Text cost = FindElement<Text>(GrpCost, "Amount");
-        int num = 0;
+        int totalPrice = 0;
         // The selected quantity is read back from the displayed label. If the text does not parse,
         // it falls back to 1.
         if (int.TryParse(mBuyNumLbl.text, out mSellNum))
         {
-            num = mCurItem.SellPrice * mSellNum;
+            totalPrice = mCurItem.SellPrice * mSellNum;
         }
         else
         {
@@ -3641,7 +3641,7 @@ public class UIInventoryPage : UIBasePage
         FillImage(coin, "res/atlas_common", "icon_gold");
 
         Image btnImage = FindElement<Image>(mCommonInfoGo, "ImgFrame/BtnBuy");
-        FillText(cost, num);
+        FillText(cost, totalPrice);
 
         if (mSellOrUse == 2)
         {
@@ -3703,10 +3703,10 @@ public class UIInventoryPage : UIBasePage
 
     void OnBtnAddOne()
     {
-        int num = 1;
-        if (mInput != null && int.TryParse(mInput.text, out num))
+        int inputNum = 1;
+        if (mInput != null && int.TryParse(mInput.text, out inputNum))
         {
-            if (num >= mMaxNum)
+            if (inputNum >= mMaxNum)
             {
                 if (mSellOrUse == 2)
                 {
@@ -3718,24 +3718,24 @@ public class UIInventoryPage : UIBasePage
                 }
                 return;
             }
-            mInput.text = string.Empty + (num + 1);
+            mInput.text = string.Empty + (inputNum + 1);
             FillInfoBottom();
         }
     }
     void OnBtnAddTen()
     {
-        int num = 1;
-        if (mInput != null && int.TryParse(mInput.text, out num))
+        int inputNum = 1;
+        if (mInput != null && int.TryParse(mInput.text, out inputNum))
         {
             // Plus-ten and minus-ten clamp to the limit instead of refusing the step. Example: 45
             // with a maximum of 50 becomes 50.
-            if (num + 10 > mMaxNum)
+            if (inputNum + 10 > mMaxNum)
             {
                 mInput.text = string.Empty + mMaxNum;
             }
             else
             {
-                mInput.text = string.Empty + (num + 10);
+                mInput.text = string.Empty + (inputNum + 10);
             }
             FillInfoBottom();
         }
@@ -3743,10 +3743,10 @@ public class UIInventoryPage : UIBasePage
 
     void OnBtnMinusOne()
     {
-        int num = 1;
-        if (mInput != null && int.TryParse(mInput.text, out num))
+        int inputNum = 1;
+        if (mInput != null && int.TryParse(mInput.text, out inputNum))
         {
-            if (num <= 1)
+            if (inputNum <= 1)
             {
                 if (mSellOrUse == 2)
                 {
@@ -3758,22 +3758,22 @@ public class UIInventoryPage : UIBasePage
                 }
                 return;
             }
-            mInput.text = string.Empty + (num - 1);
+            mInput.text = string.Empty + (inputNum - 1);
             FillInfoBottom();
         }
     }
     void OnBtnMinusTen()
     {
-        int num = 1;
-        if (mInput != null && int.TryParse(mInput.text, out num))
+        int inputNum = 1;
+        if (mInput != null && int.TryParse(mInput.text, out inputNum))
         {
-            if (num - 10 < 1)
+            if (inputNum - 10 < 1)
             {
                 mInput.text = "1";
             }
             else
             {
-                mInput.text = string.Empty + (num - 10);
+                mInput.text = string.Empty + (inputNum - 10);
             }
             FillInfoBottom();
         }
@@ -3909,8 +3909,8 @@ public class UIInventoryPage : UIBasePage
             if (mSellOrUse == 1)
             {
                 UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_INVENTORY_SELL_SUCCESS"));
-                Text num = FindElement<Text>(mAniImage, "LblAdd");
-                FillText(num, "+" + mSellTotalPrice);
+                Text addLabel = FindElement<Text>(mAniImage, "LblAdd");
+                FillText(addLabel, "+" + mSellTotalPrice);
                 ActiveGo(mAniImage);
             }
             else if (mSellOrUse == 2)
@@ -4099,16 +4099,16 @@ public class UIInventoryPage : UIBasePage
                 mDoTime -= Time.deltaTime;
                 if (mDoTime <= 0)
                 {
-                    string t = mInput.text;
-                    int a = int.Parse(t);
-                    if (a < mMaxNum)
+                    string inputText = mInput.text;
+                    int inputNum = int.Parse(inputText);
+                    if (inputNum < mMaxNum)
                     {
                         // mDoTime starts at 0 on press, so the first step happens on the first
                         // frame the button is held.
                         float offset = (1 - mDownTime) > 0 ? 0.1f : 0.01f;
                         mDoTime = offset;
-                        a += 1;
-                        mInput.text = a.ToString();
+                        inputNum += 1;
+                        mInput.text = inputNum.ToString();
                         FillInfoBottom();
                     }
                     else
@@ -4132,9 +4132,9 @@ public class UIInventoryPage : UIBasePage
                 mDoTime -= Time.deltaTime;
                 if (mDoTime <= 0)
                 {
-                    string t = mInput.text;
-                    int a = int.Parse(t);
-                    if (a < mMaxNum)
+                    string inputText = mInput.text;
+                    int inputNum = int.Parse(inputText);
+                    if (inputNum < mMaxNum)
                     {
                         float offset = (1 - mDownTime) > 0 ? 0.1f : 0.01f;
                         mDoTime = offset;
@@ -4143,14 +4143,14 @@ public class UIInventoryPage : UIBasePage
                         // below clamps any overshoot back to mMaxNum.
                         if (mDownTime >= 4)
                         {
-                            a = mMaxNum;
+                            inputNum = mMaxNum;
                         }
                         else
                         {
-                            a += 10;
+                            inputNum += 10;
                         }
-                        mInput.text = a.ToString();
-                        if (a >= mMaxNum)
+                        mInput.text = inputNum.ToString();
+                        if (inputNum >= mMaxNum)
                         {
                             if (mSellOrUse == 2)
                             {
@@ -4184,14 +4184,14 @@ public class UIInventoryPage : UIBasePage
                 mDoTime -= Time.deltaTime;
                 if (mDoTime <= 0)
                 {
-                    string t = mInput.text;
-                    int a = int.Parse(t);
-                    if (a > 1)
+                    string inputText = mInput.text;
+                    int inputNum = int.Parse(inputText);
+                    if (inputNum > 1)
                     {
                         float offset = (1 - mDownTime) > 0 ? 0.1f : 0.01f;
                         mDoTime = offset;
-                        a -= 1;
-                        mInput.text = a.ToString();
+                        inputNum -= 1;
+                        mInput.text = inputNum.ToString();
                         FillInfoBottom();
                     }
                     else
@@ -4214,9 +4214,9 @@ public class UIInventoryPage : UIBasePage
                 mDoTime -= Time.deltaTime;
                 if (mDoTime <= 0)
                 {
-                    string t = mInput.text;
-                    int a = int.Parse(t);
-                    if (a > 1)
+                    string inputText = mInput.text;
+                    int inputNum = int.Parse(inputText);
+                    if (inputNum > 1)
                     {
                         float offset = (1 - mDownTime) > 0 ? 0.1f : 0.01f;
                         mDoTime = offset;
@@ -4224,14 +4224,14 @@ public class UIInventoryPage : UIBasePage
                         // back to 1.
                         if (mDownTime >= 4)
                         {
-                            a = 1;
+                            inputNum = 1;
                         }
                         else
                         {
-                            a -= 10;
+                            inputNum -= 10;
                         }
-                        mInput.text = a.ToString();
-                        if (a <= 1)
+                        mInput.text = inputNum.ToString();
+                        if (inputNum <= 1)
                         {
                             if (mSellOrUse == 2)
                             {
