@@ -126,9 +126,9 @@ public class UIItemPathFindPage : UIBasePage
 	private void FillItem()
     {
         UIUtility.SetGameObjectActive(FindElementGo(mGainWayPage, "Equipment"), !mNotHave);
-        Text text = FindElement<Text>(mGainWayPage, "Equipment/Name");
+        Text nameText = FindElement<Text>(mGainWayPage, "Equipment/Name");
         // Quality is read as 1-based; the color table is indexed from zero.
-        FillText(text, string.Format("<color={0}>{1}</color>", ColorInfo.rank[mCurItem.Quality - 1], mCurItem.Name));
+        FillText(nameText, string.Format("<color={0}>{1}</color>", ColorInfo.rank[mCurItem.Quality - 1], mCurItem.Name));
 
         Image icon = FindElement<Image>(mGainWayPage, "Equipment/ImgEquipment");
         Image frame = FindElement<Image>(mGainWayPage, "Equipment/ImgFrame");
