@@ -224,12 +224,12 @@ public class UILotteryBarViewPage : UIBasePage {
     }
 
     /// <summary>
-    /// Switching toggles also raises this with b false for the toggle being turned off. Only the
+    /// Switching toggles also raises this with isOn false for the toggle being turned off. Only the
     /// toggle turning on changes the shown type. showType is the int registered with each tab.
     /// </summary>
-    private void OnClickTap(bool b, object showType)
+    private void OnClickTap(bool isOn, object showType)
     {
-        if(b)
+        if(isOn)
         {
             mShowItemType = (int)showType;
             FillCurrentInfo();
@@ -556,30 +556,30 @@ public class UILotteryBarViewPage : UIBasePage {
         GameObject tempGoTitleImage = FindElementGo(go, "GrpTitle/GrpInfo/GrpKind0");
         UIUtility.SetGameObjectActive(tempGoTitleImage, false);
         Text tempTextTitle = this.FindElement<Text>(go, "GrpTitle/GrpInfo/GrpName/Text");
-        string str = string.Empty;
+        string title = string.Empty;
         // Only blue, purple and orange have a title string. Any other quality gets an empty title,
         // still wrapped in a color tag.
         switch (dic.Key)
         {
             case (int)QualityValue.BLUE:
                 {
-                    str = KeywordsMgr.T("LOTTERY_VIEW_BLUE_FRAMEMENT");
+                    title = KeywordsMgr.T("LOTTERY_VIEW_BLUE_FRAMEMENT");
                     break;
                 }
             case (int)QualityValue.PURPLE:
                 {
-                    str = KeywordsMgr.T("LOTTERY_VIEW_PURPLE_FRAMEMENT");
+                    title = KeywordsMgr.T("LOTTERY_VIEW_PURPLE_FRAMEMENT");
                     break;
                 }
             case (int)QualityValue.ORANGE:
                 {
-                    str = KeywordsMgr.T("LOTTERY_VIEW_ORANGE_FRAMEMENT");
+                    title = KeywordsMgr.T("LOTTERY_VIEW_ORANGE_FRAMEMENT");
                     break;
                 }
         }
         // Quality key 1 uses ColorQualitiy[0], so the key must be at least 1 and within the
         // table's length.
-        FillText(tempTextTitle, string.Format("<color={0}>{1}</color>", EnumInfo.FontColorInfo.ColorQualitiy[dic.Key - 1], str));
+        FillText(tempTextTitle, string.Format("<color={0}>{1}</color>", EnumInfo.FontColorInfo.ColorQualitiy[dic.Key - 1], title));
         GameObject tempGoItem = FindElementGo(go, "ItemList/Item");
         UIUtility.SetGameObjectActive(tempGoItem, false);
         if (tempGoItem != null)
