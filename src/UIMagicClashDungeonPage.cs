@@ -144,22 +144,22 @@ public class UIMagicClashDungeonPage : UIBasePage {
         // Game day of week in the range 1..7, with Monday as 1 and Sunday as 7. The day rolls over
         // at 05:00 local time, not at midnight. Example: Monday 03:00 gives DayOfWeek 1, minus 1
         // is 0, (0+7)%7 is 0, and 0 becomes 7, so it counts as Sunday. Wednesday 10:00 stays 3.
-        int num;           
-        num = (int)TimeSync.LocalDateTime.DayOfWeek;
+        int weekday;           
+        weekday = (int)TimeSync.LocalDateTime.DayOfWeek;
         if (TimeSync.LocalDateTime.Hour < 5)
         {
-            num -= 1;
+            weekday -= 1;
         }
         // Adding 7 before the modulo keeps the value non-negative when Sunday (0) is pushed back
         // to -1. C# % keeps the sign of the left operand, so -1 % 7 would stay -1.
-        num = (num + 7) % 7;
-        if (num == 0)
+        weekday = (weekday + 7) % 7;
+        if (weekday == 0)
         {
-            num = 7;
+            weekday = 7;
         }
         // This is the baseline Update and OnBtnStartBattle compare against. It must be the same
         // 05:00-adjusted formula, or the page would shut at once.
-        WeekdayPos = num;
+        WeekdayPos = weekday;
         Log.d("初始界面：今天是周" + WeekdayPos);
 
         
@@ -260,8 +260,8 @@ public class UIMagicClashDungeonPage : UIBasePage {
 
     private void FillRankPart()
     {
-        GameObject mlist1 = FindElementGo(mMagicClashRank, "PlayerRank/List");
-        GameObject item1 = FindElementGo(mMagicClashRank, "PlayerRank/Item0");
+        GameObject rankListGo = FindElementGo(mMagicClashRank, "PlayerRank/List");
+        GameObject rankItemTemplate = FindElementGo(mMagicClashRank, "PlayerRank/Item0");
         mItems = mMagicClashData.Rankitems;
         mTimeCost = mMagicClashData.SelfBestTime;
 
@@ -288,12 +288,12 @@ public class UIMagicClashDungeonPage : UIBasePage {
 
         for (int i = 0; i < mItems.Count; ++i)
         {
-            GameObject ItemRankGo = FindElementGo(mlist1, "Item" + i);
+            GameObject ItemRankGo = FindElementGo(rankListGo, "Item" + i);
             if (ItemRankGo == null)
             {
-                ItemRankGo = GameObject.Instantiate(item1);
+                ItemRankGo = GameObject.Instantiate(rankItemTemplate);
                 ItemRankGo.name = "Item" + i;
-                ItemRankGo.transform.SetParent(mlist1.transform);
+                ItemRankGo.transform.SetParent(rankListGo.transform);
                 ItemRankGo.transform.localScale = Vector3.one;
             }
 
@@ -354,9 +354,9 @@ public class UIMagicClashDungeonPage : UIBasePage {
 
         // Rows left over from a longer earlier leaderboard are hidden rather than destroyed, so
         // they can be reused.
-        for (int j = mItems.Count; j < mlist1.transform.childCount; ++j)
+        for (int j = mItems.Count; j < rankListGo.transform.childCount; ++j)
         {
-            GameObject Itemflog = FindElementGo(mlist1, "Item" + j);
+            GameObject Itemflog = FindElementGo(rankListGo, "Item" + j);
             if (Itemflog != null)
             {
                 UIBasePage.DisActiveGo(Itemflog);
@@ -519,18 +519,18 @@ public class UIMagicClashDungeonPage : UIBasePage {
         GameObject GrpResistAttentionGo1 = FindElementGo(grpRight, "ResistAttention/MagicResist");
         GameObject GrpResistAttentionGo2 = FindElementGo(grpRight, "ResistAttention/DoubleResist");
         int maxChildCount = grpReward.transform.childCount;
-        int num;
-        num = (int)TimeSync.LocalDateTime.DayOfWeek;
+        int weekday;
+        weekday = (int)TimeSync.LocalDateTime.DayOfWeek;
         if (TimeSync.LocalDateTime.Hour < 5)
         {
-            num -= 1;
+            weekday -= 1;
         }
-        num = (num + 7) % 7;
-        if (num == 0)
+        weekday = (weekday + 7) % 7;
+        if (weekday == 0)
         {
-            num = 7;
+            weekday = 7;
         }
-        switch (num)
+        switch (weekday)
         {
             case (int)CHINESE_DAYOFWEEK.ONE:
             case (int)CHINESE_DAYOFWEEK.THREE:
@@ -552,7 +552,7 @@ public class UIMagicClashDungeonPage : UIBasePage {
                 UIBasePage.ActiveGo(GrpResistAttentionGo2);
                 break;
         }
-        Log.d("今天是周" + num);
+        Log.d("今天是周" + weekday);
 
 
         ItemData[] showItems = mCurSceneItem.ShowItems;
@@ -607,8 +607,8 @@ public class UIMagicClashDungeonPage : UIBasePage {
             Image imgFrame = this.FindElement<Image>(gameObject, "ImgFrame");
             UIUtility.FillFrameByID(itemData.ID, imgFrame);
 
-            Text text = this.FindElement<Text>(gameObject, "LblNumberLevel");
-            UIBasePage.FillText(text, itemData.Count);
+            Text countText = this.FindElement<Text>(gameObject, "LblNumberLevel");
+            UIBasePage.FillText(countText, itemData.Count);
         }
         for (int j = showNum; j < maxChildCount; ++j)
         {
@@ -756,7 +756,7 @@ public class UIMagicClashDungeonPage : UIBasePage {
 
     private void SetCanBuyLeftCnt(int times)
     {
-        Text text = this.FindElement<Text>(mBuyCntPart, "GrpFrame/LblTimeHint");
+        Text timesHintText = this.FindElement<Text>(mBuyCntPart, "GrpFrame/LblTimeHint");
         int left = mMaxBuyCnt - times;
 
         string textContent = System.String.Empty;
@@ -769,13 +769,13 @@ public class UIMagicClashDungeonPage : UIBasePage {
             textContent = System.String.Format("<color=#a8ee39>{0}/{1}</color>", left, mCurVipItem.MagicClashBuyTimes);
         }
 
-        UIBasePage.FillText(text, textContent);
+        UIBasePage.FillText(timesHintText, textContent);
     }
 
     private void SetBuyCntCost(int times)
     {
         mTimesInput.text = times.ToString();
-        Text text = this.FindElement<Text>(mBuyCntPart, "GrpFrame/ImgCurrency0/LblNum");
+        Text costText = this.FindElement<Text>(mBuyCntPart, "GrpFrame/ImgCurrency0/LblNum");
         VipData vipData = GameMgr.Instance.LocalPlayerInfo.VIP;
         int magicClashHaveBuyCnt = mMagicClashData.HaveBuyCount;
         mTotalCost = 0;
@@ -788,11 +788,11 @@ public class UIMagicClashDungeonPage : UIBasePage {
         }
         if (GameMgr.Instance.LocalPlayerInfo.Credit >= mTotalCost)
         {
-            UIBasePage.FillText(text, System.String.Format("<color=#000000>{0}</color>", mTotalCost));
+            UIBasePage.FillText(costText, System.String.Format("<color=#000000>{0}</color>", mTotalCost));
         }
         else
         {
-            UIBasePage.FillText(text, System.String.Format("<color=#f43e35>{0}</color>", mTotalCost));
+            UIBasePage.FillText(costText, System.String.Format("<color=#f43e35>{0}</color>", mTotalCost));
         }
     }
 
@@ -887,11 +887,11 @@ public class UIMagicClashDungeonPage : UIBasePage {
         MagicClashRewardsTable magicClashRewardsTable = DataTableMgr.Instance.GetMagicClashRewardsTable(mCurSceneItem.SceneID);
         int rewardNum = magicClashRewardsTable.GetRewardNum();
         GameObject listReward2 = FindElementGo(mMagicClashReward, "PlayerReward/List1");
-        GameObject item0 = FindElementGo(mMagicClashReward, "PlayerReward/Task0");
+        GameObject taskTemplate = FindElementGo(mMagicClashReward, "PlayerReward/Task0");
         for (int p = 0; p < rewardNum; ++p) {
             GameObject itemTaskGo = FindElementGo(listReward2, "Task" + p);
             if (itemTaskGo == null) {
-                itemTaskGo = GameObject.Instantiate(item0);
+                itemTaskGo = GameObject.Instantiate(taskTemplate);
                 itemTaskGo.name = "Task" + p;
                 itemTaskGo.transform.SetParent(listReward2.transform);
                 itemTaskGo.transform.localScale = Vector3.one;
@@ -945,14 +945,14 @@ public class UIMagicClashDungeonPage : UIBasePage {
 
                 Image imgFrame = this.FindElement<Image>(gameObject, "ImgFrame");
                 UIUtility.FillFrameByID(itemData.ID, imgFrame);
-                Text text = this.FindElement<Text>(gameObject, "LblNumberLevel");
+                Text countText = this.FindElement<Text>(gameObject, "LblNumberLevel");
 
                 // Counts of 10000 or more are shortened to thousands using integer division.
                 // Example: 12_500 shows as "12k".
                 if (itemData.Count >= 10000) {
-                    UIBasePage.FillText(text, (itemData.Count / 1000) + "k");
+                    UIBasePage.FillText(countText, (itemData.Count / 1000) + "k");
                 } else {
-                    UIBasePage.FillText(text, itemData.Count);
+                    UIBasePage.FillText(countText, itemData.Count);
                 }
             }
             UIBasePage.ActiveGo(itemTaskGo);
@@ -1145,20 +1145,20 @@ public class UIMagicClashDungeonPage : UIBasePage {
     /// </summary>
     private void Update()
     {
-        int num;
-        num = (int)TimeSync.LocalDateTime.DayOfWeek;
+        int weekday;
+        weekday = (int)TimeSync.LocalDateTime.DayOfWeek;
         if (TimeSync.LocalDateTime.Hour < 5)
         {
-            num -= 1;
+            weekday -= 1;
         }
-        num = (num + 7) % 7;
-        if (num == 0)
+        weekday = (weekday + 7) % 7;
+        if (weekday == 0)
         {
-            num = 7;
+            weekday = 7;
         }
-        if (WeekdayPos != -1 && WeekdayPos != num)
+        if (WeekdayPos != -1 && WeekdayPos != weekday)
         {
-            WeekdayPos = num;
+            WeekdayPos = weekday;
             ShutPage();
 
         }
@@ -1166,22 +1166,22 @@ public class UIMagicClashDungeonPage : UIBasePage {
     }
     private void OnBtnStartBattle()
     {
-        int num;
+        int weekday;
 
 
-        num = (int)TimeSync.LocalDateTime.DayOfWeek;
+        weekday = (int)TimeSync.LocalDateTime.DayOfWeek;
         if (TimeSync.LocalDateTime.Hour < 5)
         {
-            num -= 1;
+            weekday -= 1;
         }
-        num = (num + 7) % 7;
-        if (num == 0)
+        weekday = (weekday + 7) % 7;
+        if (weekday == 0)
         {
-            num = 7;
+            weekday = 7;
         }
         // The server day has rolled over since the page opened, so this closes the page instead of
         // starting a fight on stale stage data.
-        if (WeekdayPos != num)
+        if (WeekdayPos != weekday)
         {
             ShutPage();
 
