@@ -365,12 +365,12 @@ public class UIMailPage : UIBasePage
         // mMailData.MAilList, so the two must not be mixed.
         mMailList.Clear();
 
-        List<MailItem> list = mMailData.MAilList;
-        if (list != null)
+        List<MailItem> allMails = mMailData.MAilList;
+        if (allMails != null)
         {
-            for (int i=0; i < list.Count; i++)
+            for (int i=0; i < allMails.Count; i++)
             {
-                MailItem item = list[i];
+                MailItem item = allMails[i];
                 if (!item.OutOfDate)
                 {
                     mMailList.Add(item);
@@ -594,26 +594,26 @@ public class UIMailPage : UIBasePage
             string content = mCurMail.Info.Replace(" ", "\u00A0");
             UIBasePage.FillText(info, content);
 
-            GameObject list = FindElementGo(HaveReward, "MaskAccessory/List");
-            GameObject item = FindElementGo(list, "Item");
+            GameObject accessoryList = FindElementGo(HaveReward, "MaskAccessory/List");
+            GameObject item = FindElementGo(accessoryList, "Item");
 
             // 全部隐藏
-            UIBasePage.HideChild(list);
+            UIBasePage.HideChild(accessoryList);
 
             for (int i = 0; i < mCurMail.Reward.Length; ++i)
             {
-                if (list == null || item == null)
+                if (accessoryList == null || item == null)
                 {
                     break;
                 }
 
                 // Reward slots are created from the template on first need and reused by name, so
                 // slots only grow; HideChild hides the extras.
-                GameObject tmp = FindElementGo(list, "reward" + i);
+                GameObject tmp = FindElementGo(accessoryList, "reward" + i);
                 if (tmp == null)
                 {
                     tmp = GameObject.Instantiate(item);
-                    tmp.transform.SetParent(list.transform);
+                    tmp.transform.SetParent(accessoryList.transform);
                     tmp.name = "reward" + i;
                     tmp.transform.localScale = item.transform.localScale;
                 }
@@ -662,7 +662,7 @@ public class UIMailPage : UIBasePage
                 UIBasePage.ActiveGo(Reward);
             }
 
-            FillMailItemState(list, mCurMail.HasRead);
+            FillMailItemState(accessoryList, mCurMail.HasRead);
         }
         else
         {
