@@ -808,7 +808,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
     }
 
     [NoToLua]
-    public void SetCameraGrey( bool b )
+    public void SetCameraGrey( bool grey )
     {
         Transform cam = gameObject.transform.Find( "UICamera" );
         if ( null != cam )
@@ -820,7 +820,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
             }
             if ( null != camGrey )
             {
-                camGrey.enabled = b;
+                camGrey.enabled = grey;
             }
         }
     }
@@ -909,8 +909,8 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
     /// <summary>
     /// 设置主界面显示
     /// </summary>
-    /// <param name="b"></param>
-    public void SetMainScreenState( bool b )
+    /// <param name="show"></param>
+    public void SetMainScreenState( bool show )
     {
         if ( null == MainScreenTrans )
         {
@@ -919,7 +919,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
 
         if ( null != MainScreenTrans )
         {
-            MainScreenTrans.gameObject.SetActive( b );
+            MainScreenTrans.gameObject.SetActive( show );
         }
     }
     /// <summary>
@@ -1044,11 +1044,11 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
                 mHidePages = new List<UIBasePage>();
                 foreach ( var item in mUIPageStack )
                 {
-                    UIBasePage o = item;
-                    if ( o.IsShow )
+                    UIBasePage stackPage = item;
+                    if ( stackPage.IsShow )
                     {
-                        mHidePages.Add( o );
-                        o.Hide();
+                        mHidePages.Add( stackPage );
+                        stackPage.Hide();
                     }
                 }
             } else if ( param.HasField( "skip" ) && param["skip"].b )
@@ -1344,7 +1344,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
         return false;
     }
 
-    public bool CheckInputHaveOther( string str )
+    public bool CheckInputHaveOther( string input )
     {
         return false;
     }
@@ -1353,9 +1353,9 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
     /// Strings longer than 14 UTF-16 code units are over the limit, so exactly 14 is allowed. A
     /// null string throws.
     /// </summary>
-    public bool CheckInputOverLength( string str )
+    public bool CheckInputOverLength( string input )
     {
-        if ( str.Length > 14 )
+        if ( input.Length > 14 )
             return true;
         return false;
     }
@@ -1569,8 +1569,8 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
                 RoleLevelTable table = DataTableMgr.Instance.GetRoleLevelTable( localPlayer.Level - 1 );
                 if ( null != table )
                 {
-                    int num = ( localPlayer.CurrentExp + table.TotalExp );
-                    items[i].Count = num - items[i].Count;
+                    int totalExp = ( localPlayer.CurrentExp + table.TotalExp );
+                    items[i].Count = totalExp - items[i].Count;
                 }
             }
         }
@@ -3128,7 +3128,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
         {
             if ( mAnimLoadingGo && !mAnimLoadingGo.activeSelf )  //等待时间到了再打开等待动画
             {
-                float t = 0f;
+                float remaining = 0f;
                 int actionId = 0;
                 for ( int i = 0; i < mAnimLoadingActionIds.Count; i++ )
                 {
@@ -3136,16 +3136,16 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
                     {
                         break;
                     }
-                    t = mAnimLoadingActionIds[ i ].Value - Time.deltaTime;
+                    remaining = mAnimLoadingActionIds[ i ].Value - Time.deltaTime;
                     actionId = mAnimLoadingActionIds[ i ].Key;
                     // The spinner appears as soon as any counted entry crosses zero. A request
                     // cancelled within its delay never shows the spinner.
-                    if ( t < 0f )
+                    if ( remaining < 0f )
                     {
                         mAnimLoadingGo.SetActive( true );
                         mShowAnimLoadingTime = 0f;
                     }
-                    mAnimLoadingActionIds[ i ] = new KeyValuePair<int, float>( actionId, t );
+                    mAnimLoadingActionIds[ i ] = new KeyValuePair<int, float>( actionId, remaining );
                 }
             } else if ( mAnimLoadingGo && mAnimLoadingGo.activeSelf ) //如果打开转圈动画后，转圈动画一直未消除，超时
             {
