@@ -177,16 +177,16 @@ public class UIMessage
         }
     }
 
-	public void MessagePopUp(string str, VirtualItem vi, float waitTime=1f)
+	public void MessagePopUp(string message, VirtualItem vi, float waitTime=1f)
 	{
-		GameMgr.Instance.StartCoroutine(PopupGetWithMessage(str, vi, waitTime));
+		GameMgr.Instance.StartCoroutine(PopupGetWithMessage(message, vi, waitTime));
 	}
 
 	[NoToLua]
-	private IEnumerator PopupGetWithMessage(string str, VirtualItem vi, float waitTime=1f)
+	private IEnumerator PopupGetWithMessage(string message, VirtualItem vi, float waitTime=1f)
 	{
 		// The text message shows first, and the item notice follows after waitTime seconds.
-		UIManager.Instance.MessagePopUp(str);
+		UIManager.Instance.MessagePopUp(message);
 		yield return new WaitForSeconds(waitTime);
 		MessagePopUp(vi);
 	}
@@ -285,7 +285,7 @@ public class UIMessage
         // The icon, frame, count and close handler are filled only for a nonzero HeroId.
         if (HeroId != 0)
         {
-            int num = PlayerActorUtil.GetSoulToFellow(HeroId);
+            int soulCount = PlayerActorUtil.GetSoulToFellow(HeroId);
             Image icon = go.transform.Find("ImgBlackBg/Item/ImgIcon").GetComponent<Image>();
             UIUtility.FillIcon(HeroId, icon);
 
@@ -296,8 +296,8 @@ public class UIMessage
             UIUtility.FillFrame(vi, frame);
             vi.Dispose(); vi = null;
 
-            Text n = go.transform.Find("ImgBlackBg/Item/LblNumber").GetComponent<Text>();
-            n.text = num.ToString();
+            Text numberText = go.transform.Find("ImgBlackBg/Item/LblNumber").GetComponent<Text>();
+            numberText.text = soulCount.ToString();
 
             Button btn = go.transform.Find("ImgBlackBg").GetComponent<Button>();
             btn.onClick.AddListener(OnClickHero2Peace);
@@ -343,10 +343,10 @@ public class UIMessage
 			case (int)EItemType.FELLOW:
 			case (int)ItemType.FellowPiece:
                 {
-					JSONObject obj  = new JSONObject();
-                    obj.AddField("overlap", true);
-					obj.AddField("itemId", mDetailItem.ID);
-					UIManager.Instance.OpenPage((int)UIPageEnum.HeroInfo, obj);
+					JSONObject param  = new JSONObject();
+                    param.AddField("overlap", true);
+					param.AddField("itemId", mDetailItem.ID);
+					UIManager.Instance.OpenPage((int)UIPageEnum.HeroInfo, param);
                 }
 				break;
 			// Gift
@@ -376,27 +376,27 @@ public class UIMessage
 			case (int)EItemType.EQUIP:
 			case (int)ItemType.EquipmentPiece:
                 {
-					JSONObject obj = new JSONObject();
-                    obj.AddField("overlap", true);
-					obj.AddField("itemId", mDetailItem.ID);
-					UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_PUBLIC_EQUIP_INFO, obj);
+					JSONObject param = new JSONObject();
+                    param.AddField("overlap", true);
+					param.AddField("itemId", mDetailItem.ID);
+					UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_PUBLIC_EQUIP_INFO, param);
                 }
 				break;
 			// talent-book
 			case (int)ItemType.TalentBook:
 			case (int)ItemType.TalentBookPiece:
                 {
-					JSONObject obj = new JSONObject();
-                    obj.AddField("overlap", true);
-					obj.AddField("itemId", mDetailItem.ID);
-					UIManager.Instance.OpenPage((int)UIPageEnum.BookDetail, obj);
+					JSONObject param = new JSONObject();
+                    param.AddField("overlap", true);
+					param.AddField("itemId", mDetailItem.ID);
+					UIManager.Instance.OpenPage((int)UIPageEnum.BookDetail, param);
                 }
 				break;
 			case (int)EItemType.BOX:	// box
 			case (int)ItemType.BoxConsumption:	// box
 				{
-					JSONObject obj = new JSONObject();
-					obj.AddField("overlap", true);
+					JSONObject param = new JSONObject();
+					param.AddField("overlap", true);
 					var itemID = mDetailItem.ID;
 					// BoxConsumption IDs carry a 10000 offset over the box they come from, e.g.
 					// 10123 opens box 123.
@@ -404,10 +404,10 @@ public class UIMessage
 						itemID = mDetailItem.ID - 10000;
 					else
 						itemID = mDetailItem.ID;
-					obj.AddField("ID", itemID);
-					obj.AddField("hideArrow", true);
-					obj.AddBoolField("hideFindWay", true);
-					UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_PUBLIC_FELLOW_INFO, obj);
+					param.AddField("ID", itemID);
+					param.AddField("hideArrow", true);
+					param.AddBoolField("hideFindWay", true);
+					UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_PUBLIC_FELLOW_INFO, param);
 				}
 				break;
 			// popup common info
@@ -496,10 +496,10 @@ public class UIMessage
 			case (int)EItemType.FELLOW:
 			case (int)ItemType.FellowPiece:
                 {
-					JSONObject obj  = new JSONObject();
-                    obj.AddField("overlap", true);
-					obj.AddField("itemId", mDetailItem.ID);
-					UIManager.Instance.OpenPage((int)UIPageEnum.HeroInfo, obj);
+					JSONObject param  = new JSONObject();
+                    param.AddField("overlap", true);
+					param.AddField("itemId", mDetailItem.ID);
+					UIManager.Instance.OpenPage((int)UIPageEnum.HeroInfo, param);
                 }
 				break;
 			// Gift
@@ -513,36 +513,36 @@ public class UIMessage
 			case (int)EItemType.EQUIP:
 			case (int)ItemType.EquipmentPiece:
                 {
-					JSONObject obj = new JSONObject();
-                    obj.AddField("overlap", true);
-					obj.AddField("itemId", mDetailItem.ID);
-					UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_PUBLIC_EQUIP_INFO, obj);
+					JSONObject param = new JSONObject();
+                    param.AddField("overlap", true);
+					param.AddField("itemId", mDetailItem.ID);
+					UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_PUBLIC_EQUIP_INFO, param);
                 }
 				break;
 			// talent-book
 			case (int)ItemType.TalentBook:
 			case (int)ItemType.TalentBookPiece:
                 {
-					JSONObject obj = new JSONObject();
-                    obj.AddField("overlap", true);
-					obj.AddField("itemId", mDetailItem.ID);
-					UIManager.Instance.OpenPage((int)UIPageEnum.BookDetail, obj);
+					JSONObject param = new JSONObject();
+                    param.AddField("overlap", true);
+					param.AddField("itemId", mDetailItem.ID);
+					UIManager.Instance.OpenPage((int)UIPageEnum.BookDetail, param);
                 }
 				break;
 			case (int)EItemType.BOX:	// box
 			case (int)ItemType.BoxConsumption:	// box
 				{
-					JSONObject obj = new JSONObject();
-					obj.AddField("overlap", true);
+					JSONObject param = new JSONObject();
+					param.AddField("overlap", true);
 					var boxID = mDetailItem.ID;
 					if (mDetailItem.Type == (int)ItemType.BoxConsumption)
 						boxID = mDetailItem.ID - 10000;
 					else
 						boxID = mDetailItem.ID;
-					obj.AddField("ID", boxID);
-					obj.AddField("hideArrow", true);
-                    obj.AddBoolField("hideFindWay", true);
-					UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_PUBLIC_FELLOW_INFO, obj);
+					param.AddField("ID", boxID);
+					param.AddField("hideArrow", true);
+                    param.AddBoolField("hideFindWay", true);
+					UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_PUBLIC_FELLOW_INFO, param);
 				}
                 break;
             // 捕获
@@ -637,8 +637,8 @@ public class UIMessage
 		if (mCommonInfoObj == null)
 			return;
 
-		Button b = mCommonInfoObj.transform.Find("PopupObjInfo/BtnClose").GetComponent<Button>();
-        b.onClick.AddListener(HideDetailInfo);
+		Button closeButton = mCommonInfoObj.transform.Find("PopupObjInfo/BtnClose").GetComponent<Button>();
+        closeButton.onClick.AddListener(HideDetailInfo);
 
 		mCommonInfoObj.transform.SetParent(mUIManager.transform);
 		mCommonInfoObj.transform.localScale = Vector3.one;
@@ -790,8 +790,8 @@ public class UIMessage
 		if (mStringInfoObj == null)
 			return;
 
-		Button b = mStringInfoObj.transform.Find("Detail/BtnClose").GetComponent<Button>();
-		b.onClick.AddListener(HideStringInfo);
+		Button closeButton = mStringInfoObj.transform.Find("Detail/BtnClose").GetComponent<Button>();
+		closeButton.onClick.AddListener(HideStringInfo);
 
 		mStringInfoObj.transform.SetParent(mUIManager.transform);
 		mStringInfoObj.transform.localScale = Vector3.one;
@@ -948,8 +948,8 @@ public class UIMessage
 		if (mGoEnemyInfo == null)
 			return;
 
-		Button b = mGoEnemyInfo.transform.Find("PublicFellowInfo/BtnClose").GetComponent<Button>();
-		b.onClick.AddListener(HideEnemyInfo);
+		Button closeButton = mGoEnemyInfo.transform.Find("PublicFellowInfo/BtnClose").GetComponent<Button>();
+		closeButton.onClick.AddListener(HideEnemyInfo);
 
 		mGoEnemyInfo.transform.SetParent(mUIManager.transform);
 		mGoEnemyInfo.transform.localScale = Vector3.one;
