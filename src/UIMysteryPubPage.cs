@@ -983,9 +983,9 @@ class UIMysteryPubPage : UIBasePage
 
             // Picks the heart that shows the "+n" tip. For example, showNum 1.5 floors to 1, then
             // becomes 2, and the index is 1. The result is clamped to the range 0 to 4.
-            int num = (int)Mathf.Floor(showNum);
-            if (num % 1 == 0) num++;
-            int index = num - 1;
+            int heartCount = (int)Mathf.Floor(showNum);
+            if (heartCount % 1 == 0) heartCount++;
+            int index = heartCount - 1;
             if (index < 0)
             {
                 index = 0;
@@ -995,19 +995,19 @@ class UIMysteryPubPage : UIBasePage
                 index = 4;
             }
 
-            string val = string.Empty;
+            string tipText = string.Empty;
             // A gain larger than the base favour for this draw type counts as a crit and gets the
             // crit prefix. Equal or smaller gains show only "+n".
             if (crit > mBaseFavourable)
             {
-                val = KeywordsMgr.T("MSG_FELLOWINFO_CRIT") + string.Format("+{0}", crit);
+                tipText = KeywordsMgr.T("MSG_FELLOWINFO_CRIT") + string.Format("+{0}", crit);
             }
             else
             {
-                val = string.Format("+{0}", crit);
+                tipText = string.Format("+{0}", crit);
             }
 
-            UIUtility.FillText(mGoHeartList[index].transform, "Text", val, true);
+            UIUtility.FillText(mGoHeartList[index].transform, "Text", tipText, true);
             // Turning the text off and then on again restarts whatever plays when it appears, even
             // if the same heart showed a tip on the last step.
             UIUtility.SetVisible(mGoHeartList[index].transform, "Text", false);
@@ -1426,7 +1426,7 @@ class UIMysteryPubPage : UIBasePage
         }
     }
 
-    private void LotteryByCredit(int index, int num, int flag = 0)
+    private void LotteryByCredit(int index, int lotteryCnt, int ticketFlag = 0)
     {
         if (index == -1)
         {
@@ -1490,33 +1490,33 @@ class UIMysteryPubPage : UIBasePage
             }
         }
 
-        if (flag == 1)
+        if (ticketFlag == 1)
         {
             // With tickets (item 39), the Buy Again price shows tickets only if enough remain for
             // another draw of the same size after this one.
-            if (flag == 1 && mPlayerInfo.Inventory.GetItemQuantity(39) >= num * 2)
+            if (ticketFlag == 1 && mPlayerInfo.Inventory.GetItemQuantity(39) >= lotteryCnt * 2)
             {
-                FillText(mAgainLbl, num);
+                FillText(mAgainLbl, lotteryCnt);
                 UIUtility.FillSpesialIcon(39, mAgainImg);
             }
         }
 
         // After a free draw, Buy Again shows tickets if at least one draw's worth is held. The
         // free-draw flag is cleared only when that ticket label is used.
-        if (flag == 0 && mbFromDiamondFreeFlag)
+        if (ticketFlag == 0 && mbFromDiamondFreeFlag)
         {
             //买了10抽或1抽奖励可以免费抽
-            if (mPlayerInfo.Inventory.GetItemQuantity(39) >= num)
+            if (mPlayerInfo.Inventory.GetItemQuantity(39) >= lotteryCnt)
             {
                 mbFromDiamondFreeFlag = false;
-                FillText(mAgainLbl, num);
+                FillText(mAgainLbl, lotteryCnt);
                 UIUtility.FillSpesialIcon(39, mAgainImg);
             }
         }
 
         // Runs after the Buy Again price labels are filled and before the outcome panel is built.
         // This draw's request is already out when the response is later shown.
-        Lottery(index, num, flag);
+        Lottery(index, lotteryCnt, ticketFlag);
 
         Image imgLeft = this.FindElement<Image>(mOutcomePanel, "GrpCups/ImgCupLeft");
         Image imgRight = this.FindElement<Image>(mOutcomePanel, "GrpCups/ImgCupRight");
@@ -1527,12 +1527,12 @@ class UIMysteryPubPage : UIBasePage
 
         UIBasePage.RemoveAllButtonListeners(mBuyAgain);
         // Buy Again repeats the same draw size. OnBtnBuyAgain only handles 1 and 10.
-        AddButtonEventListener(mBuyAgain, OnBtnBuyAgain, num);
+        AddButtonEventListener(mBuyAgain, OnBtnBuyAgain, lotteryCnt);
 
         EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_UI_REFRESH, 0));
     }
 
-    private void Lottery(int index, int lotteryCnt, int flag = 0)
+    private void Lottery(int index, int lotteryCnt, int ticketFlag = 0)
     {
         int lotteryType = 1;
         // Indices -1, 1 and 3 (the free draw and the second-currency draws) are sent as lottery
@@ -1545,7 +1545,7 @@ class UIMysteryPubPage : UIBasePage
         // The base favour must be set before the response arrives, because ShowCritEffect compares
         // each gain against it to mark crits.
         GetBaseFavourable(lotteryType);
-        int ret = mLottery.RequestLotterty(lotteryType, lotteryCnt, flag);
+        int ret = mLottery.RequestLotterty(lotteryType, lotteryCnt, ticketFlag);
 
         if (ret == 0)
         {
