@@ -77,13 +77,13 @@ public class UINewDalmCardRole : UIBasePage
         for (int i = 0; i < rewardTableData.Count; i++)
         {
             NewDalmcardRewardTable data = rewardTableData[i] as NewDalmcardRewardTable;
-            var obj = Instantiate(itemGo);
-            obj.transform.SetParent(rootGo.transform);
+            var rowGo = Instantiate(itemGo);
+            rowGo.transform.SetParent(rootGo.transform);
             // SetParent keeps world scale by default, so local scale is reset to one under the
             // layout parent.
-            obj.transform.localScale = Vector3.one;
-            ActiveGo(obj);
-            FillItem(obj, data);
+            rowGo.transform.localScale = Vector3.one;
+            ActiveGo(rowGo);
+            FillItem(rowGo, data);
         }
         DisActiveGo(itemGo);
     }
@@ -96,19 +96,19 @@ public class UINewDalmCardRole : UIBasePage
           GameObject itemGo = FindElementGo(go, "Conent/Item");
           for (int i = 0; i < content.RewardInfo.Length; i ++)
           {
-              var obj = Instantiate(itemGo);
-              obj.transform.SetParent(rootGo.transform);
-              obj.transform.localScale = Vector3.one;
-              UIUtility.FillIcon(content.RewardInfo[i].ID, FindElement<Image>(obj, @"ImgItem"));
+              var rewardGo = Instantiate(itemGo);
+              rewardGo.transform.SetParent(rootGo.transform);
+              rewardGo.transform.localScale = Vector3.one;
+              UIUtility.FillIcon(content.RewardInfo[i].ID, FindElement<Image>(rewardGo, @"ImgItem"));
               // The icon gets a Button so a tap shows item info. An existing button has its
               // listeners cleared first so a tap does not fire twice.
-              if (FindElement<Image>(obj, @"ImgItem") != null)
+              if (FindElement<Image>(rewardGo, @"ImgItem") != null)
               {
-                  FindElement<Image>(obj, @"ImgItem").raycastTarget = true;
-                  Button btn = FindElement<Image>(obj, @"ImgItem").GetComponent<Button>();
+                  FindElement<Image>(rewardGo, @"ImgItem").raycastTarget = true;
+                  Button btn = FindElement<Image>(rewardGo, @"ImgItem").GetComponent<Button>();
                   if (btn == null)
                   {
-                      btn = FindElement<Image>(obj, @"ImgItem").gameObject.AddComponent<Button>();
+                      btn = FindElement<Image>(rewardGo, @"ImgItem").gameObject.AddComponent<Button>();
                   }
                   else
                   {
@@ -120,8 +120,8 @@ public class UINewDalmCardRole : UIBasePage
                   ItemData itemData = content.RewardInfo[i];
                   AddButtonEventListener(btn, (b) => { OnCilckShowItemInfo(b, itemData.ID); });
               }
-              UIUtility.FillFrameByID(content.RewardInfo[i].Type, FindElement<Image>(obj, @"ImgItem/ImgFrame"));
-              FillText(FindElement<Text>(obj, @"ImgItem/Level"), content.RewardInfo[i].Count);
+              UIUtility.FillFrameByID(content.RewardInfo[i].Type, FindElement<Image>(rewardGo, @"ImgItem/ImgFrame"));
+              FillText(FindElement<Text>(rewardGo, @"ImgItem/Level"), content.RewardInfo[i].Count);
           } 
         DisActiveGo(itemGo);
 
