@@ -1969,8 +1969,8 @@ internal class UINewShopPage : UIBasePage
                         }
                         else
                         {
-                            int num = 0;
-                            if (equip.GroupID != 0 && actor.EquipmentNew.GroupNum.TryGetValue(equip.GroupID, out num))
+                            int wornPieces = 0;
+                            if (equip.GroupID != 0 && actor.EquipmentNew.GroupNum.TryGetValue(equip.GroupID, out wornPieces))
                             {
                                 EquipGroupTable groupTable = DataTableMgr.Instance.GetEquipGroupTable(equip.GroupID);
                                 if (groupTable != null)
@@ -1978,7 +1978,7 @@ internal class UINewShopPage : UIBasePage
                                     // Set piece counts only if the member already wears more than
                                     // three pieces of the set, or at least one piece when the
                                     // equipment's quality is above 4.
-                                    if ((equip.Quality > 4 && num > 0) || num > 3)
+                                    if ((equip.Quality > 4 && wornPieces > 0) || wornPieces > 3)
                                     {
                                         mGroupName = groupTable.EquipGroupName;
                                         if (mRefreshIndex > 2 || mRefreshIndex == 0)
@@ -2025,13 +2025,13 @@ internal class UINewShopPage : UIBasePage
                     }
                     else
                     {
-                        int num = 0;
-                        if (equip.GroupID != 0 && actor.EquipmentNew.GroupNum.TryGetValue(equip.GroupID, out num))
+                        int wornPieces = 0;
+                        if (equip.GroupID != 0 && actor.EquipmentNew.GroupNum.TryGetValue(equip.GroupID, out wornPieces))
                         {
                             EquipGroupTable groupTable = DataTableMgr.Instance.GetEquipGroupTable(equip.GroupID);
                             if (groupTable != null)
                             {
-                                if ((equip.Quality > 4 && num > 0) || num > 3)
+                                if ((equip.Quality > 4 && wornPieces > 0) || wornPieces > 3)
                                 {
                                     mGroupName = groupTable.EquipGroupName;
                                     if (mRefreshIndex > 2 || mRefreshIndex == 0)
