@@ -68,40 +68,40 @@ public class UIPartyDayActivityPage : UIBasePage
     public override void InitializePage()
     {
         base.InitializePage();
-        GameObject gameObject = base.FindElementGo("PartyDayUIPage/ImgFrame");
-        this.mPrizePart = base.FindElementGo(gameObject, "GrpPrize");
-        this.mTaskPart = base.FindElementGo(gameObject, "GrpTask");
-        this.mBuyPart = base.FindElementGo(gameObject, "GrpBuy");
-        GameObject gameObject2 = base.FindElementGo(this.mTaskPart, "Mask");
-        UIBasePage.DisActiveGo(base.FindElementGo(gameObject2, "Item"));
-        if (gameObject2 != null)
+        GameObject frameGo = base.FindElementGo("PartyDayUIPage/ImgFrame");
+        this.mPrizePart = base.FindElementGo(frameGo, "GrpPrize");
+        this.mTaskPart = base.FindElementGo(frameGo, "GrpTask");
+        this.mBuyPart = base.FindElementGo(frameGo, "GrpBuy");
+        GameObject taskMaskGo = base.FindElementGo(this.mTaskPart, "Mask");
+        UIBasePage.DisActiveGo(base.FindElementGo(taskMaskGo, "Item"));
+        if (taskMaskGo != null)
         {
-            this.mTaskListScrollRect = gameObject2.GetComponent<LoopVerticalScrollRect>();
+            this.mTaskListScrollRect = taskMaskGo.GetComponent<LoopVerticalScrollRect>();
             this.mTaskListScrollRect.CellCallback = new LoopScrollRect.UpdateCellCallback(this.OnUpdateTaskCellData);
         }
-        GameObject gameObject3 = base.FindElementGo(this.mBuyPart, "Mask");
-        UIBasePage.DisActiveGo(base.FindElementGo(gameObject, "BuyItem"));
-        if (gameObject3 != null)
+        GameObject buyMaskGo = base.FindElementGo(this.mBuyPart, "Mask");
+        UIBasePage.DisActiveGo(base.FindElementGo(frameGo, "BuyItem"));
+        if (buyMaskGo != null)
         {
-            this.mHalfPriceListScrollRect = gameObject3.GetComponent<LoopVerticalScrollRect>();
+            this.mHalfPriceListScrollRect = buyMaskGo.GetComponent<LoopVerticalScrollRect>();
             this.mHalfPriceListScrollRect.CellCallback = new LoopScrollRect.UpdateCellCallback(this.OnUpdateHalfPriceItemCellData);
         }
         this.mScroll = base.FindElement<ScrollRect>("PartyDayUIPage/ImgFrame/Mask");
         this.mInstanceWelfareContainer = base.FindElementGo(this.mPrizePart, "GrpReward");
-        this.mInstanceWelfareItem = base.FindElementGo(gameObject, "WelfareItem");
+        this.mInstanceWelfareItem = base.FindElementGo(frameGo, "WelfareItem");
         this.VisibleGO(this.mInstanceWelfareItem, false);
-        this.mLblEndTime = base.FindElement<Text>(gameObject, "Time");
-        GameObject parent = base.FindElementGo(gameObject, "GrpTap");
+        this.mLblEndTime = base.FindElement<Text>(frameGo, "Time");
+        GameObject parent = base.FindElementGo(frameGo, "GrpTap");
         this.mActivityTog = new Toggle[3];
         for (int i = 0; i < 3; i++)
         {
-            Toggle comp = base.FindElement<Toggle>(parent, "Tab" + i);
+            Toggle tabToggle = base.FindElement<Toggle>(parent, "Tab" + i);
             int param = i;
-            this.AddToggleEventListener(comp, new UIBasePage.ToggleListenerWithParam(this.OnActivityToggleChanged), param);
-            this.mActivityTog[i] = comp;
+            this.AddToggleEventListener(tabToggle, new UIBasePage.ToggleListenerWithParam(this.OnActivityToggleChanged), param);
+            this.mActivityTog[i] = tabToggle;
         }
-        Button comp2 = base.FindElement<Button>(gameObject, "BtnClose");
-        this.AddButtonEventListener(comp2, new UIBasePage.ButtonListenerNoParam(this.OnClickClose));
+        Button closeButton = base.FindElement<Button>(frameGo, "BtnClose");
+        this.AddButtonEventListener(closeButton, new UIBasePage.ButtonListenerNoParam(this.OnClickClose));
         // The welfare template gets its own Canvas sorted two above the page so pooled copies, and
         // the effect parented to the first one, draw over the page; clones also get a
         // GraphicRaycaster so their icons stay clickable under the overriding Canvas.
@@ -299,85 +299,85 @@ public class UIPartyDayActivityPage : UIBasePage
         taskItemGo.name = "Item" + idx;
         int currentTimeDay = PartyDayActivityData.Instance.CurrentTimeDay;
         TaskItem taskItem = this.mTaskList[idx];
-        GameObject gameObject = base.FindElementGo(taskItemGo, "BtnOperating");
-        Button button = base.FindElement<Button>(taskItemGo, "BtnOperating");
-        Button button2 = base.FindElement<Button>(taskItemGo, "BtnGo");
-        GameObject gameObject2 = base.FindElementGo(taskItemGo, "ImgFinishMark");
-        GameObject gameObject3 = base.FindElementGo(taskItemGo, "LblTaskState");
-        if (gameObject2 != null)
+        GameObject operatingGo = base.FindElementGo(taskItemGo, "BtnOperating");
+        Button trackButton = base.FindElement<Button>(taskItemGo, "BtnOperating");
+        Button receiveButton = base.FindElement<Button>(taskItemGo, "BtnGo");
+        GameObject finishMarkGo = base.FindElementGo(taskItemGo, "ImgFinishMark");
+        GameObject taskStateGo = base.FindElementGo(taskItemGo, "LblTaskState");
+        if (finishMarkGo != null)
         {
-            gameObject2.SetActive(taskItem.IsGetReward);
+            finishMarkGo.SetActive(taskItem.IsGetReward);
         }
-        if (button2 != null)
+        if (receiveButton != null)
         {
             // The receive button shows only for done, unclaimed tasks on days already reached;
             // listeners are cleared first because cells are reused across rows.
-            button2.gameObject.SetActive(taskItem.IsDone && !taskItem.IsGetReward && PartyDayActivityData.Instance.CurrentTimeDay >= this.mSelectedDay);
-            if (button2.gameObject.activeSelf)
+            receiveButton.gameObject.SetActive(taskItem.IsDone && !taskItem.IsGetReward && PartyDayActivityData.Instance.CurrentTimeDay >= this.mSelectedDay);
+            if (receiveButton.gameObject.activeSelf)
             {
-                UIBasePage.RemoveAllButtonListeners(button2);
-                this.AddButtonEventListener(button2, new UIBasePage.ButtonListenerWithParam(this.OnBtnReceiveRewards), taskItem);
+                UIBasePage.RemoveAllButtonListeners(receiveButton);
+                this.AddButtonEventListener(receiveButton, new UIBasePage.ButtonListenerWithParam(this.OnBtnReceiveRewards), taskItem);
             }
         }
         // The go button shows only for unfinished tasks whose type TaskIDs reports as trackable,
         // on days already reached.
-        bool flag = currentTimeDay >= this.mSelectedDay && !taskItem.IsDone && TaskIDs.CanTrack(taskItem.Type);
-        if (button != null)
+        bool canTrack = currentTimeDay >= this.mSelectedDay && !taskItem.IsDone && TaskIDs.CanTrack(taskItem.Type);
+        if (trackButton != null)
         {
-            button.gameObject.SetActive(flag);
-            if (button.gameObject.activeSelf)
+            trackButton.gameObject.SetActive(canTrack);
+            if (trackButton.gameObject.activeSelf)
             {
-                UIBasePage.RemoveAllButtonListeners(button);
-                this.AddButtonEventListener(button, new UIBasePage.ButtonListenerWithParam(this.OnBtnTrack), taskItem);
+                UIBasePage.RemoveAllButtonListeners(trackButton);
+                this.AddButtonEventListener(trackButton, new UIBasePage.ButtonListenerWithParam(this.OnBtnTrack), taskItem);
             }
         }
-        if (gameObject3 != null)
+        if (taskStateGo != null)
         {
-            gameObject3.SetActive(!taskItem.IsDone);
+            taskStateGo.SetActive(!taskItem.IsDone);
         }
-        Text text = base.FindElement<Text>(taskItemGo, "ImgNameBG/LblName");
-        Text text2 = base.FindElement<Text>(taskItemGo, "LblTaskState");
-        text.text = taskItem.Name;
-        text2.text = taskItem.GetTaskStatus();
+        Text nameText = base.FindElement<Text>(taskItemGo, "ImgNameBG/LblName");
+        Text stateText = base.FindElement<Text>(taskItemGo, "LblTaskState");
+        nameText.text = taskItem.Name;
+        stateText.text = taskItem.GetTaskStatus();
         VirtualItem[] reward = taskItem.Reward;
         // Each row has three reward slots; slots past the reward count are hidden, extra rewards
         // past three are not shown.
         for (int i = 0; i < 3; i++)
         {
-            GameObject gameObject4 = base.FindElementGo(taskItemGo, "GrpRewards/GridContent/GrpRewardsDetail" + i);
-            if (i < reward.Length && gameObject4 != null)
+            GameObject rewardGo = base.FindElementGo(taskItemGo, "GrpRewards/GridContent/GrpRewardsDetail" + i);
+            if (i < reward.Length && rewardGo != null)
             {
                 VirtualItem vi = reward[i];
-                Text comp = base.FindElement<Text>(gameObject4, "Amount");
-                UIBasePage.FillText(comp, reward[i].Count);
-                Image image = base.FindElement<Image>(gameObject4, "Image");
+                Text amountText = base.FindElement<Text>(rewardGo, "Amount");
+                UIBasePage.FillText(amountText, reward[i].Count);
+                Image image = base.FindElement<Image>(rewardGo, "Image");
                 UIUtility.FillIcon(reward[i], image);
-                Image image2 = base.FindElement<Image>(gameObject4, "ImgFrame");
-                UIUtility.FillFrame(reward[i], image2);
+                Image frameImage = base.FindElement<Image>(rewardGo, "ImgFrame");
+                UIUtility.FillFrame(reward[i], frameImage);
                 // The icon doubles as a button that opens item info; the button is added once and
                 // its listeners reset on each reuse.
-                Button button3 = image.GetComponent<Button>();
-                if (button3 == null)
+                Button iconButton = image.GetComponent<Button>();
+                if (iconButton == null)
                 {
                     if (image != null)
                     {
                         image.raycastTarget = true;
-                        button3 = image.gameObject.AddComponent<Button>();
+                        iconButton = image.gameObject.AddComponent<Button>();
                     }
                 }
                 else
                 {
-                    UIBasePage.RemoveAllButtonListeners(button3);
+                    UIBasePage.RemoveAllButtonListeners(iconButton);
                 }
-                this.AddButtonEventListener(button3, delegate(Button b)
+                this.AddButtonEventListener(iconButton, delegate(Button b)
                 {
                     this.OnCilckShowItemInfo(b, vi.ID);
                 });
-                UIBasePage.ActiveGo(gameObject4);
+                UIBasePage.ActiveGo(rewardGo);
             }
             else
             {
-                UIBasePage.DisActiveGo(gameObject4);
+                UIBasePage.DisActiveGo(rewardGo);
             }
         }
     }
@@ -396,8 +396,8 @@ public class UIPartyDayActivityPage : UIBasePage
         SevenDayHalfPriceItem sevenDayHalfPriceItem = this.mHalfPriceItemList[idx];
         GameObject parent = base.FindElementGo(halfPriceItemGo, "ImgItem");
         Image image = base.FindElement<Image>(halfPriceItemGo, "ImgItem");
-        Image comp = base.FindElement<Image>(halfPriceItemGo, "ImgItem/ImgFrame");
-        Text comp2 = base.FindElement<Text>(halfPriceItemGo, "ImgItem/LblNumber");
+        Image frameImage = base.FindElement<Image>(halfPriceItemGo, "ImgItem/ImgFrame");
+        Text numberText = base.FindElement<Text>(halfPriceItemGo, "ImgItem/LblNumber");
         ItemData item = sevenDayHalfPriceItem.item;
         Button button = image.GetComponent<Button>();
         if (button == null)
@@ -417,38 +417,38 @@ public class UIPartyDayActivityPage : UIBasePage
             this.OnCilckShowItemInfo(b, item.ID);
         });
         UIUtility.FillIcon(item.ID, image);
-        UIUtility.FillFrameByID(item.ID, comp);
-        UIBasePage.FillText(comp2, item.Count);
-        Text comp3 = base.FindElement<Text>(halfPriceItemGo, "ImgPriceBeforeBG/PriceAmount");
-        Text comp4 = base.FindElement<Text>(halfPriceItemGo, "ImgPriceAfterBG/PriceAmount");
-        UIBasePage.FillText(comp3, sevenDayHalfPriceItem.beforePrice);
-        UIBasePage.FillText(comp4, sevenDayHalfPriceItem.afterPrice);
-        Button button2 = base.FindElement<Button>(halfPriceItemGo, "BtnBuy");
-        GameObject gameObject = base.FindElementGo(halfPriceItemGo, "BtnBuy");
-        Text comp5 = base.FindElement<Text>(halfPriceItemGo, "BtnBuy/Text");
-        Image comp6 = base.FindElement<Image>(halfPriceItemGo, "BtnBuy/Image");
+        UIUtility.FillFrameByID(item.ID, frameImage);
+        UIBasePage.FillText(numberText, item.Count);
+        Text priceBeforeText = base.FindElement<Text>(halfPriceItemGo, "ImgPriceBeforeBG/PriceAmount");
+        Text priceAfterText = base.FindElement<Text>(halfPriceItemGo, "ImgPriceAfterBG/PriceAmount");
+        UIBasePage.FillText(priceBeforeText, sevenDayHalfPriceItem.beforePrice);
+        UIBasePage.FillText(priceAfterText, sevenDayHalfPriceItem.afterPrice);
+        Button buyButton = base.FindElement<Button>(halfPriceItemGo, "BtnBuy");
+        GameObject buyButtonGo = base.FindElementGo(halfPriceItemGo, "BtnBuy");
+        Text buyText = base.FindElement<Text>(halfPriceItemGo, "BtnBuy/Text");
+        Image buyImage = base.FindElement<Image>(halfPriceItemGo, "BtnBuy/Image");
         // Offers for future days show no buy button; bought offers keep a grey button with no
         // listener, unbought ones a yellow one that buys by index.
         if (PartyDayActivityData.Instance.CurrentTimeDay < this.mSelectedDay)
         {
-            UIBasePage.DisActiveGo(gameObject);
+            UIBasePage.DisActiveGo(buyButtonGo);
         }
         else if (sevenDayHalfPriceItem.isBuy)
         {
-            UIBasePage.ActiveGo(gameObject);
-            UIBasePage.RemoveAllButtonListeners(button2);
-            UIBasePage.FillText(comp5, KeywordsMgr.T("MSG_VIP_HAVE_BUY"));
-            UIBasePage.FillImage(comp6, "res/atlas_newcommon", "btn_grey");
+            UIBasePage.ActiveGo(buyButtonGo);
+            UIBasePage.RemoveAllButtonListeners(buyButton);
+            UIBasePage.FillText(buyText, KeywordsMgr.T("MSG_VIP_HAVE_BUY"));
+            UIBasePage.FillImage(buyImage, "res/atlas_newcommon", "btn_grey");
         }
         else
         {
-            UIBasePage.ActiveGo(gameObject);
-            UIBasePage.RemoveAllButtonListeners(button2);
+            UIBasePage.ActiveGo(buyButtonGo);
+            UIBasePage.RemoveAllButtonListeners(buyButton);
             // The list index is passed, not the item, so OnClickBuy reads mHalfPriceItemList at
             // click time and the server request uses the same index.
-            this.AddButtonEventListener(button2, new UIBasePage.ButtonListenerWithParam(this.OnClickBuy), idx);
-            UIBasePage.FillText(comp5, KeywordsMgr.T("MSG_VIP_CAN_BUY"));
-            UIBasePage.FillImage(comp6, "res/atlas_newcommon", "btn_yellow");
+            this.AddButtonEventListener(buyButton, new UIBasePage.ButtonListenerWithParam(this.OnClickBuy), idx);
+            UIBasePage.FillText(buyText, KeywordsMgr.T("MSG_VIP_CAN_BUY"));
+            UIBasePage.FillImage(buyImage, "res/atlas_newcommon", "btn_yellow");
         }
     }
 
@@ -461,28 +461,28 @@ public class UIPartyDayActivityPage : UIBasePage
         }
         // A day is reachable when CurrentTimeDay is at least the selected day; the claim button
         // needs that and the reward not yet taken.
-        bool flag = PartyDayActivityData.Instance.CurrentTimeDay >= this.mSelectedDay;
-        bool flag2 = PartyDayActivityData.Instance.CheckDayRewardGet(this.mSelectedDay);
-        bool flag3 = flag && !flag2;
+        bool dayReached = PartyDayActivityData.Instance.CurrentTimeDay >= this.mSelectedDay;
+        bool rewardTaken = PartyDayActivityData.Instance.CheckDayRewardGet(this.mSelectedDay);
+        bool canClaim = dayReached && !rewardTaken;
         GameObject parent = base.FindElementGo(this.mPrizePart, "LblDes");
         Button button = base.FindElement<Button>(this.mPrizePart, "BtnGet");
         if (button != null)
         {
-            button.gameObject.SetActive(flag3);
-            if (flag3)
+            button.gameObject.SetActive(canClaim);
+            if (canClaim)
             {
                 UIBasePage.RemoveAllButtonListeners(button);
                 this.AddButtonEventListener(button, new UIBasePage.ButtonListenerNoParam(this.OnClickGetPrize));
             }
             // The lock text is only updated when the claim button exists.
-            if (flag)
+            if (dayReached)
             {
                 UIBasePage.DisActiveGo(parent);
             }
             else
             {
-                Text component = parent.GetComponent<Text>();
-                UIBasePage.FillText(component, string.Format(KeywordsMgr.T("MSG_SEVEN_LOCK_DES"), this.mSelectedDay));
+                Text lockText = parent.GetComponent<Text>();
+                UIBasePage.FillText(lockText, string.Format(KeywordsMgr.T("MSG_SEVEN_LOCK_DES"), this.mSelectedDay));
                 UIBasePage.ActiveGo(parent);
             }
         }
@@ -496,15 +496,15 @@ public class UIPartyDayActivityPage : UIBasePage
             {
                 // Existing items are found by name "WelfareItem" + i, so a renamed template would
                 // break reuse and leak pooled copies.
-                GameObject gameObject = base.FindElementGo(this.mPrizePart, "GrpReward/WelfareItem" + i);
-                if (gameObject == null)
+                GameObject welfareGo = base.FindElementGo(this.mPrizePart, "GrpReward/WelfareItem" + i);
+                if (welfareGo == null)
                 {
-                    gameObject = UIGameObjectPool.FetchGameObject(this.mInstanceWelfareItem, this.mInstanceWelfareContainer.transform);
-                    gameObject.name = this.mInstanceWelfareItem.name + i;
-                    GraphicRaycaster graphicRaycaster = gameObject.GetComponent<GraphicRaycaster>();
+                    welfareGo = UIGameObjectPool.FetchGameObject(this.mInstanceWelfareItem, this.mInstanceWelfareContainer.transform);
+                    welfareGo.name = this.mInstanceWelfareItem.name + i;
+                    GraphicRaycaster graphicRaycaster = welfareGo.GetComponent<GraphicRaycaster>();
                     if (graphicRaycaster == null)
                     {
-                        graphicRaycaster = gameObject.AddComponent<GraphicRaycaster>();
+                        graphicRaycaster = welfareGo.AddComponent<GraphicRaycaster>();
                     }
                 }
                 // Only the first reward slot carries the glow effect. It is shown when the gift is
@@ -512,72 +512,72 @@ public class UIPartyDayActivityPage : UIBasePage
                 // button is up.
                 if (i == 0)
                 {
-                    GameObject gameObject2 = base.FindElementGo(gameObject, "EFX_SevenDayUI02_perfab");
-                    if (!flag3)
+                    GameObject effectGo = base.FindElementGo(welfareGo, "EFX_SevenDayUI02_perfab");
+                    if (!canClaim)
                     {
                         // mIsLoadWelfareEffect guards against starting a second asynchronous load
                         // before the first finishes; OnItemEffectLoad clears it only when the load
                         // returns nothing or the slot is gone, so a later fill can retry.
-                        if (!this.mIsLoadWelfareEffect && gameObject2 == null)
+                        if (!this.mIsLoadWelfareEffect && effectGo == null)
                         {
                             this.mIsLoadWelfareEffect = true;
                             ResMgr.Instance.LoadGameObjectAsset("effect-ui", "EFX_SevenDayUI02_perfab", delegate(GameObject go)
                             {
-                                this.OnItemEffectLoad(go, gameObject);
+                                this.OnItemEffectLoad(go, welfareGo);
                             });
                         }
                         else
                         {
-                            UIBasePage.ActiveGo(gameObject2);
+                            UIBasePage.ActiveGo(effectGo);
                         }
                     }
                     else
                     {
-                        UIBasePage.DisActiveGo(gameObject2);
+                        UIBasePage.DisActiveGo(effectGo);
                     }
                 }
-                GameObject gameObject3 = base.FindElementGo(gameObject, "Get");
-                if (gameObject3 != null)
+                GameObject getMarkGo = base.FindElementGo(welfareGo, "Get");
+                if (getMarkGo != null)
                 {
-                    gameObject3.SetActive(flag2);
+                    getMarkGo.SetActive(rewardTaken);
                 }
-                Image image = base.FindElement<Image>(gameObject, "Image");
-                Image image2 = base.FindElement<Image>(gameObject, "ImgFrame");
-                Text text = base.FindElement<Text>(gameObject, "Amount");
-                Text text2 = base.FindElement<Text>(gameObject, "Name");
+                Image image = base.FindElement<Image>(welfareGo, "Image");
+                Image frameImage = base.FindElement<Image>(welfareGo, "ImgFrame");
+                Text amountText = base.FindElement<Text>(welfareGo, "Amount");
+                Text nameText = base.FindElement<Text>(welfareGo, "Name");
                 ItemData itemData = dayItem.WelfareItem[i];
                 VirtualItem vi = VirtualItem.Creator(itemData.ID, itemData.Type, itemData.Count);
-                Button button2 = image.GetComponent<Button>();
-                if (button2 == null)
+                Button iconButton = image.GetComponent<Button>();
+                if (iconButton == null)
                 {
                     if (image != null)
                     {
                         image.raycastTarget = true;
-                        button2 = image.gameObject.AddComponent<Button>();
+                        iconButton = image.gameObject.AddComponent<Button>();
                     }
                 }
                 else
                 {
-                    UIBasePage.RemoveAllButtonListeners(button2);
+                    UIBasePage.RemoveAllButtonListeners(iconButton);
                 }
-                this.AddButtonEventListener(button2, delegate(Button b)
+                this.AddButtonEventListener(iconButton, delegate(Button b)
                 {
                     this.OnCilckShowItemInfo(b, vi.ID);
                 });
                 UIUtility.FillIcon(vi, image);
-                UIUtility.FillFrame(vi, image2);
-                UIBasePage.FillText(text, vi.Count);
+                UIUtility.FillFrame(vi, frameImage);
+                UIBasePage.FillText(amountText, vi.Count);
                 // Quality is 1-based here: quality 1 reads ColorInfo.rank[0].
-                UIBasePage.FillText(text2, string.Format("<color={0}>{1}</color>", ColorInfo.rank[vi.Quality - 1], vi.Name));
+                UIBasePage.FillText(nameText, string.Format("<color={0}>{1}</color>", ColorInfo.rank[vi.Quality - 1], vi.Name));
             }
             // Leftover slots from a day with more rewards go back to the pool, e.g. 4 old items
             // and 2 new ones return WelfareItem2 and WelfareItem3.
             for (int j = welfareItem.Count; j < childCount; j++)
             {
-                GameObject gameObject4 = base.FindElementGo(this.mPrizePart, "GrpReward/WelfareItem" + j);
-                if (gameObject4 != null)
+                GameObject welfareGo = base.FindElementGo(this.mPrizePart, "GrpReward/WelfareItem" + j);
+                if (welfareGo != null)
                 {
-                    UIGameObjectPool.GarbageGameObject(this.mInstanceWelfareItem, gameObject4);
+                    UIGameObjectPool.GarbageGameObject(this.mInstanceWelfareItem, welfareGo);
                 }
             }
         }
@@ -612,8 +612,8 @@ public class UIPartyDayActivityPage : UIBasePage
     {
         // Day dots are drawn only for days already reached, capped at the seven tab slots; with
         // CurrentTimeDay 9 this still stops at Tab6.
-        int num = Mathf.Min(PartyDayActivityData.Instance.CurrentTimeDay, 7);
-        for (int i = 0; i < num; i++)
+        int shownDays = Mathf.Min(PartyDayActivityData.Instance.CurrentTimeDay, 7);
+        for (int i = 0; i < shownDays; i++)
         {
             GameObject parent = base.FindElementGo(this.mDayTabs, "Tab" + i);
             int day = i + 1;
@@ -634,10 +634,10 @@ public class UIPartyDayActivityPage : UIBasePage
     {
         GameObject parent = base.FindElementGo("PartyDayUIPage/ImgFrame/GrpTap");
         GameObject gameObject = base.FindElementGo(parent, "Tab1");
-        Text comp = base.FindElement<Text>(gameObject, "LblUp");
-        Text comp2 = base.FindElement<Text>(gameObject, "LblDown");
-        UIBasePage.FillText(comp, KeywordsMgr.T("MSG_SECOND_WEEK_TASK_TAB_" + this.mSelectedDay));
-        UIBasePage.FillText(comp2, KeywordsMgr.T("MSG_SECOND_WEEK_TASK_TAB_" + this.mSelectedDay));
+        Text upText = base.FindElement<Text>(gameObject, "LblUp");
+        Text downText = base.FindElement<Text>(gameObject, "LblDown");
+        UIBasePage.FillText(upText, KeywordsMgr.T("MSG_SECOND_WEEK_TASK_TAB_" + this.mSelectedDay));
+        UIBasePage.FillText(downText, KeywordsMgr.T("MSG_SECOND_WEEK_TASK_TAB_" + this.mSelectedDay));
         RectTransform component = base.FindElementGo(gameObject, "Background").GetComponent<RectTransform>();
         RedPointMgr.Instance.AddRedPoint(gameObject, ERedPointIDs.ERD_PARTY_DAY_TASK, this.mSelectedDay, component.rect.width, component.rect.height);
     }
@@ -648,10 +648,10 @@ public class UIPartyDayActivityPage : UIBasePage
         GameObject gameObject = base.FindElementGo(parent, "Tab0");
         RectTransform component = base.FindElementGo(gameObject, "Background").GetComponent<RectTransform>();
         RedPointMgr.Instance.AddRedPoint(gameObject, ERedPointIDs.ERD_PARTY_DAY_WELFARE, this.mSelectedDay, component.rect.width, component.rect.height);
-        Text comp = base.FindElement<Text>(gameObject, "LblUp");
-        Text comp2 = base.FindElement<Text>(gameObject, "LblDown");
-        UIBasePage.FillText(comp, KeywordsMgr.T("MSG_SEVEN_WELFARE"));
-        UIBasePage.FillText(comp2, KeywordsMgr.T("MSG_SEVEN_WELFARE"));
+        Text upText = base.FindElement<Text>(gameObject, "LblUp");
+        Text downText = base.FindElement<Text>(gameObject, "LblDown");
+        UIBasePage.FillText(upText, KeywordsMgr.T("MSG_SEVEN_WELFARE"));
+        UIBasePage.FillText(downText, KeywordsMgr.T("MSG_SEVEN_WELFARE"));
     }
 
     private void FillHalfPriceRedPoint()
@@ -660,10 +660,10 @@ public class UIPartyDayActivityPage : UIBasePage
         GameObject gameObject = base.FindElementGo(parent, "Tab2");
         RectTransform component = base.FindElementGo(gameObject, "Background").GetComponent<RectTransform>();
         RedPointMgr.Instance.AddRedPoint(gameObject, ERedPointIDs.ERD_PARTY_DAY_HALF_PRICE, this.mSelectedDay, component.rect.width, component.rect.height);
-        Text comp = base.FindElement<Text>(gameObject, "LblUp");
-        Text comp2 = base.FindElement<Text>(gameObject, "LblDown");
-        UIBasePage.FillText(comp, KeywordsMgr.T("MSG_SEVEN_DISCOUNT"));
-        UIBasePage.FillText(comp2, KeywordsMgr.T("MSG_SEVEN_DISCOUNT"));
+        Text upText = base.FindElement<Text>(gameObject, "LblUp");
+        Text downText = base.FindElement<Text>(gameObject, "LblDown");
+        UIBasePage.FillText(upText, KeywordsMgr.T("MSG_SEVEN_DISCOUNT"));
+        UIBasePage.FillText(downText, KeywordsMgr.T("MSG_SEVEN_DISCOUNT"));
     }
 
     /// <summary>
@@ -691,10 +691,10 @@ public class UIPartyDayActivityPage : UIBasePage
             {
                 UIGameObjectPool.Clear();
                 this.Close(null);
-                int num = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
-                if (sceneID > num && num > 0)
+                int lastEliteSceneId = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
+                if (sceneID > lastEliteSceneId && lastEliteSceneId > 0)
                 {
-                    sceneID = num;
+                    sceneID = lastEliteSceneId;
                 }
                 JSONObject jsonobject = new JSONObject();
                 jsonobject.AddField("sceneId", sceneID);
@@ -731,23 +731,23 @@ public class UIPartyDayActivityPage : UIBasePage
             string sceneInfo = TaskMgr.Instance.GetSceneInfo(taskItem.ID);
             // The first digit of the scene info is used as the scene type and the whole string as
             // the scene ID; int.Parse throws if the string is empty or not numeric.
-            int num = int.Parse(sceneInfo.Substring(0, 1));
-            int sceneCount = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetSceneCount(num);
+            int sceneType = int.Parse(sceneInfo.Substring(0, 1));
+            int sceneCount = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetSceneCount(sceneType);
             if (sceneCount >= int.Parse(sceneInfo) - 10000)
             {
-                int num2 = int.Parse(sceneInfo);
-                int num3 = 0;
-                if (num == 1)
+                int sceneId = int.Parse(sceneInfo);
+                int lastSceneId = 0;
+                if (sceneType == 1)
                 {
-                    num3 = sceneMgr.GetLastSceneID();
+                    lastSceneId = sceneMgr.GetLastSceneID();
                 }
-                else if (num == 2)
+                else if (sceneType == 2)
                 {
-                    num3 = sceneMgr.GetLastEliteSceneID();
+                    lastSceneId = sceneMgr.GetLastEliteSceneID();
                 }
-                if (num2 > num3 && num3 > 0)
+                if (sceneId > lastSceneId && lastSceneId > 0)
                 {
-                    UnLockItem unLockItemBySceneID = UnLockData.Instance.GetUnLockItemBySceneID(num2);
+                    UnLockItem unLockItemBySceneID = UnLockData.Instance.GetUnLockItemBySceneID(sceneId);
                     if (unLockItemBySceneID != null)
                     {
                         UIManager.Instance.MessagePopUp(unLockItemBySceneID.GetEnterDes());
@@ -760,8 +760,8 @@ public class UIPartyDayActivityPage : UIBasePage
                 else
                 {
                     JSONObject jsonobject = new JSONObject();
-                    jsonobject.AddField("sceneId", num2);
-                    jsonobject.AddField("sceneType", num);
+                    jsonobject.AddField("sceneId", sceneId);
+                    jsonobject.AddField("sceneType", sceneType);
                     UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonobject);
                 }
             }
@@ -772,24 +772,24 @@ public class UIPartyDayActivityPage : UIBasePage
         }
         else if (taskItem.Type == 10)
         {
-            string sceneInfo2 = TaskMgr.Instance.GetSceneInfo(taskItem.ID);
-            int num4 = int.Parse(sceneInfo2);
-            int num5 = int.Parse(sceneInfo2.Substring(0, 1));
-            int num6 = 0;
-            if (num5 == 1)
+            string sceneInfo = TaskMgr.Instance.GetSceneInfo(taskItem.ID);
+            int sceneId = int.Parse(sceneInfo);
+            int sceneType = int.Parse(sceneInfo.Substring(0, 1));
+            int lastSceneId = 0;
+            if (sceneType == 1)
             {
-                num6 = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastSceneID();
+                lastSceneId = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastSceneID();
             }
-            else if (num5 == 2)
+            else if (sceneType == 2)
             {
-                num6 = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
+                lastSceneId = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
             }
-            if (num4 > num6 && num6 > 0)
+            if (sceneId > lastSceneId && lastSceneId > 0)
             {
-                UnLockItem unLockItemBySceneID2 = UnLockData.Instance.GetUnLockItemBySceneID(num4);
-                if (unLockItemBySceneID2 != null)
+                UnLockItem unLockItemBySceneID = UnLockData.Instance.GetUnLockItemBySceneID(sceneId);
+                if (unLockItemBySceneID != null)
                 {
-                    UIManager.Instance.MessagePopUp(unLockItemBySceneID2.GetEnterDes());
+                    UIManager.Instance.MessagePopUp(unLockItemBySceneID.GetEnterDes());
                 }
                 else
                 {
@@ -798,15 +798,15 @@ public class UIPartyDayActivityPage : UIBasePage
             }
             else
             {
-                base.StartCoroutine(this.GetEliteSceneList(num4, num5));
+                base.StartCoroutine(this.GetEliteSceneList(sceneId, sceneType));
             }
         }
         else if (taskItem.Type == 11 || taskItem.Type == 39)
         {
-            string sceneInfo3 = TaskMgr.Instance.GetSceneInfo(taskItem.ID);
-            if (int.Parse(sceneInfo3) != 1 && int.Parse(sceneInfo3) != 2)
+            string sceneInfo = TaskMgr.Instance.GetSceneInfo(taskItem.ID);
+            if (int.Parse(sceneInfo) != 1 && int.Parse(sceneInfo) != 2)
             {
-                if (int.Parse(sceneInfo3) == 11)
+                if (int.Parse(sceneInfo) == 11)
                 {
                     if (UIManager.Instance.CheckFunction(0x81))
                     {
@@ -817,7 +817,7 @@ public class UIPartyDayActivityPage : UIBasePage
                         UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x81));
                     }
                 }
-                else if (int.Parse(sceneInfo3) == 3)
+                else if (int.Parse(sceneInfo) == 3)
                 {
                     if (UIManager.Instance.CheckFunction(130))
                     {
@@ -832,31 +832,31 @@ public class UIPartyDayActivityPage : UIBasePage
             else
             {
                 UIGameObjectPool.Clear();
-                int sceneCount2 = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetSceneCount(int.Parse(sceneInfo3));
-                int num7 = 10000 + sceneCount2;
-                int num8 = 0;
-                if (int.Parse(sceneInfo3) == 1)
+                int sceneCount = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetSceneCount(int.Parse(sceneInfo));
+                int sceneId = 10000 + sceneCount;
+                int lastSceneId = 0;
+                if (int.Parse(sceneInfo) == 1)
                 {
-                    num8 = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastSceneID();
+                    lastSceneId = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastSceneID();
                 }
-                else if (int.Parse(sceneInfo3) == 2)
+                else if (int.Parse(sceneInfo) == 2)
                 {
                     if (!UIManager.Instance.CheckFunction(0x72))
                     {
                         UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x72));
                         return;
                     }
-                    num8 = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
+                    lastSceneId = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
                 }
-                if (num7 > num8 && num8 > 0)
+                if (sceneId > lastSceneId && lastSceneId > 0)
                 {
-                    num7 = num8;
+                    sceneId = lastSceneId;
                 }
                 this.Close(null);
                 // The page is closed before the next page opens.
                 JSONObject jsonobject2 = new JSONObject();
-                jsonobject2.AddField("sceneId", num8);
-                jsonobject2.AddField("sceneType", int.Parse(sceneInfo3));
+                jsonobject2.AddField("sceneId", lastSceneId);
+                jsonobject2.AddField("sceneType", int.Parse(sceneInfo));
                 UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonobject2);
             }
         }
@@ -890,21 +890,21 @@ public class UIPartyDayActivityPage : UIBasePage
         }
         else if (taskItem.Type == 0x12)
         {
-            string sceneInfo4 = TaskMgr.Instance.GetSceneInfo(taskItem.ID);
-            int num9 = int.Parse(sceneInfo4.Substring(0, 5));
-            int num10 = int.Parse(sceneInfo4.Substring(0, 1));
-            int num11 = 0;
-            if (int.Parse(sceneInfo4) == 1)
+            string sceneInfo = TaskMgr.Instance.GetSceneInfo(taskItem.ID);
+            int sceneId = int.Parse(sceneInfo.Substring(0, 5));
+            int sceneType = int.Parse(sceneInfo.Substring(0, 1));
+            int lastSceneId = 0;
+            if (int.Parse(sceneInfo) == 1)
             {
-                num11 = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastSceneID();
+                lastSceneId = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastSceneID();
             }
-            else if (int.Parse(sceneInfo4) == 2)
+            else if (int.Parse(sceneInfo) == 2)
             {
-                num11 = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
+                lastSceneId = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
             }
-            if (num9 > num11 && num11 > 0)
+            if (sceneId > lastSceneId && lastSceneId > 0)
             {
-                UnLockItem unLockItem = UnLockData.Instance.GetUnLockItemBySceneID(num9);
+                UnLockItem unLockItem = UnLockData.Instance.GetUnLockItemBySceneID(sceneId);
                 if (unLockItem != null)
                 {
                     UIManager.Instance.MessagePopUp(unLockItem.GetEnterDes());
@@ -914,16 +914,16 @@ public class UIPartyDayActivityPage : UIBasePage
                     UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_LOCKED_COPY"));
                 }
             }
-            else if (num10 == 1)
+            else if (sceneType == 1)
             {
-                int num12 = sceneMgr.GetSceneCount(num10);
-                if (num12 >= num9 - 10000)
+                int sceneCount = sceneMgr.GetSceneCount(sceneType);
+                if (sceneCount >= sceneId - 10000)
                 {
                     UIGameObjectPool.Clear();
                     this.Close(null);
                     JSONObject jsonobject4 = new JSONObject();
-                    jsonobject4.AddField("sceneId", num9);
-                    jsonobject4.AddField("sceneType", num10);
+                    jsonobject4.AddField("sceneId", sceneId);
+                    jsonobject4.AddField("sceneType", sceneType);
                     UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonobject4);
                 }
                 else
@@ -933,40 +933,40 @@ public class UIPartyDayActivityPage : UIBasePage
             }
             else
             {
-                base.StartCoroutine(this.GetEliteSceneList(num9, num10));
+                base.StartCoroutine(this.GetEliteSceneList(sceneId, sceneType));
             }
         }
         else if (taskItem.Type == 0x13)
         {
-            string sceneInfo5 = TaskMgr.Instance.GetSceneInfo(taskItem.ID);
+            string sceneInfo = TaskMgr.Instance.GetSceneInfo(taskItem.ID);
             // Appending "0001" builds the first scene ID of the given type from the type string.
-            int num13 = int.Parse(sceneInfo5 + "0001");
-            int num14 = int.Parse(sceneInfo5);
-            if (num14 == 1)
+            int sceneId = int.Parse(sceneInfo + "0001");
+            int sceneType = int.Parse(sceneInfo);
+            if (sceneType == 1)
             {
                 UIGameObjectPool.Clear();
                 this.Close(null);
-                int num15 = 0;
-                if (int.Parse(sceneInfo5) == 1)
+                int lastSceneId = 0;
+                if (int.Parse(sceneInfo) == 1)
                 {
-                    num15 = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastSceneID();
+                    lastSceneId = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastSceneID();
                 }
-                else if (int.Parse(sceneInfo5) == 2)
+                else if (int.Parse(sceneInfo) == 2)
                 {
-                    num15 = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
+                    lastSceneId = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
                 }
-                if (num13 > num15 && num15 > 0)
+                if (sceneId > lastSceneId && lastSceneId > 0)
                 {
-                    num13 = num15;
+                    sceneId = lastSceneId;
                 }
                 JSONObject jsonobject5 = new JSONObject();
-                jsonobject5.AddField("sceneId", num13);
-                jsonobject5.AddField("sceneType", num14);
+                jsonobject5.AddField("sceneId", sceneId);
+                jsonobject5.AddField("sceneType", sceneType);
                 UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonobject5);
             }
             else
             {
-                base.StartCoroutine(this.GetEliteSceneList(num13, num14));
+                base.StartCoroutine(this.GetEliteSceneList(sceneId, sceneType));
             }
         }
         else if (taskItem.Type == 0x14 || taskItem.Type == 0x18 || taskItem.Type == 0x1a || taskItem.Type == 0x1c || taskItem.Type == 0x1d)
@@ -975,10 +975,10 @@ public class UIPartyDayActivityPage : UIBasePage
         }
         else if (taskItem.Type == 0x16)
         {
-            string sceneInfo6 = TaskMgr.Instance.GetSceneInfo(taskItem.ID);
-            int num16 = int.Parse(sceneInfo6 + "0001");
-            int num17 = int.Parse(sceneInfo6);
-            base.StartCoroutine(this.GetEliteSceneList(num16, num17));
+            string sceneInfo = TaskMgr.Instance.GetSceneInfo(taskItem.ID);
+            int sceneId = int.Parse(sceneInfo + "0001");
+            int sceneType = int.Parse(sceneInfo);
+            base.StartCoroutine(this.GetEliteSceneList(sceneId, sceneType));
         }
         else if (taskItem.Type == 0x20)
         {
