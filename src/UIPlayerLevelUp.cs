@@ -74,8 +74,8 @@ public class UIPlayerLevelUp:UIBasePage
                 {
                    int goodId = (int)item[i][0].n;
                    int goodType = (int)item[i][1].n;
-                   int num = (int)item[i][2].n;
-                   VirtualItem vitem = VirtualItem.Creator(goodType,goodId,num);
+                   int count = (int)item[i][2].n;
+                   VirtualItem vitem = VirtualItem.Creator(goodType,goodId,count);
                     mItems.Add(vitem);
                 }
             }
@@ -360,8 +360,8 @@ public class UIPlayerLevelUp:UIBasePage
         GameObject lbl = FindElementGo(go, "LblNumber");
         if (lbl != null)
         {
-            Text num = this.FindElement<Text>(go, "LblNumber");
-            UIBasePage.FillText(num, item.Count.ToString());
+            Text numberText = this.FindElement<Text>(go, "LblNumber");
+            UIBasePage.FillText(numberText, item.Count.ToString());
         }
     }
 }
