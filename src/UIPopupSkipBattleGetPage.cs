@@ -178,13 +178,13 @@ public class UIPopupSkipBattleGetPage : UIBasePage
         if (itemInfo.item_type == (int)EItemType.FELLOW)
         {
             isstop = false;
-            JSONObject obj = new JSONObject();
-            obj.AddField(UIConstCommon.Overlap, true);
-            obj.AddField(UIConstCommon.FellowID, itemInfo.item_id);
+            JSONObject param = new JSONObject();
+            param.AddField(UIConstCommon.Overlap, true);
+            param.AddField(UIConstCommon.FellowID, itemInfo.item_id);
             // Remembers the companion id so the close handlers can tell whether it turned into
             // fragments.
             FillHeroPanel(itemInfo.item_id);
-            UIManager.Instance.OpenPage((int)UIPageIDs.PID_FELLOW_GET, obj);
+            UIManager.Instance.OpenPage((int)UIPageIDs.PID_FELLOW_GET, param);
         }
         else
         {
@@ -284,10 +284,10 @@ public class UIPopupSkipBattleGetPage : UIBasePage
             }
             else if (mHeroID2Peace != 0)
             {
-                JSONObject obj = new JSONObject();
-                obj.AddField(UIConstCommon.Overlap, true);
-                obj.AddField(UIConstCommon.FellowID, mHeroID2Peace);
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_GET_SCROLL, obj);
+                JSONObject param = new JSONObject();
+                param.AddField(UIConstCommon.Overlap, true);
+                param.AddField(UIConstCommon.FellowID, mHeroID2Peace);
+                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_GET_SCROLL, param);
             }
             mHeroID2Peace = 0;
         }
