@@ -517,27 +517,27 @@ public class UIPublicChatPage : UIBasePage
             mPopupGo.transform.SetParent(PageBody.transform);
             mPopupGo.transform.localScale = Vector3.one;
 
-            var go1 = FindElementGo(mPopupGo, "GrpButton/Button0");
-            if (go1 != null)
+            var buttonGo = FindElementGo(mPopupGo, "GrpButton/Button0");
+            if (buttonGo != null)
             {
-                mViewPlayerBtn = go1.GetComponent<Button>();
+                mViewPlayerBtn = buttonGo.GetComponent<Button>();
             }
-            go1 = FindElementGo(mPopupGo, "GrpButton/Button1");
-            if (go1 != null)
+            buttonGo = FindElementGo(mPopupGo, "GrpButton/Button1");
+            if (buttonGo != null)
             {
                 // The make-friend button is hidden when the popup loads.
-                DisActiveGo(go1);
-                mMakeFriendBtn = go1.GetComponent<Button>();
+                DisActiveGo(buttonGo);
+                mMakeFriendBtn = buttonGo.GetComponent<Button>();
             }
-            go1 = FindElementGo(mPopupGo, "GrpButton/Button2");
-            if (go1 != null)
+            buttonGo = FindElementGo(mPopupGo, "GrpButton/Button2");
+            if (buttonGo != null)
             {
-                mWhisperBtn = go1.GetComponent<Button>();
+                mWhisperBtn = buttonGo.GetComponent<Button>();
             }
-            go1 = FindElementGo(mPopupGo, "BtnBack");
-            if (go1 != null)
+            buttonGo = FindElementGo(mPopupGo, "BtnBack");
+            if (buttonGo != null)
             {
-                var closeBtn = go1.GetComponent<Button>();
+                var closeBtn = buttonGo.GetComponent<Button>();
                 if (closeBtn != null)
                 {
                     AddButtonEventListener(closeBtn, OnClickHidePopup);
@@ -1444,11 +1444,11 @@ public class UIPublicChatPage : UIBasePage
 
     private void OpenViewFellowPage(int fellowId)
     {
-        var obj = new JSONObject();
-        obj.AddBoolField("overlap", true);
-        obj.AddField("FellowId", fellowId);
+        var param = new JSONObject();
+        param.AddBoolField("overlap", true);
+        param.AddField("FellowId", fellowId);
 
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_VIEW_FELLOW, obj);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_VIEW_FELLOW, param);
     }
 
     private void OpenViewEquipPage(int equipId)
@@ -1611,7 +1611,7 @@ public class UIPublicChatPage : UIBasePage
         mPopupGo.SetActive(false);
     }
 
-    private void OnSelectPlayerPotrait(Toggle tog, bool b, object obj)
+    private void OnSelectPlayerPotrait(Toggle tog, bool isOn, object obj)
     {
         // The toggle fires for both on and off. Switching content happens only when a different
         // player id arrives, and the red dot is cleared only on the on event.
@@ -1634,8 +1634,8 @@ public class UIPublicChatPage : UIBasePage
             {
                 // The remove button is shown only on the toggle being turned on and is rebound to
                 // this contact's id.
-                currentRemoveBtnGo.SetActive(b);
-                if (b)
+                currentRemoveBtnGo.SetActive(isOn);
+                if (isOn)
                 {
                     var removeBtn = currentRemoveBtnGo.GetComponent<Button>();
                     RemoveAllButtonListeners(removeBtn);
@@ -1644,7 +1644,7 @@ public class UIPublicChatPage : UIBasePage
             }
         }
 
-        if (b)
+        if (isOn)
         {
             RedPointMgr.Instance.SetResStateRef(ERedPointIDs.EID_PRIVATE_CHAT_PLAYER_TAB, mCurrentSelectedPlayer, 0);
             ShowPlayerRedPoint(mCurrentSelectedPlayer);
@@ -1737,11 +1737,11 @@ public class UIPublicChatPage : UIBasePage
         {
             return;
         }
-        JSONObject obj = new JSONObject();
-        obj.AddBoolField("overlap", true);
-        obj.AddField("playerData", response);
+        JSONObject param = new JSONObject();
+        param.AddBoolField("overlap", true);
+        param.AddField("playerData", response);
 
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_VIEW_PLAYER, obj);
+        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_VIEW_PLAYER, param);
     }
 
     private void OnClickMakeFriendBtn(object data)
@@ -1964,9 +1964,9 @@ public class UIPublicChatPage : UIBasePage
         mInputField.text = tempContent;
     }
 
-    private void OnChatTypeChanged(bool b, object obj)
+    private void OnChatTypeChanged(bool isOn, object obj)
     {
-        if (b)
+        if (isOn)
         {
             var toggleStatus = (int)obj;
             SetSelectedToggleState(toggleStatus);
@@ -1981,10 +1981,10 @@ public class UIPublicChatPage : UIBasePage
         GameObject go;
         if (mPortraitGoList.TryGetValue(playerId, out go))
         {
-            RectTransform temp = this.FindElement<RectTransform>(go, "ImgPortrait");
-            if (temp != null)
+            RectTransform portraitRect = this.FindElement<RectTransform>(go, "ImgPortrait");
+            if (portraitRect != null)
             {
-                RedPointMgr.Instance.AddRedPoint(go, ERedPointIDs.EID_PRIVATE_CHAT_PLAYER_TAB, playerId, temp.rect.width, temp.rect.height);
+                RedPointMgr.Instance.AddRedPoint(go, ERedPointIDs.EID_PRIVATE_CHAT_PLAYER_TAB, playerId, portraitRect.rect.width, portraitRect.rect.height);
             }
         }
     }
@@ -2020,10 +2020,10 @@ public class UIPublicChatPage : UIBasePage
             return;
         }
 
-        RectTransform temp = FindElementGo(go, "Background").GetComponent<RectTransform>();
+        RectTransform backgroundRect = FindElementGo(go, "Background").GetComponent<RectTransform>();
         // The tab's red dot is placed from the background rect, passing its height first and its
         // negated width second.
-        RedPointMgr.Instance.AddRedPoint(go, ERedPointIDs.EID_TAB_CHAT, chatType, temp.rect.height, -temp.rect.width);
+        RedPointMgr.Instance.AddRedPoint(go, ERedPointIDs.EID_TAB_CHAT, chatType, backgroundRect.rect.height, -backgroundRect.rect.width);
     }
 
     #endregion
