@@ -240,12 +240,12 @@ public class UIRandomBoxPage : UIBasePage
     /// <summary>
     /// Counts decimal digits, e.g. 12345 gives 5. Zero and negative numbers give 1.
     /// </summary>
-    int GetLength(int num)
+    int GetLength(int value)
     {
         int len = 1;
-        while (num / 10 > 0)
+        while (value / 10 > 0)
         {
-            num = num / 10;
+            value = value / 10;
             len++;
         }
         return len;
@@ -425,14 +425,14 @@ public class UIRandomBoxPage : UIBasePage
         }
     }
 
-    void InitBoxTransform(Transform t,int index)
+    void InitBoxTransform(Transform box,int index)
     {
         var boxRoot = FindElementGo(mRoot, "GrpBox" + index);
-        t.SetParent(boxRoot.transform);
-        t.localScale = Vector3.one;
-        RectTransform trans = t.GetComponent<RectTransform>();
+        box.SetParent(boxRoot.transform);
+        box.localScale = Vector3.one;
+        RectTransform trans = box.GetComponent<RectTransform>();
         if (trans == null)
-            trans = t.gameObject.AddComponent<RectTransform>();
+            trans = box.gameObject.AddComponent<RectTransform>();
         trans.offsetMin = Vector2.zero;
         trans.offsetMax = Vector2.zero;
         // The outer chests are pushed out sideways from the stretched layout: slot 0 by -250 and
@@ -451,25 +451,25 @@ public class UIRandomBoxPage : UIBasePage
             rawimage.raycastTarget = false;
             rawimage.gameObject.layer = LayerMask.NameToLayer("UI");
         }
-        UIUtility.SetVisible(t, "RawImage", false);
+        UIUtility.SetVisible(box, "RawImage", false);
         // Each chest starts closed, with its effect hidden and its animations reset to the start.
-        CloseBox(t);
+        CloseBox(box);
     }
 
-    void OpenBox(Transform t)
+    void OpenBox(Transform box)
     {
-        UIUtility.SetVisible(t, "effect", true);
-        for (int i = 0; i < t.childCount; i++)
+        UIUtility.SetVisible(box, "effect", true);
+        for (int i = 0; i < box.childCount; i++)
         {
-            PocHelper.ReplayResetAnimation(t.GetChild(i).GetComponent<Animation>());
+            PocHelper.ReplayResetAnimation(box.GetChild(i).GetComponent<Animation>());
         }
     }
-    void CloseBox(Transform t)
+    void CloseBox(Transform box)
     {
-        UIUtility.SetVisible(t, "effect", false);
-        for (int i = 0; i < t.childCount; i++)
+        UIUtility.SetVisible(box, "effect", false);
+        for (int i = 0; i < box.childCount; i++)
         {
-            PocHelper.ResetAnimationToStart(t.GetChild(i).GetComponent<Animation>());
+            PocHelper.ResetAnimationToStart(box.GetChild(i).GetComponent<Animation>());
         }
     }
 
@@ -552,7 +552,7 @@ public class UIRandomBoxPage : UIBasePage
         if (response.Result == (int)ReplyCode.REPLY_SUCCESSED)
         {
             
-            List<ProtoItemInfo> list = new List<ProtoItemInfo>();
+            List<ProtoItemInfo> gainedItems = new List<ProtoItemInfo>();
             for (int i = 0; i < response.items.Length; i++)
             {
                 var item = response.items[i];
@@ -561,9 +561,9 @@ public class UIRandomBoxPage : UIBasePage
                 // shows 15. This has to run before ProcessReward below credits the items, or the
                 // held count would already include the reward.
                 item.item_num -= (mLocal.GetItemCount(response.items[i].item_id));
-                list.Add(item);
+                gainedItems.Add(item);
             }
-            OnChestOpened(list);
+            OnChestOpened(gainedItems);
             //处理获得的兑换道具
             RewardProcess.ProcessReward(RewardFrom.Unknown, response.items, false);
             for (int i = 0; i < response.moneyItems.Length; i++)
