@@ -125,13 +125,13 @@ public class UIRelicBattleKillAndHonorRankPage : UIBasePage {
         DisActiveGo(go);
 
 		//滚动	
-		var list = kill_Rank.kill_rank_list;
+		var killRanks = kill_Rank.kill_rank_list;
 		
-        int allCount=list.Length;
+        int allCount=killRanks.Length;
         // The list is rebuilt from scratch each time. OnUpdateItem reads from it by cell index, so
         // it must be filled before totalCount is set and the cells refreshed.
         mAllList = new List<object>();
-        mAllList.AddRange(list);
+        mAllList.AddRange(killRanks);
 
         // With an empty leaderboard totalCount is 0, and the scroll shows no cells.
         mScroll.totalCount = allCount;
@@ -227,11 +227,11 @@ public class UIRelicBattleKillAndHonorRankPage : UIBasePage {
 		// Unlike the kill tab, this tab does not hide the item template again, since the kill tab
 		// already hid it at startup.
 		var go = FindElementGo (mGrpRank,"ItemKill");
-		var list = honor_Rank.honor_rank_list;
+		var honorRanks = honor_Rank.honor_rank_list;
 		
-        int allCount=list.Length;
+        int allCount=honorRanks.Length;
         mAllList = new List<object>();
-        mAllList.AddRange(list);
+        mAllList.AddRange(honorRanks);
 
         mScroll.totalCount = allCount;
 		 mScroll.RefreshCells();
