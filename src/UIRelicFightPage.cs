@@ -587,13 +587,13 @@ public class UIRelicFightPage : UIBasePage
         if (mUpdateTimeInterval >= 1.0f)
         {
             mUpdateTimeInterval = 0.0f;
-            var text = FindElement<Text>("UIRelicBattle/Up/Cup/LblTime");
-            if (text != null)
+            var timeText = FindElement<Text>("UIRelicBattle/Up/Cup/LblTime");
+            if (timeText != null)
             {
                 // Example: 3599 seconds left gives "59:59"; past the end time the value goes
                 // negative.
                 int timeLeft = (int)(RelicFightMgr.Instance.CurrentEndTime.Subtract(TimeSync.LocalDateTime).Ticks / TimeSpan.TicksPerSecond);
-                text.text = string.Format("{0:D2}:{1:D2}", timeLeft / 60, timeLeft % 60);
+                timeText.text = string.Format("{0:D2}:{1:D2}", timeLeft / 60, timeLeft % 60);
             }
         }
     }
@@ -1070,15 +1070,15 @@ public class UIRelicFightPage : UIBasePage
     private bool IsContainSensitiveWord(string content)
     {
         int marqueeTime = 3;
-        int num = 0; //满足marqueeTime时，else每次+1
+        int matchCount = 0; //满足marqueeTime时，else每次+1
         List<string> SensitiveList = DataTableMgr.Instance.GetSensitiveWordList();
         for (int i = 0; i < SensitiveList.Count; i++)
         {
-            if (num == marqueeTime) return true;
+            if (matchCount == marqueeTime) return true;
             if (content.Contains(SensitiveList[i]))
-                num++;
+                matchCount++;
         }
-        return num == marqueeTime;
+        return matchCount == marqueeTime;
     }
 
     private void OnLoadContentItemResCompleted(GameObject[] goes)
@@ -1296,10 +1296,10 @@ public class UIRelicFightPage : UIBasePage
 
         GameObject effect = FindElementGo(player, "FX_UIRelicBattle_ShipDestroy");
 
-        // Random.Range with ints excludes the upper bound, so num is 1 to 5: values 1 to 3 (three
+        // Random.Range with ints excludes the upper bound, so roll is 1 to 5: values 1 to 3 (three
         // in five) play the sink animation and 4 or 5 play the destroy effect.
-        int num = UnityEngine.Random.Range(1, 6);
-        if (num < 4)
+        int roll = UnityEngine.Random.Range(1, 6);
+        if (roll < 4)
         {
             StartCoroutine(ShowSinkEffect(player));
         }
