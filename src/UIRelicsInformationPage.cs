@@ -179,11 +179,11 @@ public class UIRelicsInformationPage : UIBasePage
             ActiveGo(FindElementGo(go, "Left/Flag"));
             ActiveGo(FindElementGo(go, "Left/Name"));
             DisActiveGo(FindElementGo(go, "Left/NoEnemy"));
-            FillAlliance list = FindElement<FillAlliance>(go, "Left");
+            FillAlliance leftAlliance = FindElement<FillAlliance>(go, "Left");
             {
-                if (list != null)
+                if (leftAlliance != null)
                 {
-                    list.FillAlliInformation(mInfo.left_alliance_info);
+                    leftAlliance.FillAlliInformation(mInfo.left_alliance_info);
                 }
             }
             // win == 1 marks the winner. Any other value, including an undecided 0, hides the
@@ -210,11 +210,11 @@ public class UIRelicsInformationPage : UIBasePage
             ActiveGo(FindElementGo(go, "Right/Flag"));
             ActiveGo(FindElementGo(go, "Right/Name"));
             DisActiveGo(FindElementGo(go, "Right/NoEnemy"));
-            FillAlliance list = FindElement<FillAlliance>(go, "Right");
+            FillAlliance rightAlliance = FindElement<FillAlliance>(go, "Right");
             {
-                if (list != null)
+                if (rightAlliance != null)
                 {
-                    list.FillAlliInformation(mInfo.right_alliance_info);
+                    rightAlliance.FillAlliInformation(mInfo.right_alliance_info);
                 }
             }
             if (mInfo.right_alliance_info.win == 1)
@@ -624,11 +624,11 @@ public class UIRelicsInformationPage : UIBasePage
             // by FillMyBattle, since it adds only matches that contain the guild.
             return;
         }
-        FillAlliance list = FindElement<FillAlliance>(go, "Right");
+        FillAlliance rightAlliance = FindElement<FillAlliance>(go, "Right");
         {
-            if (list != null)
+            if (rightAlliance != null)
             {
-                list.FillAlliInformation(mRightEnemy);
+                rightAlliance.FillAlliInformation(mRightEnemy);
             }
         }
         // Only the enemy win with our loss shows the defeat sprite, and only the reverse shows the
