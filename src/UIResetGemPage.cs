@@ -130,16 +130,16 @@ public class UIResetGemPage : UIBasePage
             }
         }
 
-        Text text = FindElement<Text>(mContent, "NoDamage/Cost");
+        Text costText = FindElement<Text>(mContent, "NoDamage/Cost");
         // The cost turns red when the player cannot afford it, but it stays shown whichever type
         // is selected.
         if (mPlayerData.Credit < mNoLoseCost)
         {
-            FillText(text, string.Format("<color={0}>{1}</color>", ColorInfo.red, mNoLoseCost));
+            FillText(costText, string.Format("<color={0}>{1}</color>", ColorInfo.red, mNoLoseCost));
         }
         else
         {
-            FillText(text, mNoLoseCost);
+            FillText(costText, mNoLoseCost);
         }
 
         FillButtonBg();
