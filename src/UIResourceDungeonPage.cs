@@ -434,7 +434,7 @@ public class UIResourceDungeonPage : UIBasePage
 
         GameObject goRewardParent = FindElementGo(goRight, "Reward");
 
-        GameObject reward1 = FindElementGo(goRewardParent, "Item");
+        GameObject rewardTemplate = FindElementGo(goRewardParent, "Item");
         // Counted before any clones are made. It covers the template and earlier clones, which
         // bounds the hide loop below.
         int rewardCount = goRewardParent.transform.childCount;
@@ -445,7 +445,7 @@ public class UIResourceDungeonPage : UIBasePage
             GameObject goReward = FindElementGo(goRewardParent, "reward" + i);
             if (goReward == null)
             {
-                goReward = GameObject.Instantiate(reward1);
+                goReward = GameObject.Instantiate(rewardTemplate);
                 goReward.name = "reward" + i;
                 goReward.transform.SetParent(goRewardParent.transform);
                 goReward.transform.localScale = Vector3.one;
@@ -493,7 +493,7 @@ public class UIResourceDungeonPage : UIBasePage
                 DisActiveGo(goReward);
             }
         }
-        DisActiveGo(reward1);
+        DisActiveGo(rewardTemplate);
 
         Text fight = FindElement<Text>(goRight, "Fight");
         FillText(fight, mCurSceneItem.RecommendMight);
