@@ -670,7 +670,7 @@ internal class UINewShopPage : UIBasePage
 
             UnityEngine.UI.Toggle change =
                 this.FindElement<UnityEngine.UI.Toggle>
-                    (mRoot, "ContentPanel/GrpTapAdventure/Tab" + (int)0);
+                    (mRoot, "ContentPanel/GrpTapAdventure/Tab" + 0);
             if (change != null)
             {
                 change.isOn = true;
