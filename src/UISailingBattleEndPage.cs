@@ -155,8 +155,8 @@ public class UISailingBattleEndPage : UIBasePage
                 // Endurance is shown as a rounded-up percentage of a 1,000,000 scale, e.g. 455000
                 // / 10000 = 45.5, shown as "46%". Any value from 1 to 10000 shows "1%", never
                 // "0%".
-                int val = Mathf.CeilToInt( (float)_curShipItem.Endurance / (float)10000);
-                UIBasePage.FillText(shipDes2, string.Format("{0}%", val));
+                int endurancePercent = Mathf.CeilToInt( (float)_curShipItem.Endurance / 10000);
+                UIBasePage.FillText(shipDes2, string.Format("{0}%", endurancePercent));
 
                 UIBasePage.ActiveGo(objDes2);
                 UIBasePage.DisActiveGo(objDes3);
@@ -176,31 +176,31 @@ public class UISailingBattleEndPage : UIBasePage
 
             foreach (var pair in _resultData.Rewards)
             {
-                GameObject go2 = Instantiate(goItem) as GameObject;
+                GameObject rewardGo = Instantiate(goItem) as GameObject;
                 // Copies are parented to the grid and their position and scale are reset, so the
                 // layout group places them rather than the template's own transform.
-                go2.transform.SetParent(parent.transform);
-                go2.transform.localPosition = Vector3.zero;
-                go2.transform.localScale = Vector3.one;
+                rewardGo.transform.SetParent(parent.transform);
+                rewardGo.transform.localPosition = Vector3.zero;
+                rewardGo.transform.localScale = Vector3.one;
 
-                FillVirtualItem(go2, pair.Value);
+                FillVirtualItem(rewardGo, pair.Value);
 
-                UIBasePage.ActiveGo(go2);
+                UIBasePage.ActiveGo(rewardGo);
             }
 
             // A score of zero or less adds no score cell; a positive score is shown as one extra
             // reward item after the battle rewards.
             if (_score > 0)
             {
-                GameObject go3 = Instantiate(goItem) as GameObject;
-                go3.transform.SetParent(parent.transform);
-                go3.transform.localPosition = Vector3.zero;
-                go3.transform.localScale = Vector3.one;
+                GameObject scoreGo = Instantiate(goItem) as GameObject;
+                scoreGo.transform.SetParent(parent.transform);
+                scoreGo.transform.localPosition = Vector3.zero;
+                scoreGo.transform.localScale = Vector3.one;
 
                 VirtualItem item = VirtualItem.Creator((int)EItemID.ExpeditionScore, (int)EItemType.CONSUMABLE, _score);
-                FillVirtualItem(go3, item);
+                FillVirtualItem(scoreGo, item);
 
-                UIBasePage.ActiveGo(go3);
+                UIBasePage.ActiveGo(scoreGo);
             }
 
             UIBasePage.ActiveGo(_winPage);
