@@ -16,15 +16,15 @@ public class UISailingRankRewardRulePage : UIBasePage
     /// </summary>
     public static UIBasePage Creator()
     {
-        UIBasePage obj = UIManager.Instance.gameObject.AddComponent<UISailingRankRewardRulePage>();
-        obj.PageID = (int)UIPageIDs.PAGE_ID_SAILING_RANK_REWARD_RULE;
-        obj.IsLoadFromResource = false;
-        obj.IsAutoDispose = true;
-        obj.IsTop = true;
-        obj.PageAnimInType = UIBasePage.ANIM_SCALEIN;
-        obj.PageAnimOutType = UIBasePage.ANIM_NO;
-        obj.StrAssetBundle = new string[] { "ui/Expedition:SailingRankRewardRulePage" };
-        return obj;
+        UIBasePage page = UIManager.Instance.gameObject.AddComponent<UISailingRankRewardRulePage>();
+        page.PageID = (int)UIPageIDs.PAGE_ID_SAILING_RANK_REWARD_RULE;
+        page.IsLoadFromResource = false;
+        page.IsAutoDispose = true;
+        page.IsTop = true;
+        page.PageAnimInType = UIBasePage.ANIM_SCALEIN;
+        page.PageAnimOutType = UIBasePage.ANIM_NO;
+        page.StrAssetBundle = new string[] { "ui/Expedition:SailingRankRewardRulePage" };
+        return page;
     }
 
     private GameObject _imgFrame;
