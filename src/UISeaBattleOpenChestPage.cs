@@ -124,20 +124,20 @@ public class UISeaBattleOpenChestPage : UIBasePage
             closeBtn.onClick.AddListener(OnClickClose);
         }
 
-        Transform list = go.Find("GrpBox/List");
+        Transform boxList = go.Find("GrpBox/List");
         ShipActivityTable active = DataTableMgr.Instance.GetShipActivityTable(activityId);
         // One child per configured chest gift; extra slots in the prefab are hidden rather than
         // left showing stale icons.
-        for (int i = 0; i < list.childCount; i++)
+        for (int i = 0; i < boxList.childCount; i++)
         {
             if (i >= active.ShowChestGifts.Length)
             {
-                list.GetChild(i).gameObject.SetActive(false);
+                boxList.GetChild(i).gameObject.SetActive(false);
                 continue;
             }
 
             int itemId = active.ShowChestGifts[i];
-            Transform itemTransform = list.GetChild(i);
+            Transform itemTransform = boxList.GetChild(i);
             itemTransform.gameObject.SetActive(true);
 
             ItemTable requireItemTable = DataTableMgr.Instance.GetItemTable(itemId);
@@ -307,22 +307,22 @@ public class UISeaBattleOpenChestPage : UIBasePage
         }
     }
 
-    private void InitBoxTransform(Transform t)
+    private void InitBoxTransform(Transform box)
     {
         // Stretched to fill the page body: zero offsets make the rect match its parent once
         // reparented.
-        t.SetParent(PageBody.transform);
-        t.localScale = Vector3.one;
-        RectTransform rtf = t.GetComponent<RectTransform>();
+        box.SetParent(PageBody.transform);
+        box.localScale = Vector3.one;
+        RectTransform rtf = box.GetComponent<RectTransform>();
         if (rtf == null)
         {
-            rtf = t.gameObject.AddComponent<RectTransform>();
+            rtf = box.gameObject.AddComponent<RectTransform>();
         }
 
         rtf.offsetMin = Vector2.zero;
         rtf.offsetMax = Vector2.zero;
 
-        RawImage image = UIUtility.GetComponentByPath<RawImage>(t.gameObject, "RawImage", false);
+        RawImage image = UIUtility.GetComponentByPath<RawImage>(box.gameObject, "RawImage", false);
         if (image != null)
         {
             // The raw image is moved under the page prefab and set not to block raycasts, so it
@@ -337,24 +337,24 @@ public class UISeaBattleOpenChestPage : UIBasePage
         }
 
         // Starts closed, with the effect hidden and animations at frame zero.
-        CloseBox(t);
+        CloseBox(box);
     }
 
-    private void OpenBox(Transform t)
+    private void OpenBox(Transform box)
     {
-        UIUtility.SetVisible(t, "effect", true);
-        for (int i = 0; i < t.childCount; i++)
+        UIUtility.SetVisible(box, "effect", true);
+        for (int i = 0; i < box.childCount; i++)
         {
-            PocHelper.ReplayResetAnimation(t.GetChild(i).GetComponent<Animation>());
+            PocHelper.ReplayResetAnimation(box.GetChild(i).GetComponent<Animation>());
         }
     }
 
-    private void CloseBox(Transform t)
+    private void CloseBox(Transform box)
     {
-        UIUtility.SetVisible(t, "effect", false);
-        for (int i = 0; i < t.childCount; i++)
+        UIUtility.SetVisible(box, "effect", false);
+        for (int i = 0; i < box.childCount; i++)
         {
-            PocHelper.ResetAnimationToStart(t.GetChild(i).GetComponent<Animation>());
+            PocHelper.ResetAnimationToStart(box.GetChild(i).GetComponent<Animation>());
         }
     }
 
