@@ -20,10 +20,10 @@ public class UISeaBattleScreen : UIBaseScreen
         Transform find = parent.Find(name);
         if (find == null)
         {
-            GameObject temp = effectCfg.ShowEffect(name, parent);
-            if (temp != null && time > 0f)
+            GameObject effectGo = effectCfg.ShowEffect(name, parent);
+            if (effectGo != null && time > 0f)
             {
-                AutoHide autoHide = temp.GetComponent<AutoHide>(true);
+                AutoHide autoHide = effectGo.GetComponent<AutoHide>(true);
                 autoHide.playTime = time;
             }
         }
@@ -88,10 +88,10 @@ public class UISeaBattleScreen : UIBaseScreen
 
             // Any BattleLead on the prefab is removed and a SeaBattleGuide is used instead; the
             // guide and bomb click component are linked both ways.
-            BattleLead battleLead2 = go.GetComponent<BattleLead>();
-            if (battleLead2 != null)
+            BattleLead prefabLead = go.GetComponent<BattleLead>();
+            if (prefabLead != null)
             {
-                GameObject.Destroy(battleLead2);
+                GameObject.Destroy(prefabLead);
             }
 
             battleLead = go.GetComponent<SeaBattleGuide>();
@@ -100,10 +100,10 @@ public class UISeaBattleScreen : UIBaseScreen
                 battleLead = go.AddComponent<SeaBattleGuide>();
             }
 
-            GameObject go1 = FindElementGo(parentGo, "Battle/Down");
-            if (go1 != null) 
+            GameObject downGo = FindElementGo(parentGo, "Battle/Down");
+            if (downGo != null) 
             {
-                SeaBattleBombClick seaBattleBombClick = go1.GetComponent<SeaBattleBombClick>();
+                SeaBattleBombClick seaBattleBombClick = downGo.GetComponent<SeaBattleBombClick>();
                 if (seaBattleBombClick != null)
                 {
                     seaBattleBombClick.seaBattleGuide = battleLead;
