@@ -74,27 +74,27 @@ public class UISeaBattleStartCombatPage : UIBasePage
 		SeaBattleShipFighter rightFighter = SeaBattleCtrl.Instance.RightShip.GetFighter(idx);
 		if (leftFighter != null)
 		{
-			Transform transform = UIUtility.SetVisible(battle, "OwnPaint", true);
+			Transform ownPaint = UIUtility.SetVisible(battle, "OwnPaint", true);
 			UIUtility.SetVisible(battle, "OwnEmpty", false);
 			UIUtility.FillImage(battle, "OwnPaint", UIUtility.LoadRoleHalfBody(leftFighter.actor.ID), true);
-			Transform transform2 = battle.Find("OwnBlood/Fill/ImgSSkillBar");
-			if (transform2 != null)
+			Transform ownBar = battle.Find("OwnBlood/Fill/ImgSSkillBar");
+			if (ownBar != null)
 			{
 				// Health bars scale on Y here but on X in the fellow list, e.g. Life 30 of MaxLife
 				// 120 sets scale 0.25.
-				transform2.localScale = transform2.localScale.SetY((float)leftFighter.Life * 1f / (float)leftFighter.MaxLife);
+				ownBar.localScale = ownBar.localScale.SetY((float)leftFighter.Life * 1f / (float)leftFighter.MaxLife);
 			}
 			UIUtility.SetVisible(battle, "OwnDie", leftFighter.Life <= 0);
 			UIUtility.SetVisible(battle, "OwnBlood", true);
 			// Only a filled lane gets drag handlers, so its fighter can be dragged again to
 			// another lane.
-			UIEventTriggerListener component = transform.GetComponent<UIEventTriggerListener>(true);
-			component.onPointerDown = delegate
+			UIEventTriggerListener dragListener = ownPaint.GetComponent<UIEventTriggerListener>(true);
+			dragListener.onPointerDown = delegate
 			{
 				this.CreateDragRole(leftFighter.actor.ID);
 			};
-			component.onDrag = this.OnDrag;
-			component.onEndDrag = this.OnEndDrag;
+			dragListener.onDrag = this.OnDrag;
+			dragListener.onEndDrag = this.OnEndDrag;
 		}
 		else
 		{
@@ -105,18 +105,18 @@ public class UISeaBattleStartCombatPage : UIBasePage
 		if (rightFighter != null)
 		{
 			UIUtility.FillImage(battle, "EnemyPaint", UIUtility.LoadRoleHalfBody(rightFighter.actor.ID), true);
-			Transform transform3 = battle.Find("EnemyBlood/Fill/ImgSSkillBar");
-			if (transform3 != null)
+			Transform enemyBar = battle.Find("EnemyBlood/Fill/ImgSSkillBar");
+			if (enemyBar != null)
 			{
-				transform3.localScale = transform3.localScale.SetY((float)rightFighter.Life * 1f / (float)rightFighter.MaxLife);
+				enemyBar.localScale = enemyBar.localScale.SetY((float)rightFighter.Life * 1f / (float)rightFighter.MaxLife);
 			}
 			UIUtility.SetVisible(battle, "EnemyDie", rightFighter.Life <= 0);
 		}
 		// A missing fighter counts as zero life, so an empty lane facing a living enemy shows
 		// Lose, and any lane without a living enemy shows Win.
-		int num = this.CheckCombatResutl((leftFighter != null) ? leftFighter.Life : 0, (rightFighter != null) ? rightFighter.Life : 0);
-		UIUtility.SetVisible(battle, "Win", num > 0);
-		UIUtility.SetVisible(battle, "Lose", num < 0);
+		int result = this.CheckCombatResutl((leftFighter != null) ? leftFighter.Life : 0, (rightFighter != null) ? rightFighter.Life : 0);
+		UIUtility.SetVisible(battle, "Win", result > 0);
+		UIUtility.SetVisible(battle, "Lose", result < 0);
 	}
 
 	/// <summary>
@@ -163,29 +163,29 @@ public class UISeaBattleStartCombatPage : UIBasePage
 		}
 		fellowItem.gameObject.SetActive(true);
 		UIUtility.FillFellow(shipFighter.actor, UIUtility.GetComponentByPath<Image>(fellowItem.gameObject, "GrpFellow/ImgFellow", false), UIUtility.GetComponentByPath<Image>(fellowItem.gameObject, "GrpFellow/ImgFrame", false), null, null);
-		Transform transform = fellowItem.Find("GrpFellow/Blood/Fill/ImgSSkillBar");
-		if (transform != null)
+		Transform bloodBar = fellowItem.Find("GrpFellow/Blood/Fill/ImgSSkillBar");
+		if (bloodBar != null)
 		{
-			transform.localScale = transform.localScale.SetX((float)shipFighter.Life * 1f / (float)shipFighter.MaxLife);
+			bloodBar.localScale = bloodBar.localScale.SetX((float)shipFighter.Life * 1f / (float)shipFighter.MaxLife);
 		}
 		UIUtility.SetVisible(fellowItem, "Select", selected);
-		UIEventTriggerListener component = fellowItem.GetComponent<UIEventTriggerListener>(true);
+		UIEventTriggerListener dragListener = fellowItem.GetComponent<UIEventTriggerListener>(true);
 		// Assigned fellows lose their handlers so they can't be dragged from the list; moving them
 		// is done from their lane portrait instead.
 		if (!selected)
 		{
-			component.onPointerDown = delegate
+			dragListener.onPointerDown = delegate
 			{
 				this.CreateDragRole(shipFighter.actor.ID);
 			};
-			component.onDrag = this.OnDrag;
-			component.onEndDrag = this.OnEndDrag;
+			dragListener.onDrag = this.OnDrag;
+			dragListener.onEndDrag = this.OnEndDrag;
 		}
 		else
 		{
-			component.onPointerDown = null;
-			component.onDrag = null;
-			component.onEndDrag = null;
+			dragListener.onPointerDown = null;
+			dragListener.onDrag = null;
+			dragListener.onEndDrag = null;
 		}
 	}
 
@@ -232,8 +232,8 @@ public class UISeaBattleStartCombatPage : UIBasePage
 		{
 			// The portrait goes away whether or not the drop lands on a lane.
 			this.dragTarget.gameObject.Destroy();
-			Vector3 vector = this.uiCamera.ScreenToViewportPoint(Input.mousePosition);
-			Vector3[] array = new Vector3[4];
+			Vector3 dropPoint = this.uiCamera.ScreenToViewportPoint(Input.mousePosition);
+			Vector3[] corners = new Vector3[4];
 			for (int i = 0; i < 5; i++)
 			{
 				RectTransform rectTransform = this.PageBody.transform.Find("ShipWarUIPage/ImgFrame/GrpMid/GrpBattle" + i + "/OwnPaint") as RectTransform;
@@ -243,12 +243,12 @@ public class UISeaBattleStartCombatPage : UIBasePage
 				{
 					rectTransform = (this.PageBody.transform.Find("ShipWarUIPage/ImgFrame/GrpMid/GrpBattle" + i + "/OwnEmpty") as RectTransform);
 				}
-				rectTransform.GetWorldCorners(array);
+				rectTransform.GetWorldCorners(corners);
 				// World corners 0 and 2 are bottom-left and top-right, giving the lane's viewport
 				// rectangle.
-				Vector3 vector2 = this.uiCamera.WorldToViewportPoint(array[0]);
-				Vector3 vector3 = this.uiCamera.WorldToViewportPoint(array[2]);
-				if (vector.x <= vector3.x && vector.x >= vector2.x && vector.y <= vector3.y && vector.y >= vector2.y)
+				Vector3 laneMin = this.uiCamera.WorldToViewportPoint(corners[0]);
+				Vector3 laneMax = this.uiCamera.WorldToViewportPoint(corners[2]);
+				if (dropPoint.x <= laneMax.x && dropPoint.x >= laneMin.x && dropPoint.y <= laneMax.y && dropPoint.y >= laneMin.y)
 				{
 					SeaBattleManager.Instance.SetLeftCombatById(this.dragId, i);
 					// Both lists are rebuilt because an assignment can change selection marks,
