@@ -68,14 +68,14 @@ public class UISeaBattleVictoryPage : UIBasePage
 	public override void InitializePage()
 	{
 		base.InitializePage();
-		int num = SeaBattleManager.Instance.MyTeamCaptainId;
+		int captainId = SeaBattleManager.Instance.MyTeamCaptainId;
 		// If no captain is set, the first left actor is shown; with no actors the id stays 0.
-		if (num == 0 && SeaBattleManager.Instance.LeftActorIds.Length > 0)
+		if (captainId == 0 && SeaBattleManager.Instance.LeftActorIds.Length > 0)
 		{
-			num = SeaBattleManager.Instance.LeftActorIds[0];
+			captainId = SeaBattleManager.Instance.LeftActorIds[0];
 		}
 		int enemyTeamCaptainId = SeaBattleManager.Instance.EnemyTeamCaptainId;
-		UIUtility.FillImage(this.PageBody.transform, "SeaBattleVictory/GrpAnim/GrpYou/ImgCaptain", UIUtility.LoadRoleHalfBody(num), true);
+		UIUtility.FillImage(this.PageBody.transform, "SeaBattleVictory/GrpAnim/GrpYou/ImgCaptain", UIUtility.LoadRoleHalfBody(captainId), true);
 		UIUtility.FillImage(this.PageBody.transform, "SeaBattleVictory/GrpAnim/GrEnemy/ImgCaptain", UIUtility.LoadRoleHalfBody(enemyTeamCaptainId), true);
 		UIUtility.FillText(this.PageBody.transform, "SeaBattleVictory/GrpAnim/GrpYou/PlayerName", GameMgr.Instance.LocalPlayerInfo.NickName, true);
 		UIUtility.FillText(this.PageBody.transform, "SeaBattleVictory/GrpAnim/GrEnemy/PlayerName", SeaBattleManager.Instance.EnemyTeamName, true);
@@ -143,13 +143,13 @@ public class UISeaBattleVictoryPage : UIBasePage
 		yield break;
 	}
 
-	private void FillItem(Transform t, ProtoItemInfo itemInfo)
+	private void FillItem(Transform itemTrans, ProtoItemInfo itemInfo)
 	{
-		UIUtility.FillFrameByID(itemInfo.item_id, UIUtility.GetComponentByPath<Image>(t.gameObject, "ImgFrame", false));
-		UIUtility.FillIcon(itemInfo.item_id, UIUtility.GetComponentByPath<Image>(t.gameObject, "ImgIcon", false));
-		UIUtility.FillText(t, "LblNumber", itemInfo.item_num.ToString(), true);
+		UIUtility.FillFrameByID(itemInfo.item_id, UIUtility.GetComponentByPath<Image>(itemTrans.gameObject, "ImgFrame", false));
+		UIUtility.FillIcon(itemInfo.item_id, UIUtility.GetComponentByPath<Image>(itemTrans.gameObject, "ImgIcon", false));
+		UIUtility.FillText(itemTrans, "LblNumber", itemInfo.item_num.ToString(), true);
 		VirtualItem virtualItem = VirtualItem.Creator(itemInfo.item_id);
-		EffectUtility.Instance.ShowEffectByVirtualItem(t.gameObject, virtualItem, this.EffectCfg, this.mEffectPONames, this.SortingOrder, true);
+		EffectUtility.Instance.ShowEffectByVirtualItem(itemTrans.gameObject, virtualItem, this.EffectCfg, this.mEffectPONames, this.SortingOrder, true);
 	}
 
 	private void OnClick()
