@@ -250,8 +250,8 @@ public class UISelectConsumeEquipPage : UIBasePage
         Image frame = FindElement<Image>(goElement, "ImgFrame");
         UIUtility.FillFrame(equip, frame, true);
 
-        Text num = FindElement<Text>(goElement, "LblLv");
-        FillText(num, equip.EquipLevel);
+        Text levelText = FindElement<Text>(goElement, "LblLv");
+        FillText(levelText, equip.EquipLevel);
 
         //取消按钮
         Button removeBtn = FindElement<Button>(goElement, "BtnClear");
@@ -274,8 +274,8 @@ public class UISelectConsumeEquipPage : UIBasePage
         Image frame = FindElement<Image>(go, "ImgFrame");
         UIUtility.FillFrame(equip, frame, true);
 
-        Text num = FindElement<Text>(go, "LblNum");
-        FillText(num, equip.EquipLevel);
+        Text levelText = FindElement<Text>(go, "LblNum");
+        FillText(levelText, equip.EquipLevel);
     }
 
     /// <summary>
@@ -366,8 +366,8 @@ public class UISelectConsumeEquipPage : UIBasePage
     //确定选择装备
     private void OnClickConfirmChooseEquips()
     {
-        string str = KeywordsMgr.T("MSG_EQUIP_BREAKTHOUGH_CONFIRM_EQUIP");
-        string content = str;
+        string prompt = KeywordsMgr.T("MSG_EQUIP_BREAKTHOUGH_CONFIRM_EQUIP");
+        string content = prompt;
         // Despite the name, this counts the characters added after the prompt, so the dialog can
         // mark that span. Example: a prompt of length 10 plus names of 4 and 3 characters with one
         // separator gives 8, spanning 10 to 18.
@@ -410,7 +410,7 @@ public class UISelectConsumeEquipPage : UIBasePage
             if (isShowImportant)
             {
                 UIManager.Instance.MessageDialog(content, KeywordsMgr.T("BTN_OK"), KeywordsMgr.T("BTN_CANCEL"),
-                OnClickSelect, true, str.Length, str.Length + isImportantEquip);
+                OnClickSelect, true, prompt.Length, prompt.Length + isImportantEquip);
 
             }
             else
