@@ -332,7 +332,7 @@ public class UISelectiveBoxQuickPage : UIBasePage
     /// The amount shown is the per-box count times the number of boxes; for example, 5 per box with
     /// 3 boxes shows 15.
     /// </summary>
-    private void RefreshItemNum(int num)
+    private void RefreshItemNum(int boxCount)
     {
         if (mBoxItems == null)
             return;
@@ -344,7 +344,7 @@ public class UISelectiveBoxQuickPage : UIBasePage
             if (subGo != null)
             {
                 ChangeObject item = mBoxItems[i];
-                int curNum = item.count * num;
+                int curNum = item.count * boxCount;
                 FillText(FindElement<Text>(subGo, "Amount"), GetNumberText(curNum));  //数量
             }
         }
@@ -387,16 +387,16 @@ public class UISelectiveBoxQuickPage : UIBasePage
 
         // The count is read from the input text at send time; the request is skipped if that text
         // is not a valid integer.
-        string str = mInput.text;
-        int num;
-        if (!int.TryParse(str, out num))
+        string inputText = mInput.text;
+        int inputNum;
+        if (!int.TryParse(inputText, out inputNum))
         {
             UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_INVENTORY_USE_MIN"));
             return;
         }
 
-        Log.d("num=" + num);
-        int result = mLocal.Inventory.RequestSelectiveChestItem((int)ClientSourceType.Box, mBoxID, finalData, num);
+        Log.d("num=" + inputNum);
+        int result = mLocal.Inventory.RequestSelectiveChestItem((int)ClientSourceType.Box, mBoxID, finalData, inputNum);
         if (result == 0)
         {
             mAnimActionId = UIManager.Instance.PopupAnimLoading();
@@ -446,15 +446,15 @@ public class UISelectiveBoxQuickPage : UIBasePage
                 // first second it repeats every 0.1s, and after that every 0.01s.
                 if (mDoTime <= 0)
                 {
-                    string str = mInput.text;
-                    int num = int.Parse(str);
-                    if (num < MAX_USE_BOX_NUM)
+                    string inputText = mInput.text;
+                    int inputNum = int.Parse(inputText);
+                    if (inputNum < MAX_USE_BOX_NUM)
                     {
                         // (1 - mDownTime) > 0 is true only during the first second of the hold.
                         float tmpTime = (1 - mDownTime) > 0 ? 0.1f : 0.01f;
                         mDoTime = tmpTime;
-                        num += 1;
-                        mInput.text = num.ToString();
+                        inputNum += 1;
+                        mInput.text = inputNum.ToString();
                         FillInfoBottom();
                     }
                     else
@@ -470,25 +470,25 @@ public class UISelectiveBoxQuickPage : UIBasePage
                 mDoTime -= Time.deltaTime;
                 if (mDoTime <= 0)
                 {
-                    string str = mInput.text;
-                    int num = int.Parse(str);
-                    if (num < MAX_USE_BOX_NUM)
+                    string inputText = mInput.text;
+                    int inputNum = int.Parse(inputText);
+                    if (inputNum < MAX_USE_BOX_NUM)
                     {
                         float tmpTime = (1 - mDownTime) > 0 ? 0.1f : 0.01f;
                         mDoTime = tmpTime;
                         // After holding +10 for 4 seconds, the count jumps straight to the cap.
                         if (mDownTime >= 4.0f)
                         {
-                            num = MAX_USE_BOX_NUM;
+                            inputNum = MAX_USE_BOX_NUM;
                         }
                         else
                         {
-                            num += 10;
+                            inputNum += 10;
                         }
-                        mInput.text = num.ToString();
+                        mInput.text = inputNum.ToString();
                         // Going past the cap is clamped: with a cap of 50, 45 plus 10 shows 55 for
                         // a moment, then is set to 50 with a message.
-                        if (num >= MAX_USE_BOX_NUM)
+                        if (inputNum >= MAX_USE_BOX_NUM)
                         {
                             UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_INVENTORY_USE_MAX"));
                             mInput.text = MAX_USE_BOX_NUM + string.Empty;
@@ -508,14 +508,14 @@ public class UISelectiveBoxQuickPage : UIBasePage
                 mDoTime -= Time.deltaTime;
                 if (mDoTime <= 0)
                 {
-                    string str = mInput.text;
-                    int num = int.Parse(str);
-                    if (num > 1)
+                    string inputText = mInput.text;
+                    int inputNum = int.Parse(inputText);
+                    if (inputNum > 1)
                     {
                         float tmpTime = (1 - mDownTime) > 0 ? 0.1f : 0.01f;
                         mDoTime = tmpTime;
-                        num -= 1;
-                        mInput.text = num.ToString();
+                        inputNum -= 1;
+                        mInput.text = inputNum.ToString();
                         FillInfoBottom();
                     }
                     else
@@ -531,25 +531,25 @@ public class UISelectiveBoxQuickPage : UIBasePage
                 mDoTime -= Time.deltaTime;
                 if (mDoTime <= 0)
                 {
-                    string str = mInput.text;
-                    int num = int.Parse(str);
-                    if (num > 1)
+                    string inputText = mInput.text;
+                    int inputNum = int.Parse(inputText);
+                    if (inputNum > 1)
                     {
                         float tmpTime = (1 - mDownTime) > 0 ? 0.1f : 0.01f;
                         mDoTime = tmpTime;
                         // After holding -10 for 4 seconds, the count drops straight to 1.
                         if (mDownTime >= 4.0f)
                         {
-                            num = 1;
+                            inputNum = 1;
                         }
                         else
                         {
-                            num -= 10;
+                            inputNum -= 10;
                         }
-                        mInput.text = num.ToString();
+                        mInput.text = inputNum.ToString();
                         // Going below 1 is clamped: 5 minus 10 gives -5, which is reset to 1 with
                         // a message.
-                        if (num <= 1)
+                        if (inputNum <= 1)
                         {
                             UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_INVENTORY_USE_MIN"));
                             mInput.text = "1";
@@ -578,12 +578,12 @@ public class UISelectiveBoxQuickPage : UIBasePage
         Image minusImg = FindElement<Image>(operateInfoGo, "BtnMinus/Image");
         Image minusTenImg = FindElement<Image>(operateInfoGo, "BtnMinusTen/Image");
 
-        // If the text does not parse, TryParse sets num to 0 and the button materials stay as they
+        // If the text does not parse, TryParse sets inputNum to 0 and the button materials stay as they
         // are, but the amounts are still refilled with 0.
-        int num = 1;
-        if (mInput != null && int.TryParse(mInput.text, out num))
+        int inputNum = 1;
+        if (mInput != null && int.TryParse(mInput.text, out inputNum))
         {
-            if (num <= 1)
+            if (inputNum <= 1)
             {
                 minusTenImg.material = mGreyMaterial;
                 minusImg.material = mGreyMaterial;
@@ -594,7 +594,7 @@ public class UISelectiveBoxQuickPage : UIBasePage
                 minusTenImg.material = mMaterial;
             }
 
-            if (num >= MAX_USE_BOX_NUM)
+            if (inputNum >= MAX_USE_BOX_NUM)
             {
                 addTenImg.material = mGreyMaterial;
                 addImg.material = mGreyMaterial;
@@ -606,7 +606,7 @@ public class UISelectiveBoxQuickPage : UIBasePage
             }
         }
 
-        RefreshItemNum(num);
+        RefreshItemNum(inputNum);
     }
 
     private void OnClickClose()
