@@ -138,7 +138,7 @@ public class UIServerList : UIBasePage
             itemServer.name = "ServerRow" + i;
             itemServer.SetActive(true);
 
-            Text text = FindElement<Text>(itemServer, "LblServer");
+            Text serverText = FindElement<Text>(itemServer, "LblServer");
 
             // Labels and listeners are only bound on the first fill after the row count is known.
             // Later calls only re-create and re-activate the row objects.
@@ -146,7 +146,7 @@ public class UIServerList : UIBasePage
             {
                 if (i == 0)
                 {
-                    FillText(text, KeywordsMgr.T("MSG_SERVER_LIST_MY"));
+                    FillText(serverText, KeywordsMgr.T("MSG_SERVER_LIST_MY"));
                     Toggle tog = itemServer.GetComponent<Toggle>();
                     tog.onValueChanged.RemoveAllListeners();
                     AddToggleEventListener(tog, OnClickMy, i);
@@ -155,7 +155,7 @@ public class UIServerList : UIBasePage
                 }
                 else if (i == 1)
                 {
-                    FillText(text, KeywordsMgr.T("MSG_SERVER_LIST_RECOMMEND"));
+                    FillText(serverText, KeywordsMgr.T("MSG_SERVER_LIST_RECOMMEND"));
                     Toggle tog = itemServer.GetComponent<Toggle>();
                     tog.onValueChanged.RemoveAllListeners();
                     AddToggleEventListener(tog, OnClickRecommend, i);
@@ -177,12 +177,12 @@ public class UIServerList : UIBasePage
                             // page minus the shifted-in old servers.
                             if (i == mLeftServerRow - 1)
                             {
-                                FillText(text, string.Format(KeywordsMgr.T("MSG_SERVER_LIST_AREA"),
+                                FillText(serverText, string.Format(KeywordsMgr.T("MSG_SERVER_LIST_AREA"),
                              1, mLastRowServerNum - mlastRowAddNum));
                             }
                             else
                             {
-                                FillText(text, string.Format(KeywordsMgr.T("MSG_SERVER_LIST_AREA"),
+                                FillText(serverText, string.Format(KeywordsMgr.T("MSG_SERVER_LIST_AREA"),
                                   (mLeftServerRow - i - 1) * ServerShowMax + 1 - mlastRowAddNum,
                                   (mLeftServerRow - i - 1) * ServerShowMax - mlastRowAddNum + mLastRowServerNum));
                             }
@@ -192,12 +192,12 @@ public class UIServerList : UIBasePage
                         {
                             if (i == mLeftServerRow - 1)
                             {
-                                FillText(text, string.Format(KeywordsMgr.T("MSG_SERVER_LIST_AREA"),
+                                FillText(serverText, string.Format(KeywordsMgr.T("MSG_SERVER_LIST_AREA"),
                                  1, ServerShowMax - mlastRowAddNum));
                             }
                             else
                             {
-                                FillText(text, string.Format(KeywordsMgr.T("MSG_SERVER_LIST_AREA"),
+                                FillText(serverText, string.Format(KeywordsMgr.T("MSG_SERVER_LIST_AREA"),
                                  (mLeftServerRow - i - 1) * ServerShowMax + 1 - mlastRowAddNum,
                                  (mLeftServerRow - i) * ServerShowMax - mlastRowAddNum));
                             }
@@ -210,13 +210,13 @@ public class UIServerList : UIBasePage
                         // i = 4 shows 1 to 10.
                         if (i == 2)
                         {
-                            FillText(text, string.Format(KeywordsMgr.T("MSG_SERVER_LIST_AREA"),
+                            FillText(serverText, string.Format(KeywordsMgr.T("MSG_SERVER_LIST_AREA"),
                             (mLeftServerRow - i - 1) * ServerShowMax + 1,
                             (mLeftServerRow - i - 1) * ServerShowMax + mLastRowServerNum));
                         }
                         else
                         {
-                            FillText(text, string.Format(KeywordsMgr.T("MSG_SERVER_LIST_AREA"),
+                            FillText(serverText, string.Format(KeywordsMgr.T("MSG_SERVER_LIST_AREA"),
                             (mLeftServerRow - i - 1) * ServerShowMax + 1,
                             (mLeftServerRow - i) * ServerShowMax));
                         }
@@ -424,16 +424,16 @@ public class UIServerList : UIBasePage
         FillText(txtLevel, team.TeamLevel);
     }
 
-    private void FillServerList(int num)
+    private void FillServerList(int row)
     {
-        Log.d("num:" + num);
+        Log.d("num:" + row);
         // Server ranges use tab indices 2 and up. Indices 0 and 1 belong to "My" and "Recommend".
         if (mRightServerListObj == null || mLeftToggleIndex <= 1)
         {
             return;
         }
 
-        ServerData[] server = GameMgr.Instance.LocalPlayerInfo.GetServersByRow(num);
+        ServerData[] server = GameMgr.Instance.LocalPlayerInfo.GetServersByRow(row);
 
         for (int i = 0; i < ServerShowMax; i++)
         {
@@ -525,13 +525,13 @@ public class UIServerList : UIBasePage
     /// <summary>
     /// 点击"推荐"后处理
     /// </summary>
-    /// <param name="b"></param>
+    /// <param name="isOn"></param>
     /// <param name="index"></param>
-    private void OnClickRecommend(bool b, object index)
+    private void OnClickRecommend(bool isOn, object index)
     {
         Log.w("index:" + index);
 
-        if (b == true)
+        if (isOn == true)
         {
             mLeftToggleIndex = (int)index;
 
@@ -539,18 +539,18 @@ public class UIServerList : UIBasePage
         }
     }
 
-    private void OnClickMy(bool b, object index)
+    private void OnClickMy(bool isOn, object index)
     {
         Log.d("OnClickMy");
 
-        if (b == true)
+        if (isOn == true)
         {
             mLeftToggleIndex = (int)index;
             FillMemberList();
         }
     }
 
-    private void OnClickServerRow(bool b, object index)
+    private void OnClickServerRow(bool isOn, object index)
     {
         // Only one row request can be pending at a time. mCurRow is read again in OnServerListGot,
         // and a second click would overwrite it while the first reply is still coming.
@@ -558,7 +558,7 @@ public class UIServerList : UIBasePage
             return;
 
 
-        if (b == true)
+        if (isOn == true)
         {
             Vector2 ind = (Vector2)index;
 
