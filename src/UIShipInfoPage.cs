@@ -78,31 +78,31 @@ public class UIShipInfoPage : UIBasePage
         mShipData = GameMgr.Instance.LocalPlayerInfo.Ship;
 
 
-        GameObject go1 = FindElementGo(mRoot, "ImgFrame/GrpButton1");
-        GameObject go2 = FindElementGo(mRoot, "ImgFrame/GrpButton2");
-        GameObject go3 = FindElementGo(mRoot, "ImgFrame/GrpButton3");
+        GameObject swapGo = FindElementGo(mRoot, "ImgFrame/GrpButton1");
+        GameObject starUpGo = FindElementGo(mRoot, "ImgFrame/GrpButton2");
+        GameObject promoteGo = FindElementGo(mRoot, "ImgFrame/GrpButton3");
 
         // The swap, star-up and promote buttons are only active and wired when viewing one's own
         // ship.
         if (mIsOtherPlayer)
         {
-            DisActiveGo(go1);
-            DisActiveGo(go2);
-            DisActiveGo(go3);
+            DisActiveGo(swapGo);
+            DisActiveGo(starUpGo);
+            DisActiveGo(promoteGo);
         }
         else
         {
-            ActiveGo(go1);
-            ActiveGo(go2);
-            ActiveGo(go3);
-            Button btn1 = FindElement<Button>(go1, "BtnWay");
-            AddButtonEventListener(btn1, OnClickChangeShip);
+            ActiveGo(swapGo);
+            ActiveGo(starUpGo);
+            ActiveGo(promoteGo);
+            Button swapButton = FindElement<Button>(swapGo, "BtnWay");
+            AddButtonEventListener(swapButton, OnClickChangeShip);
 
-            Button btn2 = FindElement<Button>(go2, "BtnWay");
-            AddButtonEventListener(btn2, OnClickShipStarUp);
+            Button starUpButton = FindElement<Button>(starUpGo, "BtnWay");
+            AddButtonEventListener(starUpButton, OnClickShipStarUp);
 
-            Button btn3 = FindElement<Button>(go3, "BtnWay");
-            AddButtonEventListener(btn3, OnClickShipLevelUp);
+            Button promoteButton = FindElement<Button>(promoteGo, "BtnWay");
+            AddButtonEventListener(promoteButton, OnClickShipLevelUp);
         }
 
         Button btn = FindElement<Button>(mRoot, "ImgFrame/BtnClose");
@@ -187,8 +187,8 @@ public class UIShipInfoPage : UIBasePage
                         // Rows left from an earlier fill are reused by name and extra ones are
                         // cloned from Item0. Rows beyond the current count stay hidden because
                         // every child was hidden first.
-                        Transform t = tsTmp.Find("Item" + i);
-                        if (t == null)
+                        Transform existingRow = tsTmp.Find("Item" + i);
+                        if (existingRow == null)
                         {
                             gos[i] = GameObject.Instantiate<GameObject>(tempItem.gameObject);
                             gos[i].name = "Item" + i;
@@ -199,7 +199,7 @@ public class UIShipInfoPage : UIBasePage
                         }
                         else
                         {
-                            gos[i] = t.gameObject;
+                            gos[i] = existingRow.gameObject;
                         }
                         gos[i].SetActive(true);
 
@@ -212,24 +212,24 @@ public class UIShipInfoPage : UIBasePage
                     // as the next one.
                     if (attrList.Count > 0 && attrList[attrList.Count - 1].ShipLevel < 30 && attrList[attrList.Count - 1].ShipLevel < mCurrentShip.ShipAttList.Count)
                     {
-                        GameObject t = null;
-                        Transform temp = tsTmp.Find("Item_Next");
-                        if (temp == null)
+                        GameObject nextRow = null;
+                        Transform existingNext = tsTmp.Find("Item_Next");
+                        if (existingNext == null)
                         {
-                            t = GameObject.Instantiate(tempItem.gameObject, tempItem.parent) as GameObject;
-                            t.name = "Item_Next";
+                            nextRow = GameObject.Instantiate(tempItem.gameObject, tempItem.parent) as GameObject;
+                            nextRow.name = "Item_Next";
                         }
                         else
                         {
-                            t = temp.gameObject;
+                            nextRow = existingNext.gameObject;
                         }
-                        t.SetActive(true);
+                        nextRow.SetActive(true);
                         // The last unlocked ShipLevel is used as an index into ShipAttList, which
                         // relies on entry n holding level n+1; the check above keeps the index
                         // within the list.
                         ShipAttributeData attr = mCurrentShip.ShipAttList[attrList[attrList.Count - 1].ShipLevel];
-                        UIUtility.FillTextColor(t.transform, "Level", string.Format(KeywordsMgr.T("MSG_STAR"), attr.ShipLevel), "#9C9C9CFF");
-                        UIUtility.FillTextColor(t.transform, "LblProperty", attr.Des, "#9C9C9CFF");
+                        UIUtility.FillTextColor(nextRow.transform, "Level", string.Format(KeywordsMgr.T("MSG_STAR"), attr.ShipLevel), "#9C9C9CFF");
+                        UIUtility.FillTextColor(nextRow.transform, "LblProperty", attr.Des, "#9C9C9CFF");
                     }
                 }
 
@@ -259,29 +259,29 @@ public class UIShipInfoPage : UIBasePage
 
                     if (mCurrentShip.ShipParts.Count > 0)
                     {
-                        Transform temp = tsTmp.Find("GrpPart/Item0");
-                        GameObject t = null;
+                        Transform partTemplate = tsTmp.Find("GrpPart/Item0");
+                        GameObject partGo = null;
                         for (int i = 0; i < mCurrentShip.ShipParts.Count; i++)
                         {
-                            if (temp == null)
+                            if (partTemplate == null)
                             {
                                 break;
                             }
-                            Transform t1 = tsTmp.Find("GrpPart/Item" + i);
-                            if (t1 == null)
+                            Transform existingPart = tsTmp.Find("GrpPart/Item" + i);
+                            if (existingPart == null)
                             {
-                                t = GameObject.Instantiate<GameObject>(temp.gameObject);
-                                t.name = "Item" + i;
-                                t.transform.SetParent(temp.parent);
-                                t.transform.localScale = temp.localScale;
+                                partGo = GameObject.Instantiate<GameObject>(partTemplate.gameObject);
+                                partGo.name = "Item" + i;
+                                partGo.transform.SetParent(partTemplate.parent);
+                                partGo.transform.localScale = partTemplate.localScale;
                             }
                             else
                             {
-                                t = t1.gameObject;
+                                partGo = existingPart.gameObject;
                             }
 
-                            UIUtility.FillText(t.transform, "LblProperty", string.Format("{0}：{1}", mCurrentShip.ShipParts[i].Name, mCurrentShip.ShipParts[i].Des));
-                            t.SetActive(true);
+                            UIUtility.FillText(partGo.transform, "LblProperty", string.Format("{0}：{1}", mCurrentShip.ShipParts[i].Name, mCurrentShip.ShipParts[i].Des));
+                            partGo.SetActive(true);
 
                         }
                     }
@@ -483,8 +483,7 @@ class AvatarInfoManager
                 }
                 catch(System.Exception ex)
                 {
-                    string str = ex.Message;
-                    Log.e("{0}", str);
+                    Log.e("{0}", ex.Message);
                 }
             }
         }
