@@ -927,11 +927,11 @@ public class UIShipPage : UIBasePage
     /// Switches between the rotating scene camera and the static model camera. gotShip also raises
     /// the model camera's depth to 11 on show and restores its original depth on hide.
     /// </summary>
-    private void SetStaticAvatarVisible(bool v, bool gotShip = false)
+    private void SetStaticAvatarVisible(bool visible, bool gotShip = false)
     {
         if (gotShip)
         {
-            if (v)
+            if (visible)
             {
                 if (rotateCamera != null)
                 {
@@ -982,7 +982,7 @@ public class UIShipPage : UIBasePage
         }
         else
         {
-            if (v)
+            if (visible)
             {
                 if (rotateCamera != null)
                 {
@@ -1054,11 +1054,11 @@ public class UIShipPage : UIBasePage
     /// Shows the parts tab listing only unlocked ships; LoadPart is empty, so a parts page that was
     /// never loaded is not created by this path.
     /// </summary>
-    void OnClickTabShipPartLevelUp(bool b)
+    void OnClickTabShipPartLevelUp(bool isOn)
     {
         if (isLoadingRes)
         { return; }
-        if (b)
+        if (isOn)
         {
             FillShipPartContent();
             SetToggleState(0);
@@ -1084,11 +1084,11 @@ public class UIShipPage : UIBasePage
     {
     }
 
-    void OnClickTabShipDetail(bool b)
+    void OnClickTabShipDetail(bool isOn)
     {
         if (isLoadingRes)
         { return; }
-        if (b)
+        if (isOn)
         {
             FillShipContent();
             SetToggleState(1);
@@ -1140,25 +1140,25 @@ public class UIShipPage : UIBasePage
         }
     }
 
-    void OnClickInfoPageTab(bool flag)
+    void OnClickInfoPageTab(bool isOn)
     {
-        if (flag)
+        if (isOn)
         {
             LoadRes(infoRes);
         }
     }
 
-    void OnClickPartsPageTab(bool flag)
+    void OnClickPartsPageTab(bool isOn)
     {
-        if (flag)
+        if (isOn)
         {
             LoadRes(partsRes);
         }
     }
 
-    void OnClickCaptainPageTab(bool flag)
+    void OnClickCaptainPageTab(bool isOn)
     {
-        if (flag)
+        if (isOn)
         {
             LoadRes(captainRes);
         }
@@ -2110,18 +2110,18 @@ public class UIShipPage : UIBasePage
         Text textPartDes = FindElement<Text>(PartsPageInstance, "ImgFrameRight/LblProperty");
         FillText(textPartDes, KeywordsMgr.T("MSG_ALL_FELLOW") + currentChooseShipParts.Des);
         Button btnUpLv = FindElement<Button>(PartsPageInstance, "ImgFrameRight/BtnGo");
-        GameObject obj = FindElementGo(PartsPageInstance, "ImgFrameRight/GrpCost");
+        GameObject costGo = FindElementGo(PartsPageInstance, "ImgFrameRight/GrpCost");
         GameObject simgFrameRight = FindElementGo(PartsPageInstance, "ImgFrameRight/Max");
 
         if (currentChooseShipParts.ShipPartLevel >= currentChooseShip.PartLevelMax)
         {
             DisActiveGo(btnUpLv.gameObject);
-            DisActiveGo(obj);
+            DisActiveGo(costGo);
             ActiveGo(simgFrameRight);
             return;
         }
         ActiveGo(btnUpLv.gameObject);
-        ActiveGo(obj);
+        ActiveGo(costGo);
         DisActiveGo(simgFrameRight);
 
         if (currentChooseShipParts.NeedLevelUpFame != null)
@@ -2161,7 +2161,7 @@ public class UIShipPage : UIBasePage
             VirtualItem itemEx = VirtualItem.Creator(item.ID, item.Type, item.Count);
             Image img = FindElement<Image>(PartsPageInstance, "ImgFrameRight/GrpCost/Cost1/ImgIcon");
             Image fm = FindElement<Image>(PartsPageInstance, "ImgFrameRight/GrpCost/Cost1/ImgFrame");
-            Text text = FindElement<Text>(PartsPageInstance, "ImgFrameRight/GrpCost/Cost1/Amount");
+            Text amountText = FindElement<Text>(PartsPageInstance, "ImgFrameRight/GrpCost/Cost1/Amount");
             Button btn = FindElement<Button>(PartsPageInstance, "ImgFrameRight/GrpCost/Cost1");
             RemoveAllButtonListeners(btn);
             Image btnImg = FindElement<Image>(PartsPageInstance, "ImgFrameRight/GrpCost/Cost1/ImgPlus");
@@ -2181,7 +2181,7 @@ public class UIShipPage : UIBasePage
                     OnCilckShowItemInfo(b, itemEx.ID);
                 });
             }
-            UIUtility.FillItemCostTextFormat(text, itemEx.Count, itemCount);
+            UIUtility.FillItemCostTextFormat(amountText, itemEx.Count, itemCount);
             ActiveGo(FindElementGo(PartsPageInstance, "ImgFrameRight/GrpCost/Cost1"));
         }
         else
@@ -2424,15 +2424,15 @@ public class UIShipPage : UIBasePage
     /// <summary>
     /// 设置toggle是否可选
     /// </summary>
-    /// <param name="b"></param>
-    void SetToggle(bool b)
+    /// <param name="tabsEnabled"></param>
+    void SetToggle(bool tabsEnabled)
     {
         for (int i = 0; i < TabCount; i++)
         {
             Toggle tabItem = this.FindElement<Toggle>(this.MainPageInstance, "GrpRight/TabAll/Tab" + i);
             if (tabItem != null)
             {
-                tabItem.enabled = b;
+                tabItem.enabled = tabsEnabled;
             }
         }
     }
@@ -3074,8 +3074,8 @@ public class UIShipPage : UIBasePage
         local.FightPowerDirty = true;
         int afterFight = local.FightPower;
 
-        Text text = FindElement<Text>(FlagShipPageInstance, "ImgFrame/GrpDown/zhandouli/On");
-        FillText(text, string.Format("+{0}", afterFight - beforeFight));
+        Text fightText = FindElement<Text>(FlagShipPageInstance, "ImgFrame/GrpDown/zhandouli/On");
+        FillText(fightText, string.Format("+{0}", afterFight - beforeFight));
     }
     #endregion
 
@@ -3341,8 +3341,8 @@ public class UIShipPage : UIBasePage
         UIUtility.FillFrameByQuality((currentChooseShipParts.Quality + 1) / 2, frame2);
         FillText(name2, string.Format("<color={0}>{1}</color>", ColorInfo.shipRank[currentChooseShipParts.Quality - 1], currentChooseShipParts.Name));
 
-        Text text = FindElement<Text>(partsQualityUpPage, "ImgFrame/GrpAttribute/Item/LblValue");
-        FillText(text, currentChooseShipParts.Des);
+        Text valueText = FindElement<Text>(partsQualityUpPage, "ImgFrame/GrpAttribute/Item/LblValue");
+        FillText(valueText, currentChooseShipParts.Des);
     }
 
     void OnGotShip(CoreEvent evt)
