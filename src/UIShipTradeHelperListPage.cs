@@ -86,7 +86,7 @@ public class UIShipTradeHelperListPage : UIBasePage
 
     private void FillHelperList()
     {
-        var list = mLocal.Ship.ShipTrade.AllHelper;
+        var helpers = mLocal.Ship.ShipTrade.AllHelper;
         var noHelp = FindElementGo("HelpListUIPage/ImgFrame/NoHelp");
         for (var j = 0; j < mHelperItems.Count; j++)
         {
@@ -94,11 +94,11 @@ public class UIShipTradeHelperListPage : UIBasePage
         }
         mHelperItems.Clear();
         var count = 0;
-        for (var i = 0; i < list.Count; i++)
+        for (var i = 0; i < helpers.Count; i++)
         {
             // The helper already assigned to the current run is left out of the list, so it cannot
             // be picked again and does not count toward the empty-list check.
-            if (mShipTrade.CurrentTransportActor.IsHelper && list[i].Cid == mShipTrade.CurrentTransportActor.Cid)
+            if (mShipTrade.CurrentTransportActor.IsHelper && helpers[i].Cid == mShipTrade.CurrentTransportActor.Cid)
                 continue;
             count++;
             var go = GameObject.Instantiate(mHelperInstance);
@@ -107,13 +107,13 @@ public class UIShipTradeHelperListPage : UIBasePage
             go.transform.SetParent(mHelperInstance.transform.parent);
             go.transform.localScale = UnityEngine.Vector3.one;
             var button = FindElement<Button>(go, "GrpHelp");
-            AddButtonEventListener(button, OnChooseHelper, list[i].Cid);
-            FillText(FindElement<Text>(button.gameObject, "ImgInfo/Guild"), list[i].Type);
-            FillText(FindElement<Text>(button.gameObject, "ImgInfo/Name"), list[i].Name);
-            UIUtility.FillPlayerSpecialIcon(list[i].IconId, FindElement<Image>(button.gameObject, "ImgMask/ImgFellow"));
+            AddButtonEventListener(button, OnChooseHelper, helpers[i].Cid);
+            FillText(FindElement<Text>(button.gameObject, "ImgInfo/Guild"), helpers[i].Type);
+            FillText(FindElement<Text>(button.gameObject, "ImgInfo/Name"), helpers[i].Name);
+            UIUtility.FillPlayerSpecialIcon(helpers[i].IconId, FindElement<Image>(button.gameObject, "ImgMask/ImgFellow"));
             var textFigth = FindElement<Text>(button.gameObject, "Fight/Amount");
-            FillText(textFigth, list[i].Fighting.ToString());
-            FillText(FindElement<Text>(button.gameObject, "Level"), KeywordsMgr.T("MSG_SHIP_TRADE_FRIEND_HELP_REST_TIMES") + list[i].RestTimes);
+            FillText(textFigth, helpers[i].Fighting.ToString());
+            FillText(FindElement<Text>(button.gameObject, "Level"), KeywordsMgr.T("MSG_SHIP_TRADE_FRIEND_HELP_REST_TIMES") + helpers[i].RestTimes);
             ActiveGo(go);
         }
         // The no-help notice shows when every helper was skipped or the list was empty.
