@@ -443,7 +443,7 @@ public class UIShipTradePage : UIBasePage
     private void OnClickChooseGoodsInBegin(object param)
     {
         ShipGoodsItem goods = mShipTrade.GetShowGoodsByID((int)param);
-        ShipGoodsItem goods1 = mShipTrade.GetCurrentGoodsByID((int)param);
+        ShipGoodsItem loadedGoods = mShipTrade.GetCurrentGoodsByID((int)param);
         if (goods != null)
         {
             if (mShipTrade.TradeShip == null)
@@ -471,13 +471,13 @@ public class UIShipTradePage : UIBasePage
                 newItem.Discount = 10000;
                 // The same ID is merged into one stack, so CurrentGoods holds at most one entry
                 // per ID.
-                if (goods1 == null)
+                if (loadedGoods == null)
                 {
                     mShipTrade.CurrentGoods.Add(newItem);
                 }
                 else
                 {
-                    goods1.Count += newItem.Count;
+                    loadedGoods.Count += newItem.Count;
                 }
                 mShipTrade.CurrentWeight += newItem.Weight * newItem.Count;
                 FillBottom();
@@ -1172,18 +1172,18 @@ public class UIShipTradePage : UIBasePage
         UIManager.Instance.CleanAnimLoading(mAnimActionId);
         if ((int)evt.Data == 0)
         {
-            bool flag = false;
+            bool foundBetter = false;
             for (int i = 0; i < mShipTrade.ShopGoods.Count; i++)
             {
                 // A refresh counts as better only if some good has a Quality above the best
                 // recorded. The record is then raised, so the next refresh must beat it.
                 if (mShipTrade.BestShopGoodsQuailty < mShipTrade.ShopGoods[i].Quality)
                 {
-                    flag = true;
+                    foundBetter = true;
                     mShipTrade.BestShopGoodsQuailty = mShipTrade.ShopGoods[i].Quality;
                 }
             }
-            if (!flag)
+            if (!foundBetter)
             {
                 UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_SHIP_TRADE_RERESH_BETTLE_FAIL"));
             }
