@@ -78,22 +78,22 @@ public class UIShipTradeRewardPage : UIBasePage
 
         EventMgr.Instance.AddEventListener((int)EVENT_DEF.SHIP_REWARD_AGAIN, OnAgain);
 
-        GameObject tmpItemObject = FindElementGo("ShipRewardUIPage/ImgFrame/Mask/List");
-        GameObject tmpItemObject2 = FindElementGo(tmpItemObject, "Item");
+        GameObject listGo = FindElementGo("ShipRewardUIPage/ImgFrame/Mask/List");
+        GameObject itemTemplate = FindElementGo(listGo, "Item");
 
         // The template row stays hidden and is only cloned; each clone is activated after it is
         // filled.
-        DisActiveGo(tmpItemObject2);
+        DisActiveGo(itemTemplate);
 
         if (protoItems != null)
         {
             for (int i = 0; i < protoItems.Length; i++)
             {
-                GameObject go = GameObject.Instantiate(tmpItemObject2);
+                GameObject go = GameObject.Instantiate(itemTemplate);
                 // Clones join the template's parent so the list layout arranges them, and the
                 // template's scale is copied because SetParent keeps world scale.
-                go.transform.SetParent(tmpItemObject2.transform.parent);
-                go.transform.localScale = tmpItemObject2.transform.localScale;
+                go.transform.SetParent(itemTemplate.transform.parent);
+                go.transform.localScale = itemTemplate.transform.localScale;
                 go.name = "ProtoItem" + i;
 
                 Image imgItem = FindElement<Image>(go, "ImgItem");
@@ -115,9 +115,9 @@ public class UIShipTradeRewardPage : UIBasePage
             var result_items = GameMgr.Instance.LocalPlayerInfo.Ship.ShipTrade.EndGetReward;
             for (int i = 0; i < result_items.Count; i++)
             {
-                GameObject go = GameObject.Instantiate(tmpItemObject2);
-                go.transform.SetParent(tmpItemObject2.transform.parent);
-                go.transform.localScale = tmpItemObject2.transform.localScale;
+                GameObject go = GameObject.Instantiate(itemTemplate);
+                go.transform.SetParent(itemTemplate.transform.parent);
+                go.transform.localScale = itemTemplate.transform.localScale;
                 go.name = "RewordItem" + i;
 
                 Image imgItem = FindElement<Image>(go, "ImgItem");
