@@ -139,8 +139,8 @@ class UIShopSellGoldItemPage : UIBasePage
 
             UIUtility.FillIcon(data.ID, icon);
             UIUtility.FillFrameByID(data.ID, frame);
-            var num = FindElement<Text>(item, "LblNumber");
-            FillText(num, data.Count);
+            var numberText = FindElement<Text>(item, "LblNumber");
+            FillText(numberText, data.Count);
         }
 
         DisActiveGo(itemTemplate);
