@@ -271,8 +271,8 @@ public class UISnatchFragmentPage : UIBasePage
         // show empty.
         for (int i = 0; i < 6; i++)
         {
-            GameObject obj = FindElementGo(FragmentParent, "ImgEquipment" + i);
-            DisActiveGo(obj);
+            GameObject slotGo = FindElementGo(FragmentParent, "ImgEquipment" + i);
+            DisActiveGo(slotGo);
 
             Image img = FindElement<Image>(FragmentParent, string.Format("ImgEquipment{0}/ImgFrame", i));
             UIUtility.FillFrame(mCurGem, img);
@@ -306,20 +306,20 @@ public class UISnatchFragmentPage : UIBasePage
             for (int i = 0; i < fragment.Count; i++)
             {
                 // Pos is 1-based, so fragment Pos 1 fills slot ImgEquipment0.
-                GameObject obj = FindElementGo(FragmentParent, string.Format("ImgEquipment{0}", fragment[i].Pos - 1));
-                ActiveGo(obj);
+                GameObject slotGo = FindElementGo(FragmentParent, string.Format("ImgEquipment{0}", fragment[i].Pos - 1));
+                ActiveGo(slotGo);
 
-                if (obj == null)
+                if (slotGo == null)
                 {
                     continue;
                 }
-                Image icon = FindElement<Image>(obj, "ImgHave");
+                Image icon = FindElement<Image>(slotGo, "ImgHave");
                 UIUtility.FillIcon(fragment[i], icon);
 
                 icon = FindElement<Image>(FragmentParent, string.Format("ImgEquipment{0}/ImgFrame", (fragment[i].Pos - 1)));
                 UIUtility.FillFragmentFrame(fragment[i].Quality, icon);
 
-                Text desc = FindElement<Text>(obj, "ImgHave/ImgAmount/LblAmount");
+                Text desc = FindElement<Text>(slotGo, "ImgHave/ImgAmount/LblAmount");
                 FillText(desc, fragment[i].Count.ToString()); ;
 
             }
@@ -431,8 +431,8 @@ public class UISnatchFragmentPage : UIBasePage
         GameObject FragmentParent = FindElementGo(mRoot, "ImgEquipment");
         for (int i = 0; i < 6; i++)
         {
-            GameObject obj = FindElementGo(FragmentParent, "ImgEquipment" + i);
-            DisActiveGo(obj);
+            GameObject slotGo = FindElementGo(FragmentParent, "ImgEquipment" + i);
+            DisActiveGo(slotGo);
         }
 
         GameObject effect = FindElementGo(FragmentParent, "FX_GetTrasureUI_prefab");
