@@ -333,9 +333,9 @@ public class UIStarAndTrainingMasterInfoPage : UIBasePage
         Text titleAtt = this.FindElement<Text>(_mRoot, "GrpProperty/GrpAttribute/Title");
         FillText(titleAtt, string.Format(str[0], level));
 
-        Text text = this.FindElement<Text>(_mRoot, "GrpProperty/GrpAttribute/TextBefore");
-        FillText(text, string.Format(str[2], level));
-        DisActiveGo(text.transform.gameObject);
+        Text beforeText = this.FindElement<Text>(_mRoot, "GrpProperty/GrpAttribute/TextBefore");
+        FillText(beforeText, string.Format(str[2], level));
+        DisActiveGo(beforeText.transform.gameObject);
 
         Text textTitle = this.FindElement<Text>(_mRoot, "GrpProperty/GrpAttribute/TitleBefore");
         FillText(textTitle, string.Format(str[0], level));
@@ -379,7 +379,7 @@ public class UIStarAndTrainingMasterInfoPage : UIBasePage
                 if (level == 0)
                 {
                     DisActiveGo(textTitle.transform.gameObject);
-                    ActiveGo(text.transform.gameObject);
+                    ActiveGo(beforeText.transform.gameObject);
                     break;
                 }
                 else if (level > 0 && level < _mStarMasterList.Length)
@@ -393,7 +393,7 @@ public class UIStarAndTrainingMasterInfoPage : UIBasePage
                 if (level == 0)
                 {
                     DisActiveGo(textTitle.transform.gameObject);
-                    ActiveGo(text.transform.gameObject);
+                    ActiveGo(beforeText.transform.gameObject);
                     break;
                 }
                 else if (level > 0 && level < _mStarMasterList.Length)
