@@ -213,17 +213,17 @@ public class UITempInventoryPage : UIBasePage
         }
         return (GameMgr.Instance.LocalPlayerInfo.Inventory.GetClassifiedItemsForShow(type)).Count < MaxNumInInventory;
     }
-    void OnBtnItem(Button selectedItem, int num)
+    void OnBtnItem(Button selectedItem, int index)
     {
         List<VirtualItem> items = mTempInventory.GetAllItems();
         // The index is the one captured when the row was built, so it assumes the item list has
         // not changed since then.
-        VirtualItem item = items[num];
+        VirtualItem item = items[index];
         if (CheckGet(item.InventoryType, item.Type))
         {
             // The request carries the item index with 0 for a single claim; OnBtnGetAll sends
             // index 0 with 1 to claim everything.
-            mTempInventory.RequestGetTempItem(num, 0);
+            mTempInventory.RequestGetTempItem(index, 0);
         }else
         {
             UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_INVENTORY_FULL"));
