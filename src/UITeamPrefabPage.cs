@@ -117,7 +117,7 @@ public class UITeamPrefabPage : UIBasePage
         EquipItemNew[] equipments;
 
         Image image;
-        Text text;
+        Text levelText;
 
         // Five member slots are drawn, so TeamActors must hold at least five entries. A missing
         // GrpFellow node skips only that slot.
@@ -182,8 +182,8 @@ public class UITeamPrefabPage : UIBasePage
                 UIUtility.FillFellowStar(mMembers[i].Actor.Star, starImgs);
 
                 //等级
-                text = FindElement<Text>(Fellow, "LblNumberLevel");
-                FillText(text, "LV:" + mMembers[i].Actor.Level.ToString());
+                levelText = FindElement<Text>(Fellow, "LblNumberLevel");
+                FillText(levelText, "LV:" + mMembers[i].Actor.Level.ToString());
 
             }
 
