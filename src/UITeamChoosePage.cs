@@ -226,12 +226,12 @@ public class UITeamChoosePage : UIBasePage
             Button btn = FindElement<Button>(Grid, "BtnFellow" + i);
             AddButtonEventListener(btn, OnClickFellow);
             // Copies the loop variable so each TouchPointerEvent keeps its own slot index.
-            int tmp = i;
+            int slotIndex = i;
             TouchPointerEvent tpe = btn.GetComponent<TouchPointerEvent>();
             if (tpe == null)
                 tpe = btn.gameObject.AddComponent<TouchPointerEvent>();
             tpe.mUIPage = this;
-            tpe.mParam = tmp;
+            tpe.mParam = slotIndex;
             tpe.Initialize();
         }
 
@@ -416,8 +416,8 @@ public class UITeamChoosePage : UIBasePage
                 continue;
             }
             btn = FindElement<Button>(mGrpEquipment,"BtnEquip"+i%3);
-            int tmp = i;
-            AddButtonEventListener(btn, OnClickEquip, tmp);
+            int equipIndex = i;
+            AddButtonEventListener(btn, OnClickEquip, equipIndex);
         }
         InitGemInfo();
         FillFellowAttr();
@@ -526,14 +526,14 @@ public class UITeamChoosePage : UIBasePage
     private void InitGemInfo()
     {
         GameObject go = FindElementGo(GrpMiddlePart, "GrpTreasureInfo/AnimePopRect");
-        GameObject temp = FindElementGo(go, "GrpFunctionButton");
+        GameObject functionButtonsGo = FindElementGo(go, "GrpFunctionButton");
 
-        Button btn = FindElement<Button>(temp, "BtnStrengthening");
+        Button btn = FindElement<Button>(functionButtonsGo, "BtnStrengthening");
         AddButtonEventListener(btn, OnClickStrngthGem);
-        btn = FindElement<Button>(temp, "BtnChange");
+        btn = FindElement<Button>(functionButtonsGo, "BtnChange");
         AddButtonEventListener(btn, OnClickChangeGem);
 
-        btn = FindElement<Button>(temp, "BtnDisembarking");
+        btn = FindElement<Button>(functionButtonsGo, "BtnDisembarking");
         AddButtonEventListener(btn, OnClickUnEquipGem);
 
         btn = FindElement<Button>(go, "BtnClose");
@@ -789,8 +789,8 @@ public class UITeamChoosePage : UIBasePage
             if (mBtn != null)
             {
                 Button BtnCabin = mBtn.GetComponent<Button>();
-                int tmp = i;
-                AddButtonEventListener(BtnCabin, OnClickCabin, tmp);
+                int cabinIndex = i;
+                AddButtonEventListener(BtnCabin, OnClickCabin, cabinIndex);
             }
         }
         // Switching the mode before filling matters: FillInfo picks which panel's GrpInfo to fill
@@ -907,13 +907,13 @@ public class UITeamChoosePage : UIBasePage
                 Text Level = FindElement<Text>(go, "NameText/Level");
                 Text Attr = FindElement<Text>(go, "AttributeText");
                 FillText(Attr, KeywordsMgr.T("MSG_ADJUTANT_ATTRIBUTE"));
-                PlayerActor tmp = null;
-                tmp = tmpCabin.AdjutantFellow;
+                PlayerActor adjutant = null;
+                adjutant = tmpCabin.AdjutantFellow;
                 FillText(PositionName, KeywordsMgr.T("MSG_CABIN_POSITION" + tmpCabin.CabinID));
                 FillText(Name, tmpCabin.Name + "：");
                 FillText(Level, tmpCabin.LevelName);
 
-                if (tmp == null)
+                if (adjutant == null)
                 {
                     FillImage(BgImage, "res/atlas_relation", "fellow_relation_off");
                     FillText(CabinName, string.Format("<color={0}>{1}</color>", ColorInfo.red, KeywordsMgr.T("MSG_ADJUTANT_PALYER_IS_NULL")));
@@ -923,7 +923,7 @@ public class UITeamChoosePage : UIBasePage
                 {
                     FillImage(BgImage, "res/atlas_relation", "fellow_relation_on");
                     // The quality rank is 1-based, hence the -1 when indexing the color table.
-                    FillText(CabinName, string.Format("<color={0}>{1}</color>", EnumInfo.FontColorInfo.ColorQualitiy[PlayerActorUtil.GetQualityRank(tmp.Quality) - 1], tmp.Name));
+                    FillText(CabinName, string.Format("<color={0}>{1}</color>", EnumInfo.FontColorInfo.ColorQualitiy[PlayerActorUtil.GetQualityRank(adjutant.Quality) - 1], adjutant.Name));
                     // The attribute value is stored in hundredths of a percent. For example, 1250
                     // shows as "12.5%".
                     FillText(Attribute, EquipAttributeDate.GetAttrName(tmpCabin.CurrentAttribute.AttributeType) + "+" + string.Format("{0:F1}%", tmpCabin.CurrentAttribute.AttributeValue / 100f));
@@ -1004,10 +1004,10 @@ public class UITeamChoosePage : UIBasePage
                 spacing = img.spacing;
             }
             float cellSize = 85;
-            GridLayoutGroup img2 = FindElement<GridLayoutGroup>(GrpMaster, "GrpMaster/StarMasterList");
-            if (img2 != null)
+            GridLayoutGroup starMasterGrid = FindElement<GridLayoutGroup>(GrpMaster, "GrpMaster/StarMasterList");
+            if (starMasterGrid != null)
             {
-                cellSize = img2.cellSize.y;
+                cellSize = starMasterGrid.cellSize.y;
             }
             GrpMaster1.cellSize = new Vector2(170, spacing + Mathf.Max(EnumInfo.PlayerActorAdjutantInfo.MaxTrainMasterLevel, EnumInfo.PlayerActorAdjutantInfo.MaxStarMasterLevel) * cellSize);
         }
@@ -1059,23 +1059,23 @@ public class UITeamChoosePage : UIBasePage
         for (int i = 0; i < EnumInfo.PlayerActorAdjutantInfo.MaxCabinItemCount; i++)
         {
             GameObject go = mBtnCabinItems[i];
-            AdjutantCabinItem tmp = mCurAdjutantItems[i];
-            if (go != null && tmp != null)
+            AdjutantCabinItem cabinItem = mCurAdjutantItems[i];
+            if (go != null && cabinItem != null)
             {
                 Text PartName = FindElement<Text>(go, "Name");
-                FillText(PartName, KeywordsMgr.T("MSG_CABIN_POSITION" + tmp.CabinID));
+                FillText(PartName, KeywordsMgr.T("MSG_CABIN_POSITION" + cabinItem.CabinID));
 
                 Image imgFrame = FindElement<Image>(go, "ImgFrame");
-                UIUtility.FillCabinFrame(tmp, imgFrame);
+                UIUtility.FillCabinFrame(cabinItem, imgFrame);
                 Image imgNo = FindElement<Image>(go, "ImgNo");
-                UIUtility.FillCabinBg(tmp, imgNo);
+                UIUtility.FillCabinBg(cabinItem, imgNo);
 
                 GameObject BtnCabin = FindElementGo(go, "ImgCabinItem");
                 GameObject ImgNo = FindElementGo(go, "ImgNo");
                 GameObject ImgNoPlus = FindElementGo(ImgNo, "ImgNo");
 
                 PlayerActor tmpFellow = null;
-                tmpFellow = tmp.AdjutantFellow;
+                tmpFellow = cabinItem.AdjutantFellow;
                 //未开启或未拥有船员
                 if (tmpFellow == null)
                 {
@@ -1265,7 +1265,7 @@ public class UITeamChoosePage : UIBasePage
     /// </summary>
     void FillRedPoint()
     {
-        bool flag = false;
+        bool plusShown = false;
         for (int i = 0; i < 5; i++)
         {
             GameObject go = FindElementGo(Grid, "BtnFellow" + i);
@@ -1294,14 +1294,14 @@ public class UITeamChoosePage : UIBasePage
             }
 
             // Among the empty slots, only the first one whose team red point is on gets the plus
-            // marker; flag stops it appearing on later empty slots.
+            // marker; plusShown stops it appearing on later empty slots.
             if (mMembers[i] == null || mMembers[i].Actor == null)
             {
                 DisActiveGo(mMemberRedPointGos[i]);
-                if (!flag && RedPointMgr.Instance.CheckRedPointStatus(ERedPointIDs.ERD_TEAM_BATTLE_TEAM, i))
+                if (!plusShown && RedPointMgr.Instance.CheckRedPointStatus(ERedPointIDs.ERD_TEAM_BATTLE_TEAM, i))
                 {
                     ActiveGo(PlusGo);
-                    flag = true;
+                    plusShown = true;
                 }
                 else
                 {
@@ -1975,13 +1975,13 @@ public class UITeamChoosePage : UIBasePage
         Text lbl;
         GameObject go;
 
-        GameObject list = FindElementGo(GrpDetail, "Mask/List");
-        img = FindElement<Image>(list, "GrpTrait/GrpKind/GrpKind/Image");
+        GameObject detailList = FindElementGo(GrpDetail, "Mask/List");
+        img = FindElement<Image>(detailList, "GrpTrait/GrpKind/GrpKind/Image");
         UIUtility.FillFellowMainType(mCurMember.Actor, img);
-        lbl = FindElement<Text>(list, "GrpTrait/GrpKind/GrpName/Text");
+        lbl = FindElement<Text>(detailList, "GrpTrait/GrpKind/GrpName/Text");
         FillText(lbl, mCurMember.Actor.SpesialDes);
 
-        GameObject attrParent = FindElementGo(list, "GrpAttribute/GrpStyle");
+        GameObject attrParent = FindElementGo(detailList, "GrpAttribute/GrpStyle");
         img = FindElement<Image>(attrParent, "Item0/Level");
         UIUtility.FillFellowAbilityLevelIcon(mCurMember.Actor.PowerLevel, img);
         img = FindElement<Image>(attrParent, "Item1/Level");
@@ -1995,14 +1995,14 @@ public class UITeamChoosePage : UIBasePage
         // first fill.
         if (GrpAttribute == null)
         {
-            GrpAttribute = FindElementGo(list, "GrpAttribute");
+            GrpAttribute = FindElementGo(detailList, "GrpAttribute");
             Button btn = FindElement<Button>(GrpAttribute, "GrpTitle/BtnInfo");
             AddButtonEventListener(btn, OnClickChangeGrpAttr);
         }
 
         if (GrpAttributeDetail == null)
         {
-            GrpAttributeDetail = FindElementGo(list, "GrpAttributeDetail");
+            GrpAttributeDetail = FindElementGo(detailList, "GrpAttributeDetail");
             Button btn = FindElement<Button>(GrpAttributeDetail, "GrpTitle/BtnInfo");
             AddButtonEventListener(btn, OnClickChangeGrpAttr);
         }
@@ -2031,7 +2031,7 @@ public class UITeamChoosePage : UIBasePage
             FillText(lbl, string.Format("{0:F0}", mCurMember.Actor.GetAttr(type)));
         }
 
-        GameObject grpSkill = FindElementGo(list, "GrpSkill");
+        GameObject grpSkill = FindElementGo(detailList, "GrpSkill");
         int id = 0;
         // Same skill slot mapping as InitMiddle: button 0 is the special skill (id 3), which is
         // hidden here; buttons 1..3 show skills 0..2.
@@ -2087,14 +2087,14 @@ public class UITeamChoosePage : UIBasePage
             }
         }
 
-        GameObject grpGroup = FindElementGo(list, "GrpGroup");
+        GameObject grpGroup = FindElementGo(detailList, "GrpGroup");
         DisActiveGo(grpGroup);
         // 故事情节
-        lbl = FindElement<Text>(list, "GrpStory/GrpStory/LblStory");
+        lbl = FindElement<Text>(detailList, "GrpStory/GrpStory/LblStory");
         FillText(lbl, mCurMember.Actor.Description);
 
         // 羁绊信息
-        GameObject GrpFellowRelation = FindElementGo(list, "GrpRelation");
+        GameObject GrpFellowRelation = FindElementGo(detailList, "GrpRelation");
         if (mCurMember.Actor.FellowRelation != null)
         {
             List<RelationItem> relations = mCurMember.Actor.FellowRelation.CurRelationItems;
@@ -2120,10 +2120,10 @@ public class UITeamChoosePage : UIBasePage
                 // deactivated, never destroyed, so they can be reused.
                 for (int i = manager.transform.childCount, j = relations.Count; j < i; j++)
                 {
-                    GameObject tmp = FindElementGo(manager, "Item" + j);
-                    if (tmp != null)
+                    GameObject itemGo = FindElementGo(manager, "Item" + j);
+                    if (itemGo != null)
                     {
-                        DisActiveGo(tmp);
+                        DisActiveGo(itemGo);
                     }
                 }
 
@@ -2220,10 +2220,10 @@ public class UITeamChoosePage : UIBasePage
         {
             // For another player, bond activation is worked out from remote data: a gem bond
             // counts only when that exact gem is worn.
-            List<int[]> list = mCurMember.Actor.RemoteRelationFellowInfo;
-            for (int i = 0; list != null && i < list.Count; ++i)
+            List<int[]> relationInfos = mCurMember.Actor.RemoteRelationFellowInfo;
+            for (int i = 0; relationInfos != null && i < relationInfos.Count; ++i)
             {
-                if (list[i].Length > 1 && relation.RelationItemID == list[i][0])
+                if (relationInfos[i].Length > 1 && relation.RelationItemID == relationInfos[i][0])
                 {
                     var item = DataTableMgr.Instance.GetItemTable(relation.RelationItemID);
                     if (item != null && item.ItemType == (int)EquipType.EQUIP_TYPE_GEM)
@@ -2352,28 +2352,28 @@ public class UITeamChoosePage : UIBasePage
         GameObject select = FindElementGo(btn.gameObject, "Hero0/ImgHighLight");
 
         string name = btn.name.Substring(9, 1);
-        int num;
-        if (int.TryParse(name, out num))
+        int memberIndex;
+        if (int.TryParse(name, out memberIndex))
         {
             // Tapping the member already selected does nothing, so the model is not reloaded.
-            if (mCurMember != null && mMembers[num] != null && mCurMember.ActorId == mMembers[num].ActorId && mCurMember.ActorId != 0)
+            if (mCurMember != null && mMembers[memberIndex] != null && mCurMember.ActorId == mMembers[memberIndex].ActorId && mCurMember.ActorId != 0)
             {
                 return;
             }
             int tempId = 0;
-            if (num == 1)
+            if (memberIndex == 1)
             {
                 tempId = 117;
             }
-            else if (num == 2)
+            else if (memberIndex == 2)
             {
                 tempId = 118;
             }
-            else if (num == 3)
+            else if (memberIndex == 3)
             {
                 tempId = 119;
             }
-            else if (num == 4)
+            else if (memberIndex == 4)
             {
                 tempId = 120;
             }
@@ -2382,11 +2382,11 @@ public class UITeamChoosePage : UIBasePage
                 return;
             }
 
-            if (mMembers[num] != null && mMembers[num].Actor != null)
+            if (mMembers[memberIndex] != null && mMembers[memberIndex].Actor != null)
             {
                 mLastClickModelTime = Time.time;
 
-                mCurMember = mMembers[num];
+                mCurMember = mMembers[memberIndex];
                 DisActiveGo(HighlightGo);
                 HighlightGo = select;
                 ActiveGo(HighlightGo); base.StartCoroutine(MoveAttrScrollToStart());
@@ -2399,20 +2399,20 @@ public class UITeamChoosePage : UIBasePage
                 {
                     return;
                 }
-                bool flag = false;
-                List<PlayerActor> list = mLocal.FellowInventory.GetAllFellow();
-                if (list != null)
+                bool hasIdleFellow = false;
+                List<PlayerActor> fellows = mLocal.FellowInventory.GetAllFellow();
+                if (fellows != null)
                 {
-                    for (int i = 0; i < list.Count; i++)
+                    for (int i = 0; i < fellows.Count; i++)
                     {
-                        if (!list[i].PrepareFight)
+                        if (!fellows[i].PrepareFight)
                         {
-                            flag = true;
+                            hasIdleFellow = true;
                             break;
                         }
                     }
                 }
-                if (!flag)
+                if (!hasIdleFellow)
                 {
                     UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_BUILDTEAM_NO_OTHER_FELLOW"));
                     return;
@@ -2511,20 +2511,20 @@ public class UITeamChoosePage : UIBasePage
     /// </summary>
     void OnClickChangeHero()
     {
-        bool flag = false;
-        List<PlayerActor> list = mLocal.FellowInventory.GetAllFellow();
-        if (list != null)
+        bool hasIdleFellow = false;
+        List<PlayerActor> fellows = mLocal.FellowInventory.GetAllFellow();
+        if (fellows != null)
         {
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < fellows.Count; i++)
             {
-                if (!list[i].PrepareFight)
+                if (!fellows[i].PrepareFight)
                 {
-                    flag = true;
+                    hasIdleFellow = true;
                     break;
                 }
             }
         }
-        if (!flag)
+        if (!hasIdleFellow)
         {
             UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_BUILDTEAM_NO_OTHER_FELLOW"));
             return;
@@ -3451,16 +3451,16 @@ public class UITeamChoosePage : UIBasePage
             for (int j = 6 - mEquipsForDress.Count; j > 0; j--)
             {
                 data.ClassifyEquipByGroup();
-                List<EquipItemNew> list = data.GetMaxFightPowerGroupEquip(mCurMember.Actor, j);
-                if (list == null || list.Count == 0)
+                List<EquipItemNew> groupEquips = data.GetMaxFightPowerGroupEquip(mCurMember.Actor, j);
+                if (groupEquips == null || groupEquips.Count == 0)
                 {
                     continue;
                 }
                 // Advances the outer slot counter by the number of pieces just taken, so a group
                 // of 3 uses 3 of the 6 slots.
-                i = i + list.Count - 1;
+                i = i + groupEquips.Count - 1;
 
-                mEquipsForDress.AddRange(list);
+                mEquipsForDress.AddRange(groupEquips);
             }
         }
         return mEquipsForDress;
@@ -3498,7 +3498,7 @@ public class UITeamChoosePage : UIBasePage
         List<EquipItemNew> res = new List<EquipItemNew>();
         for (int i = 0; i < newEquip.Count; i++)
         {
-            bool flag = false;
+            bool wasWorn = false;
             for (int j = 0; j < oldEquip.Count; j++)
             {
                 if (oldEquip[j] == null)
@@ -3507,11 +3507,11 @@ public class UITeamChoosePage : UIBasePage
                 }
                 if (oldEquip[j].EquipID == newEquip[i].EquipID)
                 {
-                    flag = true;
+                    wasWorn = true;
                     break;
                 }
             }
-            if (!flag)
+            if (!wasWorn)
                 res.Add(newEquip[i]);
         }
         return res;
@@ -3601,8 +3601,8 @@ public class UITeamChoosePage : UIBasePage
             }
         }
         mRequesting = true;
-        int flag = 0;
-        int numFlag = 0;
+        int matchCount = 0;
+        int emptyMatchCount = 0;
         for (int i = 0; i < CabinNum.Count; i++)
         {
             int preID = mCurMember.Actor.AdjutantData.CurAdjutantCabinItems[i].AdjutantFellowID;
@@ -3610,14 +3610,14 @@ public class UITeamChoosePage : UIBasePage
             {
                 if (preID == 0)
                 {
-                    numFlag++;
+                    emptyMatchCount++;
                 }
-                flag++;
+                matchCount++;
             }
         }
         // When all 4 choices already match and at least one of them is an empty seat, nothing can
         // be added and only the message is shown.
-        if (flag == 4 && numFlag != 0)
+        if (matchCount == 4 && emptyMatchCount != 0)
         {
             UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_ADJUTANT_NO_CAN_ADD"));
         }
@@ -4420,8 +4420,8 @@ public class UITeamChoosePage : UIBasePage
         Vector2 moveDelta = UIEventTriggerListener.currentEventData.delta;
         if (moveDelta.x > 2 || moveDelta.x < -2)
         {
-            Vector3 temp = mPlatForm.transform.eulerAngles;
-            mPlatForm.transform.eulerAngles = new Vector3(temp.x, temp.y - moveDelta.x / 5f, temp.z);
+            Vector3 angles = mPlatForm.transform.eulerAngles;
+            mPlatForm.transform.eulerAngles = new Vector3(angles.x, angles.y - moveDelta.x / 5f, angles.z);
         }
     }
 
@@ -4541,28 +4541,28 @@ public class UITeamChoosePage : UIBasePage
     private void ShowCommonAttrChange(int changeFlag)
     {
         GameObject GrpWholeProperty;
-        GameObject go1;
+        GameObject lineGo;
         if (mMidType == MID_TYPE_EQUIP)
         {
             GrpWholeProperty = GrpProperty;
-            go1 = GrpLine;
+            lineGo = GrpLine;
         }
         else
         {
             GrpWholeProperty = FindElementGo(mGrpAdjutantMiddlePart, "GrpMiddle/GrpPropertyChange");
-            go1 = FindElementGo(GrpWholeProperty, "GrpLine");
+            lineGo = FindElementGo(GrpWholeProperty, "GrpLine");
         }
 
         SetDeltaFightForce();
-        GameObject go2;
+        GameObject suitGo;
         if (changeFlag == 4)
         {
             SetAdjutantChange();
         }
         else
         {
-            go2 = FindElementGo(mGrpAdjutantMiddlePart, "GrpMiddle/GrpPropertyChange/GrpSuit");
-            DisActiveGo(go2);
+            suitGo = FindElementGo(mGrpAdjutantMiddlePart, "GrpMiddle/GrpPropertyChange/GrpSuit");
+            DisActiveGo(suitGo);
         }
         // A crew change with no attribute delta hides the panel entirely.
         if (changeFlag == 4 && deltaAttr.Count == 0)
@@ -4573,7 +4573,7 @@ public class UITeamChoosePage : UIBasePage
         {
             ActiveGo(GrpWholeProperty);
         }
-        ActiveGo(go1);
+        ActiveGo(lineGo);
         if (AttrAnim == null)
         {
             AttrAnim = GrpWholeProperty.GetComponent<Animator>();
@@ -4582,15 +4582,15 @@ public class UITeamChoosePage : UIBasePage
         GameObject GrpGuZhan = FindElementGo(GrpWholeProperty, "GrpFighting");
         Text lblGuZhan = FindElement<Text>(GrpWholeProperty, "GrpFighting/LblValue/Value");
 
-        GameObject go4 = FindElementGo(GrpIncreaseFightAnimGo, "GrpFightUp/GrpGreen");
-        GameObject go5 = FindElementGo(GrpIncreaseFightAnimGo, "GrpFightUp/GrpRed");
+        GameObject greenGo = FindElementGo(GrpIncreaseFightAnimGo, "GrpFightUp/GrpGreen");
+        GameObject redGo = FindElementGo(GrpIncreaseFightAnimGo, "GrpFightUp/GrpRed");
 
         if (deltaFighForce > 0)
         {
             ActiveGo(GrpGuZhan);
             ActiveGo(GrpIncreaseFightAnimGo);
-            ActiveGo(go4);
-            DisActiveGo(go5);
+            ActiveGo(greenGo);
+            DisActiveGo(redGo);
             Text lblFight = FindElement<Text>(GrpIncreaseFightAnimGo, "GrpFightUp/GrpGreen/Fight");
             lblFight.text = deltaFighForce.ToString();
             lblGuZhan.gameObject.SetActive(true);
@@ -4600,8 +4600,8 @@ public class UITeamChoosePage : UIBasePage
         {
             ActiveGo(GrpGuZhan);
             ActiveGo(GrpIncreaseFightAnimGo);
-            ActiveGo(go5);
-            DisActiveGo(go4);
+            ActiveGo(redGo);
+            DisActiveGo(greenGo);
             Text lblFight = FindElement<Text>(GrpIncreaseFightAnimGo, "GrpFightUp/GrpRed/Fight");
             lblFight.text = deltaFighForce.ToString();
             lblGuZhan.gameObject.SetActive(true);
@@ -4624,7 +4624,7 @@ public class UITeamChoosePage : UIBasePage
 
         if (changeFlag == 3 || deltaAttr.Count == 0)
         {
-            DisActiveGo(go1);
+            DisActiveGo(lineGo);
             DisActiveGo(GrpComProperty);
         }
         else
@@ -4661,19 +4661,19 @@ public class UITeamChoosePage : UIBasePage
             // the row named plain "Item".
             for (int i = count - deltaAttr.Count, j = 0; j < i; j++)
             {
-                string str = string.Empty;
+                string itemName = string.Empty;
                 int index = count - j - 1;
                 if (index == 0)
                 {
-                    str = "Item";
+                    itemName = "Item";
                 }
                 else
                 {
-                    str = "Item" + index;
+                    itemName = "Item" + index;
                 }
 
 
-                GameObject go = FindElementGo(GrpComProperty, str);
+                GameObject go = FindElementGo(GrpComProperty, itemName);
                 DisActiveGo(go);
             }
         }
