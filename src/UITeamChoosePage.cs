@@ -2728,7 +2728,7 @@ public class UITeamChoosePage : UIBasePage
             {
                 mIndexFightTeamData = UIManager.Instance.PopupAnimLoading();
             }
-            mLocal.FightTeamData.SwitchActorGem(mCurMember.Actor.Gem.WearFellow, (long)0, mCurMember.Actor.Gem.GemID);
+            mLocal.FightTeamData.SwitchActorGem(mCurMember.Actor.Gem.WearFellow, 0L, mCurMember.Actor.Gem.GemID);
         }
         HideGrpTreasure();
     }
