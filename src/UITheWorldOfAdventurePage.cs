@@ -1307,10 +1307,10 @@ public class UITheWorldOfAdventurePage : UIBasePage
 
         var tr = bossRank.transform.Find("BG");
         if (tr != null) {
-            var comp = tr.gameObject.GetComponent<ClickHideSide>();
-            if (comp != null) {
-                comp.IsShow = false;
-                ((RectTransform)comp.transform).anchoredPosition = comp.HidePos;
+            var clickHideSide = tr.gameObject.GetComponent<ClickHideSide>();
+            if (clickHideSide != null) {
+                clickHideSide.IsShow = false;
+                ((RectTransform)clickHideSide.transform).anchoredPosition = clickHideSide.HidePos;
             }
         }
     }
@@ -1598,10 +1598,10 @@ public class UITheWorldOfAdventurePage : UIBasePage
             {
                 sa.gameObject.SetActive(true);
                 sa.sortOrder = SortingOrder + 1;
-                Text text = FindElement<Text>(sa.transform.parent.gameObject, "GrpTitle/Text");
-                if (text != null)
+                Text titleText = FindElement<Text>(sa.transform.parent.gameObject, "GrpTitle/Text");
+                if (titleText != null)
                 {
-                    text.text = dungeonItem.DungeonItem.Name;
+                    titleText.text = dungeonItem.DungeonItem.Name;
                 }
             }
         }
