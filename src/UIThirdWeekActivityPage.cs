@@ -58,15 +58,15 @@ public class UIThirdWeekActivityPage : UIBasePage
 
     public static UIBasePage Creator()
     {
-        UIThirdWeekActivityPage a = UIManager.Instance.UIRoot.AddComponent<UIThirdWeekActivityPage>();
-        a.PageID = (int)UIPageIDs.PAGE_ID_THIRD_WEEK_ACTIVITY;
-        a.PageAnimInType = EGUIPageAnimType.AnchoredPosition;
-        a.PageAnimOutType = EGUIPageAnimType.Disappear;
-        a.IsLoadFromResource = false;
-        a.IsAutoDispose = true;
-        a.IsTop = true;
-        a.StrAssetBundle = new string[] { "ui/activity:SevenDayUIPage" };
-        return a;
+        UIThirdWeekActivityPage page = UIManager.Instance.UIRoot.AddComponent<UIThirdWeekActivityPage>();
+        page.PageID = (int)UIPageIDs.PAGE_ID_THIRD_WEEK_ACTIVITY;
+        page.PageAnimInType = EGUIPageAnimType.AnchoredPosition;
+        page.PageAnimOutType = EGUIPageAnimType.Disappear;
+        page.IsLoadFromResource = false;
+        page.IsAutoDispose = true;
+        page.IsTop = true;
+        page.StrAssetBundle = new string[] { "ui/activity:SevenDayUIPage" };
+        return page;
     }
 
     public override void InitOpenParam()
