@@ -197,7 +197,7 @@ public class UITipsPublicEquipInfoPage : UIBasePage
             // Visible attributes come first, then hidden ones; index i past AttrCount reads
             // HideAttrHave[i - AttrCount].
             int attrCount = mEquipItem.AttrCount + mEquipItem.HideAttrCount;
-            GameObject temp = null;
+            GameObject rowGo = null;
             if(elementSecond != null)
             {
                 for(int i = 0; i < attrCount; i++)
@@ -212,14 +212,14 @@ public class UITipsPublicEquipInfoPage : UIBasePage
                     Transform itemTransform = elementSecond.Find("Item" + i);
                     if(itemTransform == null)
                     {
-                        temp = UnityEngine.Object.Instantiate(elementThird.gameObject) as GameObject;
-                        temp.name = "Item" + i;
-                        temp.transform.SetParent(elementThird.parent);
-                        temp.transform.localScale = elementThird.localScale;
+                        rowGo = UnityEngine.Object.Instantiate(elementThird.gameObject) as GameObject;
+                        rowGo.name = "Item" + i;
+                        rowGo.transform.SetParent(elementThird.parent);
+                        rowGo.transform.localScale = elementThird.localScale;
                     }
                     else
                     {
-                        temp = itemTransform.gameObject;
+                        rowGo = itemTransform.gameObject;
                     }
 
                     string kind = string.Empty;
@@ -246,16 +246,16 @@ public class UITipsPublicEquipInfoPage : UIBasePage
                     {
                         propertyValue = string.Format("+{0:F2}{1}", value, valueSuffix);
                     }
-                    UIUtility.FillText(temp.transform, "Kind", kind);
-                    UIUtility.FillText(temp.transform, "LblProperty", propertyValue);
+                    UIUtility.FillText(rowGo.transform, "Kind", kind);
+                    UIUtility.FillText(rowGo.transform, "LblProperty", propertyValue);
                     // Attributes whose total is zero or below are hidden.
                     if(value > 0)
                     {
-                        temp.SetActive(true);
+                        rowGo.SetActive(true);
                     }
                     else
                     {
-                        temp.SetActive(false);
+                        rowGo.SetActive(false);
                     }
                 }
             }
@@ -283,7 +283,7 @@ public class UITipsPublicEquipInfoPage : UIBasePage
                         // rows are the clones named GrpOnly0, GrpOnly1, ...
                         elementSecond.gameObject.SetActive(false);
 
-                        int index2 = 0;
+                        int onlyIndex = 0;
                         elementThird = elementSecond;
                         foreach(int key in exclusiveAddValue.Keys)
                         {
@@ -291,11 +291,11 @@ public class UITipsPublicEquipInfoPage : UIBasePage
                             {
                                 return;
                             }
-                            Transform itemTransform = element.Find("Attribute/GrpOnly" + index2);
+                            Transform itemTransform = element.Find("Attribute/GrpOnly" + onlyIndex);
                             if (itemTransform == null)
                             {
                                 itemTemp = UnityEngine.Object.Instantiate(elementThird.gameObject) as GameObject;
-                                itemTemp.name = "GrpOnly" + index2;
+                                itemTemp.name = "GrpOnly" + onlyIndex;
                                 itemTemp.transform.SetParent(elementThird.parent);
                                 itemTemp.transform.localScale = elementThird.localScale;
                             }
@@ -331,7 +331,7 @@ public class UITipsPublicEquipInfoPage : UIBasePage
                             {
                                 // Only the first row shows the companion name on its Left side, so
                                 // the name appears once above the list.
-                                if(index2 == 0)
+                                if(onlyIndex == 0)
                                 {
                                     itemTransformChild.gameObject.SetActive(true);
                                     UIUtility.FillText(itemTransformChild, "Name", string.Format(
@@ -346,7 +346,7 @@ public class UITipsPublicEquipInfoPage : UIBasePage
                                 }
                             }
 
-                            index2++;
+                            onlyIndex++;
                         }
                         
                         foreach (int key in exclusiveAddScale.Keys)
@@ -355,11 +355,11 @@ public class UITipsPublicEquipInfoPage : UIBasePage
                             {
                                 return;
                             }
-                            Transform itemTransform = element.Find("Attribute/GrpOnly" + index2);
+                            Transform itemTransform = element.Find("Attribute/GrpOnly" + onlyIndex);
                             if (itemTransform == null)
                             {
                                 itemTemp = UnityEngine.Object.Instantiate(elementThird.gameObject) as GameObject;
-                                itemTemp.name = "GrpOnly" + index2;
+                                itemTemp.name = "GrpOnly" + onlyIndex;
                                 itemTemp.transform.SetParent(elementThird.parent);
                                 itemTemp.transform.localScale = elementThird.localScale;
                             }
@@ -382,7 +382,7 @@ public class UITipsPublicEquipInfoPage : UIBasePage
                             Transform itemTransformChild = itemTemp.transform.Find("Left");
                             if (itemTransformChild != null)
                             {
-                                if (index2 == 0)
+                                if (onlyIndex == 0)
                                 {
                                     itemTransformChild.gameObject.SetActive(true);
                                     UIUtility.FillText(itemTransformChild, "Name", string.Format(
@@ -398,7 +398,7 @@ public class UITipsPublicEquipInfoPage : UIBasePage
                                 }
                             }
 
-                            index2++;
+                            onlyIndex++;
                         }
                     }
                 }
@@ -488,7 +488,7 @@ public class UITipsPublicEquipInfoPage : UIBasePage
                         UIUtility.SetChildVisible(elementThird, false);
                         Transform itemTemplate = elementThird.Find("Item");
                         int index = 0;
-                        temp = null;
+                        rowGo = null;
                         // Each key is the number of worn set pieces needed; every bonus under it
                         // gets a row named Item0, Item1, ... by a running index across all keys.
                         foreach(KeyValuePair<int, List<EquipGroupResultTable.stEquipGroupResultParam>> pair in equipGroupResultTable.data)
@@ -504,14 +504,14 @@ public class UITipsPublicEquipInfoPage : UIBasePage
                                     {
                                         break;
                                     }
-                                    temp = UnityEngine.Object.Instantiate(itemTemplate.gameObject) as GameObject;
-                                    temp.name = itemTemplate.name + index;
-                                    temp.transform.SetParent(itemTemplate.parent);
-                                    temp.transform.localScale = itemTemplate.localScale;
+                                    rowGo = UnityEngine.Object.Instantiate(itemTemplate.gameObject) as GameObject;
+                                    rowGo.name = itemTemplate.name + index;
+                                    rowGo.transform.SetParent(itemTemplate.parent);
+                                    rowGo.transform.localScale = itemTemplate.localScale;
                                 }
                                 else
                                 {
-                                    temp = itemTransform.gameObject;
+                                    rowGo = itemTransform.gameObject;
                                 }
 
                                 // 4个计量里面只有一个生效，所以还是放一起提示，当把所有可能的都解析放上来
@@ -570,9 +570,9 @@ public class UITipsPublicEquipInfoPage : UIBasePage
                                     valueSuffix += "(" + fellowName + ")";
                                 }
 
-                                UIUtility.FillText(temp.transform, "Amount", string.Format(KeywordsMgr.T("MSG_EQUIP_WEAR_GROUP_NUMBER"), needCnt));
-                                UIUtility.FillText(temp.transform, "LblProperty", valueKind + valueSuffix);
-                                temp.SetActive(true);
+                                UIUtility.FillText(rowGo.transform, "Amount", string.Format(KeywordsMgr.T("MSG_EQUIP_WEAR_GROUP_NUMBER"), needCnt));
+                                UIUtility.FillText(rowGo.transform, "LblProperty", valueKind + valueSuffix);
+                                rowGo.SetActive(true);
 
                                 index++;
                             }
@@ -616,14 +616,14 @@ public class UITipsPublicEquipInfoPage : UIBasePage
         // click is ignored.
         if(mItemType == (int)EnumDef.UIPackerPageId.Pack_Equip_ItemId)
         {
-            Dictionary<int, TableBase> dictionary = DataTableMgr.Instance.GetTableByName("equip_combine_new");
-            if(dictionary == null)
+            Dictionary<int, TableBase> combineTables = DataTableMgr.Instance.GetTableByName("equip_combine_new");
+            if(combineTables == null)
             {
                 return;
             }
             EquipCombineNewTable tableRow = null;
             bool exist = false;
-            foreach(TableBase row in dictionary.Values)
+            foreach(TableBase row in combineTables.Values)
             {
                 tableRow = (EquipCombineNewTable)row;
                 if(tableRow.CombineTargetID == itemId)
