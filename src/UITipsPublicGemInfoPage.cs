@@ -170,7 +170,7 @@ public class UITipsPublicGemInfoPage : UIBasePage
 
 		// info
 		grpInfo= FindElement<Transform>("PublicTreasureInfoUIPage/ImgFrame/ImgDetailBG/Mask/List");
-		Transform trans2= null;
+		Transform itemTemplate= null;
 
 		if (grpInfo != null) {
 			// 基础属性
@@ -178,33 +178,33 @@ public class UITipsPublicGemInfoPage : UIBasePage
 			// All rows are hidden first so that only the two stat rows set up below stay visible.
 			// The Item template itself stays hidden.
 			UIUtility.SetChildVisible (trans, false);
-			trans2= grpInfo.Find ("Attribute/GrpAttribute/Item");
-			if (trans != null && trans2 != null) {
-				Transform itemTrans = trans.Find ("Item0");
-				Transform itemTrans2 = trans.Find ("Item1");
+			itemTemplate= grpInfo.Find ("Attribute/GrpAttribute/Item");
+			if (trans != null && itemTemplate != null) {
+				Transform mainRow = trans.Find ("Item0");
+				Transform fightRow = trans.Find ("Item1");
 
-				if (itemTrans == null) {
+				if (mainRow == null) {
 					// Item0 and Item1 are cloned from the Item template only when an earlier fill
 					// has not already created them. Repeated fills reuse them instead of stacking
 					// copies.
-					itemTrans= GameObject.Instantiate (trans2) as Transform;
-					itemTrans.name = "Item0";
-					itemTrans.transform.parent = trans2.transform.parent;
-					itemTrans.transform.localScale = trans2.transform.localScale;
+					mainRow= GameObject.Instantiate (itemTemplate) as Transform;
+					mainRow.name = "Item0";
+					mainRow.transform.parent = itemTemplate.transform.parent;
+					mainRow.transform.localScale = itemTemplate.transform.localScale;
 				}
-				if (itemTrans2 == null) {
-					itemTrans2 = GameObject.Instantiate (trans2) as Transform;
-					itemTrans2.name = "Item1";
-					itemTrans2.transform.parent = trans2.transform.parent;
-					itemTrans2.transform.localScale = trans2.transform.localScale;
+				if (fightRow == null) {
+					fightRow = GameObject.Instantiate (itemTemplate) as Transform;
+					fightRow.name = "Item1";
+					fightRow.transform.parent = itemTemplate.transform.parent;
+					fightRow.transform.localScale = itemTemplate.transform.localScale;
 				}
-				itemTrans.gameObject.SetActive (true);
-				itemTrans2.gameObject.SetActive (true);
+				mainRow.gameObject.SetActive (true);
+				fightRow.gameObject.SetActive (true);
 
-				UIUtility.FillText (itemTrans, "Kind", PlayerActorUtil.GetAttrName (mGemItem.MainAttrType));
-				UIUtility.FillText (itemTrans, "LblProperty", PlayerActorUtil.GetAttrValueDes(mGemItem.MainAttrType, mGemItem.GetAttr(mGemItem.MainAttrType), 0));
-				UIUtility.FillText (itemTrans2, "Kind", PlayerActorUtil.GetAttrName (mGemItem.FightAttrType));
-				UIUtility.FillText (itemTrans2, "LblProperty", PlayerActorUtil.GetAttrValueDes(mGemItem.FightAttrType, mGemItem.GetAttr(mGemItem.FightAttrType), 0));
+				UIUtility.FillText (mainRow, "Kind", PlayerActorUtil.GetAttrName (mGemItem.MainAttrType));
+				UIUtility.FillText (mainRow, "LblProperty", PlayerActorUtil.GetAttrValueDes(mGemItem.MainAttrType, mGemItem.GetAttr(mGemItem.MainAttrType), 0));
+				UIUtility.FillText (fightRow, "Kind", PlayerActorUtil.GetAttrName (mGemItem.FightAttrType));
+				UIUtility.FillText (fightRow, "LblProperty", PlayerActorUtil.GetAttrValueDes(mGemItem.FightAttrType, mGemItem.GetAttr(mGemItem.FightAttrType), 0));
 			}
 
 			//  额外属性激活
@@ -214,31 +214,31 @@ public class UITipsPublicGemInfoPage : UIBasePage
 				// fails as soon as a second row is needed.
 				GameObject otemplate = FindElementGo (trans.gameObject, "Item0");
 				for(int i =0 ; i < mGemItem.ExtraAttrStar.Count; i++) {
-					GameObject obj = FindElementGo (trans.gameObject,"Item"+i);
-					if (obj == null) {
-						obj = GameObject.Instantiate (otemplate) as GameObject;
-						obj.transform.parent = otemplate.transform.parent;
-						obj.transform.localPosition = Vector3.zero;
-						obj.transform.localScale = Vector3.one;
-						obj.name = "Item" + i;
+					GameObject rowGo = FindElementGo (trans.gameObject,"Item"+i);
+					if (rowGo == null) {
+						rowGo = GameObject.Instantiate (otemplate) as GameObject;
+						rowGo.transform.parent = otemplate.transform.parent;
+						rowGo.transform.localPosition = Vector3.zero;
+						rowGo.transform.localScale = Vector3.one;
+						rowGo.name = "Item" + i;
 					}
 
-					string str = mGemItem.GetExtraAttrDes (mGemItem.ExtraAttrStar[i]);
+					string extraDes = mGemItem.GetExtraAttrDes (mGemItem.ExtraAttrStar[i]);
 					// The row height grows by 30 for every 15 characters of text, e.g. 40
 					// characters give (40/15 + 1) * 30 = 90.
-					obj.GetComponent<LayoutElement>().preferredHeight = (float)((str.Length/15 + 1)* 30);
+					rowGo.GetComponent<LayoutElement>().preferredHeight = (float)((extraDes.Length/15 + 1)* 30);
 
 
-					Text des1 = FindElement<Text>(obj, "Level");
-					FillText (des1, string.Format(KeywordsMgr.T("MSG_GEM_ACTIVE_LEVEL"), mGemItem.ExtraAttrStar[i]));
+					Text levelText = FindElement<Text>(rowGo, "Level");
+					FillText (levelText, string.Format(KeywordsMgr.T("MSG_GEM_ACTIVE_LEVEL"), mGemItem.ExtraAttrStar[i]));
 					// Only a real gem (opened with gemId) marks reached levels in the dark colour;
 					// a plain item always shows every level greyed.
-					SetTextColor (des1, mIsGem, mGemItem.Level >= mGemItem.ExtraAttrStar[i]);
+					SetTextColor (levelText, mIsGem, mGemItem.Level >= mGemItem.ExtraAttrStar[i]);
 
-					Text des2 = FindElement<Text>(obj, "LblProperty");
-					FillText (des2, str);
-					SetTextColor (des2, mIsGem, mGemItem.Level >= mGemItem.ExtraAttrStar[i]);
-					ActiveGo (obj);
+					Text propertyText = FindElement<Text>(rowGo, "LblProperty");
+					FillText (propertyText, extraDes);
+					SetTextColor (propertyText, mIsGem, mGemItem.Level >= mGemItem.ExtraAttrStar[i]);
+					ActiveGo (rowGo);
 				}
 				// The rows reused from an earlier fill may be more than this gem needs. Every row
 				// from ExtraAttrStar.Count up to the current child count is hidden so stale text
