@@ -197,82 +197,82 @@ public class UITipsPublicShipInfoPage : UIBasePage
 
 		// info
 		trans= FindElement<Transform>("PublicShipInfoUIPage/ImgFrame/ImgDetailBG/Mask/List");
-		Transform trans1= null;
-		Transform trans2= null;
+		Transform sectionTrans= null;
+		Transform itemTemplate= null;
 
 		if (trans != null) {
 			// 基础属性激活
-			trans1 = trans.Find ("Attribute/GrpAttribute");
+			sectionTrans = trans.Find ("Attribute/GrpAttribute");
 			// Rows are hidden before refilling so leftovers from a longer list stay hidden. This
 			// includes the Item0 template whenever the list is empty.
-			UIUtility.SetChildVisible (trans1, false);
-			if (trans1 != null) {
-				trans2= trans1.Find ("Item0");
+			UIUtility.SetChildVisible (sectionTrans, false);
+			if (sectionTrans != null) {
+				itemTemplate= sectionTrans.Find ("Item0");
 				// Existing Item0..ItemN rows are reused and only missing ones are cloned from
 				// Item0. Without Item0 no stat row is shown at all.
-				GameObject[] tmp = new GameObject[mShipItem.ShipAttList.Count];
+				GameObject[] rows = new GameObject[mShipItem.ShipAttList.Count];
 				for (int i = 0;i<mShipItem.ShipAttList.Count;i++) {
-					if (trans2 == null)
+					if (itemTemplate == null)
 						break;
-					Transform tmpTrans = trans1.Find ("Item" + i);
-					if (tmpTrans == null) {
-						tmp [i] = GameObject.Instantiate (trans2.gameObject) as GameObject;
-						tmp [i].name = "Item" + i;
-						tmp [i].transform.parent = trans2.parent;
-						tmp [i].transform.localScale = trans2.localScale;
+					Transform existingRow = sectionTrans.Find ("Item" + i);
+					if (existingRow == null) {
+						rows [i] = GameObject.Instantiate (itemTemplate.gameObject) as GameObject;
+						rows [i].name = "Item" + i;
+						rows [i].transform.parent = itemTemplate.parent;
+						rows [i].transform.localScale = itemTemplate.localScale;
 					} else {
-						tmp [i] = tmpTrans.gameObject;
+						rows [i] = existingRow.gameObject;
 					}
-					tmp [i].SetActive (true);
-					UIUtility.FillText (tmp [i].transform, "Level", string.Format(KeywordsMgr.T("MSG_STAR"),mShipItem.ShipAttList [i].ShipLevel)) ;
-					UIUtility.FillText (tmp [i].transform, "LblProperty", mShipItem.ShipAttList [i].Des) ;
+					rows [i].SetActive (true);
+					UIUtility.FillText (rows [i].transform, "Level", string.Format(KeywordsMgr.T("MSG_STAR"),mShipItem.ShipAttList [i].ShipLevel)) ;
+					UIUtility.FillText (rows [i].transform, "LblProperty", mShipItem.ShipAttList [i].Des) ;
 				}
 			}
 
 			// 技能
-			trans1 = trans.Find ("Skill");
+			sectionTrans = trans.Find ("Skill");
 			// Only the first skill is shown. With no skills, the section keeps whatever the prefab
 			// holds.
-			if (trans1 != null && mShipItem.ShipSkillList.Count > 0) {
+			if (sectionTrans != null && mShipItem.ShipSkillList.Count > 0) {
 				ShipSkillData data = mShipItem.ShipSkillList [0];
-				Transform transIcon = trans1.Find ("GrpSkill/Skill/Mask/ImgSkill");
+				Transform transIcon = sectionTrans.Find ("GrpSkill/Skill/Mask/ImgSkill");
 				if( transIcon != null && transIcon.GetComponent<Image>() != null ) {
 					transIcon.GetComponent<Image>().sprite = UIUtility.LoadSkillSprite (data.IconName);
 				}
-				UIUtility.FillText (trans1, "GrpSkill/Name", data.Name) ;
-				UIUtility.FillText (trans1, "GrpSkill/LblProperty", data.Description) ;
+				UIUtility.FillText (sectionTrans, "GrpSkill/Name", data.Name) ;
+				UIUtility.FillText (sectionTrans, "GrpSkill/LblProperty", data.Description) ;
 			}
 
 			// 部件
-			trans1 = trans.Find ("Part");
-			if (trans1 != null) {
+			sectionTrans = trans.Find ("Part");
+			if (sectionTrans != null) {
 				// Part rows follow the same rule: hide all, then reuse or clone from Item0 for
 				// each part.
-				UIUtility.SetChildVisible (trans1.Find("GrpPart"), false);
+				UIUtility.SetChildVisible (sectionTrans.Find("GrpPart"), false);
 				if (mShipItem.ShipParts.Count > 0) {
-					trans2= trans1.Find ("GrpPart/Item0");
-					GameObject obj = null;
+					itemTemplate= sectionTrans.Find ("GrpPart/Item0");
+					GameObject partGo = null;
 					for (int i = 0; i < mShipItem.ShipParts.Count; i++) {
-						if (trans2 == null)
+						if (itemTemplate == null)
 							break;
-						Transform tmpTrans = trans1.Find ("GrpPart/Item"+i);
-						if( tmpTrans == null ) {
-							obj = GameObject.Instantiate( trans2.gameObject ) as GameObject;
-							obj.name = "Item" + i;
-							obj.transform.parent = trans2.parent;
-							obj.transform.localScale = trans2.localScale;
+						Transform existingRow = sectionTrans.Find ("GrpPart/Item"+i);
+						if( existingRow == null ) {
+							partGo = GameObject.Instantiate( itemTemplate.gameObject ) as GameObject;
+							partGo.name = "Item" + i;
+							partGo.transform.parent = itemTemplate.parent;
+							partGo.transform.localScale = itemTemplate.localScale;
 						} else {
-							obj = tmpTrans.gameObject ;
+							partGo = existingRow.gameObject ;
 						}
-						UIUtility.FillText (obj.transform, "LblProperty", string.Format("{0}：{1}", mShipItem.ShipParts[i].Name, mShipItem.ShipParts[i].Des)) ;
-						obj.SetActive (true);
+						UIUtility.FillText (partGo.transform, "LblProperty", string.Format("{0}：{1}", mShipItem.ShipParts[i].Name, mShipItem.ShipParts[i].Des)) ;
+						partGo.SetActive (true);
 					}
 				}
 			}
 
 			// 背景故事
-			trans1 = trans.Find ("Story/GrpStory");
-			UIUtility.FillText (trans1, "Text", mShipItem.BackGroundDes);
+			sectionTrans = trans.Find ("Story/GrpStory");
+			UIUtility.FillText (sectionTrans, "Text", mShipItem.BackGroundDes);
 		}
 	}	
 
