@@ -1217,10 +1217,10 @@ public class UITreasureShipGame : UIBasePage
         Int32 len = ItemList.Count;
         if(len >= CountCaptainRewardsWinMin) 
         {
-            Text text = FindElement<Text>(CountCaptainRewardsItemPage, "BG/Text");
-            if(text != null)
+            Text countText = FindElement<Text>(CountCaptainRewardsItemPage, "BG/Text");
+            if(countText != null)
             {
-                FillText(text, len);
+                FillText(countText, len);
             }
             for(int i = 0; i < ItemList.Count; i++)
             {
