@@ -66,14 +66,14 @@ public class UITreasureViewPart : UIBasePage
 
     private void FillTitle()
     {
-        Text text = FindElement<Text>(GrpFrame, "LblTitle");
+        Text titleText = FindElement<Text>(GrpFrame, "LblTitle");
     }
 
     private void FillItemList()
     {
-        GameObject list = FindElementGo(GrpFrame, "Mask/List");
+        GameObject listGo = FindElementGo(GrpFrame, "Mask/List");
 
-        GameObject item0 = null;
+        GameObject itemTemplate = null;
         // The preview array's order fixes each item's index, which names the cloned object and is
         // passed to the click handler.
         VirtualItem[] vi = GameMgr.Instance.LocalPlayerInfo.GemMgr.PreView;
@@ -81,7 +81,7 @@ public class UITreasureViewPart : UIBasePage
         // Hide clones from an earlier fill; the current ones are shown again below.
         foreach (string grp in new string[] { "List0", "List1", "List2" })
         {
-            GameObject grpGo = FindElementGo(list, grp);
+            GameObject grpGo = FindElementGo(listGo, grp);
             if (grpGo == null)
             {
                 continue;
@@ -106,33 +106,33 @@ public class UITreasureViewPart : UIBasePage
             {   // 魂石
                 // Each group has a template Item0 under its own list; the template stays hidden
                 // and clones are made beside it.
-                item0 = FindElementGo(list, "List1/Item0");
+                itemTemplate = FindElementGo(listGo, "List1/Item0");
             }
             else if (vi[i].Type == (int)EnumItemType.SoulMixFragment)
             {  // 碎片
-                item0 = FindElementGo(list, "List0/Item0");
+                itemTemplate = FindElementGo(listGo, "List0/Item0");
             }
             else
             {
-                item0 = FindElementGo(list, "List2/Item0");
+                itemTemplate = FindElementGo(listGo, "List2/Item0");
             }
 
-            UIBasePage.DisActiveGo(item0);
+            UIBasePage.DisActiveGo(itemTemplate);
 
-            if (item0 == null)
+            if (itemTemplate == null)
             {
                 continue;
             }
 
             // Clones are reused by name on refills, so listeners are added only once; the name
             // uses the overall index, so numbering within a group can skip values.
-            GameObject itemGo = FindElementGo(item0.transform.parent.gameObject, "Item" + i);
+            GameObject itemGo = FindElementGo(itemTemplate.transform.parent.gameObject, "Item" + i);
             if (itemGo == null)
             {
-                itemGo = GameObject.Instantiate(item0) as GameObject;
+                itemGo = GameObject.Instantiate(itemTemplate) as GameObject;
                 itemGo.name = "Item" + i;
-                itemGo.transform.SetParent(item0.transform.parent);
-                itemGo.transform.localScale = item0.transform.localScale;
+                itemGo.transform.SetParent(itemTemplate.transform.parent);
+                itemGo.transform.localScale = itemTemplate.transform.localScale;
 
                 Image img = FindElement<Image>(itemGo, "ImgIcon");
                 if (img != null)
@@ -142,14 +142,14 @@ public class UITreasureViewPart : UIBasePage
 
                 // As in the snatch page, a missing ImgIcon throws here despite the null check
                 // above.
-                Button btn0 = img.GetComponent<Button>();
-                if (btn0 == null)
+                Button iconButton = img.GetComponent<Button>();
+                if (iconButton == null)
                 {
-                    btn0 = img.gameObject.AddComponent<Button>();
+                    iconButton = img.gameObject.AddComponent<Button>();
                 }
 
                 int index = i;
-                AddButtonEventListener(btn0, delegate(Button b) { OnClickItem(b, index); });
+                AddButtonEventListener(iconButton, delegate(Button b) { OnClickItem(b, index); });
             }
 
             // 设置物品
@@ -157,7 +157,7 @@ public class UITreasureViewPart : UIBasePage
             FillItem(itemGo, vi[i]);
         }
     }
-    private void OnClickItem(Button btn, int num)
+    private void OnClickItem(Button btn, int index)
     {
         VirtualItem[] vi = GameMgr.Instance.LocalPlayerInfo.GemMgr.PreView;
         if (vi == null)
@@ -166,9 +166,9 @@ public class UITreasureViewPart : UIBasePage
         }
         // The index is checked against the current preview array, which may have shrunk since the
         // button was bound.
-        if (num >= 0 && num < vi.Length)
+        if (index >= 0 && index < vi.Length)
         {
-            UIMessage.Instance.ShowDetailInfo(vi[num], btn.GetComponent<RectTransform>());
+            UIMessage.Instance.ShowDetailInfo(vi[index], btn.GetComponent<RectTransform>());
         }
     }
     private void FillItem(GameObject item, VirtualItem vi)
