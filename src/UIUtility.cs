@@ -142,12 +142,12 @@ public static class UIUtility
         {
             // The colour string is read as "#RRGGBB" from fixed offsets, so a leading '#' is
             // required. Any alpha digits are ignored, and a shorter string throws.
-            string temp = flag.Color.Substring(1, 2);
-            int r = Convert.ToInt32(temp, 16);
-            temp = flag.Color.Substring(3, 2);
-            int g = Convert.ToInt32(temp, 16);
-            temp = flag.Color.Substring(5, 2);
-            int b = Convert.ToInt32(temp, 16);
+            string hexPair = flag.Color.Substring(1, 2);
+            int r = Convert.ToInt32(hexPair, 16);
+            hexPair = flag.Color.Substring(3, 2);
+            int g = Convert.ToInt32(hexPair, 16);
+            hexPair = flag.Color.Substring(5, 2);
+            int b = Convert.ToInt32(hexPair, 16);
 
             colorImg.color = new Color(r / 255f, g / 255f, b / 255f);
         }
@@ -187,12 +187,12 @@ public static class UIUtility
         {
             // The same fixed-offset "#RRGGBB" parse as FillGuildFlag. The alpha byte of the
             // default "#F74737FF" is dropped.
-            string temp = colorName.Substring(1, 2);
-            int r = Convert.ToInt32(temp, 16);
-            temp = colorName.Substring(3, 2);
-            int g = Convert.ToInt32(temp, 16);
-            temp = colorName.Substring(5, 2);
-            int b = Convert.ToInt32(temp, 16);
+            string hexPair = colorName.Substring(1, 2);
+            int r = Convert.ToInt32(hexPair, 16);
+            hexPair = colorName.Substring(3, 2);
+            int g = Convert.ToInt32(hexPair, 16);
+            hexPair = colorName.Substring(5, 2);
+            int b = Convert.ToInt32(hexPair, 16);
 
             bgImg.color = new Color(r / 255f, g / 255f, b / 255f);
         }
@@ -252,12 +252,12 @@ public static class UIUtility
         if (colorImg != null)
         {
             // The same fixed-offset "#RRGGBB" parse. Only the first three bytes are used.
-            string temp = colorName.Substring(1, 2);
-            int r = Convert.ToInt32(temp, 16);
-            temp = colorName.Substring(3, 2);
-            int g = Convert.ToInt32(temp, 16);
-            temp = colorName.Substring(5, 2);
-            int b = Convert.ToInt32(temp, 16);
+            string hexPair = colorName.Substring(1, 2);
+            int r = Convert.ToInt32(hexPair, 16);
+            hexPair = colorName.Substring(3, 2);
+            int g = Convert.ToInt32(hexPair, 16);
+            hexPair = colorName.Substring(5, 2);
+            int b = Convert.ToInt32(hexPair, 16);
 
             colorImg.color = new Color(r / 255f, g / 255f, b / 255f);
         }
@@ -573,14 +573,14 @@ public static class UIUtility
             int level = GemItem.GetGemQuality(id);
             if (level >= 5)
             {
-                int temp = 1;
+                int gemQuality = 1;
                 ItemTable tableItemExtended = DataTableMgr.Instance.GetItemTable(id);
                 if (tableItemExtended != null)
                 {
-                    temp = tableItemExtended.Quality;
+                    gemQuality = tableItemExtended.Quality;
                 }
 
-                imgFrame.sprite = ResMgr.Instance.LoadSprite("ui/comm/framelib", "border_treasure_" + temp);
+                imgFrame.sprite = ResMgr.Instance.LoadSprite("ui/comm/framelib", "border_treasure_" + gemQuality);
             }
             else
             {
@@ -990,9 +990,8 @@ public static class UIUtility
 
     public static string GetQualityName(string name, int quality)
     {
-        string str = string.Format("<color={0}>{1}{2}</color>",
+        return string.Format("<color={0}>{1}{2}</color>",
             EnumInfo.FontColorInfo.ColorQualitiy[PlayerActorUtil.GetQualityRank(quality) - 1], name, PlayerActorUtil.GetQualityNameTail(quality));
-        return str;
     }
 
     [NoToLua]
@@ -1067,13 +1066,13 @@ public static class UIUtility
                 int tempNum = localNum % 10000 / 1000;
                 if (tempNum == 0)
                 {
-                    int num = localNum / 10000;
-                    localShowStr = num.ToString() + KeywordsMgr.T("MSG_WAN");
+                    int tenThousands = localNum / 10000;
+                    localShowStr = tenThousands.ToString() + KeywordsMgr.T("MSG_WAN");
                 }
                 else
                 {
-                    int num = localNum / 10000;
-                    localShowStr = num.ToString() + "." + tempNum.ToString() + KeywordsMgr.T("MSG_WAN");
+                    int tenThousands = localNum / 10000;
+                    localShowStr = tenThousands.ToString() + "." + tempNum.ToString() + KeywordsMgr.T("MSG_WAN");
                 }
             }
             else
@@ -1457,27 +1456,27 @@ public static class UIUtility
                     {
                         // Earlier slots get the higher tier: with starNum 8, slots 0 and 1 give
                         // (8-0-1)/6+1 = 2 and (8-1-1)/6+1 = 2, and slots 2 to 7 give tier 1.
-                        int num1 = (starNum - i - 1) / 6 + 1;
-                        // num2 is the tier minus 3 and is only used above 18 stars. With starNum
+                        int tier = (starNum - i - 1) / 6 + 1;
+                        // moonTier is the tier minus 3 and is only used above 18 stars. With starNum
                         // 20, slot 0 gives 19/6+1-3 = 1 (moon 1), while slot 2 gives 17/6+1-3 = 0,
                         // so that slot is hidden.
-                        int num2 = (starNum - i - 1) / 6 + 1 - 3;
+                        int moonTier = (starNum - i - 1) / 6 + 1 - 3;
                         
                         // Up to 18 stars, tiers 1 to 3 use the star sprites. Above 18, every slot
                         // whose tier is 3 or lower is hidden, and the rest show moon sprites.
                         if (starNum <= 18)
                         {
-                            imgIcon.sprite = ResMgr.Instance.LoadSprite("ui/comm/framelib", "icon_star" + num1);
+                            imgIcon.sprite = ResMgr.Instance.LoadSprite("ui/comm/framelib", "icon_star" + tier);
                         }
                         else
                         {
-                            if (num2 == 0)
+                            if (moonTier == 0)
                             {
                                 star[i].SetActive(false);
                             }
                             else
                             {
-                                imgIcon.sprite = ResMgr.Instance.LoadSprite("ui/comm/framelib", "icon_moon0" + num2);
+                                imgIcon.sprite = ResMgr.Instance.LoadSprite("ui/comm/framelib", "icon_moon0" + moonTier);
                             }
                         }
                     }
@@ -1503,21 +1502,21 @@ public static class UIUtility
                 {
                     // This is the same tier rule as FillFellowStar, shifted by "from". With
                     // starNum 8, index 0 and from 0, it gives (8-1)/6+1 = 2.
-                    int num1 = (starNum - (index + 1 - from)) / 6 + 1;
-                    int num2 = (starNum - (index + 1 - from)) / 6 + 1 - 3;
+                    int tier = (starNum - (index + 1 - from)) / 6 + 1;
+                    int moonTier = (starNum - (index + 1 - from)) / 6 + 1 - 3;
                     if (starNum <= 18)
                     {
-                        imgIcon.sprite = ResMgr.Instance.LoadSprite("ui/fellowstar", "Fellow_star0" + num1);
+                        imgIcon.sprite = ResMgr.Instance.LoadSprite("ui/fellowstar", "Fellow_star0" + tier);
                     }
                     else
                     {
-                        if (num2 == 0)
+                        if (moonTier == 0)
                         {
                             starGo.SetActive(false);
                         }
                         else
                         {
-                            imgIcon.sprite = ResMgr.Instance.LoadSprite("ui/fellowstar", "Fellow_moon0" + num2);
+                            imgIcon.sprite = ResMgr.Instance.LoadSprite("ui/fellowstar", "Fellow_moon0" + moonTier);
                         }
                     }
                 }
@@ -1540,21 +1539,21 @@ public static class UIUtility
                 {
                     // This is the same tier rule as FillNewStar. Slots that would be hidden there
                     // show the "Dungeon_starbg2" background here instead.
-                    int num1 = (starNum - (index + 1)) / 6 + 1;
-                    int num2 = (starNum - (index + 1)) / 6 + 1 - 3;
+                    int tier = (starNum - (index + 1)) / 6 + 1;
+                    int moonTier = (starNum - (index + 1)) / 6 + 1 - 3;
                     if (starNum <= 18)
                     {
-                        imgIcon.sprite = ResMgr.Instance.LoadSprite("ui/fellowstar", "Fellow_star0" + num1);
+                        imgIcon.sprite = ResMgr.Instance.LoadSprite("ui/fellowstar", "Fellow_star0" + tier);
                     }
                     else
                     {
-                        if (num2 == 0)
+                        if (moonTier == 0)
                         {
                             imgIcon.sprite = ResMgr.Instance.LoadSprite("ui/fellowstar", "Dungeon_starbg2");
                         }
                         else
                         {
-                            imgIcon.sprite = ResMgr.Instance.LoadSprite("ui/fellowstar", "Fellow_moon0" + num2);
+                            imgIcon.sprite = ResMgr.Instance.LoadSprite("ui/fellowstar", "Fellow_moon0" + moonTier);
                         }
                     }
                 }
@@ -2041,10 +2040,10 @@ public static class UIUtility
                 // AllFellowToPeaceID.
                 if (GameMgr.Instance.LocalPlayerInfo.FellowInventory.ContainsID(item.ID))
                 {
-                    int num = DataTableMgr.Instance.GetHeroCombineStoneNum(item.ID);
+                    int stoneCount = DataTableMgr.Instance.GetHeroCombineStoneNum(item.ID);
                     // Id 10000 plus the fellow id is assumed to be that fellow's stone item.
                     VirtualItem heroStone = VirtualItem.Creator(10000 + item.ID);
-                    heroStone.Count = num;
+                    heroStone.Count = stoneCount;
                     GameMgr.Instance.LocalPlayerInfo.Inventory.AddItem(heroStone);
                     playerInfo.FellowInventory.AllFellowToPeaceID.Add(item.ID);
                 }
@@ -2340,16 +2339,16 @@ public static class UIUtility
         Material material = new Material(spriteGreyMask);
         material.name = img.name;
         img.material = material;
-        MaskGrey s = img.gameObject.AddComponent<MaskGrey>();
+        MaskGrey maskGrey = img.gameObject.AddComponent<MaskGrey>();
 
-        s.Radius = 0.045f;
-        s.Relocation();
+        maskGrey.Radius = 0.045f;
+        maskGrey.Relocation();
         // The rect limits are the top and bottom edges of trans, measured from the world origin in
         // trans's local space.
         Vector3 cPos = trans.InverseTransformPoint(Vector3.zero);
         float maxY = -trans.rect.height / 2 - cPos.y;
         float minY = trans.rect.height / 2 - cPos.y;
-        s.ResetRect(0, 0, maxY, minY);
+        maskGrey.ResetRect(0, 0, maxY, minY);
     }
 
 
@@ -2370,14 +2369,14 @@ public static class UIUtility
         Material material = new Material(spriteGreyMask);
         material.name = img.name;
         img.material = material;
-        MaskGrey s = img.gameObject.AddComponent<MaskGrey>();
+        MaskGrey maskGrey = img.gameObject.AddComponent<MaskGrey>();
 
-        s.Radius = radius;
-        s.Relocation();
+        maskGrey.Radius = radius;
+        maskGrey.Relocation();
         Vector3 cPos = trans.InverseTransformPoint(Vector3.zero);
         float maxY = -trans.rect.height / 2 - cPos.y;
         float minY = trans.rect.height / 2 - cPos.y;
-        s.ResetRect(0, 0, maxY, minY);
+        maskGrey.ResetRect(0, 0, maxY, minY);
     }
 
     public static int GetDayofWeek()
@@ -2713,7 +2712,7 @@ public static class UIUtility
     {
         if (anim != null)
         {
-            AnimatorStateInfo info = anim.GetCurrentAnimatorStateInfo((int)0);
+            AnimatorStateInfo info = anim.GetCurrentAnimatorStateInfo(0);
             // Reports true only inside the first loop of the state on layer 0. A looping state
             // past its first cycle reports false.
             return (info.normalizedTime > 0 && info.normalizedTime < 1);
@@ -2953,11 +2952,11 @@ public static class UIUtility
             mAttrUpData = value;
             foreach (KeyValuePair<int, float> p in mAttrUpData)
             {
-                string str = string.Empty;
-                str += PlayerActorUtil.GetAttrName(p.Key);
-                str += "+";
-                str += (int)p.Value;
-                Message.Enqueue(str);
+                string message = string.Empty;
+                message += PlayerActorUtil.GetAttrName(p.Key);
+                message += "+";
+                message += (int)p.Value;
+                Message.Enqueue(message);
             }
             ShowAttrUpData();
         }
@@ -2986,8 +2985,8 @@ public static class UIUtility
 
     public static bool IsValid(object obj)
     {
-        UnityEngine.Object o = obj as UnityEngine.Object;
-        if (o)
+        UnityEngine.Object unityObject = obj as UnityEngine.Object;
+        if (unityObject)
         {
             return true;
         }
@@ -3085,13 +3084,13 @@ public static class UIUtility
     {
         if (Ocean.Singleton)
         {
-            bool flag = (enabled == 1);
-            if (flag != Ocean.Singleton.enabled)
+            bool wantEnabled = (enabled == 1);
+            if (wantEnabled != Ocean.Singleton.enabled)
             {
                 // The ocean is toggled only while it sits on the "Water" layer.
                 if (Ocean.Singleton.gameObject.layer == LayerMask.NameToLayer("Water"))
                 {
-                    Ocean.Singleton.enabled = flag;
+                    Ocean.Singleton.enabled = wantEnabled;
                 }
             }
         }
@@ -3797,8 +3796,8 @@ public static class UIUtility
 
     public static int IsValidObject(object obj)
     {
-        UnityEngine.Object o = obj as UnityEngine.Object;
-        if (o)
+        UnityEngine.Object unityObject = obj as UnityEngine.Object;
+        if (unityObject)
         {
             return 1;
         }
@@ -4100,10 +4099,10 @@ public static class UIUtility
         trans = fellowGo.transform.Find("GrpStar");
         if (trans != null)
         {
-            int num = PlayerActorUtil.GetRoleMaxStar(playerID);
+            int maxStar = PlayerActorUtil.GetRoleMaxStar(playerID);
             // The star array length comes from the role's maximum stars. Missing "StarN" children
             // are left null and skipped by FillFellowStar.
-            GameObject[] star = new GameObject[num];
+            GameObject[] star = new GameObject[maxStar];
             for (int i = 0; i < star.Length; i++)
             {
                 Transform t_star = trans.Find("Star" + i);
@@ -4169,8 +4168,8 @@ public static class UIUtility
         trans = fellowGo.transform.Find("GrpStar");
         if (trans)
         {
-            int num = player.MaxStar;
-            GameObject[] star = new GameObject[num];
+            int maxStar = player.MaxStar;
+            GameObject[] star = new GameObject[maxStar];
             for (int i = 0; i < star.Length; i++)
             {
                 Transform t_star = trans.Find("Star" + i);
@@ -4291,8 +4290,8 @@ public static class UIUtility
             trans = fellowGo.transform.Find("GrpStar");
             if (trans)
             {
-                int num = player.MaxStar;
-                GameObject[] star = new GameObject[num];
+                int maxStar = player.MaxStar;
+                GameObject[] star = new GameObject[maxStar];
                 for (int i = 0; i < star.Length; i++)
                 {
                     Transform t_star = trans.Find("Star" + i);
@@ -4414,8 +4413,8 @@ public static class UIUtility
         trans = fellowGo.transform.Find("GrpStar");
         if (trans)
         {
-            int num = PlayerActorUtil.GetRoleMaxStar(rankFellowInfo.id);
-            GameObject[] star = new GameObject[num];
+            int maxStar = PlayerActorUtil.GetRoleMaxStar(rankFellowInfo.id);
+            GameObject[] star = new GameObject[maxStar];
             for (int i = 0; i < star.Length; i++)
             {
                 Transform t_star = trans.Find("Star" + i);
@@ -4515,8 +4514,8 @@ public static class UIUtility
         trans = fellowGo.transform.Find("GrpStar");
         if (trans)
         {
-            int num = PlayerActorUtil.GetRoleMaxStar(info.fellowId);
-            GameObject[] star = new GameObject[num];
+            int maxStar = PlayerActorUtil.GetRoleMaxStar(info.fellowId);
+            GameObject[] star = new GameObject[maxStar];
             for (int i = 0; i < star.Length; i++)
             {
                 Transform t_star = trans.Find("Star" + i);
@@ -5471,19 +5470,19 @@ public static class UIUtility
         // b 0, a 128/255, while "#FF8000" gives alpha 1.
         bool hasAlpha = strColor.Length > 6;
         // Convert.ToUInt32 throws on non-hex text, and this method does not catch it.
-        uint tmp = Convert.ToUInt32(strColor, 16);
+        uint packed = Convert.ToUInt32(strColor, 16);
         float alpha = 1.0f;
         if (hasAlpha)
         {
-            alpha = (tmp % 256) / 255.0f;
-            tmp /= 256;
+            alpha = (packed % 256) / 255.0f;
+            packed /= 256;
         }
 
-        float b = (tmp % 256) / 255.0f;
-        tmp /= 256;
-        float g = (tmp % 256) / 255.0f;
-        tmp /= 256;
-        float r = (tmp % 256) / 255.0f;
+        float b = (packed % 256) / 255.0f;
+        packed /= 256;
+        float g = (packed % 256) / 255.0f;
+        packed /= 256;
+        float r = (packed % 256) / 255.0f;
 
         return new Color(r, g, b, alpha);
     }
