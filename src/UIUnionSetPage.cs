@@ -513,15 +513,15 @@ class UIUnionSetPage : UIBasePage
         UIBasePage.DisActiveGo(mGrpEmai);
     }
 
-    private void OnClickIconToggle(Toggle tog, bool b)
+    private void OnClickIconToggle(Toggle tog, bool isOn)
     {
         // Turning a toggle off is ignored. Only the toggle turned on updates the check marks and
         // the pending selection.
-        if (!b) return;
+        if (!isOn) return;
         GameObject Go = FindElementGo(mGrpLogo, "ImgSelectBG/Mask/List");
         for (int i = 0; i < ICONNUM; i++)
         {
-            if (tog.name == "Item" + i && b != false)
+            if (tog.name == "Item" + i && isOn != false)
             {
                 UIBasePage.ActiveGo(mCheckMark[i]);
                 IconIndex = i;
@@ -579,12 +579,12 @@ class UIUnionSetPage : UIBasePage
         Show();
     }
 
-    void HideChildGo(GameObject origGo, string str)
+    void HideChildGo(GameObject origGo, string namePrefix)
     {
         int count = origGo.transform.parent.childCount;
         for (int i = 0; i < count; i++)
         {
-            GameObject gocopy = FindElementGo(origGo.transform.parent.gameObject, str + i);
+            GameObject gocopy = FindElementGo(origGo.transform.parent.gameObject, namePrefix + i);
             if (gocopy != null)
             {
                 UIBasePage.DisActiveGo(gocopy);
@@ -613,9 +613,9 @@ class UIUnionSetPage : UIBasePage
         Image img = this.FindElement<Image>(GrpSet, "GrpUnionLogo/ImgUnion");
         IconId = guildinfo.IconId;
 
-        Image img1 = this.FindElement<Image>(GrpSet, "GrpUnionLogo/ImgUnion/ImgFrame");
+        Image frameImage = this.FindElement<Image>(GrpSet, "GrpUnionLogo/ImgUnion/ImgFrame");
         IconFramId = guildinfo.FrameId;
-        UIBasePage.FillImage(img1, "ui/comm/framelib","BorderFrame_Square" + IconFramId);
+        UIBasePage.FillImage(frameImage, "ui/comm/framelib","BorderFrame_Square" + IconFramId);
 
         UIBasePage.FillText(JoinCondition, JoinType[guildinfo.JoinType - 1]);
         CurType = guildinfo.JoinType;
@@ -815,8 +815,7 @@ class UIUnionSetPage : UIBasePage
 
     void OnLogoChange(CoreEvent e)
     {
-        string str = e.Data.ToString();
-        int index = int.Parse(str);
+        int index = int.Parse(e.Data.ToString());
 
         // Values below 1000 are ignored and leave the shown logo and IconId unchanged.
         if (index < 1000)
@@ -838,8 +837,7 @@ class UIUnionSetPage : UIBasePage
 
     void OnFrameChange(CoreEvent e)
     {
-        string str = e.Data.ToString();
-         int index = int.Parse(str);
+         int index = int.Parse(e.Data.ToString());
         Image img = this.FindElement<Image>(GrpSet, "GrpUnionLogo/ImgUnion/ImgFrame");
         // The frame id is used directly as the suffix of the frame sprite name, for example 3
         // becomes "BorderFrame_Square3".
