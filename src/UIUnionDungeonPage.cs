@@ -286,14 +286,14 @@ public class UIUnionDungeonPage : UIBasePage
     }
 
     // 显示排名
-    void OnClickHarm(int index, int flag)
+    void OnClickHarm(int index, int bossState)
     {
-        if (flag == 1)
+        if (bossState == 1)
         {
             FillText(mHarmRankTitle, string.Format(KeywordsMgr.T("MSG_GUILD_INSTANCE_HARM_RANK_DUNGEON"), index));
         }
         else
-        if (flag == 2)
+        if (bossState == 2)
         {
             FillText(mHarmRankTitle, string.Format(KeywordsMgr.T("MSG_GUILD_INSTANCE_HARM_RANK_DUNGEON_END"), index));
         }
