@@ -147,13 +147,13 @@ public class UIUnionInstancePage : UIBasePage
     /// <summary>
     /// Toggles are matched by GameObject name, so the three toggles need distinct names.
     /// </summary>
-    void OnToggleChanged(bool b, Toggle tog)
+    void OnToggleChanged(bool isOn, Toggle tog)
     {
         for (int i = 0; i < 3; i++)
         {
             // An off event hides every check mark and keeps mChooseIndex unchanged; the matching
             // on event then shows the right one.
-            if (tog.name == mToggBeneath[i].name && b == true)
+            if (tog.name == mToggBeneath[i].name && isOn == true)
             {
                 mChooseIndex = i;
                 FillText(mCostText, mCost[mChooseIndex].ToString());
