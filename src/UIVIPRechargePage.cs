@@ -353,24 +353,24 @@ internal class UIVIPRechargePage : UIBasePage
 
       for (int i = 0; i < box.BoxContent.Length; ++i)
       {
-         GameObject obj = FindElementGo(grid,string.Format("RewordItem{0}", i));
-         if (obj == null)
+         GameObject rewardGo = FindElementGo(grid,string.Format("RewordItem{0}", i));
+         if (rewardGo == null)
          {
-            obj = GameObject.Instantiate(oneGo) as GameObject;
-            obj.transform.SetParent(oneGo.transform.parent);
-            obj.transform.localScale = oneGo.transform.localScale;
-            obj.name = "RewordItem" + i;
-            Button btn = obj.GetComponent<Button>();
+            rewardGo = GameObject.Instantiate(oneGo) as GameObject;
+            rewardGo.transform.SetParent(oneGo.transform.parent);
+            rewardGo.transform.localScale = oneGo.transform.localScale;
+            rewardGo.name = "RewordItem" + i;
+            Button btn = rewardGo.GetComponent<Button>();
             AddButtonEventListener(btn, OnCilckShowItemInfo);
          }
 
          VirtualItem item = box.BoxContent[i];
-         Image tmpIcon = FindElement<Image>(obj, "ImgItem");
-         Image tmpIconFrame = FindElement<Image>(obj, "ImgItem/ImgFrame");
+         Image tmpIcon = FindElement<Image>(rewardGo, "ImgItem");
+         Image tmpIconFrame = FindElement<Image>(rewardGo, "ImgItem/ImgFrame");
          UIUtility.FillIcon(item, tmpIcon);
          UIUtility.FillFrame(item, tmpIconFrame);
-         Text amount = FindElement<Text>(obj, "ImgItem/LblAmount");
-         GameObject amountGo = FindElementGo(obj, "ImgItem/LblAmount");
+         Text amount = FindElement<Text>(rewardGo, "ImgItem/LblAmount");
+         GameObject amountGo = FindElementGo(rewardGo, "ImgItem/LblAmount");
 
 
          // For these item types the count label is hidden.
@@ -384,11 +384,11 @@ internal class UIVIPRechargePage : UIBasePage
             UIBasePage.FillText(amount, "X" + GetNumString(item.Count));
          }
 
-         Text name = FindElement<Text>(obj, "LblName");
+         Text name = FindElement<Text>(rewardGo, "LblName");
          // Quality starts at 1, so it is shifted by one to index the colour table.
          UIBasePage.FillText(name, string.Format("<color={0}>{1}</color>", ColorInfo.rank[item.Quality - 1], item.Name));
 
-         obj.SetActive(true);
+         rewardGo.SetActive(true);
       }
       Button mBtnBuy = FindElement<Button>(mGiftPart, "BtnBuy");
       Text mBtnPrice = FindElement<Text>(mGiftPart, "BtnBuy/LblPrice");
@@ -448,24 +448,24 @@ internal class UIVIPRechargePage : UIBasePage
       }
       for (int i = 0; i < box.BoxContent.Length; ++i)
       {
-         GameObject obj = FindElementGo(grid,string.Format("RewordItem{0}", i));
-         if (obj == null)
+         GameObject rewardGo = FindElementGo(grid,string.Format("RewordItem{0}", i));
+         if (rewardGo == null)
          {
-            obj = GameObject.Instantiate(oneGo) as GameObject;
-            obj.transform.SetParent(oneGo.transform.parent);
-            obj.transform.localScale = oneGo.transform.localScale;
-            obj.name = "RewordItem" + i;
-            Button btn = obj.GetComponent<Button>();
+            rewardGo = GameObject.Instantiate(oneGo) as GameObject;
+            rewardGo.transform.SetParent(oneGo.transform.parent);
+            rewardGo.transform.localScale = oneGo.transform.localScale;
+            rewardGo.name = "RewordItem" + i;
+            Button btn = rewardGo.GetComponent<Button>();
             AddButtonEventListener(btn, OnCilckShowItemInfo);
          }
 
          VirtualItem item = box.BoxContent[i];
-         Image tmpIcon = obj.GetComponent<Image>();
-         Image tmpIconFrame = FindElement<Image>(obj, "ImgFrame");
+         Image tmpIcon = rewardGo.GetComponent<Image>();
+         Image tmpIconFrame = FindElement<Image>(rewardGo, "ImgFrame");
          UIUtility.FillIcon(item, tmpIcon);
          UIUtility.FillFrame(item, tmpIconFrame);
-         Text amount = FindElement<Text>(obj, "ImgLevelBg/LblNumberLevel");
-         GameObject amountGo = FindElementGo(obj, "ImgLevelBg/LblNumberLevel");
+         Text amount = FindElement<Text>(rewardGo, "ImgLevelBg/LblNumberLevel");
+         GameObject amountGo = FindElementGo(rewardGo, "ImgLevelBg/LblNumberLevel");
 
 
          if (item.Type == 7 || item.Type == 3||item.Type == 28)
@@ -478,7 +478,7 @@ internal class UIVIPRechargePage : UIBasePage
             UIBasePage.FillNumber(amount, item.Count);
          }
 
-         UIBasePage.ActiveGo(obj);
+         UIBasePage.ActiveGo(rewardGo);
       }
 
    }
@@ -488,11 +488,11 @@ internal class UIVIPRechargePage : UIBasePage
        // one character after it is parsed, so the index read back is always a single digit, 0 to
        // 9.
        string name = btn.name.Substring(10, 1);
-       int num;
+       int itemIndex;
        BoxData box = new BoxData(mVipGiftID[mShowVip]);
-       if (int.TryParse(name, out num))
+       if (int.TryParse(name, out itemIndex))
        {
-           UIMessage.Instance.ShowDetailInfo(box.BoxContent[num], ((GameObject)btn.gameObject).GetComponent<RectTransform>(), 1.0f);
+           UIMessage.Instance.ShowDetailInfo(box.BoxContent[itemIndex], btn.gameObject.GetComponent<RectTransform>(), 1.0f);
        }
    }
 
@@ -588,10 +588,10 @@ internal class UIVIPRechargePage : UIBasePage
          UIBasePage.FillText(mLblPregress, KeywordsMgr.T("MSG_VIP_LEVEL_MAX2"));
          UIBasePage.FillSlider(mSliProgress, 1.0f);
 
-         GameObject obj = FindElementGo(mLblNextVip.gameObject, "Image");
-         UIBasePage.DisActiveGo(obj);
-         obj = FindElementGo(mLblNextVip.gameObject, "lbl");
-         UIBasePage.DisActiveGo(obj);
+         GameObject childGo = FindElementGo(mLblNextVip.gameObject, "Image");
+         UIBasePage.DisActiveGo(childGo);
+         childGo = FindElementGo(mLblNextVip.gameObject, "lbl");
+         UIBasePage.DisActiveGo(childGo);
 
       }
       else
@@ -1078,16 +1078,16 @@ internal class UIVIPRechargePage : UIBasePage
                // "ab<c>de</c>f". Splitting on '>' gives a first part "ab<c", so StartIndex is 4 +
                // 1 = 5, the 'd'. Splitting on '<' gives "ab", "c>de" and "/c>f", so EndIndex is 2
                // + 4 + 1 = 7, the '<' of the closing tag.
-               var ar = mText.Split('>');
-               var ar2 = mText.Split('<');
+               var closeSplit = mText.Split('>');
+               var openSplit = mText.Split('<');
                // A line needs more than one '<' (an opening and a closing tag) before the outline
                // is used. Lines with no markup, or with a single '<', turn the outline off, so a
                // reused row does not keep an old range.
-               if (ar2.Length > 2)
+               if (openSplit.Length > 2)
                {
                   tmpEffect.enabled = true;
-                  tmpEffect.StartIndex = ar[0].Length + 1;
-                  tmpEffect.EndIndex = ar2[0].Length + ar2[1].Length + 1;
+                  tmpEffect.StartIndex = closeSplit[0].Length + 1;
+                  tmpEffect.EndIndex = openSplit[0].Length + openSplit[1].Length + 1;
                   tmpEffect.effectColor = new Color(55f/255f, 25/255f, 14/255f);
                }
                else
@@ -1239,21 +1239,21 @@ internal class UIVIPRechargePage : UIBasePage
    }
    void SetEffecttLayer()
    {
-      GameObject ob = this.FindElementGo(this.mRoot, "fx_VIP02_perfab");
+      GameObject vip02Effect = this.FindElementGo(this.mRoot, "fx_VIP02_perfab");
 
-      EffectUtility.Instance.SetEffectSortingOrder(ob, SortingOrder,1);
+      EffectUtility.Instance.SetEffectSortingOrder(vip02Effect, SortingOrder,1);
 
-      GameObject ob2 = this.FindElementGo(this.mRoot, "fx_VIP01_perfab");
+      GameObject vip01Effect = this.FindElementGo(this.mRoot, "fx_VIP01_perfab");
       // The effect is placed and then hidden. Its children's sorting orders are still set so they
       // draw in front of the page when it is shown.
-      ob2.transform.localPosition = new Vector3(0f,110f,0f);
-      UIBasePage.DisActiveGo(ob2);
-      ob = this.FindElementGo(ob2, "light2");
+      vip01Effect.transform.localPosition = new Vector3(0f,110f,0f);
+      UIBasePage.DisActiveGo(vip01Effect);
+      vip02Effect = this.FindElementGo(vip01Effect, "light2");
 
-      EffectUtility.Instance.SetEffectSortingOrder(ob, SortingOrder,1);
-      ob = this.FindElementGo(ob2, "xingxing");
+      EffectUtility.Instance.SetEffectSortingOrder(vip02Effect, SortingOrder,1);
+      vip02Effect = this.FindElementGo(vip01Effect, "xingxing");
 
-      EffectUtility.Instance.SetEffectSortingOrder(ob, SortingOrder,3);
+      EffectUtility.Instance.SetEffectSortingOrder(vip02Effect, SortingOrder,3);
    }
 
    public void OnBtnBack()
