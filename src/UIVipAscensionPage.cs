@@ -272,8 +272,8 @@ class UIVipAscensionPage : UIBasePage
             {
                 int price = chargeTable.Price;//原来价
                 int offPrice = chargeTable.Discount;//折扣价
-                Text text = FindElement<Text>(buyButtonGo, "LblNum");
-                FillText(text, price);
+                Text priceText = FindElement<Text>(buyButtonGo, "LblNum");
+                FillText(priceText, price);
                 Text discount = FindElement<Text>(buyButtonGo, "LblNum2");
                 // Discount is in units of 1/10000 and the result is truncated, for example price
                 // 1000 with discount 8000 gives 800.
@@ -327,8 +327,8 @@ class UIVipAscensionPage : UIBasePage
             Image imgBg = FindElement<Image>(itemGo,"ImgBG");
             UIUtility.FillIcon(item, img);
             UIUtility.FillFrame(item, imgBg);
-            Text num = FindElement<Text>(itemGo, "LblNumber");
-            FillNumber(num, item.Count);
+            Text numberText = FindElement<Text>(itemGo, "LblNumber");
+            FillNumber(numberText, item.Count);
             ActiveGo(itemGo);
         }
 
