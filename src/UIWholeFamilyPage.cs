@@ -189,7 +189,7 @@ public class UIWholeFamilyPage : UIBasePage
         DisActiveGo(mTopMenu);
         TopMenuShow = false;
 
-        int temp = int.Parse(GameMgr.Instance.GetChannelId());
+        int channelId = int.Parse(GameMgr.Instance.GetChannelId());
         // Opening on the pirate tab also runs its unlock check and request, so entering the page
         // can already send a server request.
         OnClickPirate();
@@ -423,9 +423,9 @@ public class UIWholeFamilyPage : UIBasePage
         //这里直接赋null 会导致之前的renderTexture一直不能释放 因此先释放在赋值
         if (uiCamera.targetTexture != null)                                                         //显存中有数据则释放
         {
-            RenderTexture temp = uiCamera.targetTexture;
+            RenderTexture oldTexture = uiCamera.targetTexture;
             uiCamera.targetTexture = null;
-            RenderTexture.ReleaseTemporary(temp);
+            RenderTexture.ReleaseTemporary(oldTexture);
         }
 
         Log.d("Screenwidth:{0},ScreenHeight:{1}", Screen.width, Screen.height);
