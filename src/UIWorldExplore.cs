@@ -110,8 +110,8 @@ public class UIWorldExplore : UIBasePage
             GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
         }
 
-        Transform t = PageBody.transform.Find("ExploreUIPage");
-        if (t == null)
+        Transform pageTrans = PageBody.transform.Find("ExploreUIPage");
+        if (pageTrans == null)
         {
             return;
         }
@@ -130,18 +130,18 @@ public class UIWorldExplore : UIBasePage
         }
 
         SetButtonEventListener(
-            UIUtility.GetComponentByPath<Button>(t, "TopMenu/BtnBack", false),
+            UIUtility.GetComponentByPath<Button>(pageTrans, "TopMenu/BtnBack", false),
             OnClickClose);
 
         SetButtonEventListener(
-            UIUtility.GetComponentByPath<Button>(t, "Start/ImgFrame/BtnGo", false),
+            UIUtility.GetComponentByPath<Button>(pageTrans, "Start/ImgFrame/BtnGo", false),
             OnClickStart);
 
         SetButtonEventListener(
-            UIUtility.GetComponentByPath<Button>(t, "Start/ImgFrame/BtnQuickGo", false),
+            UIUtility.GetComponentByPath<Button>(pageTrans, "Start/ImgFrame/BtnQuickGo", false),
             OnClickQuickStart);
 
-        Transform tMenu = t.Find("TopMenu");
+        Transform tMenu = pageTrans.Find("TopMenu");
         if (tMenu != null)
         {
             FillMenu(tMenu.gameObject);
@@ -151,17 +151,17 @@ public class UIWorldExplore : UIBasePage
         explorePoints = new Transform[19];
         for (int i = 0; i < explorePoints.Length; i++)
         {
-            explorePoints[i] = t.Find("GrpPoint/" + i);
+            explorePoints[i] = pageTrans.Find("GrpPoint/" + i);
         }
 
-        myship = t.Find("MyShip");
-        eventWoodBox = t.Find("GrpEvent/WoodBox");
-        eventSilverBox = t.Find("GrpEvent/SilverBox");
-        eventGoldenBox = t.Find("GrpEvent/GoldenBox");
-        eventEnemyNormal = t.Find("GrpEvent/EnemyNormal");
-        eventEnemyHero = t.Find("GrpEvent/EnemyHero");
-        eventUnknown = t.Find("GrpEvent/Unknown");
-        throughFlag = t.Find("ThroughFlag");
+        myship = pageTrans.Find("MyShip");
+        eventWoodBox = pageTrans.Find("GrpEvent/WoodBox");
+        eventSilverBox = pageTrans.Find("GrpEvent/SilverBox");
+        eventGoldenBox = pageTrans.Find("GrpEvent/GoldenBox");
+        eventEnemyNormal = pageTrans.Find("GrpEvent/EnemyNormal");
+        eventEnemyHero = pageTrans.Find("GrpEvent/EnemyHero");
+        eventUnknown = pageTrans.Find("GrpEvent/Unknown");
+        throughFlag = pageTrans.Find("ThroughFlag");
 
         eventAssets.Clear();
         eventAssets.Add("event_type_box_wooden", eventWoodBox);
@@ -171,14 +171,14 @@ public class UIWorldExplore : UIBasePage
         eventAssets.Add("event_type_enemy_hero", eventEnemyHero);
         eventAssets.Add("event_type_mystery", eventUnknown);
 
-        pointBgYes = UIUtility.GetComponentByPath<SpriteRenderer>(t.gameObject, "GrpPointBg/Explore_Yes", false);
-        pointBgNo = UIUtility.GetComponentByPath<SpriteRenderer>(t.gameObject, "GrpPointBg/Explore_No", false);
-        pointBgNow = UIUtility.GetComponentByPath<SpriteRenderer>(t.gameObject, "GrpPointBg/Explore_Now", false);
-        efxMoveable = t.Find("GrpPointBg/EfxMoveable");
+        pointBgYes = UIUtility.GetComponentByPath<SpriteRenderer>(pageTrans.gameObject, "GrpPointBg/Explore_Yes", false);
+        pointBgNo = UIUtility.GetComponentByPath<SpriteRenderer>(pageTrans.gameObject, "GrpPointBg/Explore_No", false);
+        pointBgNow = UIUtility.GetComponentByPath<SpriteRenderer>(pageTrans.gameObject, "GrpPointBg/Explore_Now", false);
+        efxMoveable = pageTrans.Find("GrpPointBg/EfxMoveable");
 
-        seaAnim = t.Find("GrpAnim/SeaAnim");
-        goldAnim = t.Find("GrpAnim/GoldAnim");
-        boomAnim = t.Find("GrpAnim/BoomAnim");
+        seaAnim = pageTrans.Find("GrpAnim/SeaAnim");
+        goldAnim = pageTrans.Find("GrpAnim/GoldAnim");
+        boomAnim = pageTrans.Find("GrpAnim/BoomAnim");
 
         GameObject BoomGo = FindElementGo("ExploreUIPage/GrpAnim/BoomAnim/Audio_Bomb_02");
         GameObject CoinGo = FindElementGo("ExploreUIPage/GrpAnim/GoldAnim/Audio_Coin");
@@ -194,12 +194,12 @@ public class UIWorldExplore : UIBasePage
             audioCoin.volume = 0;
         }
         Log.d("音量大小：" + audioBomb.volume + " " + audioCoin.volume); 
-        TryMoreOnceButton = FindElement<Button>(t.gameObject, "Finish/Btn/Image/Button/BtnGo");
+        TryMoreOnceButton = FindElement<Button>(pageTrans.gameObject, "Finish/Btn/Image/Button/BtnGo");
         if (TryMoreOnceButton != null)
         {
             AddButtonEventListener(TryMoreOnceButton, OnClickTryMoreOnceButton);
         }
-        TryMoreOnceQuickButton = FindElement<Button>(t.gameObject, "Finish/Btn/Image/Button/BtnQuickGo");
+        TryMoreOnceQuickButton = FindElement<Button>(pageTrans.gameObject, "Finish/Btn/Image/Button/BtnQuickGo");
         if (TryMoreOnceQuickButton != null)
         {
             AddButtonEventListener(TryMoreOnceQuickButton, OnClickTryMoreOnceQuickButton);
@@ -319,12 +319,12 @@ public class UIWorldExplore : UIBasePage
         }
         // The Finish panel shows at the last point, or when no explores remain.
         UIUtility.SetVisible(PageBody.transform, "ExploreUIPage/Finish", isLastpoint ? true : isExploreFinish);
-        Text t = FindElement<Text>("ExploreUIPage/Finish/Btn/Image/Times/Text");
-        if (t != null)
+        Text timesText = FindElement<Text>("ExploreUIPage/Finish/Btn/Image/Times/Text");
+        if (timesText != null)
         {
             if (isExploreFinish)
             {
-                FillText(t, KeywordsMgr.T("MSG_EXPLORE_NO_TIME"));
+                FillText(timesText, KeywordsMgr.T("MSG_EXPLORE_NO_TIME"));
                 // Relies on both try-again buttons having been found in InitializePage.
                 DisActiveGo(TryMoreOnceButton.transform.gameObject);
                 DisActiveGo(TryMoreOnceQuickButton.transform.gameObject);
@@ -333,7 +333,7 @@ public class UIWorldExplore : UIBasePage
             {
                 // Shows the remaining explores as remaining/max. For example, 1 explore used out
                 // of 3 shows "2/3".
-                FillText(t, KeywordsMgr.T("MSG_EXPLORE_REST_TODAY") + (maxCount - WorldExploreData.Instance.todayExploredCount ) + "/" + maxCount);
+                FillText(timesText, KeywordsMgr.T("MSG_EXPLORE_REST_TODAY") + (maxCount - WorldExploreData.Instance.todayExploredCount ) + "/" + maxCount);
                 ActiveGo(TryMoreOnceButton.transform.gameObject);
                 ActiveGo(TryMoreOnceQuickButton.transform.gameObject);
             }
@@ -354,18 +354,18 @@ public class UIWorldExplore : UIBasePage
 
         int maxCount = WorldExploreData.GetWorldExploreMaxEnterCount();
         bool isExploreFinish = WorldExploreData.Instance.todayExploredCount == maxCount;
-        Text t = FindElement<Text>("ExploreUIPage/Finish/Btn/Image/Times/Text");
-        if (t != null)
+        Text timesText = FindElement<Text>("ExploreUIPage/Finish/Btn/Image/Times/Text");
+        if (timesText != null)
         {
             if (isExploreFinish)
             {
-                FillText(t, KeywordsMgr.T("MSG_EXPLORE_NO_TIME"));
+                FillText(timesText, KeywordsMgr.T("MSG_EXPLORE_NO_TIME"));
                 DisActiveGo(TryMoreOnceButton.transform.gameObject);
                 DisActiveGo(TryMoreOnceQuickButton.transform.gameObject);
             }
             else
             {
-                FillText(t,KeywordsMgr.T("MSG_EXPLORE_REST_TODAY") + (maxCount - WorldExploreData.Instance.todayExploredCount) + "/" + maxCount);
+                FillText(timesText,KeywordsMgr.T("MSG_EXPLORE_REST_TODAY") + (maxCount - WorldExploreData.Instance.todayExploredCount) + "/" + maxCount);
                 ActiveGo(TryMoreOnceButton.transform.gameObject);
                 ActiveGo(TryMoreOnceQuickButton.transform.gameObject);
             }
@@ -588,10 +588,10 @@ public class UIWorldExplore : UIBasePage
         if (tEvent == null)
         {
             string eventName = WorldExploreData.Instance.GetEventName(point);
-            Transform t = GetEventAsset(eventName);
-            if (t != null)
+            Transform eventAsset = GetEventAsset(eventName);
+            if (eventAsset != null)
             {
-                GameObject go = Instantiate(t.gameObject);
+                GameObject go = Instantiate(eventAsset.gameObject);
                 go.name = "Event";
                 go.transform.SetParent(tPoint);
                 go.transform.localPosition = Vector3.zero;
