@@ -341,20 +341,20 @@ public class UIWorldExploreOpenChestPage : UIBasePage {
         }
     }
 
-    void InitBoxTransform(Transform t) {
+    void InitBoxTransform(Transform box) {
         // The effect is parented under the page body and stretched to fill it by zeroing both
         // offsets.
-        t.SetParent(PageBody.transform);
-        t.localScale = Vector3.one;
+        box.SetParent(PageBody.transform);
+        box.localScale = Vector3.one;
 
-        RectTransform rt = t.GetComponent<RectTransform>();
+        RectTransform rt = box.GetComponent<RectTransform>();
         if(rt == null) {
-            rt = t.gameObject.AddComponent<RectTransform>();
+            rt = box.gameObject.AddComponent<RectTransform>();
         }
         rt.offsetMin = Vector2.zero;
         rt.offsetMax = Vector2.zero;
 
-        RawImage img = UIUtility.GetComponentByPath<RawImage>(t.gameObject, "RawImage");
+        RawImage img = UIUtility.GetComponentByPath<RawImage>(box.gameObject, "RawImage");
         if(img != null) {
             img.raycastTarget = false;
             img.gameObject.layer = LayerMask.NameToLayer("UI");
@@ -367,23 +367,23 @@ public class UIWorldExploreOpenChestPage : UIBasePage {
         }
         
         // New boxes start in the closed pose with the effect hidden.
-        CloseBox(t);
+        CloseBox(box);
     }
 
-    void OpenBox(Transform t) {
-        UIUtility.SetVisible(t, "effect", true);
+    void OpenBox(Transform box) {
+        UIUtility.SetVisible(box, "effect", true);
 
-        for(int i = 0; i < t.childCount; ++i) {
-            Animation anim = t.GetChild(i).GetComponent<Animation>();
+        for(int i = 0; i < box.childCount; ++i) {
+            Animation anim = box.GetChild(i).GetComponent<Animation>();
             PocHelper.ReplayResetAnimation(anim);
         }
     }
 
-    void CloseBox(Transform t) {
-        UIUtility.SetVisible(t, "effect", false);
+    void CloseBox(Transform box) {
+        UIUtility.SetVisible(box, "effect", false);
 
-        for(int i = 0; i < t.childCount; ++i) {
-            Animation anim = t.GetChild(i).GetComponent<Animation>();
+        for(int i = 0; i < box.childCount; ++i) {
+            Animation anim = box.GetChild(i).GetComponent<Animation>();
             PocHelper.ResetAnimationToStart(anim);
         }
     }
