@@ -550,10 +550,10 @@ namespace UnityEngine
 
             for (int i = 0; i < transform.childCount; ++i)
             {
-                GameObject obj = GetChildInDepth(name, transform.GetChild(i).transform);
-                if (obj != null)
+                GameObject found = GetChildInDepth(name, transform.GetChild(i).transform);
+                if (found != null)
                 {
-                    return obj;
+                    return found;
                 }
             }
             return null;
@@ -695,14 +695,14 @@ namespace UnityEngine
         {
             // The search starts at the parent, so a component on the object itself is never
             // returned.
-            Transform t = _go.transform.parent;
-            while (t != null)
+            Transform ancestor = _go.transform.parent;
+            while (ancestor != null)
             {
-                T retObj = t.GetComponent(typeof(T)) as T;
+                T retObj = ancestor.GetComponent(typeof(T)) as T;
                 if (retObj != null)
                     return retObj;
 
-                t = t.parent;
+                ancestor = ancestor.parent;
             }
             return null;
         }
