@@ -131,43 +131,43 @@ public class UnlockRequiredTable: TableBase
                 t.id = id;
                 // A missing key or a non-list value throws, which drops the whole row.
                 // Treasure-ship conditions, in contrast, are simply skipped.
-                List<object> data1 = (List<object>)data[@"AccessArgument"];
+                List<object> accessArgs = (List<object>)data[@"AccessArgument"];
                 if (t.AccessArgument == null)
                 {
-                    t.AccessArgument = new List<ConditionParam>(data1.Count);
+                    t.AccessArgument = new List<ConditionParam>(accessArgs.Count);
                 }
                 else
                 {
                     t.AccessArgument.Clear();
                 }
-                for(int i=0;i< data1.Count;++i)
+                for(int i=0;i< accessArgs.Count;++i)
                 {
                     // Each entry must have at least two values. A shorter entry throws an index
                     // error and the entire row is lost, not just that entry.
-                    List<object> params0 = (List<object>)data1[i];
+                    List<object> pair = (List<object>)accessArgs[i];
                     ConditionParam info = new ConditionParam();
-                    info.type = (Int32)params0[0];
-                    info.argument = (Int32)params0[1];
+                    info.type = (Int32)pair[0];
+                    info.argument = (Int32)pair[1];
                     t.AccessArgument.Add(info);
                 }
                 t.RequiredDesc = (string)data[@"RequiredDesc"];
                 // Unlock conditions follow the same [type, argument] pair rule as the access
                 // arguments.
-                List<object> data2 = (List<object>)data[@"UnlockCondition"];
+                List<object> unlockConds = (List<object>)data[@"UnlockCondition"];
                 if (t.UnlockCondition == null)
                 {
-                    t.UnlockCondition = new List<ConditionParam>(data2.Count);
+                    t.UnlockCondition = new List<ConditionParam>(unlockConds.Count);
                 }
                 else
                 {
                     t.UnlockCondition.Clear();
                 }
-                for(int i=0;i< data2.Count;++i)
+                for(int i=0;i< unlockConds.Count;++i)
                 {
-                    List<object> params0 = (List<object>)data2[i];
+                    List<object> pair = (List<object>)unlockConds[i];
                     ConditionParam info = new ConditionParam();
-                    info.type = (Int32)params0[0];
-                    info.argument = (Int32)params0[1];
+                    info.type = (Int32)pair[0];
+                    info.argument = (Int32)pair[1];
                     t.UnlockCondition.Add(info);
                 }
                 dicts.Add(id, t);
