@@ -27,11 +27,11 @@ public struct ChangeObject
     public int id;
     public int count;
 
-    public ChangeObject(int i, int t, int c)
+    public ChangeObject(int id, int type, int count)
     {
-        this.type = t;
-        this.id = i;
-        this.count = c;
+        this.type = type;
+        this.id = id;
+        this.count = count;
     }
 }
 
@@ -555,13 +555,13 @@ public class VirtualItem
         // Missing rows leave default-valued entries at the end, so Length overcounts. For example,
         // 3 location ids with 1 missing give 2 filled entries and 1 empty one.
         this.mLocation = new PathFinding[itemTable.Location.Length];
-        int num = 0;
+        int locationCount = 0;
         for (int i = 0; i < itemTable.Location.Length; i++)
         {
             ItemPathTable itemPathTable = DataTableMgr.Instance.GetItemPathTable(itemTable.Location[i]);
             if (itemPathTable != null)
             {
-                this.mLocation[num++] = new PathFinding(itemPathTable.Description, itemPathTable.Location);
+                this.mLocation[locationCount++] = new PathFinding(itemPathTable.Description, itemPathTable.Location);
             }
         }
         this.mUsable = itemTable.IsUsed;
@@ -576,15 +576,15 @@ public class VirtualItem
         // Rows with fewer than 3 values are skipped, which leaves default entries at the end just
         // as in the location array.
         this.mChangeList = new ChangeObject[itemTable.ChangeList.Length];
-        int num2 = 0;
+        int changeCount = 0;
         for (int j = 0; j < itemTable.ChangeList.Length; j++)
         {
-            int[] array = itemTable.ChangeList[j];
-            if (array.Length > 2)
+            int[] row = itemTable.ChangeList[j];
+            if (row.Length > 2)
             {
                 // Row layout is [type, id, count], and the constructor takes (id, type, count),
                 // which is why the first two are swapped here.
-                this.mChangeList[num2++] = new ChangeObject(array[1], array[0], array[2]);
+                this.mChangeList[changeCount++] = new ChangeObject(row[1], row[0], row[2]);
             }
         }
     }
