@@ -69,9 +69,9 @@ public class WorldExploreData
             {
                 try
                 {
-                    var dictionary = DataTableMgr.Instance.GetTableByName("explore_points");
-                    pointPositionMap = new int[dictionary.Count][];
-                    foreach (var pair in dictionary)
+                    var pointTables = DataTableMgr.Instance.GetTableByName("explore_points");
+                    pointPositionMap = new int[pointTables.Count][];
+                    foreach (var pair in pointTables)
                     {
                         ExplorePointTable table = pair.Value as ExplorePointTable;
                         // Table ids are 1-based, while the array is 0-based. This assumes ids run
@@ -144,12 +144,12 @@ public class WorldExploreData
         {
             if (exploreEvents == null)
             {
-                var dictionary = DataTableMgr.Instance.GetTableByName("explore_event");
-                if (dictionary != null)
+                var eventTables = DataTableMgr.Instance.GetTableByName("explore_event");
+                if (eventTables != null)
                 {
-                    exploreEvents = new ExploreEvent[dictionary.Count];
+                    exploreEvents = new ExploreEvent[eventTables.Count];
                     var index = 0;
-                    foreach (var pair in dictionary)
+                    foreach (var pair in eventTables)
                     {
                         ExploreEventTable table = pair.Value as ExploreEventTable;
                         exploreEvents[index].event_id = table.id;
