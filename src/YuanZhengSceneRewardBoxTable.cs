@@ -166,13 +166,13 @@ public class YuanZhengSceneRewardBoxTable : TableBase
                     int key = (int)valuePair.Key;
                     Dictionary<object, object> value = valuePair.Value as Dictionary<object, object>;
                     List<stYuanZhengSceneRewardBoxParam> rewards = new List<stYuanZhengSceneRewardBoxParam>(value.Count);
-                    foreach (KeyValuePair<object, object> valuePair2 in value)
+                    foreach (KeyValuePair<object, object> bracketPair in value)
                     {
-                        Dictionary<object, object> value2 = valuePair2.Value as Dictionary<object, object>;
+                        Dictionary<object, object> bracket = bracketPair.Value as Dictionary<object, object>;
                         stYuanZhengSceneRewardBoxParam param = new stYuanZhengSceneRewardBoxParam();
                         // "level_range" is copied as given. Its length and the meaning of each
                         // bound are not checked here.
-                        List<object> levels = value2["level_range"] as List<object>;
+                        List<object> levels = bracket["level_range"] as List<object>;
                         param.LevelRange = new List<int>(levels.Count);
                         for (int i = 0; i < levels.Count; ++i)
                         {
@@ -180,7 +180,7 @@ public class YuanZhengSceneRewardBoxTable : TableBase
                         }
                         // Each element of "daily_rewards" is parsed into one ItemData, keeping
                         // source order.
-                        List<object> rewardIDList = value2["daily_rewards"] as List<object>;
+                        List<object> rewardIDList = bracket["daily_rewards"] as List<object>;
                         param.DailyRewards = new ItemData[rewardIDList.Count];
                         for (int i = 0; i < rewardIDList.Count; ++i)
                         {
