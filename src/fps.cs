@@ -32,9 +32,9 @@ public class FPS : MonoBehaviour
         // timeleft starts at zero, so the first sampled frame fills the text at once.
         if (this.timeleft <= 0.0)
         {
-            float num = this.accum / ((float) this.frames);
+            float averageFps = this.accum / ((float) this.frames);
             // Rounds to the nearest whole number, e.g. 59.6 becomes 60.
-            this.fps = (int) (num + 0.5f);
+            this.fps = (int) (averageFps + 0.5f);
             this.timeleft = this.updateInterval;
             this.accum = 0f;
             this.frames = 0;
