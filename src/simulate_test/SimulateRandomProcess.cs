@@ -149,17 +149,17 @@ namespace simulate_test
             foreach (var kvPair in limitTables)
             {
                 var allLimits = (kvPair.Value as TreasureAttrLimitTable).data;
-                object[] list = new object[allLimits.Count];
+                object[] limitRows = new object[allLimits.Count];
                 int index = 0;
                 foreach (var attrKvPair in allLimits)
                 {
-                    list[index++] = new object[] { attrKvPair.Key, new int[] { attrKvPair.Value.Attr[0][0], attrKvPair.Value.Attr[0][1] }, new int[] { attrKvPair.Value.Attr[1][0], attrKvPair.Value.Attr[1][1] } };
+                    limitRows[index++] = new object[] { attrKvPair.Key, new int[] { attrKvPair.Value.Attr[0][0], attrKvPair.Value.Attr[0][1] }, new int[] { attrKvPair.Value.Attr[1][0], attrKvPair.Value.Attr[1][1] } };
                 }
-                list = SortArray(list, (object a, object b) =>
+                limitRows = SortArray(limitRows, (object a, object b) =>
                 {
                     return (int)(((object[])a)[0]) - (int)(((object[])b)[0]);
                 });
-                treasure_bless_limit_info.Add(kvPair.Key, list);
+                treasure_bless_limit_info.Add(kvPair.Key, limitRows);
             }
         }
 
@@ -171,13 +171,13 @@ namespace simulate_test
         {
             if (treasure_bless_limit_info.ContainsKey(id))
             {
-                var val = treasure_bless_limit_info[id];
-                for (int i = 0; i < val.Length - 1; ++i)
+                var limitRows = treasure_bless_limit_info[id];
+                for (int i = 0; i < limitRows.Length - 1; ++i)
                 {
-                    if(level <= (int)(((object[])val[i])[0]))
+                    if(level <= (int)(((object[])limitRows[i])[0]))
                     {
-                        var attr0 = (int[])((object[])val[i])[1];
-                        var attr1 = (int[])((object[])val[i])[2];
+                        var attr0 = (int[])((object[])limitRows[i])[1];
+                        var attr1 = (int[])((object[])limitRows[i])[2];
                         return new int[][] { new int[] { attr0[0], _rand.Next(0, attr0[1]) }, new int[] { attr1[0], _rand.Next(0, attr1[1]) } };
                     }
                 }
@@ -273,8 +273,8 @@ namespace simulate_test
         {
             if(ship_parts_info.ContainsKey(id))
             {
-                var val = ship_parts_info[id];
-                var selected_parts = RandomSelectMultiFromIntArray(val, _rand.Next(val.Length));
+                var partIds = ship_parts_info[id];
+                var selected_parts = RandomSelectMultiFromIntArray(partIds, _rand.Next(partIds.Length));
                 var result = new int[selected_parts.Length][];
                 for(int i=0;i<result.Length;++i)
                 {
@@ -648,9 +648,9 @@ namespace simulate_test
         {
             if(cnt > array.Length)
             {
-                var list = new int[array.Length];
-                array.CopyTo(list, 0);
-                return list;
+                var copy = new int[array.Length];
+                array.CopyTo(copy, 0);
+                return copy;
             }
 
             int[] ids = new int[cnt];
