@@ -140,8 +140,8 @@ public class UIGuildTrainCampPage : UIBasePage
         base.AddButtonEventListener(button, new UIBasePage.ButtonListenerNoParam(this.OnClickOpenAccelerated));
         button = base.FindElement<Button>(this.mRoot, "Mid/Right/Sparring");
         base.AddButtonEventListener(button, new UIBasePage.ButtonListenerNoParam(this.OnClickOpenView));
-        GameObject gameObject = base.FindElementGo(this.mRoot, "TopMenu");
-        base.InitMenu(gameObject);
+        GameObject menuGo = base.FindElementGo(this.mRoot, "TopMenu");
+        base.InitMenu(menuGo);
         // The red-point template is copied from the global point page. It is instantiated later,
         // under the collect button, once a slot is finished.
         this.mRedPoint = GameObject.Find("GameUIRoot").transform.Find("PointUIPage").gameObject;
@@ -244,9 +244,9 @@ public class UIGuildTrainCampPage : UIBasePage
                 UIBasePage.DisActiveGo(this.mSelectItemGo);
             }
             this.mCurrentItemGo = go;
-            GameObject gameObject = base.FindElementGo(this.mCurrentItemGo, "Select");
-            this.mSelectItemGo = gameObject;
-            UIBasePage.ActiveGo(gameObject);
+            GameObject selectGo = base.FindElementGo(this.mCurrentItemGo, "Select");
+            this.mSelectItemGo = selectGo;
+            UIBasePage.ActiveGo(selectGo);
         }
         GameObject lockGo = base.FindElementGo(go, "Lock");
         GameObject noHeroGo = base.FindElementGo(go, "NoHero");
@@ -328,8 +328,8 @@ public class UIGuildTrainCampPage : UIBasePage
     private void FillNoHero(GameObject go, int idx)
     {
         GuildTrainingInfo guildTrainingInfo = this.mTrainingData.GuildTrainingInfos[idx];
-        Text uIElement = base.FindElement<Text>(go, "Text");
-        UIBasePage.FillText(uIElement, KeywordsMgr.T("MSG_GUILD_TRAIN_ADD_HERO"));
+        Text hintText = base.FindElement<Text>(go, "Text");
+        UIBasePage.FillText(hintText, KeywordsMgr.T("MSG_GUILD_TRAIN_ADD_HERO"));
         Button plusButton = base.FindElement<Button>(go, "Plus");
         UIBasePage.RemoveAllButtonListeners(plusButton);
         base.AddButtonEventListener(plusButton, new UIBasePage.ButtonListenerWithParam(this.OnClickChooseFellow), idx);
@@ -343,8 +343,8 @@ public class UIGuildTrainCampPage : UIBasePage
     {
         GuildTrainingInfo guildTrainingInfo = this.mTrainingData.GuildTrainingInfos[idx];
         FellowTrainingFieldLimitsTable fellowTrainingFieldLimitsTable = DataTableMgr.Instance.GetFellowTrainingFieldLimitsTable(guildTrainingInfo.TrainingId);
-        Text uIElement = base.FindElement<Text>(go, "Text");
-        UIBasePage.FillText(uIElement, string.Format(KeywordsMgr.T("MSG_GUILD_TRAIN_LOCK_DES"), fellowTrainingFieldLimitsTable.NeedCropsLevel, fellowTrainingFieldLimitsTable.NeedBuildingLevel));
+        Text lockText = base.FindElement<Text>(go, "Text");
+        UIBasePage.FillText(lockText, string.Format(KeywordsMgr.T("MSG_GUILD_TRAIN_LOCK_DES"), fellowTrainingFieldLimitsTable.NeedCropsLevel, fellowTrainingFieldLimitsTable.NeedBuildingLevel));
     }
 
     /// <summary>
@@ -375,9 +375,9 @@ public class UIGuildTrainCampPage : UIBasePage
             UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TRAINING_FELLOW_CHANGE, jSONObject);
             this.ScrollRefresh();
         }
-        GameObject gameObject = base.FindElementGo(btn.gameObject, "Select");
-        UIBasePage.ActiveGo(gameObject);
-        this.mSelectItemGo = gameObject;
+        GameObject selectGo = base.FindElementGo(btn.gameObject, "Select");
+        UIBasePage.ActiveGo(selectGo);
+        this.mSelectItemGo = selectGo;
         this.mCurrentItemGo = btn.gameObject;
         this.FillBottom();
     }
@@ -402,19 +402,19 @@ public class UIGuildTrainCampPage : UIBasePage
     /// </summary>
     private void FillSelectHero()
     {
-        GameObject gameObject = base.FindElementGo(this.mHeroList, "Item" + this.mCurrentIdx);
-        GameObject go = base.FindElementGo(gameObject, "Lock");
-        GameObject go2 = base.FindElementGo(gameObject, "NoHero");
-        GameObject go3 = base.FindElementGo(gameObject, "GrpFellow");
-        GameObject go4 = base.FindElementGo(gameObject, "Foot");
+        GameObject cellGo = base.FindElementGo(this.mHeroList, "Item" + this.mCurrentIdx);
+        GameObject lockGo = base.FindElementGo(cellGo, "Lock");
+        GameObject noHeroGo = base.FindElementGo(cellGo, "NoHero");
+        GameObject fellowGo = base.FindElementGo(cellGo, "GrpFellow");
+        GameObject footGo = base.FindElementGo(cellGo, "Foot");
         GuildTrainingInfo guildTrainingInfo = this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx];
         PlayerActor myFellow = guildTrainingInfo.MyFellow;
         if (myFellow != null)
         {
-            this.FillHeroHref(gameObject, myFellow);
-            UIBasePage.ActiveGo(go3);
-            UIBasePage.DisActiveGo(go);
-            UIBasePage.DisActiveGo(go2);
+            this.FillHeroHref(cellGo, myFellow);
+            UIBasePage.ActiveGo(fellowGo);
+            UIBasePage.DisActiveGo(lockGo);
+            UIBasePage.DisActiveGo(noHeroGo);
         }
         this.FillSelectNPCHead();
     }
@@ -424,13 +424,13 @@ public class UIGuildTrainCampPage : UIBasePage
     /// </summary>
     private void FillSelectNPCHead()
     {
-        GameObject gameObject = base.FindElementGo(this.mHeroList, "Item" + this.mCurrentIdx);
+        GameObject cellGo = base.FindElementGo(this.mHeroList, "Item" + this.mCurrentIdx);
         GuildTrainingInfo guildTrainingInfo = this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx];
-        PlayerActor nPCFellow = guildTrainingInfo.NPCFellow;
-        if (nPCFellow != null && gameObject != null)
+        PlayerActor npcFellow = guildTrainingInfo.NPCFellow;
+        if (npcFellow != null && cellGo != null)
         {
-            GameObject go = base.FindElementGo(gameObject, "Foot/HeroHeard");
-            UIUtility.FillFellowSkinForEnemy(nPCFellow, go, false);
+            GameObject npcHeadGo = base.FindElementGo(cellGo, "Foot/HeroHeard");
+            UIUtility.FillFellowSkinForEnemy(npcFellow, npcHeadGo, false);
         }
     }
 
@@ -438,20 +438,20 @@ public class UIGuildTrainCampPage : UIBasePage
     {
         if (go != null && fellow != null)
         {
-            Text uIElement = base.FindElement<Text>(go, "GrpFellow/Name");
-            uIElement.text = fellow.Name;
+            Text nameText = base.FindElement<Text>(go, "GrpFellow/Name");
+            nameText.text = fellow.Name;
             Image heroPaint = base.FindElement<Image>(go, "GrpFellow/HeroPaint");
             UIBasePage.FillImage(heroPaint, "res/heropaint", "role-" + fellow.ID);
             Image kindImage = base.FindElement<Image>(go, "GrpFellow/Kind");
             UIUtility.FillFellowMainType(fellow.CharacterType, kindImage);
-            GameObject gameObject = base.FindElementGo(go, "GrpFellow/GrpStar");
-            Transform transform = gameObject.transform;
-            GameObject starTemplate = base.FindElementGo(gameObject, "Star");
+            GameObject starGrp = base.FindElementGo(go, "GrpFellow/GrpStar");
+            Transform transform = starGrp.transform;
+            GameObject starTemplate = base.FindElementGo(starGrp, "Star");
             // Six star slots are kept. Missing ones are cloned from the "Star" template, which is
             // hidden afterwards so only the numbered copies show.
             for (int i = 0; i < 6; i++)
             {
-                GameObject starGo = base.FindElementGo(gameObject, "Star" + i);
+                GameObject starGo = base.FindElementGo(starGrp, "Star" + i);
                 if (starGo == null)
                 {
                     starGo = UnityEngine.Object.Instantiate<GameObject>(starTemplate);
@@ -476,13 +476,13 @@ public class UIGuildTrainCampPage : UIBasePage
         {
             return;
         }
-        GameObject go = base.FindElementGo(this.mRoot, "Bottom");
-        Text uIElement = base.FindElement<Text>(go, "GrpItem/Text");
-        GameObject goButtonGo = base.FindElementGo(go, "BtnGo");
-        GameObject getButtonGo = base.FindElementGo(go, "BtnGet");
-        Text stateText = base.FindElement<Text>(go, "Text");
-        GameObject dropTipGo = base.FindElementGo(go, "GrpItem/DropTip");
-        UIBasePage.FillText(uIElement, KeywordsMgr.T("MSG_GUILD_TRAIN_SHOW_REWARD"));
+        GameObject bottomGo = base.FindElementGo(this.mRoot, "Bottom");
+        Text titleText = base.FindElement<Text>(bottomGo, "GrpItem/Text");
+        GameObject goButtonGo = base.FindElementGo(bottomGo, "BtnGo");
+        GameObject getButtonGo = base.FindElementGo(bottomGo, "BtnGet");
+        Text stateText = base.FindElement<Text>(bottomGo, "Text");
+        GameObject dropTipGo = base.FindElementGo(bottomGo, "GrpItem/DropTip");
+        UIBasePage.FillText(titleText, KeywordsMgr.T("MSG_GUILD_TRAIN_SHOW_REWARD"));
         GuildTrainingInfo guildTrainingInfo = this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx];
         List<TrainingItem> rewardItems = this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx].DropShowList;
         if (guildTrainingInfo.TrainingState == -1)
@@ -647,12 +647,12 @@ public class UIGuildTrainCampPage : UIBasePage
 
     private void OnClickChooseFellow(object proj)
     {
-        GameObject gameObject = base.FindElementGo(this.mRoot, "Mid/GrpSFellow/BG/Mask/List");
+        GameObject listGo = base.FindElementGo(this.mRoot, "Mid/GrpSFellow/BG/Mask/List");
         int idx = (int)proj;
-        Button uIElement = base.FindElement<Button>(gameObject, "Item" + idx);
-        if (uIElement != null)
+        Button cellButton = base.FindElement<Button>(listGo, "Item" + idx);
+        if (cellButton != null)
         {
-            this.OnClickHero(uIElement, idx);
+            this.OnClickHero(cellButton, idx);
         }
     }
 
@@ -815,11 +815,11 @@ public class UIGuildTrainCampPage : UIBasePage
             for (int i = 0; i < this.mTrainingData.GuildTrainingInfos.Count; i++)
             {
                 GuildTrainingInfo guildTrainingInfo = this.mTrainingData.GuildTrainingInfos[i];
-                GameObject gameObject = base.FindElementGo(this.mHeroList, "Item" + i);
-                if (gameObject != null)
+                GameObject cellGo = base.FindElementGo(this.mHeroList, "Item" + i);
+                if (cellGo != null)
                 {
-                    Text uIElement = base.FindElement<Text>(gameObject, "Foot/TrainTime");
-                    if (uIElement != null)
+                    Text trainTimeText = base.FindElement<Text>(cellGo, "Foot/TrainTime");
+                    if (trainTimeText != null)
                     {
                         DateTime dateTime = new DateTime(0L);
                         int trainingState = guildTrainingInfo.TrainingState;
@@ -843,7 +843,7 @@ public class UIGuildTrainCampPage : UIBasePage
                             TimeSpan timeSpan = new TimeSpan(dateTime.Ticks);
                             timeText = string.Format(KeywordsMgr.T("MSG_GUILD_TRAIN_DOWN_TIME"), Math.Floor(timeSpan.TotalHours)) + dateTime.ToString("mm:ss");
                         }
-                        UIBasePage.FillText(uIElement, timeText);
+                        UIBasePage.FillText(trainTimeText, timeText);
                     }
                 }
             }
