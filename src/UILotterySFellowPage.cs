@@ -217,7 +217,7 @@ public class UILotterySFellowPage : UIBasePage
         // 星星选择
         var goStar = FindElementGo(go, "GrpFellow/GrpStar");
         var starParentTrans = goStar.transform;
-        var temp = FindElementGo(goStar, "Star");
+        var starTemplate = FindElementGo(goStar, "Star");
         // Six star slots are filled; missing ones are cloned from the "Star" template, which is
         // then hidden so only the numbered copies show.
         for (int i = 0; i < 6; ++i)
@@ -225,15 +225,15 @@ public class UILotterySFellowPage : UIBasePage
             GameObject star = FindElementGo(goStar, "Star" + i);
             if (star == null)
             {
-                star = Instantiate(temp);
+                star = Instantiate(starTemplate);
                 star.name = "Star" + i;
                 star.transform.SetParent(starParentTrans);
                 // Reparenting can change the scale, so the template's local scale is copied back.
-                star.transform.localScale = temp.transform.localScale;
+                star.transform.localScale = starTemplate.transform.localScale;
             }
             UIUtility.FillNewStar(star, theFellow.Star, i, 0);
         }
-        DisActiveGo(temp);
+        DisActiveGo(starTemplate);
 
         go.SetActive(true);
     }
