@@ -609,27 +609,27 @@ public class UIMailPage : UIBasePage
 
                 // Reward slots are created from the template on first need and reused by name, so
                 // slots only grow; HideChild hides the extras.
-                GameObject tmp = FindElementGo(accessoryList, "reward" + i);
-                if (tmp == null)
+                GameObject rewardGo = FindElementGo(accessoryList, "reward" + i);
+                if (rewardGo == null)
                 {
-                    tmp = GameObject.Instantiate(item);
-                    tmp.transform.SetParent(accessoryList.transform);
-                    tmp.name = "reward" + i;
-                    tmp.transform.localScale = item.transform.localScale;
+                    rewardGo = GameObject.Instantiate(item);
+                    rewardGo.transform.SetParent(accessoryList.transform);
+                    rewardGo.name = "reward" + i;
+                    rewardGo.transform.localScale = item.transform.localScale;
                 }
 
-                UIBasePage.ActiveGo(tmp);
+                UIBasePage.ActiveGo(rewardGo);
 
-                Image icon = FindElement<Image>(tmp, "ImgIcon");
+                Image icon = FindElement<Image>(rewardGo, "ImgIcon");
                 UIUtility.FillIcon(mCurMail.Reward[i], icon);
 
-                icon = FindElement<Image>(tmp, "ImgFrame"); ;
+                icon = FindElement<Image>(rewardGo, "ImgFrame"); ;
                 UIUtility.FillFrame(mCurMail.Reward[i], icon);
 
-                Button ibtn = tmp.GetComponent<Button>();
+                Button ibtn = rewardGo.GetComponent<Button>();
                 if (ibtn == null)
                 {
-                    ibtn = tmp.AddComponent<Button>();
+                    ibtn = rewardGo.AddComponent<Button>();
                 }
                 else
                 {
@@ -643,7 +643,7 @@ public class UIMailPage : UIBasePage
                     OnCilckShowItemInfo(b, itemID);
                 });
 
-                info = FindElement<Text>(tmp, "LblNumber");
+                info = FindElement<Text>(rewardGo, "LblNumber");
                 UIBasePage.FillNumber(info, mCurMail.Reward[i].Count);
             }
 
