@@ -105,14 +105,14 @@ public class UIPartyDayActivityPage : UIBasePage
         // The welfare template gets its own Canvas sorted two above the page so pooled copies, and
         // the effect parented to the first one, draw over the page; clones also get a
         // GraphicRaycaster so their icons stay clickable under the overriding Canvas.
-        Canvas component = this.mInstanceWelfareItem.GetComponent<Canvas>();
-        if (component == null)
+        Canvas welfareCanvas = this.mInstanceWelfareItem.GetComponent<Canvas>();
+        if (welfareCanvas == null)
         {
-            component = this.mInstanceWelfareItem.AddComponent<Canvas>();
+            welfareCanvas = this.mInstanceWelfareItem.AddComponent<Canvas>();
         }
-        component.overrideSorting = true;
+        welfareCanvas.overrideSorting = true;
         // Effects are sorted at base.SortingOrder with offset 1, so the +2 keeps items above them.
-        component.sortingOrder = base.SortingOrder + 2;
+        welfareCanvas.sortingOrder = base.SortingOrder + 2;
         UIBasePage.DisActiveGo(this.mInstanceWelfareItem);
         base.CanPlaySound = true;
         this.mDayTog = new Toggle[7];
@@ -626,30 +626,30 @@ public class UIPartyDayActivityPage : UIBasePage
 
     private void FillDayRedPoint(GameObject parent, int day)
     {
-        RectTransform component = base.FindElementGo(parent, "Background").GetComponent<RectTransform>();
-        RedPointMgr.Instance.AddRedPoint(parent, component, ERedPointIDs.ERD_PARTY_DAY_DAY, day);
+        RectTransform backgroundRect = base.FindElementGo(parent, "Background").GetComponent<RectTransform>();
+        RedPointMgr.Instance.AddRedPoint(parent, backgroundRect, ERedPointIDs.ERD_PARTY_DAY_DAY, day);
     }
 
     private void FillTaskRedPoint()
     {
         GameObject parent = base.FindElementGo("PartyDayUIPage/ImgFrame/GrpTap");
-        GameObject gameObject = base.FindElementGo(parent, "Tab1");
-        Text upText = base.FindElement<Text>(gameObject, "LblUp");
-        Text downText = base.FindElement<Text>(gameObject, "LblDown");
+        GameObject tabGo = base.FindElementGo(parent, "Tab1");
+        Text upText = base.FindElement<Text>(tabGo, "LblUp");
+        Text downText = base.FindElement<Text>(tabGo, "LblDown");
         UIBasePage.FillText(upText, KeywordsMgr.T("MSG_SECOND_WEEK_TASK_TAB_" + this.mSelectedDay));
         UIBasePage.FillText(downText, KeywordsMgr.T("MSG_SECOND_WEEK_TASK_TAB_" + this.mSelectedDay));
-        RectTransform component = base.FindElementGo(gameObject, "Background").GetComponent<RectTransform>();
-        RedPointMgr.Instance.AddRedPoint(gameObject, ERedPointIDs.ERD_PARTY_DAY_TASK, this.mSelectedDay, component.rect.width, component.rect.height);
+        RectTransform backgroundRect = base.FindElementGo(tabGo, "Background").GetComponent<RectTransform>();
+        RedPointMgr.Instance.AddRedPoint(tabGo, ERedPointIDs.ERD_PARTY_DAY_TASK, this.mSelectedDay, backgroundRect.rect.width, backgroundRect.rect.height);
     }
 
     private void FillWelfareRedPoint()
     {
         GameObject parent = base.FindElementGo("PartyDayUIPage/ImgFrame/GrpTap");
-        GameObject gameObject = base.FindElementGo(parent, "Tab0");
-        RectTransform component = base.FindElementGo(gameObject, "Background").GetComponent<RectTransform>();
-        RedPointMgr.Instance.AddRedPoint(gameObject, ERedPointIDs.ERD_PARTY_DAY_WELFARE, this.mSelectedDay, component.rect.width, component.rect.height);
-        Text upText = base.FindElement<Text>(gameObject, "LblUp");
-        Text downText = base.FindElement<Text>(gameObject, "LblDown");
+        GameObject tabGo = base.FindElementGo(parent, "Tab0");
+        RectTransform backgroundRect = base.FindElementGo(tabGo, "Background").GetComponent<RectTransform>();
+        RedPointMgr.Instance.AddRedPoint(tabGo, ERedPointIDs.ERD_PARTY_DAY_WELFARE, this.mSelectedDay, backgroundRect.rect.width, backgroundRect.rect.height);
+        Text upText = base.FindElement<Text>(tabGo, "LblUp");
+        Text downText = base.FindElement<Text>(tabGo, "LblDown");
         UIBasePage.FillText(upText, KeywordsMgr.T("MSG_SEVEN_WELFARE"));
         UIBasePage.FillText(downText, KeywordsMgr.T("MSG_SEVEN_WELFARE"));
     }
@@ -657,11 +657,11 @@ public class UIPartyDayActivityPage : UIBasePage
     private void FillHalfPriceRedPoint()
     {
         GameObject parent = base.FindElementGo("PartyDayUIPage/ImgFrame/GrpTap");
-        GameObject gameObject = base.FindElementGo(parent, "Tab2");
-        RectTransform component = base.FindElementGo(gameObject, "Background").GetComponent<RectTransform>();
-        RedPointMgr.Instance.AddRedPoint(gameObject, ERedPointIDs.ERD_PARTY_DAY_HALF_PRICE, this.mSelectedDay, component.rect.width, component.rect.height);
-        Text upText = base.FindElement<Text>(gameObject, "LblUp");
-        Text downText = base.FindElement<Text>(gameObject, "LblDown");
+        GameObject tabGo = base.FindElementGo(parent, "Tab2");
+        RectTransform backgroundRect = base.FindElementGo(tabGo, "Background").GetComponent<RectTransform>();
+        RedPointMgr.Instance.AddRedPoint(tabGo, ERedPointIDs.ERD_PARTY_DAY_HALF_PRICE, this.mSelectedDay, backgroundRect.rect.width, backgroundRect.rect.height);
+        Text upText = base.FindElement<Text>(tabGo, "LblUp");
+        Text downText = base.FindElement<Text>(tabGo, "LblDown");
         UIBasePage.FillText(upText, KeywordsMgr.T("MSG_SEVEN_DISCOUNT"));
         UIBasePage.FillText(downText, KeywordsMgr.T("MSG_SEVEN_DISCOUNT"));
     }
@@ -1308,10 +1308,10 @@ public class UIPartyDayActivityPage : UIBasePage
 
     private void OnClickClose()
     {
-        GameObject gameObject = base.FindElementGo("PartyDayUIPage/ImgFrame/EFX_SevenDayUI01_perfab");
-        UIBasePage.DisActiveGo(gameObject);
-        gameObject = base.FindElementGo("PartyDayUIPage/ImgFrame/EFX_SevenDayUI03_perfab");
-        UIBasePage.DisActiveGo(gameObject);
+        GameObject effectGo = base.FindElementGo("PartyDayUIPage/ImgFrame/EFX_SevenDayUI01_perfab");
+        UIBasePage.DisActiveGo(effectGo);
+        effectGo = base.FindElementGo("PartyDayUIPage/ImgFrame/EFX_SevenDayUI03_perfab");
+        UIBasePage.DisActiveGo(effectGo);
         UIGameObjectPool.Clear();
         this.Close(null);
     }
