@@ -219,10 +219,10 @@ public class UISeaBattleStartCombatPage : UIBasePage
 		if (this.dragTarget != null)
 		{
 			this.dragTarget.gameObject.SetActive(true);
-			Vector3 vector = this.uiCamera.ScreenToViewportPoint(Input.mousePosition);
+			Vector3 viewportPoint = this.uiCamera.ScreenToViewportPoint(Input.mousePosition);
 			// Viewport 0..1 times the UI reference size, e.g. (0.5, 0.25) on 1280x720 gives (640,
 			// 180).
-			this.dragTarget.anchoredPosition = new Vector2(vector.x * UIManager.Instance.width, vector.y * UIManager.Instance.height);
+			this.dragTarget.anchoredPosition = new Vector2(viewportPoint.x * UIManager.Instance.width, viewportPoint.y * UIManager.Instance.height);
 		}
 	}
 
