@@ -1029,8 +1029,8 @@ internal class UIVIPRechargePage : UIBasePage
       // the page is open.
       if(!mShowVipDetail.ContainsKey(mShowVip))
       {
-         string[] tmp = mVipDetail[mShowVip].Split('\n');
-         mShowVipDetail.Add(mShowVip, tmp);
+         string[] detailLines = mVipDetail[mShowVip].Split('\n');
+         mShowVipDetail.Add(mShowVip, detailLines);
       }
 
       GameObject mGrpSpecialDetail = FindElementGo(mSpecialPart, "GrpSpecialDetail/SpecialHad/Item");
