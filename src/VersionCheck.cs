@@ -178,32 +178,32 @@ public class VersionCheck : MonoBehaviour
 
 			if (channels.HasField(ChannelsConfig.PARTNER_ID))
 			{
-				JSONObject obj = channels.GetField(ChannelsConfig.PARTNER_ID);
-				if (obj.HasField("ServerType"))
+				JSONObject partnerConfig = channels.GetField(ChannelsConfig.PARTNER_ID);
+				if (partnerConfig.HasField("ServerType"))
 				{
-					ChannelsConfig.SERVER_TYPE = obj.GetField("ServerType").str;
+					ChannelsConfig.SERVER_TYPE = partnerConfig.GetField("ServerType").str;
 				}
-				if (obj.HasField("Version"))
+				if (partnerConfig.HasField("Version"))
 				{
-					ChannelsConfig.VERSION_ASSETBUNDLE = obj.GetField("Version").str;
+					ChannelsConfig.VERSION_ASSETBUNDLE = partnerConfig.GetField("Version").str;
 				}
-				if (obj.HasField("UseQQWX"))
+				if (partnerConfig.HasField("UseQQWX"))
 				{
-					ChannelsConfig.s_UseQQWXLogin = obj.GetField("UseQQWX").b;
+					ChannelsConfig.s_UseQQWXLogin = partnerConfig.GetField("UseQQWX").b;
 				}
-				if (obj.HasField("SdkTools"))
+				if (partnerConfig.HasField("SdkTools"))
 				{
-					ChannelsConfig.SDK_TOOLS = (eSdkTools)((int)obj.GetField("SdkTools").n);
-				}
-
-				if (obj.HasField("CallExcharge"))
-				{
-					ChannelsConfig.s_CallExcharge = obj.GetField("CallExcharge").b;
+					ChannelsConfig.SDK_TOOLS = (eSdkTools)((int)partnerConfig.GetField("SdkTools").n);
 				}
 
-				if (obj.HasField("UseSDKQuit"))
+				if (partnerConfig.HasField("CallExcharge"))
 				{
-					ChannelsConfig.s_UseSDKQuit = obj.GetField("UseSDKQuit").b;
+					ChannelsConfig.s_CallExcharge = partnerConfig.GetField("CallExcharge").b;
+				}
+
+				if (partnerConfig.HasField("UseSDKQuit"))
+				{
+					ChannelsConfig.s_UseSDKQuit = partnerConfig.GetField("UseSDKQuit").b;
 				}
 			}
 		}
@@ -2171,15 +2171,15 @@ public class VersionCheck : MonoBehaviour
 		Log.W("======UpdateAssetMapping begin=====");
 
 		string versionStr = Constants.GetVersionString();
-		string temp = string.Empty;
-		string[] tempList = versionStr.Split('.');
-		for (int i = 0; i < tempList.Length; i++)
+		string mappingSuffix = string.Empty;
+		string[] versionParts = versionStr.Split('.');
+		for (int i = 0; i < versionParts.Length; i++)
 		{
-			temp += tempList[i];
+			mappingSuffix += versionParts[i];
 		}
-		temp += maxVersion;
+		mappingSuffix += maxVersion;
 
-		string serverAssetMappingUrl = string.Format("{0}assetsmapping.{1}", SERVER_RES_URL, temp);
+		string serverAssetMappingUrl = string.Format("{0}assetsmapping.{1}", SERVER_RES_URL, mappingSuffix);
 
 		Log.w("Download server url:{0}", serverAssetMappingUrl);
 		WWW www = new WWW(serverAssetMappingUrl);
