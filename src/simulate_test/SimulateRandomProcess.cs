@@ -200,13 +200,13 @@ namespace simulate_test
             foreach (var kvPair in relations)
             {
                 var allfellows = (kvPair.Value as HeroRelationTable).data;
-                int[] list = new int[allfellows.Count];
+                int[] fellowIds = new int[allfellows.Count];
                 int index = 0;
                 foreach (var key in allfellows.Keys)
                 {
-                    list[index++] = key;
+                    fellowIds[index++] = key;
                 }
-                hero_relation_fellow_info.Add(kvPair.Key, list);
+                hero_relation_fellow_info.Add(kvPair.Key, fellowIds);
             }
         }
 
