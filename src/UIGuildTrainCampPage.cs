@@ -445,7 +445,7 @@ public class UIGuildTrainCampPage : UIBasePage
             Image kindImage = base.FindElement<Image>(go, "GrpFellow/Kind");
             UIUtility.FillFellowMainType(fellow.CharacterType, kindImage);
             GameObject starGrp = base.FindElementGo(go, "GrpFellow/GrpStar");
-            Transform transform = starGrp.transform;
+            Transform starGrpTrans = starGrp.transform;
             GameObject starTemplate = base.FindElementGo(starGrp, "Star");
             // Six star slots are kept. Missing ones are cloned from the "Star" template, which is
             // hidden afterwards so only the numbered copies show.
@@ -456,7 +456,7 @@ public class UIGuildTrainCampPage : UIBasePage
                 {
                     starGo = UnityEngine.Object.Instantiate<GameObject>(starTemplate);
                     starGo.name = "Star" + i;
-                    starGo.transform.SetParent(transform);
+                    starGo.transform.SetParent(starGrpTrans);
                     starGo.transform.localScale = starTemplate.transform.localScale;
                 }
                 UIUtility.FillNewStar(starGo, fellow.Star, i, 0);
