@@ -125,11 +125,11 @@ public class UIMagicClashDungeonPage : UIBasePage {
         mOrigeItem = FindElementGo(mOrigeParent, "Item");
 
         imgBg = FindElementGo("NewMagicClashUIPage/ImgFrame/GrpRight");
-        GameObject gameObject = FindElementGo(imgBg, "Exp");
+        GameObject expGo = FindElementGo(imgBg, "Exp");
         Button btnBuyPower = FindElement<Button>(imgBg, "BtnPlus");
         AddButtonEventListener(btnBuyPower, new ButtonListenerNoParam(OnBtnAdd));
 
-        UIBasePage.ActiveGo(gameObject);
+        UIBasePage.ActiveGo(expGo);
 
         mMagicClashData = mLocalPlayer.SceneMgr.MagicClashScene;
         mScenes = mResourceSceneItem;
@@ -573,16 +573,16 @@ public class UIMagicClashDungeonPage : UIBasePage {
 
         for (int i = 0; i < showNum; ++i)
         {
-            GameObject gameObject = FindElementGo(grpReward, "reward" + i);
-            if (gameObject == null)
+            GameObject rewardGo = FindElementGo(grpReward, "reward" + i);
+            if (rewardGo == null)
             {
-                gameObject = GameObject.Instantiate(itemGo);
-                gameObject.name = "reward" + i;
-                gameObject.transform.SetParent(grpReward.transform);
-                gameObject.transform.localScale = Vector3.one;
+                rewardGo = GameObject.Instantiate(itemGo);
+                rewardGo.name = "reward" + i;
+                rewardGo.transform.SetParent(grpReward.transform);
+                rewardGo.transform.localScale = Vector3.one;
             }
 
-            Image imgItem = this.FindElement<Image>(gameObject, "ImgItem");
+            Image imgItem = this.FindElement<Image>(rewardGo, "ImgItem");
             ItemData itemData = showItems[i];
 
             UIUtility.FillIcon(itemData.ID, imgItem);
@@ -604,18 +604,18 @@ public class UIMagicClashDungeonPage : UIBasePage {
                 });
             }
 
-            Image imgFrame = this.FindElement<Image>(gameObject, "ImgFrame");
+            Image imgFrame = this.FindElement<Image>(rewardGo, "ImgFrame");
             UIUtility.FillFrameByID(itemData.ID, imgFrame);
 
-            Text countText = this.FindElement<Text>(gameObject, "LblNumberLevel");
+            Text countText = this.FindElement<Text>(rewardGo, "LblNumberLevel");
             UIBasePage.FillText(countText, itemData.Count);
         }
         for (int j = showNum; j < maxChildCount; ++j)
         {
-            GameObject gameObject = FindElementGo(grpReward, "reward" + j);
-            if (gameObject != null)
+            GameObject rewardGo = FindElementGo(grpReward, "reward" + j);
+            if (rewardGo != null)
             {
-                UIBasePage.DisActiveGo(gameObject);
+                UIBasePage.DisActiveGo(rewardGo);
             }
         }
         UIBasePage.DisActiveGo(itemGo);
@@ -916,15 +916,15 @@ public class UIMagicClashDungeonPage : UIBasePage {
             int showNum = showItems.Length;
 
             for (int j = 0; j < showNum; ++j) {
-                GameObject gameObject = FindElementGo(grpReward, "reward" + j);
-                if (gameObject == null) {
-                    gameObject = GameObject.Instantiate(itemGo);
-                    gameObject.name = "reward" + j;
-                    gameObject.transform.SetParent(grpReward.transform);
-                    gameObject.transform.localScale = Vector3.one;
+                GameObject rewardGo = FindElementGo(grpReward, "reward" + j);
+                if (rewardGo == null) {
+                    rewardGo = GameObject.Instantiate(itemGo);
+                    rewardGo.name = "reward" + j;
+                    rewardGo.transform.SetParent(grpReward.transform);
+                    rewardGo.transform.localScale = Vector3.one;
                 }
 
-                Image imgItem = this.FindElement<Image>(gameObject, "ImgItem");
+                Image imgItem = this.FindElement<Image>(rewardGo, "ImgItem");
                 ItemData itemData = showItems[j];
 
                 UIUtility.FillIcon(itemData.ID, imgItem);
@@ -943,9 +943,9 @@ public class UIMagicClashDungeonPage : UIBasePage {
 
                 }
 
-                Image imgFrame = this.FindElement<Image>(gameObject, "ImgFrame");
+                Image imgFrame = this.FindElement<Image>(rewardGo, "ImgFrame");
                 UIUtility.FillFrameByID(itemData.ID, imgFrame);
-                Text countText = this.FindElement<Text>(gameObject, "LblNumberLevel");
+                Text countText = this.FindElement<Text>(rewardGo, "LblNumberLevel");
 
                 // Counts of 10000 or more are shortened to thousands using integer division.
                 // Example: 12_500 shows as "12k".
