@@ -187,10 +187,10 @@ internal class UINewShopPage : UIBasePage
         // On non-wide screens the tab column is moved up by 90 units.
         if (!DeviceInfo.bWideScreen)
         {
-            RectTransform transform = mTabParent.GetComponent<RectTransform>();
-            Vector3 pos = transform.localPosition;
+            RectTransform tabRect = mTabParent.GetComponent<RectTransform>();
+            Vector3 pos = tabRect.localPosition;
             pos.y += 90f;
-            transform.localPosition = pos;
+            tabRect.localPosition = pos;
         }
 
         GameObject tabGo = FindElementGo(mTabParent, "Tab");
