@@ -199,19 +199,19 @@ public class UISeaBattleStartCombatPage : UIBasePage
 		{
 			this.dragTarget.gameObject.Destroy();
 		}
-		GameObject gameObject = new GameObject("drag");
-		gameObject.transform.SetParent(this.PageBody.transform);
-		gameObject.transform.localScale = Vector3.one;
-		Image image = gameObject.AddComponent<Image>();
+		GameObject dragGo = new GameObject("drag");
+		dragGo.transform.SetParent(this.PageBody.transform);
+		dragGo.transform.localScale = Vector3.one;
+		Image image = dragGo.AddComponent<Image>();
 		image.sprite = UIUtility.LoadRoleHalfBody(id);
-		this.dragTarget = (gameObject.transform as RectTransform);
+		this.dragTarget = (dragGo.transform as RectTransform);
 		this.dragTarget.anchorMin = Vector3.zero;
 		this.dragTarget.anchorMax = Vector3.zero;
 		this.dragId = id;
 		// Positions the portrait at once so it doesn't flash at the origin before the first drag
 		// event.
 		this.OnDrag();
-		gameObject.SetActive(false);
+		dragGo.SetActive(false);
 	}
 
 	private void OnDrag()
