@@ -157,11 +157,11 @@ public class UIShipInfoPage : UIBasePage
 
         {
             //属性
-            Transform transform = FindElement<Transform>(mRoot, "ImgFrame/ImgDetailBG/Mask/List");
+            Transform detailList = FindElement<Transform>(mRoot, "ImgFrame/ImgDetailBG/Mask/List");
             Transform tsTmp = null;
-            if (transform != null)
+            if (detailList != null)
             {
-                tsTmp = transform.Find("Attribute/GrpAttribute");
+                tsTmp = detailList.Find("Attribute/GrpAttribute");
                 // Hide every row first so that only the rows filled below show up again.
                 UIUtility.SetChildVisible(tsTmp, false);
                 if (tsTmp != null)
@@ -234,7 +234,7 @@ public class UIShipInfoPage : UIBasePage
                 }
 
                 //船技能
-                tsTmp = transform.Find("Skill");
+                tsTmp = detailList.Find("Skill");
                 if (tsTmp != null && mCurrentShip.ShipSkillList.Count > 0)
                 {
                     // Only the first skill is shown; the list is expected to hold a single ship
@@ -250,7 +250,7 @@ public class UIShipInfoPage : UIBasePage
                 }
 
                 //部件
-                tsTmp = transform.Find("Part");
+                tsTmp = detailList.Find("Part");
                 if (tsTmp != null)
                 {
                     // Hide all part rows first; a ship with no parts then shows an empty group
@@ -288,7 +288,7 @@ public class UIShipInfoPage : UIBasePage
                 }
 
                 //故事
-                tsTmp = transform.Find("Story/GrpStory");
+                tsTmp = detailList.Find("Story/GrpStory");
                 UIUtility.FillText(tsTmp, "Text", mCurrentShip.BackGroundDes);
             }
         }
