@@ -325,20 +325,20 @@ public class UIStarAndTrainingMasterInfoPage : UIBasePage
     /// Fills the "current level" column. At level 0 only the not-yet-active text is shown and no
     /// bonus rows appear.
     /// </summary>
-    void FillBeforeText(string[] str, int masterLevel)
+    void FillBeforeText(string[] formats, int masterLevel)
     {
         int level = masterLevel;
         // The column has four property rows, Property0..Property3.
         int index = 4;
         Text titleAtt = this.FindElement<Text>(_mRoot, "GrpProperty/GrpAttribute/Title");
-        FillText(titleAtt, string.Format(str[0], level));
+        FillText(titleAtt, string.Format(formats[0], level));
 
         Text beforeText = this.FindElement<Text>(_mRoot, "GrpProperty/GrpAttribute/TextBefore");
-        FillText(beforeText, string.Format(str[2], level));
+        FillText(beforeText, string.Format(formats[2], level));
         DisActiveGo(beforeText.transform.gameObject);
 
         Text textTitle = this.FindElement<Text>(_mRoot, "GrpProperty/GrpAttribute/TitleBefore");
-        FillText(textTitle, string.Format(str[0], level));
+        FillText(textTitle, string.Format(formats[0], level));
         ActiveGo(textTitle.transform.gameObject);
 
         GameObject grpBefore = FindElementGo(_mRoot, "GrpProperty/GrpAttribute/GrpBefore");
@@ -422,7 +422,7 @@ public class UIStarAndTrainingMasterInfoPage : UIBasePage
     /// Fills the "next level" column for masterLevel + 1. When masterLevel equals the table length,
     /// the max text replaces the title, the requirement and the rows.
     /// </summary>
-    void FillAfterText(string[] str, int masterLevel)
+    void FillAfterText(string[] formats, int masterLevel)
     {
         int level = masterLevel + 1;
         int index = 4;
@@ -431,8 +431,8 @@ public class UIStarAndTrainingMasterInfoPage : UIBasePage
         Text texLblNeed = this.FindElement<Text>(_mRoot, "GrpProperty/LblNeed");
         GameObject grpAfter = FindElementGo(_mRoot, "GrpProperty/GrpAttribute/GrpAfter");
 
-        // str[3] is passed to string.Format with no arguments, so it must contain no placeholders.
-        FillText(texAfter, string.Format(str[3]));
+        // formats[3] is passed to string.Format with no arguments, so it must contain no placeholders.
+        FillText(texAfter, string.Format(formats[3]));
 
         bool isFull = false;
 
@@ -462,7 +462,7 @@ public class UIStarAndTrainingMasterInfoPage : UIBasePage
             ActiveGo(texLblNeed.gameObject);
             ActiveGo(grpAfter);
 
-            FillText(texTitleAfter, string.Format(str[0], level));
+            FillText(texTitleAfter, string.Format(formats[0], level));
             ActiveGo(texTitleAfter.transform.gameObject);
 
             // The requirement comes from the next level's entry at index level - 1. For example,
@@ -478,7 +478,7 @@ public class UIStarAndTrainingMasterInfoPage : UIBasePage
                 condition = _mTrainMasterList[level - 1].ConditionNum;
             }
 
-            FillText(texLblNeed, string.Format(str[1], condition));
+            FillText(texLblNeed, string.Format(formats[1], condition));
         }
 
         List<GameObject> lblPropertyAfter = new List<GameObject>();
