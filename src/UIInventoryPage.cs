@@ -80,7 +80,7 @@ public class UIInventoryPage : UIBasePage
     public static UIBasePage Creator()
     {        
         UIBasePage page = UIManager.Instance.gameObject.AddComponent<UIInventoryPage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_INVENTORY;
+        page.PageID = UIPageIDs.PAGE_ID_INVENTORY;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;
@@ -217,13 +217,13 @@ public class UIInventoryPage : UIBasePage
         }
 
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_ITEM_LIST_INFO, OnRequestItemList);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_INVENTORY_REFRESH, OnRefresh);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_INVENTORY_REFRESH, OnRefresh);
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BUY_SPECIAL_ITEM, OnBuySuccess);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_FELLOW_GET, OnMsgFellowGet);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_EQUIP_MELT_SUCCESS, OnMeltSuccess);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GEM_MELT_SUCCESS, OnMeltSuccess);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_EQUIP_GET, OnMsgEquipGet);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_EQUIP_GET_CLOSE, OnMsgEquipGetClose);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_FELLOW_GET, OnMsgFellowGet);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_EQUIP_MELT_SUCCESS, OnMeltSuccess);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GEM_MELT_SUCCESS, OnMeltSuccess);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_EQUIP_GET, OnMsgEquipGet);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_EQUIP_GET_CLOSE, OnMsgEquipGetClose);
 
         EventMgr.Instance.RemoveEventListener((int)EventTypeEnum.ResetSuccess, OnResetSuccess);
         base.Dispose();
@@ -356,13 +356,13 @@ public class UIInventoryPage : UIBasePage
         mToggleIndex = 0;
 
         EventMgr.Instance.AddEventListener(GameEventIDs.EID_ITEM_LIST_INFO, OnRequestItemList);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_INVENTORY_REFRESH, OnRefresh);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_FELLOW_GET, OnMsgFellowGet);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_EQUIP_MELT_SUCCESS, OnMeltSuccess);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_GEM_MELT_SUCCESS, OnMeltSuccess);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_INVENTORY_REFRESH, OnRefresh);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_FELLOW_GET, OnMsgFellowGet);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_EQUIP_MELT_SUCCESS, OnMeltSuccess);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GEM_MELT_SUCCESS, OnMeltSuccess);
         EventMgr.Instance.AddEventListener(GameEventIDs.EID_BUY_SPECIAL_ITEM, OnBuySuccess);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_EQUIP_GET, OnMsgEquipGet);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_EQUIP_GET_CLOSE, OnMsgEquipGetClose);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_EQUIP_GET, OnMsgEquipGet);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_EQUIP_GET_CLOSE, OnMsgEquipGetClose);
 
         EventMgr.Instance.AddEventListener((int)EventTypeEnum.ResetSuccess, OnResetSuccess);
         FillTopMenu();
@@ -1829,7 +1829,7 @@ public class UIInventoryPage : UIBasePage
                 jo.AddField("equipID", item.EquipID);
                 jo.AddField("openType", (int)EquipStrengthType.BY_EQUIP);
                 jo.AddField("openPart", (int)PartType.TYPE_REFINE);
-                UIManager.Instance.OpenPage((int)UIPageID.PAGE_EQUIP_STRENGTH, jo);
+                UIManager.Instance.OpenPage(UIPageID.PAGE_EQUIP_STRENGTH, jo);
             }
             else
             {
@@ -1843,7 +1843,7 @@ public class UIInventoryPage : UIBasePage
             jo.AddField("overlp", true);
             jo.AddField("id", item.GemID);
             jo.AddField("opentype", (int)GemStrengthType.BY_GEM);
-            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GEM_DETAIL_INFO, jo);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GEM_DETAIL_INFO, jo);
         }
     }
 
@@ -1857,22 +1857,22 @@ public class UIInventoryPage : UIBasePage
             jo.AddField("equipID", item.EquipID);
             jo.AddField("openType", (int)EquipStrengthType.BY_EQUIP);
             jo.AddField("openPart", (int)PartType.TYPE_STRENGTH);
-            UIManager.Instance.OpenPage((int)UIPageID.PAGE_EQUIP_STRENGTH, jo);
+            UIManager.Instance.OpenPage(UIPageID.PAGE_EQUIP_STRENGTH, jo);
         }
         else
         {
-            if (UIManager.Instance.CheckFunction((int)FunctionID.Gem))
+            if (UIManager.Instance.CheckFunction(FunctionID.Gem))
             {
                 mIsOpenOtherPage = true;
                 JSONObject jo = new JSONObject();
                 jo.AddField("overlp", true);
                 jo.AddField("id", item.GemID);
                 jo.AddField("opentype", (int)GemStrengthType.BY_STRENGTH);
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GEM_DETAIL_INFO, jo);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GEM_DETAIL_INFO, jo);
             }
             else
             {
-                UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes((int)FunctionID.Gem));
+                UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.Gem));
             }
         }
     }
@@ -1883,7 +1883,7 @@ public class UIInventoryPage : UIBasePage
         {
             JSONObject jo = new JSONObject();
             jo.AddField("equipid", item.EquipID);
-            UIManager.Instance.OpenPage((int)UIPageIDs.PID_EQUIP_RESET, jo);
+            UIManager.Instance.OpenPage(UIPageIDs.PID_EQUIP_RESET, jo);
         }
     }
 
@@ -1891,20 +1891,20 @@ public class UIInventoryPage : UIBasePage
     {
         if (item.EquipID != 0)
         {
-            UIManager.Instance.OpenPage((int)UIPageID.PAGE_EQUIP_MELT_ALL, null);
+            UIManager.Instance.OpenPage(UIPageID.PAGE_EQUIP_MELT_ALL, null);
         }
         else
         {
-            if (UIManager.Instance.CheckFunction((int)FunctionID.Gem))
+            if (UIManager.Instance.CheckFunction(FunctionID.Gem))
             {
                 JSONObject jo = new JSONObject();
                 jo.AddField("fromInventory", true);
                 jo.AddField("openPart", (int)GemPart.TYPE_GEM_MELT);
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GEMLIST, jo);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GEMLIST, jo);
             }
             else
             {
-                UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes((int)FunctionID.Gem));
+                UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.Gem));
             }
         }
     }
@@ -1926,7 +1926,7 @@ public class UIInventoryPage : UIBasePage
         }
         else if (item.GemID != 0)
         {
-            if (UIManager.Instance.CheckFunction((int)FunctionID.Gem))
+            if (UIManager.Instance.CheckFunction(FunctionID.Gem))
             {
                 GemItem gemItem = mLocal.GemMgr.GetGem(item.GemID);
                 if (gemItem != null)
@@ -1939,7 +1939,7 @@ public class UIInventoryPage : UIBasePage
             }
             else
             {
-                UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes((int)FunctionID.Gem));
+                UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.Gem));
             }
         }
     }
@@ -2059,7 +2059,7 @@ public class UIInventoryPage : UIBasePage
                 jObject.AddField("needCount", fellow.SoulToFellow);
             }
         }
-        UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, jObject);
+        UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, jObject);
     }
 
     /// <summary>
@@ -2096,7 +2096,7 @@ public class UIInventoryPage : UIBasePage
                 jo.AddField("overlap", true);
                 jo.AddField("boxID", item.ID);
                 jo.AddField("title", item.Name);
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SELECTIVE_BOX, jo);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SELECTIVE_BOX, jo);
             }else
             {
                 JSONObject jo = new JSONObject();
@@ -2104,7 +2104,7 @@ public class UIInventoryPage : UIBasePage
                 jo.AddField("boxID", item.ID);
                 jo.AddField("title", item.Name);
                 jo.AddField("count",item.Count);
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SELECTIVE_BOX_QUICK,jo);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SELECTIVE_BOX_QUICK,jo);
             }
         }else if (item.Type == (int)DBItemType.ItemType.Horn)
         {
@@ -2116,7 +2116,7 @@ public class UIInventoryPage : UIBasePage
             {
                 // All other pages are closed before the horn page opens as an overlap.
                 UIManager.Instance.CloseAllPage();
-                UIManager.Instance.OpenOverlapPage((int)UIPageIDs.PAGE_ID_HORN, jo);
+                UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_HORN, jo);
             }
             else
             {
@@ -2147,7 +2147,7 @@ public class UIInventoryPage : UIBasePage
                     JSONObject jo = new JSONObject();
                     jo.AddField("overlap", true);
                     jo.AddField("itemId", item.ID);
-                    UIManager.Instance.OpenPage((int)UIPageID.PAGE_INVENTORY_TOWER_ADD_COUNT, jo);
+                    UIManager.Instance.OpenPage(UIPageID.PAGE_INVENTORY_TOWER_ADD_COUNT, jo);
                 }
                 else if ((item.Type == (int)DBItemType.ItemType.Gift || item.Type == (int)DBItemType.ItemType.ItemBoxSell) && item.IsUsable)
                 {
@@ -2192,7 +2192,7 @@ public class UIInventoryPage : UIBasePage
                     }
                     else
                     {
-                        UIManager.Instance.OpenPage((int)UIPageID.PAGE_INVENTORY_ENHANCE_CRYSTAL_PIECE, null);
+                        UIManager.Instance.OpenPage(UIPageID.PAGE_INVENTORY_ENHANCE_CRYSTAL_PIECE, null);
                     }
                 }
                 else if (item.ID == (int)DBItemType.ItemBoxID.ITEM_ID_EXP_BOX)
@@ -2205,7 +2205,7 @@ public class UIInventoryPage : UIBasePage
                     }
                     var jsobj = new JSONObject();
                     jsobj.AddField("shopType", (int)SupermarketTableEnum.SupermarketShopType.Tab_Other_Shop);
-                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SHOP, jsobj);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SHOP, jsobj);
                 }
                 else if (item.ID == (int)DBItemType.ItemBoxID.HELLO_FUN_CARD_ID)
                 {
@@ -2217,7 +2217,7 @@ public class UIInventoryPage : UIBasePage
                     }
                     var jsobj1 = new JSONObject();
                     jsobj1.AddField("shopType", (int)SupermarketTableEnum.SupermarketShopType.Tab_Active_Shop);
-                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SHOP, jsobj1);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SHOP, jsobj1);
                 }
                 else if (item.ID == (int)DBItemType.ItemBoxID.STRENGTHEN_SCROLL_ID)
                 {
@@ -2229,7 +2229,7 @@ public class UIInventoryPage : UIBasePage
                     }
 
 
-                    if (UIManager.Instance.CheckFunction((int)FunctionID.Ship))
+                    if (UIManager.Instance.CheckFunction(FunctionID.Ship))
                     {
                         if (GameMgr.Instance.LocalPlayerInfo.Ship == null || GameMgr.Instance.LocalPlayerInfo.Ship.ActiveShip == null)
                         {
@@ -2243,7 +2243,7 @@ public class UIInventoryPage : UIBasePage
                     }
                     else
                     {
-                        UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes((int)FunctionID.Ship));
+                        UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.Ship));
                     }
                 }
                 else if (item.ID >= (int)DBItemType.ItemBoxID.FELLOW_RANK_ID_MIN
@@ -2283,7 +2283,7 @@ public class UIInventoryPage : UIBasePage
                         jo.AddField("ID", fellow.ID);
                         jo.AddField("opentype", (int)ActorDescribe.BY_QUALITY);
                         jo.AddField("skipCloseAnimation", true);
-                        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_DETAIL, jo);
+                        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_DETAIL, jo);
                     }
                     else
                     {
@@ -2326,7 +2326,7 @@ public class UIInventoryPage : UIBasePage
                         jo.AddField("overlp", true);
                         jo.AddField("id", curGemItem.GemID);
                         jo.AddField("opentype", (int)GemStrengthType.BY_STRENGTH);
-                        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GEM_DETAIL_INFO, jo);
+                        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GEM_DETAIL_INFO, jo);
                     }
                     else
                     {
@@ -2371,7 +2371,7 @@ public class UIInventoryPage : UIBasePage
                         jo.AddField("overlp", true);
                         jo.AddField("id", curGemItem.GemID);
                         jo.AddField("opentype", (int)GemStrengthType.BY_GEM);
-                        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GEM_DETAIL_INFO, jo);
+                        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GEM_DETAIL_INFO, jo);
                     }
                     else
                     {
@@ -2389,7 +2389,7 @@ public class UIInventoryPage : UIBasePage
                     }
                     JSONObject jo = new JSONObject();
                     jo.AddField("opentype", 3);
-                    UIManager.Instance.OpenPage((int)UIPageID.PAGE_EQUIP_FORGE, jo);
+                    UIManager.Instance.OpenPage(UIPageID.PAGE_EQUIP_FORGE, jo);
                 }
                 else if (item.ID == (int)DBItemItemBox.ITEM_MATERIAL_WHITE_ID)
                 {
@@ -2427,7 +2427,7 @@ public class UIInventoryPage : UIBasePage
                         jo.AddField("equipID", equip.EquipID);
                         jo.AddField("opentype", (int)EquipStrengthType.BY_EQUIP);
                         jo.AddField("openPart", (int)PartType.TYPE_STRENGTH);
-                        UIManager.Instance.OpenPage((int)UIPageID.PAGE_EQUIP_STRENGTH, jo);
+                        UIManager.Instance.OpenPage(UIPageID.PAGE_EQUIP_STRENGTH, jo);
                     }
                     else
                     {
@@ -2463,7 +2463,7 @@ public class UIInventoryPage : UIBasePage
                         }
                     }
                     if (equip != null && equip.EquipQuality >= 3 &&
-                        UIManager.Instance.CheckFunction((int)FunctionID.EquipRefine))
+                        UIManager.Instance.CheckFunction(FunctionID.EquipRefine))
                     {
                         mIsOpenOtherPage = true;
                         JSONObject jo = new JSONObject();
@@ -2471,7 +2471,7 @@ public class UIInventoryPage : UIBasePage
                         jo.AddField("equipID", equip.EquipID);
                         jo.AddField("opentype", (int)EquipStrengthType.BY_EQUIP);
                         jo.AddField("openPart", (int)PartType.TYPE_REFINE);
-                        UIManager.Instance.OpenPage((int)UIPageID.PAGE_EQUIP_STRENGTH, jo);
+                        UIManager.Instance.OpenPage(UIPageID.PAGE_EQUIP_STRENGTH, jo);
                     }
                     else
                     {
@@ -2491,7 +2491,7 @@ public class UIInventoryPage : UIBasePage
                     JSONObject jo = new JSONObject();
                     jo.AddField("openIndex", (int)TabType.ENCHANT);
                     jo.AddField("skipCloseAnimation", true);
-                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jo);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jo);
                 }
                 else if (item.ID >= DBItemItemBox.ITEM_ID_EQUIP_ESSENSECRYSTAL_MIN
                     && item.ID <= DBItemItemBox.ITEM_ID_EQUIP_ESSENSECRYSTAL_MAX)
@@ -2503,7 +2503,7 @@ public class UIInventoryPage : UIBasePage
                         return;
                     }
                     mIsOpenOtherPage = true;
-                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_EQUIP_CRYSTAL_COMBINE, null);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_EQUIP_CRYSTAL_COMBINE, null);
                 }
                 else if (item.ID == DBItemItemBox.ITEM_MATERIAL_HEROEXP_ID)
                 {
@@ -2527,14 +2527,14 @@ public class UIInventoryPage : UIBasePage
                             }
                         }
                     }
-                    if (fellow != null && UIManager.Instance.CheckFunction((int)UIPageID.PAGE_PROMOTE))
+                    if (fellow != null && UIManager.Instance.CheckFunction(UIPageID.PAGE_PROMOTE))
                     {
                         mIsOpenOtherPage = true;
                         JSONObject jo = new JSONObject();
                         jo.AddField("ID", fellow.ID);
                         jo.AddField("opentype", 3);
                         jo.AddField("skipCloseAnimation", true);
-                        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_DETAIL, jo);
+                        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_DETAIL, jo);
                     }
                     else
                     {
@@ -2543,16 +2543,16 @@ public class UIInventoryPage : UIBasePage
                 }
                 else if (item.ID == (int)DBItemItemBox.TOP_UP_CARD_ID)
                 {
-                    if (UIManager.Instance.CheckFunction((int)FunctionID.Ship))
+                    if (UIManager.Instance.CheckFunction(FunctionID.Ship))
                     {
                         mIsOpenOtherPage = true;
                         JSONObject jo = new JSONObject();
-                        UIManager.Instance.OpenPage((int)UIPageID.PAGE_EQUIP_FORGE, jo);
+                        UIManager.Instance.OpenPage(UIPageID.PAGE_EQUIP_FORGE, jo);
                     }
                 }
 				else if (item.Type == (int)DBItemType.ItemType.BadgeTreasure)
                 {
-                    if (!UIManager.Instance.CheckFunction((int)FunctionID.BadgeSystem))
+                    if (!UIManager.Instance.CheckFunction(FunctionID.BadgeSystem))
                     {
                         UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_INVENTORY_NO_OPEN_BADGE"));
                         return;
@@ -2583,7 +2583,7 @@ public class UIInventoryPage : UIBasePage
                                     JSONObject jo = new JSONObject();
                                     jo.AddField("item", targetBadgeItem.InstanceId);
                                     jo.AddField("tab", (int)EBadgeEnchant.OneKeyEnchant);
-                                    UIManager.Instance.OpenOverlapPage((int)UIPageIDs.PAGE_ID_BADGE_DETAIL, jo);
+                                    UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_BADGE_DETAIL, jo);
                                     break;
                                 }
                             }
@@ -2593,7 +2593,7 @@ public class UIInventoryPage : UIBasePage
                             var jo = new JSONObject();
                             jo.AddField("item", strong4BI.InstanceId);
                             jo.AddField("tab", (int)EBadgeEnchant.OneKeyEnchant);
-                            UIManager.Instance.OpenOverlapPage((int)UIPageIDs.PAGE_ID_BADGE_DETAIL, jo);
+                            UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_BADGE_DETAIL, jo);
                         }
                         else
                         {
@@ -2605,7 +2605,7 @@ public class UIInventoryPage : UIBasePage
                                     var jo = new JSONObject();
                                     jo.AddField("item", allBadgeItems[i].InstanceId);
                                     jo.AddField("tab", (int)EBadgeEnchant.OneKeyEnchant);
-                                    UIManager.Instance.OpenOverlapPage((int)UIPageIDs.PAGE_ID_BADGE_DETAIL, jo);
+                                    UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_BADGE_DETAIL, jo);
                                     break;
                                 }
                             }
@@ -2624,7 +2624,7 @@ public class UIInventoryPage : UIBasePage
                     var jsobj = new JSONObject();
                     jsobj.AddField("shopType", (int)SupermarketTableEnum.SupermarketShopType.Decoration_Shop);
                     jsobj.AddField("showTab",(int)SupermarketTableEnum.DecorationShopType.Magic_Block);
-                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SHOP, jsobj);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SHOP, jsobj);
                 }
                 // Runs after the id chain above, so these type checks apply even when an id branch
                 // has already run.
@@ -2673,7 +2673,7 @@ public class UIInventoryPage : UIBasePage
                     jo.AddField("ID", fellow.ID);
                     jo.AddField("opentype", (int)ActorDescribe.BY_SOUL);
                     jo.AddField("skipCloseAnimation", true);
-                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_DETAIL, jo);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_DETAIL, jo);
                 }
                 else
                 {
@@ -2719,7 +2719,7 @@ public class UIInventoryPage : UIBasePage
                 JSONObject jo = new JSONObject();
                 jo.AddField("openIndex", index);
                 jo.AddField("skipCloseAnimation", true);
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jo);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jo);
             }
             else if (item.InventoryType == (int)InventoryType.Gem)
             {
@@ -2755,7 +2755,7 @@ public class UIInventoryPage : UIBasePage
                 JSONObject jo = new JSONObject();
                 jo.AddField("openIndex", index);
                 jo.AddField("skipCloseAnimation", true);
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jo);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jo);
             }
             else if (item.InventoryType == (int)InventoryType.Badge)
             {
@@ -2789,7 +2789,7 @@ public class UIInventoryPage : UIBasePage
                         }
                     }
                 }
-                if (!UIManager.Instance.CheckFunction((int)FunctionID.BadgeSystem))
+                if (!UIManager.Instance.CheckFunction(FunctionID.BadgeSystem))
                 {
                     UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_INVENTORY_NO_OPEN_BADGE"));
                     return;
@@ -2798,7 +2798,7 @@ public class UIInventoryPage : UIBasePage
                 var jo = new JSONObject();
                 jo.AddField("openIndex", index);
                 jo.AddField("skipCloseAnimation", true);
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jo);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jo);
 
             }
             else if (item.InventoryType == (int)InventoryType.Props)
@@ -2815,7 +2815,7 @@ public class UIInventoryPage : UIBasePage
                                                          KeywordsMgr.T("BTN_OK"));
                         return;
                     }
-                    UIManager.Instance.OpenPage((int)UIPageID.PAGE_INVENTORY_ENHANCE_CRYSTAL_PIECE, null);
+                    UIManager.Instance.OpenPage(UIPageID.PAGE_INVENTORY_ENHANCE_CRYSTAL_PIECE, null);
                 }
                 else if (item.ID == (int)DBItemType.ItemBoxID.ITEM_ID_EXP_BOX)
                 {
@@ -2827,7 +2827,7 @@ public class UIInventoryPage : UIBasePage
                     }
                     var shopObj = new JSONObject();
                     shopObj.AddField("shopType", (int)SupermarketTableEnum.SupermarketShopType.Tab_Other_Shop);
-                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SHOP, shopObj);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SHOP, shopObj);
                 }
                 else if (item.ID >= (int)DBItemType.ItemBoxID.FELLOW_RANK_ID_MIN
                     && item.ID <= (int)DBItemType.ItemBoxID.FELLOW_RANK_ID_MAX)
@@ -2869,7 +2869,7 @@ public class UIInventoryPage : UIBasePage
                         jo.AddField("ID", rankFellow.ID);
                         jo.AddField("opentype", (int)ActorDescribe.BY_QUALITY);
                         jo.AddField("skipCloseAnimation", true);
-                        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_DETAIL, jo);
+                        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_DETAIL, jo);
                     }
                     else
                     {
@@ -2912,7 +2912,7 @@ public class UIInventoryPage : UIBasePage
                         jo.AddField("overlp", true);
                         jo.AddField("id", targetGem.GemID);
                         jo.AddField("opentype", (int)GemStrengthType.BY_STRENGTH);
-                        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GEM_DETAIL_INFO, jo);
+                        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GEM_DETAIL_INFO, jo);
                     }
                     else
                     {
@@ -2956,7 +2956,7 @@ public class UIInventoryPage : UIBasePage
                         jo.AddField("overlp", true);
                         jo.AddField("id", targetGem.GemID);
                         jo.AddField("opentype", (int)GemStrengthType.BY_GEM);
-                        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GEM_DETAIL_INFO, jo);
+                        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GEM_DETAIL_INFO, jo);
                     }
                     else
                     {
@@ -3005,7 +3005,7 @@ public class UIInventoryPage : UIBasePage
                         jo.AddField("ID", skillFellow.ID);
                         jo.AddField("opentype", 2);
                         jo.AddField("skipCloseAnimation", true);
-                        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_DETAIL, jo);
+                        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_DETAIL, jo);
                     }
                     else
                     {
@@ -3047,7 +3047,7 @@ public class UIInventoryPage : UIBasePage
                         jo.AddField("equipID", targetEquip.EquipID);
                         jo.AddField("opentype", (int)EquipStrengthType.BY_EQUIP);
                         jo.AddField("openPart", (int)PartType.TYPE_STRENGTH);
-                        UIManager.Instance.OpenPage((int)UIPageID.PAGE_EQUIP_STRENGTH, jo);
+                        UIManager.Instance.OpenPage(UIPageID.PAGE_EQUIP_STRENGTH, jo);
                     }
                     else
                     {
@@ -3083,7 +3083,7 @@ public class UIInventoryPage : UIBasePage
                         }
                     }
                     if (targetEquip != null && targetEquip.EquipQuality >= 3 &&
-                        UIManager.Instance.CheckFunction((int)FunctionID.EquipRefine))
+                        UIManager.Instance.CheckFunction(FunctionID.EquipRefine))
                     {
                         mIsOpenOtherPage = true;
                         JSONObject jo = new JSONObject();
@@ -3091,7 +3091,7 @@ public class UIInventoryPage : UIBasePage
                         jo.AddField("equipID", targetEquip.EquipID);
                         jo.AddField("opentype", (int)EquipStrengthType.BY_EQUIP);
                         jo.AddField("openPart", (int)PartType.TYPE_REFINE);
-                        UIManager.Instance.OpenPage((int)UIPageID.PAGE_EQUIP_STRENGTH, jo);
+                        UIManager.Instance.OpenPage(UIPageID.PAGE_EQUIP_STRENGTH, jo);
                     }
                     else
                     {
@@ -3120,14 +3120,14 @@ public class UIInventoryPage : UIBasePage
                             }
                         }
                     }
-                    if (potentialFellow != null && UIManager.Instance.CheckFunction((int)UIPageID.PAGE_PROMOTE))
+                    if (potentialFellow != null && UIManager.Instance.CheckFunction(UIPageID.PAGE_PROMOTE))
                     {
                         mIsOpenOtherPage = true;
                         JSONObject jo = new JSONObject();
                         jo.AddField("ID", potentialFellow.ID);
                         jo.AddField("opentype", 3);
                         jo.AddField("skipCloseAnimation", true);
-                        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_DETAIL, jo);
+                        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_DETAIL, jo);
                     }
                     else
                     {
@@ -3142,9 +3142,9 @@ public class UIInventoryPage : UIBasePage
                                                          KeywordsMgr.T("BTN_OK"));
                         return;
                     }
-                    if (UIManager.Instance.CheckFunction((int)FunctionID.Gem))
+                    if (UIManager.Instance.CheckFunction(FunctionID.Gem))
                     {
-                        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GEMLIST, null);
+                        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GEMLIST, null);
                     }
                     else
                     {
@@ -3153,15 +3153,15 @@ public class UIInventoryPage : UIBasePage
                 }
                 else if (item.Type == (int)DBItemType.ItemType.ShipMaterial)
                 {
-                    if (UIManager.Instance.CheckFunction((int)FunctionID.Ship))
+                    if (UIManager.Instance.CheckFunction(FunctionID.Ship))
                     {
                         mIsOpenOtherPage = true;
                         JSONObject jo = new JSONObject();
-                        UIManager.Instance.OpenPage((int)UIPageID.PAGE_EQUIP_FORGE, jo);
+                        UIManager.Instance.OpenPage(UIPageID.PAGE_EQUIP_FORGE, jo);
                     }
                     else
                     {
-                        string lockDes = mLocal.FunctionOpen.FunctionSpecUnLockDes((int)FunctionID.Ship) + KeywordsMgr.T("MSG_SHIPYARD");
+                        string lockDes = mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.Ship) + KeywordsMgr.T("MSG_SHIPYARD");
                         UIManager.Instance.MessagePopUp(lockDes);
                     }
                 }
@@ -3199,7 +3199,7 @@ public class UIInventoryPage : UIBasePage
     {
         var jsobj = new JSONObject();
         jsobj.AddField("crystalID", (int)param);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_EQUIP_CRYSTAL_COMBINE, jsobj);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_EQUIP_CRYSTAL_COMBINE, jsobj);
     }
     void OnConfirmUseItem(int btnCode, InventoryItem item)
     {
@@ -3218,14 +3218,14 @@ public class UIInventoryPage : UIBasePage
         if (SeaBattleManager.Instance.ActivityId == 0 ||
             SeaBattleManager.Instance.Step != (int)E_SeaBattleStep.ExchangeShip)
         {
-            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SEA_BATTLE, null);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SEA_BATTLE, null);
         }
         else
         {
             SeaBattleManager.Instance.ContinueActivity();
         }
         var jsobj = new JSONObject();
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SEA_BATTLE, jsobj);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SEA_BATTLE, jsobj);
     }
 
     void OnMsgFellowGet(CoreEvent evt)
@@ -3238,7 +3238,7 @@ public class UIInventoryPage : UIBasePage
             JSONObject jo = new JSONObject();
             jo.AddField("overlap", true);
             jo.AddField("fellowID", mRequestFellowID);
-            UIManager.Instance.OpenPage((int)UIPageIDs.PID_FELLOW_GET, jo);
+            UIManager.Instance.OpenPage(UIPageIDs.PID_FELLOW_GET, jo);
         }
         else
         {
