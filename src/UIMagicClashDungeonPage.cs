@@ -56,7 +56,7 @@ public class UIMagicClashDungeonPage : UIBasePage {
     public static UIBasePage Creator()
     {
         var page = UIManager.Instance.UIRoot.AddComponent<UIMagicClashDungeonPage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_MAGICCLASH;
+        page.PageID = UIPageIDs.PAGE_ID_MAGICCLASH;
         page.IsTop = true;
         page.PageAnimInType = (int)UIAnimationType.ScaleFromTopHalfQuarter;
         page.IsTop = true;
@@ -94,15 +94,15 @@ public class UIMagicClashDungeonPage : UIBasePage {
         base.InitializePage();
 
 
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_REFRESH, new CoreEvent.EventCallback(OnMoneyChange));
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_REFRESH, new CoreEvent.EventCallback(OnMoneyChange));
         // This callback fires after a sweep succeeds. It refills the page only once info has
         // arrived, that is when mIsGetResourceInfo is true.
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_MAGICCLASH_GET_FINISH_COUNT, new CoreEvent.EventCallback(OnGetcount));   //成功回调扫荡，兼容播完动画的调用以及没有文件加载
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_MAGICCLASH_GET_INFO, new CoreEvent.EventCallback(OnGetMagicClashInfo));
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_BATTLE_END_DUNGEON, new CoreEvent.EventCallback(OnBattleResultResponse));
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_MAGICCLASH_RANK, new CoreEvent.EventCallback(OnMagicClashRank));
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_MAGICCLASH_BUYCOUNT, new CoreEvent.EventCallback(OnMagicClashRefresh));
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_MAGICCLASH_REWARD, new CoreEvent.EventCallback(OnMagicClashReward));
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_MAGICCLASH_GET_FINISH_COUNT, new CoreEvent.EventCallback(OnGetcount));   //成功回调扫荡，兼容播完动画的调用以及没有文件加载
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_MAGICCLASH_GET_INFO, new CoreEvent.EventCallback(OnGetMagicClashInfo));
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_BATTLE_END_DUNGEON, new CoreEvent.EventCallback(OnBattleResultResponse));
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_MAGICCLASH_RANK, new CoreEvent.EventCallback(OnMagicClashRank));
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_MAGICCLASH_BUYCOUNT, new CoreEvent.EventCallback(OnMagicClashRefresh));
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_MAGICCLASH_REWARD, new CoreEvent.EventCallback(OnMagicClashReward));
         mRoot = FindElementGo("NewMagicClashUIPage");
         //排名和奖励界面
         mRank = FindElementGo("NewMagicClashUIPage/ImgFrame/GrpRank");
@@ -176,13 +176,13 @@ public class UIMagicClashDungeonPage : UIBasePage {
             return;
         }
 
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_REFRESH, new CoreEvent.EventCallback(OnMoneyChange));
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_MAGICCLASH_GET_FINISH_COUNT, new CoreEvent.EventCallback(OnGetcount));   //成功回调扫荡，兼容播完动画的调用以及没有文件加载
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_MAGICCLASH_GET_INFO, new CoreEvent.EventCallback(OnGetMagicClashInfo));
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_BATTLE_END_DUNGEON, new CoreEvent.EventCallback(OnBattleResultResponse));
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_MAGICCLASH_BUYCOUNT, new CoreEvent.EventCallback(OnMagicClashRefresh));
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_MAGICCLASH_RANK, new CoreEvent.EventCallback(OnMagicClashRank));
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_MAGICCLASH_REWARD, new CoreEvent.EventCallback(OnMagicClashReward));
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_REFRESH, new CoreEvent.EventCallback(OnMoneyChange));
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_MAGICCLASH_GET_FINISH_COUNT, new CoreEvent.EventCallback(OnGetcount));   //成功回调扫荡，兼容播完动画的调用以及没有文件加载
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_MAGICCLASH_GET_INFO, new CoreEvent.EventCallback(OnGetMagicClashInfo));
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BATTLE_END_DUNGEON, new CoreEvent.EventCallback(OnBattleResultResponse));
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_MAGICCLASH_BUYCOUNT, new CoreEvent.EventCallback(OnMagicClashRefresh));
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_MAGICCLASH_RANK, new CoreEvent.EventCallback(OnMagicClashRank));
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_MAGICCLASH_REWARD, new CoreEvent.EventCallback(OnMagicClashReward));
 
         mBuyCntPart = null;
         mLocalPlayer = null;
@@ -223,25 +223,25 @@ public class UIMagicClashDungeonPage : UIBasePage {
         // A pending post-battle page is opened once, and the flag is reset to 0 before opening so
         // it will not show again.
         switch (tmpEndBattlePopPage) {
-            case (int)UIPageIDs.PAGE_ID_DRAW_CARD:
+            case UIPageIDs.PAGE_ID_DRAW_CARD:
                 GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DRAW_CARD);//升级
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DRAW_CARD);//升级
                 break;
-            case (int)UIPageIDs.PAGE_ID_FELLOW:
+            case UIPageIDs.PAGE_ID_FELLOW:
                 GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
                 List<PlayerActor> fellowHaveEquip = GameMgr.Instance.LocalPlayerInfo.FellowInventory.GetAllFellow();
                 if (fellowHaveEquip != null && fellowHaveEquip.Count > 0) {
                     JSONObject jO = new JSONObject();
                     jO.AddField("starLevelUp", fellowHaveEquip[0].ID);
                     jO.AddField("skipCloseAnimation", true);//参数：立即打开，无开门动画
-                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW, jO);//武将
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW, jO);//武将
                 }
                 break;
-            case (int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM:
+            case UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM:
                 GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
                 JSONObject failDramaPage = new JSONObject();
                 failDramaPage.AddField("skipCloseAnimation", true);//参数：立即打开，无开门动画
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, failDramaPage);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, failDramaPage);
                 break;
         }
     }
@@ -1114,7 +1114,7 @@ public class UIMagicClashDungeonPage : UIBasePage {
                 {
                     jData.AddField("findItemID", mFindID);
                 }
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SWEEP, jData);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SWEEP, jData);
             }
         }
     }
@@ -1226,7 +1226,7 @@ public class UIMagicClashDungeonPage : UIBasePage {
     /// </summary>
     private void OnBtnTeam()
     {
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM);
     }
 
     private void OnMoneyChange(CoreEvent evt)
@@ -1306,7 +1306,7 @@ public class UIMagicClashDungeonPage : UIBasePage {
         JSONObject param = new JSONObject();
         param.AddField("rank", rank);
         param.AddField("SceenId", SceenId);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_MAGICCLASH_RANK, param);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_MAGICCLASH_RANK, param);
 
     }
 
