@@ -110,7 +110,7 @@ public class UIMessage
                 JSONObject j = new JSONObject();
                 j.AddField("overlap", true);
                 j.AddField("fellowID", mItem[i].ID);
-                UIManager.Instance.OpenPage((int)UIPageEnum.AddApple, j);
+                UIManager.Instance.OpenPage(UIPageEnum.AddApple, j);
             }
             else
             { 
@@ -273,7 +273,7 @@ public class UIMessage
         JSONObject j = new JSONObject();
         j.AddField("HeroId", id);
         j.AddField("sortingOrder", sortingOrder);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GET_HERO_TO_PEACE, j);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GET_HERO_TO_PEACE, j);
     }
 
     private void OnHero2PeaceLoad(GameObject go)
@@ -346,7 +346,7 @@ public class UIMessage
 					JSONObject param  = new JSONObject();
                     param.AddField("overlap", true);
 					param.AddField("itemId", mDetailItem.ID);
-					UIManager.Instance.OpenPage((int)UIPageEnum.HeroInfo, param);
+					UIManager.Instance.OpenPage(UIPageEnum.HeroInfo, param);
                 }
 				break;
 			// Gift
@@ -355,14 +355,14 @@ public class UIMessage
                 // opens and the flag is released here.
                 if (item.InstanceId > 0)
                 {
-                    UIManager.Instance.OpenOverlapPage((int)UIPageEnum.GiftDetail, new JSONObject(delegate(JSONObject a)
+                    UIManager.Instance.OpenOverlapPage(UIPageEnum.GiftDetail, new JSONObject(delegate(JSONObject a)
                     {
                         a.AddField("item", item.InstanceId);
                     }));
                 }
                 else if (item.ID != 0)
                 {
-                    UIManager.Instance.OpenOverlapPage((int)UIPageEnum.GiftDetail, new JSONObject(delegate(JSONObject a)
+                    UIManager.Instance.OpenOverlapPage(UIPageEnum.GiftDetail, new JSONObject(delegate(JSONObject a)
                     {
                         a.AddField("itemID", item.ID);
                     }));
@@ -379,7 +379,7 @@ public class UIMessage
 					JSONObject param = new JSONObject();
                     param.AddField("overlap", true);
 					param.AddField("itemId", mDetailItem.ID);
-					UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_PUBLIC_EQUIP_INFO, param);
+					UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_PUBLIC_EQUIP_INFO, param);
                 }
 				break;
 			// talent-book
@@ -389,7 +389,7 @@ public class UIMessage
 					JSONObject param = new JSONObject();
                     param.AddField("overlap", true);
 					param.AddField("itemId", mDetailItem.ID);
-					UIManager.Instance.OpenPage((int)UIPageEnum.BookDetail, param);
+					UIManager.Instance.OpenPage(UIPageEnum.BookDetail, param);
                 }
 				break;
 			case (int)EItemType.BOX:	// box
@@ -407,7 +407,7 @@ public class UIMessage
 					param.AddField("ID", itemID);
 					param.AddField("hideArrow", true);
 					param.AddBoolField("hideFindWay", true);
-					UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_PUBLIC_FELLOW_INFO, param);
+					UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_PUBLIC_FELLOW_INFO, param);
 				}
 				break;
 			// popup common info
@@ -499,12 +499,12 @@ public class UIMessage
 					JSONObject param  = new JSONObject();
                     param.AddField("overlap", true);
 					param.AddField("itemId", mDetailItem.ID);
-					UIManager.Instance.OpenPage((int)UIPageEnum.HeroInfo, param);
+					UIManager.Instance.OpenPage(UIPageEnum.HeroInfo, param);
                 }
 				break;
 			// Gift
 			case (int)ItemType.Gift:
-                UIManager.Instance.OpenOverlapPage((int)UIPageEnum.GiftDetail, new JSONObject(delegate(JSONObject a)
+                UIManager.Instance.OpenOverlapPage(UIPageEnum.GiftDetail, new JSONObject(delegate(JSONObject a)
                 {
                     a.AddField("itemID", itemID);
                 }));
@@ -516,7 +516,7 @@ public class UIMessage
 					JSONObject param = new JSONObject();
                     param.AddField("overlap", true);
 					param.AddField("itemId", mDetailItem.ID);
-					UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_PUBLIC_EQUIP_INFO, param);
+					UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_PUBLIC_EQUIP_INFO, param);
                 }
 				break;
 			// talent-book
@@ -526,7 +526,7 @@ public class UIMessage
 					JSONObject param = new JSONObject();
                     param.AddField("overlap", true);
 					param.AddField("itemId", mDetailItem.ID);
-					UIManager.Instance.OpenPage((int)UIPageEnum.BookDetail, param);
+					UIManager.Instance.OpenPage(UIPageEnum.BookDetail, param);
                 }
 				break;
 			case (int)EItemType.BOX:	// box
@@ -542,7 +542,7 @@ public class UIMessage
 					param.AddField("ID", boxID);
 					param.AddField("hideArrow", true);
                     param.AddBoolField("hideFindWay", true);
-					UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_PUBLIC_FELLOW_INFO, param);
+					UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_PUBLIC_FELLOW_INFO, param);
 				}
                 break;
             // 捕获
