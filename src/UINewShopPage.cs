@@ -88,7 +88,7 @@ internal class UINewShopPage : UIBasePage
     {
         UIBasePage page = UIManager.Instance.gameObject.AddComponent<UINewShopPage>();
 
-        page.PageID = (int)UIPageIDs.PAGE_ID_SHOP;
+        page.PageID = UIPageIDs.PAGE_ID_SHOP;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;
@@ -543,7 +543,7 @@ internal class UINewShopPage : UIBasePage
         if (mIsNeedShowSellGoldPage)
         {
             mIsNeedShowSellGoldPage = false;
-            UIManager.Instance.OpenOverlapPage((int) UIPageIDs.PAGE_ID_SHOP_SELL_GOLD, null);
+            UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_SHOP_SELL_GOLD, null);
         }
     }
 
