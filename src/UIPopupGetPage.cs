@@ -49,7 +49,7 @@ public class UIPopupGetPage : UIBasePage
 	{
 		UIPopupGetPage ui = UIManager.Instance.gameObject.AddComponent<UIPopupGetPage>();
 
-		ui.PageID = (int)UIPageIDs.PAGE_ID_POPUPGET;
+		ui.PageID = UIPageIDs.PAGE_ID_POPUPGET;
 
 		ui.IsAutoDispose = !ui.IsResidentPage;
 		ui.IsLoadFromResource = false;
@@ -312,7 +312,7 @@ public class UIPopupGetPage : UIBasePage
 				param.AddField("fellowID",vi.ID);
 				param.AddField("sortingOrder",SortingOrder+2);
 				FillHeroPanel(vi.ID);
-                UIBasePage page = UIManager.Instance.OpenPageWithRet((int)UIPageIDs.PAGE_ID_FELLOW_GET_SCROLL, param);
+                UIBasePage page = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_FELLOW_GET_SCROLL, param);
                     // If the page cannot open, no close event will ever arrive, so isstop is set
                     // here to keep the loop from hanging.
                     if (page == null)
@@ -542,7 +542,7 @@ public class UIPopupGetPage : UIBasePage
 			param.AddField("fellowID",itemInfo.item_id);
 			param.AddField("sortingOrder",SortingOrder+2);
 			FillHeroPanel(itemInfo.item_id);
-			UIBasePage page = UIManager.Instance.OpenPageWithRet((int)UIPageIDs.PAGE_ID_FELLOW_GET_SCROLL, param);
+			UIBasePage page = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_FELLOW_GET_SCROLL, param);
 			if (page == null)
 			{
 				isstop = true;
@@ -679,7 +679,7 @@ public class UIPopupGetPage : UIBasePage
 		param.AddField("fellowID",fellowId);
 		param.AddField("sortingOrder",SortingOrder+2);
 		FillHeroPanel(fellowId);
-        UIBasePage page = UIManager.Instance.OpenPageWithRet((int)UIPageIDs.PAGE_ID_FELLOW_GET_SCROLL, param);
+        UIBasePage page = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_FELLOW_GET_SCROLL, param);
             if (page == null)
             {
                 isstop = true;
@@ -768,7 +768,7 @@ public class UIPopupGetPage : UIBasePage
 				param.AddField("overlap", true);
 				param.AddField("fellowID",mHeroID2Peace);
 				param.AddField("sortingOrder",SortingOrder + 2);
-                UIManager.Instance.OpenPage((int)UIPageIDs.PID_FELLOW_GET, param);
+                UIManager.Instance.OpenPage(UIPageIDs.PID_FELLOW_GET, param);
 			}
 
 			// Reset so a later event does not act on the same hero again.
