@@ -43,7 +43,7 @@ public class UIPopupSkipBattleGetPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIPopupSkipBattleGetPage uiPage = UIManager.Instance.gameObject.AddComponent<UIPopupSkipBattleGetPage>();
-        uiPage.PageID = (int)UIPageIDs.PAGE_ID_SKIP_BATTLE_GET;
+        uiPage.PageID = UIPageIDs.PAGE_ID_SKIP_BATTLE_GET;
         uiPage.IsAutoDispose = true;
         uiPage.IsLoadFromResource = false;
         uiPage.IsTop = true;
@@ -184,7 +184,7 @@ public class UIPopupSkipBattleGetPage : UIBasePage
             // Remembers the companion id so the close handlers can tell whether it turned into
             // fragments.
             FillHeroPanel(itemInfo.item_id);
-            UIManager.Instance.OpenPage((int)UIPageIDs.PID_FELLOW_GET, param);
+            UIManager.Instance.OpenPage(UIPageIDs.PID_FELLOW_GET, param);
         }
         else
         {
@@ -287,7 +287,7 @@ public class UIPopupSkipBattleGetPage : UIBasePage
                 JSONObject param = new JSONObject();
                 param.AddField(UIConstCommon.Overlap, true);
                 param.AddField(UIConstCommon.FellowID, mHeroID2Peace);
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_GET_SCROLL, param);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_GET_SCROLL, param);
             }
             mHeroID2Peace = 0;
         }
