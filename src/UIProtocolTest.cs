@@ -100,7 +100,7 @@ public class UIProtocolTest : MonoBehaviour
 
             JSONObject param = new JSONObject();
             param.SetField("show_enemy", true);
-            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM_PVP, param);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM_PVP, param);
         }
 
         if (GUI.Button(new Rect(10, 230, 150, 30), "message dialog"))
@@ -160,7 +160,7 @@ public class UIProtocolTest : MonoBehaviour
     {
         if (GUI.Button(new Rect(10, 30, 150, 30), "Open UGUITestUI"))
         {
-            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_TEST);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TEST);
         }
     }
 
