@@ -8,7 +8,7 @@ public class UIPublicChatPage : UIBasePage
     public static UIBasePage Creator()
     {
         var ret = UIManager.Instance.UIRoot.AddComponent<UIPublicChatPage>();
-        ret.PageID = (int) UIPageIDs.PAGE_ID_PUBLIC_CHAT;
+        ret.PageID = UIPageIDs.PAGE_ID_PUBLIC_CHAT;
         ret.IsTop = true;
         ret.PageAnimInType = (int) UIConfig.eAnimType.DialogPopIn;
         ret.PageAnimOutType = (int) UIConfig.eAnimType.DialogPopOut;
@@ -583,13 +583,13 @@ public class UIPublicChatPage : UIBasePage
             mNoticeText.onHrefClick.AddListener(OnHrefClick);
         }
 
-        EventMgr.Instance.AddEventListener((int) GameEventIDs.EID_CHAT_NEW_WORLD_CHAT, OnNewWorldChat);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_CHAT_NEW_GUILD_CHAT, OnNewGuildChat);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_CHAT_NEW_PRIVATE_CHAT, OnNewPrivateChat);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_CHAT_NEW_WORLD_CHAT, OnNewWorldChat);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_CHAT_NEW_GUILD_CHAT, OnNewGuildChat);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_CHAT_NEW_PRIVATE_CHAT, OnNewPrivateChat);
         EventMgr.Instance.AddEventListener((int)LOGIC_EVENT.HIDE_PRIVATE_CHAT_MEMBER, OnRemoveWhisperMember);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_MAIN_BROADMSG, OnNewBroadcast);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_CHAT_ADD_PRIVATE_PLAYER, OnAddNewPrivatePlayer);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_HIDE_CHAT_PAGE, OnHideChatPage);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_MAIN_BROADMSG, OnNewBroadcast);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_CHAT_ADD_PRIVATE_PLAYER, OnAddNewPrivatePlayer);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_HIDE_CHAT_PAGE, OnHideChatPage);
     }
 
     private void UnRegisterEvent()
@@ -615,13 +615,13 @@ public class UIPublicChatPage : UIBasePage
             mNoticeText.onHrefClick.RemoveListener(OnHrefClick);
         }
 
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_CHAT_NEW_WORLD_CHAT, OnNewWorldChat);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_CHAT_NEW_GUILD_CHAT, OnNewGuildChat);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_CHAT_NEW_PRIVATE_CHAT, OnNewPrivateChat);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CHAT_NEW_WORLD_CHAT, OnNewWorldChat);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CHAT_NEW_GUILD_CHAT, OnNewGuildChat);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CHAT_NEW_PRIVATE_CHAT, OnNewPrivateChat);
         EventMgr.Instance.RemoveEventListener((int)LOGIC_EVENT.HIDE_PRIVATE_CHAT_MEMBER, OnRemoveWhisperMember);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_MAIN_BROADMSG, OnNewBroadcast);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_CHAT_ADD_PRIVATE_PLAYER, OnAddNewPrivatePlayer);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_HIDE_CHAT_PAGE, OnHideChatPage);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_MAIN_BROADMSG, OnNewBroadcast);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CHAT_ADD_PRIVATE_PLAYER, OnAddNewPrivatePlayer);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_HIDE_CHAT_PAGE, OnHideChatPage);
     }
 
     private void ShowError(string error)
@@ -1448,7 +1448,7 @@ public class UIPublicChatPage : UIBasePage
         param.AddBoolField("overlap", true);
         param.AddField("FellowId", fellowId);
 
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_VIEW_FELLOW, param);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_VIEW_FELLOW, param);
     }
 
     private void OpenViewEquipPage(int equipId)
@@ -1741,7 +1741,7 @@ public class UIPublicChatPage : UIBasePage
         param.AddBoolField("overlap", true);
         param.AddField("playerData", response);
 
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_VIEW_PLAYER, param);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_VIEW_PLAYER, param);
     }
 
     private void OnClickMakeFriendBtn(object data)
