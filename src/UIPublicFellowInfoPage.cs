@@ -33,7 +33,7 @@ public class UIPublicFellowInfoPage : UIBasePage
 	public static UIBasePage Creator()
 	{
 		UIPublicFellowInfoPage page = UIManager.Instance.gameObject.AddComponent<UIPublicFellowInfoPage>();
-		page.PageID = (int)UIPageIDs.PAGE_ID_PUBLIC_FELLOW_INFO;
+		page.PageID = UIPageIDs.PAGE_ID_PUBLIC_FELLOW_INFO;
 		page.IsLoadFromResource = false;
 		page.IsTop = true;
 		page.IsAutoDispose = !page.IsResidentPage;
@@ -472,7 +472,7 @@ public class UIPublicFellowInfoPage : UIBasePage
 				jsonParam.AddField("ID", virtualItem.ID + 10000);
 				jsonParam.AddField("needCount", PlayerActorUtil.GetSoulToFellow(virtualItem.ID));
 				jsonParam.AddField("overlap", true);
-				UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, jsonParam);
+				UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, jsonParam);
 			}
 			else
 			{
@@ -503,7 +503,7 @@ public class UIPublicFellowInfoPage : UIBasePage
 			{
 				JSONObject jsonParam = new JSONObject();
 				jsonParam.AddField("ID", virtualItem.ID);
-				UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, jsonParam);
+				UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, jsonParam);
 			}
 		}
 	}
@@ -678,7 +678,7 @@ public class UIPublicFellowInfoPage : UIBasePage
 		jsonParam.AddField("ID", 10000 + mCurActor.ID);
 		jsonParam.AddField("needCount", needCount);
 		jsonParam.AddField("overlap", true);
-		UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, jsonParam);
+		UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, jsonParam);
 	}
 
 	/// <summary>
