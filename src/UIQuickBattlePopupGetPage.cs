@@ -54,7 +54,7 @@ public class UIQuickBattlePopupGetPage : UIBasePage
     {
         var page = UIManager.Instance.gameObject.AddComponent<UIQuickBattlePopupGetPage>();
         
-        page.PageID = (int)UIPageIDs.PAGE_ID_QUICK_BATTLE_POPUPGET;
+        page.PageID = UIPageIDs.PAGE_ID_QUICK_BATTLE_POPUPGET;
         
         page.IsAutoDispose = !page.IsResidentPage;
         page.IsLoadFromResource = false;
@@ -720,7 +720,7 @@ public class UIQuickBattlePopupGetPage : UIBasePage
         //// Show Statistics
         var temJSPara = new JSONObject();
         temJSPara.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BATTLE_DATA_PAGE, temJSPara);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BATTLE_DATA_PAGE, temJSPara);
     }
     
     void OnClickReplay()
