@@ -54,7 +54,7 @@ public class UIRandomBoxPage : UIBasePage
         base.InitializePage();
         // Fund changes re-colour prices and rebuild the buttons. The listener is removed in
         // Dispose.
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_REFRESH, OnUpdateEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_REFRESH, OnUpdateEvt);
         mLocal = GameMgr.Instance.LocalPlayerInfo;
         mGroupTable = DataTableMgr.Instance.GetGlobalRankBoxGroupTable(mBoxGroupID);
         if (mGroupTable != null)
@@ -99,7 +99,7 @@ public class UIRandomBoxPage : UIBasePage
         {
             return;
         }
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_REFRESH, OnUpdateEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_REFRESH, OnUpdateEvt);
         mRoot = null;
         mLocal = null;
         mOpenBoxGo = null;
