@@ -12,7 +12,7 @@ public class UIRelicBattleKillAndHonorRankPage : UIBasePage {
     /// </summary>
     public static UIBasePage Creator () {
         var m = UIManager.Instance.UIRoot.AddComponent<UIRelicBattleKillAndHonorRankPage> ();
-        m.PageID = (int)UIPageIDs.PAGE_ID_RELIC_KILL_HONOR_RANK;
+        m.PageID = UIPageIDs.PAGE_ID_RELIC_KILL_HONOR_RANK;
         m.PageAnimInType = (int)UIBasePage.ANIM_FADEIN;
         m.PageAnimOutType = (int)UIBasePage.ANIM_FADEOUT;
         m.IsLoadFromResource = false;
