@@ -9,7 +9,7 @@ public class UIRelicBattleReportPage : UIBasePage {
     public static UIBasePage Creator()
     {
         var m = UIManager.Instance.UIRoot.AddComponent<UIRelicBattleReportPage>();
-        m.PageID = (int)UIPageIDs.PAGE_ID_RELIC_BATTLEREPORT;
+        m.PageID = UIPageIDs.PAGE_ID_RELIC_BATTLEREPORT;
         m.PageAnimInType = (int)UIBasePage.ANIM_FADEIN;
         m.PageAnimOutType = (int)UIBasePage.ANIM_FADEOUT;
         m.IsLoadFromResource = false;
