@@ -49,7 +49,7 @@ public class UIRelicFightPage : UIBasePage
     {
         UIRelicFightPage page = UIManager.Instance.UIRoot.AddComponent<UIRelicFightPage>();
 
-        page.PageID = (int)UIPageIDs.PAGE_ID_RELIC_FIGHT;
+        page.PageID = UIPageIDs.PAGE_ID_RELIC_FIGHT;
         page.PageAnimInType = (int)UIBasePage.ANIM_FADEIN;
         page.PageAnimOutType = (int)eUIAnimationType.ScaleOut;
         page.IsLoadFromResource = false;
@@ -75,7 +75,7 @@ public class UIRelicFightPage : UIBasePage
             // The war page is opened only if no instance of it is already under the UI root.
             if (UIManager.Instance.UIRoot.transform.Find("UIRelicWarPage") == null)
             {
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_RELIC_START);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_RELIC_START);
             }
         });
 
@@ -165,19 +165,19 @@ public class UIRelicFightPage : UIBasePage
 
     private void RegisterEvents()
     {
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELIC_FIGHT_POINT, OnPointChanged);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELIC_FIGHT_RANK, OnRank);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELIC_FIGHT_RESULT, OnResult);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELIC_FIGHT_BUILD_TIPS, OnBuildTips);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELIC_FIGHT_REPORT, OnBattleReport);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELIC_FIGHT_RESULT_CLOSE, OnCloseResult);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELIC_FIGHT_RELIVE_COUNTDOWN, OnReliveCountDown);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_RELIC_FIGHT_POINT, OnPointChanged);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_RELIC_FIGHT_RANK, OnRank);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_RELIC_FIGHT_RESULT, OnResult);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_RELIC_FIGHT_BUILD_TIPS, OnBuildTips);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_RELIC_FIGHT_REPORT, OnBattleReport);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_RELIC_FIGHT_RESULT_CLOSE, OnCloseResult);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_RELIC_FIGHT_RELIVE_COUNTDOWN, OnReliveCountDown);
         EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_WAR_STAGE_BATTLE_STOP_NTF, OnShowRelst);
         EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_WAR_CONTINOUS_KILL_NTF, OnShowKillInfo);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELIC_FIGHT_BATTLE_CHAT, OnNewGuildChat);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_RELIC_FIGHT_BATTLE_CHAT, OnNewGuildChat);
 
         EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_PLAYER_STATUS_CHG_NTF, OnDead);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELIC_FIGHT_BATTLE_PLAYER_DEAD, OnMeDead);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_RELIC_FIGHT_BATTLE_PLAYER_DEAD, OnMeDead);
         EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_REFRESH_RELIVEPOINT_RESULT, OnRefesh);
         EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_WAR_STAGE_BUILD_STATUS, OnBuildShowEffect);
         EventMgr.Instance.AddEventListener((int)ProtoErrorDef.RELIC_WAR_PLAYER_ATTACK_NTF, OnShootEffect);
@@ -188,19 +188,19 @@ public class UIRelicFightPage : UIBasePage
 
     private void RemoveEvents()
     {
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_RELIC_FIGHT_POINT, OnPointChanged);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_RELIC_FIGHT_RANK, OnRank);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_RELIC_FIGHT_RESULT, OnResult);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_RELIC_FIGHT_BUILD_TIPS, OnBuildTips);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_RELIC_FIGHT_RESULT_CLOSE, OnCloseResult);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_RELIC_FIGHT_REPORT, OnBattleReport);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_RELIC_FIGHT_RELIVE_COUNTDOWN, OnReliveCountDown);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_RELIC_FIGHT_POINT, OnPointChanged);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_RELIC_FIGHT_RANK, OnRank);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_RELIC_FIGHT_RESULT, OnResult);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_RELIC_FIGHT_BUILD_TIPS, OnBuildTips);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_RELIC_FIGHT_RESULT_CLOSE, OnCloseResult);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_RELIC_FIGHT_REPORT, OnBattleReport);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_RELIC_FIGHT_RELIVE_COUNTDOWN, OnReliveCountDown);
         EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_WAR_STAGE_BATTLE_STOP_NTF, OnShowRelst);
         EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_WAR_CONTINOUS_KILL_NTF, OnShowKillInfo);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_RELIC_FIGHT_BATTLE_CHAT, OnNewGuildChat);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_RELIC_FIGHT_BATTLE_CHAT, OnNewGuildChat);
 
         EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_PLAYER_STATUS_CHG_NTF, OnDead);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_RELIC_FIGHT_BATTLE_PLAYER_DEAD, OnMeDead);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_RELIC_FIGHT_BATTLE_PLAYER_DEAD, OnMeDead);
         EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_REFRESH_RELIVEPOINT_RESULT, OnRefesh);
         EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_WAR_STAGE_BUILD_STATUS, OnBuildShowEffect);
         EventMgr.Instance.RemoveEventListener((int)ProtoErrorDef.RELIC_WAR_PLAYER_ATTACK_NTF, OnShootEffect);
@@ -334,7 +334,7 @@ public class UIRelicFightPage : UIBasePage
 
     private void OnResult(CoreEvent evt)
     {
-        UIManager.Instance.OpenOverlapPage((int)UIPageIDs.PAGE_ID_RELIC_FIGHT_RESULT);
+        UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_RELIC_FIGHT_RESULT);
     }
 
     void OnBuildShowEffect(CoreEvent ev)
@@ -364,7 +364,7 @@ public class UIRelicFightPage : UIBasePage
 
     private void OnBattleReport(CoreEvent evt)
     {
-        UIManager.Instance.OpenOverlapPage((int)UIPageIDs.PAGE_ID_RELIC_BATTLEREPORT);
+        UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_RELIC_BATTLEREPORT);
     }
     private void OnClickReport()
     {
