@@ -38,7 +38,7 @@ public class UIResetGemPage : UIBasePage
     {
         UIResetGemPage page = UIManager.Instance.gameObject.AddComponent<UIResetGemPage>() as UIResetGemPage;
 
-        page.PageID = (int)UIPageIDs.PAGE_ID_GEM_RESET;
+        page.PageID = UIPageIDs.PAGE_ID_GEM_RESET;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;
@@ -149,7 +149,7 @@ public class UIResetGemPage : UIBasePage
         FillText(discout, string.Format(KeywordsMgr.T("MSG_GEM_RESET_DISCOUNT"), mLoseDiscount / 100));
 
         // Removed in Dispose; without that a closed page would still get reset results.
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_GEM_RESET, OnGemResetEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GEM_RESET, OnGemResetEvt);
     }
 
     public override void Dispose()
@@ -158,7 +158,7 @@ public class UIResetGemPage : UIBasePage
             return;
         // Runs before base.Dispose so no GEM_RESET event reaches a page whose fields are being
         // cleared.
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GEM_RESET, OnGemResetEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GEM_RESET, OnGemResetEvt);
         mContent = null;
         mOrige = null;
         mParentGo = null;
