@@ -33,7 +33,7 @@ public class UIResourceDungeonVictoryPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIResourceDungeonVictoryPage ui = UIManager.Instance.UIRoot.AddComponent<UIResourceDungeonVictoryPage>();
-		ui.PageID = (int)UIPageIDs.PAGE_ID_GOLDCLASH_VICTORY;
+		ui.PageID = UIPageIDs.PAGE_ID_GOLDCLASH_VICTORY;
         ui.IsLoadFromResource = false;
 		ui.IsAutoDispose = !ui.IsResidentPage;
 		ui.StrAssetBundle = new string[] { "ui/dungeon:DunResEndUIPage" };
@@ -57,7 +57,7 @@ public class UIResourceDungeonVictoryPage : UIBasePage
 
     public override void Dispose()
     {
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_EXIT_BATTLE_OK, OnExitBattleOk);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_EXIT_BATTLE_OK, OnExitBattleOk);
         mResult = null;
         mGrpItemParent = null;
         mGrpExtraItemParent = null;
@@ -214,7 +214,7 @@ public class UIResourceDungeonVictoryPage : UIBasePage
         goTemplateItem = FindElementGo(mGrpExtraItemParent, "Item");
         VisibleGO(goTemplateItem, false);
 
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_EXIT_BATTLE_OK, OnExitBattleOk);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_EXIT_BATTLE_OK, OnExitBattleOk);
     }
 
     public override void FillContent()
