@@ -69,7 +69,7 @@ public class UISailingBattleEndPage : UIBasePage
 
         // Closing is driven by this event rather than by the close click itself; the listener is
         // removed again in Dispose.
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_EXIT_BATTLE_OK, OnExitBattleOk);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_EXIT_BATTLE_OK, OnExitBattleOk);
 
         Button _btnBG = FindElement<Button>("SailingBattleEndPage");
         AddButtonEventListener(_btnBG, OnClickClose);
@@ -302,7 +302,7 @@ public class UISailingBattleEndPage : UIBasePage
             return;
         }
 
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_EXIT_BATTLE_OK, OnExitBattleOk);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_EXIT_BATTLE_OK, OnExitBattleOk);
 
         _winPage = null;
         _losePage = null;
