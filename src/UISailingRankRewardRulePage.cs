@@ -17,7 +17,7 @@ public class UISailingRankRewardRulePage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBasePage page = UIManager.Instance.gameObject.AddComponent<UISailingRankRewardRulePage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_SAILING_RANK_REWARD_RULE;
+        page.PageID = UIPageIDs.PAGE_ID_SAILING_RANK_REWARD_RULE;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;
