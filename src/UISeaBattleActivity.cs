@@ -22,7 +22,7 @@ public class UISeaBattleActivity : UIBasePage
     public static UIBasePage Creator()
     {
         UISeaBattleActivity c = UIManager.Instance.UIRoot.AddComponent<UISeaBattleActivity>();
-        c.PageID = (int)UIPageIDs.PAGE_ID_SEA_BATTLE_ACTIVITY;
+        c.PageID = UIPageIDs.PAGE_ID_SEA_BATTLE_ACTIVITY;
         c.PageAnimInType = 1;
         c.PageAnimOutType = 2;
         c.IsLoadFromResource = false;
@@ -89,7 +89,7 @@ public class UISeaBattleActivity : UIBasePage
 
         // Dispose removes this listener. The two calls must stay paired so a disposed page
         // receives no refresh events.
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_SEA_BATTLE_REFRESH, this.OnRefreshUI);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_SEA_BATTLE_REFRESH, this.OnRefreshUI);
         this.Refresh();
 
         UICommonUtils.Instance.ShowBattleFailedToOtherPage(0.5f);
@@ -102,7 +102,7 @@ public class UISeaBattleActivity : UIBasePage
         {
             return;
         }
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_SEA_BATTLE_REFRESH, this.OnRefreshUI);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_SEA_BATTLE_REFRESH, this.OnRefreshUI);
         mTeamPrefab = null;
         base.Dispose();
     }
@@ -346,7 +346,7 @@ public class UISeaBattleActivity : UIBasePage
         JSONObject param = new JSONObject();
         param.AddField("overlap", true);
         param.AddField("activityId", activityid);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SEA_BATTLE_ACTIVITY_DETAIL, param);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SEA_BATTLE_ACTIVITY_DETAIL, param);
     }
 
     /// <summary>
