@@ -12,7 +12,7 @@ public class UISeaBattleOpenChestPage : UIBasePage
     public static UIBasePage Creator()
     {
         var p = UIManager.Instance.UIRoot.AddComponent<UISeaBattleOpenChestPage>();
-        p.PageID = (int)UIPageIDs.PAGE_ID_SEA_BATTLE_OPEN_CHEST;
+        p.PageID = UIPageIDs.PAGE_ID_SEA_BATTLE_OPEN_CHEST;
         p.PageAnimInType = (int)E_PAGE_ANIM_TYPE.STYLE2;
         p.PageAnimOutType = (int)UIBasePage.ANIM_NO;
         p.IsLoadFromResource = false;
@@ -364,7 +364,7 @@ public class UISeaBattleOpenChestPage : UIBasePage
         // whichever battle controller exists.
         if (quicklyFight)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_END, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_END, 0));
             Close();
         }
         else
