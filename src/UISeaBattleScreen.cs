@@ -40,7 +40,7 @@ public class UISeaBattleScreen : UIBaseScreen
     public static UIBasePage Creator()
     {
         var p = UIManager.Instance.UIRoot.AddComponent<UISeaBattleScreen>();
-        p.PageID = (int)UIPageIDs.PAGE_ID_SEA_BATTLE;
+        p.PageID = UIPageIDs.PAGE_ID_SEA_BATTLE;
         p.IsLoadFromResource = false;
         p.StrAssetBundle = new string[] { "ui/seabattle:UISeaBattleScreen.prefab" };
         return p;
