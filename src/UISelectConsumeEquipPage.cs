@@ -27,7 +27,7 @@ public class UISelectConsumeEquipPage : UIBasePage
     public static UIBasePage Creator()
     {
         UISelectConsumeEquipPage uiEquip = UIManager.Instance.gameObject.AddComponent<UISelectConsumeEquipPage>();
-        uiEquip.PageID = (int)UIPageIDs.PAGE_ID_SELECT_CONSUME_EQUIP;
+        uiEquip.PageID = UIPageIDs.PAGE_ID_SELECT_CONSUME_EQUIP;
         uiEquip.IsLoadFromResource = false;
         uiEquip.IsAutoDispose = true;
         uiEquip.IsTop = true;
