@@ -69,7 +69,7 @@ public class UISevenDaysActivityPage : UIBasePage
     public static UIBasePage Creator()
     {
         UISevenDaysActivityPage page = UIManager.Instance.UIRoot.AddComponent<UISevenDaysActivityPage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_SEVEN_DAYS_ACTIVITY;
+        page.PageID = UIPageIDs.PAGE_ID_SEVEN_DAYS_ACTIVITY;
         page.PageAnimInType = (int)EPageAnimType.PageAnimType_OpenWindow;
         page.PageAnimOutType = (int)EPageAnimType.PageAnimType_CloseWindow;
         page.IsLoadFromResource = false;
@@ -1046,7 +1046,7 @@ public class UISevenDaysActivityPage : UIBasePage
         }
 
         //显示挑战页面
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_CHALLENGE);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_CHALLENGE);
     }
 
     /// <summary>
@@ -1421,7 +1421,7 @@ public class UISevenDaysActivityPage : UIBasePage
             {
                 UIGameObjectPool.Clear();
                 Close(null);
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GUILD);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GUILD);
             }
         }
         else if (taskItem.Type == (int)ETaskType.ETD_SEVEN_GEM || taskItem.Type == (int)ETaskType.ETD_SEVEN_GEM_SOC)
@@ -1457,7 +1457,7 @@ public class UISevenDaysActivityPage : UIBasePage
             {
                 UIGameObjectPool.Clear();
                 Close(null);
-                UIManager.Instance.OpenPage((int)UIPageIDs.PID_SHIP_TRADE, null);
+                UIManager.Instance.OpenPage(UIPageIDs.PID_SHIP_TRADE, null);
             }
             else
             {
@@ -1523,7 +1523,7 @@ public class UISevenDaysActivityPage : UIBasePage
             {
                 yield return 1;
             }
-            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_WORLD_EXPLORE);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_WORLD_EXPLORE);
 
         }
         else if (functionID == (int)EFucntionID.EFT_SEABATTLE)
