@@ -224,7 +224,7 @@ public class UIShipPage : UIBasePage
         // The page lives as a component on the UIManager object, so it shares that object's
         // lifetime until Dispose.
         UIShipPage uiPage = UIManager.Instance.gameObject.AddComponent<UIShipPage>();
-        uiPage.PageID = (int)UIPageIDs.PID_SHIP_DETAIL;
+        uiPage.PageID = UIPageIDs.PID_SHIP_DETAIL;
         uiPage.IsLoadFromResource = false;
         uiPage.IsTop = true;
         uiPage.IsShow3DBackground = false;
@@ -319,7 +319,7 @@ public class UIShipPage : UIBasePage
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_SHIP_LEVEL_UP, OnGetShipLevelUp);
         EventMgr.Instance.RemoveEventListener(EventID.UnHandled_ResActiveShip, OnShipRefreshInfo);
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_SHIP_GOT_SHIP, OnGotShip);
-        EventMgr.Instance.RemoveEventListener((int)EventID.UnHandled_ClosePopup_RelationActive, OnCloseRelationActivePage);
+        EventMgr.Instance.RemoveEventListener(EventID.UnHandled_ClosePopup_RelationActive, OnCloseRelationActivePage);
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_SHIP_CAPTAIN_SET, OnShipCaptainSet);
         EventMgr.Instance.RemoveEventListener(EventID.SkillLevelUp, OnSkillUpRefresh);
 
@@ -488,7 +488,7 @@ public class UIShipPage : UIBasePage
         EventMgr.Instance.AddEventListener(GameEventIDs.EID_SHIP_LEVEL_UP, OnGetShipLevelUp);
         EventMgr.Instance.AddEventListener(EventID.UnHandled_ResActiveShip, OnShipRefreshInfo);
         EventMgr.Instance.AddEventListener(GameEventIDs.EID_SHIP_GOT_SHIP, OnGotShip);
-        EventMgr.Instance.AddEventListener((int)EventID.UnHandled_ClosePopup_RelationActive, OnCloseRelationActivePage);
+        EventMgr.Instance.AddEventListener(EventID.UnHandled_ClosePopup_RelationActive, OnCloseRelationActivePage);
         EventMgr.Instance.AddEventListener(GameEventIDs.EID_SHIP_CAPTAIN_SET, OnShipCaptainSet);
         EventMgr.Instance.AddEventListener(EventID.SkillLevelUp, OnSkillUpRefresh);
         #endregion
@@ -1498,7 +1498,7 @@ public class UIShipPage : UIBasePage
         ActiveGo(PartsPageInstance);
         // Signals a finished UI step after the parts page is built; FillInfoPageData sends the
         // same event.
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)EventID.ResAPISuccess, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.ResAPISuccess, 0));
     }
 
     void MakeFlagShipPage(GameObject go = null)
@@ -1952,7 +1952,7 @@ public class UIShipPage : UIBasePage
                     ActiveGo(btn.gameObject);
                 }
             }
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)EventID.ResAPISuccess, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.ResAPISuccess, 0));
         }
         else
         {
@@ -2002,7 +2002,7 @@ public class UIShipPage : UIBasePage
                 ActiveGo(grpLevelUp);
                 DisActiveGo(grpMax);
             }
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)EventID.ResAPISuccess, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.ResAPISuccess, 0));
         }
         FillShipAtt();
         ActiveGo(InfoPageInstance);
@@ -3419,9 +3419,9 @@ public class UIShipPage : UIBasePage
         }
         catch
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)EventID.ResAPISuccess, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.ResAPISuccess, 0));
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)EventID.ResAPISuccess, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.ResAPISuccess, 0));
         StartCoroutine(ShowRelation());
     }
 
@@ -3449,7 +3449,7 @@ public class UIShipPage : UIBasePage
             JSONObject json = new JSONObject();
             json.AddField("overlap", true);
             json.AddField("relationItemID", currentChooseShip.ID);
-            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_RELATION_ACTIVE, json);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_RELATION_ACTIVE, json);
         }
 
         Button btn = FindElement<Button>(GotShipPage, "BtnBack");
@@ -3486,7 +3486,7 @@ public class UIShipPage : UIBasePage
         json.AddField("ID", itemData.ID);
         json.AddField("needCount", itemData.Count);
         json.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, json);
+        UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, json);
     }
     #endregion ItemShow
 
@@ -3587,7 +3587,7 @@ public class UIShipPage : UIBasePage
         }
         UIGameObjectPool.Clear();
         Close();
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)EventID.PickCurrentShip_FightReturn, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.PickCurrentShip_FightReturn, 0));
     }
     #endregion
 
