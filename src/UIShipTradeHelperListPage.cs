@@ -12,7 +12,7 @@ public class UIShipTradeHelperListPage : UIBasePage
     public static UIBasePage Creator()
     {
         var inst = UIManager.Instance.gameObject.AddComponent<UIShipTradeHelperListPage>();
-        inst.PageID = (int)UIPageIDs.PID_SHIP_TRADE_ADD_HELPER_LIST;
+        inst.PageID = UIPageIDs.PID_SHIP_TRADE_ADD_HELPER_LIST;
         inst.IsLoadFromResource = false;
         inst.IsTop = true;
         inst.IsShow3DBackground = false;
