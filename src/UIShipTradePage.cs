@@ -40,9 +40,9 @@ public class UIShipTradePage : UIBasePage
             return;
         }
         EventMgr.Instance.RemoveEventListener((int)EventDefine.ShipTrade_Win_Ref_Sell_Price, OnCreditChage);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_SHIP_TRADE_REFRESH_BOTTOM, OnRefreshBottom);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_SHIP_TRADE_REFRESH_MID, OnRefreshMid);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_SHIP_TRADE_SELL_OR_BUY_SUCCESS, OnBuyOrSellSuccess);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_SHIP_TRADE_REFRESH_BOTTOM, OnRefreshBottom);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_SHIP_TRADE_REFRESH_MID, OnRefreshMid);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_SHIP_TRADE_SELL_OR_BUY_SUCCESS, OnBuyOrSellSuccess);
         EventMgr.Instance.RemoveEventListener((int)EventDefine.ShipTrade_Win_Ref_Goods_No_Best, OnRefreshGoodsNoBest);
         EventMgr.Instance.RemoveEventListener((int)EventDefine.Global_Open_SceneMenu_Trade, OnOpenSea);
         EventMgr.Instance.RemoveEventListener((int)EventDefine.Global_Close_Main_No_Close_Other, OnClose);
@@ -76,9 +76,9 @@ public class UIShipTradePage : UIBasePage
     {
         base.InitializePage();
         EventMgr.Instance.AddEventListener((int)EventDefine.ShipTrade_Win_Ref_Sell_Price, OnCreditChage);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_SHIP_TRADE_REFRESH_BOTTOM, OnRefreshBottom);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_SHIP_TRADE_REFRESH_MID, OnRefreshMid);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_SHIP_TRADE_SELL_OR_BUY_SUCCESS, OnBuyOrSellSuccess);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_SHIP_TRADE_REFRESH_BOTTOM, OnRefreshBottom);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_SHIP_TRADE_REFRESH_MID, OnRefreshMid);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_SHIP_TRADE_SELL_OR_BUY_SUCCESS, OnBuyOrSellSuccess);
         EventMgr.Instance.AddEventListener((int)EventDefine.ShipTrade_Win_Ref_Goods_No_Best, OnRefreshGoodsNoBest);
         // Global_Close_Main_No_Close_Other is added here and removed in Dispose.
         EventMgr.Instance.AddEventListener((int)EventDefine.Global_Close_Main_No_Close_Other, OnClose);
