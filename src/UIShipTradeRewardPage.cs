@@ -12,7 +12,7 @@ public class UIShipTradeRewardPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIShipTradeRewardPage rewardpage = UIManager.Instance.gameObject.AddComponent<UIShipTradeRewardPage>();
-        rewardpage.PageID = (int)UIPageIDs.PID_SHIP_TRADE_REWARD;
+        rewardpage.PageID = UIPageIDs.PID_SHIP_TRADE_REWARD;
         rewardpage.IsAutoDispose = true;
         rewardpage.IsLoadFromResource = false;
         rewardpage.IsTop = true;
