@@ -10,7 +10,7 @@ public class UIShipTradeRobPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIShipTradeRobPage robpage = UIManager.Instance.gameObject.AddComponent<UIShipTradeRobPage>();
-        robpage.PageID = (int)UIPageIDs.PID_SHIP_TRADE_ROB;
+        robpage.PageID = UIPageIDs.PID_SHIP_TRADE_ROB;
         robpage.IsAutoDispose = true;
         robpage.IsLoadFromResource = false;
         robpage.IsTop = true;
