@@ -19,7 +19,7 @@ class UIShopSellGoldItemPage : UIBasePage
     {
         UIBasePage page = UIManager.Instance.gameObject.AddComponent<UIShopSellGoldItemPage>();
 
-        page.PageID = (int)UIPageIDs.PAGE_ID_SHOP_SELL_GOLD;
+        page.PageID = UIPageIDs.PAGE_ID_SHOP_SELL_GOLD;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;
