@@ -51,7 +51,7 @@ public class UISnatchPage : UIBasePage
     {
         var ui = UIManager.Instance.gameObject.AddComponent<UISnatchPage>();
 
-        ui.PageID = (int)UIPageIDs.PAGE_ID_SNATCH;
+        ui.PageID = UIPageIDs.PAGE_ID_SNATCH;
         ui.IsLoadFromResource = false;
         ui.IsAutoDispose = true;
         ui.IsTop = true;
@@ -79,9 +79,9 @@ public class UISnatchPage : UIBasePage
     {
         base.InitializePage();
 
-        EventMgr.Instance.AddEventListener((int)EventID.EventSnatchData, OnEnemyDataEvt);
-        EventMgr.Instance.AddEventListener((int)EventID.EventSnatchResult, OnSearchEvt);
-        EventMgr.Instance.AddEventListener((int)EventID.EventMenuActivity, OnMenuFreshEvt);
+        EventMgr.Instance.AddEventListener(EventID.EventSnatchData, OnEnemyDataEvt);
+        EventMgr.Instance.AddEventListener(EventID.EventSnatchResult, OnSearchEvt);
+        EventMgr.Instance.AddEventListener(EventID.EventMenuActivity, OnMenuFreshEvt);
 
         mRoot = FindElementGo("RobTreasureUIPage");
         mPlayerData = GameMgr.Instance.LocalPlayerInfo;
@@ -309,9 +309,9 @@ public class UISnatchPage : UIBasePage
             return;
         }
 
-        EventMgr.Instance.RemoveEventListener((int)EventID.EventSnatchData, OnEnemyDataEvt);
-        EventMgr.Instance.RemoveEventListener((int)EventID.EventSnatchResult, OnSearchEvt);
-        EventMgr.Instance.RemoveEventListener((int)EventID.EventMenuActivity, OnMenuFreshEvt);
+        EventMgr.Instance.RemoveEventListener(EventID.EventSnatchData, OnEnemyDataEvt);
+        EventMgr.Instance.RemoveEventListener(EventID.EventSnatchResult, OnSearchEvt);
+        EventMgr.Instance.RemoveEventListener(EventID.EventMenuActivity, OnMenuFreshEvt);
         mRoot = null;
         GridContent = null;
         GrpEnemyInfo = null;
@@ -421,7 +421,7 @@ public class UISnatchPage : UIBasePage
             JSONObject userdata = new JSONObject();
             userdata.AddField("notfrombattle", true);
             userdata.AddField("overlap", true);
-            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SEARCH_REWARD, userdata);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SEARCH_REWARD, userdata);
         }
         else
         {
