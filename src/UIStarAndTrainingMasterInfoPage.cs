@@ -34,7 +34,7 @@ public class UIStarAndTrainingMasterInfoPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIStarAndTrainingMasterInfoPage page = UIManager.Instance.gameObject.AddComponent<UIStarAndTrainingMasterInfoPage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_STAR_TRAINING_MASTER;
+        page.PageID = UIPageIDs.PAGE_ID_STAR_TRAINING_MASTER;
         page.IsLoadFromResource = false;
         page.IsTop = true;
         page.IsAutoDispose = true;
