@@ -30,7 +30,7 @@ public class UITeamPrefabPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBasePage page = UIManager.Instance.gameObject.AddComponent<UITeamPrefabPage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_FELLOW_PREFAB;
+        page.PageID = UIPageIDs.PAGE_ID_FELLOW_PREFAB;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;
