@@ -22,7 +22,7 @@ public class UITempInventoryPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBasePage page = UIManager.Instance.gameObject.AddComponent<UITempInventoryPage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_TEMP_INVENTORY;
+        page.PageID = UIPageIDs.PAGE_ID_TEMP_INVENTORY;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;
@@ -60,8 +60,8 @@ public class UITempInventoryPage : UIBasePage
             mItemGos = null;
         }
 
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_ITEM_LIST_INFO, OnRequestItemList);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_TEMP_BAG_GET, OnRefresh);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_ITEM_LIST_INFO, OnRequestItemList);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_TEMP_BAG_GET, OnRefresh);
 
         base.Dispose();
     }
@@ -75,8 +75,8 @@ public class UITempInventoryPage : UIBasePage
         mInstanceContainer = FindElementGo(mTempInventoryContent, "Mask/List");
         mInstanceItem = FindElementGo(mTempInventoryContent, "Item");
         VisibleGO(mInstanceItem, false);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_ITEM_LIST_INFO, OnRequestItemList);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_TEMP_BAG_GET, OnRefresh);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_ITEM_LIST_INFO, OnRequestItemList);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_TEMP_BAG_GET, OnRefresh);
 
         Button BtnGetAll = FindElement<Button>(mRoot, "ImgFrame/BtnAllGet");
         RemoveAllButtonListeners(BtnGetAll);
