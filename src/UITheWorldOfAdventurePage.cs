@@ -126,7 +126,7 @@ public class UITheWorldOfAdventurePage : UIBasePage
     {
         UITheWorldOfAdventurePage newPageScript;
         newPageScript = UIManager.Instance.gameObject.AddComponent<UITheWorldOfAdventurePage>();
-        newPageScript.PageID = (int)UIPageIDs.PAGE_ID_THE_WORLD_OF_ADVENTURE;
+        newPageScript.PageID = UIPageIDs.PAGE_ID_THE_WORLD_OF_ADVENTURE;
         newPageScript.IsLoadFromResource = false;
         newPageScript.IsAutoDispose = !newPageScript.IsResidentPage;
         newPageScript.IsTop = true;
@@ -1405,7 +1405,7 @@ public class UITheWorldOfAdventurePage : UIBasePage
 
         SetButtonEventListener(boxGo.GetComponent<Button>(), () => {
             if (status == 0) {
-                UIManager.Instance.OpenOverlapPage((int)UIPageIDs.PAGE_ID_BOXREWORD, new JSONObject((a) => {
+                UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_BOXREWORD, new JSONObject((a) => {
                     var title = string.Format(KeywordsMgr.T("MSG_ADVENTURE_RANK_REWARD_TITLE"), item.DungeonItem.Name);
                     a.AddField("title", title);
 
@@ -2405,7 +2405,7 @@ public class UITheWorldOfAdventurePage : UIBasePage
             JSONObject jsd = new JSONObject();
             jsd.AddBoolField("overlap", true);
             jsd.AddField("VIPPart", 1);
-            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_VIP_RECHARGE, jsd);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_VIP_RECHARGE, jsd);
         }
     }
 
@@ -2414,7 +2414,7 @@ public class UITheWorldOfAdventurePage : UIBasePage
         JSONObject jsd = new JSONObject();
         jsd.AddField("overlap", true);
         jsd.AddField("shopType", (int)EnumInfo.ShopType.ADVENTURE);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SHOP, jsd);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SHOP, jsd);
     }
 
     //当冒险商店界面打开时，须将快捷栏和顶部菜单栏都隐藏
@@ -2447,12 +2447,12 @@ public class UITheWorldOfAdventurePage : UIBasePage
     {
         JSONObject jsd = new JSONObject();
         jsd.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_ADVENTURE_RANK, jsd);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_ADVENTURE_RANK, jsd);
     }
 
     private void OnClickBtnTeam()
     {
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, null);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, null);
     }
 
     private void OnClickBtnPassedSceneBox(object id)
@@ -2477,7 +2477,7 @@ public class UITheWorldOfAdventurePage : UIBasePage
                     jsd.AddField("overlap", true);
                     jsd.AddField("title", KeywordsMgr.T("ADVENTURE_SHOW_SCENE_BOX_REWARD"));
                     jsd.AddField("boxId", boxList[0].ID);
-                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BOXREWORD, jsd);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BOXREWORD, jsd);
                 }
                 else if (boxList[0].State == 1)
                 {
@@ -2524,7 +2524,7 @@ public class UITheWorldOfAdventurePage : UIBasePage
                     jsd.AddField("overlap", true);
                     jsd.AddField("title", KeywordsMgr.T("ADVENTURE_SHOW_DUNGEON_BOX_REWARD"));
                     jsd.AddField("boxId", boxData.ID);
-                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BOXREWORD, jsd);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BOXREWORD, jsd);
                 }
                 else if(boxData.State == 1)
                 {                    
@@ -2729,7 +2729,7 @@ public class UITheWorldOfAdventurePage : UIBasePage
                 jsd.AddField("overlap", true);
                 jsd.AddField("rewardType", (int)EnumInfo.DungeonRewardType.SweepSceneDrop);
                 jsd.AddField("proto_items", ProtoItemInfo.SummaryArrayToJson(itemArr));
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_ADVENTURE_POP_GET, jsd);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_ADVENTURE_POP_GET, jsd);
             }
         }
         else
@@ -2782,7 +2782,7 @@ public class UITheWorldOfAdventurePage : UIBasePage
                 jsd.AddField("overlap", true);
                 jsd.AddField("rewardType", (int)EnumInfo.DungeonRewardType.SceneBoxDrop);
                 jsd.AddField("proto_items", ProtoItemInfo.SummaryArrayToJson(itemArr));
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_ADVENTURE_POP_GET, jsd);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_ADVENTURE_POP_GET, jsd);
             }
         }
         else
@@ -2814,7 +2814,7 @@ public class UITheWorldOfAdventurePage : UIBasePage
                 jsd.AddField("overlap", true);
                 jsd.AddField("rewardType", (int)EnumInfo.DungeonRewardType.SceneBoxDrop);
                 jsd.AddField("proto_items", ProtoItemInfo.SummaryArrayToJson(itemArr));
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_ADVENTURE_POP_GET, jsd);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_ADVENTURE_POP_GET, jsd);
             }
         }
         else if (serverCode == (int)ServerMessageMap.ADVENTURE_DUNGEON_NOT_PASSED)
