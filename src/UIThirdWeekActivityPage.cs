@@ -59,7 +59,7 @@ public class UIThirdWeekActivityPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIThirdWeekActivityPage page = UIManager.Instance.UIRoot.AddComponent<UIThirdWeekActivityPage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_THIRD_WEEK_ACTIVITY;
+        page.PageID = UIPageIDs.PAGE_ID_THIRD_WEEK_ACTIVITY;
         page.PageAnimInType = EGUIPageAnimType.AnchoredPosition;
         page.PageAnimOutType = EGUIPageAnimType.Disappear;
         page.IsLoadFromResource = false;
@@ -997,7 +997,7 @@ public class UIThirdWeekActivityPage : UIBasePage
                 jsonData.AddField("sceneId", sceneID);
                 jsonData.AddField("sceneType", sceneType);
 
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonData);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonData);
             }
             else
             {
@@ -1034,7 +1034,7 @@ public class UIThirdWeekActivityPage : UIBasePage
                 yield return 1;
         }
 
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_CHALLENGE);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_CHALLENGE);
     }
 
     /// <summary>
@@ -1093,7 +1093,7 @@ public class UIThirdWeekActivityPage : UIBasePage
                 ti.Type == (int)ETaskType.ETT_STONETOWER ||
                 ti.Type == (int)ETaskType.ETT_TOWER)
         {
-            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_CHALLENGE);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_CHALLENGE);
         }
         else if (ti.Type == (int)ETaskType.ETT_SPIRITLINGCAMP ||
                 ti.Type == (int)ETaskType.ETT_TEAM_ELITE)
@@ -1110,14 +1110,14 @@ public class UIThirdWeekActivityPage : UIBasePage
             int mLastSceneID = 0;
             int scenecount = 0;
 
-            if (sceneType == (int)SceneData.SCENE_TYPE_COMMON)
+            if (sceneType == SceneData.SCENE_TYPE_COMMON)
             {
                 mLastSceneID = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastSceneID();
                 // Normal scene IDs start at 10000 and elite ones at 20000, so subtracting gives
                 // the number of scenes the player must have open.
                 scenecount = mTaskSceneID - 10000;
             }
-            else if (sceneType == (int)SceneData.SCENE_TYPE_ELITE)
+            else if (sceneType == SceneData.SCENE_TYPE_ELITE)
             {
                 mLastSceneID = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
                 scenecount = mTaskSceneID - 20000;
@@ -1141,7 +1141,7 @@ public class UIThirdWeekActivityPage : UIBasePage
                 }
                 else
                 {
-                    if (sceneType == (int)SceneData.SCENE_TYPE_COMMON)
+                    if (sceneType == SceneData.SCENE_TYPE_COMMON)
                     {
                         UIGameObjectPool.Clear();
                         this.Close();
@@ -1150,9 +1150,9 @@ public class UIThirdWeekActivityPage : UIBasePage
                         jsonData.AddField("sceneId", mTaskSceneID);
                         jsonData.AddField("sceneType", sceneType);
 
-                        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonData);
+                        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonData);
                     }
-                    else if (sceneType == (int)SceneData.SCENE_TYPE_ELITE)
+                    else if (sceneType == SceneData.SCENE_TYPE_ELITE)
                     {
                         StartCoroutine(GetEliteSceneList(mTaskSceneID, sceneType));
                     }
@@ -1171,11 +1171,11 @@ public class UIThirdWeekActivityPage : UIBasePage
 
             int mLastSceneID = 0;
 
-            if (sceneType == (int)SceneData.SCENE_TYPE_COMMON)
+            if (sceneType == SceneData.SCENE_TYPE_COMMON)
             {
                 mLastSceneID = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastSceneID();
             }
-            else if (sceneType == (int)SceneData.SCENE_TYPE_ELITE)
+            else if (sceneType == SceneData.SCENE_TYPE_ELITE)
             {
                 mLastSceneID = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
             }
@@ -1194,7 +1194,7 @@ public class UIThirdWeekActivityPage : UIBasePage
             }
             else
             {
-                if (sceneType == (int)SceneData.SCENE_TYPE_COMMON)
+                if (sceneType == SceneData.SCENE_TYPE_COMMON)
                 {
                     int sceneCount = mSceneMgr.GetSceneCount(sceneType);
 
@@ -1208,7 +1208,7 @@ public class UIThirdWeekActivityPage : UIBasePage
                         jsonData.AddField("sceneId", mTaskSceneID);
                         jsonData.AddField("sceneType", sceneType);
 
-                        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonData);
+                        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonData);
                     }
                     else
                     {
@@ -1226,9 +1226,9 @@ public class UIThirdWeekActivityPage : UIBasePage
         {
             string sceneInfo = TaskMgr.Instance.GetSceneInfo(ti.ID);
 
-            if (int.Parse(sceneInfo) != (int)SceneData.SCENE_TYPE_COMMON)
+            if (int.Parse(sceneInfo) != SceneData.SCENE_TYPE_COMMON)
             {
-                if (int.Parse(sceneInfo) == (int)SceneData.SCENE_TYPE_RESOURCE_EXP)
+                if (int.Parse(sceneInfo) == SceneData.SCENE_TYPE_RESOURCE_EXP)
                 {
                     if (UIManager.Instance.CheckFunction((int)EFunctionOpenType.EFOT_GOLD_LEASE))
                     {
@@ -1239,7 +1239,7 @@ public class UIThirdWeekActivityPage : UIBasePage
                         UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes((int)EFunctionOpenType.EFOT_GOLD_LEASE));
                     }
                 }
-                else if (int.Parse(sceneInfo) == (int)SceneData.SCENE_TYPE_RESOURCE_GOLD)
+                else if (int.Parse(sceneInfo) == SceneData.SCENE_TYPE_RESOURCE_GOLD)
                 {
                     if (UIManager.Instance.CheckFunction((int)EFunctionOpenType.EFOT_RESOURCE))
                     {
@@ -1262,11 +1262,11 @@ public class UIThirdWeekActivityPage : UIBasePage
                 int mTaskSceneID = 10000 + sceneCount;
                 int mLastSceneID = 0;
 
-                if (int.Parse(sceneInfo) == (int)SceneData.SCENE_TYPE_COMMON)
+                if (int.Parse(sceneInfo) == SceneData.SCENE_TYPE_COMMON)
                 {
                     mLastSceneID = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastSceneID();
                 }
-                else if (int.Parse(sceneInfo) == (int)SceneData.SCENE_TYPE_ELITE)
+                else if (int.Parse(sceneInfo) == SceneData.SCENE_TYPE_ELITE)
                 {
                     mLastSceneID = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
                 }
@@ -1279,7 +1279,7 @@ public class UIThirdWeekActivityPage : UIBasePage
                 JSONObject jsonData = new JSONObject();
                 jsonData.AddField("sceneId", mTaskSceneID);
                 jsonData.AddField("sceneType", int.Parse(sceneInfo));
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonData);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonData);
             }
         }
         else if (ti.Type == (int)ETaskType.ETT_ARENA_CHALLENGE ||
@@ -1313,7 +1313,7 @@ public class UIThirdWeekActivityPage : UIBasePage
             {
                 JSONObject json = new JSONObject();
                 json.AddField("shopType", (int)EShopType.EST_NORMAL);
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SHOP, json);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SHOP, json);
             }
             else
             {
@@ -1335,12 +1335,12 @@ public class UIThirdWeekActivityPage : UIBasePage
 
             int mLastSceneID = 0;
 
-            if (int.Parse(sceneInfo) == (int)SceneData.SCENE_TYPE_COMMON)
+            if (int.Parse(sceneInfo) == SceneData.SCENE_TYPE_COMMON)
             {
                 mLastSceneID = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastSceneID();
 
             }
-            else if (int.Parse(sceneInfo) == (int)SceneData.SCENE_TYPE_ELITE)
+            else if (int.Parse(sceneInfo) == SceneData.SCENE_TYPE_ELITE)
             {
                 mLastSceneID = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
             }
@@ -1359,7 +1359,7 @@ public class UIThirdWeekActivityPage : UIBasePage
             }
             else
             {
-                if (sceneType == (int)SceneData.SCENE_TYPE_COMMON)
+                if (sceneType == SceneData.SCENE_TYPE_COMMON)
                 {
                     int sceneCount = mSceneMgr.GetSceneCount(sceneType);
 
@@ -1373,7 +1373,7 @@ public class UIThirdWeekActivityPage : UIBasePage
                         jsonData.AddField("sceneId", mTaskSceneID);
                         jsonData.AddField("sceneType", sceneType);
 
-                        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonData);
+                        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonData);
                     }
                     else
                     {
@@ -1396,11 +1396,11 @@ public class UIThirdWeekActivityPage : UIBasePage
 
             int mLastSceneID = 0;
 
-            if (int.Parse(sceneInfo) == (int)SceneData.SCENE_TYPE_COMMON)
+            if (int.Parse(sceneInfo) == SceneData.SCENE_TYPE_COMMON)
             {
                 mLastSceneID = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastSceneID();
             }
-            else if (int.Parse(sceneInfo) == (int)SceneData.SCENE_TYPE_ELITE)
+            else if (int.Parse(sceneInfo) == SceneData.SCENE_TYPE_ELITE)
             {
                 mLastSceneID = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
             }
@@ -1411,14 +1411,14 @@ public class UIThirdWeekActivityPage : UIBasePage
                 mTaskSceneID = mLastSceneID;
             }
 
-            if (sceneType == (int)SceneData.SCENE_TYPE_COMMON)
+            if (sceneType == SceneData.SCENE_TYPE_COMMON)
             {
                 UIGameObjectPool.Clear();
                 this.Close();
                 JSONObject jsonData = new JSONObject();
                 jsonData.AddField("sceneId", mTaskSceneID);
                 jsonData.AddField("sceneType", sceneType);
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonData);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonData);
             }
             else
             {
@@ -1431,7 +1431,7 @@ public class UIThirdWeekActivityPage : UIBasePage
                  ti.Type == (int)ETaskType.ETT_HERO_EQUIP ||
                  ti.Type == (int)ETaskType.ETT_HERO_AWAKE)
         {
-            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW);
         }
         else if (ti.Type == (int)ETaskType.ETT_OPEN_SCENE)
         {
@@ -1439,14 +1439,14 @@ public class UIThirdWeekActivityPage : UIBasePage
             int mTaskSceneID = int.Parse(sceneInfo + "0001");
             int sceneType = int.Parse(sceneInfo);
 
-            if (sceneType == (int)SceneData.SCENE_TYPE_COMMON)
+            if (sceneType == SceneData.SCENE_TYPE_COMMON)
             {
                 UIGameObjectPool.Clear();
                 this.Close();
                 JSONObject jsonData = new JSONObject();
                 jsonData.AddField("sceneId", mTaskSceneID);
                 jsonData.AddField("sceneType", sceneType);
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonData);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonData);
             }
             else
             {
@@ -1492,7 +1492,7 @@ public class UIThirdWeekActivityPage : UIBasePage
                 UIGameObjectPool.Clear();
                 this.Close();
                 JSONObject json = new JSONObject();
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DAILY_ACTIVITY, json);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DAILY_ACTIVITY, json);
             }
             else
             {
@@ -1505,7 +1505,7 @@ public class UIThirdWeekActivityPage : UIBasePage
             {
                 UIGameObjectPool.Clear();
                 this.Close();
-                UIManager.Instance.OpenPage((int)UIPageIDs.PID_SHIP_TRADE);
+                UIManager.Instance.OpenPage(UIPageIDs.PID_SHIP_TRADE);
             }
             else
             {
@@ -1516,7 +1516,7 @@ public class UIThirdWeekActivityPage : UIBasePage
         {
             if (UIManager.Instance.CheckFunction((int)EFunctionOpenType.EFOT_RANK))
             {
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_RANK);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_RANK);
             }
             else
             {
@@ -1560,7 +1560,7 @@ public class UIThirdWeekActivityPage : UIBasePage
         {
             if (UIManager.Instance.CheckFunction((int)EFunctionOpenType.EFOT_RANK))
             {
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_RANK);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_RANK);
             }
             else
             {
@@ -1571,7 +1571,7 @@ public class UIThirdWeekActivityPage : UIBasePage
         {
             if (UIManager.Instance.CheckFunction((int)EFunctionOpenType.EFOT_RANK))
             {
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_RANK);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_RANK);
             }
             else
             {
@@ -1607,7 +1607,7 @@ public class UIThirdWeekActivityPage : UIBasePage
                 UIGameObjectPool.Clear();
                 this.Close();
                 JSONObject json = new JSONObject();
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DAILY_ACTIVITY, json);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DAILY_ACTIVITY, json);
             }
             else
             {
@@ -1621,7 +1621,7 @@ public class UIThirdWeekActivityPage : UIBasePage
                 UIGameObjectPool.Clear();
                 this.Close();
                 JSONObject json = new JSONObject();
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DAILY_ACTIVITY, json);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DAILY_ACTIVITY, json);
             }
             else
             {
@@ -1679,7 +1679,7 @@ public class UIThirdWeekActivityPage : UIBasePage
             WorldExploreData.Instance.RequestWorldExploreCount();
             while (!WorldExploreData.Instance.GetExploreCount)
                 yield return 1;
-            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_WORLD_EXPLORE);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_WORLD_EXPLORE);
         }
         else if (functionID == (int)EFunctionOpenType.EFOT_SEABATTLE)
         {
@@ -1690,7 +1690,7 @@ public class UIThirdWeekActivityPage : UIBasePage
             while (!SeaBattleManager.Instance.HasGetDataFromServer)
                 yield return 1;
 
-            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SEA_BATTLE);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SEA_BATTLE);
 
         }
         else if (functionID == (int)EFunctionOpenType.EFOT_RESOURCE)
@@ -1704,8 +1704,8 @@ public class UIThirdWeekActivityPage : UIBasePage
                 yield return 1;
 
             JSONObject param = new JSONObject();
-            param.AddField("sceneType", (int)SceneData.SCENE_TYPE_RESOURCE_GOLD);
-            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_RESOURCE_DUNGEON, param);
+            param.AddField("sceneType", SceneData.SCENE_TYPE_RESOURCE_GOLD);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_RESOURCE_DUNGEON, param);
         }
         else if (functionID == (int)EFunctionOpenType.EFOT_GOLD_LEASE)
         {
@@ -1717,8 +1717,8 @@ public class UIThirdWeekActivityPage : UIBasePage
             while (!expResourceData.IsGetRestCount)
                 yield return 1;
             JSONObject param = new JSONObject();
-            param.AddField("sceneType", (int)SceneData.SCENE_TYPE_RESOURCE_EXP);
-            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_RESOURCE_DUNGEON, param);
+            param.AddField("sceneType", SceneData.SCENE_TYPE_RESOURCE_EXP);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_RESOURCE_DUNGEON, param);
         }
     }
 
