@@ -26,7 +26,7 @@ public class UITipsMgr
         param.AddField("overlap", true);
         param.AddField("title", title);
         param.AddField("items", items);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BOXREWORD, param);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BOXREWORD, param);
     }
 
     /// <summary>
@@ -43,7 +43,7 @@ public class UITipsMgr
         param.AddField("rewardId", rewardId);
         param.AddField("activityId", activityId);
         param.AddField("days", day);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BOXREWORD, param);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BOXREWORD, param);
     }
 
     /// <summary>
@@ -55,7 +55,7 @@ public class UITipsMgr
         param.AddField("ID", itemId);
         param.AddField("needCount", needCount);
         param.AddField("overlap", overlap);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, param);
+        UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, param);
     }
 
     public void ShowFindPathDlg(int itemId, bool overlap = true)
@@ -63,7 +63,7 @@ public class UITipsMgr
         JSONObject param = new JSONObject();
         param.AddField("ID", itemId);
         param.AddField("overlap", overlap);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, param);
+        UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, param);
     }
 
     /// <summary>
@@ -78,7 +78,7 @@ public class UITipsMgr
             param.AddBoolField("overlap", true);
         }
 
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BUY_GOLD, param);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BUY_GOLD, param);
     }
 
     /// <summary>
@@ -95,7 +95,7 @@ public class UITipsMgr
             param.AddField("drawcard", needBuyNum);
         }
 
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BUY_GOLD, param);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BUY_GOLD, param);
     }
 
     public void ShowBuyStaminaDlg(bool overlap = false)
@@ -107,7 +107,7 @@ public class UITipsMgr
             param.AddBoolField("overlap", true);
         }
 
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BUY_STAMINA, param);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BUY_STAMINA, param);
     }
 
     public void ShowBuyDiceDlg(bool overlap = false)
@@ -130,7 +130,7 @@ public class UITipsMgr
             param = new JSONObject();
             param.AddBoolField("overlap", true);
         }
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BUY_DICE, param);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BUY_DICE, param);
     }
 
     public void ShowBuyEnergyDlg(bool overlap = false)
@@ -142,7 +142,7 @@ public class UITipsMgr
             param.AddBoolField("overlap", true);
         }
 
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BUY_ENERGY, param);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BUY_ENERGY, param);
     }
 
     /// <summary>
