@@ -9,7 +9,7 @@ public class UITreasureShipGame : UIBasePage
     public static UIBasePage Creator()
     {
         UITreasureShipGame page = UIManager.Instance.UIRoot.AddComponent<UITreasureShipGame>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_TREASURE_SHIP_GAME;
+        page.PageID = UIPageIDs.PAGE_ID_TREASURE_SHIP_GAME;
         page.PageAnimInType = UIAnimMotionType.RightToLeft;
         page.PageAnimOutType = UIBasePage.ANIM_NO;
         page.IsLoadFromResource = false;
@@ -580,7 +580,7 @@ public class UITreasureShipGame : UIBasePage
     {
         JSONObject param = new JSONObject();
         param.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BADGE_COMBINE, param);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BADGE_COMBINE, param);
     }
     //call captain
     void OnClickCallCaptainButton()
@@ -1795,7 +1795,7 @@ public class UITreasureShipGame : UIBasePage
     {
         JSONObject param = new JSONObject();
         param.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SHOP, param);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SHOP, param);
     }
 
     void Magic()
