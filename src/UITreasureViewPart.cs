@@ -25,7 +25,7 @@ public class UITreasureViewPart : UIBasePage
     {
         var ui = UIManager.Instance.gameObject.AddComponent<UITreasureViewPart>();
 
-        ui.PageID = (int)UIPageIDs.PAGE_ID_TREASURE_VIEW;
+        ui.PageID = UIPageIDs.PAGE_ID_TREASURE_VIEW;
         ui.IsLoadFromResource = false;
         ui.IsAutoDispose = true;
         ui.IsTop = true;
@@ -44,7 +44,7 @@ public class UITreasureViewPart : UIBasePage
     {
         base.InitializePage();
 
-        EventMgr.Instance.AddEventListener((int)EventID.EventShop, OnShopDataEvt);
+        EventMgr.Instance.AddEventListener(EventID.EventShop, OnShopDataEvt);
 
         GrpFrame = FindElementGo("TreasureViewUIPage/ImgFrame");
         Button _btn = null;
@@ -200,7 +200,7 @@ public class UITreasureViewPart : UIBasePage
             return;
         }
 
-        EventMgr.Instance.RemoveEventListener((int)EventID.EventShop, OnShopDataEvt);
+        EventMgr.Instance.RemoveEventListener(EventID.EventShop, OnShopDataEvt);
         GrpFrame = null;
         base.Dispose();
     }
