@@ -31,7 +31,7 @@ public class UIUnionDungeonPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIUnionDungeonPage page = UIManager.Instance.UIRoot.AddComponent<UIUnionDungeonPage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_GUILD_INSTANCE_GO;
+        page.PageID = UIPageIDs.PAGE_ID_GUILD_INSTANCE_GO;
         page.IsTop = true;
         page.PageAnimInType = (int)UILayerAnimType.LAYER_ANIM_FADEIN;
         page.IsLoadFromResource = false;
@@ -757,7 +757,7 @@ public class UIUnionDungeonPage : UIBasePage
         }
         else
         {
-            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, null);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, null);
         }
     }
 
