@@ -76,7 +76,7 @@ class UIUnionSetPage : UIBasePage
     {
         UIUnionSetPage oPage = (UIUnionSetPage)UIManager.Instance.UIRoot.AddComponent<UIUnionSetPage>();
 
-        oPage.PageID = (int)UIPageIDs.PAGE_ID_UNION_SET;
+        oPage.PageID = UIPageIDs.PAGE_ID_UNION_SET;
         oPage.PageAnimInType = (int)UIPageMgr.UIPageAnimationType.RIGHT;
         oPage.IsTop = true;
         oPage.IsLoadFromResource = false;
@@ -210,21 +210,21 @@ class UIUnionSetPage : UIBasePage
         // A new delegate for the same instance method compares equal to the one added in
         // InitializePage, so these calls remove the original listeners.
         EventMgr.Instance.RemoveEventListener((int)GameGlobal.EVENT_TYPE.GUILD_LOGO_SETTING_EFFECTIVE, new CoreEvent.EventCallback(OnLogoChange));
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GUILD_SETTING, new CoreEvent.EventCallback(OnSettingEffective));
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GUILD_SETTING, new CoreEvent.EventCallback(OnSettingEffective));
         EventMgr.Instance.RemoveEventListener((int)GameGlobal.EVENT_TYPE.GUILD_LOGO_FRAME_EFFECTIVE, new CoreEvent.EventCallback(OnFrameChange));
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_CHANGE_ANNO, new CoreEvent.EventCallback(OnChangeAnno));
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_SEND_GUILD_MAIL_SUCCESS, new CoreEvent.EventCallback(OnSendMailSuccess));
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CHANGE_ANNO, new CoreEvent.EventCallback(OnChangeAnno));
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_SEND_GUILD_MAIL_SUCCESS, new CoreEvent.EventCallback(OnSendMailSuccess));
 
         base.Dispose();
     }
 
     public override void InitializePage()
     {
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_GUILD_SETTING, new CoreEvent.EventCallback(OnSettingEffective));
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GUILD_SETTING, new CoreEvent.EventCallback(OnSettingEffective));
         EventMgr.Instance.AddEventListener((int)GameGlobal.EVENT_TYPE.GUILD_LOGO_SETTING_EFFECTIVE, new CoreEvent.EventCallback(OnLogoChange));
         EventMgr.Instance.AddEventListener((int)GameGlobal.EVENT_TYPE.GUILD_LOGO_FRAME_EFFECTIVE, new CoreEvent.EventCallback(OnFrameChange));
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_CHANGE_ANNO, new CoreEvent.EventCallback(OnChangeAnno));
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_SEND_GUILD_MAIL_SUCCESS, new CoreEvent.EventCallback(OnSendMailSuccess));
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_CHANGE_ANNO, new CoreEvent.EventCallback(OnChangeAnno));
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_SEND_GUILD_MAIL_SUCCESS, new CoreEvent.EventCallback(OnSendMailSuccess));
 
         mAllGuildIcon = new List<GuildIconItem>(PortraitData.Instance.GuildIcons);
         ICONNUM = mAllGuildIcon.Count;
@@ -650,7 +650,7 @@ class UIUnionSetPage : UIBasePage
         // image and 2 for the frame.
         jsonData.AddField("overlap", true);
         jsonData.AddField("type", 2);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_UNION_LOGO, jsonData);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_UNION_LOGO, jsonData);
     }
 
     void OnClickChangeLogo(Button btn)
@@ -658,7 +658,7 @@ class UIUnionSetPage : UIBasePage
         JSONObject jsonData = new JSONObject();
         jsonData.AddField("overlap", true);
         jsonData.AddField("type", 1);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_UNION_LOGO, jsonData);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_UNION_LOGO, jsonData);
     }
 
     void OnTypeArrowLeft()
