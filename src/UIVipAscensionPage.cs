@@ -65,8 +65,8 @@ class UIVipAscensionPage : UIBasePage
             return;
         }
 
-        EventMgr.Instance.RemoveEventListener((int)EventID.BuyVIPPackSuccess, OnBuySuccess);
-        EventMgr.Instance.RemoveEventListener((int)EventID.LevelUp,OnLevelUp);
+        EventMgr.Instance.RemoveEventListener(EventID.BuyVIPPackSuccess, OnBuySuccess);
+        EventMgr.Instance.RemoveEventListener(EventID.LevelUp,OnLevelUp);
         mRoot = null;
         mGrpGo = null;
         mCanShowLevels = null;
@@ -85,8 +85,8 @@ class UIVipAscensionPage : UIBasePage
     public override void InitializePage()
     {
         base.InitializePage();
-        EventMgr.Instance.AddEventListener((int)EventID.BuyVIPPackSuccess, OnBuySuccess);
-        EventMgr.Instance.AddEventListener((int)EventID.LevelUp, OnLevelUp);
+        EventMgr.Instance.AddEventListener(EventID.BuyVIPPackSuccess, OnBuySuccess);
+        EventMgr.Instance.AddEventListener(EventID.LevelUp, OnLevelUp);
         mRoot = FindElementGo("VIPAscensionUIPage");
         mGrpGo = FindElementGo(mRoot, "GrpFrame");
         Button btnClose = FindElement<Button>(mRoot, "BtnClose");
