@@ -1604,8 +1604,7 @@ public class LocalPlayerInfoData
     /// </summary>
     public int DanmuNum {
         get {
-            var temp = mDanmuNum;
-            return temp % 5;
+            return mDanmuNum % 5;
         }
         set {
             if(mDanmuNum != value) {
@@ -2811,10 +2810,10 @@ public class LocalPlayerInfoData
                         for(int i = 0; i < items.Count; i++) {
                             int sortId = (int)items[i][0].n;
                             int id = (int)items[i][1].n;
-                            int num = (int)items[i][2].n;
+                            int quantity = (int)items[i][2].n;
 
-                            num += Inventory.GetItemQuantity(id);
-                            VirtualItem virtualItem = VirtualItem.Creator(id, sortId, num);
+                            quantity += Inventory.GetItemQuantity(id);
+                            VirtualItem virtualItem = VirtualItem.Creator(id, sortId, quantity);
                             UIUtility.ReceiveReward(virtualItem);
                         }
                         changeData.AddField("items", items);
