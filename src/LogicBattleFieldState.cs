@@ -682,50 +682,50 @@ public class LogicBattleFieldStateFighting : LogicBattleFieldState
 
     private void OutputLeftFighterRunningAttr()
     {
-        JSONObject array = JSONObject.Create(JSONObject.Type.ARRAY);
+        JSONObject fighterAttrs = JSONObject.Create(JSONObject.Type.ARRAY);
         foreach (Fighter item in mField.Battle.FighterMgr.LeftGroup)
         {
             PlayerActorBattleAttr attr = item.ActorBattleAttr;
-            JSONObject obj = new JSONObject();
-            obj.AddField("id", item.Actor.ID);
-            obj.AddField("life", attr.life);
-            obj.AddField("lifesteal", attr.life_steal);
-            obj.AddField("atk", attr.attack);
-            obj.AddField("matk", attr.magic_attack);
-            obj.AddField("def", attr.defense);
-            obj.AddField("mdef", attr.magic_defense);
-            obj.AddField("pen", attr.penetration);
-            obj.AddField("mpen", attr.magic_penetration);
-            obj.AddField("accu", attr.accuracy);
-            obj.AddField("crit", attr.critical);
-            obj.AddField("dodge", attr.dodge);
-            array.Add(obj);
+            JSONObject fighterAttr = new JSONObject();
+            fighterAttr.AddField("id", item.Actor.ID);
+            fighterAttr.AddField("life", attr.life);
+            fighterAttr.AddField("lifesteal", attr.life_steal);
+            fighterAttr.AddField("atk", attr.attack);
+            fighterAttr.AddField("matk", attr.magic_attack);
+            fighterAttr.AddField("def", attr.defense);
+            fighterAttr.AddField("mdef", attr.magic_defense);
+            fighterAttr.AddField("pen", attr.penetration);
+            fighterAttr.AddField("mpen", attr.magic_penetration);
+            fighterAttr.AddField("accu", attr.accuracy);
+            fighterAttr.AddField("crit", attr.critical);
+            fighterAttr.AddField("dodge", attr.dodge);
+            fighterAttrs.Add(fighterAttr);
         }
-        Log.D("left fighter running attr : {0}", array);
+        Log.D("left fighter running attr : {0}", fighterAttrs);
     }
 
     private void OutputRightFighterRunningAttr()
     {
-        JSONObject array = JSONObject.Create(JSONObject.Type.ARRAY);
+        JSONObject fighterAttrs = JSONObject.Create(JSONObject.Type.ARRAY);
         foreach (Fighter item in mField.Battle.FighterMgr.RightGroup)
         {
             PlayerActorBattleAttr attr = item.ActorBattleAttr;
-            JSONObject obj = new JSONObject();
-            obj.AddField("id", item.Actor.ID);
-            obj.AddField("life", attr.life);
-            obj.AddField("lifesteal", attr.life_steal);
-            obj.AddField("atk", attr.attack);
-            obj.AddField("matk", attr.magic_attack);
-            obj.AddField("def", attr.defense);
-            obj.AddField("mdef", attr.magic_defense);
-            obj.AddField("pen", attr.penetration);
-            obj.AddField("mpen", attr.magic_penetration);
-            obj.AddField("accu", attr.accuracy);
-            obj.AddField("crit", attr.critical);
-            obj.AddField("dodge", attr.dodge);
-            array.Add(obj);
+            JSONObject fighterAttr = new JSONObject();
+            fighterAttr.AddField("id", item.Actor.ID);
+            fighterAttr.AddField("life", attr.life);
+            fighterAttr.AddField("lifesteal", attr.life_steal);
+            fighterAttr.AddField("atk", attr.attack);
+            fighterAttr.AddField("matk", attr.magic_attack);
+            fighterAttr.AddField("def", attr.defense);
+            fighterAttr.AddField("mdef", attr.magic_defense);
+            fighterAttr.AddField("pen", attr.penetration);
+            fighterAttr.AddField("mpen", attr.magic_penetration);
+            fighterAttr.AddField("accu", attr.accuracy);
+            fighterAttr.AddField("crit", attr.critical);
+            fighterAttr.AddField("dodge", attr.dodge);
+            fighterAttrs.Add(fighterAttr);
         }
-        Log.D("right fighter running attr : {0}", array);
+        Log.D("right fighter running attr : {0}", fighterAttrs);
     }
 
     private bool CheckIsWinOnTimeout()
