@@ -82,17 +82,17 @@ public class LotteryFavourableTable : TableBase {
                 List<object> AddItemList = info.ContainsKey("AddItemList") ? (List<object>)info["AddItemList"] : new List<object>();
                 item.AddItemList = new ItemData[AddItemList.Count];
                 for (int i = 0; i < AddItemList.Count; i++) {
-                    var value2 = new ItemData();
-                    value2.Parse(AddItemList[i]);
-                    item.AddItemList[i] = value2;
+                    var itemData = new ItemData();
+                    itemData.Parse(AddItemList[i]);
+                    item.AddItemList[i] = itemData;
                 }
                 // Same rule as the add list: a missing key yields a zero-length array.
                 List<object> ConsumeItemList = info.ContainsKey("ConsumeItemList") ? (List<object>)info["ConsumeItemList"] : new List<object>();
                 item.ConsumeItemList = new ItemData[ConsumeItemList.Count];
                 for (int i = 0; i < ConsumeItemList.Count; i++) {
-                    var value2 = new ItemData();
-                    value2.Parse(ConsumeItemList[i]);
-                    item.ConsumeItemList[i] = value2;
+                    var itemData = new ItemData();
+                    itemData.Parse(ConsumeItemList[i]);
+                    item.ConsumeItemList[i] = itemData;
                 }
                 items.Add(id, item);
             } catch(Exception e) {
