@@ -163,15 +163,15 @@ public class MagicClashSceneData
 
         int day_tmp = day;
         // Only table keys 1-8 become stages, matching the eight sweepDetail slots.
-        int[] array = { 1, 2, 3, 4, 5, 6, 7, 8 };
-        Dictionary<int, TableBase> table11 = DataTableMgr.Instance.GetTableByName("global_res_scene");
-        if (table11 != null)
+        int[] stageKeys = { 1, 2, 3, 4, 5, 6, 7, 8 };
+        Dictionary<int, TableBase> resSceneTable = DataTableMgr.Instance.GetTableByName("global_res_scene");
+        if (resSceneTable != null)
         {
-            foreach (int pair in table11.Keys)
+            foreach (int sceneId in resSceneTable.Keys)
             {
-                if (System.Array.IndexOf(array, pair) >= 0)
+                if (System.Array.IndexOf(stageKeys, sceneId) >= 0)
                 {
-                    ResourceSceneItem sceneItem = new ResourceSceneItem(10, pair, day);
+                    ResourceSceneItem sceneItem = new ResourceSceneItem(10, sceneId, day);
                     mResourceSceneItem.Add(sceneItem);
                 }
                 
@@ -407,12 +407,12 @@ public class MagicClashSceneData
             }
 
             int day_tmp = day;
-            Dictionary<int, TableBase> table11 = DataTableMgr.Instance.GetTableByName("global_res_scene");
-            if (table11 != null)
+            Dictionary<int, TableBase> resSceneTable = DataTableMgr.Instance.GetTableByName("global_res_scene");
+            if (resSceneTable != null)
             {
-                foreach (int pair in table11.Keys)
+                foreach (int sceneId in resSceneTable.Keys)
                 {
-                    ResourceSceneItem sceneItem = new ResourceSceneItem(10, pair, day);
+                    ResourceSceneItem sceneItem = new ResourceSceneItem(10, sceneId, day);
                     mResourceSceneItem.Add(sceneItem);
                 }
                 
