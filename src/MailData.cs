@@ -182,10 +182,10 @@ public class MailData
         {
             for (int i = 0; i < response[1].Count; i++)
             {
-                JSONObject response2 = response[1][i];
-                if (response2 != null)
+                JSONObject mailJson = response[1][i];
+                if (mailJson != null)
                 {
-                    MailItem item = new MailItem(response2);
+                    MailItem item = new MailItem(mailJson);
                     this.AddMail(item);
                 }
             }
@@ -203,10 +203,10 @@ public class MailData
     {
         for (int i = 0; i < json.Count; i++)
         {
-            int num = (int)json[i].n;
-            if (num != 0)
+            int mailId = (int)json[i].n;
+            if (mailId != 0)
             {
-                this.DeleteMail(num);
+                this.DeleteMail(mailId);
             }
         }
         EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_MAIL_DELETE, json.Count));
@@ -241,17 +241,17 @@ public class MailData
     private void OnRequestDeleteMail(JSONObject response)
     {
         this.mbRequesting = false;
-        int num = (int)response[0].n;
-        if (num == 0)
+        int result = (int)response[0].n;
+        if (result == 0)
         {
-            JSONObject response2 = response[1];
-            this.OnDeleteMailSuccess(response2);
+            JSONObject deletedIds = response[1];
+            this.OnDeleteMailSuccess(deletedIds);
         }
     }
 
     /// <summary>
-    /// The loop only checks whether at least one deletable mail exists, so num is never more than
-    /// 1. The server decides which mails are actually deleted.
+    /// The loop only checks whether at least one deletable mail exists, so deletableCount is never
+    /// more than 1. The server decides which mails are actually deleted.
     /// </summary>
     public int RequestDeleteAllMail()
     {
@@ -259,16 +259,16 @@ public class MailData
         {
             return 0;
         }
-        int num = 0;
+        int deletableCount = 0;
         for (int i = 0; i < this.mMailList.Count; i++)
         {
             if (this.mMailList[i].CanDelete)
             {
-                num++;
+                deletableCount++;
                 break;
             }
         }
-        if (num == 0)
+        if (deletableCount == 0)
         {
             return -1;
         }
@@ -280,11 +280,11 @@ public class MailData
     private void OnRequestDeleteAllMail(JSONObject response)
     {
         this.mbRequesting = false;
-        int num = (int)response[0].n;
-        if (num == 0)
+        int result = (int)response[0].n;
+        if (result == 0)
         {
-            JSONObject response2 = response[1];
-            this.OnDeleteMailSuccess(response2);
+            JSONObject deletedIds = response[1];
+            this.OnDeleteMailSuccess(deletedIds);
         }
     }
 
@@ -298,16 +298,16 @@ public class MailData
         {
             return 0;
         }
-        bool flag = false;
+        bool anyUnclaimed = false;
         for (int i = 0; i < this.mMailList.Count; i++)
         {
             if (this.mMailList[i].State != 2)
             {
-                flag = true;
+                anyUnclaimed = true;
                 break;
             }
         }
-        if (!flag)
+        if (!anyUnclaimed)
         {
             return -1;
         }
@@ -321,17 +321,17 @@ public class MailData
     /// </summary>
     private void AddReward(VirtualItem item)
     {
-        bool flag = false;
+        bool merged = false;
         for (int i = 0; i < this.RewardsGet.Count; i++)
         {
             if (this.RewardsGet[i].ID == item.ID)
             {
                 this.RewardsGet[i].Count += item.Count;
-                flag = true;
+                merged = true;
                 break;
             }
         }
-        if (!flag)
+        if (!merged)
         {
             this.RewardsGet.Add(item);
         }
@@ -373,51 +373,51 @@ public class MailData
                     this.mMailList[i].State = 2;
                 }
             }
-            JSONObject response2 = response[1];
-            JSONObject jSONObject = response2[1];
+            JSONObject payload = response[1];
+            JSONObject rewards = payload[1];
             this.RewardsGet.Clear();
             LocalPlayerInfoData localPlayerInfo = GameMgr.Instance.LocalPlayerInfo;
-            for (int j = 0; j < jSONObject.Count; j++)
+            for (int j = 0; j < rewards.Count; j++)
             {
-                JSONObject jSONObject2 = jSONObject[j];
-                if (jSONObject2.Count >= 3)
+                JSONObject rewardJson = rewards[j];
+                if (rewardJson.Count >= 3)
                 {
-                    int num2 = (int)jSONObject[j][1].n;
-                    int num3 = (int)jSONObject[j][0].n;
-                    int num4 = (int)jSONObject[j][2].n;
+                    int itemId = (int)rewards[j][1].n;
+                    int itemType = (int)rewards[j][0].n;
+                    int total = (int)rewards[j][2].n;
                     VirtualItem virtualItem = null;
-                    if (num3 == 1)
+                    if (itemType == 1)
                     {
                         // The server sends the new total, so the gained amount is the total minus
                         // what is held now. For example, a total of 150 with 100 held gives 50.
                         // Type 1 is compared with base money instead of inventory.
-                        virtualItem = VirtualItem.Creator(num2, num3, num4 - localPlayerInfo.GetBaseMoney(num2));
+                        virtualItem = VirtualItem.Creator(itemId, itemType, total - localPlayerInfo.GetBaseMoney(itemId));
                     }
                     else
                     {
-                        virtualItem = VirtualItem.Creator(num2, num3, num4 - localPlayerInfo.Inventory.GetItemQuantity(num2));
+                        virtualItem = VirtualItem.Creator(itemId, itemType, total - localPlayerInfo.Inventory.GetItemQuantity(itemId));
                     }
                     if (virtualItem != null)
                     {
                         this.AddReward(virtualItem);
                     }
-                    VirtualItem rewardItem = VirtualItem.Creator(num2, num3, num4);
+                    VirtualItem rewardItem = VirtualItem.Creator(itemId, itemType, total);
                     UIUtility.ReceiveReward(rewardItem);
                 }
-                else if (jSONObject2.Count == 2)
+                else if (rewardJson.Count == 2)
                 {
-                    long edid = jSONObject[j][0].n;
-                    int num5 = (int)jSONObject[j][1].n;
-                    VirtualItem virtualItem2 = VirtualItem.Creator(num5);
+                    long edid = rewards[j][0].n;
+                    int itemId = (int)rewards[j][1].n;
+                    VirtualItem virtualItem2 = VirtualItem.Creator(itemId);
                     virtualItem2.Count = 1;
                     this.AddReward(virtualItem2);
                     if (virtualItem2.Type == 3)
                     {
-                        UIUtility.ReveiveGemFromServer(edid, num5);
+                        UIUtility.ReveiveGemFromServer(edid, itemId);
                     }
                     else if (virtualItem2.Type == 7)
                     {
-                        UIUtility.ReceiveEquip(edid, num5);
+                        UIUtility.ReceiveEquip(edid, itemId);
                     }
                 }
             }
