@@ -151,19 +151,19 @@ public class MailItem : IComparable<MailItem>
 			// passed as JSON nodes.
 			if (this.mArgs.Count > 0)
 			{
-				object[] array = new object[this.mArgs.Count];
+				object[] formatArgs = new object[this.mArgs.Count];
 				for (int i = 0; i < this.mArgs.Count; i++)
 				{
 					if (this.mArgs[i].type == JSONObject.Type.STRING)
 					{
-						array[i] = MLManager.GetString(this.mArgs[i].str);
+						formatArgs[i] = MLManager.GetString(this.mArgs[i].str);
 					}
 					else
 					{
-						array[i] = this.mArgs[i];
+						formatArgs[i] = this.mArgs[i];
 					}
 				}
-				return string.Format(this.mInfo, array);
+				return string.Format(this.mInfo, formatArgs);
 			}
 			return this.mInfo;
 		}
@@ -262,20 +262,20 @@ public class MailItem : IComparable<MailItem>
 			TimeSpan timeSpan = TimeSpan.FromSeconds((double)(this.mMailTime - TimeSync.ServerTimeSeconds));
 			// Only the largest non-zero unit is shown: 1 day 5 hours shows as days only, and
 			// anything under a minute shows the expired text.
-			int num = timeSpan.Days;
-			if (num > 0)
+			int unitsLeft = timeSpan.Days;
+			if (unitsLeft > 0)
 			{
-				return string.Format(KeywordsMgr.T("MSG_MAIL_DAY_LEFT"), num);
+				return string.Format(KeywordsMgr.T("MSG_MAIL_DAY_LEFT"), unitsLeft);
 			}
-			num = timeSpan.Hours;
-			if (num > 0)
+			unitsLeft = timeSpan.Hours;
+			if (unitsLeft > 0)
 			{
-				return string.Format(KeywordsMgr.T("MSG_MAIL_HOUR_LEFT"), num);
+				return string.Format(KeywordsMgr.T("MSG_MAIL_HOUR_LEFT"), unitsLeft);
 			}
-			num = timeSpan.Minutes;
-			if (num > 0)
+			unitsLeft = timeSpan.Minutes;
+			if (unitsLeft > 0)
 			{
-				return string.Format(KeywordsMgr.T("MSG_MAIL_MINITES_LEFT"), num);
+				return string.Format(KeywordsMgr.T("MSG_MAIL_MINITES_LEFT"), unitsLeft);
 			}
 			return string.Format(KeywordsMgr.T("MSG_MAIL_OUT_DATE"));
 		}
@@ -348,7 +348,7 @@ public class MailItem : IComparable<MailItem>
 		{
 			JSONObject json = response[1];
 			this.mState = 2;
-			JSONObject json2 = json[1];
+			JSONObject rewards = json[1];
 			MailData mail = GameMgr.Instance.LocalPlayerInfo.Mail;
 			mail.RewardsGet.Clear();
 			// RewardsGet is reset and refilled with this mail's attachments before the granted
@@ -362,32 +362,32 @@ public class MailItem : IComparable<MailItem>
 			// equipment.
 			for (int i = 0; i < json[1].Count; i++)
 			{
-				JSONObject jsonobject = json2[i];
-				if (jsonobject.Count >= 3)
+				JSONObject rewardJson = rewards[i];
+				if (rewardJson.Count >= 3)
 				{
-					int num2 = (int)json2[i][0].n;
-					if (num2 == 5)
+					int itemType = (int)rewards[i][0].n;
+					if (itemType == 5)
 					{
-						GameMgr.Instance.LocalPlayerInfo.FellowInventory.AddFellow((int)json2[i][1].n);
+						GameMgr.Instance.LocalPlayerInfo.FellowInventory.AddFellow((int)rewards[i][1].n);
 					}
 					else
 					{
-						VirtualItem reward = VirtualItem.Creator((int)json2[i][1].n, num2, (int)json2[i][2].n);
+						VirtualItem reward = VirtualItem.Creator((int)rewards[i][1].n, itemType, (int)rewards[i][2].n);
 						UIUtility.ReceiveReward(reward);
 					}
 				}
 				else
 				{
-					long num3 = json2[i][0].n;
-					int num4 = (int)json2[i][1].n;
-					VirtualItem virtualItem = VirtualItem.Creator(num4);
+					long instanceId = rewards[i][0].n;
+					int itemId = (int)rewards[i][1].n;
+					VirtualItem virtualItem = VirtualItem.Creator(itemId);
 					if (virtualItem.Type == 3)
 					{
-						UIUtility.ReveiveGemFromServer(num3, num4);
+						UIUtility.ReveiveGemFromServer(instanceId, itemId);
 					}
 					else if (virtualItem.Type == 7)
 					{
-						UIUtility.ReceiveEquip(num3, num4);
+						UIUtility.ReceiveEquip(instanceId, itemId);
 					}
 				}
 			}
