@@ -624,16 +624,16 @@ public class MapItemData
 			// A captain not found in the assist list is dropped.
 			if (this.assistCaptain != 0 && this.assistList != null)
 			{
-				bool flag = false;
-				foreach (int num in this.assistList)
+				bool found = false;
+				foreach (int assistId in this.assistList)
 				{
-					if (num == this.assistCaptain)
+					if (assistId == this.assistCaptain)
 					{
-						flag = true;
+						found = true;
 						break;
 					}
 				}
-				if (!flag)
+				if (!found)
 				{
 					this.assistCaptain = 0;
 				}
@@ -764,12 +764,12 @@ public class MapItemData
 		if (json["id"].type == JSONObject.Type.ARRAY)
 		{
 			int count = json["id"].Count;
-			MapItemData[] array = new MapItemData[count];
+			MapItemData[] maps = new MapItemData[count];
 			for (int i = 0; i < count; i++)
 			{
-				array[i] = new MapItemData(json, (int)json["id"][i].i);
+				maps[i] = new MapItemData(json, (int)json["id"][i].i);
 			}
-			return array;
+			return maps;
 		}
 		return new MapItemData[]
 		{
@@ -789,98 +789,98 @@ public class MapItemData
 			}
 			else
 			{
-				JSONObject jsonobject = new JSONObject(textAsset.text, -2, false, false);
-				this.cameraConfigs = new MapCameraConfig[jsonobject.list.Count];
+				JSONObject configs = new JSONObject(textAsset.text, -2, false, false);
+				this.cameraConfigs = new MapCameraConfig[configs.list.Count];
 				// A hidden temporary camera turns the configured angles into a forward vector. It
 				// is destroyed after the loop, but if a parse throws first the catch does not
 				// destroy it.
 				GameObject gameObject = new GameObject();
 				gameObject.SetActive(false);
 				Camera camera = gameObject.AddComponent<Camera>();
-				for (int i = 0; i < jsonobject.list.Count; i++)
+				for (int i = 0; i < configs.list.Count; i++)
 				{
-					JSONObject jsonobject2 = jsonobject.list[i];
+					JSONObject configJson = configs.list[i];
 					MapCameraConfig mapCameraConfig = new MapCameraConfig();
-					mapCameraConfig.id = (int)jsonobject2["id"].n;
-					mapCameraConfig.fov = float.Parse(jsonobject2["fov"].str);
-					if (jsonobject2.HasField("max_focus_height"))
+					mapCameraConfig.id = (int)configJson["id"].n;
+					mapCameraConfig.fov = float.Parse(configJson["fov"].str);
+					if (configJson.HasField("max_focus_height"))
 					{
-						mapCameraConfig.maxFocusHeight = float.Parse(jsonobject2["max_focus_height"].str);
+						mapCameraConfig.maxFocusHeight = float.Parse(configJson["max_focus_height"].str);
 					}
-					if (jsonobject2.HasField("max_focus_width"))
+					if (configJson.HasField("max_focus_width"))
 					{
-						mapCameraConfig.maxFocusWidth = float.Parse(jsonobject2["max_focus_width"].str);
+						mapCameraConfig.maxFocusWidth = float.Parse(configJson["max_focus_width"].str);
 					}
-					if (jsonobject2.HasField("lock_mode"))
+					if (configJson.HasField("lock_mode"))
 					{
-						if (jsonobject2["lock_mode"].IsString)
+						if (configJson["lock_mode"].IsString)
 						{
-							mapCameraConfig.lockMode = int.Parse(jsonobject2["lock_mode"].str);
+							mapCameraConfig.lockMode = int.Parse(configJson["lock_mode"].str);
 						}
-						else if (jsonobject2["lock_mode"].IsNumber)
+						else if (configJson["lock_mode"].IsNumber)
 						{
-							mapCameraConfig.lockMode = (int)jsonobject2["lock_mode"].n;
+							mapCameraConfig.lockMode = (int)configJson["lock_mode"].n;
 						}
 					}
-					Vector3 vector = this.ReadCameraVector3(jsonobject2["position"]);
-					Vector3 vector2 = this.ReadCameraVector3(jsonobject2["angles"]);
-					Vector3 vector3 = this.ReadCameraVector3(jsonobject2["field_center"]);
-					Vector3 vector4 = this.ReadCameraVector3(jsonobject2["field_size"]);
-					Vector3 vector5 = this.ReadCameraVector3(jsonobject2["field_forward"]);
-					Vector3 vector5normalized = vector5.normalized;
-					Vector3 vector6 = this.ReadCameraVector3(jsonobject2["field_up"]);
-					Vector3 vector6normalized = vector6.normalized;
-					camera.transform.position = vector;
-					camera.transform.eulerAngles = vector2;
+					Vector3 position = this.ReadCameraVector3(configJson["position"]);
+					Vector3 angles = this.ReadCameraVector3(configJson["angles"]);
+					Vector3 fieldCenter = this.ReadCameraVector3(configJson["field_center"]);
+					Vector3 fieldSize = this.ReadCameraVector3(configJson["field_size"]);
+					Vector3 fieldForward = this.ReadCameraVector3(configJson["field_forward"]);
+					Vector3 forwardAxis = fieldForward.normalized;
+					Vector3 fieldUp = this.ReadCameraVector3(configJson["field_up"]);
+					Vector3 upAxis = fieldUp.normalized;
+					camera.transform.position = position;
+					camera.transform.eulerAngles = angles;
 					camera.fieldOfView = mapCameraConfig.fov;
 					// The focus point sits above the field centre along the up axis, 1 minus half
 					// the field height.
-					Vector3 vector7 = vector3 + vector6normalized * (1f - vector4.y / 2f);
-					Vector3 vector8 = vector - vector7;
-					Vector3 a = Vector3.Cross(vector5normalized, vector6normalized);
+					Vector3 focusPoint = fieldCenter + upAxis * (1f - fieldSize.y / 2f);
+					Vector3 focusToCamera = position - focusPoint;
+					Vector3 sideAxis = Vector3.Cross(forwardAxis, upAxis);
 					Vector3 forward = camera.transform.forward;
 					// The view ray is intersected with the plane through the focus point whose
 					// normal is forward × up, giving the point the camera looks at in that plane.
-					float num = (Vector3.Dot(a, vector7) - Vector3.Dot(a, vector)) / Vector3.Dot(a, forward);
-					Vector3 b = vector + num * forward;
-					Vector3 v = vector - b;
+					float rayDistance = (Vector3.Dot(sideAxis, focusPoint) - Vector3.Dot(sideAxis, position)) / Vector3.Dot(sideAxis, forward);
+					Vector3 lookedAtPoint = position + rayDistance * forward;
+					Vector3 lookedAtToCamera = position - lookedAtPoint;
 					// Offset from that looked-at point to the camera, given along the field's
 					// side, up and forward axes, with the side axis negated.
-					mapCameraConfig.offset = new Vector3(-Vector3.Dot(v, a), Vector3.Dot(v, vector6normalized), Vector3.Dot(v, vector5normalized));
-					if (jsonobject2.HasField("min_fov"))
+					mapCameraConfig.offset = new Vector3(-Vector3.Dot(lookedAtToCamera, sideAxis), Vector3.Dot(lookedAtToCamera, upAxis), Vector3.Dot(lookedAtToCamera, forwardAxis));
+					if (configJson.HasField("min_fov"))
 					{
-						mapCameraConfig.minFov = float.Parse(jsonobject2["min_fov"].str);
+						mapCameraConfig.minFov = float.Parse(configJson["min_fov"].str);
 					}
-					if (jsonobject2.HasField("max_fov"))
+					if (configJson.HasField("max_fov"))
 					{
-						mapCameraConfig.maxFov = float.Parse(jsonobject2["max_fov"].str);
+						mapCameraConfig.maxFov = float.Parse(configJson["max_fov"].str);
 					}
-					if (jsonobject2.HasField("margin_left"))
+					if (configJson.HasField("margin_left"))
 					{
-						mapCameraConfig.leftMargin = float.Parse(jsonobject2["margin_left"].str);
+						mapCameraConfig.leftMargin = float.Parse(configJson["margin_left"].str);
 					}
-					if (jsonobject2.HasField("margin_right"))
+					if (configJson.HasField("margin_right"))
 					{
-						mapCameraConfig.rightMargin = float.Parse(jsonobject2["margin_right"].str);
+						mapCameraConfig.rightMargin = float.Parse(configJson["margin_right"].str);
 					}
-					if (jsonobject2.HasField("margin_up"))
+					if (configJson.HasField("margin_up"))
 					{
-						mapCameraConfig.upMargin = float.Parse(jsonobject2["margin_up"].str);
+						mapCameraConfig.upMargin = float.Parse(configJson["margin_up"].str);
 					}
-					if (jsonobject2.HasField("margin_down"))
+					if (configJson.HasField("margin_down"))
 					{
-						mapCameraConfig.downMargin = float.Parse(jsonobject2["margin_down"].str);
+						mapCameraConfig.downMargin = float.Parse(configJson["margin_down"].str);
 					}
-					if (jsonobject2.HasField("shake"))
+					if (configJson.HasField("shake"))
 					{
 						// The shake and skill camera flags are on only for a value of exactly 1.
-						mapCameraConfig.enableShake = (jsonobject2["shake"].n == 1L);
+						mapCameraConfig.enableShake = (configJson["shake"].n == 1L);
 					}
-					if (jsonobject2.HasField("skill_camera"))
+					if (configJson.HasField("skill_camera"))
 					{
-						mapCameraConfig.enableSkillCamera = (jsonobject2["skill_camera"].n == 1L);
+						mapCameraConfig.enableSkillCamera = (configJson["skill_camera"].n == 1L);
 					}
-					mapCameraConfig.defautPosition = vector;
+					mapCameraConfig.defautPosition = position;
 					mapCameraConfig.hasDefaultPosition = true;
 					this.cameraConfigs[i] = mapCameraConfig;
 				}
