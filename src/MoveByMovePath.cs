@@ -22,17 +22,18 @@ public class MoveByMovePath : MonoBehaviour
 			{
 				this.currentDistance = 0f;
 			}
-			float num = this.currentDistance;
+			float segmentDistance = this.currentDistance;
 			int i;
-			// Finds the segment that holds currentDistance, leaving num as the distance into
-			// segment i. For example, lengths {3,4} with distance 5 give i=1 and num=2.
+			// Finds the segment that holds currentDistance, leaving segmentDistance as the distance
+			// into segment i. For example, lengths {3,4} with distance 5 give i=1 and
+			// segmentDistance=2.
 			for (i = 0; i < this.movePath.approximateLengths.Length; i++)
 			{
-				if (num <= this.movePath.approximateLengths[i])
+				if (segmentDistance <= this.movePath.approximateLengths[i])
 				{
 					break;
 				}
-				num -= this.movePath.approximateLengths[i];
+				segmentDistance -= this.movePath.approximateLengths[i];
 				if (i == this.movePath.approximateLengths.Length - 1)
 				{
 					// Past the end of the path, the object stays where it is unless repeat
@@ -42,23 +43,23 @@ public class MoveByMovePath : MonoBehaviour
 						return;
 					}
 					i = 0;
-					num = 0f;
+					segmentDistance = 0f;
 					this.currentDistance = 0f;
 					break;
 				}
 			}
-			int num2 = this.movePath.approximateLengths.Length;
-			int num3 = i;
-			int num4 = i + 1;
+			int segmentCount = this.movePath.approximateLengths.Length;
+			int startPoint = i;
+			int endPoint = i + 1;
 			// The outer Catmull-Rom control points come from neighbours only when the point is
 			// marked smooth; otherwise the segment's own end is reused.
-			int index = (num3 != 0) ? ((!this.movePath.points[num3].smoothOut) ? num3 : (num3 - 1)) : num3;
-			int index2 = (num4 != num2) ? ((!this.movePath.points[num4].smoothIn) ? num4 : (num4 + 1)) : num4;
-			Vector3 point = Interpolate.CatmullRom(this.movePath.points[index].point, this.movePath.points[num3].point, this.movePath.points[num4].point, this.movePath.points[index2].point, num, this.movePath.approximateLengths[i]);
-			base.transform.position = Interpolate.CatmullRom(this.movePath.points[index].point, this.movePath.points[num3].point, this.movePath.points[num4].point, this.movePath.points[index2].point, num, this.movePath.approximateLengths[i]);
+			int index = (startPoint != 0) ? ((!this.movePath.points[startPoint].smoothOut) ? startPoint : (startPoint - 1)) : startPoint;
+			int index2 = (endPoint != segmentCount) ? ((!this.movePath.points[endPoint].smoothIn) ? endPoint : (endPoint + 1)) : endPoint;
+			Vector3 point = Interpolate.CatmullRom(this.movePath.points[index].point, this.movePath.points[startPoint].point, this.movePath.points[endPoint].point, this.movePath.points[index2].point, segmentDistance, this.movePath.approximateLengths[i]);
+			base.transform.position = Interpolate.CatmullRom(this.movePath.points[index].point, this.movePath.points[startPoint].point, this.movePath.points[endPoint].point, this.movePath.points[index2].point, segmentDistance, this.movePath.approximateLengths[i]);
 			if (this.alwaysLookforward)
 			{
-				Vector3 dir = Interpolate.GetDir(this.movePath.points[index].point, this.movePath.points[num3].point, this.movePath.points[num4].point, this.movePath.points[index2].point, num, this.movePath.approximateLengths[i]);
+				Vector3 dir = Interpolate.GetDir(this.movePath.points[index].point, this.movePath.points[startPoint].point, this.movePath.points[endPoint].point, this.movePath.points[index2].point, segmentDistance, this.movePath.approximateLengths[i]);
 				Vector3 rhs = Vector3.Cross(dir, Vector3.up);
 				Vector3 upwards = Vector3.Cross(rhs, dir);
 				base.transform.LookAt(base.transform.position + dir, upwards);
