@@ -145,25 +145,23 @@ public class MovePath : MonoBehaviour
 				this.points[0]
 			};
 		}
-		LinePointInfo[] array = new LinePointInfo[this.points.Length];
-		this.points.CopyTo(array, 0);
+		LinePointInfo[] shifted = new LinePointInfo[this.points.Length];
+		this.points.CopyTo(shifted, 0);
 		// Each point is shifted along the horizontal perpendicular of the chord from its previous
 		// to its next point. Heading +z, a positive offset moves toward -x. A vertical chord
 		// normalizes to zero and gives no shift.
-		for (int i = 0; i < array.Length - 1; i++)
+		for (int i = 0; i < shifted.Length - 1; i++)
 		{
-			int num = i;
-			int num2 = num + 1;
-			int num3 = (num != 0) ? (num - 1) : num;
-			Vector3 a = this.points[num2].point - this.points[num3].point;
-			Vector3 onUnitSphere;
-			Vector3 normalized = UnityEngineExtends.SetY(Vector3.Cross(a, Vector3.up), 0f).normalized;
-			onUnitSphere = normalized;
-			array[num].point = this.points[num].point + onUnitSphere * offsetValue;
+			int pointIndex = i;
+			int nextIndex = pointIndex + 1;
+			int prevIndex = (pointIndex != 0) ? (pointIndex - 1) : pointIndex;
+			Vector3 chord = this.points[nextIndex].point - this.points[prevIndex].point;
+			Vector3 side = UnityEngineExtends.SetY(Vector3.Cross(chord, Vector3.up), 0f).normalized;
+			shifted[pointIndex].point = this.points[pointIndex].point + side * offsetValue;
 		}
 		// The last point has no successor, so the final segment's direction is used.
-		array[array.Length - 1].point = this.points[array.Length - 1].point + UnityEngineExtends.SetY(Vector3.Cross(this.points[array.Length - 1].point - this.points[array.Length - 2].point, Vector3.up), 0f).normalized * offsetValue;
-		return array;
+		shifted[shifted.Length - 1].point = this.points[shifted.Length - 1].point + UnityEngineExtends.SetY(Vector3.Cross(this.points[shifted.Length - 1].point - this.points[shifted.Length - 2].point, Vector3.up), 0f).normalized * offsetValue;
+		return shifted;
 	}
 
 	/// <summary>
@@ -187,21 +185,19 @@ public class MovePath : MonoBehaviour
 		{
 			this.approximateLengths[i] = 0f;
 		}
-		IEnumerable<Vector3> enumerable = Interpolate.NewCatmullRomByPointInfo(this.points, this.slices, false);
-		IEnumerator<Vector3> enumerator = enumerable.GetEnumerator();
-		Vector3 a = Vector3.zero;
-		bool flag = false;
-		int num = 0;
+		IEnumerator<Vector3> enumerator = Interpolate.NewCatmullRomByPointInfo(this.points, this.slices, false).GetEnumerator();
+		Vector3 previous = Vector3.zero;
+		bool hasPrevious = false;
+		int sampleIndex = 0;
 		while (enumerator.MoveNext())
 		{
-			if (flag)
+			if (hasPrevious)
 			{
-				float num2 = Vector3.Distance(a, enumerator.Current);
-				this.approximateLengths[(num - 1) / (this.slices + 1)] += num2;
+				this.approximateLengths[(sampleIndex - 1) / (this.slices + 1)] += Vector3.Distance(previous, enumerator.Current);
 			}
-			a = enumerator.Current;
-			flag = true;
-			num++;
+			previous = enumerator.Current;
+			hasPrevious = true;
+			sampleIndex++;
 		}
 	}
 }
