@@ -299,15 +299,15 @@ public class MusicMgr : MonoBehaviour
     #region 构造函数
     private void Awake()
     {
-        GameObject go = new GameObject();
-        go.name = "MusicMgr_BgMusic";
-        go.transform.SetParent(transform);
-        m_bg_music = go;
+        GameObject bgMusicGo = new GameObject();
+        bgMusicGo.name = "MusicMgr_BgMusic";
+        bgMusicGo.transform.SetParent(transform);
+        m_bg_music = bgMusicGo;
 
-        GameObject go2 = new GameObject();
-        go2.name = "MusicMgr_Sound";
-        go2.transform.SetParent(transform);
-        m_sound = go2;
+        GameObject soundGo = new GameObject();
+        soundGo.name = "MusicMgr_Sound";
+        soundGo.transform.SetParent(transform);
+        m_sound = soundGo;
         // Instance is set in Awake so other objects can reach the manager from their Start.
         mInstance = this;
     }
