@@ -174,7 +174,7 @@ public class TimeSync
 	/// </summary>
 	public int AdjustLastTime()
 	{
-		int num = 0;
+		int intervals = 0;
 		double timeDiftSec = ServerTimeSeconds - mLastTimeSeconds;
 
 		if (timeDiftSec < 0)
@@ -182,14 +182,14 @@ public class TimeSync
 			// A negative elapsed time means the last tick lies in the future; the countdown is
 			// then that interval plus the lead, and no intervals are counted or rebased.
 			mCountDown = new DateTime((long)((mIntervalSec - timeDiftSec) * TICK_PER_SECOND));
-			return num; 
+			return intervals; 
 		}
 
 		if (mIntervalSec != 0)
 		{
 			// Whole intervals passed since the last tick; for example 25 seconds elapsed with a 10
 			// second interval gives 2, leaving a 5 second remainder.
-			num = (int)Math.Floor(timeDiftSec / mIntervalSec);
+			intervals = (int)Math.Floor(timeDiftSec / mIntervalSec);
 			timeDiftSec %= mIntervalSec;
 		}
 		else
@@ -205,7 +205,7 @@ public class TimeSync
 		mLastTimeSeconds = ServerTimeSeconds - timeDiftSec;
 		mCountDown = new DateTime((long)((mIntervalSec - timeDiftSec) * TICK_PER_SECOND));
 
-		return num;
+		return intervals;
 	}
 
 	private void Reset()
@@ -476,16 +476,14 @@ public class SnatchData
 							// The server sends the new total, so the reward shown is the gain: new
 							// total minus what the player held before. That is why the old amount
 							// is read before SetBaseData overwrites it.
-							VirtualItem temp = VirtualItem.Creator(itemid, baseid, quantity - GameMgr.Instance.LocalPlayerInfo.GetBaseMoney(itemid));
-							mRewards.Add(temp);
+							mRewards.Add(VirtualItem.Creator(itemid, baseid, quantity - GameMgr.Instance.LocalPlayerInfo.GetBaseMoney(itemid)));
 							GameMgr.Instance.LocalPlayerInfo.SetBaseData(itemid, quantity);
 						}
 						else
 						{
 							// Same gain calculation for inventory items; reading the quantity
 							// after SetItem would make every reward zero.
-							VirtualItem temp = VirtualItem.Creator(itemid, baseid, quantity - GameMgr.Instance.LocalPlayerInfo.Inventory.GetItemQuantity(itemid));
-							mRewards.Add(temp);
+							mRewards.Add(VirtualItem.Creator(itemid, baseid, quantity - GameMgr.Instance.LocalPlayerInfo.Inventory.GetItemQuantity(itemid)));
 							GameMgr.Instance.LocalPlayerInfo.Inventory.SetItem(itemid, baseid, quantity);
 						}
 					}
@@ -559,14 +557,12 @@ public class SnatchData
 						int quantity = (int)_NewProps[i][2].n;
 						if (baseid == 1)
 						{
-							VirtualItem temp = VirtualItem.Creator(itemid, baseid, quantity - GameMgr.Instance.LocalPlayerInfo.GetBaseMoney(itemid));
-							mRewards.Add(temp);
+							mRewards.Add(VirtualItem.Creator(itemid, baseid, quantity - GameMgr.Instance.LocalPlayerInfo.GetBaseMoney(itemid)));
 							GameMgr.Instance.LocalPlayerInfo.SetBaseData(itemid, quantity);
 						}
 						else
 						{
-							VirtualItem temp = VirtualItem.Creator(itemid, baseid, quantity - GameMgr.Instance.LocalPlayerInfo.Inventory.GetItemQuantity(itemid));
-							mRewards.Add(temp);
+							mRewards.Add(VirtualItem.Creator(itemid, baseid, quantity - GameMgr.Instance.LocalPlayerInfo.Inventory.GetItemQuantity(itemid)));
 							GameMgr.Instance.LocalPlayerInfo.Inventory.SetItem(itemid, baseid, quantity);
 						}
 					}
