@@ -175,12 +175,10 @@ public class NpcPlayerActor : PlayerActor
                 int key = FightFormulaKeys[i];
                 // Formula weights are in units of 1/10000. For example, an attribute of 200 with
                 // weight 15000 contributes 200 * 15000 / 10000 = 300.
-                float temp = this.GetAttr(key)*((int) FightFormula[key])/10000f;
-                t_fCombatPower += temp;
+                t_fCombatPower += this.GetAttr(key)*((int) FightFormula[key])/10000f;
             }
 
-            int CombatPower3 = CalculateRoleMaskCombatPower();
-            t_fCombatPower += CombatPower3;
+            t_fCombatPower += CalculateRoleMaskCombatPower();
 
             t_fCombatPower += CalculateBadgeCombatPower();
 
