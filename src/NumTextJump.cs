@@ -30,12 +30,12 @@ public class NumTextJump : MonoBehaviour
 
 	private void Update()
 	{
-		int num = 0;
+		int parsed = 0;
 		// A parsed value that differs from the current count becomes the target. Step writes the
 		// count back, so that value does not trigger a reset.
-		if (int.TryParse(this.t.text, out num) && num != this.currentJumpValue)
+		if (int.TryParse(this.t.text, out parsed) && parsed != this.currentJumpValue)
 		{
-			this.jumpTargetValue = num;
+			this.jumpTargetValue = parsed;
 			if (this.intervalTime < Time.deltaTime)
 			{
 				this.intervalTime = Time.deltaTime;

@@ -25,12 +25,12 @@ public class ParticleReview : MonoBehaviour
 		if (this.mInternalUpdate < 0f && this.labView)
 		{
 			this.mInternalUpdate = 0.5f;
-			ParticleSystem[] array = UnityEngine.Object.FindObjectsOfType<ParticleSystem>();
-			this.mParticleSystemCount = array.Length;
+			ParticleSystem[] particleSystems = UnityEngine.Object.FindObjectsOfType<ParticleSystem>();
+			this.mParticleSystemCount = particleSystems.Length;
 			this.mCurParticleCount = 0;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < particleSystems.Length; i++)
 			{
-				ParticleSystem particleSystem = array[i];
+				ParticleSystem particleSystem = particleSystems[i];
 				this.mCurParticleCount += particleSystem.particleCount;
 			}
 			if (this.mCurParticleCount > this.mMaxParticleCount)

@@ -374,12 +374,12 @@ public class PartyDayActivityData
 
         if (newInfos.Count > 0)
         {
-            ProtoTaskInfo[] temp = mQuestInfo.task_infos;
-            mQuestInfo.task_infos = new ProtoTaskInfo[temp.Length + newInfos.Count];
-            temp.CopyTo(mQuestInfo.task_infos, 0);
+            ProtoTaskInfo[] oldInfos = mQuestInfo.task_infos;
+            mQuestInfo.task_infos = new ProtoTaskInfo[oldInfos.Length + newInfos.Count];
+            oldInfos.CopyTo(mQuestInfo.task_infos, 0);
             for (int i = 0; i < newInfos.Count; ++i)
             {
-                mQuestInfo.task_infos[temp.Length + i] = newInfos[i];
+                mQuestInfo.task_infos[oldInfos.Length + i] = newInfos[i];
             }
         }
 
