@@ -19,7 +19,7 @@ public class PathInfo
 	public string GetUnlockDes()
 	{
 		string result = string.Empty;
-		int num = 0;
+		int functionId = 0;
 		LocalPlayerInfoData localPlayerInfo = GameMgr.Instance.LocalPlayerInfo;
 		System.Collections.Generic.Dictionary<int, FunctionItem> allData = localPlayerInfo.FunctionOpen.AllData;
 		switch (Type)
@@ -29,15 +29,15 @@ public class PathInfo
 			{
 				if (Argument == 3)
 				{
-					num = 102;
+					functionId = 102;
 				}
 				else if (Argument == 5)
 				{
-					num = 107;
+					functionId = 107;
 				}
 				else if (Argument == 4)
 				{
-					num = 105;
+					functionId = 105;
 					if (localPlayerInfo.GuildID == 0)
 					{
 						result = KeywordsMgr.T("MSG_SHOP_GUILD_UNLOCK");
@@ -46,33 +46,33 @@ public class PathInfo
 			}
 			else
 			{
-				num = ID;
+				functionId = ID;
 			}
 			break;
 		case 1:
-			num = 121;
+			functionId = 121;
 			break;
 		case 2:
-			num = 114;
+			functionId = 114;
 			break;
 		}
 		FunctionItem value = null;
-		if (allData.TryGetValue(num, out value))
+		if (allData.TryGetValue(functionId, out value))
 		{
-			if (!UIManager.Instance.CheckFunction(num))
+			if (!UIManager.Instance.CheckFunction(functionId))
 			{
-				result = localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(num);
+				result = localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(functionId);
 			}
 			// The guild message overrides any feature-unlock hint for route 105 when the
 			// player is not in a guild.
-			if(num == 105)
+			if(functionId == 105)
 			{
 				if (localPlayerInfo.GuildID == 0)
 				{
 					result = KeywordsMgr.T("MSG_SHOP_GUILD_UNLOCK");
 				}
 			}
-			else if (num == 121 || num == 114)
+			else if (functionId == 121 || functionId == 114)
 			{
 				DungeonItem dungeonItem = new DungeonItem(ID, Argument, true);
 				int turn = dungeonItem.Turn;
@@ -87,19 +87,19 @@ public class PathInfo
 						SceneTable sceneTable = DataTableMgr.Instance.GetSceneTable(enumerator.Current);
 						if (sceneTable != null)
 						{
-							System.Collections.Generic.Dictionary<int, stSceneItem>.ValueCollection.Enumerator enumerator2 = sceneTable.Items.Values.GetEnumerator();
-							while (enumerator2.MoveNext())
+							System.Collections.Generic.Dictionary<int, stSceneItem>.ValueCollection.Enumerator stageEnumerator = sceneTable.Items.Values.GetEnumerator();
+							while (stageEnumerator.MoveNext())
 							{
-								stSceneItem current = enumerator2.Current;
+								stSceneItem stage = stageEnumerator.Current;
 								// A stage with Turn t is unlocked by passing the stage of the same
 								// type with Turn t-1; for Turn 3 the hint names the Turn 2 stage.
-								if (current.Turn == turn - 1 && current.Type == dungeonItem.Type)
+								if (stage.Turn == turn - 1 && stage.Type == dungeonItem.Type)
 								{
-									string arg = (current.Type != 1) ? KeywordsMgr.T("SCENE_TYPE_ELITE") : KeywordsMgr.T("SCENE_TYPE_COMMON");
-									string[] array = current.Name.Split(' ');
+									string arg = (stage.Type != 1) ? KeywordsMgr.T("SCENE_TYPE_ELITE") : KeywordsMgr.T("SCENE_TYPE_COMMON");
+									string[] nameParts = stage.Name.Split(' ');
 									// Only the first space-separated part of the scene name is put
 									// in the hint.
-									result = string.Format(KeywordsMgr.T("MSG_UNLOCK_BY_PASS_SCENE"), arg, array[0]);
+									result = string.Format(KeywordsMgr.T("MSG_UNLOCK_BY_PASS_SCENE"), arg, nameParts[0]);
 									// This break leaves only the inner loop, so the outer loop
 									// keeps scanning and a later match overwrites the hint.
 									break;
@@ -116,7 +116,7 @@ public class PathInfo
 	public bool CheckUnlock()
 	{
 		bool result = true;
-		int num = 0;
+		int functionId = 0;
 		switch (Type)
 		{
 		case 0:
@@ -132,31 +132,31 @@ public class PathInfo
 					{
 						result = true;
 					}
-					num = 105;
+					functionId = 105;
 				}
 				else if (Argument == 3)
 				{
-					num = 102;
+					functionId = 102;
 				}
 				else if (Argument == 5)
 				{
-					num = 107;
+					functionId = 107;
 				}
 			}
 			else
 			{
-				num = ID;
+				functionId = ID;
 			}
 			break;
 		case 1:
 		case 2:
 			if (Type == 2)
 			{
-				num = 114;
+				functionId = 114;
 			}
 			else
 			{
-				num = 121;
+				functionId = 121;
 			}
 			SceneItem sceneItem = new SceneItem(ID);
 			if (sceneItem != null)
@@ -166,16 +166,16 @@ public class PathInfo
 				{
 					if (sceneItem.Type == 2)
 					{
-						SceneItem sceneItem2 = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetSceneItem(sceneItem.Type, sceneItem.Id);
-						if (sceneItem2 != null)
+						SceneItem playerSceneItem = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetSceneItem(sceneItem.Type, sceneItem.Id);
+						if (playerSceneItem != null)
 						{
 							UnLockItem unLockItemBySceneID = UnLockData.Instance.GetUnLockItemBySceneID(sceneItem.Id);
 							if (unLockItemBySceneID != null && unLockItemBySceneID.CheckEnterCondition())
 							{
-								DungeonItem dungeonItem2 = sceneItem2.GetDungeonItem(dungeonItem.Id);
+								DungeonItem playerDungeonItem = playerSceneItem.GetDungeonItem(dungeonItem.Id);
 								// An elite stage counts as unlocked once its turn is no later than
 								// the player's current turn for that scene type.
-								if (dungeonItem2 != null && dungeonItem2.Turn <= GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetCurrentTurn(sceneItem.Type))
+								if (playerDungeonItem != null && playerDungeonItem.Turn <= GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetCurrentTurn(sceneItem.Type))
 								{
 									result = true;
 								}
@@ -196,14 +196,14 @@ public class PathInfo
 					}
 					else if (sceneItem.Type == 1)
 					{
-						SceneItem sceneItem3 = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetSceneItem(sceneItem.Type, sceneItem.Id);
-						DungeonItem dungeonItem3 = null;
-						if (sceneItem3 != null)
+						SceneItem playerSceneItem = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetSceneItem(sceneItem.Type, sceneItem.Id);
+						DungeonItem playerDungeonItem = null;
+						if (playerSceneItem != null)
 						{
-							dungeonItem3 = sceneItem3.GetDungeonItem(dungeonItem.Id);
+							playerDungeonItem = playerSceneItem.GetDungeonItem(dungeonItem.Id);
 						}
 						// A common stage needs HasPassed to be nonzero on the player's own copy.
-						if (sceneItem3 != null && dungeonItem3 != null && dungeonItem3.HasPassed != 0)
+						if (playerSceneItem != null && playerDungeonItem != null && playerDungeonItem.HasPassed != 0)
 						{
 							result = true;
 						}
@@ -217,9 +217,9 @@ public class PathInfo
 			break;
 		}
 		FunctionItem value = null;
-		// A locked feature overrides any earlier true result; a num with no entry, such as 0 for
-		// an unmatched shop argument, leaves the result as is.
-		if (GameMgr.Instance.LocalPlayerInfo.FunctionOpen.AllData.TryGetValue(num, out value) && !UIManager.Instance.CheckFunction(num))
+		// A locked feature overrides any earlier true result; a functionId with no entry, such as 0
+		// for an unmatched shop argument, leaves the result as is.
+		if (GameMgr.Instance.LocalPlayerInfo.FunctionOpen.AllData.TryGetValue(functionId, out value) && !UIManager.Instance.CheckFunction(functionId))
 		{
 			result = false;
 		}
