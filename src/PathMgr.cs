@@ -139,20 +139,20 @@ public class PathMgr : MonoBehaviour
 
             Vector3 pathEnd = path.EndPos;
 
-			float dist = Vector3.Distance(pathStart,startPos);
-			float dis2 = Vector3.Distance(pathEnd,endPos);
+			float startGap = Vector3.Distance(pathStart,startPos);
+			float endGap = Vector3.Distance(pathEnd,endPos);
 
-			if(dist < 1.0f && dis2 < 1.0f )
+			if(startGap < 1.0f && endGap < 1.0f )
 			{
 					reverse = false;
 
 					return path;
 			}
 
-			 dist = Vector3.Distance(pathStart,endPos);
-			 dis2 = Vector3.Distance(pathEnd,startPos);
+			 startGap = Vector3.Distance(pathStart,endPos);
+			 endGap = Vector3.Distance(pathEnd,startPos);
 
-			if(dist < 1.0f && dis2 < 1.0f )
+			if(startGap < 1.0f && endGap < 1.0f )
 			{
 					reverse = true;
 
