@@ -353,10 +353,10 @@ public partial class PlayerActor
 		SkillUpTable data = DataTableMgr.Instance.GetSkillUpTable (RoleMark);
 		if (data != null) 
 		{
-			Dictionary<int, SkillUpTable.stSkillUpTableItem> t;
-			if (data.data.TryGetValue (seq, out t)) 
+			Dictionary<int, SkillUpTable.stSkillUpTableItem> levelRows;
+			if (data.data.TryGetValue (seq, out levelRows)) 
 			{
-				foreach (var item in t.Keys)
+				foreach (var item in levelRows.Keys)
 				{
 					if (item > skillLimit) 
 					{
@@ -375,15 +375,15 @@ public partial class PlayerActor
 		SkillUpTable data = DataTableMgr.Instance.GetSkillUpTable (RoleMark);
 		if (data != null) 
 		{
-			Dictionary<int, SkillUpTable.stSkillUpTableItem> t;
-			if (data.data.TryGetValue (seq, out t)) 
+			Dictionary<int, SkillUpTable.stSkillUpTableItem> levelRows;
+			if (data.data.TryGetValue (seq, out levelRows)) 
 			{
-				foreach (var item in t.Keys)
+				foreach (var item in levelRows.Keys)
 				{
-					var v = t[item];
+					var levelRow = levelRows[item];
 					// Only levels whose required fellow level has been reached count, so the
 					// result can be 0 at low levels.
-					if (item > skillLimit && v.FellowLevel <= Level) 
+					if (item > skillLimit && levelRow.FellowLevel <= Level) 
 					{
 						skillLimit = item;
 					}
