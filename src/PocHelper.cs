@@ -141,17 +141,17 @@ public static class PocHelper
         {
             return null;
         }
-        var obj = new GameObject("Holder_" + go.name);
-        obj.transform.SetParent(go.transform.parent);
-        obj.transform.localPosition = Vector3.zero;
-        obj.transform.localEulerAngles = Vector3.zero;
-        obj.transform.localScale = Vector3.one;
+        var holder = new GameObject("Holder_" + go.name);
+        holder.transform.SetParent(go.transform.parent);
+        holder.transform.localPosition = Vector3.zero;
+        holder.transform.localEulerAngles = Vector3.zero;
+        holder.transform.localScale = Vector3.one;
         // The holder takes over go's visible state and go is forced active, so go is shown or
         // hidden by toggling the holder alone.
-        obj.SetActive(go.activeInHierarchy);
-        go.transform.SetParent(obj.transform);
+        holder.SetActive(go.activeInHierarchy);
+        go.transform.SetParent(holder.transform);
         go.SetActive(true);
-        return obj;
+        return holder;
     }
 
     public static Transform CreateTransformHolder(Transform t)
@@ -806,18 +806,18 @@ public static class PocHelper
         for (int i = 0; i < values.Length; ++i)
         {
 			var val = values[i];
-            var ch = (char)(97 + i);
-            if (ret.Contains("%" + ch))
+            var percentToken = (char)(97 + i);
+            if (ret.Contains("%" + percentToken))
             {
                 // Lowercase tokens show val*0.01 at percentPrecision, so a value of 1500 with
                 // precision 1 prints 15.0.
-                ret = ret.Replace("%" + ch, (val * 0.01f).ToString("F" + percentPrecision));
+                ret = ret.Replace("%" + percentToken, (val * 0.01f).ToString("F" + percentPrecision));
             }
 
-            var ch2 = (char)(65 + i);
-            if (ret.Contains("%" + ch2))
+            var valueToken = (char)(65 + i);
+            if (ret.Contains("%" + valueToken))
             {
-                ret = ret.Replace("%" + ch2, val.ToString("F" + valuePrecision));
+                ret = ret.Replace("%" + valueToken, val.ToString("F" + valuePrecision));
             }
         }
 
@@ -848,28 +848,28 @@ public static class PocHelper
             var val = values[i];
             // nextValues must be at least as long as values, or this throws.
             var nextVal = nextValues[i];
-            var ch = (char)(97 + i);
-            if (ret.Contains("%" + ch))
+            var percentToken = (char)(97 + i);
+            if (ret.Contains("%" + percentToken))
             {
-                ret = ret.Replace("%" + ch, (val * 0.01f).ToString("F" + percentPrecision));
+                ret = ret.Replace("%" + percentToken, (val * 0.01f).ToString("F" + percentPrecision));
             }
 
             // %a is replaced before %(a+1) is searched; the two patterns differ, so one
             // substitution never hits the other.
-            if (ret.Contains("%("+ch+"+1)"))
+            if (ret.Contains("%("+percentToken+"+1)"))
             {
-                ret = ret.Replace("%("+ch+"+1)", (nextVal * 0.01f).ToString("F" + percentPrecision));
+                ret = ret.Replace("%("+percentToken+"+1)", (nextVal * 0.01f).ToString("F" + percentPrecision));
             }
 
-            var ch2 = (char)(65 + i);
-            if (ret.Contains("%" + ch2))
+            var valueToken = (char)(65 + i);
+            if (ret.Contains("%" + valueToken))
             {
-                ret = ret.Replace("%" + ch2, val.ToString("F" + valuePrecision));
+                ret = ret.Replace("%" + valueToken, val.ToString("F" + valuePrecision));
             }
 
-            if (ret.Contains("%("+ch2+"+1)"))
+            if (ret.Contains("%("+valueToken+"+1)"))
             {
-                ret = ret.Replace("%("+ch2+"+1)", nextVal.ToString("F" + valuePrecision));
+                ret = ret.Replace("%("+valueToken+"+1)", nextVal.ToString("F" + valuePrecision));
             }
         }
 
@@ -909,30 +909,30 @@ public static class PocHelper
             var val = values[i];
             var deltaVal = deltaValues[i];
 
-            var ch = (char)(97 + i);
-            if (ret.Contains("%" + ch))
+            var percentToken = (char)(97 + i);
+            if (ret.Contains("%" + percentToken))
             {
                 if (deltaVal < 0.0001f)
                 {
-                    ret = ret.Replace("%" + ch, (val * 0.01f).ToString("F" + percentPrecision));
+                    ret = ret.Replace("%" + percentToken, (val * 0.01f).ToString("F" + percentPrecision));
                 }
                 else
                 {
                     // Unlike the %A suffix, the lowercase delta suffix carries its own % sign.
-                    ret = ret.Replace("%" + ch, (val * 0.01f).ToString("F" + percentPrecision) + string.Format("(+{0}%)", (deltaVal * 0.01f).ToString("F" + percentPrecision)));
+                    ret = ret.Replace("%" + percentToken, (val * 0.01f).ToString("F" + percentPrecision) + string.Format("(+{0}%)", (deltaVal * 0.01f).ToString("F" + percentPrecision)));
                 }
             }
 
-            var ch2 = (char)(65 + i);
-            if (ret.Contains("%" + ch2))
+            var valueToken = (char)(65 + i);
+            if (ret.Contains("%" + valueToken))
             {
                 if (deltaVal < 0.0001f)
                 {
-                    ret = ret.Replace("%" + ch2, val.ToString("F" + valuePrecision));
+                    ret = ret.Replace("%" + valueToken, val.ToString("F" + valuePrecision));
                 }
                 else
                 {
-                    ret = ret.Replace("%" + ch2, val.ToString("F" + valuePrecision) + string.Format("(+{0})", deltaVal.ToString("F" + valuePrecision)));
+                    ret = ret.Replace("%" + valueToken, val.ToString("F" + valuePrecision) + string.Format("(+{0})", deltaVal.ToString("F" + valuePrecision)));
                 }
             }
         }
