@@ -21,19 +21,19 @@ public struct PocV3
 	/// </summary>
 	public static PocV3 operator+(PocV3 v1, PocV3 v2)
 	{
-		PocV3 v = new PocV3();
-		v.x = v1.x + v2.x;
-		v.y = v1.y + v2.y;
-		v.z = v1.z + v2.z;
-		return v;
+		PocV3 sum = new PocV3();
+		sum.x = v1.x + v2.x;
+		sum.y = v1.y + v2.y;
+		sum.z = v1.z + v2.z;
+		return sum;
 	}
 
 	public static PocV3 operator-(PocV3 v1, PocV3 v2)
 	{
-		PocV3 v = new PocV3();
-		v.x = v1.x - v2.x;
-		v.y = v1.y - v2.y;
-		v.z = v1.z - v2.z;
-		return v;
+		PocV3 difference = new PocV3();
+		difference.x = v1.x - v2.x;
+		difference.y = v1.y - v2.y;
+		difference.z = v1.z - v2.z;
+		return difference;
 	}
 }
