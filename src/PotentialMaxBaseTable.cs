@@ -37,14 +37,14 @@ public class PotentialMaxBaseTable : TableBase
 		/// </summary>
 		public void Serialize(ref Stream stream)
 		{
-			int num = (this.PotentialMax == null) ? 0 : this.PotentialMax.Count;
-			TableBase.WriteVariant(ref stream, num);
-			for (int i = 0; i < num; i++)
+			int count = (this.PotentialMax == null) ? 0 : this.PotentialMax.Count;
+			TableBase.WriteVariant(ref stream, count);
+			for (int i = 0; i < count; i++)
 			{
 				List<int> list = this.PotentialMax[i];
-				int num2 = list.Count;
-				TableBase.WriteVariant(ref stream, num2);
-				for (int j = 0; j < num2; j++)
+				int innerCount = list.Count;
+				TableBase.WriteVariant(ref stream, innerCount);
+				for (int j = 0; j < innerCount; j++)
 				{
 					TableBase.WriteInteger(ref stream, list[j]);
 				}
@@ -53,22 +53,22 @@ public class PotentialMaxBaseTable : TableBase
 
 		public void Deserialize(Stream stream)
 		{
-			int num = TableBase.ReadVariant(stream);
+			int count = TableBase.ReadVariant(stream);
 			if (this.PotentialMax == null)
 			{
 				// The count read from the stream only presizes the list; the loop still adds each
 				// entry.
-				this.PotentialMax = new List<List<int>>(num);
+				this.PotentialMax = new List<List<int>>(count);
 			}
 			else
 			{
 				this.PotentialMax.Clear();
 			}
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < count; i++)
 			{
-				int num2 = TableBase.ReadVariant(stream);
-				List<int> list = new List<int>(num2);
-				for (int j = 0; j < num2; j++)
+				int innerCount = TableBase.ReadVariant(stream);
+				List<int> list = new List<int>(innerCount);
+				for (int j = 0; j < innerCount; j++)
 				{
 					int item = TableBase.ReadInteger(stream);
 					list.Add(item);
@@ -88,9 +88,9 @@ public class PotentialMaxBaseTable : TableBase
 	{
 		if (this.data != null)
 		{
-			foreach (KeyValuePair<int, PotentialMaxBaseTable.stPotentialMaxBaseParam> current in this.data)
+			foreach (KeyValuePair<int, PotentialMaxBaseTable.stPotentialMaxBaseParam> entry in this.data)
 			{
-				current.Value.Dispose();
+				entry.Value.Dispose();
 			}
 			this.data.Clear();
 			this.data = null;
@@ -102,38 +102,38 @@ public class PotentialMaxBaseTable : TableBase
 		this.stream = stream;
 		this.WriteInteger(this.id);
 		// A null data writes a count of zero and no entries.
-		int num = (this.data == null) ? 0 : this.data.Count;
-		TableBase.WriteVariant(ref this.stream, num);
+		int count = (this.data == null) ? 0 : this.data.Count;
+		TableBase.WriteVariant(ref this.stream, count);
 		// Each entry is written as its key followed by the struct's own nested lists, matching the
 		// read order in Deserialize.
 		if (this.data != null)
-		foreach (KeyValuePair<int, PotentialMaxBaseTable.stPotentialMaxBaseParam> current in this.data)
+		foreach (KeyValuePair<int, PotentialMaxBaseTable.stPotentialMaxBaseParam> entry in this.data)
 		{
-			this.WriteInteger(current.Key);
-			current.Value.Serialize(ref stream);
+			this.WriteInteger(entry.Key);
+			entry.Value.Serialize(ref stream);
 		}
 	}
 
 	public override void Deserialize(Stream stream)
 	{
 		this.id = TableBase.ReadInteger(stream);
-		int num = TableBase.ReadVariant(stream);
+		int count = TableBase.ReadVariant(stream);
 		if (this.data == null)
 		{
-			this.data = new Dictionary<int, PotentialMaxBaseTable.stPotentialMaxBaseParam>(num);
+			this.data = new Dictionary<int, PotentialMaxBaseTable.stPotentialMaxBaseParam>(count);
 		}
 		else
 		{
 			this.data.Clear();
 		}
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < count; i++)
 		{
-			int num2 = TableBase.ReadInteger(stream);
+			int key = TableBase.ReadInteger(stream);
 			// The struct is a value type, so it is fully filled before being added; changing it
 			// after Add would alter only a copy.
 			PotentialMaxBaseTable.stPotentialMaxBaseParam value = default(PotentialMaxBaseTable.stPotentialMaxBaseParam);
 			value.Deserialize(stream);
-			this.data.Add(num2, value);
+			this.data.Add(key, value);
 		}
 	}
 
@@ -143,15 +143,15 @@ public class PotentialMaxBaseTable : TableBase
 	/// </summary>
 	public static Dictionary<int, TableBase> Parser(Stream stream)
 	{
-		int num = TableBase.ReadVariant(stream);
-		Dictionary<int, TableBase> dictionary = new Dictionary<int, TableBase>(num);
-		for (int i = 0; i < num; i++)
+		int rowCount = TableBase.ReadVariant(stream);
+		Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(rowCount);
+		for (int i = 0; i < rowCount; i++)
 		{
 			PotentialMaxBaseTable potentialMaxBaseTable = new PotentialMaxBaseTable();
 			potentialMaxBaseTable.Deserialize(stream);
-			dictionary.Add(potentialMaxBaseTable.id, potentialMaxBaseTable);
+			rows.Add(potentialMaxBaseTable.id, potentialMaxBaseTable);
 		}
-		return dictionary;
+		return rows;
 	}
 
 	public static Dictionary<int, TableBase> Converter(object jsonData)
@@ -162,56 +162,56 @@ public class PotentialMaxBaseTable : TableBase
 		}
 		// Keys and values must already be boxed ints and nested dictionaries; any other shape
 		// throws an InvalidCastException.
-		Dictionary<object, object> dictionary = (Dictionary<object, object>)jsonData;
-		Dictionary<int, TableBase> dictionary2 = new Dictionary<int, TableBase>(dictionary.Count);
-		foreach (KeyValuePair<object, object> current in dictionary)
+		Dictionary<object, object> source = (Dictionary<object, object>)jsonData;
+		Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(source.Count);
+		foreach (KeyValuePair<object, object> entry in source)
 		{
-			int num = (int)current.Key;
-			Dictionary<object, object> dictionary3 = (Dictionary<object, object>)current.Value;
+			int rowId = (int)entry.Key;
+			Dictionary<object, object> rowParams = (Dictionary<object, object>)entry.Value;
 			// A row that fails to convert is logged and left out, so the result can hold fewer
 			// rows than the source.
 			try
 			{
 				PotentialMaxBaseTable potentialMaxBaseTable = new PotentialMaxBaseTable();
-				potentialMaxBaseTable.id = num;
+				potentialMaxBaseTable.id = rowId;
 				if (potentialMaxBaseTable.data == null)
 				{
-					potentialMaxBaseTable.data = new Dictionary<int, PotentialMaxBaseTable.stPotentialMaxBaseParam>(dictionary3.Count);
+					potentialMaxBaseTable.data = new Dictionary<int, PotentialMaxBaseTable.stPotentialMaxBaseParam>(rowParams.Count);
 				}
 				else
 				{
 					potentialMaxBaseTable.data.Clear();
 				}
-				foreach (KeyValuePair<object, object> current2 in dictionary3)
+				foreach (KeyValuePair<object, object> paramEntry in rowParams)
 				{
-					int key = (int)current2.Key;
-					Dictionary<object, object> dictionary4 = (Dictionary<object, object>)current2.Value;
+					int key = (int)paramEntry.Key;
+					Dictionary<object, object> paramFields = (Dictionary<object, object>)paramEntry.Value;
 					PotentialMaxBaseTable.stPotentialMaxBaseParam value = default(PotentialMaxBaseTable.stPotentialMaxBaseParam);
-					List<object> list = (List<object>)dictionary4["PotentialMax"];
-					value.PotentialMax = new List<List<int>>(list.Count);
-					for (int i = 0; i < list.Count; i++)
+					List<object> maxLists = (List<object>)paramFields["PotentialMax"];
+					value.PotentialMax = new List<List<int>>(maxLists.Count);
+					for (int i = 0; i < maxLists.Count; i++)
 					{
-						List<object> list2 = (List<object>)list[i];
-						List<int> list3 = new List<int>(list2.Count);
-						for (int j = 0; j < list2.Count; j++)
+						List<object> maxListSource = (List<object>)maxLists[i];
+						List<int> maxList = new List<int>(maxListSource.Count);
+						for (int j = 0; j < maxListSource.Count; j++)
 						{
-							list3.Add((int)list2[j]);
+							maxList.Add((int)maxListSource[j]);
 						}
-						value.PotentialMax.Add(list3);
+						value.PotentialMax.Add(maxList);
 					}
 					potentialMaxBaseTable.data.Add(key, value);
 				}
-				dictionary2.Add(num, potentialMaxBaseTable);
+				rows.Add(rowId, potentialMaxBaseTable);
 			}
 			catch (Exception ex)
 			{
 				Log.e("解析 PotentialMaxBaseTable 表格失败：{0}, {1}", new object[]
 				{
-					num,
+					rowId,
 					ex.StackTrace
 				});
 			}
 		}
-		return dictionary2;
+		return rows;
 	}
 }
