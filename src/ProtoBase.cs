@@ -10,13 +10,13 @@ public abstract class ProtoBase
     public static int[] IntArrayFromJson(JSONObject json)
     {
 
-        int[] array = new int[json.Count];
+        int[] values = new int[json.Count];
         for (int i = 0; i < json.Count; ++i)
         {
-            array[i] = (int)json[i].n;
+            values[i] = (int)json[i].n;
         }
 
-        return array;
+        return values;
     }
 
     /// <summary>
@@ -24,13 +24,13 @@ public abstract class ProtoBase
     /// </summary>
     public static int[][] IntArrayArrayFromJson(JSONObject json)
     {
-        int[][] array = new int[json.Count][];
+        int[][] rows = new int[json.Count][];
 
         for (int i = 0; i < json.Count; ++i)
         {
-            array[i] = IntArrayFromJson(json[i]);
+            rows[i] = IntArrayFromJson(json[i]);
         }
-        return array;
+        return rows;
     }
 
     public static int ArrayValue(int[] dataArray, int idx)
