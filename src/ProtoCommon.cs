@@ -20,12 +20,12 @@ public struct ProtoFellowInfo
 
     public static ProtoFellowInfo[] ParseArray(JSONObject json)
     {
-        ProtoFellowInfo[] array = new ProtoFellowInfo[json.Count];
+        ProtoFellowInfo[] fellows = new ProtoFellowInfo[json.Count];
         for (int i = 0; i < json.Count; i++)
         {
-            array[i].ParseFromJson(json[i]);
+            fellows[i].ParseFromJson(json[i]);
         }
-        return array;
+        return fellows;
     }
 }
 
@@ -129,12 +129,12 @@ public struct ProtoItemInfo
     }
     public static ProtoItemInfo[] ParseArray(JSONObject json)
     {
-        ProtoItemInfo[] array = new ProtoItemInfo[json.Count];
-        for (int i = 0; i < array.Length; i++)
+        ProtoItemInfo[] items = new ProtoItemInfo[json.Count];
+        for (int i = 0; i < items.Length; i++)
         {
-            array[i].ParseFromJson(json[i]);
+            items[i].ParseFromJson(json[i]);
         }
-        return array;
+        return items;
     }
 
     public static ProtoItemInfo[] ParseArrayFromConfigObject(object obj)
@@ -144,12 +144,12 @@ public struct ProtoItemInfo
         {
             return null;
         }
-        ProtoItemInfo[] array = new ProtoItemInfo[list.Count];
-        for (int i = 0; i < array.Length; i++)
+        ProtoItemInfo[] items = new ProtoItemInfo[list.Count];
+        for (int i = 0; i < items.Length; i++)
         {
-            array[i].ParseFromConfigObject(list[i]);
+            items[i].ParseFromConfigObject(list[i]);
         }
-        return array;
+        return items;
     }
 
     /// <summary>
@@ -235,12 +235,12 @@ public struct ProtoTaskInfo
 
     public static ProtoTaskInfo[] ParseArray(JSONObject json)
     {
-        ProtoTaskInfo[] array = new ProtoTaskInfo[json.Count];
+        ProtoTaskInfo[] tasks = new ProtoTaskInfo[json.Count];
         for (int i = 0; i < json.Count; i++)
         {
-            array[i].ParseFromJSON(json[i]);
+            tasks[i].ParseFromJSON(json[i]);
         }
-        return array;
+        return tasks;
     }
 
     /// <summary>
