@@ -22,11 +22,11 @@ public struct ProtoDalmaCardRankItem
 
     public static ProtoDalmaCardRankItem[] ParseArray(JSONObject json)
     {
-        ProtoDalmaCardRankItem[] array = new ProtoDalmaCardRankItem[json.Count];
+        ProtoDalmaCardRankItem[] rankItems = new ProtoDalmaCardRankItem[json.Count];
         for (int i = 0; i < json.Count; i++)
         {
-            array[i].ParseFromJSON(json[i]);
+            rankItems[i].ParseFromJSON(json[i]);
         }
-        return array;
+        return rankItems;
     }
 }
