@@ -13,8 +13,7 @@ public class ProtoShipActivityBegin : ProtoBase
             result = (int)json[0].n;
             if (result == (int)ProtoErrorDefine.SUCCESS)
             {
-                JSONObject temp = json[1];
-                syncData.ParseFromJson(temp);
+                syncData.ParseFromJson(json[1]);
             }
             else
             {
@@ -46,11 +45,11 @@ public class ProtoShipActivityOver : ProtoBase
             result = (int)json[0].n;
             if (result == (int)ProtoErrorDefine.SUCCESS)
             {
-                JSONObject temp = json[1];
+                JSONObject payload = json[1];
                 int idx = 0;
-                item_list = ProtoItemInfo.ParseArray(temp[idx++]);
-                num = (int)temp[idx++].n;
-                consume_list = ProtoItemInfo.ParseArray(temp[idx++]);
+                item_list = ProtoItemInfo.ParseArray(payload[idx++]);
+                num = (int)payload[idx++].n;
+                consume_list = ProtoItemInfo.ParseArray(payload[idx++]);
                 // Keeps the whole reply, result code included, not only json[1].
                 myJson = json;
             }
@@ -81,8 +80,7 @@ public class ProtoShipActivityUpdateStepUp : ProtoBase
             result = (int)json[0].n;
             if (result == (int)ProtoErrorDefine.SUCCESS)
             {
-                JSONObject temp = json[1];
-                syncData.ParseFromJson(temp);
+                syncData.ParseFromJson(json[1]);
             }
             else
             {
