@@ -22,18 +22,18 @@ public class ProtoSweepChallengeDungeon : ProtoBase
             result = (int)json[0].n;
             if (result == (int)ProtoErrorDefine.SUCCESS)
             {
-                JSONObject temp = json[1];
+                JSONObject payload = json[1];
                 int idx = 0;
 
-                items = ProtoItemInfo.ParseArray(temp[idx++]);
-                exp_items = ProtoItemInfo.ParseArray(temp[idx++]);
-                lv = (int)temp[idx++].n;
-                exp = (int)temp[idx++].n;
-                golds = (int)temp[idx++].n;
-                stamina = (int)temp[idx++].n;
-                stamina_time = (int)temp[idx++].n;
-                cnt = (int)temp[idx++].n;
-                ship_coin = (int)temp[idx++].n;
+                items = ProtoItemInfo.ParseArray(payload[idx++]);
+                exp_items = ProtoItemInfo.ParseArray(payload[idx++]);
+                lv = (int)payload[idx++].n;
+                exp = (int)payload[idx++].n;
+                golds = (int)payload[idx++].n;
+                stamina = (int)payload[idx++].n;
+                stamina_time = (int)payload[idx++].n;
+                cnt = (int)payload[idx++].n;
+                ship_coin = (int)payload[idx++].n;
             }
             else
             {
@@ -71,31 +71,31 @@ public class ProtoSweepDungeon : ProtoBase
             result = (int)json[0].n;
             if (result == (int)ProtoErrorDefine.SUCCESS)
             {
-                JSONObject temp = json[1];
+                JSONObject payload = json[1];
                 int idx = 0;
 
-                JSONObject tempitems = temp[idx++];
+                JSONObject runItems = payload[idx++];
                 // A jagged array sized by the number of runs; an empty list gives zero rows.
-                items = new ProtoItemInfo[tempitems.Count][];
+                items = new ProtoItemInfo[runItems.Count][];
                 for (int i = 0; i < items.Length; ++i)
                 {
-                    items[i] = ProtoItemInfo.ParseArray(tempitems[i]);
+                    items[i] = ProtoItemInfo.ParseArray(runItems[i]);
                 }
 
-                exp_items = ProtoItemInfo.ParseArray(temp[idx++]);
-                lv = (int)temp[idx++].n;
-                exp = (int)temp[idx++].n;
-                golds = (int)temp[idx++].n;
-                stamina = (int)temp[idx++].n;
-                stamina_time = (int)temp[idx++].n;
-                cnt = (int)temp[idx++].n;
-                ship_coin = (int)temp[idx++].n;
+                exp_items = ProtoItemInfo.ParseArray(payload[idx++]);
+                lv = (int)payload[idx++].n;
+                exp = (int)payload[idx++].n;
+                golds = (int)payload[idx++].n;
+                stamina = (int)payload[idx++].n;
+                stamina_time = (int)payload[idx++].n;
+                cnt = (int)payload[idx++].n;
+                ship_coin = (int)payload[idx++].n;
                 // The extra drop lists come last, after ship_coin, with one list per run.
-                JSONObject tempgalaitems = temp[idx++];
-                gala_drop_items = new ProtoItemInfo[tempgalaitems.Count][];
+                JSONObject runGalaItems = payload[idx++];
+                gala_drop_items = new ProtoItemInfo[runGalaItems.Count][];
                 for (int i = 0; i < gala_drop_items.Length; ++i)
                 {
-                    gala_drop_items[i] = ProtoItemInfo.ParseArray(tempgalaitems[i]);
+                    gala_drop_items[i] = ProtoItemInfo.ParseArray(runGalaItems[i]);
                 }
             }
             else

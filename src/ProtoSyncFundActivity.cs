@@ -13,12 +13,12 @@ public class ProtoSyncFundActivity : ProtoBase
             result = (int)json[0].n;
             if (result == (int)ProtoErrorDefine.SUCCESS)
             {
-                JSONObject temp = json[1];
+                JSONObject payload = json[1];
                 // The array is sized to match the server list; an empty list gives an empty array.
-                activeInfos = new ProtoUserActivityInfo[temp.Count];
-                for(int i = 0;i<temp.Count;i++)
+                activeInfos = new ProtoUserActivityInfo[payload.Count];
+                for(int i = 0;i<payload.Count;i++)
                 {
-                    activeInfos[i].ParseFromJson(temp[i]);
+                    activeInfos[i].ParseFromJson(payload[i]);
                 }
             }
             else
