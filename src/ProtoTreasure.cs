@@ -22,7 +22,7 @@ public class PrototTreasurePlayEndDungeon : ProtoBase
                {
                     JSONObject j = json[1];
                     int index = 0;
-                    int index2 = 0;
+                    int fieldIndex = 0;
 
                     items = ProtoItemInfo.ParseArray(j[index++]);
 
@@ -32,8 +32,8 @@ public class PrototTreasurePlayEndDungeon : ProtoBase
                     {
                          // Each island is its own array, so the positional cursor restarts at 0
                          // for every entry.
-                         index2 = 0;
-                         int chooseIslandID = (int)islandsJson[i][index2++].n;
+                         fieldIndex = 0;
+                         int chooseIslandID = (int)islandsJson[i][fieldIndex++].n;
                          islands[i] = new TreasureSceneItem(chooseIslandID);
                          // An island ID of 0 means only the ID was sent; the remaining fields stay
                          // at their constructor defaults.
@@ -41,13 +41,13 @@ public class PrototTreasurePlayEndDungeon : ProtoBase
                          {
                               // Position 1 of each island array is skipped; the mystery fields
                               // start at position 2.
-                              index2++;
-                              islands[i].MystID = (int)islandsJson[i][index2++].n;
-                              islands[i].MystOpenTime = islandsJson[i][index2++].n;
-                              islands[i].PreDungeonID = (int)islandsJson[i][index2++].n;
+                              fieldIndex++;
+                              islands[i].MystID = (int)islandsJson[i][fieldIndex++].n;
+                              islands[i].MystOpenTime = islandsJson[i][fieldIndex++].n;
+                              islands[i].PreDungeonID = (int)islandsJson[i][fieldIndex++].n;
                               // The flag is true only when the value is exactly 1; any other
                               // number reads as not passed.
-                              islands[i].IsPass = (int)islandsJson[i][index2++].n == 1;
+                              islands[i].IsPass = (int)islandsJson[i][fieldIndex++].n == 1;
 
                               Log.e("chooseIslandID"+ chooseIslandID +" MystID"+ islands[i].MystID +" MystOpenTime"+ islands[i].MystOpenTime +" PreDungeonID"+ islands[i].PreDungeonID +" IsPass"+ islands[i].IsPass);
                          }
@@ -95,7 +95,7 @@ public class PrototTreasurePlaySweepDungeon : ProtoBase
                {
                     JSONObject j = json[1];
                     int index = 0;
-                    int index2 = 0;
+                    int fieldIndex = 0;
                     credit = (int)j[index++].n;
                     energy = (int)j[index++].n;
                     items = ProtoItemInfo.ParseArray(j[index++]);
@@ -104,16 +104,16 @@ public class PrototTreasurePlaySweepDungeon : ProtoBase
                     islands = new TreasureSceneItem[islandsJson.Count];
                     for (int i = 0; i < islandsJson.Count; i++)
                     {
-                         index2 = 0;
-                         int chooseIslandID = (int)islandsJson[i][index2++].n;
+                         fieldIndex = 0;
+                         int chooseIslandID = (int)islandsJson[i][fieldIndex++].n;
                          islands[i] = new TreasureSceneItem(chooseIslandID);
                          if (chooseIslandID != 0)
                          {
-                              index2++;
-                              islands[i].MystID = (int)islandsJson[i][index2++].n;
-                              islands[i].MystOpenTime = islandsJson[i][index2++].n;
-                              islands[i].PreDungeonID = (int)islandsJson[i][index2++].n;
-                              islands[i].IsPass = (int)islandsJson[i][index2++].n == 1;
+                              fieldIndex++;
+                              islands[i].MystID = (int)islandsJson[i][fieldIndex++].n;
+                              islands[i].MystOpenTime = islandsJson[i][fieldIndex++].n;
+                              islands[i].PreDungeonID = (int)islandsJson[i][fieldIndex++].n;
+                              islands[i].IsPass = (int)islandsJson[i][fieldIndex++].n == 1;
                          }
                     }
                     return true;
