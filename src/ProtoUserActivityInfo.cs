@@ -57,16 +57,16 @@ public struct ProtoUserActivityInfo
     /// <summary>
     /// Grows the array to hold idx, filling new slots with empty.
     /// </summary>
-    static int[] Set(int[] array, int idx, int val, int empty)
+    static int[] Set(int[] values, int idx, int val, int empty)
     {
-        if (array == null || array.Length <= idx)
+        if (values == null || values.Length <= idx)
         {
             int[] grown = new int[idx + 1];
             for (int i = 0; i < grown.Length; i++)
-                grown[i] = (array != null && i < array.Length) ? array[i] : empty;
-            array = grown;
+                grown[i] = (values != null && i < values.Length) ? values[i] : empty;
+            values = grown;
         }
-        array[idx] = val;
-        return array;
+        values[idx] = val;
+        return values;
     }
 }
