@@ -23,19 +23,19 @@ public class ProtoUserSummary : ProtoBase
             result = (int)json[0].n;
             if (result == (int)ProtoErrorDefine.SUCCESS)
             {
-                JSONObject temp = json[1];
+                JSONObject payload = json[1];
                 int idx = 0;
 
-                cid = (int)temp[idx++].n;
-                head_id = (int)temp[idx++].n;
-                head_icon_id = (int)temp[idx++].n;
-                nick_name = temp[idx++].str;
-                might = (int)temp[idx++].n;
-                rank_of_history_max_might = (int)temp[idx++].n;
-                level = (int)temp[idx++].n;
-                aid = (int)temp[idx++].n;
-                alli_name = temp[idx++].str;
-                JSONObject team_fellow_js = temp[idx++];
+                cid = (int)payload[idx++].n;
+                head_id = (int)payload[idx++].n;
+                head_icon_id = (int)payload[idx++].n;
+                nick_name = payload[idx++].str;
+                might = (int)payload[idx++].n;
+                rank_of_history_max_might = (int)payload[idx++].n;
+                level = (int)payload[idx++].n;
+                aid = (int)payload[idx++].n;
+                alli_name = payload[idx++].str;
+                JSONObject team_fellow_js = payload[idx++];
                 // Filled into a temporary array first, so the field is only set once every fellow
                 // parses.
                 UserSummaryFellowInfo[] team_fellow_info_li_tmp = new UserSummaryFellowInfo[team_fellow_js.Count];
@@ -51,8 +51,8 @@ public class ProtoUserSummary : ProtoBase
                 team_fellow_info_li = team_fellow_info_li_tmp;
 
                 // These trailing values may be missing, and if so keep their previous values.
-                if (idx < temp.Count) active_ship_id = temp[idx++].i;
-                if (idx < temp.Count) active_ship_captain_id = temp[idx++].i;
+                if (idx < payload.Count) active_ship_id = payload[idx++].i;
+                if (idx < payload.Count) active_ship_captain_id = payload[idx++].i;
             }
             else
             {

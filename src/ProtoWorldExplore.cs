@@ -20,10 +20,10 @@ public class ProtoWorldExplore : ProtoBase
             result = (int)json[0].n;
             if (result == (int)ProtoErrorDefine.SUCCESS)
             {
-                JSONObject temp = json[1];
+                JSONObject payload = json[1];
 
                 // 点位信息
-                JSONObject temp_point_infos = temp[0];
+                JSONObject temp_point_infos = payload[0];
                 point_infos = new ExplorePointInfo[temp_point_infos.Count];
                 for (int i = 0; i < point_infos.Length; i++)
                 {
@@ -39,7 +39,7 @@ public class ProtoWorldExplore : ProtoBase
                 }
 
                 // 当前位置
-                current_pos = IntArrayFromJson(temp[1]);
+                current_pos = IntArrayFromJson(payload[1]);
             }
             else
             {

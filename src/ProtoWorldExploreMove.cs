@@ -15,15 +15,15 @@ public class ProtoWorldExploreMove : ProtoBase
             result = (int)json[0].n;
             if (result == (int)ProtoErrorDefine.SUCCESS)
             {
-                JSONObject temp = json[1];
+                JSONObject payload = json[1];
                 // An empty payload means the move cost nothing, so the current local values are
                 // used instead.
-                if (temp.Count > 0)
+                if (payload.Count > 0)
                 {
                     int idx = 0;
-                    credits = (int)temp[idx++].n;
-                    golds = (int)temp[idx++].n;
-                    JSONObject itemsJson = temp[idx];
+                    credits = (int)payload[idx++].n;
+                    golds = (int)payload[idx++].n;
+                    JSONObject itemsJson = payload[idx];
                     items = ProtoItemInfo.ParseArray(itemsJson);
                 }
                 else
