@@ -51,15 +51,15 @@ public class QuestOpenInfoTable : TableBase
 
 	public static Dictionary<int, TableBase> Parser(Stream stream)
 	{
-		int num = TableBase.ReadVariant(stream);
-		Dictionary<int, TableBase> dictionary = new Dictionary<int, TableBase>(num);
-		for (int i = 0; i < num; i++)
+		int rowCount = TableBase.ReadVariant(stream);
+		Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(rowCount);
+		for (int i = 0; i < rowCount; i++)
 		{
 			QuestOpenInfoTable questOpenInfoTable = new QuestOpenInfoTable();
 			questOpenInfoTable.Deserialize(stream);
-			dictionary.Add(questOpenInfoTable.id, questOpenInfoTable);
+			rows.Add(questOpenInfoTable.id, questOpenInfoTable);
 		}
-		return dictionary;
+		return rows;
 	}
 
 	public static Dictionary<int, TableBase> Converter(object objData)
@@ -68,31 +68,31 @@ public class QuestOpenInfoTable : TableBase
 		{
 			return null;
 		}
-		Dictionary<object, object> dictionary = (Dictionary<object, object>)objData;
-		Dictionary<int, TableBase> dictionary2 = new Dictionary<int, TableBase>(dictionary.Count);
-		foreach (KeyValuePair<object, object> current in dictionary)
+		Dictionary<object, object> source = (Dictionary<object, object>)objData;
+		Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(source.Count);
+		foreach (KeyValuePair<object, object> entry in source)
 		{
-			int num = (int)current.Key;
-			Dictionary<object, object> dictionary3 = (Dictionary<object, object>)current.Value;
+			int rowId = (int)entry.Key;
+			Dictionary<object, object> fields = (Dictionary<object, object>)entry.Value;
 			try
 			{
 				QuestOpenInfoTable questOpenInfoTable = new QuestOpenInfoTable();
-				questOpenInfoTable.id = num;
+				questOpenInfoTable.id = rowId;
 				// The source stores the flag as an int; only 1 counts as enabled, so 0, 2 or -1
 				// all read as disabled.
-				questOpenInfoTable.Enable = ((int)dictionary3["Enable"] == 1);
-				questOpenInfoTable.Days = (int)dictionary3["Days"];
-				dictionary2.Add(num, questOpenInfoTable);
+				questOpenInfoTable.Enable = ((int)fields["Enable"] == 1);
+				questOpenInfoTable.Days = (int)fields["Days"];
+				rows.Add(rowId, questOpenInfoTable);
 			}
 			catch (Exception ex)
 			{
 				Log.e("解析 QuestOpenInfoTable 表格失败：{0}, {1}", new object[]
 				{
-					num,
+					rowId,
 					ex.StackTrace
 				});
 			}
 		}
-		return dictionary2;
+		return rows;
 	}
 }

@@ -66,15 +66,15 @@ public class RankChallengeRewardTable : TableBase
 	[NoToLua]
 	public static Dictionary<int, TableBase> Parser(Stream stream)
 	{
-		int num = TableBase.ReadVariant(stream);
-		Dictionary<int, TableBase> dictionary = new Dictionary<int, TableBase>(num);
-		for (int i = 0; i < num; i++)
+		int rowCount = TableBase.ReadVariant(stream);
+		Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(rowCount);
+		for (int i = 0; i < rowCount; i++)
 		{
 			RankChallengeRewardTable rankChallengeRewardTable = new RankChallengeRewardTable();
 			rankChallengeRewardTable.Deserialize(stream);
-			dictionary.Add(rankChallengeRewardTable.id, rankChallengeRewardTable);
+			rows.Add(rankChallengeRewardTable.id, rankChallengeRewardTable);
 		}
-		return dictionary;
+		return rows;
 	}
 
 	[NoToLua]
@@ -84,38 +84,38 @@ public class RankChallengeRewardTable : TableBase
 		{
 			return null;
 		}
-		Dictionary<object, object> dictionary = (Dictionary<object, object>)jsonData;
-		Dictionary<int, TableBase> dictionary2 = new Dictionary<int, TableBase>(dictionary.Count);
-		foreach (KeyValuePair<object, object> current in dictionary)
+		Dictionary<object, object> source = (Dictionary<object, object>)jsonData;
+		Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(source.Count);
+		foreach (KeyValuePair<object, object> entry in source)
 		{
-			int num = (int)current.Key;
-			Dictionary<object, object> dictionary3 = (Dictionary<object, object>)current.Value;
+			int rowId = (int)entry.Key;
+			Dictionary<object, object> fields = (Dictionary<object, object>)entry.Value;
 			try
 			{
 				RankChallengeRewardTable rankChallengeRewardTable = new RankChallengeRewardTable();
-				rankChallengeRewardTable.id = num;
-				rankChallengeRewardTable.RCRId = (int)dictionary3["id"];
-				List<object> list = (List<object>)dictionary3["Reward"];
+				rankChallengeRewardTable.id = rowId;
+				rankChallengeRewardTable.RCRId = (int)fields["id"];
+				List<object> rewardList = (List<object>)fields["Reward"];
 				// The Reward key must be present and hold a list, or the cast throws and the row
 				// is dropped.
-				rankChallengeRewardTable.Reward = new ItemData[list.Count];
-				for (int i = 0; i < list.Count; i++)
+				rankChallengeRewardTable.Reward = new ItemData[rewardList.Count];
+				for (int i = 0; i < rewardList.Count; i++)
 				{
 					ItemData itemData = new ItemData();
-					itemData.Parse(list[i]);
+					itemData.Parse(rewardList[i]);
 					rankChallengeRewardTable.Reward[i] = itemData;
 				}
-				dictionary2.Add(num, rankChallengeRewardTable);
+				rows.Add(rowId, rankChallengeRewardTable);
 			}
 			catch (Exception ex)
 			{
 				Log.e("解析 RankChallengeRewardTable 表格失败：{0}, {1}", new object[]
 				{
-					num,
+					rowId,
 					ex.StackTrace
 				});
 			}
 		}
-		return dictionary2;
+		return rows;
 	}
 }

@@ -62,15 +62,15 @@ public class RankHonourTable : TableBase
 
 	public static Dictionary<int, TableBase> Parser(Stream stream)
 	{
-		int num = TableBase.ReadVariant(stream);
-		Dictionary<int, TableBase> dictionary = new Dictionary<int, TableBase>(num);
-		for (int i = 0; i < num; i++)
+		int rowCount = TableBase.ReadVariant(stream);
+		Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(rowCount);
+		for (int i = 0; i < rowCount; i++)
 		{
 			RankHonourTable rankHonourTable = new RankHonourTable();
 			rankHonourTable.Deserialize(stream);
-			dictionary.Add(rankHonourTable.id, rankHonourTable);
+			rows.Add(rankHonourTable.id, rankHonourTable);
 		}
-		return dictionary;
+		return rows;
 	}
 
 	public static Dictionary<int, TableBase> Converter(object jsonData)
@@ -79,37 +79,37 @@ public class RankHonourTable : TableBase
 		{
 			return null;
 		}
-		Dictionary<object, object> dictionary = (Dictionary<object, object>)jsonData;
-		Dictionary<int, TableBase> dictionary2 = new Dictionary<int, TableBase>(dictionary.Count);
-		foreach (KeyValuePair<object, object> current in dictionary)
+		Dictionary<object, object> source = (Dictionary<object, object>)jsonData;
+		Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(source.Count);
+		foreach (KeyValuePair<object, object> entry in source)
 		{
-			int num = (int)current.Key;
-			Dictionary<object, object> dictionary3 = (Dictionary<object, object>)current.Value;
+			int rowId = (int)entry.Key;
+			Dictionary<object, object> fields = (Dictionary<object, object>)entry.Value;
 			try
 			{
 				RankHonourTable rankHonourTable = new RankHonourTable();
-				rankHonourTable.id = num;
+				rankHonourTable.id = rowId;
 				// RHId is read from the source field "id" and may differ from the row key.
-				rankHonourTable.RHId = (int)dictionary3["id"];
-				List<object> list = (List<object>)dictionary3["Reward"];
-				rankHonourTable.Reward = new ItemData[list.Count];
-				for (int i = 0; i < list.Count; i++)
+				rankHonourTable.RHId = (int)fields["id"];
+				List<object> rewardList = (List<object>)fields["Reward"];
+				rankHonourTable.Reward = new ItemData[rewardList.Count];
+				for (int i = 0; i < rewardList.Count; i++)
 				{
 					ItemData itemData = new ItemData();
-					itemData.Parse(list[i]);
+					itemData.Parse(rewardList[i]);
 					rankHonourTable.Reward[i] = itemData;
 				}
-				dictionary2.Add(num, rankHonourTable);
+				rows.Add(rowId, rankHonourTable);
 			}
 			catch (Exception ex)
 			{
 				Log.e("解析 RankHonourTable 表格失败：{0}, {1}", new object[]
 				{
-					num,
+					rowId,
 					ex.StackTrace
 				});
 			}
 		}
-		return dictionary2;
+		return rows;
 	}
 }

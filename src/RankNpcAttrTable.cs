@@ -109,15 +109,15 @@ public class RankNpcAttrTable : TableBase
 	[NoToLua]
 	public static Dictionary<int, TableBase> Parser(Stream stream)
 	{
-		int num = TableBase.ReadVariant(stream);
-		Dictionary<int, TableBase> dictionary = new Dictionary<int, TableBase>(num);
-		for (int i = 0; i < num; i++)
+		int rowCount = TableBase.ReadVariant(stream);
+		Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(rowCount);
+		for (int i = 0; i < rowCount; i++)
 		{
 			RankNpcAttrTable rankNpcAttrTable = new RankNpcAttrTable();
 			rankNpcAttrTable.Deserialize(stream);
-			dictionary.Add(rankNpcAttrTable.id, rankNpcAttrTable);
+			rows.Add(rankNpcAttrTable.id, rankNpcAttrTable);
 		}
-		return dictionary;
+		return rows;
 	}
 
 	[NoToLua]
@@ -127,41 +127,41 @@ public class RankNpcAttrTable : TableBase
 		{
 			return null;
 		}
-		Dictionary<object, object> dictionary = (Dictionary<object, object>)jsonData;
-		Dictionary<int, TableBase> dictionary2 = new Dictionary<int, TableBase>(dictionary.Count);
-		foreach (KeyValuePair<object, object> current in dictionary)
+		Dictionary<object, object> source = (Dictionary<object, object>)jsonData;
+		Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(source.Count);
+		foreach (KeyValuePair<object, object> entry in source)
 		{
-			int num = (int)current.Key;
-			Dictionary<object, object> dictionary3 = (Dictionary<object, object>)current.Value;
+			int rowId = (int)entry.Key;
+			Dictionary<object, object> fields = (Dictionary<object, object>)entry.Value;
 			try
 			{
 				RankNpcAttrTable rankNpcAttrTable = new RankNpcAttrTable();
-				rankNpcAttrTable.id = num;
-				rankNpcAttrTable.Attack = (int)dictionary3["Attack"];
+				rankNpcAttrTable.id = rowId;
+				rankNpcAttrTable.Attack = (int)fields["Attack"];
 				// Source columns are named Buff_1 and Buff_2 while the properties are Buff1 and
 				// Buff2.
-				rankNpcAttrTable.Buff1 = (int)dictionary3["Buff_1"];
-				rankNpcAttrTable.Buff2 = (int)dictionary3["Buff_2"];
-				rankNpcAttrTable.Life = (int)dictionary3["Life"];
-				rankNpcAttrTable.MagicAttack = (int)dictionary3["MagicAttack"];
-				rankNpcAttrTable.MagicDefense = (int)dictionary3["MagicDefense"];
-				rankNpcAttrTable.NpcQuality = (int)dictionary3["NpcQuality"];
-				rankNpcAttrTable.NpcStar = (int)dictionary3["NpcStar"];
-				rankNpcAttrTable.PhysicsDefense = (int)dictionary3["PhysicsDefense"];
+				rankNpcAttrTable.Buff1 = (int)fields["Buff_1"];
+				rankNpcAttrTable.Buff2 = (int)fields["Buff_2"];
+				rankNpcAttrTable.Life = (int)fields["Life"];
+				rankNpcAttrTable.MagicAttack = (int)fields["MagicAttack"];
+				rankNpcAttrTable.MagicDefense = (int)fields["MagicDefense"];
+				rankNpcAttrTable.NpcQuality = (int)fields["NpcQuality"];
+				rankNpcAttrTable.NpcStar = (int)fields["NpcStar"];
+				rankNpcAttrTable.PhysicsDefense = (int)fields["PhysicsDefense"];
 				// The source column is SkillLevel; any missing column throws and drops the whole
 				// row, with only a log entry.
-				rankNpcAttrTable.SkillLevels = TableBase.ConvertIntArray(dictionary3["SkillLevel"]);
-				dictionary2.Add(num, rankNpcAttrTable);
+				rankNpcAttrTable.SkillLevels = TableBase.ConvertIntArray(fields["SkillLevel"]);
+				rows.Add(rowId, rankNpcAttrTable);
 			}
 			catch (Exception ex)
 			{
 				Log.e("解析 RankNpcAttrTable 表格失败：{0}, {1}", new object[]
 				{
-					num,
+					rowId,
 					ex.StackTrace
 				});
 			}
 		}
-		return dictionary2;
+		return rows;
 	}
 }
