@@ -61,56 +61,56 @@ public class QuestSevenDaysItem
 	/// </summary>
 	public void Serialize(ref Stream stream)
 	{
-		int num = (this.QuestIds == null) ? 0 : this.QuestIds.Count;
-		TableBase.WriteVariant(ref stream, num);
-		for (int i = 0; i < num; i++)
+		int questCount = (this.QuestIds == null) ? 0 : this.QuestIds.Count;
+		TableBase.WriteVariant(ref stream, questCount);
+		for (int i = 0; i < questCount; i++)
 		{
 			TableBase.WriteInteger(ref stream, this.QuestIds[i]);
 		}
 		ItemData.SerializeArray(ref stream, this.DialyRewards);
-		int num2 = (this.ShopItems == null) ? 0 : this.ShopItems.Count;
-		TableBase.WriteVariant(ref stream, num2);
-		for (int j = 0; j < num2; j++)
+		int shopListCount = (this.ShopItems == null) ? 0 : this.ShopItems.Count;
+		TableBase.WriteVariant(ref stream, shopListCount);
+		for (int j = 0; j < shopListCount; j++)
 		{
-			List<int> list = this.ShopItems[j];
-			int num3 = (list == null) ? 0 : list.Count;
-			TableBase.WriteVariant(ref stream, num3);
-			for (int k = 0; k < num3; k++)
+			List<int> shopList = this.ShopItems[j];
+			int shopItemCount = (shopList == null) ? 0 : shopList.Count;
+			TableBase.WriteVariant(ref stream, shopItemCount);
+			for (int k = 0; k < shopItemCount; k++)
 			{
-				TableBase.WriteInteger(ref stream, list[k]);
+				TableBase.WriteInteger(ref stream, shopList[k]);
 			}
 		}
 	}
 
 	public void Deserialize(Stream stream)
 	{
-		int num = TableBase.ReadVariant(stream);
+		int questCount = TableBase.ReadVariant(stream);
 		if (this.QuestIds == null)
 		{
-			this.QuestIds = new List<int>(num);
+			this.QuestIds = new List<int>(questCount);
 		}
 		else
 		{
 			this.QuestIds.Clear();
 		}
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < questCount; i++)
 		{
 			int item = TableBase.ReadInteger(stream);
 			this.QuestIds.Add(item);
 		}
 		// Reading must keep the same order as Serialize: ids, rewards, then shop lists.
 		this.DialyRewards = ItemData.DeserializeArray(stream);
-		int num2 = TableBase.ReadVariant(stream);
-		this.ShopItems = new List<List<int>>(num2);
-		for (int j = 0; j < num2; j++)
+		int shopListCount = TableBase.ReadVariant(stream);
+		this.ShopItems = new List<List<int>>(shopListCount);
+		for (int j = 0; j < shopListCount; j++)
 		{
-			int num3 = TableBase.ReadVariant(stream);
-			List<int> list = new List<int>(num3);
-			for (int k = 0; k < num3; k++)
+			int shopItemCount = TableBase.ReadVariant(stream);
+			List<int> shopList = new List<int>(shopItemCount);
+			for (int k = 0; k < shopItemCount; k++)
 			{
-				list.Add(TableBase.ReadInteger(stream));
+				shopList.Add(TableBase.ReadInteger(stream));
 			}
-			this.ShopItems.Add(list);
+			this.ShopItems.Add(shopList);
 		}
 	}
 
@@ -122,46 +122,46 @@ public class QuestSevenDaysItem
 	{
 		try
 		{
-			Dictionary<object, object> dictionary = (Dictionary<object, object>)obj;
-			List<object> list = (List<object>)dictionary["quest_ids"];
+			Dictionary<object, object> fields = (Dictionary<object, object>)obj;
+			List<object> questIds = (List<object>)fields["quest_ids"];
 			// A present but null quest_ids entry leaves QuestIds as it was instead of failing.
-			if (list != null)
+			if (questIds != null)
 			{
 				if (this.QuestIds == null)
 				{
-					this.QuestIds = new List<int>(list.Count);
+					this.QuestIds = new List<int>(questIds.Count);
 				}
 				else
 				{
 					this.QuestIds.Clear();
 				}
-				for (int i = 0; i < list.Count; i++)
+				for (int i = 0; i < questIds.Count; i++)
 				{
-					this.QuestIds.Add((int)list[i]);
+					this.QuestIds.Add((int)questIds[i]);
 				}
 			}
-			List<object> list2 = (List<object>)dictionary["shop_items"];
-			this.ShopItems = new List<List<int>>(list2.Count);
-			for (int j = 0; j < list2.Count; j++)
+			List<object> shopLists = (List<object>)fields["shop_items"];
+			this.ShopItems = new List<List<int>>(shopLists.Count);
+			for (int j = 0; j < shopLists.Count; j++)
 			{
-				List<object> list3 = (List<object>)list2[j];
-				List<int> list4 = new List<int>(list3.Count);
-				for (int k = 0; k < list3.Count; k++)
+				List<object> shopListSource = (List<object>)shopLists[j];
+				List<int> shopList = new List<int>(shopListSource.Count);
+				for (int k = 0; k < shopListSource.Count; k++)
 				{
-					list4.Add((int)list3[k]);
+					shopList.Add((int)shopListSource[k]);
 				}
-				this.ShopItems.Add(list4);
+				this.ShopItems.Add(shopList);
 			}
-			List<object> list5 = (List<object>)dictionary["daily_rewards"];
+			List<object> rewardList = (List<object>)fields["daily_rewards"];
 			// If daily_rewards is null, DialyRewards stays null and serializes through
 			// ItemData.SerializeArray as such.
-			if (list5 != null)
+			if (rewardList != null)
 			{
-				this.DialyRewards = new ItemData[list5.Count];
-				for (int l = 0; l < list5.Count; l++)
+				this.DialyRewards = new ItemData[rewardList.Count];
+				for (int l = 0; l < rewardList.Count; l++)
 				{
 					ItemData itemData = new ItemData();
-					itemData.Parse(list5[l]);
+					itemData.Parse(rewardList[l]);
 					this.DialyRewards[l] = itemData;
 				}
 			}
@@ -200,9 +200,9 @@ public class QuestSevenDaysTable : TableBase
 	{
 		if (this.sevenDaysInfo != null)
 		{
-			foreach (KeyValuePair<int, QuestSevenDaysItem> current in this.sevenDaysInfo)
+			foreach (KeyValuePair<int, QuestSevenDaysItem> entry in this.sevenDaysInfo)
 			{
-				current.Value.Dispose();
+				entry.Value.Dispose();
 			}
 			this.sevenDaysInfo.Clear();
 			this.sevenDaysInfo = null;
@@ -228,8 +228,8 @@ public class QuestSevenDaysTable : TableBase
 	{
 		this.id = TableBase.ReadInteger(stream);
 		this.sevenDaysInfo = new Dictionary<int, QuestSevenDaysItem>();
-		int num = TableBase.ReadVariant(stream);
-		for (int i = 0; i < num; i++)
+		int count = TableBase.ReadVariant(stream);
+		for (int i = 0; i < count; i++)
 		{
 			int key = TableBase.ReadInteger(stream);
 			QuestSevenDaysItem questSevenDaysItem = new QuestSevenDaysItem();
@@ -240,15 +240,15 @@ public class QuestSevenDaysTable : TableBase
 
 	public static Dictionary<int, TableBase> Parser(Stream stream)
 	{
-		int num = TableBase.ReadVariant(stream);
-		Dictionary<int, TableBase> dictionary = new Dictionary<int, TableBase>(num);
-		for (int i = 0; i < num; i++)
+		int rowCount = TableBase.ReadVariant(stream);
+		Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(rowCount);
+		for (int i = 0; i < rowCount; i++)
 		{
 			QuestSevenDaysTable questSevenDaysTable = new QuestSevenDaysTable();
 			questSevenDaysTable.Deserialize(stream);
-			dictionary.Add(questSevenDaysTable.id, questSevenDaysTable);
+			rows.Add(questSevenDaysTable.id, questSevenDaysTable);
 		}
-		return dictionary;
+		return rows;
 	}
 
 	public static Dictionary<int, TableBase> Converter(object jsonData)
@@ -257,35 +257,35 @@ public class QuestSevenDaysTable : TableBase
 		{
 			return null;
 		}
-		Dictionary<object, object> dictionary = (Dictionary<object, object>)jsonData;
-		Dictionary<int, TableBase> dictionary2 = new Dictionary<int, TableBase>(dictionary.Count);
-		foreach (KeyValuePair<object, object> current in dictionary)
+		Dictionary<object, object> source = (Dictionary<object, object>)jsonData;
+		Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(source.Count);
+		foreach (KeyValuePair<object, object> entry in source)
 		{
-			int num = (int)current.Key;
-			Dictionary<object, object> dictionary3 = (Dictionary<object, object>)current.Value;
+			int rowId = (int)entry.Key;
+			Dictionary<object, object> dayItems = (Dictionary<object, object>)entry.Value;
 			try
 			{
 				QuestSevenDaysTable questSevenDaysTable = new QuestSevenDaysTable();
-				questSevenDaysTable.id = num;
+				questSevenDaysTable.id = rowId;
 				questSevenDaysTable.sevenDaysInfo = new Dictionary<int, QuestSevenDaysItem>();
-				foreach (KeyValuePair<object, object> current2 in dictionary3)
+				foreach (KeyValuePair<object, object> dayEntry in dayItems)
 				{
-					int key = (int)current2.Key;
+					int key = (int)dayEntry.Key;
 					QuestSevenDaysItem questSevenDaysItem = new QuestSevenDaysItem();
-					questSevenDaysItem.ConvertFrom(current2.Value);
+					questSevenDaysItem.ConvertFrom(dayEntry.Value);
 					questSevenDaysTable.sevenDaysInfo.Add(key, questSevenDaysItem);
 				}
-				dictionary2.Add(num, questSevenDaysTable);
+				rows.Add(rowId, questSevenDaysTable);
 			}
 			catch (Exception ex)
 			{
 				Log.e("解析 QuestSevenDaysTable 表格失败：{0}, {1}", new object[]
 				{
-					num,
+					rowId,
 					ex.StackTrace
 				});
 			}
 		}
-		return dictionary2;
+		return rows;
 	}
 }
