@@ -26,11 +26,11 @@ public class RandAllianceNameTable : TableBase
 	{
 		this.stream = stream;
 		this.WriteInteger(this.id);
-		int num = (this.NameList == null) ? 0 : this.NameList.Count;
+		int count = (this.NameList == null) ? 0 : this.NameList.Count;
 		// A null list is written as a zero count, so it reads back as an empty list rather than
 		// null.
-		TableBase.WriteVariant(ref this.stream, num);
-		for (int i = 0; i < num; i++)
+		TableBase.WriteVariant(ref this.stream, count);
+		for (int i = 0; i < count; i++)
 		{
 			this.WriteString(this.NameList[i]);
 		}
@@ -39,16 +39,16 @@ public class RandAllianceNameTable : TableBase
 	public override void Deserialize(Stream stream)
 	{
 		this.id = TableBase.ReadInteger(stream);
-		int num = TableBase.ReadVariant(stream);
+		int count = TableBase.ReadVariant(stream);
 		if (this.NameList == null)
 		{
-			this.NameList = new List<string>(num);
+			this.NameList = new List<string>(count);
 		}
 		else
 		{
 			this.NameList.Clear();
 		}
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < count; i++)
 		{
 			string item = TableBase.ReadString(stream);
 			this.NameList.Add(item);
@@ -57,15 +57,15 @@ public class RandAllianceNameTable : TableBase
 
 	public static Dictionary<int, TableBase> Parser(Stream stream)
 	{
-		int num = TableBase.ReadVariant(stream);
-		Dictionary<int, TableBase> dictionary = new Dictionary<int, TableBase>(num);
-		for (int i = 0; i < num; i++)
+		int rowCount = TableBase.ReadVariant(stream);
+		Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(rowCount);
+		for (int i = 0; i < rowCount; i++)
 		{
 			RandAllianceNameTable randAllianceNameTable = new RandAllianceNameTable();
 			randAllianceNameTable.Deserialize(stream);
-			dictionary.Add(randAllianceNameTable.id, randAllianceNameTable);
+			rows.Add(randAllianceNameTable.id, randAllianceNameTable);
 		}
-		return dictionary;
+		return rows;
 	}
 
 	public static Dictionary<int, TableBase> Converter(object jsonData)
@@ -74,11 +74,11 @@ public class RandAllianceNameTable : TableBase
 		{
 			return null;
 		}
-		List<object> list = (List<object>)jsonData;
-		Dictionary<int, TableBase> dictionary = new Dictionary<int, TableBase>(list.Count);
-		for (int i = 0; i < list.Count; i++)
+		List<object> source = (List<object>)jsonData;
+		Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(source.Count);
+		for (int i = 0; i < source.Count; i++)
 		{
-			List<object> list2 = (List<object>)list[i];
+			List<object> names = (List<object>)source[i];
 			try
 			{
 				RandAllianceNameTable randAllianceNameTable = new RandAllianceNameTable();
@@ -87,19 +87,19 @@ public class RandAllianceNameTable : TableBase
 				randAllianceNameTable.id = i;
 				if (randAllianceNameTable.NameList == null)
 				{
-					randAllianceNameTable.NameList = new List<string>(list2.Count);
+					randAllianceNameTable.NameList = new List<string>(names.Count);
 				}
 				else
 				{
 					randAllianceNameTable.NameList.Clear();
 				}
-				for (int j = 0; j < list2.Count; j++)
+				for (int j = 0; j < names.Count; j++)
 				{
 					// Each element must already be a string; anything else throws and that row is
 					// skipped.
-					randAllianceNameTable.NameList.Add((string)list2[j]);
+					randAllianceNameTable.NameList.Add((string)names[j]);
 				}
-				dictionary.Add(i, randAllianceNameTable);
+				rows.Add(i, randAllianceNameTable);
 			}
 			catch (Exception ex)
 			{
@@ -110,7 +110,7 @@ public class RandAllianceNameTable : TableBase
 				});
 			}
 		}
-		return dictionary;
+		return rows;
 	}
 
 	/// <summary>

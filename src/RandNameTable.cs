@@ -26,10 +26,10 @@ public class RandNameTable : TableBase
 	{
 		this.stream = stream;
 		this.WriteInteger(this.id);
-		int num = (this.NameList == null) ? 0 : this.NameList.Count;
+		int count = (this.NameList == null) ? 0 : this.NameList.Count;
 		// A null list is written as a zero count and reads back as an empty list.
-		TableBase.WriteVariant(ref this.stream, num);
-		for (int i = 0; i < num; i++)
+		TableBase.WriteVariant(ref this.stream, count);
+		for (int i = 0; i < count; i++)
 		{
 			this.WriteString(this.NameList[i]);
 		}
@@ -38,16 +38,16 @@ public class RandNameTable : TableBase
 	public override void Deserialize(Stream stream)
 	{
 		this.id = TableBase.ReadInteger(stream);
-		int num = TableBase.ReadVariant(stream);
+		int count = TableBase.ReadVariant(stream);
 		if (this.NameList == null)
 		{
-			this.NameList = new List<string>(num);
+			this.NameList = new List<string>(count);
 		}
 		else
 		{
 			this.NameList.Clear();
 		}
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < count; i++)
 		{
 			string item = TableBase.ReadString(stream);
 			this.NameList.Add(item);
@@ -56,15 +56,15 @@ public class RandNameTable : TableBase
 
 	public static Dictionary<int, TableBase> Parser(Stream stream)
 	{
-		int num = TableBase.ReadVariant(stream);
-		Dictionary<int, TableBase> dictionary = new Dictionary<int, TableBase>(num);
-		for (int i = 0; i < num; i++)
+		int rowCount = TableBase.ReadVariant(stream);
+		Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(rowCount);
+		for (int i = 0; i < rowCount; i++)
 		{
 			RandNameTable randNameTable = new RandNameTable();
 			randNameTable.Deserialize(stream);
-			dictionary.Add(randNameTable.id, randNameTable);
+			rows.Add(randNameTable.id, randNameTable);
 		}
-		return dictionary;
+		return rows;
 	}
 
 	public static Dictionary<int, TableBase> Converter(object jsonData)
@@ -73,11 +73,11 @@ public class RandNameTable : TableBase
 		{
 			return null;
 		}
-		List<object> list = (List<object>)jsonData;
-		Dictionary<int, TableBase> dictionary = new Dictionary<int, TableBase>(list.Count);
-		for (int i = 0; i < list.Count; i++)
+		List<object> source = (List<object>)jsonData;
+		Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(source.Count);
+		for (int i = 0; i < source.Count; i++)
 		{
-			List<object> list2 = (List<object>)list[i];
+			List<object> names = (List<object>)source[i];
 			try
 			{
 				RandNameTable randNameTable = new RandNameTable();
@@ -86,17 +86,17 @@ public class RandNameTable : TableBase
 				randNameTable.id = i;
 				if (randNameTable.NameList == null)
 				{
-					randNameTable.NameList = new List<string>(list2.Count);
+					randNameTable.NameList = new List<string>(names.Count);
 				}
 				else
 				{
 					randNameTable.NameList.Clear();
 				}
-				for (int j = 0; j < list2.Count; j++)
+				for (int j = 0; j < names.Count; j++)
 				{
-					randNameTable.NameList.Add((string)list2[j]);
+					randNameTable.NameList.Add((string)names[j]);
 				}
-				dictionary.Add(i, randNameTable);
+				rows.Add(i, randNameTable);
 			}
 			catch (Exception ex)
 			{
@@ -107,7 +107,7 @@ public class RandNameTable : TableBase
 				});
 			}
 		}
-		return dictionary;
+		return rows;
 	}
 
 	/// <summary>
