@@ -237,13 +237,13 @@ public class RelationData
             var e = tableData.heroRelationExtraAttrData.GetEnumerator();
             while (e.MoveNext())
             {
-                var list = e.Current.Value.HeroRelationExtraAttrList;
-                if (list.Count > 0)
+                var triples = e.Current.Value.HeroRelationExtraAttrList;
+                if (triples.Count > 0)
                 {
-                    var list2 = list[0];
-                    if (list2.Count > 2)
+                    var triple = triples[0];
+                    if (triple.Count > 2)
                     {
-                        RelationAttributeItem extraRAItem = new RelationAttributeItem(list2[0], list2[1], list2[2], mCurFellow, 0, e.Current.Key, 1);
+                        RelationAttributeItem extraRAItem = new RelationAttributeItem(triple[0], triple[1], triple[2], mCurFellow, 0, e.Current.Key, 1);
                         mExtraRelationAttribute.Add(e.Current.Key, extraRAItem);
                     }
                 }

@@ -321,14 +321,14 @@ public class RelationItem
                 List<List<int>> attrList = relationParam.Attribute;
                 for (int i = 0; i < attrList.Count; i++)
                 {
-                    List<int> list = attrList[i];
+                    List<int> attrRow = attrList[i];
                     // Rows with fewer than three values are skipped. This shifts the list position
                     // of later tiers but not their condition values.
-                    if (list.Count > 2)
+                    if (attrRow.Count > 2)
                     {
                         // Row i needs condition value i plus 1, so the first row needs 1.
                         int conditionValue = i + 1;
-                        RelationAttributeItem aItem = new RelationAttributeItem(list[0], list[1], list[2], mFellow, mRelationItemID, conditionValue);
+                        RelationAttributeItem aItem = new RelationAttributeItem(attrRow[0], attrRow[1], attrRow[2], mFellow, mRelationItemID, conditionValue);
                         mAllRelationAttribute.Add(aItem);
                     }
                 }
