@@ -384,18 +384,18 @@ public class RelicFightMgr
     {
         get
         {
-            DateTime currentLocal0 = LateLocalTime;
+            DateTime now = LateLocalTime;
             // Before the opening date, the countdown targets the opening itself.
-            if (currentLocal0.Ticks < RelicFightStartTime.Ticks)
+            if (now.Ticks < RelicFightStartTime.Ticks)
                 return RelicFightStartTime;
 
-            DateTime weekStart = GetWeekStart(currentLocal0);
+            DateTime weekStart = GetWeekStart(now);
 
             // NextStageInfo must already be set by RecalculateNextStage, otherwise this throws.
             // Times in the following week are covered, because a start that is not after now is
             // moved seven days ahead.
             DateTime nextStart = weekStart.AddSeconds(GetWeekTimeSeconds(NextStageInfo.day, NextStageInfo.begin_time));
-            if (nextStart.Ticks <= currentLocal0.Ticks)
+            if (nextStart.Ticks <= now.Ticks)
                 nextStart = nextStart.AddDays(7);
             return nextStart;
         }
@@ -1110,26 +1110,26 @@ public class RelicFightMgr
         DateTime currentLocalDateTime = LateLocalTime;
         //返回这一周秒数的值，以周一为第一天
         int currentSeconds = GetWeekTimeSeconds(currentLocalDateTime);
-        Dictionary<int, TableBase> dictionary = DataTableMgr.Instance.GetTableByName("war_setting");
+        Dictionary<int, TableBase> warSettings = DataTableMgr.Instance.GetTableByName("war_setting");
         int begin = 0;
         int end = 0;
-        foreach (var item in dictionary.Values)
+        foreach (var item in warSettings.Values)
         {
-            var settingInfo2 = item as WarSettingTable;
+            var settingInfo = item as WarSettingTable;
             // The begin is taken only from the row with id 1. The end is the latest stage end of
             // all rows. The whole span from the first begin to the last end counts as in battle,
             // gaps included.
             if (item.id == 1)
             {
                 begin =
-                    GetWeekTimeSeconds(settingInfo2.day, settingInfo2.begin_time);
+                    GetWeekTimeSeconds(settingInfo.day, settingInfo.begin_time);
             }
             //星期开始的时间
-            int beginSeconds = GetWeekTimeSeconds(settingInfo2.day, settingInfo2.begin_time);
+            int beginSeconds = GetWeekTimeSeconds(settingInfo.day, settingInfo.begin_time);
             int tmpSeconds = 0;
            
 
-            tmpSeconds = beginSeconds + settingInfo2.ready_time * 60 + settingInfo2.battle_time * 60;
+            tmpSeconds = beginSeconds + settingInfo.ready_time * 60 + settingInfo.battle_time * 60;
             if (tmpSeconds > end)
             {
                 end = tmpSeconds;
@@ -1157,14 +1157,14 @@ public class RelicFightMgr
         DateTime currentLocalDateTime = LateLocalTime;
         //返回这一周秒数的值，以周一为第一天
         int currentSeconds = GetWeekTimeSeconds(currentLocalDateTime);
-        Dictionary<int, TableBase> dictionary = DataTableMgr.Instance.GetTableByName("war_setting");
-        foreach (var item in dictionary.Values)
+        Dictionary<int, TableBase> warSettings = DataTableMgr.Instance.GetTableByName("war_setting");
+        foreach (var item in warSettings.Values)
         {
-            var settingInfo2 = item as WarSettingTable;
+            var settingInfo = item as WarSettingTable;
             //星期开始的时间
-            int beginSeconds = GetWeekTimeSeconds(settingInfo2.day, settingInfo2.begin_time);
+            int beginSeconds = GetWeekTimeSeconds(settingInfo.day, settingInfo.begin_time);
             int tmpSeconds = 0;
-            tmpSeconds = beginSeconds+ settingInfo2.ready_time * 60;//第一阶段的准备阶段
+            tmpSeconds = beginSeconds+ settingInfo.ready_time * 60;//第一阶段的准备阶段
             // True during the ready window of any stage: [begin, begin + ready).
             if (currentSeconds >= beginSeconds && currentSeconds < tmpSeconds)
             {
@@ -1216,8 +1216,8 @@ public class RelicFightMgr
         //返回这一周秒数的值，以周一为第一天
         int currentSeconds = GetWeekTimeSeconds(currentLocalDateTime);
         WarSettingTable _currentStage = null;
-        Dictionary<int, TableBase> ls2 = DataTableMgr.Instance.GetTableByName("war_setting");
-        foreach (var item in ls2.Values)
+        Dictionary<int, TableBase> warSettings = DataTableMgr.Instance.GetTableByName("war_setting");
+        foreach (var item in warSettings.Values)
         {
             var settingInfo = item as WarSettingTable;
             if (_currentStage == null)
@@ -1252,26 +1252,26 @@ public class RelicFightMgr
             return false;
         //返回这一周秒数的值，以周一为第一天
         int currentSeconds = GetWeekTimeSeconds(currentLocalDateTime);
-        Dictionary<int, TableBase> dictionary = DataTableMgr.Instance.GetTableByName("war_setting");
-        if (dictionary != null)
+        Dictionary<int, TableBase> warSettings = DataTableMgr.Instance.GetTableByName("war_setting");
+        if (warSettings != null)
         {
-            foreach (var item in dictionary.Values)
+            foreach (var item in warSettings.Values)
             {
-                var settingInfo2 = item as WarSettingTable;
+                var settingInfo = item as WarSettingTable;
                 // A row that is not a WarSettingTable aborts the whole calculation.
-                if (settingInfo2 == null)
+                if (settingInfo == null)
                 {
                     return false;
                 }
                 //星期开始的时间
-                int beginSeconds = GetWeekTimeSeconds(settingInfo2.day, settingInfo2.begin_time);
+                int beginSeconds = GetWeekTimeSeconds(settingInfo.day, settingInfo.begin_time);
                 int tmpSeconds = 0;
-                tmpSeconds = beginSeconds + settingInfo2.battle_time * 60 +
-                             settingInfo2.ready_time*60;
+                tmpSeconds = beginSeconds + settingInfo.battle_time * 60 +
+                             settingInfo.ready_time*60;
                 // The first row whose [begin, begin + ready + battle) window contains now wins.
                 // Rows that overlap resolve by dictionary order.
                 if ( currentSeconds>= beginSeconds && currentSeconds < tmpSeconds) {
-                    CurrentStageInfo = settingInfo2;
+                    CurrentStageInfo = settingInfo;
                     return true;
                 }
             }
@@ -1310,14 +1310,14 @@ public class RelicFightMgr
         //返回这一周秒数的值，以周一为第一天
         int currentSeconds = GetWeekTimeSeconds(currentLocalDateTime);
         WarSettingTable lastSetting = null;
-        Dictionary<int, TableBase> dictionary =
+        Dictionary<int, TableBase> warSettings =
             DataTableMgr.Instance.GetTableByName("war_setting");
-        if (dictionary != null)
+        if (warSettings != null)
         {
-            foreach (var item in dictionary.Values)
+            foreach (var item in warSettings.Values)
             {
-                var settingInfo2 = item as WarSettingTable;
-                if (settingInfo2 == null)
+                var settingInfo = item as WarSettingTable;
+                if (settingInfo == null)
                 {
                     return false;
                 }
@@ -1325,10 +1325,10 @@ public class RelicFightMgr
                 // sooner.
                 if (lastSetting == null)
                 {
-                    lastSetting = settingInfo2;
+                    lastSetting = settingInfo;
                     continue;
                 }
-                int beginSeconds = GetWeekTimeSeconds(settingInfo2.day, settingInfo2.begin_time);
+                int beginSeconds = GetWeekTimeSeconds(settingInfo.day, settingInfo.begin_time);
                 // Begin times at or before now are pushed a full week (604800 s) ahead, so the
                 // choice is the nearest future start. For example, now Tue 10:00 against a Mon
                 // 20:00 row gives next Monday.
@@ -1343,7 +1343,7 @@ public class RelicFightMgr
                 }
                 if (beginSeconds < lastBeginSeconds)
                 {
-                    lastSetting = settingInfo2;
+                    lastSetting = settingInfo;
                 }
             }
             // With one valid row, that row is returned even if its time has passed.
