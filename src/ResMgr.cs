@@ -2021,18 +2021,18 @@ public class ResMgr : MonoBehaviour
     [NoToLua]
     public void ReleasePackage(string pkg, bool releaseAsset)
     {
-        AssetBundle temp = null;
-        if (m_TempAssetBundles.TryGetValue(pkg, out temp))
+        AssetBundle bundle = null;
+        if (m_TempAssetBundles.TryGetValue(pkg, out bundle))
         {
             m_TempAssetBundles.Remove(pkg);
-            temp.Unload(releaseAsset);
-            temp = null;
+            bundle.Unload(releaseAsset);
+            bundle = null;
         }
-        else if (m_SavedAssetBundles.TryGetValue(pkg, out temp))
+        else if (m_SavedAssetBundles.TryGetValue(pkg, out bundle))
         {
             m_SavedAssetBundles.Remove(pkg);
-            temp.Unload(releaseAsset);
-            temp = null;
+            bundle.Unload(releaseAsset);
+            bundle = null;
         }
 
         if(releaseAsset)
@@ -2141,11 +2141,11 @@ public class ResMgr : MonoBehaviour
     /// </summary>
     private int ToVersionNumber(string version)
     {
-        string[] temp = version.Split(new char[] { '.' });
+        string[] parts = version.Split(new char[] { '.' });
         int res = 0;
-        for (int i = temp.Length - 1; i >= 0; i--)
+        for (int i = parts.Length - 1; i >= 0; i--)
         {
-            res = res * 10 + int.Parse(temp[i]);
+            res = res * 10 + int.Parse(parts[i]);
         }
         return res;
     }
@@ -2264,15 +2264,15 @@ public class ResMgr : MonoBehaviour
         bool isAsset = false;
         bool isDependency = false;
 
-        string[] temp = null;
+        string[] parts = null;
         BundleInfo info = null;
         while (line != null)
         {
             line = line.Trim(' ', '\t').ToLower();
             if (line.Contains("assetbundles#"))
             {
-                temp = line.Split(':');
-                string[] cols = temp[0].Split('#');
+                parts = line.Split(':');
+                string[] cols = parts[0].Split('#');
                 if (cols.Length == 2)
                 {
                     string versionString = cols[1];
@@ -2308,9 +2308,9 @@ public class ResMgr : MonoBehaviour
                 {
                     isAsset = false;
                     isDependency = false;
-                    temp = line.Split(':');
+                    parts = line.Split(':');
 
-                    string[] cols = temp[0].Split('#');
+                    string[] cols = parts[0].Split('#');
                     info = new BundleInfo();
                     if (cols.Length == 1)
                     {
@@ -2324,9 +2324,9 @@ public class ResMgr : MonoBehaviour
                         uint.TryParse(cols[1], out info.crc);
                     }
 
-                    if (temp.Length > 2)
+                    if (parts.Length > 2)
                     {
-                        uint.TryParse(temp[2], out info.locationFlag);
+                        uint.TryParse(parts[2], out info.locationFlag);
                     }
                     else
                     {
@@ -2545,10 +2545,10 @@ public class ResMgr : MonoBehaviour
     {
         if (!string.IsNullOrEmpty(assetName) && m_SavedAssetBundles.ContainsKey(packageName))
         {
-            GameObject obj = m_SavedAssetBundles[packageName].LoadAsset<GameObject>(assetName);
-            if (obj != null)
+            GameObject loaded = m_SavedAssetBundles[packageName].LoadAsset<GameObject>(assetName);
+            if (loaded != null)
             {
-                return obj;
+                return loaded;
             }
         }
 
