@@ -575,16 +575,16 @@ public sealed class RewardProcess
     }
 
 
-    public static void ProcessCurrency(int id, int num)
+    public static void ProcessCurrency(int id, int total)
     {
         var player = GameMgr.Instance.LocalPlayerInfo;
         VirtualItem item = null;
         switch ((EItemID)id)
         {
             case EItemID.TaskScore:
-                if (TaskMgr.Instance.TaskScore < num)
+                if (TaskMgr.Instance.TaskScore < total)
                 {
-                    TaskMgr.Instance.TaskScore = num;
+                    TaskMgr.Instance.TaskScore = total;
                 }
                 break;
             case EItemID.AdventureMap:
@@ -593,59 +593,59 @@ public sealed class RewardProcess
             case EItemID.ExpeditionLowCoin:
             case EItemID.ExpeditionHighCoin:
                 {
-                    GameMgr.Instance.LocalPlayerInfo.Inventory.SetItem(VirtualItem.Creator(id, 2, num));
+                    GameMgr.Instance.LocalPlayerInfo.Inventory.SetItem(VirtualItem.Creator(id, 2, total));
                 }
                 break;
             case EItemID.DIAMOND:
-                player.Credit = num;
+                player.Credit = total;
                 break;
             case EItemID.GOLD:
-                player.Gold = num;
+                player.Gold = total;
                 break;
             case EItemID.STAMINA:
                 // The overflow flag is raised only when stamina first crosses 10000 from below it.
-                if (num >= 10000 && player.CurrentStamina < 10000)
+                if (total >= 10000 && player.CurrentStamina < 10000)
                 {
                     player.IsShowStaminaOverflow = true;
                 }
 
-                player.CurrentStamina = num;
+                player.CurrentStamina = total;
                 break;
             case EItemID.ENEGY:
-                player.Energy = num;
+                player.Energy = total;
                 break;
             case EItemID.LEAGUE_EXP:
-                player.CurrentExp = num;
+                player.CurrentExp = total;
                 break;
             case EItemID.SHIPFAME:
-                player.ShipFame = num;
+                player.ShipFame = total;
                 break;
             case EItemID.PRESTIGE:
-                player.AlliCoin = num;
+                player.AlliCoin = total;
                 break;
             case EItemID.MEDAL_OF_HONOUR:
-                player.ArenaCoin = num;
+                player.ArenaCoin = total;
                 break;
             case EItemID.GemLowCoin:
-                player.TreasureLowCoin = num;
+                player.TreasureLowCoin = total;
                 break;
             case EItemID.GemHighCoin:
-                player.TreasureHighCoin = num;
+                player.TreasureHighCoin = total;
                 break;
             case EItemID.HeroCoin:
             case EItemID.GuildFight:
                 item = VirtualItem.Creator(id);
                 if (item != null)
                 {
-                    item.Count = num;
+                    item.Count = total;
                     player.Inventory.SetItem(item);
                 }
                 break;
             case EItemID.VIP_EXP:
-                player.TotalVipExp = num;
+                player.TotalVipExp = total;
                 break;
             case EItemID.WAKE_DUST:
-                player.WakeDust = num;
+                player.WakeDust = total;
                 break;
             // Unlisted currency ids are logged and not applied.
             default:
