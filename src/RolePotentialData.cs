@@ -515,10 +515,10 @@ public class RolePotentialData
         {
             for (int i = 0; i < param.PotentialMax.Count; i++)
             {
-                List<int> list = param.PotentialMax[i];
+                List<int> capEntry = param.PotentialMax[i];
                 // Each entry is [attribute type, base cap]; the cap is scaled by the quality
                 // factor and truncated, e.g. 1000 with factor 1.5 gives 1500.
-                SetMaxAttr(list[0], (int)(list[1] * GetMaxFactor())); 
+                SetMaxAttr(capEntry[0], (int)(capEntry[1] * GetMaxFactor())); 
             }
         }
     }
@@ -578,20 +578,20 @@ public class RolePotentialData
             }
             for (int i = 0; i < data.Count; i++)
             {
-                JSONObject o = data[i];
+                JSONObject attrEntry = data[i];
                 // The delta must be taken before SetAttr overwrites the old value.
-                mDeltaData[i] = (int)o[1].n - GetAttr((int)o[0].n);
+                mDeltaData[i] = (int)attrEntry[1].n - GetAttr((int)attrEntry[0].n);
 
-                SetAttr((int)o[0].n, (int)o[1].n);
+                SetAttr((int)attrEntry[0].n, (int)attrEntry[1].n);
 
-                mIDorder[i] = (int)o[0].n;
-                mCritData[i] = (int)o[2].n;
+                mIDorder[i] = (int)attrEntry[0].n;
+                mCritData[i] = (int)attrEntry[2].n;
             }
 
             data = response[1][1];
             for (int i = 0; data != null && i < data.Count; i++)
             {
-                JSONObject o = data[i];
+                JSONObject rewardEntry = data[i];
                 VirtualItem item = VirtualItem.Creator((int)data[i][1].n, (int)data[i][0].n, (int)data[i][2].n);
                 UIUtility.ReceiveReward(item);
             }
