@@ -176,9 +176,9 @@ public class RoleTable : TableBase
         Dictionary<int, TableBase> dict = new Dictionary<int, TableBase>(Length);
         for (int i = 0; i < Length; ++i)
         {
-            RoleTable obj = new RoleTable();
-            obj.Deserialize(stream);
-            dict.Add(obj.id, obj);
+            RoleTable row = new RoleTable();
+            row.Deserialize(stream);
+            dict.Add(row.id, row);
         }
         return dict;
     }
@@ -198,61 +198,61 @@ public class RoleTable : TableBase
             Dictionary<object, object> Value = (Dictionary<object, object>)kp.Value;
             try
             {
-                RoleTable obj = new RoleTable();
-                obj.id = Key;
-                obj.ActorType = (int)Value["ActorType"];
-                obj.Agility = (int)Value["Agility"];
-                obj.Attack = (int)Value["Attack"];
-                obj.AutoSkill01 = (int)Value["AutoSkill01"];
-                obj.AutoSkill02 = (int)Value["AutoSkill02"];
-                obj.AutoSkill03 = (int)Value["AutoSkill03"];
-                obj.AutoSkill04 = (int)Value["AutoSkill04"];
-                obj.AvatarID = (int)Value["AvatarID"];
-                obj.CaptainSkillID = (int)Value["CaptainSkillID"];
-                obj.CharacterType = (int)Value["CharacterType"];
-                obj.Crit = (int)Value["Crit"];
-                obj.Description = (string)Value["Description"];
-                obj.FellowABS = (int)Value["FellowABS"];
-                obj.FellowCampDesc = (string)Value["FellowCampDesc"];
-                obj.FellowCampID = (int)Value["FellowCampID"];
-                obj.FragmentNum = (int)Value["FragmentNum"];
-                obj.HeadID = (int)Value["HeadID"];
-                obj.Life = (int)Value["Life"];
-                obj.Magic = (int)Value["Magic"];
-                obj.MagicAttack = (int)Value["MagicAttack"];
-                obj.MagicDefense = (int)Value["MagicDefense"];
-                obj.MainAttr = (int)Value["MainAttr"];
-                obj.Name = (string)Value["Name"];
-                obj.PhysicsDefense = (int)Value["PhysicsDefense"];
-                obj.Position = (int)Value["Position"];
-                obj.Power = (int)Value["Power"];
-                obj.Sex = (int)Value["Sex"];
-                obj.SkillID = (int)Value["SkillID"];
-                obj.SpecialDesc = (string)Value["SpecialDesc"];
-                obj.SskillID = (int)Value["SskillID"];
-                obj.Star = (int)Value["Star"];
-                obj.StarLimit = (int)Value["StarLimit"];
-                obj.PowerLevel = (string)Value["PowerLevel"];
-                obj.ViabilityLevel = (string)Value["ViabilityLevel"];
-                obj.ControlLevel = (string)Value["ControlLevel"];
-                obj.AssistLevel = (string)Value["AssistLevel"];
-                obj.Physique = (int)Value["Physique"];
-                obj.Perception = (int)Value["Perception"];
+                RoleTable row = new RoleTable();
+                row.id = Key;
+                row.ActorType = (int)Value["ActorType"];
+                row.Agility = (int)Value["Agility"];
+                row.Attack = (int)Value["Attack"];
+                row.AutoSkill01 = (int)Value["AutoSkill01"];
+                row.AutoSkill02 = (int)Value["AutoSkill02"];
+                row.AutoSkill03 = (int)Value["AutoSkill03"];
+                row.AutoSkill04 = (int)Value["AutoSkill04"];
+                row.AvatarID = (int)Value["AvatarID"];
+                row.CaptainSkillID = (int)Value["CaptainSkillID"];
+                row.CharacterType = (int)Value["CharacterType"];
+                row.Crit = (int)Value["Crit"];
+                row.Description = (string)Value["Description"];
+                row.FellowABS = (int)Value["FellowABS"];
+                row.FellowCampDesc = (string)Value["FellowCampDesc"];
+                row.FellowCampID = (int)Value["FellowCampID"];
+                row.FragmentNum = (int)Value["FragmentNum"];
+                row.HeadID = (int)Value["HeadID"];
+                row.Life = (int)Value["Life"];
+                row.Magic = (int)Value["Magic"];
+                row.MagicAttack = (int)Value["MagicAttack"];
+                row.MagicDefense = (int)Value["MagicDefense"];
+                row.MainAttr = (int)Value["MainAttr"];
+                row.Name = (string)Value["Name"];
+                row.PhysicsDefense = (int)Value["PhysicsDefense"];
+                row.Position = (int)Value["Position"];
+                row.Power = (int)Value["Power"];
+                row.Sex = (int)Value["Sex"];
+                row.SkillID = (int)Value["SkillID"];
+                row.SpecialDesc = (string)Value["SpecialDesc"];
+                row.SskillID = (int)Value["SskillID"];
+                row.Star = (int)Value["Star"];
+                row.StarLimit = (int)Value["StarLimit"];
+                row.PowerLevel = (string)Value["PowerLevel"];
+                row.ViabilityLevel = (string)Value["ViabilityLevel"];
+                row.ControlLevel = (string)Value["ControlLevel"];
+                row.AssistLevel = (string)Value["AssistLevel"];
+                row.Physique = (int)Value["Physique"];
+                row.Perception = (int)Value["Perception"];
                 // This is the only optional field: when it is absent it becomes an empty string,
                 // while any other missing key throws and that row is skipped.
-                obj.ShowEnemyBossResource = !Value.ContainsKey("ShowEnemyBossResource") ? string.Empty : (string)Value["ShowEnemyBossResource"];
+                row.ShowEnemyBossResource = !Value.ContainsKey("ShowEnemyBossResource") ? string.Empty : (string)Value["ShowEnemyBossResource"];
                 // The list key is "heroic_id_list" in snake case; null elements are skipped, so
                 // the list can come out shorter than the JSON array.
                 List<object> _HeroicIdListList = (List<object>)Value["heroic_id_list"];
-                obj.HeroicIdList = new List<int>(_HeroicIdListList.Count);
+                row.HeroicIdList = new List<int>(_HeroicIdListList.Count);
                 for (int HeroicIdList_Index = 0; HeroicIdList_Index < _HeroicIdListList.Count; ++HeroicIdList_Index)
                 {
                     if(_HeroicIdListList[HeroicIdList_Index] == null) continue;
                     int HeroicIdListVal = (int)_HeroicIdListList[HeroicIdList_Index]
                     ;
-                    obj.HeroicIdList.Add(HeroicIdListVal);
+                    row.HeroicIdList.Add(HeroicIdListVal);
                 }
-                dict.Add(Key, obj);
+                dict.Add(Key, row);
             }
             catch(Exception e)
             {
