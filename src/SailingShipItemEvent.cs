@@ -34,10 +34,9 @@ public class SailingShipItemEvent : MonoBehaviour, IPointerClickHandler, IEventS
 		{
 			// Moves linearly from max X toward min X as time runs out. 18000 s or more left means
 			// the ship is at min X; 9000 s means it is halfway; 0 s means it is at max X.
-			float num = UICrossServiceResourceSeaPage.mX_MAX_OTHER[this.mIndex] - (UICrossServiceResourceSeaPage.mX_MAX_OTHER[this.mIndex] - UICrossServiceResourceSeaPage.mX_MIN_OTHER[this.mIndex]) * Mathf.Min(1f * (float)this.mRestTime / 18000f, 1f);
-			float y = this.GetPositionY(num);
-			Vector2 anchoredPosition = new Vector2(num, y);
-			component.anchoredPosition = anchoredPosition;
+			float x = UICrossServiceResourceSeaPage.mX_MAX_OTHER[this.mIndex] - (UICrossServiceResourceSeaPage.mX_MAX_OTHER[this.mIndex] - UICrossServiceResourceSeaPage.mX_MIN_OTHER[this.mIndex]) * Mathf.Min(1f * (float)this.mRestTime / 18000f, 1f);
+			float y = this.GetPositionY(x);
+			component.anchoredPosition = new Vector2(x, y);
 		}
 	}
 
@@ -46,8 +45,8 @@ public class SailingShipItemEvent : MonoBehaviour, IPointerClickHandler, IEventS
 	{
 		// The line's intercept is chosen so that min X maps to max Y, which gives a downward
 		// diagonal.
-		float num = UICrossServiceResourceSeaPage.mY_MAX_OTHER[this.mIndex] - this.mK_VALUE * UICrossServiceResourceSeaPage.mX_MIN_OTHER[this.mIndex];
-		return this.mK_VALUE * x + num;
+		float intercept = UICrossServiceResourceSeaPage.mY_MAX_OTHER[this.mIndex] - this.mK_VALUE * UICrossServiceResourceSeaPage.mX_MIN_OTHER[this.mIndex];
+		return this.mK_VALUE * x + intercept;
 	}
 
 
