@@ -93,14 +93,14 @@ public class SceneAllianceTable : TableBase {
     /// Dictionary.Add throws on a duplicate id, which aborts the whole table load.
     /// </summary>
     public static Dictionary<int, TableBase> Parser(System.IO.Stream stream) {
-        int num = ReadVariant(stream);
-        Dictionary<int, TableBase> dictionary = new Dictionary<int, TableBase>(num);
-        for (int i = 0; i < num; i++) {
+        int rowCount = ReadVariant(stream);
+        Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(rowCount);
+        for (int i = 0; i < rowCount; i++) {
             SceneAllianceTable sceneAllianceTable = new SceneAllianceTable();
             sceneAllianceTable.Deserialize(stream);
-            dictionary.Add(sceneAllianceTable.id, sceneAllianceTable);
+            rows.Add(sceneAllianceTable.id, sceneAllianceTable);
         }
-        return dictionary;
+        return rows;
     }
     /// <summary>
     /// Builds rows from parsed JSON, keyed by the outer key. A row with a missing column or a wrong
@@ -111,41 +111,41 @@ public class SceneAllianceTable : TableBase {
         if (jsonData == null) {
             return null;
         }
-        Dictionary<object, object> dictionary = (Dictionary<object, object>)jsonData;
-        Dictionary<int, TableBase> dictionary2 = new Dictionary<int, TableBase>(dictionary.Count);
-        foreach (KeyValuePair<object, object> current in dictionary) {
-            int num = (int)current.Key;
-            Dictionary<object, object> dictionary3 = (Dictionary<object, object>)current.Value;
+        Dictionary<object, object> source = (Dictionary<object, object>)jsonData;
+        Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(source.Count);
+        foreach (KeyValuePair<object, object> entry in source) {
+            int rowId = (int)entry.Key;
+            Dictionary<object, object> fields = (Dictionary<object, object>)entry.Value;
             try {
                 SceneAllianceTable sceneAllianceTable = new SceneAllianceTable();
-                sceneAllianceTable.id = num;
-                sceneAllianceTable.SceneId = (int)dictionary3["SceneID"];
-                sceneAllianceTable.DungeonID = (int)dictionary3["DungeonID"];
-                sceneAllianceTable.BaseRewardList = ConvertTwoDemensionIntArray(dictionary3["BaseRewardList"]);
-                sceneAllianceTable.KillRewardList = ConvertTwoDemensionIntArray(dictionary3["KillRewardList"]);
-                sceneAllianceTable.HurtRewardList = ConvertTwoDemensionIntArray(dictionary3["HurtRewardList"]);
-                sceneAllianceTable.CoolingTime = (int)dictionary3["CoolingTime"];
-                sceneAllianceTable.HurtRewardList = ConvertTwoDemensionIntArray(dictionary3["HurtRewardList"]);
-                sceneAllianceTable.TargetBuffList = ConvertTwoDemensionIntArray(dictionary3["TargetBuffList"]);
-                sceneAllianceTable.DungeonDesc = ConvertStringArray(dictionary3["DungeonDesc"]);
+                sceneAllianceTable.id = rowId;
+                sceneAllianceTable.SceneId = (int)fields["SceneID"];
+                sceneAllianceTable.DungeonID = (int)fields["DungeonID"];
+                sceneAllianceTable.BaseRewardList = ConvertTwoDemensionIntArray(fields["BaseRewardList"]);
+                sceneAllianceTable.KillRewardList = ConvertTwoDemensionIntArray(fields["KillRewardList"]);
+                sceneAllianceTable.HurtRewardList = ConvertTwoDemensionIntArray(fields["HurtRewardList"]);
+                sceneAllianceTable.CoolingTime = (int)fields["CoolingTime"];
+                sceneAllianceTable.HurtRewardList = ConvertTwoDemensionIntArray(fields["HurtRewardList"]);
+                sceneAllianceTable.TargetBuffList = ConvertTwoDemensionIntArray(fields["TargetBuffList"]);
+                sceneAllianceTable.DungeonDesc = ConvertStringArray(fields["DungeonDesc"]);
                 // The JSON column is named NextOpenSceneId, but its value is stored as
                 // OpenHonorSceneID.
-                sceneAllianceTable.OpenHonorSceneID = (int)dictionary3["NextOpenSceneId"];
+                sceneAllianceTable.OpenHonorSceneID = (int)fields["NextOpenSceneId"];
                 // OpenBuildLevel is the only optional column here. When it is absent, the row gets
                 // 0.
-                if (dictionary3.ContainsKey("OpenBuildLevel")) {
-                    sceneAllianceTable.OpenBuildLevel = (int)dictionary3["OpenBuildLevel"];
+                if (fields.ContainsKey("OpenBuildLevel")) {
+                    sceneAllianceTable.OpenBuildLevel = (int)fields["OpenBuildLevel"];
                 }
                 else {
                     sceneAllianceTable.OpenBuildLevel = 0;
                 }
-                dictionary2.Add(num, sceneAllianceTable);
+                rows.Add(rowId, sceneAllianceTable);
             }
             catch (System.Exception ex) {
-                Log.e("解析 SceneAllianceTable 表格失败：{0}, {1}", new object[] { num, ex.StackTrace });
+                Log.e("解析 SceneAllianceTable 表格失败：{0}, {1}", new object[] { rowId, ex.StackTrace });
             }
         }
-        return dictionary2;
+        return rows;
     }
     /// <summary>
     /// Replaces each description entry in place with whatever MLManager returns for it.

@@ -113,14 +113,14 @@ public class SceneAllianceTreasureTable : TableBase {
     /// aborts the load.
     /// </summary>
     public static Dictionary<int, TableBase> Parser(System.IO.Stream stream) {
-        int num = ReadVariant(stream);
-        Dictionary<int, TableBase> dictionary = new Dictionary<int, TableBase>(num);
-        for (int i = 0; i < num; i++) {
+        int rowCount = ReadVariant(stream);
+        Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(rowCount);
+        for (int i = 0; i < rowCount; i++) {
             SceneAllianceTreasureTable sceneAllianceTreasureTable = new SceneAllianceTreasureTable();
             sceneAllianceTreasureTable.Deserialize(stream);
-            dictionary.Add(sceneAllianceTreasureTable.id, sceneAllianceTreasureTable);
+            rows.Add(sceneAllianceTreasureTable.id, sceneAllianceTreasureTable);
         }
-        return dictionary;
+        return rows;
     }
     /// <summary>
     /// Every column is required. A missing or mistyped one throws inside the try, so that row is
@@ -130,37 +130,37 @@ public class SceneAllianceTreasureTable : TableBase {
         if (jsonData == null) {
             return null;
         }
-        Dictionary<object, object> dictionary = (Dictionary<object, object>)jsonData;
-        Dictionary<int, TableBase> dictionary2 = new Dictionary<int, TableBase>(dictionary.Count);
-        foreach (KeyValuePair<object, object> current in dictionary) {
-            int num = (int)current.Key;
-            Dictionary<object, object> dictionary3 = (Dictionary<object, object>)current.Value;
+        Dictionary<object, object> source = (Dictionary<object, object>)jsonData;
+        Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(source.Count);
+        foreach (KeyValuePair<object, object> entry in source) {
+            int rowId = (int)entry.Key;
+            Dictionary<object, object> fields = (Dictionary<object, object>)entry.Value;
             try {
                 SceneAllianceTreasureTable sceneAllianceTreasureTable = new SceneAllianceTreasureTable();
-                sceneAllianceTreasureTable.id = num;
-                sceneAllianceTreasureTable.SceneID = (int)dictionary3["SceneID"];
-                sceneAllianceTreasureTable.DungeonID = (int)dictionary3["DungeonID"];
-                sceneAllianceTreasureTable.Day = (int)dictionary3["Day"];
+                sceneAllianceTreasureTable.id = rowId;
+                sceneAllianceTreasureTable.SceneID = (int)fields["SceneID"];
+                sceneAllianceTreasureTable.DungeonID = (int)fields["DungeonID"];
+                sceneAllianceTreasureTable.Day = (int)fields["Day"];
                 // JSON uses Reward1Num and the like, while the properties are named RewardNum1 and
                 // the like. Keep this mapping when adding slots.
-                sceneAllianceTreasureTable.RewardNum1 = (int)dictionary3["Reward1Num"];
-                sceneAllianceTreasureTable.RewardNum2 = (int)dictionary3["Reward2Num"];
-                sceneAllianceTreasureTable.RewardNum3 = (int)dictionary3["Reward3Num"];
-                sceneAllianceTreasureTable.RewardNum4 = (int)dictionary3["Reward4Num"];
-                sceneAllianceTreasureTable.RewardNum5 = (int)dictionary3["Reward5Num"];
-                sceneAllianceTreasureTable.RewardNum6 = (int)dictionary3["Reward6Num"];
-                sceneAllianceTreasureTable.Reward1 = ConvertTwoDemensionIntArray(dictionary3["Reward1"]);
-                sceneAllianceTreasureTable.Reward2 = ConvertTwoDemensionIntArray(dictionary3["Reward2"]);
-                sceneAllianceTreasureTable.Reward3 = ConvertTwoDemensionIntArray(dictionary3["Reward3"]);
-                sceneAllianceTreasureTable.Reward4 = ConvertTwoDemensionIntArray(dictionary3["Reward4"]);
-                sceneAllianceTreasureTable.Reward5 = ConvertTwoDemensionIntArray(dictionary3["Reward5"]);
-                sceneAllianceTreasureTable.Reward6 = ConvertTwoDemensionIntArray(dictionary3["Reward6"]);
-                dictionary2.Add(num, sceneAllianceTreasureTable);
+                sceneAllianceTreasureTable.RewardNum1 = (int)fields["Reward1Num"];
+                sceneAllianceTreasureTable.RewardNum2 = (int)fields["Reward2Num"];
+                sceneAllianceTreasureTable.RewardNum3 = (int)fields["Reward3Num"];
+                sceneAllianceTreasureTable.RewardNum4 = (int)fields["Reward4Num"];
+                sceneAllianceTreasureTable.RewardNum5 = (int)fields["Reward5Num"];
+                sceneAllianceTreasureTable.RewardNum6 = (int)fields["Reward6Num"];
+                sceneAllianceTreasureTable.Reward1 = ConvertTwoDemensionIntArray(fields["Reward1"]);
+                sceneAllianceTreasureTable.Reward2 = ConvertTwoDemensionIntArray(fields["Reward2"]);
+                sceneAllianceTreasureTable.Reward3 = ConvertTwoDemensionIntArray(fields["Reward3"]);
+                sceneAllianceTreasureTable.Reward4 = ConvertTwoDemensionIntArray(fields["Reward4"]);
+                sceneAllianceTreasureTable.Reward5 = ConvertTwoDemensionIntArray(fields["Reward5"]);
+                sceneAllianceTreasureTable.Reward6 = ConvertTwoDemensionIntArray(fields["Reward6"]);
+                rows.Add(rowId, sceneAllianceTreasureTable);
             }
             catch (System.Exception ex) {
-                Log.e("解析 SceneAllianceTreasureTable 表格失败：{0}, {1}", new object[] { num, ex.StackTrace });
+                Log.e("解析 SceneAllianceTreasureTable 表格失败：{0}, {1}", new object[] { rowId, ex.StackTrace });
             }
         }
-        return dictionary2;
+        return rows;
     }
 }

@@ -24,26 +24,26 @@ public class SceneMonsterDropTable : TableBase {
         this.stream = stream;
         this.WriteInteger(id);
         // A null Items is written as count 0.
-        int num = (Items == null) ? 0 : Items.Count;
-        WriteVariant(ref stream, num);
+        int count = (Items == null) ? 0 : Items.Count;
+        WriteVariant(ref stream, count);
         if (Items != null)
-        foreach (KeyValuePair<int, SceneMonsterDropTable.stSceneMonsterDropItem> current in Items) {
-            this.WriteInteger(current.Key);
-            current.Value.Serialize(ref stream);
+        foreach (KeyValuePair<int, SceneMonsterDropTable.stSceneMonsterDropItem> entry in Items) {
+            this.WriteInteger(entry.Key);
+            entry.Value.Serialize(ref stream);
         }
     }
 
     [NoToLua]
     public override void Deserialize(System.IO.Stream stream) {
         this.id = ReadInteger(stream);
-        int num = ReadVariant(stream);
+        int count = ReadVariant(stream);
         if (Items == null) {
-            Items = new Dictionary<int, SceneMonsterDropTable.stSceneMonsterDropItem>(num);
+            Items = new Dictionary<int, SceneMonsterDropTable.stSceneMonsterDropItem>(count);
         }
         else {
             Items.Clear();
         }
-        for (int i = 0; i < num; i++) {
+        for (int i = 0; i < count; i++) {
             int key = ReadInteger(stream);
             SceneMonsterDropTable.stSceneMonsterDropItem value = default(SceneMonsterDropTable.stSceneMonsterDropItem);
             value.Deserialize(stream);
@@ -54,14 +54,14 @@ public class SceneMonsterDropTable : TableBase {
 
     [NoToLua]
     public static Dictionary<int, TableBase> Parser(System.IO.Stream stream) {
-        int num = ReadVariant(stream);
-        Dictionary<int, TableBase> dictionary = new Dictionary<int, TableBase>(num);
-        for (int i = 0; i < num; i++) {
+        int rowCount = ReadVariant(stream);
+        Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(rowCount);
+        for (int i = 0; i < rowCount; i++) {
             SceneMonsterDropTable sceneMonsterDropTable = new SceneMonsterDropTable();
             sceneMonsterDropTable.Deserialize(stream);
-            dictionary.Add(sceneMonsterDropTable.id, sceneMonsterDropTable);
+            rows.Add(sceneMonsterDropTable.id, sceneMonsterDropTable);
         }
-        return dictionary;
+        return rows;
     }
 
     [NoToLua]
@@ -69,29 +69,29 @@ public class SceneMonsterDropTable : TableBase {
         if (jsonData == null) {
             return null;
         }
-        Dictionary<object, object> dictionary = (Dictionary<object, object>)jsonData;
-        Dictionary<int, TableBase> dictionary2 = new Dictionary<int, TableBase>(dictionary.Count);
-        foreach (KeyValuePair<object, object> current in dictionary) {
-            int num = (int)current.Key;
-            Dictionary<object, object> dictionary3 = (Dictionary<object, object>)current.Value;
+        Dictionary<object, object> source = (Dictionary<object, object>)jsonData;
+        Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(source.Count);
+        foreach (KeyValuePair<object, object> entry in source) {
+            int rowId = (int)entry.Key;
+            Dictionary<object, object> drops = (Dictionary<object, object>)entry.Value;
             try {
                 SceneMonsterDropTable sceneMonsterDropTable = new SceneMonsterDropTable();
-                sceneMonsterDropTable.id = num;
-                sceneMonsterDropTable.Items = new Dictionary<int, SceneMonsterDropTable.stSceneMonsterDropItem>(dictionary3.Count);
-                foreach (KeyValuePair<object, object> current2 in dictionary3) {
-                    int key = (int)current2.Key;
-                    Dictionary<object, object> jsonObj = (Dictionary<object, object>)current2.Value;
+                sceneMonsterDropTable.id = rowId;
+                sceneMonsterDropTable.Items = new Dictionary<int, SceneMonsterDropTable.stSceneMonsterDropItem>(drops.Count);
+                foreach (KeyValuePair<object, object> dropEntry in drops) {
+                    int key = (int)dropEntry.Key;
+                    Dictionary<object, object> jsonObj = (Dictionary<object, object>)dropEntry.Value;
                     SceneMonsterDropTable.stSceneMonsterDropItem value = default(SceneMonsterDropTable.stSceneMonsterDropItem);
                     value.Parse(jsonObj);
                     sceneMonsterDropTable.Items.Add(key, value);
                 }
-                dictionary2.Add(num, sceneMonsterDropTable);
+                rows.Add(rowId, sceneMonsterDropTable);
             }
             catch (System.Exception ex) {
-                Log.e("解析 AdventureSceneSpecialTable 表格失败：{0}, {1}", new object[] { num, ex.StackTrace });
+                Log.e("解析 AdventureSceneSpecialTable 表格失败：{0}, {1}", new object[] { rowId, ex.StackTrace });
             }
         }
-        return dictionary2;
+        return rows;
     }
 
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size = 1)]

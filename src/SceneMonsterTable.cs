@@ -28,9 +28,9 @@ public struct stSceneMonsterItem  {
         TableBase.WriteInteger(ref stream, MonstersCaptain);
         // A null Monsters list is written as count 0, and reading it back gives an empty list
         // rather than null.
-        int num = (Monsters == null) ? 0 : Monsters.Count;
-        TableBase.WriteVariant(ref stream, num);
-        for (int i = 0; i < num; i++) {
+        int count = (Monsters == null) ? 0 : Monsters.Count;
+        TableBase.WriteVariant(ref stream, count);
+        for (int i = 0; i < count; i++) {
             TableBase.WriteInteger(ref stream, Monsters[i]);
         }
     }
@@ -38,14 +38,14 @@ public struct stSceneMonsterItem  {
         Wave = TableBase.ReadInteger(stream);
         Team = TableBase.ReadInteger(stream);
         MonstersCaptain = TableBase.ReadInteger(stream);
-        int num = TableBase.ReadVariant(stream);
+        int count = TableBase.ReadVariant(stream);
         if (Monsters == null) {
-            Monsters = new List<int>(num);
+            Monsters = new List<int>(count);
         }
         else {
             Monsters.Clear();
         }
-        for (int i = 0; i < num; i++) {
+        for (int i = 0; i < count; i++) {
             Monsters.Add(TableBase.ReadInteger(stream));
         }
     }
@@ -57,16 +57,16 @@ public struct stSceneMonsterItem  {
         Wave = (int)jsonObj["Wave"];
         Team = (int)jsonObj["Team"];
         MonstersCaptain = (int)jsonObj["MonstersCaptain"];
-        List<object> list = (List<object>)jsonObj["Monsters"];
-        if (list != null) {
+        List<object> monsterIds = (List<object>)jsonObj["Monsters"];
+        if (monsterIds != null) {
             if (Monsters == null) {
-                Monsters = new List<int>(list.Count);
+                Monsters = new List<int>(monsterIds.Count);
             }
             else {
                 Monsters.Clear();
             }
-            for (int i = 0; i < list.Count; i++) {
-                Monsters.Add((int)list[i]);
+            for (int i = 0; i < monsterIds.Count; i++) {
+                Monsters.Add((int)monsterIds[i]);
             }
         }
     }
@@ -95,22 +95,22 @@ public class SceneMonsterTable : TableBase {
     public override void Serialize(ref System.IO.Stream stream) {
         this.stream = stream;
         this.WriteInteger(id);
-        int num = (Items == null) ? 0 : Items.Count;
-        TableBase.WriteVariant(ref stream, num);
-        for (int i = 0; i < num; i++) {
+        int count = (Items == null) ? 0 : Items.Count;
+        TableBase.WriteVariant(ref stream, count);
+        for (int i = 0; i < count; i++) {
             Items[i].Serialize(ref stream);
         }
     }
     public override void Deserialize(System.IO.Stream stream) {
         this.id = ReadInteger(stream);
-        int num = ReadVariant(stream);
+        int count = ReadVariant(stream);
         if (Items == null) {
-            Items = new List<stSceneMonsterItem>(num);
+            Items = new List<stSceneMonsterItem>(count);
         }
         else {
             Items.Clear();
         }
-        for (int i = 0; i < num; i++) {
+        for (int i = 0; i < count; i++) {
             // Each entry starts from default, so its Monsters list is always created fresh by
             // Deserialize.
             stSceneMonsterItem item = default(stSceneMonsterItem);
@@ -119,14 +119,14 @@ public class SceneMonsterTable : TableBase {
         }
     }
     public static Dictionary<int, TableBase> Parser(System.IO.Stream stream) {
-        int num = ReadVariant(stream);
-        Dictionary<int, TableBase> dictionary = new Dictionary<int, TableBase>(num);
-        for (int i = 0; i < num; i++) {
+        int rowCount = ReadVariant(stream);
+        Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(rowCount);
+        for (int i = 0; i < rowCount; i++) {
             SceneMonsterTable sceneMonsterTable = new SceneMonsterTable();
             sceneMonsterTable.Deserialize(stream);
-            dictionary.Add(sceneMonsterTable.id, sceneMonsterTable);
+            rows.Add(sceneMonsterTable.id, sceneMonsterTable);
         }
-        return dictionary;
+        return rows;
     }
     /// <summary>
     /// Here each JSON value is an array of entry objects, not an object. A failing entry drops the
@@ -136,26 +136,26 @@ public class SceneMonsterTable : TableBase {
         if (jsonData == null) {
             return null;
         }
-        Dictionary<object, object> dictionary = (Dictionary<object, object>)jsonData;
-        Dictionary<int, TableBase> dictionary2 = new Dictionary<int, TableBase>(dictionary.Count);
-        foreach (KeyValuePair<object, object> current in dictionary) {
-            int num = (int)current.Key;
-            List<object> list = (List<object>)current.Value;
+        Dictionary<object, object> source = (Dictionary<object, object>)jsonData;
+        Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(source.Count);
+        foreach (KeyValuePair<object, object> entry in source) {
+            int rowId = (int)entry.Key;
+            List<object> monsterRows = (List<object>)entry.Value;
             try {
                 SceneMonsterTable sceneMonsterTable = new SceneMonsterTable();
-                sceneMonsterTable.id = num;
-                sceneMonsterTable.Items = new List<stSceneMonsterItem>(list.Count);
-                for (int i = 0; i < list.Count; i++) {
+                sceneMonsterTable.id = rowId;
+                sceneMonsterTable.Items = new List<stSceneMonsterItem>(monsterRows.Count);
+                for (int i = 0; i < monsterRows.Count; i++) {
                     stSceneMonsterItem item = default(stSceneMonsterItem);
-                    item.Parse((Dictionary<object, object>)list[i]);
+                    item.Parse((Dictionary<object, object>)monsterRows[i]);
                     sceneMonsterTable.Items.Add(item);
                 }
-                dictionary2.Add(num, sceneMonsterTable);
+                rows.Add(rowId, sceneMonsterTable);
             }
             catch (System.Exception ex) {
-                Log.e("解析 SceneMonsterTable 表格失败：{0}, {1}", new object[] { num, ex.StackTrace });
+                Log.e("解析 SceneMonsterTable 表格失败：{0}, {1}", new object[] { rowId, ex.StackTrace });
             }
         }
-        return dictionary2;
+        return rows;
     }
 }

@@ -45,9 +45,9 @@ public class SceneSettingTable : TableBase {
         this.WriteInteger(type);
         // A null Chest is written as count 0, so after a round trip it comes back as an empty list
         // rather than null.
-        int num = (Chest == null) ? 0 : Chest.Count;
-        WriteVariant(ref stream, num);
-        for (int i = 0; i < num; i++) {
+        int count = (Chest == null) ? 0 : Chest.Count;
+        WriteVariant(ref stream, count);
+        for (int i = 0; i < count; i++) {
             this.WriteInteger(Chest[i]);
         }
     }
@@ -64,26 +64,26 @@ public class SceneSettingTable : TableBase {
         SceneDiff = ReadInteger(stream);
         StarNum = ReadInteger(stream);
         type = ReadInteger(stream);
-        int num = ReadVariant(stream);
+        int count = ReadVariant(stream);
         if (Chest == null) {
-            Chest = new List<int>(num);
+            Chest = new List<int>(count);
         }
         else {
             Chest.Clear();
         }
-        for (int i = 0; i < num; i++) {
+        for (int i = 0; i < count; i++) {
             Chest.Add(ReadInteger(stream));
         }
     }
     public static Dictionary<int, TableBase> Parser(System.IO.Stream stream) {
-        int num = ReadVariant(stream);
-        Dictionary<int, TableBase> dictionary = new Dictionary<int, TableBase>(num);
-        for (int i = 0; i < num; i++) {
+        int rowCount = ReadVariant(stream);
+        Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(rowCount);
+        for (int i = 0; i < rowCount; i++) {
             SceneSettingTable sceneSettingTable = new SceneSettingTable();
             sceneSettingTable.Deserialize(stream);
-            dictionary.Add(sceneSettingTable.id, sceneSettingTable);
+            rows.Add(sceneSettingTable.id, sceneSettingTable);
         }
-        return dictionary;
+        return rows;
     }
     /// <summary>
     /// Every listed column is required. When the Chest value is null, Chest stays null for that
@@ -93,40 +93,40 @@ public class SceneSettingTable : TableBase {
         if (jsonData == null) {
             return null;
         }
-        Dictionary<object, object> dictionary = (Dictionary<object, object>)jsonData;
-        Dictionary<int, TableBase> dictionary2 = new Dictionary<int, TableBase>(dictionary.Count);
-        foreach (KeyValuePair<object, object> current in dictionary) {
-            int num = (int)current.Key;
-            Dictionary<object, object> dictionary3 = (Dictionary<object, object>)current.Value;
+        Dictionary<object, object> source = (Dictionary<object, object>)jsonData;
+        Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(source.Count);
+        foreach (KeyValuePair<object, object> entry in source) {
+            int rowId = (int)entry.Key;
+            Dictionary<object, object> fields = (Dictionary<object, object>)entry.Value;
             try {
                 SceneSettingTable sceneSettingTable = new SceneSettingTable();
-                sceneSettingTable.id = num;
-                sceneSettingTable.Name = (string)dictionary3["Name"];
-                sceneSettingTable.Path = (string)dictionary3["Path"];
-                sceneSettingTable.AssetPath = (string)dictionary3["AssetPath"];
-                sceneSettingTable.BGMusic = (string)dictionary3["BGMusic"];
-                sceneSettingTable.Description = (string)dictionary3["Description"];
-                sceneSettingTable.ConsumeMoney = (int)dictionary3["ConsumeMoney"];
-                sceneSettingTable.LowLevel = (int)dictionary3["LowLevel"];
-                sceneSettingTable.PreposeSceneID = (int)dictionary3["PreposeSceneID"];
-                sceneSettingTable.SceneDiff = (int)dictionary3["SceneDiff"];
-                sceneSettingTable.StarNum = (int)dictionary3["StarNum"];
+                sceneSettingTable.id = rowId;
+                sceneSettingTable.Name = (string)fields["Name"];
+                sceneSettingTable.Path = (string)fields["Path"];
+                sceneSettingTable.AssetPath = (string)fields["AssetPath"];
+                sceneSettingTable.BGMusic = (string)fields["BGMusic"];
+                sceneSettingTable.Description = (string)fields["Description"];
+                sceneSettingTable.ConsumeMoney = (int)fields["ConsumeMoney"];
+                sceneSettingTable.LowLevel = (int)fields["LowLevel"];
+                sceneSettingTable.PreposeSceneID = (int)fields["PreposeSceneID"];
+                sceneSettingTable.SceneDiff = (int)fields["SceneDiff"];
+                sceneSettingTable.StarNum = (int)fields["StarNum"];
                 // The JSON column is Type, and the property is the lowercase type.
-                sceneSettingTable.type = (int)dictionary3["Type"];
-                List<object> list = (List<object>)dictionary3["Chest"];
-                if (list != null) {
-                    sceneSettingTable.Chest = new List<int>(list.Count);
-                    for (int i = 0; i < list.Count; i++) {
-                        sceneSettingTable.Chest.Add((int)list[i]);
+                sceneSettingTable.type = (int)fields["Type"];
+                List<object> chestList = (List<object>)fields["Chest"];
+                if (chestList != null) {
+                    sceneSettingTable.Chest = new List<int>(chestList.Count);
+                    for (int i = 0; i < chestList.Count; i++) {
+                        sceneSettingTable.Chest.Add((int)chestList[i]);
                     }
                 }
-                dictionary2.Add(num, sceneSettingTable);
+                rows.Add(rowId, sceneSettingTable);
             }
             catch (System.Exception ex) {
-                Log.e("解析 SceneSettingTable 表格失败：{0}, {1}", new object[] { num, ex.StackTrace });
+                Log.e("解析 SceneSettingTable 表格失败：{0}, {1}", new object[] { rowId, ex.StackTrace });
             }
         }
-        return dictionary2;
+        return rows;
     }
     /// <summary>
     /// Only Name is passed through MLManager. Description and the other strings are kept as loaded.

@@ -20,9 +20,9 @@ public class SceneStarJudgementTable : TableBase {
     public override void Serialize(ref System.IO.Stream stream) {
         this.stream = stream;
         this.WriteInteger(id);
-        int num = (Judgement == null) ? 0 : Judgement.Count;
-        WriteVariant(ref stream, num);
-        for (int i = 0; i < num; i++) {
+        int count = (Judgement == null) ? 0 : Judgement.Count;
+        WriteVariant(ref stream, count);
+        for (int i = 0; i < count; i++) {
             this.WriteInteger(Judgement[i]);
         }
     }
@@ -31,26 +31,26 @@ public class SceneStarJudgementTable : TableBase {
     /// </summary>
     public override void Deserialize(System.IO.Stream stream) {
         this.id = ReadInteger(stream);
-        int num = ReadVariant(stream);
+        int count = ReadVariant(stream);
         if (Judgement == null) {
             Judgement = new List<int>();
         }
         else {
             Judgement.Clear();
         }
-        for (int i = 0; i < num; i++) {
+        for (int i = 0; i < count; i++) {
             Judgement.Add(ReadInteger(stream));
         }
     }
     public static Dictionary<int, TableBase> Parser(System.IO.Stream stream) {
-        int num = ReadVariant(stream);
-        Dictionary<int, TableBase> dictionary = new Dictionary<int, TableBase>(num);
-        for (int i = 0; i < num; i++) {
+        int rowCount = ReadVariant(stream);
+        Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(rowCount);
+        for (int i = 0; i < rowCount; i++) {
             SceneStarJudgementTable sceneStarJudgementTable = new SceneStarJudgementTable();
             sceneStarJudgementTable.Deserialize(stream);
-            dictionary.Add(sceneStarJudgementTable.id, sceneStarJudgementTable);
+            rows.Add(sceneStarJudgementTable.id, sceneStarJudgementTable);
         }
-        return dictionary;
+        return rows;
     }
     /// <summary>
     /// Judgement is a required column. A missing column or a non-integer entry drops that row after
@@ -60,25 +60,25 @@ public class SceneStarJudgementTable : TableBase {
         if (jsonData == null) {
             return null;
         }
-        Dictionary<object, object> dictionary = (Dictionary<object, object>)jsonData;
-        Dictionary<int, TableBase> dictionary2 = new Dictionary<int, TableBase>(dictionary.Count);
-        foreach (KeyValuePair<object, object> current in dictionary) {
-            int num = (int)current.Key;
-            Dictionary<object, object> dictionary3 = (Dictionary<object, object>)current.Value;
+        Dictionary<object, object> source = (Dictionary<object, object>)jsonData;
+        Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(source.Count);
+        foreach (KeyValuePair<object, object> entry in source) {
+            int rowId = (int)entry.Key;
+            Dictionary<object, object> fields = (Dictionary<object, object>)entry.Value;
             try {
                 SceneStarJudgementTable sceneStarJudgementTable = new SceneStarJudgementTable();
-                sceneStarJudgementTable.id = num;
-                sceneStarJudgementTable.Judgement = new List<int>(dictionary3.Count);
-                List<object> list = (List<object>)dictionary3["Judgement"];
-                for (int i = 0; i < list.Count; i++) {
-                    sceneStarJudgementTable.Judgement.Add((int)list[i]);
+                sceneStarJudgementTable.id = rowId;
+                sceneStarJudgementTable.Judgement = new List<int>(fields.Count);
+                List<object> judgementList = (List<object>)fields["Judgement"];
+                for (int i = 0; i < judgementList.Count; i++) {
+                    sceneStarJudgementTable.Judgement.Add((int)judgementList[i]);
                 }
-                dictionary2.Add(num, sceneStarJudgementTable);
+                rows.Add(rowId, sceneStarJudgementTable);
             }
             catch (System.Exception ex) {
-                Log.e("解析 SceneStarJudgementTable 表格失败：{0}, {1}", new object[] { num, ex.StackTrace });
+                Log.e("解析 SceneStarJudgementTable 表格失败：{0}, {1}", new object[] { rowId, ex.StackTrace });
             }
         }
-        return dictionary2;
+        return rows;
     }
 }
