@@ -884,10 +884,10 @@ public class SceneData
             // This is the number of runs the current stamina pays for, capped at 10. For example,
             // 57 stamina at a cost of 6 gives 9, and 120 at 6 gives 20, capped to 10. A missing
             // dungeon or a zero cost gives 0.
-            int num = GameMgr.Instance.LocalPlayerInfo.CurrentStamina / CurSceneItem.CurrentDungeon.Stamina;
-            if (num < 10)
+            int affordableRuns = GameMgr.Instance.LocalPlayerInfo.CurrentStamina / CurSceneItem.CurrentDungeon.Stamina;
+            if (affordableRuns < 10)
             {
-                return num;
+                return affordableRuns;
             }
             else
             {
@@ -897,7 +897,7 @@ public class SceneData
     }
 
     [NoToLua]
-    public void RequestSweep(int curSceneItemType, int curSceneItemID, int curDungeonID, int num)
+    public void RequestSweep(int curSceneItemType, int curSceneItemID, int curDungeonID, int sweepCount)
     {
         if (mbRequesting)
         {
@@ -915,35 +915,35 @@ public class SceneData
         Log.d("Sweep");
         // sweepnum and mRequestSceneType are read again by the response handlers. While
         // mbRequesting is set, no other request can overwrite them.
-        sweepnum = num;
+        sweepnum = sweepCount;
         mRequestSceneType = curSceneItemType;
 
         if (curSceneItemType == SCENE_TYPE_CHALLENGE)
         {
             if (RewardProcess.ENABLE_REWARD_PROCESSOR)
             {
-                ProtocolProxy.Request<ProtoSweepChallengeDungeon>("sweep_challenge_scene", new object[] { curSceneItemType, curSceneItemID, curDungeonID, num }, OnProtoSweepChallengeDungeon, false);
+                ProtocolProxy.Request<ProtoSweepChallengeDungeon>("sweep_challenge_scene", new object[] { curSceneItemType, curSceneItemID, curDungeonID, sweepCount }, OnProtoSweepChallengeDungeon, false);
             }
             else
             {
-                GameMgr.Instance.rpc.DesCall("sweep_challenge_scene", new object[] { curSceneItemType, curSceneItemID, curDungeonID, num }, OnRequestSweep);
+                GameMgr.Instance.rpc.DesCall("sweep_challenge_scene", new object[] { curSceneItemType, curSceneItemID, curDungeonID, sweepCount }, OnRequestSweep);
             }
         }
         else
         {
             // Challenge sweeps keep the requested count. Other sweeps are cut down to what stamina
             // covers, so the server may receive 0.
-            if (num > MaxSweepNum)
+            if (sweepCount > MaxSweepNum)
             {
-                num = MaxSweepNum;
+                sweepCount = MaxSweepNum;
             }
             if (RewardProcess.ENABLE_REWARD_PROCESSOR)
             {
-                ProtocolProxy.Request<ProtoSweepDungeon>("sweep", new object[] { curSceneItemType, curSceneItemID, curDungeonID, num }, OnProtoSweepDungeon, false);
+                ProtocolProxy.Request<ProtoSweepDungeon>("sweep", new object[] { curSceneItemType, curSceneItemID, curDungeonID, sweepCount }, OnProtoSweepDungeon, false);
             }
             else
             {
-                GameMgr.Instance.rpc.DesCall("sweep", new object[] { curSceneItemType, curSceneItemID, curDungeonID, num }, OnRequestSweep);
+                GameMgr.Instance.rpc.DesCall("sweep", new object[] { curSceneItemType, curSceneItemID, curDungeonID, sweepCount }, OnRequestSweep);
             }
         }
     }
@@ -1132,12 +1132,12 @@ public class SceneData
                 for (int i = 0; i < items.Count; i++)
                 {
                     VirtualItem item = VirtualItem.Creator((int)items[i][1].n, (int)items[i][0].n, (int)items[i][2].n);
-                    VirtualItem temp = VirtualItem.Creator(item.ID);
+                    VirtualItem gain = VirtualItem.Creator(item.ID);
                     // The shown gain is the new total minus the quantity held before SetItem, so
                     // it must be computed first. For example, holding 5 with a server total of 8
                     // shows 3.
-                    temp.Count = item.Count - player.Inventory.GetItemQuantity(item.ID);
-                    itemList.Add(temp);
+                    gain.Count = item.Count - player.Inventory.GetItemQuantity(item.ID);
+                    itemList.Add(gain);
                     player.Inventory.SetItem(item);
                 }
                 if(Galaitems != null)
@@ -1161,9 +1161,9 @@ public class SceneData
                         for (int i = 0; i < items[j].Count; i++)
                         {
                             VirtualItem item = VirtualItem.Creator((int)items[j][i][1].n, (int)items[j][i][0].n, (int)items[j][i][2].n);
-                            VirtualItem temp = VirtualItem.Creator(item.ID);
-                            temp.Count = item.Count - player.Inventory.GetItemQuantity(item.ID);
-                            itemList.Add(temp);
+                            VirtualItem gain = VirtualItem.Creator(item.ID);
+                            gain.Count = item.Count - player.Inventory.GetItemQuantity(item.ID);
+                            itemList.Add(gain);
                             player.Inventory.SetItem(item);
                         }
                         if (Galaitems[j] != null)
@@ -1185,23 +1185,23 @@ public class SceneData
                 for (int i = 0; i < exItems.Count; i++)
                 {
                     VirtualItem item = VirtualItem.Creator((int)exItems[i][1].n, (int)exItems[i][0].n, (int)exItems[i][2].n);
-                    VirtualItem temp = VirtualItem.Creator(item.ID);
-                    temp.Count = item.Count - player.Inventory.GetItemQuantity(item.ID);
+                    VirtualItem gain = VirtualItem.Creator(item.ID);
+                    gain.Count = item.Count - player.Inventory.GetItemQuantity(item.ID);
                     bool addFlag = false;
                     // Extra drops with the same id are merged into one entry by adding their
                     // counts.
                     for (int j = 0; j < CurSceneItem.CurrentDungeon.mExDropList.Count; j++)
                     {
-                        if (CurSceneItem.CurrentDungeon.mExDropList[j].ID == temp.ID)
+                        if (CurSceneItem.CurrentDungeon.mExDropList[j].ID == gain.ID)
                         {
-                            CurSceneItem.CurrentDungeon.mExDropList[j].Count = CurSceneItem.CurrentDungeon.mExDropList[j].Count + temp.Count;
+                            CurSceneItem.CurrentDungeon.mExDropList[j].Count = CurSceneItem.CurrentDungeon.mExDropList[j].Count + gain.Count;
                             addFlag = true;
                             break;
                         }
                     }
                     if (!addFlag)
                     {
-                        CurSceneItem.CurrentDungeon.mExDropList.Add(temp);
+                        CurSceneItem.CurrentDungeon.mExDropList.Add(gain);
                     }
                     player.Inventory.SetItem(item);
                 }
@@ -1396,8 +1396,8 @@ public class SceneData
                     for (int i = 0; i < countInfo.Count; i++)
                     {
                         int count = (int)countInfo[i][0].n;
-                        SceneItem temp = GetSceneItem(SCENE_TYPE_COMMON, count);
-                        if (null != temp)
+                        SceneItem sceneItem = GetSceneItem(SCENE_TYPE_COMMON, count);
+                        if (null != sceneItem)
                         {
                             JSONObject rewards = countInfo[i];
                             if (null != rewards)
@@ -1409,50 +1409,50 @@ public class SceneData
                                 {
                                     // Thresholds use integer division. StarMax 9 gives 3, 6 and 9.
                                     // StarMax 10 gives 3, 6 and 10.
-                                    if (temp.Star >= (temp.StarMax / 3))
+                                    if (sceneItem.Star >= (sceneItem.StarMax / 3))
                                     {
-                                        temp.Chest[0].State = 1;
+                                        sceneItem.Chest[0].State = 1;
                                     }
                                     else
                                     {
-                                        temp.Chest[0].State = 0;
+                                        sceneItem.Chest[0].State = 0;
                                     }
                                 }
                                 else
                                 {
-                                    temp.Chest[0].State = 2;
+                                    sceneItem.Chest[0].State = 2;
                                 }
 
                                 if (rewards[1][1].n == 0)
                                 {
-                                    if (temp.Star >= (temp.StarMax / 3 * 2))
+                                    if (sceneItem.Star >= (sceneItem.StarMax / 3 * 2))
                                     {
-                                        temp.Chest[1].State = 1;
+                                        sceneItem.Chest[1].State = 1;
                                     }
                                     else
                                     {
-                                        temp.Chest[1].State = 0;
+                                        sceneItem.Chest[1].State = 0;
                                     }
                                 }
                                 else
                                 {
-                                    temp.Chest[1].State = 2;
+                                    sceneItem.Chest[1].State = 2;
                                 }
 
                                 if (rewards[1][2].n == 0)
                                 {
-                                    if (temp.Star >= (temp.StarMax))
+                                    if (sceneItem.Star >= (sceneItem.StarMax))
                                     {
-                                        temp.Chest[2].State = 1;
+                                        sceneItem.Chest[2].State = 1;
                                     }
                                     else
                                     {
-                                        temp.Chest[2].State = 0;
+                                        sceneItem.Chest[2].State = 0;
                                     }
                                 }
                                 else
                                 {
-                                    temp.Chest[2].State = 2;
+                                    sceneItem.Chest[2].State = 2;
                                 }
                             }
                         }
@@ -1477,26 +1477,26 @@ public class SceneData
                     for (int i = 0; i < countInfo.Count; i++)
                     {
                         int count = (int)countInfo[i][0].n;
-                        SceneItem temp = GetSceneItem(SCENE_TYPE_ELITE, count);
-                        if (null != temp)
+                        SceneItem sceneItem = GetSceneItem(SCENE_TYPE_ELITE, count);
+                        if (null != sceneItem)
                         {
                             JSONObject rewards = countInfo[i][1];
                             if ((int)rewards[0].n == 0)
                             {
                                 // Elite scenes have a single chest, which opens only at full
                                 // stars.
-                                if (temp.Star >= temp.StarMax)
+                                if (sceneItem.Star >= sceneItem.StarMax)
                                 {
-                                    temp.Chest[0].State = 1;
+                                    sceneItem.Chest[0].State = 1;
                                 }
                                 else
                                 {
-                                    temp.Chest[0].State = 0;
+                                    sceneItem.Chest[0].State = 0;
                                 }
                             }
                             else
                             {
-                                temp.Chest[0].State = 2;
+                                sceneItem.Chest[0].State = 2;
                             }
                         }
                     }
