@@ -100,38 +100,38 @@ public class SceneTable : TableBase
 		{
 			return null;
 		}
-		Dictionary<object, object> jsonList = (Dictionary<object, object>)jsonData;
-		Dictionary<int, TableBase> xmlList = new Dictionary<int, TableBase>(jsonList.Count);
-		foreach (KeyValuePair<object, object> kv in jsonList)
+		Dictionary<object, object> source = (Dictionary<object, object>)jsonData;
+		Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(source.Count);
+		foreach (KeyValuePair<object, object> kv in source)
 		{
-			int kkey = (int)kv.Key;
-			Dictionary<object, object> kvalue = (Dictionary<object, object>)kv.Value;
+			int rowId = (int)kv.Key;
+			Dictionary<object, object> stages = (Dictionary<object, object>)kv.Value;
 			try
 			{
 				SceneTable table = new SceneTable();
-				table.id = kkey;
-				table.Items = new Dictionary<int, stSceneItem>(kvalue.Count);
-				table.ArrItems = new stSceneItem[kvalue.Count];
+				table.id = rowId;
+				table.Items = new Dictionary<int, stSceneItem>(stages.Count);
+				table.ArrItems = new stSceneItem[stages.Count];
 				int i = 0;
-				foreach (KeyValuePair<object, object> kv2 in kvalue)
+				foreach (KeyValuePair<object, object> stageEntry in stages)
 				{
-					int kkkey = (int)kv2.Key;
-					Dictionary<object, object> kvvalue = (Dictionary<object, object>)kv2.Value;
+					int stageId = (int)stageEntry.Key;
+					Dictionary<object, object> stageFields = (Dictionary<object, object>)stageEntry.Value;
 					stSceneItem item = new stSceneItem();
-					item.Parse(kvvalue);
-					table.Items.Add(kkkey, item);
+					item.Parse(stageFields);
+					table.Items.Add(stageId, item);
 					table.ArrItems[i] = item;
 					i++;
 				}
-				xmlList.Add(kkey, table);
+				rows.Add(rowId, table);
 			}
 			catch (Exception ex)
 			{
-				Log.e("解析 SceneTable 表格失败：{0}, {1}", kkey, ex.StackTrace);
+				Log.e("解析 SceneTable 表格失败：{0}, {1}", rowId, ex.StackTrace);
 			}
 		}
 
-		return xmlList;
+		return rows;
 	}
 
 	public override void Translate()
