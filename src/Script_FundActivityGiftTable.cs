@@ -127,13 +127,13 @@ public class FundActivityGiftTable : TableBase
                     stFundActivityGiftParam info = new stFundActivityGiftParam();
                     info.ActivitySubId = (int)dic["ActivitySubId"];
                     info.ActivityCondition = (int)dic["ActivityCondition"];
-                    List<object> list = (List<object>)dic["GiftList"];
+                    List<object> giftList = (List<object>)dic["GiftList"];
                     // The array is sized up front, so every slot is filled by the loop below.
-                    info.GiftList = new ItemData[list.Count];
-                    for (int i = 0; i < list.Count; ++i)
+                    info.GiftList = new ItemData[giftList.Count];
+                    for (int i = 0; i < giftList.Count; ++i)
                     {
                         ItemData itemData = new ItemData();
-                        itemData.Parse(list[i]);
+                        itemData.Parse(giftList[i]);
                         info.GiftList[i] = itemData;
                     }
                     item.data.Add(info);
