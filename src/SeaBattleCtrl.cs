@@ -751,10 +751,10 @@ public class SeaBattleCtrl : MonoBehaviour
             scale = Vector3.one;
         }
         Log.D("AddAutoDestroyObject {0}, {1}", go.name, time.ToString());
-        AutoDestroyObject obj = new AutoDestroyObject(go, time);
-        obj.SetTransform(parent, position, angles, scale);
-        autoDestroyObjects.Add(obj);
-        return obj;
+        AutoDestroyObject autoDestroyObject = new AutoDestroyObject(go, time);
+        autoDestroyObject.SetTransform(parent, position, angles, scale);
+        autoDestroyObjects.Add(autoDestroyObject);
+        return autoDestroyObject;
     }
 
     /// <summary>
