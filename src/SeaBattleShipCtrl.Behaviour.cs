@@ -248,30 +248,30 @@ public class SeaBattleShipCtrl : MonoBehaviour {
 
 	void OnShipAssetLoaded (GameObject[] gos) {
 		isLoading = false;
-		GameObject go = gos[0];
-		if (go != null) {
-			go.transform.SetParent(transform);
-			go.transform.localPosition = Vector3.up * SeaBattleCtrl.Instance.Config.shipPositionHeight;
-			go.transform.localEulerAngles = new Vector3(-90, 0, 0);
-			go.transform.localScale = Vector3.one;
+		GameObject litModel = gos[0];
+		if (litModel != null) {
+			litModel.transform.SetParent(transform);
+			litModel.transform.localPosition = Vector3.up * SeaBattleCtrl.Instance.Config.shipPositionHeight;
+			litModel.transform.localEulerAngles = new Vector3(-90, 0, 0);
+			litModel.transform.localScale = Vector3.one;
 			isLoaded = true;
 		}
-		GameObject go2 = gos[1];
-		if (go2 != null) {
-			go2.transform.SetParent(transform);
-			go2.transform.localPosition = Vector3.up * SeaBattleCtrl.Instance.Config.shipPositionHeight;
-			go2.transform.localEulerAngles = Vector3.zero;
-			go2.transform.localScale = Vector3.one;
+		GameObject battleModel = gos[1];
+		if (battleModel != null) {
+			battleModel.transform.SetParent(transform);
+			battleModel.transform.localPosition = Vector3.up * SeaBattleCtrl.Instance.Config.shipPositionHeight;
+			battleModel.transform.localEulerAngles = Vector3.zero;
+			battleModel.transform.localScale = Vector3.one;
 			if (Side == 0) {
 				// Gun and hurt points are taken from the side facing the enemy.
-				gunPoints = go2.transform.Find ("right_guns");
-				hurtPoints = go2.transform.Find ("right_hurts");
+				gunPoints = battleModel.transform.Find ("right_guns");
+				hurtPoints = battleModel.transform.Find ("right_hurts");
 			} else {
-				gunPoints = go2.transform.Find ("left_guns");
-				hurtPoints = go2.transform.Find ("left_hurts");
+				gunPoints = battleModel.transform.Find ("left_guns");
+				hurtPoints = battleModel.transform.Find ("left_hurts");
 			}
 			// 受伤特效
-			damagedEffects = go2.transform.Find("damaged");
+			damagedEffects = battleModel.transform.Find("damaged");
 			if (damagedEffects != null) {
 				if (damagedEffects.childCount >= 1) {
 					damagedEffects.GetChild(0).gameObject.SetActive(false);
