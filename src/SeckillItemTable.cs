@@ -16,11 +16,10 @@ public class SeckillItemTable : TableBase
 
 	public List<int> GetSecKillItemIndexList()
 	{
-		List<int> list = (
+		return (
 		    from item in this.SecKillItemList
 		    select item.itemIndex
 		   ).ToList();
-		return list;
 	}
 
 	/// <summary>
