@@ -1285,10 +1285,10 @@ namespace SelreNo
 
 		void checkTimeout()
         {
-			int current = Mathf.RoundToInt(Time.realtimeSinceStartup * 1000) - m_iLastActiveT;
+			int idleMs = Mathf.RoundToInt(Time.realtimeSinceStartup * 1000) - m_iLastActiveT;
             eNetType etype = DeviceInfo.GetNetType();
 			//超时或断网.
-			if (current > TIMEOUT * 1000 || etype == eNetType.NetType_None)
+			if (idleMs > TIMEOUT * 1000 || etype == eNetType.NetType_None)
             {
 				Next(GeminiClientStatus.TIMEOUT);
 			}
@@ -1601,8 +1601,8 @@ namespace SelreNo
                         }
                         else if (result.status == LoginStatus.SUCCESSED && !string.IsNullOrEmpty(result.SessionKey)){
                             m_sSessionKey = result.SessionKey;
-                            JSONObject data0 = se.Data.data;
-                            if (data0.Count > 1)
+                            JSONObject loginData = se.Data.data;
+                            if (loginData.Count > 1)
                             {
                                 // first time login...
                                 JSONObject data = se.Data.data[1];
