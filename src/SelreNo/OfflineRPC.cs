@@ -54,26 +54,26 @@ namespace SelreNo
             UnityEngine.TextAsset textAsset = ResMgr.Instance.LoadTextAsset("config", "offlinemethod.bytes");
             if (textAsset != null)
             {
-                JSONObject jSONObject = new JSONObject(textAsset.text, -2, false, false);
-                if (jSONObject.HasField("remoteMethods"))
+                JSONObject config = new JSONObject(textAsset.text, -2, false, false);
+                if (config.HasField("remoteMethods"))
                 {
-                    JSONObject field = jSONObject.GetField("remoteMethods");
-                    List<JSONObject> list = field.list;
+                    JSONObject field = config.GetField("remoteMethods");
+                    List<JSONObject> methodNodes = field.list;
                     // Reloading clears the list rather than replacing it, so entries from an
                     // earlier load never survive.
                     if (mOfflineRemoteMethods == null)
-                        mOfflineRemoteMethods = new List<OfflineMethod>(list.Count);
+                        mOfflineRemoteMethods = new List<OfflineMethod>(methodNodes.Count);
                     else
                         mOfflineRemoteMethods.Clear();
 
-                    for (int i = 0; i < list.Count; ++i)
+                    for (int i = 0; i < methodNodes.Count; ++i)
                     {
                         string methodName = string.Empty;
                         int retCode = 0;
                         JSONObject args = null;
                         JSONObject responseData = null;
 
-                        JSONObject node = list[i];
+                        JSONObject node = methodNodes[i];
                         // Entries without a name are skipped because lookups match on the name
                         // only.
                         if (!node.HasField("name")) continue;
@@ -97,21 +97,21 @@ namespace SelreNo
 
                 }
 
-                if (jSONObject.HasField("pushMethods"))
+                if (config.HasField("pushMethods"))
                 {
-                    JSONObject field = jSONObject.GetField("pushMethods");
-                    List<JSONObject> list = field.list;
+                    JSONObject field = config.GetField("pushMethods");
+                    List<JSONObject> methodNodes = field.list;
                     if (mOfflinePushMethods == null)
-                        mOfflinePushMethods = new List<OfflineMethod>(list.Count);
+                        mOfflinePushMethods = new List<OfflineMethod>(methodNodes.Count);
                     else
                         mOfflinePushMethods.Clear();
 
-                    for (int i = 0; i < list.Count; ++i)
+                    for (int i = 0; i < methodNodes.Count; ++i)
                     {
                         string methodName = string.Empty;
                         JSONObject responseData = null;
 
-                        JSONObject node = list[i];
+                        JSONObject node = methodNodes[i];
                         if (!node.HasField("name")) continue;
 
                         methodName = node.GetField("name").str;
