@@ -76,9 +76,9 @@ public class ShipActivityConsumeTable : TableBase
         {
             return null;
         }
-        Dictionary<object, object> array = (Dictionary<object, object>)jsonData;
-        Dictionary<int, TableBase> table = new Dictionary<int, TableBase>(array.Count);
-        foreach (KeyValuePair<object, object> pair in array)
+        Dictionary<object, object> source = (Dictionary<object, object>)jsonData;
+        Dictionary<int, TableBase> table = new Dictionary<int, TableBase>(source.Count);
+        foreach (KeyValuePair<object, object> pair in source)
         {
             int id = (int)pair.Key;
             Dictionary<object, object> dict = (Dictionary<object, object>)pair.Value;
