@@ -185,8 +185,7 @@ public class ShipAttributeData
 		this.mDes = string.Empty;
 		// Fellow types 0 to 10 add a localized prefix naming the fellows the bonus applies to. Any
 		// other value gives no prefix.
-		int num = this.mFellowType;
-		switch (num)
+		switch (this.mFellowType)
 		{
 		case 0:
 			this.mDes += KeywordsMgr.T("MSG_FELLOW_ALL");
@@ -259,14 +258,14 @@ public class ShipAttributeData
 	/// </summary>
 	public string GetShortDes()
 	{
-		string text = EquipAttributeDate.GetAttrName(this.mAttrType);
+		string shortDes = EquipAttributeDate.GetAttrName(this.mAttrType);
 		if (this.mAttrValueType == 0)
 		{
 			if (this.mAttrType == 10 || this.mAttrType == 11 || this.mAttrType == 12 || this.mAttrType == 13 || this.mAttrType == 14 || this.mAttrType == 16 || this.mAttrType == 17)
 			{
-				text = string.Concat(new object[]
+				shortDes = string.Concat(new object[]
 				{
-					text,
+					shortDes,
 					"+",
 					this.mAttrValue / 8,
 					"%"
@@ -274,19 +273,19 @@ public class ShipAttributeData
 			}
 			else
 			{
-				text = text + "+" + this.mAttrValue;
+				shortDes = shortDes + "+" + this.mAttrValue;
 			}
 		}
 		else if (this.mAttrValueType == 1)
 		{
-			text = string.Concat(new object[]
+			shortDes = string.Concat(new object[]
 			{
-				text,
+				shortDes,
 				"+",
 				(float)this.mAttrValue / 100f,
 				"%"
 			});
 		}
-		return text;
+		return shortDes;
 	}
 }
