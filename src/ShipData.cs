@@ -120,15 +120,15 @@ public class ShipData
 			{
 				this.mAllShips = new List<ShipItem>();
 			}
-			List<ShipItem> list = new List<ShipItem>();
+			List<ShipItem> unlockedShips = new List<ShipItem>();
 			for (int i = 0; i < this.mAllShips.Count; i++)
 			{
 				if (this.mAllShips[i].IsUnLock)
 				{
-					list.Add(this.mAllShips[i]);
+					unlockedShips.Add(this.mAllShips[i]);
 				}
 			}
-			return list;
+			return unlockedShips;
 		}
 	}
 
@@ -254,16 +254,16 @@ public class ShipData
 			this.mAllShips = new List<ShipItem>();
 		}
 		// The choice of comparer depends on whether any ship is unlocked.
-		bool flag = false;
+		bool anyUnlocked = false;
 		for (int i = 0; i < this.mAllShips.Count; i++)
 		{
 			if (this.mAllShips[i].IsUnLock)
 			{
-				flag = true;
+				anyUnlocked = true;
 				break;
 			}
 		}
-		if (flag)
+		if (anyUnlocked)
 		{
 			this.mAllShips.Sort(new ShipData.ShipComparer());
 		}
@@ -334,41 +334,41 @@ public class ShipData
     /// <returns></returns>
 	private KeyValuePair<Dictionary<int, float>, Dictionary<int, float>> GetAllShipPartsAtt()
 	{
-		Dictionary<int, float> dictionary = new Dictionary<int, float>();
-		Dictionary<int, float> dictionary2 = new Dictionary<int, float>();
+		Dictionary<int, float> flatTotals = new Dictionary<int, float>();
+		Dictionary<int, float> scaleTotals = new Dictionary<int, float>();
 		// Sums part attributes over unlocked ships only, keyed by attribute type. Flat values
 		// (value type 0) go in the key dictionary and all other value types go in the value
 		// dictionary.
-		List<ShipItem> list = this.AllShips.FindAll((ShipItem a) => a.IsUnLock);
-		foreach (ShipItem current in list)
+		List<ShipItem> unlockedShips = this.AllShips.FindAll((ShipItem a) => a.IsUnLock);
+		foreach (ShipItem ship in unlockedShips)
 		{
-			foreach (ShipPartItem current2 in current.ShipParts)
+			foreach (ShipPartItem part in ship.ShipParts)
 			{
-				int attrValueType = current2.AttrValueType;
-				int attrType = current2.AttrType;
-				int attrValue = current2.AttrValue;
+				int attrValueType = part.AttrValueType;
+				int attrType = part.AttrType;
+				int attrValue = part.AttrValue;
 				if (attrValueType == 0)
 				{
-					if (!dictionary.ContainsKey(attrType))
+					if (!flatTotals.ContainsKey(attrType))
 					{
-						dictionary.Add(attrType, (float)attrValue);
+						flatTotals.Add(attrType, (float)attrValue);
 					}
 					else
 					{
-						dictionary[attrType] = dictionary[attrType] + (float)attrValue;
+						flatTotals[attrType] = flatTotals[attrType] + (float)attrValue;
 					}
 				}
-				else if (!dictionary2.ContainsKey(attrType))
+				else if (!scaleTotals.ContainsKey(attrType))
 				{
-					dictionary2.Add(attrType, (float)attrValue);
+					scaleTotals.Add(attrType, (float)attrValue);
 				}
 				else
 				{
-					dictionary2[attrType] = dictionary2[attrType] + (float)attrValue;
+					scaleTotals[attrType] = scaleTotals[attrType] + (float)attrValue;
 				}
 			}
 		}
-		return new KeyValuePair<Dictionary<int, float>, Dictionary<int, float>>(dictionary, dictionary2);
+		return new KeyValuePair<Dictionary<int, float>, Dictionary<int, float>>(flatTotals, scaleTotals);
 	}
 
     /// <summary>
@@ -378,26 +378,26 @@ public class ShipData
 	public List<string> GetAllShipPartsAttDes()
 	{
 		KeyValuePair<Dictionary<int, float>, Dictionary<int, float>> allShipPartsAtt = this.GetAllShipPartsAtt();
-		Dictionary<int, float> key = allShipPartsAtt.Key;
-		Dictionary<int, float> value = allShipPartsAtt.Value;
-		List<string> list = new List<string>();
-		foreach (KeyValuePair<int, float> current in key)
+		Dictionary<int, float> flatTotals = allShipPartsAtt.Key;
+		Dictionary<int, float> scaleTotals = allShipPartsAtt.Value;
+		List<string> lines = new List<string>();
+		foreach (KeyValuePair<int, float> entry in flatTotals)
 		{
-			int key2 = current.Key;
-			float value2 = current.Value;
+			int attrType = entry.Key;
+			float total = entry.Value;
 			// Flat totals are truncated to int. The other totals are shown as hundredths of a
 			// percent, so 150 becomes "+1.5%".
-			string item = EquipAttributeDate.GetAttrName(key2) + "+" + ((int)value2).ToString();
-			list.Add(item);
+			string line = EquipAttributeDate.GetAttrName(attrType) + "+" + ((int)total).ToString();
+			lines.Add(line);
 		}
-		foreach (KeyValuePair<int, float> current2 in value)
+		foreach (KeyValuePair<int, float> entry in scaleTotals)
 		{
-			int key3 = current2.Key;
-			float value3 = current2.Value;
-			string item2 = EquipAttributeDate.GetAttrName(key3) + "+" + ((float)value3 / 100f).ToString() + "%";
-			list.Add(item2);
+			int attrType = entry.Key;
+			float total = entry.Value;
+			string line = EquipAttributeDate.GetAttrName(attrType) + "+" + (total / 100f).ToString() + "%";
+			lines.Add(line);
 		}
-		return list;
+		return lines;
 	}
 
 	public void SyncShipList(JSONObject response)
@@ -409,44 +409,44 @@ public class ShipData
 		}
 		// response[0] holds entries for unlocked ships and response[1] holds item IDs for locked
 		// ships. The ShipItem constructor takes entry slots 1, 0 and 4, in that order.
-		JSONObject jSONObject = response[0];
+		JSONObject unlockedShips = response[0];
 		if (this.mAllShips == null)
 		{
-			this.mAllShips = new List<ShipItem>(jSONObject.Count);
+			this.mAllShips = new List<ShipItem>(unlockedShips.Count);
 		}
 		else
 		{
 			this.mAllShips.Clear();
 		}
-		for (int i = 0; i < jSONObject.Count; i++)
+		for (int i = 0; i < unlockedShips.Count; i++)
 		{
-			ShipItem shipItem = new ShipItem((int)jSONObject[i][1].n, (int)jSONObject[i][0].n, (int)jSONObject[i][4].n);
-			shipItem.Name = MLManager.GetString(jSONObject[i][2].str);
-			shipItem.IsAction = ((int)jSONObject[i][3].n != 0);
-			List<ShipPartItem> list = new List<ShipPartItem>();
-			List<ShipSkillData> list2 = new List<ShipSkillData>();
-			JSONObject jSONObject2 = jSONObject[i][5];
-			for (int j = 0; j < jSONObject2.Count; j++)
+			ShipItem shipItem = new ShipItem((int)unlockedShips[i][1].n, (int)unlockedShips[i][0].n, (int)unlockedShips[i][4].n);
+			shipItem.Name = MLManager.GetString(unlockedShips[i][2].str);
+			shipItem.IsAction = ((int)unlockedShips[i][3].n != 0);
+			List<ShipPartItem> parts = new List<ShipPartItem>();
+			List<ShipSkillData> skills = new List<ShipSkillData>();
+			JSONObject partsJson = unlockedShips[i][5];
+			for (int j = 0; j < partsJson.Count; j++)
 			{
-				ShipPartItem item = new ShipPartItem((int)jSONObject2[j][0].n, (int)jSONObject2[j][1][0].n, (int)jSONObject2[j][1][1].n);
-				list.Add(item);
+				ShipPartItem item = new ShipPartItem((int)partsJson[j][0].n, (int)partsJson[j][1][0].n, (int)partsJson[j][1][1].n);
+				parts.Add(item);
 			}
-			shipItem.ShipParts = list;
+			shipItem.ShipParts = parts;
 			// The skill list and captain are optional trailing fields. Entries without them keep
 			// the ShipItem defaults.
-			if (jSONObject[i].Count > 6)
+			if (unlockedShips[i].Count > 6)
 			{
-				JSONObject jSONObject3 = jSONObject[i][6];
-				for (int k = 0; k < jSONObject3.Count; k++)
+				JSONObject skillsJson = unlockedShips[i][6];
+				for (int k = 0; k < skillsJson.Count; k++)
 				{
-					ShipSkillData item2 = new ShipSkillData((int)jSONObject3[k][0].n, (int)jSONObject3[k][1].n);
-					list2.Add(item2);
+					ShipSkillData skill = new ShipSkillData((int)skillsJson[k][0].n, (int)skillsJson[k][1].n);
+					skills.Add(skill);
 				}
-				shipItem.ShipSkillList = list2;
+				shipItem.ShipSkillList = skills;
 			}
-			if (jSONObject[i].Count > 7)
+			if (unlockedShips[i].Count > 7)
 			{
-				shipItem.ActiveUltraFellowID = jSONObject[i][7].i;
+				shipItem.ActiveUltraFellowID = unlockedShips[i][7].i;
 			}
 			this.mAllShips.Add(shipItem);
 			GameMgr.Instance.LocalPlayerInfo.ExpeditionMgr.AddExpeditonShip(shipItem);
@@ -455,11 +455,11 @@ public class ShipData
 		// Trade totals are computed before the locked placeholders are added, and only unlocked
 		// ships count toward them.
 		this.SetTradeAttAdd();
-		JSONObject jSONObject4 = response[1];
-		for (int l = 0; l < jSONObject4.Count; l++)
+		JSONObject lockedItemIds = response[1];
+		for (int l = 0; l < lockedItemIds.Count; l++)
 		{
-			ShipItem item3 = new ShipItem((int)jSONObject4[l].n);
-			this.mAllShips.Add(item3);
+			ShipItem lockedShip = new ShipItem((int)lockedItemIds[l].n);
+			this.mAllShips.Add(lockedShip);
 		}
 		// CanUnLock must be set before sorting, because both comparers order on it.
 		this.AskUnLock();
@@ -495,51 +495,51 @@ public class ShipData
 		// The list is replaced before the result is checked, so an error reply leaves an empty
 		// list.
 		this.mAllShips = new List<ShipItem>();
-		int num = (int)response[0].n;
-		if (num == 0)
+		int result = (int)response[0].n;
+		if (result == 0)
 		{
-			JSONObject jSONObject = response[1][0];
-			for (int i = 0; i < jSONObject.Count; i++)
+			JSONObject unlockedShips = response[1][0];
+			for (int i = 0; i < unlockedShips.Count; i++)
 			{
-				ShipItem shipItem = new ShipItem((int)jSONObject[i][1].n, (int)jSONObject[i][0].n, (int)jSONObject[i][4].n);
-				shipItem.Name = MLManager.GetString(jSONObject[i][2].str);
-				shipItem.IsAction = ((int)jSONObject[i][3].n != 0);
-				List<ShipPartItem> list = new List<ShipPartItem>();
-				List<ShipSkillData> list2 = new List<ShipSkillData>();
-				JSONObject jSONObject2 = jSONObject[i][5];
-				for (int j = 0; j < jSONObject2.Count; j++)
+				ShipItem shipItem = new ShipItem((int)unlockedShips[i][1].n, (int)unlockedShips[i][0].n, (int)unlockedShips[i][4].n);
+				shipItem.Name = MLManager.GetString(unlockedShips[i][2].str);
+				shipItem.IsAction = ((int)unlockedShips[i][3].n != 0);
+				List<ShipPartItem> parts = new List<ShipPartItem>();
+				List<ShipSkillData> skills = new List<ShipSkillData>();
+				JSONObject partsJson = unlockedShips[i][5];
+				for (int j = 0; j < partsJson.Count; j++)
 				{
-					ShipPartItem item = new ShipPartItem((int)jSONObject2[j][0].n, (int)jSONObject2[j][1][0].n, (int)jSONObject2[j][1][1].n);
-					list.Add(item);
+					ShipPartItem item = new ShipPartItem((int)partsJson[j][0].n, (int)partsJson[j][1][0].n, (int)partsJson[j][1][1].n);
+					parts.Add(item);
 				}
-				shipItem.ShipParts = list;
-				if (jSONObject[i].Count > 6)
+				shipItem.ShipParts = parts;
+				if (unlockedShips[i].Count > 6)
 				{
-					JSONObject jSONObject3 = jSONObject[i][6];
-					for (int k = 0; k < jSONObject3.Count; k++)
+					JSONObject skillsJson = unlockedShips[i][6];
+					for (int k = 0; k < skillsJson.Count; k++)
 					{
-						ShipSkillData item2 = new ShipSkillData((int)jSONObject3[k][0].n, (int)jSONObject3[k][1].n);
-						list2.Add(item2);
+						ShipSkillData skill = new ShipSkillData((int)skillsJson[k][0].n, (int)skillsJson[k][1].n);
+						skills.Add(skill);
 					}
-					shipItem.ShipSkillList = list2;
+					shipItem.ShipSkillList = skills;
 				}
 				this.mAllShips.Add(shipItem);
 			}
 			this.SetTradeAttAdd();
-			JSONObject jSONObject4 = response[1][1];
-			for (int l = 0; l < jSONObject4.Count; l++)
+			JSONObject lockedItemIds = response[1][1];
+			for (int l = 0; l < lockedItemIds.Count; l++)
 			{
-				ShipItem item3 = new ShipItem((int)jSONObject4[l].n);
-				this.mAllShips.Add(item3);
+				ShipItem lockedShip = new ShipItem((int)lockedItemIds[l].n);
+				this.mAllShips.Add(lockedShip);
 			}
 			this.AskUnLock();
 			this.SortAllShips();
 			this.mIsGetShipList = true;
-			EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.GET_SHIP_LIST, num));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.GET_SHIP_LIST, result));
 		}
 		else
 		{
-			EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.GET_SHIP_LIST, num));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.GET_SHIP_LIST, result));
 		}
 	}
 
@@ -561,28 +561,28 @@ public class ShipData
 	private void OnRequestShipUnlock(JSONObject response)
 	{
 		this.mbRequesting = false;
-		int num = (int)response[0].n;
-		if (num == 0)
+		int result = (int)response[0].n;
+		if (result == 0)
 		{
-			JSONObject jSONObject = response[1];
-			JSONObject jSONObject2 = jSONObject[0];
-			JSONObject jSONObject3 = jSONObject[1];
-			for (int i = 0; i < jSONObject2.Count; i++)
+			JSONObject payload = response[1];
+			JSONObject unlockedShips = payload[0];
+			JSONObject rewards = payload[1];
+			for (int i = 0; i < unlockedShips.Count; i++)
 			{
-				ShipItem shipItem = new ShipItem((int)jSONObject2[i][1].n, (int)jSONObject2[i][0].n, (int)jSONObject2[i][4].n);
-				shipItem.Name = MLManager.GetString(jSONObject2[i][2].str);
-				shipItem.IsAction = ((int)jSONObject2[i][3].n != 0);
-				List<ShipPartItem> list = new List<ShipPartItem>();
-				JSONObject jSONObject4 = jSONObject2[i][5];
-				for (int j = 0; j < jSONObject4.Count; j++)
+				ShipItem shipItem = new ShipItem((int)unlockedShips[i][1].n, (int)unlockedShips[i][0].n, (int)unlockedShips[i][4].n);
+				shipItem.Name = MLManager.GetString(unlockedShips[i][2].str);
+				shipItem.IsAction = ((int)unlockedShips[i][3].n != 0);
+				List<ShipPartItem> parts = new List<ShipPartItem>();
+				JSONObject partsJson = unlockedShips[i][5];
+				for (int j = 0; j < partsJson.Count; j++)
 				{
-					ShipPartItem item = new ShipPartItem((int)jSONObject4[j][0].n, (int)jSONObject4[j][1][0].n, (int)jSONObject4[j][1][1].n);
-					list.Add(item);
+					ShipPartItem item = new ShipPartItem((int)partsJson[j][0].n, (int)partsJson[j][1][0].n, (int)partsJson[j][1][1].n);
+					parts.Add(item);
 				}
-				shipItem.ShipParts = list;
+				shipItem.ShipParts = parts;
 				// Replaces the locked placeholder with the same item ID. The new entry has
 				// CanUnLock cleared.
-				ShipItem shipItemByItemID = this.GetShipItemByItemID((int)jSONObject2[i][1].n);
+				ShipItem shipItemByItemID = this.GetShipItemByItemID((int)unlockedShips[i][1].n);
 				if (shipItemByItemID == null)
 				{
 					this.mAllShips.Add(shipItem);
@@ -601,13 +601,13 @@ public class ShipData
 			this.SortAllShips();
 			this.ChangeAllFellowAddAtt();
 			// Reward entries are triples. Creator receives slot 1 first, then slot 0, then slot 2.
-			for (int k = 0; k < jSONObject3.Count; k++)
+			for (int k = 0; k < rewards.Count; k++)
 			{
-				int num2 = (int)jSONObject3[k][0].n;
-				int gold = (int)jSONObject3[k][1].n;
-				int value = (int)jSONObject3[k][2].n;
-				VirtualItem item2 = VirtualItem.Creator(gold, num2, value);
-				UIUtility.ReceiveReward(item2);
+				int itemType = (int)rewards[k][0].n;
+				int itemId = (int)rewards[k][1].n;
+				int value = (int)rewards[k][2].n;
+				VirtualItem reward = VirtualItem.Creator(itemId, itemType, value);
+				UIUtility.ReceiveReward(reward);
 			}
 			List<PlayerActor> allFellow = GameMgr.Instance.LocalPlayerInfo.FellowInventory.GetAllFellow();
 			if (allFellow != null)
@@ -618,11 +618,11 @@ public class ShipData
 					allFellow[l].FellowRelation.IsChangeShipRelation = true;
 				}
 			}
-			EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.SHIP_UNLOCK, num));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.SHIP_UNLOCK, result));
 		}
 		else
 		{
-			EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.SHIP_UNLOCK, num));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.SHIP_UNLOCK, result));
 		}
 	}
 
@@ -646,14 +646,14 @@ public class ShipData
 	private void OnRequestShipLevelUp(JSONObject response)
 	{
 		this.bRequestingUpgradeShipLevel = false;
-		int num = (int)response[0].n;
-		if (num == 0)
+		int result = (int)response[0].n;
+		if (result == 0)
 		{
-			JSONObject jSONObject = response[1];
-			ShipItem shipItemByShipID = this.GetShipItemByShipID((int)jSONObject[0].n);
+			JSONObject payload = response[1];
+			ShipItem shipItemByShipID = this.GetShipItemByShipID((int)payload[0].n);
 			if (shipItemByShipID != null)
 			{
-				shipItemByShipID.ShipLevel = (int)jSONObject[1].n;
+				shipItemByShipID.ShipLevel = (int)payload[1].n;
 				ExpeditionShipItem expeditonShip = GameMgr.Instance.LocalPlayerInfo.ExpeditionMgr.GetExpeditonShip(shipItemByShipID.ID);
 				if (expeditonShip != null)
 				{
@@ -666,21 +666,21 @@ public class ShipData
 				}
 			}
 			this.SortAllShips();
-			JSONObject jSONObject2 = jSONObject[2];
-			for (int i = 0; i < jSONObject2.Count; i++)
+			JSONObject rewards = payload[2];
+			for (int i = 0; i < rewards.Count; i++)
 			{
-				int num2 = (int)jSONObject2[i][0].n;
-				int gold = (int)jSONObject2[i][1].n;
-				int value = (int)jSONObject2[i][2].n;
-				VirtualItem item = VirtualItem.Creator(gold, num2, value);
+				int itemType = (int)rewards[i][0].n;
+				int itemId = (int)rewards[i][1].n;
+				int value = (int)rewards[i][2].n;
+				VirtualItem item = VirtualItem.Creator(itemId, itemType, value);
 				UIUtility.ReceiveReward(item);
 			}
 			this.ChangeAllFellowAddAtt();
-			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SHIP_LEVEL_UP, num));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SHIP_LEVEL_UP, result));
 		}
 		else
 		{
-			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SHIP_LEVEL_UP, num));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SHIP_LEVEL_UP, result));
 		}
 	}
 
@@ -699,8 +699,8 @@ public class ShipData
 	private void OnRequestShipActive(JSONObject response)
 	{
 		this.mbRequesting = false;
-		int num = (int)response[0].n;
-		if (num == 0)
+		int result = (int)response[0].n;
+		if (result == 0)
 		{
 			// A zero ship ID skips the local update but still raises the event.
 			if (this.mActiveShipID != 0)
@@ -723,11 +723,11 @@ public class ShipData
 				}
 				this.ChangeAllFellowAddAtt();
 			}
-			EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.SHIP_ACTIVATE, num));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.SHIP_ACTIVATE, result));
 		}
 		else
 		{
-			EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.SHIP_ACTIVATE, num));
+			EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.SHIP_ACTIVATE, result));
 		}
 	}
 
@@ -754,35 +754,35 @@ public class ShipData
 	private void OnRequestShipPartLevelUp(JSONObject response)
 	{
 		this.mbRequestingUpgradeShipPart = false;
-		int num = (int)response[0].n;
-		if (num == 0)
+		int result = (int)response[0].n;
+		if (result == 0)
 		{
 			ShipItem shipItemByShipID = this.GetShipItemByShipID(this.mPartLevelUpShipID);
 			if (shipItemByShipID != null)
 			{
-				JSONObject jSONObject = response[1];
-				for (int i = 0; i < jSONObject[0].Count; i++)
+				JSONObject payload = response[1];
+				for (int i = 0; i < payload[0].Count; i++)
 				{
-					ShipPartItem shipPartItem = shipItemByShipID.FindShipPartByID((int)jSONObject[0][i][0].n);
+					ShipPartItem shipPartItem = shipItemByShipID.FindShipPartByID((int)payload[0][i][0].n);
 					if (shipPartItem != null)
 					{
-						shipPartItem.ShipPartLevel = (int)jSONObject[0][i][1].n;
-						shipPartItem.Quality = (int)jSONObject[0][i][2].n;
+						shipPartItem.ShipPartLevel = (int)payload[0][i][1].n;
+						shipPartItem.Quality = (int)payload[0][i][2].n;
 					}
 				}
-				JSONObject jSONObject2 = jSONObject[1];
-				for (int j = 0; j < jSONObject2.Count; j++)
+				JSONObject rewards = payload[1];
+				for (int j = 0; j < rewards.Count; j++)
 				{
-					int num2 = (int)jSONObject2[j][0].n;
-					int gold = (int)jSONObject2[j][1].n;
-					int value = (int)jSONObject2[j][2].n;
-					VirtualItem item = VirtualItem.Creator(gold, num2, value);
+					int itemType = (int)rewards[j][0].n;
+					int itemId = (int)rewards[j][1].n;
+					int value = (int)rewards[j][2].n;
+					VirtualItem item = VirtualItem.Creator(itemId, itemType, value);
 					UIUtility.ReceiveReward(item);
 				}
 				this.ChangeAllFellowAddAtt();
 			}
 		}
-		EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.SHIP_PART_LEVELUP, num));
+		EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.SHIP_PART_LEVELUP, result));
 	}
 
 	public int RequestShipSkillLevelUp(int shipID, ShipSkillData shipSkill)
@@ -812,32 +812,32 @@ public class ShipData
 	private void OnRequestShipSkillLevelUp(JSONObject response)
 	{
 		this.bRequestingUpgradeShipShillLevel = false;
-		int num = (int)response[0].n;
-		if (num == 0)
+		int result = (int)response[0].n;
+		if (result == 0)
 		{
 			ShipItem shipItemByShipID = this.GetShipItemByShipID(this.mSkillLevelUpShipID);
 			if (shipItemByShipID != null)
 			{
-				JSONObject jSONObject = response[1];
-				List<ShipSkillData> list = new List<ShipSkillData>();
+				JSONObject payload = response[1];
+				List<ShipSkillData> skills = new List<ShipSkillData>();
 				// The reply replaces the whole skill list with this single skill.
-				ShipSkillData item = new ShipSkillData((int)jSONObject[1].n, (int)jSONObject[2].n);
-				list.Add(item);
-				shipItemByShipID.ShipSkillList = list;
-				JSONObject jSONObject2 = jSONObject[3];
-				for (int i = 0; i < jSONObject2.Count; i++)
+				ShipSkillData skill = new ShipSkillData((int)payload[1].n, (int)payload[2].n);
+				skills.Add(skill);
+				shipItemByShipID.ShipSkillList = skills;
+				JSONObject rewards = payload[3];
+				for (int i = 0; i < rewards.Count; i++)
 				{
-					int num2 = (int)jSONObject2[i][0].n;
-					int gold = (int)jSONObject2[i][1].n;
-					int value = (int)jSONObject2[i][2].n;
-					VirtualItem item2 = VirtualItem.Creator(gold, num2, value);
-					UIUtility.ReceiveReward(item2);
+					int itemType = (int)rewards[i][0].n;
+					int itemId = (int)rewards[i][1].n;
+					int value = (int)rewards[i][2].n;
+					VirtualItem reward = VirtualItem.Creator(itemId, itemType, value);
+					UIUtility.ReceiveReward(reward);
 				}
 				// Trade totals are recalculated because skill values feed them.
 				this.SetTradeAttAdd();
 			}
 		}
-		EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.SHIP_ACTIVATE, num));
+		EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.SHIP_ACTIVATE, result));
 	}
 
 	public void RequestSetShipCaptain(int ship_instance_id, int captainId)
@@ -861,9 +861,9 @@ public class ShipData
 		{
 			// On success, the captain is applied from the saved request parameters, not from the
 			// reply.
-			object[] array = this.mRequestingSetShipCaptainParam as object[];
-			int shipID = (int)array[0];
-			int fellowID = (int)array[1];
+			object[] captainParams = this.mRequestingSetShipCaptainParam as object[];
+			int shipID = (int)captainParams[0];
+			int fellowID = (int)captainParams[1];
 			this.GetShipItemByShipID(shipID).ActiveUltraFellowID = fellowID;
 			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SHIP_CAPTAIN_SET, 0));
 		}
