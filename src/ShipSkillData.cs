@@ -191,12 +191,12 @@ public class ShipSkillData
                 mIconName = tab.ShipSkillIcon;
                 mName = tab.ShipSkillName;
                 mDescription = tab.Description;
-                var list = tab.UnlockRequirements;
+                var requirements = tab.UnlockRequirements;
                 // Each requirement is a pair: index 0 is the condition type, index 1 its argument.
-                UnLockCondition = new List<ConditionParam>(list.Count);
-                for (int i = 0; i < list.Count; ++i)
+                UnLockCondition = new List<ConditionParam>(requirements.Count);
+                for (int i = 0; i < requirements.Count; ++i)
                 {
-                    var item = list[i];
+                    var item = requirements[i];
                     ConditionParam param = new ConditionParam();
                     param.type = item[0];
                     param.argument = item[1];
@@ -893,8 +893,8 @@ public class TradeShipItemData
             mBackGroundPosition = new Vector2(0, 120);
             // Random.Range with int bounds excludes the upper bound, so this is a fair 0 or 1. It
             // picks whether the ship crosses left to right or right to left.
-            int num = UnityEngine.Random.Range(0, 2);
-            if (num == 0)
+            int direction = UnityEngine.Random.Range(0, 2);
+            if (direction == 0)
             {
                 mStartPosition = new Vector2(UnityEngine.Random.Range(-450f, 0f), -35);
                 mEndPositon = new Vector2(UnityEngine.Random.Range(0f, 300f), 275);
@@ -908,8 +908,8 @@ public class TradeShipItemData
         else if (state == 101 || state == 1)
         {
             mBackGroundPosition = new Vector2(0, -700);
-            int num = UnityEngine.Random.Range(0, 2);
-            if (num == 0)
+            int direction = UnityEngine.Random.Range(0, 2);
+            if (direction == 0)
             {
                 mStartPosition = new Vector2(UnityEngine.Random.Range(-400f, 0f), -100);
                 mEndPositon = new Vector2(UnityEngine.Random.Range(0f, 300f), 250);
@@ -925,8 +925,8 @@ public class TradeShipItemData
             // In this state the end x stays at least 200 to 250 units away from the centre, so the
             // route always crosses sideways.
             mBackGroundPosition = new Vector2(0, -1470);
-            int num = UnityEngine.Random.Range(0, 2);
-            if (num == 0)
+            int direction = UnityEngine.Random.Range(0, 2);
+            if (direction == 0)
             {
                 mStartPosition = new Vector2(UnityEngine.Random.Range(-200f, 0f), -120);
                 mEndPositon = new Vector2(UnityEngine.Random.Range(250f, 400f), 330);
