@@ -101,9 +101,9 @@ public class ShipLevelupAttrTable : TableBase
     	{
             this.WriteInteger(pair.Key);
 			List<stShipLevelupAttrParam> value = pair.Value;
-			int num = value == null ? 0 : value.Count;
-			TableBase.WriteVariant(ref this.stream, num);
-			for (int i=0; i<num; i++) {
+			int paramCount = value == null ? 0 : value.Count;
+			TableBase.WriteVariant(ref this.stream, paramCount);
+			for (int i=0; i<paramCount; i++) {
 			    // Writes to the local stream parameter, which Serialize has just stored in
 			    // this.stream, so both refer to the same stream.
 			    value[i].Serialize(ref stream);
@@ -128,9 +128,9 @@ public class ShipLevelupAttrTable : TableBase
 			int listcount = TableBase.ReadVariant (stream);
 			List<stShipLevelupAttrParam> value = new List<stShipLevelupAttrParam>( listcount );
 			for (int j=0; j<listcount; j++) {
-				stShipLevelupAttrParam v = new stShipLevelupAttrParam();
-				v.Deserialize(stream);
-				value.Add(v);
+				stShipLevelupAttrParam param = new stShipLevelupAttrParam();
+				param.Deserialize(stream);
+				value.Add(param);
 			}
 			this.data.Add(e, value);
 		}
@@ -155,9 +155,9 @@ public class ShipLevelupAttrTable : TableBase
         {
             return null;
         }
-        Dictionary<object, object> array = (Dictionary<object, object>)jsonData;
-        Dictionary<int, TableBase> table = new Dictionary<int, TableBase>(array.Count);
-        foreach (KeyValuePair<object, object> pair in array)
+        Dictionary<object, object> source = (Dictionary<object, object>)jsonData;
+        Dictionary<int, TableBase> table = new Dictionary<int, TableBase>(source.Count);
+        foreach (KeyValuePair<object, object> pair in source)
         {
             int id = (int)pair.Key;
             Dictionary<object, object> dict = (Dictionary<object, object>)pair.Value;
@@ -179,8 +179,8 @@ public class ShipLevelupAttrTable : TableBase
 					List<stShipLevelupAttrParam> value = new List<stShipLevelupAttrParam>(listdict.Count);
 					for (int i=0; i<listdict.Count; ++i) {
 						Dictionary<object, object> subdict = (Dictionary<object, object>)listdict[i];
-						stShipLevelupAttrParam v = new stShipLevelupAttrParam();
-						v.SpecialFellow = (int)subdict["SpecialFellow"];
+						stShipLevelupAttrParam param = new stShipLevelupAttrParam();
+						param.SpecialFellow = (int)subdict["SpecialFellow"];
 						List<object> singleAttrs = (List<object>)subdict["SingleAttr"];
 						List<int> port = new List<int>( singleAttrs.Count );
 						for (int j=0; j<singleAttrs.Count; j++) {
@@ -188,10 +188,10 @@ public class ShipLevelupAttrTable : TableBase
 							// string makes the cast throw and drops the entry.
 							port.Add( (int) singleAttrs[j] );
 						}
-						v.SingleAttr = port;
-						v.Icon = (string)subdict["Icon"];
-						v.PackName = (string)subdict["PackName"];
-						value.Add(v);
+						param.SingleAttr = port;
+						param.Icon = (string)subdict["Icon"];
+						param.PackName = (string)subdict["PackName"];
+						value.Add(param);
 					}
 					entry.data.Add(idin, value);
 				 }

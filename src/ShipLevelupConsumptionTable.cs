@@ -294,9 +294,9 @@ public class ShipLevelupConsumptionTable : TableBase
     {
         if (jsonData == null)
             return null;
-        Dictionary<object, object> obj = (Dictionary<object, object>)jsonData;
-        Dictionary<Int32, TableBase> dic = new Dictionary<int, TableBase>(obj.Count);
-        foreach (KeyValuePair<object, object> kvp in obj)
+        Dictionary<object, object> source = (Dictionary<object, object>)jsonData;
+        Dictionary<Int32, TableBase> dic = new Dictionary<int, TableBase>(source.Count);
+        foreach (KeyValuePair<object, object> kvp in source)
         {
             Int32 id = (Int32)kvp.Key;
             Dictionary<object, object> jsonTable = (Dictionary<object, object>)kvp.Value;
@@ -315,57 +315,57 @@ public class ShipLevelupConsumptionTable : TableBase
                 foreach (KeyValuePair<object, object> kvpData in jsonTable)
                 {
                     Int32 key = (Int32)kvpData.Key;
-                    Dictionary<object, object> jsonData0 = (Dictionary<object, object>)kvpData.Value;
+                    Dictionary<object, object> fields = (Dictionary<object, object>)kvpData.Value;
                     stShipLevelupConsumptionParam data = new stShipLevelupConsumptionParam();
                     // These direct casts require the JSON reader to hand back Int32 and String
                     // values; any other boxed type throws and drops the whole table.
-                    data.ShipModel = (String)jsonData0["ShipModel"];
-                    data.ShipPartLevelMax = (Int32)jsonData0["ShipPartLevelMax"];
+                    data.ShipModel = (String)fields["ShipModel"];
+                    data.ShipPartLevelMax = (Int32)fields["ShipPartLevelMax"];
                     // Read in a different order from the binary layout; the order doesn't matter
                     // here because each field is found by name.
-                    List<object> ListAttrBaseEndChargeAddRate = (List<object>)jsonData0["AttrBaseEndChargeAddRate"];
+                    List<object> ListAttrBaseEndChargeAddRate = (List<object>)fields["AttrBaseEndChargeAddRate"];
                     data.AttrBaseEndChargeAddRate = new List<Int32>(ListAttrBaseEndChargeAddRate.Count);
                     for (Int32 i = 0; i < ListAttrBaseEndChargeAddRate.Count; ++i)
                     {
                         data.AttrBaseEndChargeAddRate.Add((Int32)ListAttrBaseEndChargeAddRate[i]);
                     }
-                    List<object> ListAttrBaseCarryCapacity = (List<object>)jsonData0["AttrBaseCarryCapacity"];
+                    List<object> ListAttrBaseCarryCapacity = (List<object>)fields["AttrBaseCarryCapacity"];
                     data.AttrBaseCarryCapacity = new List<Int32>(ListAttrBaseCarryCapacity.Count);
                     for (Int32 i = 0; i < ListAttrBaseCarryCapacity.Count; ++i)
                     {
                         data.AttrBaseCarryCapacity.Add((Int32)ListAttrBaseCarryCapacity[i]);
                     }
-                    List<object> ListAttrBaseLuckyRate = (List<object>)jsonData0["AttrBaseLuckyRate"];
+                    List<object> ListAttrBaseLuckyRate = (List<object>)fields["AttrBaseLuckyRate"];
                     data.AttrBaseLuckyRate = new List<Int32>(ListAttrBaseLuckyRate.Count);
                     for (Int32 i = 0; i < ListAttrBaseLuckyRate.Count; ++i)
                     {
                         data.AttrBaseLuckyRate.Add((Int32)ListAttrBaseLuckyRate[i]);
                     }
-                    List<object> ListAttrBaseMightAddRate = (List<object>)jsonData0["AttrBaseMightAddRate"];
+                    List<object> ListAttrBaseMightAddRate = (List<object>)fields["AttrBaseMightAddRate"];
                     data.AttrBaseMightAddRate = new List<Int32>(ListAttrBaseMightAddRate.Count);
                     for (Int32 i = 0; i < ListAttrBaseMightAddRate.Count; ++i)
                     {
                         data.AttrBaseMightAddRate.Add((Int32)ListAttrBaseMightAddRate[i]);
                     }
-                    List<object> ListAttrBaseRobGotAddRate = (List<object>)jsonData0["AttrBaseRobGotAddRate"];
+                    List<object> ListAttrBaseRobGotAddRate = (List<object>)fields["AttrBaseRobGotAddRate"];
                     data.AttrBaseRobGotAddRate = new List<Int32>(ListAttrBaseRobGotAddRate.Count);
                     for (Int32 i = 0; i < ListAttrBaseRobGotAddRate.Count; ++i)
                     {
                         data.AttrBaseRobGotAddRate.Add((Int32)ListAttrBaseRobGotAddRate[i]);
                     }
-                    List<object> ListAttrBaseRobbedLostDecreRate = (List<object>)jsonData0["AttrBaseRobbedLostDecreRate"];
+                    List<object> ListAttrBaseRobbedLostDecreRate = (List<object>)fields["AttrBaseRobbedLostDecreRate"];
                     data.AttrBaseRobbedLostDecreRate = new List<Int32>(ListAttrBaseRobbedLostDecreRate.Count);
                     for (Int32 i = 0; i < ListAttrBaseRobbedLostDecreRate.Count; ++i)
                     {
                         data.AttrBaseRobbedLostDecreRate.Add((Int32)ListAttrBaseRobbedLostDecreRate[i]);
                     }
-                    List<object> ListAttrBaseSpeed = (List<object>)jsonData0["AttrBaseSpeed"];
+                    List<object> ListAttrBaseSpeed = (List<object>)fields["AttrBaseSpeed"];
                     data.AttrBaseSpeed = new List<Int32>(ListAttrBaseSpeed.Count);
                     for (Int32 i = 0; i < ListAttrBaseSpeed.Count; ++i)
                     {
                         data.AttrBaseSpeed.Add((Int32)ListAttrBaseSpeed[i]);
                     }
-                    List<object> ListCost = (List<object>)jsonData0["Cost"];
+                    List<object> ListCost = (List<object>)fields["Cost"];
                     // Each cost entry is parsed by ItemData from its own JSON value and kept in
                     // list order.
                     data.Cost = new ItemData[ListCost.Count];

@@ -163,11 +163,11 @@ public class ShipSkillLevelupTable : TableBase
         var dataList = new Dictionary<int, TableBase>(count);
         for (int i = 0; i < count; i++)
         {
-            ShipSkillLevelupTable temp = new ShipSkillLevelupTable();
-            temp.Deserialize(stream);
+            ShipSkillLevelupTable row = new ShipSkillLevelupTable();
+            row.Deserialize(stream);
             // Add throws on a duplicate id, which ends the whole parse; the JSON Converter logs
             // and skips instead.
-            dataList.Add(temp.id, temp);
+            dataList.Add(row.id, row);
         }
         return dataList;
     }
