@@ -234,31 +234,31 @@ public class ShippingTradeFreshCostTable : TableBase
 					item.data.Clear();
 				}
 
-				foreach (KeyValuePair<object, object> item1 in value)
+				foreach (KeyValuePair<object, object> paramEntry in value)
 
 				{
-					int key1 = (int)item1.Key;
-					Dictionary<object, object> value1 = (Dictionary<object, object>)item1.Value;
+					int paramKey = (int)paramEntry.Key;
+					Dictionary<object, object> paramFields = (Dictionary<object, object>)paramEntry.Value;
 
 					stShippingTradeFreshCostParam tempV = default(stShippingTradeFreshCostParam);
 
 					// Cost is required in every entry; a missing key throws and drops the whole
 					// table record, not just that entry.
-					List<object> tempCost = (List<object>)value1["Cost"]; 
+					List<object> tempCost = (List<object>)paramFields["Cost"]; 
                     tempV.Cost = new ItemData[tempCost.Count];
 
 					for (int idx = 0; idx < tempCost.Count; ++idx)
 
 					{
-						ItemData temp = new ItemData();
-						temp.Parse(tempCost[idx]);
-						tempV.Cost[idx] = temp;
+						ItemData itemData = new ItemData();
+						itemData.Parse(tempCost[idx]);
+						tempV.Cost[idx] = itemData;
 
 					}
 
 
 
-					item.data.Add(key1, tempV);
+					item.data.Add(paramKey, tempV);
 
 				}
 			

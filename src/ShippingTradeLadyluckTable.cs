@@ -152,9 +152,9 @@ public class ShippingTradeLadyluckTable : TableBase
 				for (int idx = 0; idx < tempLadyluckGot.Count; ++idx)
 
 				{
-                    ItemData temp = new ItemData();
-                    temp.Parse(tempLadyluckGot[idx]);
-                    item.LadyluckGot[idx] = temp;
+                    ItemData itemData = new ItemData();
+                    itemData.Parse(tempLadyluckGot[idx]);
+                    item.LadyluckGot[idx] = itemData;
 
 				}
 

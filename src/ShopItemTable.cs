@@ -158,9 +158,9 @@ public class ShopItemTable : TableBase
 				for (int idx = 0; idx < tempCost.Count; ++idx)
 
 				{
-                    ItemData temp = new ItemData();
-                    temp.Parse(tempCost[idx]);
-                    item.Cost[idx] = temp;
+                    ItemData itemData = new ItemData();
+                    itemData.Parse(tempCost[idx]);
+                    item.Cost[idx] = itemData;
 
 				}
 

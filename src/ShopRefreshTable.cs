@@ -270,50 +270,49 @@ public class ShopRefreshTable : TableBase
 					item.data.Clear();
 				}
 
-				foreach (KeyValuePair<object, object> item1 in value)
+				foreach (KeyValuePair<object, object> paramEntry in value)
 
 				{
-					int key1 = (int)item1.Key;
-					Dictionary<object, object> value1 = (Dictionary<object, object>)item1.Value;
+					int paramKey = (int)paramEntry.Key;
+					Dictionary<object, object> paramFields = (Dictionary<object, object>)paramEntry.Value;
 
 					stShopRefreshParam tempV = default(stShopRefreshParam);
 
 					// RefreshTime is optional and becomes an empty list when absent; the two cost
 					// lists are required.
-					List<object> tempRefreshTime = value1.ContainsKey("RefreshTime") ? (List<object>)value1["RefreshTime"] : new List<object>();
+					List<object> tempRefreshTime = paramFields.ContainsKey("RefreshTime") ? (List<object>)paramFields["RefreshTime"] : new List<object>();
                 tempV.RefreshTime = new List<int>( tempRefreshTime.Count);
 		
 					for (int idx = 0; idx < tempRefreshTime.Count; ++idx)
 
 					{
-						int temp = (int)tempRefreshTime[idx];
- 						tempV.RefreshTime.Add(temp);
+						tempV.RefreshTime.Add((int)tempRefreshTime[idx]);
 
 					}
 
 					// In JSON the cost lists are named ConsumeList1 and ConsumeList2, not after
 					// the property names.
-					List<object> tempFirstRefreshCost = (List<object>)value1["ConsumeList1"]; 
+					List<object> tempFirstRefreshCost = (List<object>)paramFields["ConsumeList1"]; 
                     tempV.FirstRefreshCost = new ItemData[tempFirstRefreshCost.Count];
 
 					for (int idx = 0; idx < tempFirstRefreshCost.Count; ++idx)
 
 					{
-                        ItemData temp = new ItemData();
-                        temp.Parse(tempFirstRefreshCost[idx]);
-                        tempV.FirstRefreshCost[idx] = temp;
+                        ItemData itemData = new ItemData();
+                        itemData.Parse(tempFirstRefreshCost[idx]);
+                        tempV.FirstRefreshCost[idx] = itemData;
 
 					}
 
-					List<object> tempSecondRefreshCost = (List<object>)value1["ConsumeList2"]; 
+					List<object> tempSecondRefreshCost = (List<object>)paramFields["ConsumeList2"]; 
                     tempV.SecondRefreshCost = new ItemData[tempSecondRefreshCost.Count];
 
 					for (int idx = 0; idx < tempSecondRefreshCost.Count; ++idx)
 
 					{
-                        ItemData temp = new ItemData();
-                        temp.Parse(tempSecondRefreshCost[idx]);
-                        tempV.SecondRefreshCost[idx] = temp;
+                        ItemData itemData = new ItemData();
+                        itemData.Parse(tempSecondRefreshCost[idx]);
+                        tempV.SecondRefreshCost[idx] = itemData;
 
 					}
 
@@ -321,7 +320,7 @@ public class ShopRefreshTable : TableBase
 
 					// A param is a struct, but its list and arrays are references, so the stored
 					// copy shares them with tempV.
-					item.data.Add(key1, tempV);
+					item.data.Add(paramKey, tempV);
 
 				}
 			
