@@ -349,7 +349,7 @@ public class ShopData
     /// index is a position in the client list, which can differ from the server index after the
     /// arena reorder. The server index is sent instead. An out-of-range index throws.
     /// </summary>
-    public int SellItem(int shopType, int index, int num)
+    public int SellItem(int shopType, int index, int count)
     {
         List<ShopItem> items = null;
         mClassifiedItems.TryGetValue(shopType, out items);
@@ -361,7 +361,7 @@ public class ShopData
         // reply would overwrite it.
         buyShopItem = items[index];
 
-        return RequestSellItem(shopType, buyShopItem.Index, num);
+        return RequestSellItem(shopType, buyShopItem.Index, count);
     }
 
     /// <summary>
@@ -637,8 +637,8 @@ public class ShopData
             {
                 int type = (int)itemsData[0].n;
                 int id = (int)itemsData[1].n;
-                int num = (int)itemsData[2].n;
-                myInfo.Inventory.SetItem(id, type, num);
+                int quantity = (int)itemsData[2].n;
+                myInfo.Inventory.SetItem(id, type, quantity);
             }
 
             switch ((EItemID)moneyType)

@@ -636,9 +636,9 @@ public class SignInMgr
             {
                 int type = (int)items[i][0].n;
                 int id = (int)items[i][1].n;
-                int num = (int)items[i][2].n;
+                int quantity = (int)items[i][2].n;
 
-                VirtualItem vi = VirtualItem.Creator(id, type, num);
+                VirtualItem vi = VirtualItem.Creator(id, type, quantity);
                 // Currencies go through ReceiveReward; type 5 is handled below, and every other
                 // type is written to the inventory.
                 if (type == 1)
@@ -653,7 +653,7 @@ public class SignInMgr
                     case 5:
                         break;
                     default:
-                        GameMgr.Instance.LocalPlayerInfo.Inventory.SetItem(id, type, num);
+                        GameMgr.Instance.LocalPlayerInfo.Inventory.SetItem(id, type, quantity);
                         break;
                 }
 
