@@ -33,9 +33,9 @@ public class SkillBaseTable : TableBase
 	{
 		this.stream = stream;
 		this.WriteInteger(this.id);
-		int num = (this.Items != null) ? this.Items.Count : 0;
-		TableBase.WriteVariant(ref stream, num);
-		for (int i = 0; i < num; i++)
+		int count = (this.Items != null) ? this.Items.Count : 0;
+		TableBase.WriteVariant(ref stream, count);
+		for (int i = 0; i < count; i++)
 		{
 			this.Items[i].Serialize(ref stream);
 		}
@@ -44,7 +44,7 @@ public class SkillBaseTable : TableBase
 	public override void Deserialize(Stream stream)
 	{
 		this.id = TableBase.ReadInteger(stream);
-		int num = TableBase.ReadVariant(stream);
+		int count = TableBase.ReadVariant(stream);
 		// Reuses an existing list so a second Deserialize replaces rows rather than appending to
 		// them.
 		if (this.Items == null)
@@ -55,7 +55,7 @@ public class SkillBaseTable : TableBase
 		{
 			this.Items.Clear();
 		}
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < count; i++)
 		{
 			SkillBaseTable.stSkillBaseItem item = default(SkillBaseTable.stSkillBaseItem);
 			item.Deserialize(stream);
@@ -70,14 +70,14 @@ public class SkillBaseTable : TableBase
 	public static System.Collections.Generic.Dictionary<int, TableBase> Parser(Stream stream)
 	{
 		int count = TableBase.ReadVariant(stream);
-		System.Collections.Generic.Dictionary<int, TableBase> dictionary = new System.Collections.Generic.Dictionary<int, TableBase>(count);
+		System.Collections.Generic.Dictionary<int, TableBase> rows = new System.Collections.Generic.Dictionary<int, TableBase>(count);
 		for (int i = 0; i < count; i++)
 		{
 			SkillBaseTable skillBaseTable = new SkillBaseTable();
 			skillBaseTable.Deserialize(stream);
-			dictionary.Add(skillBaseTable.id, skillBaseTable);
+			rows.Add(skillBaseTable.id, skillBaseTable);
 		}
-		return dictionary;
+		return rows;
 	}
 
 	/// <summary>
@@ -90,39 +90,39 @@ public class SkillBaseTable : TableBase
 		{
 			return null;
 		}
-		System.Collections.Generic.Dictionary<object, object> dictionary = (System.Collections.Generic.Dictionary<object, object>)jsonData;
-		System.Collections.Generic.Dictionary<int, TableBase> dictionary2 = new System.Collections.Generic.Dictionary<int, TableBase>(dictionary.Count);
-		foreach (System.Collections.Generic.KeyValuePair<object, object> current in dictionary)
+		System.Collections.Generic.Dictionary<object, object> source = (System.Collections.Generic.Dictionary<object, object>)jsonData;
+		System.Collections.Generic.Dictionary<int, TableBase> rows = new System.Collections.Generic.Dictionary<int, TableBase>(source.Count);
+		foreach (System.Collections.Generic.KeyValuePair<object, object> entry in source)
 		{
 			// Key and value casts sit outside the try, so a wrong key or value type aborts the
 			// whole conversion instead of being logged.
-			int num = (int)current.Key;
-			System.Collections.Generic.List<object> list = (System.Collections.Generic.List<object>)current.Value;
+			int rowId = (int)entry.Key;
+			System.Collections.Generic.List<object> itemRows = (System.Collections.Generic.List<object>)entry.Value;
 			// A row that fails to parse is logged with its id and skipped; the other tables still
 			// load.
 			try
 			{
 				SkillBaseTable skillBaseTable = new SkillBaseTable();
-				skillBaseTable.id = num;
-				skillBaseTable.Items = new System.Collections.Generic.List<SkillBaseTable.stSkillBaseItem>(list.Count);
-				for (int i = 0; i < list.Count; i++)
+				skillBaseTable.id = rowId;
+				skillBaseTable.Items = new System.Collections.Generic.List<SkillBaseTable.stSkillBaseItem>(itemRows.Count);
+				for (int i = 0; i < itemRows.Count; i++)
 				{
 					SkillBaseTable.stSkillBaseItem item = default(SkillBaseTable.stSkillBaseItem);
-					item.Parse((System.Collections.Generic.Dictionary<object, object>)list[i]);
+					item.Parse((System.Collections.Generic.Dictionary<object, object>)itemRows[i]);
 					skillBaseTable.Items.Add(item);
 				}
-				dictionary2.Add(num, skillBaseTable);
+				rows.Add(rowId, skillBaseTable);
 			}
 			catch (Exception ex)
 			{
 				Log.e("解析 SkillBaseTable 表格失败：{0}, {1}", new object[]
 				{
-					num,
+					rowId,
 					ex.StackTrace
 				});
 			}
 		}
-		return dictionary2;
+		return rows;
 	}
 
 	/// <summary>

@@ -44,16 +44,16 @@ public class SkillUpTable : TableBase
     {
         this.stream = stream;
         this.WriteInteger(this.id);
-        int num = (this.data != null) ? this.data.Count : 0;
-        TableBase.WriteVariant(ref this.stream, num);
+        int count = (this.data != null) ? this.data.Count : 0;
+        TableBase.WriteVariant(ref this.stream, count);
         if (this.data != null)
         {
             foreach (var pair in this.data)
             {
                 WriteInteger(pair.Key);
                 var table = pair.Value;
-                int num2 = (table != null) ? table.Count : 0;
-                TableBase.WriteVariant(ref this.stream, num2);
+                int levelCount = (table != null) ? table.Count : 0;
+                TableBase.WriteVariant(ref this.stream, levelCount);
                 foreach (var dataPair in table)
                 {
                     WriteInteger(dataPair.Key);
@@ -67,21 +67,21 @@ public class SkillUpTable : TableBase
     public override void Deserialize(Stream stream)
     {
         this.id = TableBase.ReadInteger(stream);
-        int num = TableBase.ReadVariant(stream);
+        int count = TableBase.ReadVariant(stream);
         if (this.data == null)
         {
-            this.data = new Dictionary<int, Dictionary<int, SkillUpTable.stSkillUpTableItem>>(num);
+            this.data = new Dictionary<int, Dictionary<int, SkillUpTable.stSkillUpTableItem>>(count);
         }
         else
         {
             this.data.Clear();
         }
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < count; i++)
         {
             int key = TableBase.ReadInteger(stream);
-            int num2 = TableBase.ReadVariant(stream);
-            Dictionary<int, SkillUpTable.stSkillUpTableItem> skillupDatas = new Dictionary<int, SkillUpTable.stSkillUpTableItem>(num2);
-            for (int j = 0; j < num2; j++)
+            int levelCount = TableBase.ReadVariant(stream);
+            Dictionary<int, SkillUpTable.stSkillUpTableItem> skillupDatas = new Dictionary<int, SkillUpTable.stSkillUpTableItem>(levelCount);
+            for (int j = 0; j < levelCount; j++)
             {
                 int dataKey = TableBase.ReadInteger(stream);
                 SkillUpTable.stSkillUpTableItem skillUpData = default(SkillUpTable.stSkillUpTableItem);
@@ -95,14 +95,14 @@ public class SkillUpTable : TableBase
     public static Dictionary<int, TableBase> Parser(Stream stream)
     {
         int count = ReadVariant(stream);
-        Dictionary<int, TableBase> dictionary = new Dictionary<int, TableBase>(count);
+        Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(count);
         for (int i = 0; i < count; i++)
         {
             SkillUpTable skillUpTable = new SkillUpTable();
             skillUpTable.Deserialize(stream);
-            dictionary.Add(skillUpTable.id, skillUpTable);
+            rows.Add(skillUpTable.id, skillUpTable);
         }
-        return dictionary;
+        return rows;
     }
 
     /// <summary>
@@ -114,25 +114,25 @@ public class SkillUpTable : TableBase
         {
             return null;
         }
-        Dictionary<object, object> dictionary = (Dictionary<object, object>)jsonData;
-        Dictionary<int, TableBase> dictionary2 = new Dictionary<int, TableBase>(dictionary.Count);
-        foreach (KeyValuePair<object, object> current in dictionary)
+        Dictionary<object, object> source = (Dictionary<object, object>)jsonData;
+        Dictionary<int, TableBase> rows = new Dictionary<int, TableBase>(source.Count);
+        foreach (KeyValuePair<object, object> entry in source)
         {
-            int num = (int)current.Key;
-            Dictionary<object, object> dictionary3 = (Dictionary<object, object>)current.Value;
+            int rowId = (int)entry.Key;
+            Dictionary<object, object> seqRows = (Dictionary<object, object>)entry.Value;
             try
             {
                 SkillUpTable skillUpTable = new SkillUpTable();
-                skillUpTable.id = num;
+                skillUpTable.id = rowId;
                 if (skillUpTable.data == null)
                 {
-                    skillUpTable.data = new Dictionary<int, Dictionary<int, SkillUpTable.stSkillUpTableItem>>(dictionary3.Count);
+                    skillUpTable.data = new Dictionary<int, Dictionary<int, SkillUpTable.stSkillUpTableItem>>(seqRows.Count);
                 }
                 else
                 {
                     skillUpTable.data.Clear();
                 }
-                foreach (KeyValuePair<object, object> dictionaryData in dictionary3)
+                foreach (KeyValuePair<object, object> dictionaryData in seqRows)
                 {
                     int groupID = (int)dictionaryData.Key;
                     Dictionary<object, object> skillUpDict = (Dictionary<object, object>)dictionaryData.Value;
@@ -162,18 +162,18 @@ public class SkillUpTable : TableBase
                     }
                     skillUpTable.data.Add(groupID, skillUpData);
                 }
-                dictionary2.Add(num, skillUpTable);
+                rows.Add(rowId, skillUpTable);
             }
             catch (Exception ex)
             {
                 Log.e("解析 SkillUpTable 表格失败：{0}, {1}", new object[]
                 {
-                    num,
+                    rowId,
                     ex.StackTrace
                 });
             }
         }
-        return dictionary2;
+        return rows;
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]

@@ -36,17 +36,17 @@ public class SnatchGroupTable : TableBase
     {
         this.stream = stream;
         this.WriteInteger(this.id);
-        int num = (this.Groups != null) ? this.Groups.Count : 0;
-        TableBase.WriteVariant(ref stream, num);
-        if (num > 0)
+        int count = (this.Groups != null) ? this.Groups.Count : 0;
+        TableBase.WriteVariant(ref stream, count);
+        if (count > 0)
         {
             foreach (var pair in this.Groups)
             {
                 WriteInteger(pair.Key);
                 var indexDict = pair.Value;
-                int num2 = (indexDict != null) ? indexDict.Count : 0;
-                TableBase.WriteVariant(ref stream, num2);
-                if (num2 > 0)
+                int entryCount = (indexDict != null) ? indexDict.Count : 0;
+                TableBase.WriteVariant(ref stream, entryCount);
+                if (entryCount > 0)
                 {
                     foreach (var iter in indexDict)
                     {
@@ -63,7 +63,7 @@ public class SnatchGroupTable : TableBase
     public override void Deserialize(Stream stream)
     {
         this.id = TableBase.ReadInteger(stream);
-        int num = TableBase.ReadVariant(stream);
+        int count = TableBase.ReadVariant(stream);
         if (this.Groups == null)
         {
             this.Groups = new Dictionary<int, System.Collections.Generic.Dictionary<int, int>>();
@@ -72,25 +72,25 @@ public class SnatchGroupTable : TableBase
         {
             this.Groups.Clear();
         }
-        if (num > 0)
+        if (count > 0)
         {
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < count; i++)
             {
-                int key0 = TableBase.ReadInteger(stream);
-                int num2 = TableBase.ReadVariant(stream);
-                var array = new Dictionary<int, int>(num2);
-                if (num2 > 0)
+                int groupKey = TableBase.ReadInteger(stream);
+                int entryCount = TableBase.ReadVariant(stream);
+                var group = new Dictionary<int, int>(entryCount);
+                if (entryCount > 0)
                 {
-                    for (int j = 0; j < num2; j++)
+                    for (int j = 0; j < entryCount; j++)
                     {
-                        int key1 = TableBase.ReadInteger(stream);
+                        int entryKey = TableBase.ReadInteger(stream);
                         int value = TableBase.ReadInteger(stream);
                         // A repeated key inside one group throws, aborting the read of the rest of
                         // the stream.
-                        array.Add(key1, value);
+                        group.Add(entryKey, value);
                     }
                 }
-                this.Groups.Add(key0, array);
+                this.Groups.Add(groupKey, group);
             }
         }
     }
@@ -98,14 +98,14 @@ public class SnatchGroupTable : TableBase
     public static Dictionary<int, TableBase> Parser(Stream stream)
 	{
 		int count = TableBase.ReadVariant(stream);
-		System.Collections.Generic.Dictionary<int, TableBase> dictionary = new System.Collections.Generic.Dictionary<int, TableBase>(count);
+		System.Collections.Generic.Dictionary<int, TableBase> rows = new System.Collections.Generic.Dictionary<int, TableBase>(count);
 		for (int i = 0; i < count; i++)
 		{
 			SnatchGroupTable snatchGroupTable = new SnatchGroupTable();
 			snatchGroupTable.Deserialize(stream);
-			dictionary.Add(snatchGroupTable.id, snatchGroupTable);
+			rows.Add(snatchGroupTable.id, snatchGroupTable);
 		}
-		return dictionary;
+		return rows;
 	}
 
 	/// <summary>
@@ -118,42 +118,42 @@ public class SnatchGroupTable : TableBase
 		{
 			return null;
 		}
-		System.Collections.Generic.Dictionary<object, object> dictionary = (System.Collections.Generic.Dictionary<object, object>)jsonData;
-		System.Collections.Generic.Dictionary<int, TableBase> dictionary2 = new System.Collections.Generic.Dictionary<int, TableBase>(dictionary.Count);
-		foreach (System.Collections.Generic.KeyValuePair<object, object> current in dictionary)
+		System.Collections.Generic.Dictionary<object, object> source = (System.Collections.Generic.Dictionary<object, object>)jsonData;
+		System.Collections.Generic.Dictionary<int, TableBase> rows = new System.Collections.Generic.Dictionary<int, TableBase>(source.Count);
+		foreach (System.Collections.Generic.KeyValuePair<object, object> entry in source)
 		{
-			int num = (int)current.Key;
-			System.Collections.Generic.Dictionary<object, object> dictionary3 = (System.Collections.Generic.Dictionary<object, object>)current.Value;
+			int rowId = (int)entry.Key;
+			System.Collections.Generic.Dictionary<object, object> groups = (System.Collections.Generic.Dictionary<object, object>)entry.Value;
 			try
 			{
 				SnatchGroupTable snatchGroupTable = new SnatchGroupTable();
-				snatchGroupTable.id = num;
-				snatchGroupTable.Groups = new System.Collections.Generic.Dictionary<int, Dictionary<int, int>>(dictionary3.Count);
-				foreach (System.Collections.Generic.KeyValuePair<object, object> current2 in dictionary3)
+				snatchGroupTable.id = rowId;
+				snatchGroupTable.Groups = new System.Collections.Generic.Dictionary<int, Dictionary<int, int>>(groups.Count);
+				foreach (System.Collections.Generic.KeyValuePair<object, object> groupEntry in groups)
 				{
-					int key = (int)current2.Key;
-					System.Collections.Generic.Dictionary<object, object> dictionary4 = (System.Collections.Generic.Dictionary<object, object>)current2.Value;
-					System.Collections.Generic.Dictionary<int, int> dictionary5 = new System.Collections.Generic.Dictionary<int, int>(dictionary4.Count);
-					foreach (System.Collections.Generic.KeyValuePair<object, object> current3 in dictionary4)
+					int key = (int)groupEntry.Key;
+					System.Collections.Generic.Dictionary<object, object> groupSource = (System.Collections.Generic.Dictionary<object, object>)groupEntry.Value;
+					System.Collections.Generic.Dictionary<int, int> group = new System.Collections.Generic.Dictionary<int, int>(groupSource.Count);
+					foreach (System.Collections.Generic.KeyValuePair<object, object> itemEntry in groupSource)
 					{
-						int key2 = (int)current3.Key;
-						System.Collections.Generic.Dictionary<object, object> dictionary6 = (System.Collections.Generic.Dictionary<object, object>)current3.Value;
-						int value = (int)dictionary6["id"];
-						dictionary5.Add(key2, value);
+						int itemKey = (int)itemEntry.Key;
+						System.Collections.Generic.Dictionary<object, object> itemFields = (System.Collections.Generic.Dictionary<object, object>)itemEntry.Value;
+						int value = (int)itemFields["id"];
+						group.Add(itemKey, value);
 					}
-					snatchGroupTable.Groups.Add(key, dictionary5);
+					snatchGroupTable.Groups.Add(key, group);
 				}
-				dictionary2.Add(num, snatchGroupTable);
+				rows.Add(rowId, snatchGroupTable);
 			}
 			catch (Exception ex)
 			{
 				Log.e("解析 SnatchGroupTable 表格失败：{0}, {1}", new object[]
 				{
-					num,
+					rowId,
 					ex.StackTrace
 				});
 			}
 		}
-		return dictionary2;
+		return rows;
 	}
 }

@@ -34,9 +34,9 @@ public class SnatchItemTable : TableBase
 	{
 		this.stream = stream;
 		this.WriteInteger(this.id);
-		int num = (this.items != null) ? this.items.Count : 0;
-		TableBase.WriteVariant(ref stream, num);
-		for (int i = 0; i < num; i++)
+		int count = (this.items != null) ? this.items.Count : 0;
+		TableBase.WriteVariant(ref stream, count);
+		for (int i = 0; i < count; i++)
 		{
 			SnatchItemTable.stSnatchItem stSnatchItem = this.items[i];
 			this.WriteInteger(stSnatchItem.ItemID);
@@ -49,16 +49,16 @@ public class SnatchItemTable : TableBase
 	public override void Deserialize(Stream stream)
 	{
 		this.id = TableBase.ReadInteger(stream);
-		int num = TableBase.ReadVariant(stream);
+		int count = TableBase.ReadVariant(stream);
 		if (this.items == null)
 		{
-			this.items = new System.Collections.Generic.List<SnatchItemTable.stSnatchItem>(num);
+			this.items = new System.Collections.Generic.List<SnatchItemTable.stSnatchItem>(count);
 		}
 		else
 		{
 			this.items.Clear();
 		}
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < count; i++)
 		{
 			SnatchItemTable.stSnatchItem item = default(SnatchItemTable.stSnatchItem);
 			item.ItemID = TableBase.ReadInteger(stream);
@@ -72,14 +72,14 @@ public class SnatchItemTable : TableBase
 	public static System.Collections.Generic.Dictionary<int, TableBase> Parser(Stream stream)
 	{
 		int count = TableBase.ReadVariant(stream);
-		System.Collections.Generic.Dictionary<int, TableBase> dictionary = new System.Collections.Generic.Dictionary<int, TableBase>(count);
+		System.Collections.Generic.Dictionary<int, TableBase> rows = new System.Collections.Generic.Dictionary<int, TableBase>(count);
 		for (int i = 0; i < count; i++)
 		{
 			SnatchItemTable snatchItemTable = new SnatchItemTable();
 			snatchItemTable.Deserialize(stream);
-			dictionary.Add(snatchItemTable.id, snatchItemTable);
+			rows.Add(snatchItemTable.id, snatchItemTable);
 		}
-		return dictionary;
+		return rows;
 	}
 
 	/// <summary>
@@ -92,20 +92,20 @@ public class SnatchItemTable : TableBase
 		{
 			return null;
 		}
-		System.Collections.Generic.Dictionary<object, object> dictionary = (System.Collections.Generic.Dictionary<object, object>)jsonData;
-		System.Collections.Generic.Dictionary<int, TableBase> dictionary2 = new System.Collections.Generic.Dictionary<int, TableBase>(dictionary.Count);
-		foreach (System.Collections.Generic.KeyValuePair<object, object> current in dictionary)
+		System.Collections.Generic.Dictionary<object, object> source = (System.Collections.Generic.Dictionary<object, object>)jsonData;
+		System.Collections.Generic.Dictionary<int, TableBase> rows = new System.Collections.Generic.Dictionary<int, TableBase>(source.Count);
+		foreach (System.Collections.Generic.KeyValuePair<object, object> entry in source)
 		{
-			int num = (int)current.Key;
-			System.Collections.Generic.List<object> list = (System.Collections.Generic.List<object>)current.Value;
+			int rowId = (int)entry.Key;
+			System.Collections.Generic.List<object> itemRows = (System.Collections.Generic.List<object>)entry.Value;
 			try
 			{
 				SnatchItemTable snatchItemTable = new SnatchItemTable();
-				snatchItemTable.id = num;
-				snatchItemTable.items = new System.Collections.Generic.List<SnatchItemTable.stSnatchItem>(list.Count);
-				for (int i = 0; i < list.Count; i++)
+				snatchItemTable.id = rowId;
+				snatchItemTable.items = new System.Collections.Generic.List<SnatchItemTable.stSnatchItem>(itemRows.Count);
+				for (int i = 0; i < itemRows.Count; i++)
 				{
-					Dictionary<object, object> itemDict = (Dictionary<object, object>)list[i];
+					Dictionary<object, object> itemDict = (Dictionary<object, object>)itemRows[i];
 					SnatchItemTable.stSnatchItem item = default(SnatchItemTable.stSnatchItem);
 					item.ItemID = (int)itemDict["ItemID"];
 					item.ItemNum = (int)itemDict["ItemNum"];
@@ -113,18 +113,18 @@ public class SnatchItemTable : TableBase
 					item.Rate = (int)itemDict["Rate"];
 					snatchItemTable.items.Add(item);
 				}
-				dictionary2.Add(num, snatchItemTable);
+				rows.Add(rowId, snatchItemTable);
 			}
 			catch (Exception ex)
 			{
 				Log.e("解析 SnatchItemTable 表格失败：{0}, {1}", new object[]
 				{
-					num,
+					rowId,
 					ex.StackTrace
 				});
 			}
 		}
-		return dictionary2;
+		return rows;
 	}
 
 	[StructLayout(LayoutKind.Sequential, Size = 1)]

@@ -47,14 +47,14 @@ public class SnatchTreasureRateTable : TableBase
 	public static System.Collections.Generic.Dictionary<int, TableBase> Parser(Stream stream)
 	{
 		int count = TableBase.ReadVariant(stream);
-		System.Collections.Generic.Dictionary<int, TableBase> dictionary = new System.Collections.Generic.Dictionary<int, TableBase>(count);
+		System.Collections.Generic.Dictionary<int, TableBase> rows = new System.Collections.Generic.Dictionary<int, TableBase>(count);
 		for (int i = 0; i < count; i++)
 		{
 			SnatchTreasureRateTable snatchTreasureRateTable = new SnatchTreasureRateTable();
 			snatchTreasureRateTable.Deserialize(stream);
-			dictionary.Add(snatchTreasureRateTable.id, snatchTreasureRateTable);
+			rows.Add(snatchTreasureRateTable.id, snatchTreasureRateTable);
 		}
-		return dictionary;
+		return rows;
 	}
 
 	/// <summary>
@@ -66,29 +66,29 @@ public class SnatchTreasureRateTable : TableBase
 		{
 			return null;
 		}
-		System.Collections.Generic.Dictionary<object, object> dictionary = (System.Collections.Generic.Dictionary<object, object>)jsonData;
-		System.Collections.Generic.Dictionary<int, TableBase> dictionary2 = new System.Collections.Generic.Dictionary<int, TableBase>(dictionary.Count);
-		foreach (System.Collections.Generic.KeyValuePair<object, object> current in dictionary)
+		System.Collections.Generic.Dictionary<object, object> source = (System.Collections.Generic.Dictionary<object, object>)jsonData;
+		System.Collections.Generic.Dictionary<int, TableBase> rows = new System.Collections.Generic.Dictionary<int, TableBase>(source.Count);
+		foreach (System.Collections.Generic.KeyValuePair<object, object> entry in source)
 		{
-			int num = (int)current.Key;
-			System.Collections.Generic.Dictionary<object, object> dictionary3 = (System.Collections.Generic.Dictionary<object, object>)current.Value;
+			int rowId = (int)entry.Key;
+			System.Collections.Generic.Dictionary<object, object> fields = (System.Collections.Generic.Dictionary<object, object>)entry.Value;
 			try
 			{
 				SnatchTreasureRateTable snatchTreasureRateTable = new SnatchTreasureRateTable();
-				snatchTreasureRateTable.id = num;
-				snatchTreasureRateTable.AddLuckyVal = (int)dictionary3["AddLuckyVal"];
-				snatchTreasureRateTable.Rate = (int)dictionary3["Rate"];
-				dictionary2.Add(num, snatchTreasureRateTable);
+				snatchTreasureRateTable.id = rowId;
+				snatchTreasureRateTable.AddLuckyVal = (int)fields["AddLuckyVal"];
+				snatchTreasureRateTable.Rate = (int)fields["Rate"];
+				rows.Add(rowId, snatchTreasureRateTable);
 			}
 			catch (Exception ex)
 			{
 				Log.e("解析 SnatchTreasureRateTable 表格失败：{0}, {1}", new object[]
 				{
-					num,
+					rowId,
 					ex.StackTrace
 				});
 			}
 		}
-		return dictionary2;
+		return rows;
 	}
 }
