@@ -149,12 +149,12 @@ public partial class PlayerActor
 				// Skill slot 3 counts toward combat power only for role marks above A. Each
 				// unlocked skill adds its table factor (keys 101 to 104) times the skill level.
 				if(!EnumInfo.PlayerActorRoleMarkInfo.GreaterThanA(RoleMarkStr) && i == 3) continue;
-				SInt s = 0;
+				SInt factor = 0;
 				// SkillInSeq order is used here, so i refers to a sequence slot and not to a
 				// Skills index.
-				if (fightPowerFormulaTable.data.TryGetValue(100 + (i + 1), out s) && GetSkill(i) != null && IsSkillUnLocked(i))
+				if (fightPowerFormulaTable.data.TryGetValue(100 + (i + 1), out factor) && GetSkill(i) != null && IsSkillUnLocked(i))
 				{
-					retVal += s * GetSkill(i).Level;
+					retVal += factor * GetSkill(i).Level;
 				}
 			}
 		}
@@ -404,11 +404,11 @@ public partial class PlayerActor
 		SkillUpTable data = DataTableMgr.Instance.GetSkillUpTable(RoleMark);
 		if (data != null)
 		{
-			Dictionary<int, SkillUpTable.stSkillUpTableItem> t;
-			SkillUpTable.stSkillUpTableItem s;
-			if (data.data.TryGetValue(seq, out t) && t.TryGetValue(targetLvl, out s))
+			Dictionary<int, SkillUpTable.stSkillUpTableItem> levelRows;
+			SkillUpTable.stSkillUpTableItem levelRow;
+			if (data.data.TryGetValue(seq, out levelRows) && levelRows.TryGetValue(targetLvl, out levelRow))
 			{
-				int fellowLevel = (int)s.FellowLevel;
+				int fellowLevel = levelRow.FellowLevel;
 				if (fellowLevel <= Level) // 满足需求
 				{
 					return false;
