@@ -4915,8 +4915,7 @@ public class LocalPlayerInfoData
         get {
             if(PlayerPrefs.GetInt("SignFlag") == 1) {
                 DateTime openData = SignIn.OpenData;
-                bool a = openData.Ticks < TimeSync.LocalDateTime.Ticks;
-                return a;
+                return openData.Ticks < TimeSync.LocalDateTime.Ticks;
             } else {
                 return false;
             }
