@@ -64,11 +64,11 @@ public class LogicBattleFighterStartInfo {
 		if (json == null || json.IsArray == false || json.Count < 1) {
 			return null;
 		}
-		List<LogicBattleFighterStartInfo> list = new List<LogicBattleFighterStartInfo>(json.Count);
+		List<LogicBattleFighterStartInfo> fighters = new List<LogicBattleFighterStartInfo>(json.Count);
 		for (int i = 0; i < json.Count; ++i) {
-			list.Add(new LogicBattleFighterStartInfo(json[i]));
+			fighters.Add(new LogicBattleFighterStartInfo(json[i]));
 		}
-		return list;
+		return fighters;
 	}
 }
 
@@ -393,7 +393,7 @@ public class LogicBattleStartInfo {
 		if (this.overrideLeftFighters != null) {
 			return this.overrideLeftFighters;
 		}
-		List<LogicBattleFighterStartInfo> list = new List<LogicBattleFighterStartInfo>();
+		List<LogicBattleFighterStartInfo> fighters = new List<LogicBattleFighterStartInfo>();
 		// This reads GameMgr.Instance without a null check, unlike the default constructor.
 		if (GameMgr.Instance.LocalPlayerInfo != null && GameMgr.Instance.LocalPlayerInfo.FightTeamData.CurrentActiveTeamPrefab != null) {
 			TeamMember[] teams = GameMgr.Instance.LocalPlayerInfo.FightTeamData.CurrentActiveTeamPrefab.TeamActors;
@@ -403,7 +403,7 @@ public class LogicBattleStartInfo {
 				}
                 LogicBattleFighterStartInfo fighterStartInfo = new LogicBattleFighterStartInfo(teams [i].Actor);
                 fighterStartInfo.isCaptain = teams[i].IsCaptain;
-				list.Add(fighterStartInfo);
+				fighters.Add(fighterStartInfo);
 			}
 		}
         if (this.IsDungeonPassed == false || LogicBattle.global_force_unpassed_dungeon_by_external) {
@@ -423,21 +423,21 @@ public class LogicBattleStartInfo {
                             // for its wave. The wave is its outer array index.
                             fighterStartInfo.isCaptain = leftActors[i][j].NPCID > 0 && leftActors[i][j].NPCID == dungeonItem.LeftMonsterCaptain(i);
                             fighterStartInfo.wave = i;
-                            list.Add(fighterStartInfo);
+                            fighters.Add(fighterStartInfo);
                         }
                     }
                 }
             }
         }
 
-		return list;
+		return fighters;
 	}
 
 	public List<LogicBattleFighterStartInfo> GetRightStartFighters() {
 		if (this.overrideRightFighters != null) {
 			return this.overrideRightFighters;
 		}
-		List<LogicBattleFighterStartInfo> list = new List<LogicBattleFighterStartInfo>();
+		List<LogicBattleFighterStartInfo> fighters = new List<LogicBattleFighterStartInfo>();
 		if (dungeonItem != null) {
 			PlayerActor[][] rightActors = dungeonItem.GetRightMonsters(dungeonItem.Type);
 			if (rightActors != null) {
@@ -455,12 +455,12 @@ public class LogicBattleStartInfo {
                         // dungeon's value, including during ToJson.
                         this.rightForce = dungeonItem.RightMonsterForce;
                         fighterStartInfo.wave = i;
-                        list.Add(fighterStartInfo);
+                        fighters.Add(fighterStartInfo);
                     }
 				}
 			}
 		}
-		return list;
+		return fighters;
 	}
 		
 	/// <summary>
