@@ -76,13 +76,13 @@ public class RelicFightMgr
         }
         // Seconds since Monday 00:00, in the range 0 to 604799. Dividing the ticks by 10000000
         // turns 100-ns ticks into whole seconds and drops any fraction.
-        return (int)((dayOfweek - 1) * 24 * 3600 + dt.TimeOfDay.Ticks / 10000000);
+        return (int)((dayOfweek - 1) * 24 * OneHourSeconds + dt.TimeOfDay.Ticks / TimeSpan.TicksPerSecond);
     }
     public static int GetWeekTimeSeconds(int weekday, int hour = 0, int minute = 0, int second = 0)
     {
         // weekday runs from 1 (Monday) to 7 (Sunday). For example (3, 20, 0, 0) gives 2*86400 +
         // 72000 = 244800. Nothing checks the range, so hour 24 rolls into the next day.
-        return (weekday - 1) * 3600 * 24 + hour * 3600 + minute * 60 + second;
+        return (weekday - 1) * OneHourSeconds * 24 + hour * OneHourSeconds + minute * MinuteSeconds + second;
     }
     public static int GetWeekTimeSeconds(int weekday, string strDayTime)
     {
@@ -105,13 +105,13 @@ public class RelicFightMgr
             // When the next stage falls in the following week, a week is added.
             int SurplusSeconds = GetWeekTimeSeconds(NextStageInfo.day, NextStageInfo.begin_time) - GetWeekTimeSeconds(LateLocalTime);
             if (SurplusSeconds < 0)
-                SurplusSeconds += 7 * 24 * 3600;
+                SurplusSeconds += 7 * 24 * OneHourSeconds;
             string _Minutes = string.Empty;
             string _Seconds = string.Empty;
             // The countdown only shows while no stage is running.
             if (CurrentStageInfo == null)
             {
-                if (SurplusSeconds <= 3600)
+                if (SurplusSeconds <= OneHourSeconds)
                 {
                     // Values under one hour are zero-padded as MM:SS. For example 605 seconds
                     // gives "10:05".
@@ -133,12 +133,12 @@ public class RelicFightMgr
                     }
                     return _Minutes + ":" + _Seconds;
                 }
-                else if (SurplusSeconds > 3600 && SurplusSeconds <= 86400)
+                else if (SurplusSeconds > OneHourSeconds && SurplusSeconds <= 86400)
                 {
                     
                     // Between one hour and one day the format is H:M:S without padding. For
                     // example 3725 gives "1:2:5".
-                    return SurplusSeconds / 3600 + ":" + SurplusSeconds % 3600 / 60 + ":" + SurplusSeconds % 60;
+                    return SurplusSeconds / OneHourSeconds + ":" + SurplusSeconds % OneHourSeconds / MinuteSeconds + ":" + SurplusSeconds % MinuteSeconds;
                 }
                 return string.Empty;
             }
@@ -706,7 +706,7 @@ public class RelicFightMgr
 					DateTime reBornTime = DateTimeUtil.fromUTP(MyPlayerInfo.reborn_time);
 					// Remaining seconds until rebirth, truncated. A past or current rebirth time
 					// sets nothing.
-					int diffSeconds = (int)(reBornTime.Subtract(LateLocalTime).Ticks/10000000);
+					int diffSeconds = (int)(reBornTime.Subtract(LateLocalTime).Ticks/TimeSpan.TicksPerSecond);
 					if(diffSeconds > 0)
 					{
 						// Stored on the unscaledTime clock, so callers compare it against
@@ -1334,12 +1334,12 @@ public class RelicFightMgr
                 // 20:00 row gives next Monday.
                 if (beginSeconds <= currentSeconds)//下一周
                 {
-                    beginSeconds += 7 * 24 * 3600;
+                    beginSeconds += 7 * 24 * OneHourSeconds;
                 }
                 int lastBeginSeconds = GetWeekTimeSeconds(lastSetting.day, lastSetting.begin_time);
                 if (lastBeginSeconds <= currentSeconds)//某一时间点已经胜利过，找下一个保证下一个距离比之前的近
                 {
-                    lastBeginSeconds += 7 * 24 * 3600;
+                    lastBeginSeconds += 7 * 24 * OneHourSeconds;
                 }
                 if (beginSeconds < lastBeginSeconds)
                 {
