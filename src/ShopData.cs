@@ -479,7 +479,7 @@ public class ShopData
             {
                 // Stored so RequestShopList can skip refetching until this moment passes.
                 mNextRefreshTime = refreshTime;
-                return refreshTime.Ticks / 10000000 + 1;
+                return refreshTime.Ticks / TimeSpan.TicksPerSecond + 1;
             }
         }
 
@@ -492,7 +492,7 @@ public class ShopData
         }
 
         mNextRefreshTime = nextRefreshTime;
-        return nextRefreshTime.Ticks / 10000000 + 1;
+        return nextRefreshTime.Ticks / TimeSpan.TicksPerSecond + 1;
     }
     //得到最近一次刷新时间（秒）
     public long GetLastRefreshTime(int shopType)
@@ -519,7 +519,7 @@ public class ShopData
             {
                 // Before the first hour today, this still returns the current time, because no
                 // hour earlier today has passed.
-                return relaxRefreshTime.Ticks / 10000000 + 1;
+                return relaxRefreshTime.Ticks / TimeSpan.TicksPerSecond + 1;
             }
         }
 
@@ -531,7 +531,7 @@ public class ShopData
             lastRefreshTime = lastRefreshTime.AddHours(lastHour);
         }
 
-        return lastRefreshTime.Ticks / 10000000 + 1;
+        return lastRefreshTime.Ticks / TimeSpan.TicksPerSecond + 1;
     }
 
     private int mCurrentSellShopType;      //当前购买的商店类型
