@@ -39,13 +39,13 @@ public class RelicFightMgr
 	}
     public static int GetTimeOfDayFromString(string str)
     {
-        int seconds = 0;
-        if (int.TryParse(str, out seconds))
+        int hhmm = 0;
+        if (int.TryParse(str, out hhmm))
         {
             // Config times are "HHMM" integers, so hundreds are hours and the last two digits are
             // minutes. For example "1930" gives 19*3600 + 30*60 = 70200 seconds. Input that does
             // not parse gives 0, which means midnight.
-            return (seconds / MaxHour) * OneHourSeconds + (seconds % 100) * MinuteSeconds;
+            return (hhmm / MaxHour) * OneHourSeconds + (hhmm % MaxHour) * MinuteSeconds;
         }
         return 0;
     }
@@ -89,7 +89,7 @@ public class RelicFightMgr
         // int.Parse throws on text that is not a number, unlike GetTimeOfDayFromString, which
         // returns 0.
         int dayTimeValue = int.Parse(strDayTime);
-        return GetWeekTimeSeconds(weekday, dayTimeValue / 100, dayTimeValue % 100, 0);
+        return GetWeekTimeSeconds(weekday, dayTimeValue / MaxHour, dayTimeValue % MaxHour, 0);
     }
 
     public string FinalOneHour
@@ -115,21 +115,21 @@ public class RelicFightMgr
                 {
                     // Values under one hour are zero-padded as MM:SS. For example 605 seconds
                     // gives "10:05".
-                    if (SurplusSeconds / 60 <= 9)
+                    if (SurplusSeconds / MinuteSeconds <= 9)
                     {
-                        _Minutes = "0" + SurplusSeconds / 60;
+                        _Minutes = "0" + SurplusSeconds / MinuteSeconds;
                     }
                     else{
-                        _Minutes = (SurplusSeconds / 60)+ string.Empty;
+                        _Minutes = (SurplusSeconds / MinuteSeconds)+ string.Empty;
                     }
 
-                    if (SurplusSeconds % 60 <= 9)
+                    if (SurplusSeconds % MinuteSeconds <= 9)
                     {
-                        _Seconds = "0" + SurplusSeconds % 60;
+                        _Seconds = "0" + SurplusSeconds % MinuteSeconds;
                     }
                     else
                     {
-                        _Seconds = (SurplusSeconds % 60)+ string.Empty;
+                        _Seconds = (SurplusSeconds % MinuteSeconds)+ string.Empty;
                     }
                     return _Minutes + ":" + _Seconds;
                 }
@@ -341,7 +341,7 @@ public class RelicFightMgr
                 DateTime currentLocalStart = currentLocal.Subtract(currentLocal.TimeOfDay);
                 // For example begin "2000" with ready 10 and battle 30 ends at 20:00 + 40min,
                 // which is 20:40.
-                return currentLocalStart.AddSeconds(GetTimeOfDayFromString(CurrentStageInfo.begin_time) + CurrentStageInfo.battle_time * 60 + CurrentStageInfo.ready_time * 60);
+                return currentLocalStart.AddSeconds(GetTimeOfDayFromString(CurrentStageInfo.begin_time) + CurrentStageInfo.battle_time * MinuteSeconds + CurrentStageInfo.ready_time * MinuteSeconds);
             }
             
         }
@@ -361,7 +361,7 @@ public class RelicFightMgr
                 DateTime currentLocal = LateLocalTime;
                 DateTime currentLocalStart = currentLocal.Subtract(currentLocal.TimeOfDay);
                 // End of the ready phase, which is the stage begin plus ready_time minutes.
-                return currentLocalStart.AddSeconds(GetTimeOfDayFromString(CurrentStageInfo.begin_time) + CurrentStageInfo.ready_time * 60);
+                return currentLocalStart.AddSeconds(GetTimeOfDayFromString(CurrentStageInfo.begin_time) + CurrentStageInfo.ready_time * MinuteSeconds);
             }
         }
     }
@@ -1129,7 +1129,7 @@ public class RelicFightMgr
             int tmpSeconds = 0;
            
 
-            tmpSeconds = beginSeconds + settingInfo.ready_time * 60 + settingInfo.battle_time * 60;
+            tmpSeconds = beginSeconds + settingInfo.ready_time * MinuteSeconds + settingInfo.battle_time * MinuteSeconds;
             if (tmpSeconds > end)
             {
                 end = tmpSeconds;
@@ -1164,7 +1164,7 @@ public class RelicFightMgr
             //星期开始的时间
             int beginSeconds = GetWeekTimeSeconds(settingInfo.day, settingInfo.begin_time);
             int tmpSeconds = 0;
-            tmpSeconds = beginSeconds+ settingInfo.ready_time * 60;//第一阶段的准备阶段
+            tmpSeconds = beginSeconds+ settingInfo.ready_time * MinuteSeconds;//第一阶段的准备阶段
             // True during the ready window of any stage: [begin, begin + ready).
             if (currentSeconds >= beginSeconds && currentSeconds < tmpSeconds)
             {
@@ -1193,7 +1193,7 @@ public class RelicFightMgr
                 var settingInfo = Ls[i + 1] as WarSettingTable;
                 int beginSeconds = GetWeekTimeSeconds(settingInfo.day, settingInfo.begin_time);
                 int tmpSeconds = 0;
-                tmpSeconds = beginSeconds + settingInfo.battle_time * 60 + settingInfo.ready_time * 60;//最后一场战斗结束时间
+                tmpSeconds = beginSeconds + settingInfo.battle_time * MinuteSeconds + settingInfo.ready_time * MinuteSeconds;//最后一场战斗结束时间
 
                 // Ended means from the last stage's end to Sunday 24:00, which is 604800 seconds,
                 // the end of the week.
@@ -1266,8 +1266,8 @@ public class RelicFightMgr
                 //星期开始的时间
                 int beginSeconds = GetWeekTimeSeconds(settingInfo.day, settingInfo.begin_time);
                 int tmpSeconds = 0;
-                tmpSeconds = beginSeconds + settingInfo.battle_time * 60 +
-                             settingInfo.ready_time*60;
+                tmpSeconds = beginSeconds + settingInfo.battle_time * MinuteSeconds +
+                             settingInfo.ready_time*MinuteSeconds;
                 // The first row whose [begin, begin + ready + battle) window contains now wins.
                 // Rows that overlap resolve by dictionary order.
                 if ( currentSeconds>= beginSeconds && currentSeconds < tmpSeconds) {
