@@ -4798,7 +4798,7 @@ public class LocalPlayerInfoData
                 DateTime serverTime = TimeSync.LocalDateTime;
                 long serverTimestamp = DateTimeUtil.toUTP(serverTime);
                 long diff = serverTimestamp - timeT;
-                if(diff >= 28800 * 2)  //16小时
+                if(diff >= eightHour * 2)  //16小时
                 {
                     return true;
                 } else {
@@ -4849,12 +4849,12 @@ public class LocalPlayerInfoData
             return true;
         }
         long diff = (int)(TimeSync.ServerTimeSeconds - mLeaveGuildTime) - 60; //此处请求自动延迟1分钟
-        if(diff >= 28800) {
+        if(diff >= eightHour) {
             return true;
         }
         string mess = "8" + KeywordsMgr.T("MSG_HOUR");
         if(diff > 0) {
-            mess = DateTimeUtil.convertSeconds2TimeStr(28800 - (int)diff);
+            mess = DateTimeUtil.convertSeconds2TimeStr(eightHour - (int)diff);
         }
         UIManager.Instance.MessagePopUp(string.Format(KeywordsMgr.T("MSG_GUILD_EXIT_BEFORE_ENTER_LEFT_TIME"), mess));
         return false;
