@@ -139,7 +139,7 @@ public class MailData
     {
         get
         {
-            return this.mMailList.Count >= 50;
+            return this.mMailList.Count >= MaxMailNum;
         }
     }
 
