@@ -2395,9 +2395,9 @@ public class LocalPlayerInfoData
 
     //NOTICE:不一定是强制处理，不同证书情况下需要对接服务端流水
     private void OnRequestExchargeAppStore(JSONObject response) {
-        int c = (int)response[0].n;
+        int result = (int)response[0].n;
         
-        if (c == 0)
+        if (result == 0)
         {
             string extension = response[1].ToString();
             Log.w("extension:{0}", extension);
@@ -2442,7 +2442,7 @@ public class LocalPlayerInfoData
         }
         else
         {
-            UIManager.Instance.DealServerErrorMessage((int)c);
+            UIManager.Instance.DealServerErrorMessage(result);
         }
     }
 
@@ -2452,9 +2452,9 @@ public class LocalPlayerInfoData
     }
 
     private void OnRequestExchargeAndroid(JSONObject response) {
-        int c = (int)response[0].n;
-        if (c != 0){
-            UIManager.Instance.DealServerErrorMessage((int)c);
+        int result = (int)response[0].n;
+        if (result != 0){
+            UIManager.Instance.DealServerErrorMessage(result);
         }
     }
 
@@ -2696,9 +2696,9 @@ public class LocalPlayerInfoData
     // 获取额外VIP经验
     private void ExtraVipExpSync(JSONObject response) {
         Log.d("ExtraVipExpSync" + response.Print(false));
-        int c = (int)response[0].n;
+        int result = (int)response[0].n;
         var data = response[1];
-        if(c == 0) {
+        if(result == 0) {
             VIPLv = (ushort)data[0].n;
         }
     }
@@ -2715,10 +2715,10 @@ public class LocalPlayerInfoData
 
     // SDK充值后调用
     private void SDKPayedSync(JSONObject response) {
-        int c = (int)response[0].n;
+        int result = (int)response[0].n;
         var data = response[1];
 
-        if(c == 0) {
+        if(result == 0) {
             //通过弹出框弹出达到充值显示的功能
             LocalPlayerInfoData localPlayerInfo = GameMgr.Instance.LocalPlayerInfo;
             int originalCredit = localPlayerInfo.Credit;
@@ -2749,7 +2749,7 @@ public class LocalPlayerInfoData
         } else {
             UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_VIP_RECHARGE_FAIL"));
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)EGameEvent.EGameEvent_VIPPayed, c));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)EGameEvent.EGameEvent_VIPPayed, result));
     }
 
     /// <summary>
@@ -4195,8 +4195,8 @@ public class LocalPlayerInfoData
     private void OnRequestStaminaStatus(JSONObject response) {
         mbRequestingStaminaStatus = false;
 
-        int c = (int)response[0].n;
-        if(c == 0) {
+        int result = (int)response[0].n;
+        if(result == 0) {
             var data = response[1];
 
             int stamina = (int)data[0][1].n;
@@ -4231,8 +4231,8 @@ public class LocalPlayerInfoData
     /// <param name="response"></param>
     private void OnRequestSendGiftCode(JSONObject response) {
         mbRequesting = false;
-        int c = (int)response[0].n;
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)EGameEvent.GameEvent_GiftInfo, c));
+        int result = (int)response[0].n;
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)EGameEvent.GameEvent_GiftInfo, result));
     }
 
     /// <summary>
@@ -4253,8 +4253,8 @@ public class LocalPlayerInfoData
 
     private void OnRequestChangeNickName(JSONObject response) {
         mbRequesting = false;
-        int c = (int)response[0].n;
-        if(c == 0) {
+        int result = (int)response[0].n;
+        if(result == 0) {
             if(response[1].type == JSONObject.Type.NUMBER || response[1].type == JSONObject.Type.LONG) {
                 Credit = response[1].i;
             }
@@ -4262,7 +4262,7 @@ public class LocalPlayerInfoData
             mChangeNameNum++;
             //E_T_LOG_ROLE_TYPE 角色事件类型 里面有改名的类型需要发送oss
             GameMgr.Instance.updateRoleInfo(updateRoleDataType.ROLE_CHANGE_NAME, string.Empty);
-        } else if(c == (int)SendGiftReturnCode.SEND_GIFT__RETURN_CODE_ROLE_NAME_HAS_EXIST) {
+        } else if(result == (int)SendGiftReturnCode.SEND_GIFT__RETURN_CODE_ROLE_NAME_HAS_EXIST) {
             UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_PLAYERINFO_REPEATED_NAME"));
         }
     }
@@ -4278,12 +4278,12 @@ public class LocalPlayerInfoData
 
     private void OnRequestCreateNickName(JSONObject response) {
         mbRequesting = false;
-        int c = (int)response[0].n;
-        if(c == 0) {
+        int result = (int)response[0].n;
+        if(result == 0) {
             GameMgr.Instance.updateRoleInfo(updateRoleDataType.ROLE_CHANGE_NAME, string.Empty);
             EventMgr.Instance.DispatchEvent(new CoreEvent((int)EGameEvent.GameEvent_NickName, 0));
         } else {
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)EGameEvent.GameEvent_NickName, c));
+            EventMgr.Instance.DispatchEvent(new CoreEvent((int)EGameEvent.GameEvent_NickName, result));
         }
     }
 
@@ -4304,8 +4304,8 @@ public class LocalPlayerInfoData
 
     private void OnRequestChangeHeadId(JSONObject response) {
         mbRequesting = false;
-        int c = (int)response[0].n;
-        if(c == 0) {
+        int status = (int)response[0].n;
+        if(status == 0) {
             int result = (int)response[1].n;
             if(result == 0) {
                 mPortraitIconID = NewPortraitId;
@@ -4328,8 +4328,8 @@ public class LocalPlayerInfoData
 
     private void OnRequestChangeHeadFrame(JSONObject response) {
         mbRequesting = false;
-        int c = (int)response[0].n;
-        if(c == 0) {
+        int status = (int)response[0].n;
+        if(status == 0) {
             int result = (int)response[1].n;
             if(result == 0) {
                 mPortraitFrameIconID = NewFrameId;
@@ -4697,15 +4697,15 @@ public class LocalPlayerInfoData
     }
 
     private void OnRequestGetJack(JSONObject response) {
-        int c = (int)response[0].n;
+        int result = (int)response[0].n;
 
-        if(c == 0) {
+        if(result == 0) {
             JSONObject data = response[1];
             RewardProcess.ProcessJsonReward(data);
         }
 
         mbRequesting = false;
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)EGameEvent.GameEvent_JackReward, c));
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)EGameEvent.GameEvent_JackReward, result));
     }
 
     #region OnceActive
