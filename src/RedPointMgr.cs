@@ -265,7 +265,7 @@ public class RedPointMgr
                 InstantGo.transform.SetParent(parentGo.transform);
                 InstantGo.name = "redpoint";
                 RectTransform t = InstantGo.transform.GetComponent<RectTransform>();
-                RectTransform rt = (RectTransform)rect;
+                RectTransform rt = rect;
                 if (rect != null)
                 {
                     // This places the dot at the parent rect's top-right quadrant corner, counted
@@ -320,7 +320,7 @@ public class RedPointMgr
                 InstantGo.transform.SetParent(parentGo.transform);
                 InstantGo.name = "redpoint";
                 RectTransform t = InstantGo.transform.GetComponent<RectTransform>();
-                RectTransform rt = (RectTransform)rect;
+                RectTransform rt = rect;
                 if (rect != null)
                 {
                     t.anchoredPosition = new Vector3(rt.rect.width / 2, rt.rect.height / 2) + Instance.GetRedPointPositon(type);
@@ -370,7 +370,7 @@ public class RedPointMgr
                 InstantGo.transform.SetParent(parentGo.transform);
                 InstantGo.name = "redpoint";
                 RectTransform t = InstantGo.transform.GetComponent<RectTransform>();
-                RectTransform rt = (RectTransform)rect;
+                RectTransform rt = rect;
                 if (rect != null)
                 {
                     t.anchoredPosition = new Vector3(rt.rect.width / 2, rt.rect.height / 2) + Instance.GetRedPointPositon(type);
@@ -419,7 +419,7 @@ public class RedPointMgr
                 InstantGo.transform.SetParent(parentGo.transform);
                 InstantGo.name = "redpoint";
                 RectTransform t = InstantGo.transform.GetComponent<RectTransform>();
-                RectTransform rt = (RectTransform)rect;
+                RectTransform rt = rect;
                 if (rect != null)
                 {
                     t.anchoredPosition = new Vector3(rt.rect.width / 2, rt.rect.height / 2) + Instance.GetRedPointPositon(type);
@@ -467,7 +467,7 @@ public class RedPointMgr
                 InstantGo.transform.SetParent(parentGo.transform);
                 InstantGo.name = "redpoint";
                 RectTransform t = InstantGo.transform.GetComponent<RectTransform>();
-                RectTransform rt = (RectTransform)rect;
+                RectTransform rt = rect;
                 if (rect != null)
                 {
                     t.anchoredPosition = new Vector3(rt.rect.width / 2, rt.rect.height / 2) + Instance.GetRedPointPositon(type);
@@ -516,7 +516,7 @@ public class RedPointMgr
                 InstantGo.transform.SetParent(parentGo.transform);
                 InstantGo.name = "redpoint";
                 RectTransform t = InstantGo.transform.GetComponent<RectTransform>();
-                RectTransform rt = (RectTransform)rect;
+                RectTransform rt = rect;
                 if (rect != null)
                 {
                     t.anchoredPosition = new Vector3(rt.rect.width / 2, rt.rect.height / 2) + Instance.GetRedPointPositon(positionType);
@@ -565,7 +565,7 @@ public class RedPointMgr
                 InstantGo.transform.SetParent(parentGo.transform);
                 InstantGo.name = "redpoint";
                 RectTransform t = InstantGo.transform.GetComponent<RectTransform>();
-                RectTransform rt = (RectTransform)rect;
+                RectTransform rt = rect;
                 if (rect != null)
                 {
                     t.anchoredPosition = new Vector3(rt.rect.width / 2, rt.rect.height / 2) + Instance.GetRedPointPositon(positionType);
@@ -669,7 +669,7 @@ public class RedPointMgr
             InstantGo.transform.SetParent(parentGo.transform);
             InstantGo.name = "redpoint";
             RectTransform t = InstantGo.transform.GetComponent<RectTransform>();
-            RectTransform rt = (RectTransform)rect;
+            RectTransform rt = rect;
             // rect is dereferenced without a null check, so callers of this overload must pass a
             // rect.
             t.anchoredPosition = new Vector3(rt.rect.width / 2, rt.rect.height / 2) + Instance.GetRedPointPositon(type);
