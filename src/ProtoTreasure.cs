@@ -20,13 +20,13 @@ public class PrototTreasurePlayEndDungeon : ProtoBase
                result = (int)json[0].n;
                if (result == 0)
                {
-                    JSONObject j = json[1];
+                    JSONObject payload = json[1];
                     int index = 0;
                     int fieldIndex = 0;
 
-                    items = ProtoItemInfo.ParseArray(j[index++]);
+                    items = ProtoItemInfo.ParseArray(payload[index++]);
 
-                    JSONObject islandsJson = j[index++];
+                    JSONObject islandsJson = payload[index++];
                     islands = new TreasureSceneItem[islandsJson.Count];
                     for (int i = 0; i < islandsJson.Count; i++)
                     {
@@ -93,14 +93,14 @@ public class PrototTreasurePlaySweepDungeon : ProtoBase
                result = (int)json[0].n;
                if (result == 0)
                {
-                    JSONObject j = json[1];
+                    JSONObject payload = json[1];
                     int index = 0;
                     int fieldIndex = 0;
-                    credit = (int)j[index++].n;
-                    energy = (int)j[index++].n;
-                    items = ProtoItemInfo.ParseArray(j[index++]);
+                    credit = (int)payload[index++].n;
+                    energy = (int)payload[index++].n;
+                    items = ProtoItemInfo.ParseArray(payload[index++]);
 
-                    JSONObject islandsJson = j[index++];
+                    JSONObject islandsJson = payload[index++];
                     islands = new TreasureSceneItem[islandsJson.Count];
                     for (int i = 0; i < islandsJson.Count; i++)
                     {
