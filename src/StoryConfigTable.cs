@@ -106,32 +106,32 @@ public class StoryConfigTable : TableBase
 			return null;
 		}
 		System.Collections.Generic.Dictionary<object, object> dictionary = (System.Collections.Generic.Dictionary<object, object>)jsonData;
-		System.Collections.Generic.Dictionary<int, TableBase> dictionary2 = new System.Collections.Generic.Dictionary<int, TableBase>(dictionary.Count);
+		System.Collections.Generic.Dictionary<int, TableBase> result = new System.Collections.Generic.Dictionary<int, TableBase>(dictionary.Count);
 		foreach (System.Collections.Generic.KeyValuePair<object, object> current in dictionary)
 		{
-			int num = (int)current.Key;
+			int id = (int)current.Key;
 			System.Collections.Generic.List<object> list = (System.Collections.Generic.List<object>)current.Value;
 			try
 			{
 				StoryConfigTable storyConfigTable = new StoryConfigTable();
-				storyConfigTable.id = num;
+				storyConfigTable.id = id;
 				storyConfigTable.Param0 = (int)list[0];
 				storyConfigTable.Param1 = (string)list[1];
 				storyConfigTable.Param2 = (string)list[2];
 				storyConfigTable.Param3 = (string)list[3];
 				storyConfigTable.Param4 = (int)list[4];
 				storyConfigTable.Param5 = (int)list[5];
-				dictionary2.Add(num, storyConfigTable);
+				result.Add(id, storyConfigTable);
 			}
 			catch (Exception ex)
 			{
 				Log.e("解析 StoryConfigTable 表格失败：{0}, {1}", new object[]
 				{
-					num,
+					id,
 					ex.StackTrace
 				});
 			}
 		}
-		return dictionary2;
+		return result;
 	}
 }

@@ -34,9 +34,9 @@ public class StoryScriptConfigTable : TableBase
 	{
 		this.stream = stream;
 		this.WriteInteger(this.id);
-		int num = (this.Scripts != null) ? this.Scripts.Count : 0;
-		TableBase.WriteVariant(ref stream, num);
-		for (int i = 0; i < num; i++)
+		int count = (this.Scripts != null) ? this.Scripts.Count : 0;
+		TableBase.WriteVariant(ref stream, count);
+		for (int i = 0; i < count; i++)
 		{
 			this.WriteString(this.Scripts[i]);
 		}
@@ -46,17 +46,17 @@ public class StoryScriptConfigTable : TableBase
 	public override void Deserialize(Stream stream)
 	{
 		this.id = TableBase.ReadInteger(stream);
-		int num = TableBase.ReadVariant(stream);
+		int count = TableBase.ReadVariant(stream);
 		// Reuses an existing list so repeated reads replace rather than append.
 		if (this.Scripts == null)
 		{
-			this.Scripts = new System.Collections.Generic.List<string>(num);
+			this.Scripts = new System.Collections.Generic.List<string>(count);
 		}
 		else
 		{
 			this.Scripts.Clear();
 		}
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < count; i++)
 		{
 			this.Scripts.Add(TableBase.ReadString(stream));
 		}
@@ -88,31 +88,31 @@ public class StoryScriptConfigTable : TableBase
 			return null;
 		}
 		System.Collections.Generic.Dictionary<object, object> dictionary = (System.Collections.Generic.Dictionary<object, object>)jsonData;
-		System.Collections.Generic.Dictionary<int, TableBase> dictionary2 = new System.Collections.Generic.Dictionary<int, TableBase>(dictionary.Count);
+		System.Collections.Generic.Dictionary<int, TableBase> result = new System.Collections.Generic.Dictionary<int, TableBase>(dictionary.Count);
 		foreach (System.Collections.Generic.KeyValuePair<object, object> current in dictionary)
 		{
-			int num = (int)current.Key;
+			int id = (int)current.Key;
 			System.Collections.Generic.List<object> list = (System.Collections.Generic.List<object>)current.Value;
 			try
 			{
 				StoryScriptConfigTable storyScriptConfigTable = new StoryScriptConfigTable();
-				storyScriptConfigTable.id = num;
+				storyScriptConfigTable.id = id;
 				storyScriptConfigTable.Scripts = new System.Collections.Generic.List<string>(list.Count);
 				for (int i = 0; i < list.Count; i++)
 				{
 					storyScriptConfigTable.Scripts.Add((string)list[i]);
 				}
-				dictionary2.Add(num, storyScriptConfigTable);
+				result.Add(id, storyScriptConfigTable);
 			}
 			catch (Exception ex)
 			{
 				Log.e("解析 StoryScriptConfigTable 表格失败：{0}, {1}", new object[]
 				{
-					num,
+					id,
 					ex.StackTrace
 				});
 			}
 		}
-		return dictionary2;
+		return result;
 	}
 }
