@@ -139,15 +139,15 @@ public class StringUtil
         {
             return Vector2.zero;
         }
-        string[] v3List = split(str, ',');
-        if (v3List == null || v3List.Length != 2)
+        string[] v2List = split(str, ',');
+        if (v2List == null || v2List.Length != 2)
         {
             return Vector2.zero;
         }
         float x = 0;
-        float.TryParse(v3List[0], out x);
+        float.TryParse(v2List[0], out x);
         float y = 0;
-        float.TryParse(v3List[1], out y);
+        float.TryParse(v2List[1], out y);
         return new Vector2(x, y);
     }
 
