@@ -65,36 +65,36 @@ public class TPath : MonoBehaviour
         // Time is a fraction of the whole path length, 0 to 1; for example, 0.5 on a path of 20
         // units gives the point 10 units along.
         time = Mathf.Clamp01(time);
-        int num = mWayPoints.Length - 1;
+        int lastIndex = mWayPoints.Length - 1;
         // The last waypoint's LineLength is the running total, which is the full length of the
         // path.
-        float num2 = mWayPoints[num].LineLength;        //取得最后一个节点的曲线长度
-        float num3 = time * num2;       //长度占比   
-        float num4 = 0f;
+        float totalLength = mWayPoints[lastIndex].LineLength;        //取得最后一个节点的曲线长度
+        float targetLength = time * totalLength;       //长度占比   
+        float offset = 0f;
         float t = 0f;
         Vector3 result = Vector3.zero;
 
         // Searches backwards for the last waypoint whose running length does not exceed the target
         // distance.
-        for (int j = num; j >= 0; j--)          
+        for (int j = lastIndex; j >= 0; j--)          
         {
-            if (num3 >= mWayPoints[j].LineLength)           //当长度占比大于等于当前路点组中曲线长度时，开始运算
+            if (targetLength >= mWayPoints[j].LineLength)           //当长度占比大于等于当前路点组中曲线长度时，开始运算
             {
-                if (j == num)           //如果j索引是最后一个路点组时，返回该路点的坐标加上路径的偏移量
+                if (j == lastIndex)           //如果j索引是最后一个路点组时，返回该路点的坐标加上路径的偏移量
                 {
                     // Positions are waypoint-local plus this object's local position; rotation and
                     // scale of the path object are ignored.
-                    return mWayPoints[num].transform.localPosition + transform.localPosition;
+                    return mWayPoints[lastIndex].transform.localPosition + transform.localPosition;
                 }
-                if (mWayPoints[j].outType == TWayPoint.TWayPointType.Line && j < num)       //如果当前路点的输出类型是Line，并且j索引不是最后一个，执行AI路点
+                if (mWayPoints[j].outType == TWayPoint.TWayPointType.Line && j < lastIndex)       //如果当前路点的输出类型是Line，并且j索引不是最后一个，执行AI路点
                 {
-                    num4 = num3 - mWayPoints[j].LineLength;       //曲线长度减去已经运动的曲线长度，得到还需运动的曲线长度
+                    offset = targetLength - mWayPoints[j].LineLength;       //曲线长度减去已经运动的曲线长度，得到还需运动的曲线长度
                     // Example: a segment from 10 to 14 units with target 12 gives t = 2 / 4 = 0.5.
-                    t = num4 / mWayPoints[j + 1].Length;          //曲线长度/总曲线长度=目标位置距离比，目的是求的一个插值
+                    t = offset / mWayPoints[j + 1].Length;          //曲线长度/总曲线长度=目标位置距离比，目的是求的一个插值
                     result = Vector3.Lerp(mWayPoints[j].transform.localPosition, mWayPoints[j + 1].transform.localPosition, t);     //根据插值获得运动的中间坐标
                     return result + transform.localPosition;            //返回路径偏移量 + 中间坐标
                 }
-                if (mWayPoints[j].outType == TWayPoint.TWayPointType.Curve && (j < num))        //如果当前路点的输出类型是曲线类型，并且j索引不是最后一个，执行贝塞尔曲线路点
+                if (mWayPoints[j].outType == TWayPoint.TWayPointType.Curve && (j < lastIndex))        //如果当前路点的输出类型是曲线类型，并且j索引不是最后一个，执行贝塞尔曲线路点
                 {
                     // Walks back to the first waypoint of the curve run, whose next waypoint holds
                     // the shared samples for the whole run.
@@ -105,19 +105,19 @@ public class TPath : MonoBehaviour
                     j++;    //表示只要TWayPoint间输出的是贝塞尔曲线，就累计计算
                     //获取曲线数组
                     TWayPoint.TWayPointItem[] points = mWayPoints[j + 1].WayPoints;
-                    num = points.Length - 1;
-                    for (int k = num; k >= 0; k--)
+                    lastIndex = points.Length - 1;
+                    for (int k = lastIndex; k >= 0; k--)
                     {
                         // Sample lineLength values are absolute distances from the path start, so
                         // they compare directly with the target distance.
-                        if (num3 >= points[k].lineLength)
+                        if (targetLength >= points[k].lineLength)
                         {
-                            if (k == num)
+                            if (k == lastIndex)
                             {
-                                return points[num].position + transform.localPosition;
+                                return points[lastIndex].position + transform.localPosition;
                             }
-                            num4 = num3 - points[k].lineLength;
-                            t = num4 / points[k + 1].length;
+                            offset = targetLength - points[k].lineLength;
+                            t = offset / points[k + 1].length;
                             result = Vector3.Lerp(points[k].position, points[k + 1].position, t);
                             return result + transform.localPosition;
                         }
@@ -134,11 +134,11 @@ public class TPath : MonoBehaviour
             return Vector3.zero;
         BuildPath();
 
-        int num = mWayPoints.Length - 1;
-        float num2 = mWayPoints[num].LineLength;
+        int lastIndex = mWayPoints.Length - 1;
+        float totalLength = mWayPoints[lastIndex].LineLength;
         // Lengths beyond the path are clamped to its end by GetPosition; a zero-length path gives
         // a division by zero.
-        float time = Length / num2;
+        float time = Length / totalLength;
         return GetPosition(time);
     }
 
@@ -150,17 +150,17 @@ public class TPath : MonoBehaviour
         BuildPath();
 
         time = Mathf.Clamp01(time);
-        int num = mWayPoints.Length - 1;
-        float num2 = mWayPoints[num].LineLength;
-        float num3 = time * num2;
-        float num4 = 0f;
+        int lastIndex = mWayPoints.Length - 1;
+        float totalLength = mWayPoints[lastIndex].LineLength;
+        float targetLength = time * totalLength;
+        float offset = 0f;
         float t = 0f;
         Vector3 vector = Vector3.zero;
-        for (int j = num; j >= 0; j--)
+        for (int j = lastIndex; j >= 0; j--)
         {
-            if (num3 >= mWayPoints[j].LineLength)
+            if (targetLength >= mWayPoints[j].LineLength)
             {
-                if (j == num)
+                if (j == lastIndex)
                 {
                     if (mWayPoints[j].inType == TWayPoint.TWayPointType.Line)
                     {
@@ -170,8 +170,8 @@ public class TPath : MonoBehaviour
                         return vector.normalized;
                     }
                     TWayPoint.TWayPointItem[] points = mWayPoints[j].WayPoints;
-                    num = points.Length - 1;
-                    vector = points[num].position - points[num - 1].position;
+                    lastIndex = points.Length - 1;
+                    vector = points[lastIndex].position - points[lastIndex - 1].position;
                     return vector.normalized;
                 }
                 // Direction is constant along a straight segment, so no interpolation is needed.
@@ -187,22 +187,22 @@ public class TPath : MonoBehaviour
                         j--;
                     }
                     j++;
-                    TWayPoint.TWayPointItem[] points2 = mWayPoints[j + 1].WayPoints;
-                    num = points2.Length - 1;
-                    for (int k = num; k >= 0; k--)
+                    TWayPoint.TWayPointItem[] samples = mWayPoints[j + 1].WayPoints;
+                    lastIndex = samples.Length - 1;
+                    for (int k = lastIndex; k >= 0; k--)
                     {
-                        if (num3 >= points2[k].lineLength)
+                        if (targetLength >= samples[k].lineLength)
                         {
-                            if (k == num)
+                            if (k == lastIndex)
                             {
-                                vector = points2[k].position - points2[k - 1].position;
+                                vector = samples[k].position - samples[k - 1].position;
                                 return vector.normalized;
                             }
-                            num4 = num3 - points2[k].lineLength;
-                            t = num4 / points2[k + 1].length;
+                            offset = targetLength - samples[k].lineLength;
+                            t = offset / samples[k + 1].length;
                             // On curves the direction is the chord between neighbouring samples,
                             // so it changes in steps, not smoothly.
-                            vector = points2[k + 1].position - points2[k].position;
+                            vector = samples[k + 1].position - samples[k].position;
                             return vector.normalized;
                         }
                     }
@@ -219,9 +219,9 @@ public class TPath : MonoBehaviour
             return Vector3.zero;
         BuildPath();
 
-        int num = mWayPoints.Length - 1;
-        float num2 = mWayPoints[num].LineLength;
-        float time = Length / num2;
+        int lastIndex = mWayPoints.Length - 1;
+        float totalLength = mWayPoints[lastIndex].LineLength;
+        float time = Length / totalLength;
         return GetForward(time);
     }
 
@@ -235,67 +235,67 @@ public class TPath : MonoBehaviour
         BuildPath();
 
         time = Mathf.Clamp01(time);
-        int num = mWayPoints.Length - 1;
-        float num2 = mWayPoints[num].LineLength;
-        float num3 = time * num2;
-        float num4 = 0f;
+        int lastIndex = mWayPoints.Length - 1;
+        float totalLength = mWayPoints[lastIndex].LineLength;
+        float targetLength = time * totalLength;
+        float offset = 0f;
         float t = 0f;
         TWayPoint.TWayPointItem result = default(TWayPoint.TWayPointItem);
 
-        for (int j = num; j >= 0; j--)
+        for (int j = lastIndex; j >= 0; j--)
         {
-            if (num3 >= mWayPoints[j].LineLength)
+            if (targetLength >= mWayPoints[j].LineLength)
             {
-                if (j == num)       //获取最后节点的坐标和朝向
+                if (j == lastIndex)       //获取最后节点的坐标和朝向
                 {
-                    Vector3 result2;
+                    Vector3 direction;
                     if (mWayPoints[j].inType == TWayPoint.TWayPointType.Line)
                     {
-                        result2 = mWayPoints[j].transform.localPosition - mWayPoints[j - 1].transform.localPosition;
-                        result.forward = result2.normalized;
+                        direction = mWayPoints[j].transform.localPosition - mWayPoints[j - 1].transform.localPosition;
+                        result.forward = direction.normalized;
                         result.position = mWayPoints[j].transform.localPosition + transform.localPosition;
                         return result;
                     }
                     TWayPoint.TWayPointItem[] points = mWayPoints[j].WayPoints;
-                    num = points.Length - 1;
-                    result2 = points[num].position - points[num - 1].position;
-                    result.forward = result2.normalized;
-                    result.position = points[num].position + transform.localPosition;
+                    lastIndex = points.Length - 1;
+                    direction = points[lastIndex].position - points[lastIndex - 1].position;
+                    result.forward = direction.normalized;
+                    result.position = points[lastIndex].position + transform.localPosition;
                     return result;
                 }
-                if (mWayPoints[j].outType == TWayPoint.TWayPointType.Line && (j < num))
+                if (mWayPoints[j].outType == TWayPoint.TWayPointType.Line && (j < lastIndex))
                 {
-                    num4 = num3 - mWayPoints[j].LineLength;
-                    t = num4 / mWayPoints[j + 1].Length;
-                    Vector3 result3 = mWayPoints[j + 1].transform.localPosition - mWayPoints[j].transform.localPosition;
-                    result.forward = result3.normalized;
+                    offset = targetLength - mWayPoints[j].LineLength;
+                    t = offset / mWayPoints[j + 1].Length;
+                    Vector3 direction = mWayPoints[j + 1].transform.localPosition - mWayPoints[j].transform.localPosition;
+                    result.forward = direction.normalized;
                     result.position = Vector3.Lerp(mWayPoints[j].transform.localPosition, mWayPoints[j + 1].transform.localPosition, t) + transform.localPosition;
                     return result;
                 }
-                if (mWayPoints[j].outType == TWayPoint.TWayPointType.Curve && (j < num))
+                if (mWayPoints[j].outType == TWayPoint.TWayPointType.Curve && (j < lastIndex))
                 {
                     while (j >= 0 && mWayPoints[j].outType == TWayPoint.TWayPointType.Curve)
                     {
                         j--;
                     }
                     j++;
-                    TWayPoint.TWayPointItem[] points2 = mWayPoints[j + 1].WayPoints;
-                    num = points2.Length - 1;
-                    for (int k = num; k >= 0; k--)
+                    TWayPoint.TWayPointItem[] samples = mWayPoints[j + 1].WayPoints;
+                    lastIndex = samples.Length - 1;
+                    for (int k = lastIndex; k >= 0; k--)
                     {
-                        if (num3 >= points2[k].lineLength)
+                        if (targetLength >= samples[k].lineLength)
                         {
-                            if (k == num)
+                            if (k == lastIndex)
                             {
-                                Vector3 result4 = points2[k].position - points2[k - 1].position;
-                                result.forward = result4.normalized;
-                                result.position = points2[k].position + transform.localPosition;
+                                Vector3 direction = samples[k].position - samples[k - 1].position;
+                                result.forward = direction.normalized;
+                                result.position = samples[k].position + transform.localPosition;
                                 return result;
                             }
-                            num4 = num3 - points2[k].lineLength;
-                            t = num4 / points2[k + 1].length;
-                            result.forward = (points2[k + 1].position - points2[k].position).normalized;
-                            result.position = Vector3.Lerp(points2[k].position, points2[k + 1].position, t) + transform.localPosition;
+                            offset = targetLength - samples[k].lineLength;
+                            t = offset / samples[k + 1].length;
+                            result.forward = (samples[k + 1].position - samples[k].position).normalized;
+                            result.position = Vector3.Lerp(samples[k].position, samples[k + 1].position, t) + transform.localPosition;
                             return result;
                         }
                     }
@@ -313,9 +313,9 @@ public class TPath : MonoBehaviour
         }
         BuildPath();
 
-        int num = mWayPoints.Length - 1;
-        float num2 = mWayPoints[num].LineLength;
-        float time = Length / num2;
+        int lastIndex = mWayPoints.Length - 1;
+        float totalLength = mWayPoints[lastIndex].LineLength;
+        float time = Length / totalLength;
         return GetFrame(time);
     }
     #endregion
@@ -397,10 +397,10 @@ public class TPath : MonoBehaviour
         wayPoint.Length = 0f;
         wayPoint.LineLength = 0f;
         List<TWayPoint> list = null;
-        float num = 0f;
+        float pathLength = 0f;
         for (int i = 1; i < mWayPoints.Length; i++)
         {
-            TWayPoint wayPoint2 = mWayPoints[i];
+            TWayPoint nextPoint = mWayPoints[i];
             if (wayPoint.outType == TWayPoint.TWayPointType.Unknown)
             {
                 wayPoint.outType = TWayPoint.TWayPointType.Line;
@@ -411,19 +411,19 @@ public class TPath : MonoBehaviour
                 // this line's length is added.
                 if (list != null)
                 {
-                    ProcessWave(list, ref num);
+                    ProcessWave(list, ref pathLength);
                     list.Clear();
                     list = null;
                 }
-                wayPoint2.inType = TWayPoint.TWayPointType.Line;
-                wayPoint2.Length = (wayPoint2.transform.localPosition - wayPoint.transform.localPosition).magnitude;
-                num += wayPoint2.Length;
-                wayPoint2.LineLength = num;
-                wayPoint = wayPoint2;
+                nextPoint.inType = TWayPoint.TWayPointType.Line;
+                nextPoint.Length = (nextPoint.transform.localPosition - wayPoint.transform.localPosition).magnitude;
+                pathLength += nextPoint.Length;
+                nextPoint.LineLength = pathLength;
+                wayPoint = nextPoint;
             }
             else if (wayPoint.outType == TWayPoint.TWayPointType.Curve)     //从上一个路点的输出和这一个路点的输出都是曲线
             {
-                wayPoint2.inType = TWayPoint.TWayPointType.Curve;
+                nextPoint.inType = TWayPoint.TWayPointType.Curve;
                 if (list == null)
                 {
                     list = new List<TWayPoint>();       //创建一个TWayPoint类型的列表
@@ -431,13 +431,13 @@ public class TPath : MonoBehaviour
                 }
                 // Consecutive curve outputs are collected into one run and sampled together as a
                 // single spline.
-                list.Add(wayPoint2);                    //添加下一个路点类
-                wayPoint = wayPoint2;                   //对wayPoint2重新赋值，以便for循环中 判断下一个路点的输入情况
+                list.Add(nextPoint);                    //添加下一个路点类
+                wayPoint = nextPoint;                   //对nextPoint重新赋值，以便for循环中 判断下一个路点的输入情况
             }
         }
         if (list != null)
         {
-            ProcessWave(list, ref num);
+            ProcessWave(list, ref pathLength);
         }
         mbBuilt = true;
     }
@@ -465,34 +465,33 @@ public class TPath : MonoBehaviour
             waypointItem.position = iterator.Current;
             list.Add(waypointItem);
         }
-        Vector3 vector = waypointItem.position;
-        int num2 = 1;
-        float num3 = 0f;
+        Vector3 prevPosition = waypointItem.position;
+        float runLength = 0f;
         while (iterator.MoveNext())       //如果还有可以用
         {
             waypointItem = default(TWayPoint.TWayPointItem);
             waypointItem.position = iterator.Current;
             Vector3 position = waypointItem.position;
-            Vector3 lhs = position - vector;            //位置 = 终点 - 起点
-            waypointItem.forward = lhs.normalized;      //路点朝向 = 位置（终点 - 起点）单位化
-            waypointItem.length = (position - vector).magnitude;        //路点程度 = 路点方向的长度
-            num3 += waypointItem.length;
+            Vector3 step = position - prevPosition;            //位置 = 终点 - 起点
+            waypointItem.forward = step.normalized;      //路点朝向 = 位置（终点 - 起点）单位化
+            waypointItem.length = (position - prevPosition).magnitude;        //路点程度 = 路点方向的长度
+            runLength += waypointItem.length;
             // Each sample stores its absolute distance from the path start, continuing from the
             // length so far.
-            waypointItem.lineLength = lineLength + num3;
-            vector = position;
+            waypointItem.lineLength = lineLength + runLength;
+            prevPosition = position;
             list.Add(waypointItem);
         }
-        lineLength += num3;
+        lineLength += runLength;
         {
-            TWayPoint.TWayPointItem[] points2 = list.ToArray();
+            TWayPoint.TWayPointItem[] samples = list.ToArray();
             for (int i = 1; i < points.Count; i++)
             {
                 // Every waypoint after the first in a run gets the run's end distance, total
                 // length and shared sample array.
                 points[i].LineLength = lineLength;
-                points[i].Length = num3;
-                points[i].WayPoints = points2;
+                points[i].Length = runLength;
+                points[i].WayPoints = samples;
             }
         }
         pc = null;
