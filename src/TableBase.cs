@@ -1003,10 +1003,10 @@ public class TableBase
             var result = new int[list.Count][];
             for (var i = 0; i < list.Count; ++i)
             {
-                var list2 = (List<object>)list[i];
-                result[i] = new int[list2.Count];
-                for (var j = 0; j < list2.Count; ++j)
-                    result[i][j] = (int)list2[j];
+                var row = (List<object>)list[i];
+                result[i] = new int[row.Count];
+                for (var j = 0; j < row.Count; ++j)
+                    result[i][j] = (int)row[j];
             }
 
             return result;
