@@ -105,22 +105,22 @@ public class HeroRelationTable : TableBase
 			RelationName = ReadString(stream);
 			UnlockDescription = ReadString(stream);
 
-			int num = ReadVariant(stream);
+			int count = ReadVariant(stream);
 			// An existing list is reused and cleared, but a freshly defaulted struct always starts
 			// with null, so in practice a new list is built.
 			if (Attribute == null)
 			{
-				Attribute = new List<List<int>>(num);
+				Attribute = new List<List<int>>(count);
 			}
 			else
 			{
 				Attribute.Clear();
 			}
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < count; i++)
 			{
-				int num2 = ReadVariant(stream);
-				List<int> list = new List<int>(num2);
-				for (int j = 0; j < num2; j++)
+				int rowCount = ReadVariant(stream);
+				List<int> list = new List<int>(rowCount);
+				for (int j = 0; j < rowCount; j++)
 				{
 					int item = ReadInteger(stream);
 					list.Add(item);
@@ -173,24 +173,24 @@ public class HeroRelationTable : TableBase
 	public override void Deserialize(Stream stream)
 	{
 		id = ReadInteger(stream);
-		int num = ReadVariant(stream);
+		int count = ReadVariant(stream);
 		if (data == null)
 		{
-			data = new Dictionary<int, stHeroRelationParam>(num);
+			data = new Dictionary<int, stHeroRelationParam>(count);
 		}
 		else
 		{
 			data.Clear();
 		}
 		
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < count; i++)
 		{
 			// Keys must be unique within one table; Dictionary.Add throws on a duplicate key and
 			// aborts the rest of the read.
-			int num2 = ReadInteger(stream);
+			int key = ReadInteger(stream);
 			stHeroRelationParam value = default(stHeroRelationParam);
 			value.Deserialize(stream);
-			data.Add(num2, value);
+			data.Add(key, value);
 		}
 	}
 
@@ -200,9 +200,9 @@ public class HeroRelationTable : TableBase
 	{
 		// Stream layout for the whole file: a variant table count followed by that many tables,
 		// each read by Deserialize.
-		int num = ReadVariant(stream);
-		Dictionary<int, TableBase> dict = new Dictionary<int, TableBase>(num);
-		for (int i = 0; i < num; i++)
+		int count = ReadVariant(stream);
+		Dictionary<int, TableBase> dict = new Dictionary<int, TableBase>(count);
+		for (int i = 0; i < count; i++)
 		{
 			HeroRelationTable item = new HeroRelationTable();
 			item.Deserialize(stream);
@@ -339,9 +339,9 @@ public class HeroStoneTable : TableBase
 	/// <summary> 加载数据 </summary>
 	public static Dictionary<int, TableBase> Parser(Stream stream)
 	{
-		int num = ReadVariant(stream);
-		Dictionary<int, TableBase> dict = new Dictionary<int, TableBase>(num);
-		for (int i = 0; i < num; i++)
+		int count = ReadVariant(stream);
+		Dictionary<int, TableBase> dict = new Dictionary<int, TableBase>(count);
+		for (int i = 0; i < count; i++)
 		{
 			HeroStoneTable item = new HeroStoneTable();
 			item.Deserialize(stream);
@@ -469,13 +469,13 @@ public class HeroicIllustrationsTable : TableBase
 			FellowList.Add( _FellowListItem );
 		}
 
-		int num = ReadVariant(stream);
-		Buff = new List<List<int>>(num);
-		for (int i = 0; i < num; i++)
+		int count = ReadVariant(stream);
+		Buff = new List<List<int>>(count);
+		for (int i = 0; i < count; i++)
 		{
-			int num2 = ReadVariant(stream);
-			List<int> list = new List<int>(num2);
-			for (int j = 0; j < num2; j++)
+			int rowCount = ReadVariant(stream);
+			List<int> list = new List<int>(rowCount);
+			for (int j = 0; j < rowCount; j++)
 			{
 				int item = ReadInteger(stream);
 				list.Add(item);
@@ -488,9 +488,9 @@ public class HeroicIllustrationsTable : TableBase
 	/// <summary> 加载数据 </summary>
 	public static Dictionary<int, TableBase> Parser(Stream stream)
 	{
-		int num = ReadVariant(stream);
-		Dictionary<int, TableBase> dict = new Dictionary<int, TableBase>(num);
-		for (int i = 0; i < num; i++)
+		int count = ReadVariant(stream);
+		Dictionary<int, TableBase> dict = new Dictionary<int, TableBase>(count);
+		for (int i = 0; i < count; i++)
 		{
 			HeroicIllustrationsTable item = new HeroicIllustrationsTable();
 			item.Deserialize(stream);
@@ -637,22 +637,22 @@ public class ImbueSrystalTable : TableBase
 	public override void Deserialize(Stream stream)
 	{
 		id = ReadInteger(stream);
-		int num = ReadVariant(stream);
+		int count = ReadVariant(stream);
 		if (data == null)
 		{
-			data = new Dictionary<int, stImbueSrystalParam>(num);
+			data = new Dictionary<int, stImbueSrystalParam>(count);
 		}
 		else
 		{
 			data.Clear();
 		}
 		
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < count; i++)
 		{
-			int num2 = ReadInteger(stream);
+			int key = ReadInteger(stream);
 			stImbueSrystalParam value = default(stImbueSrystalParam);
 			value.Deserialize(stream);
-			data.Add(num2, value);
+			data.Add(key, value);
 		}
 	}
 
@@ -660,9 +660,9 @@ public class ImbueSrystalTable : TableBase
 	/// <summary> 加载数据 </summary>
 	public static Dictionary<int, TableBase> Parser(Stream stream)
 	{
-		int num = ReadVariant(stream);
-		Dictionary<int, TableBase> dict = new Dictionary<int, TableBase>(num);
-		for (int i = 0; i < num; i++)
+		int count = ReadVariant(stream);
+		Dictionary<int, TableBase> dict = new Dictionary<int, TableBase>(count);
+		for (int i = 0; i < count; i++)
 		{
 			ImbueSrystalTable item = new ImbueSrystalTable();
 			item.Deserialize(stream);
@@ -766,9 +766,9 @@ public class ItemPathTable : TableBase
 	/// <summary> 加载数据 </summary>
 	public static Dictionary<int, TableBase> Parser(Stream stream)
 	{
-		int num = ReadVariant(stream);
-		Dictionary<int, TableBase> dict = new Dictionary<int, TableBase>(num);
-		for (int i = 0; i < num; i++)
+		int count = ReadVariant(stream);
+		Dictionary<int, TableBase> dict = new Dictionary<int, TableBase>(count);
+		for (int i = 0; i < count; i++)
 		{
 			ItemPathTable item = new ItemPathTable();
 			item.Deserialize(stream);
@@ -910,17 +910,16 @@ public class ItemTable : TableBase
 			WriteInteger(LocationItem);
 		}
 
-		int num = ChangeList == null ? 0 : ChangeList.Length;
-		WriteVariant(ref stream, num);
-		for (int i = 0; i < num; i++)
+		int count = ChangeList == null ? 0 : ChangeList.Length;
+		WriteVariant(ref stream, count);
+		for (int i = 0; i < count; i++)
 		{
-			int[] array = ChangeList[i];
+			int[] row = ChangeList[i];
 			// A null ChangeList row throws here.
-			int num2 = array.Length;
-			WriteVariant(ref stream, num2);
-			for (int j = 0; j < array.Length; j++)
+			WriteVariant(ref stream, row.Length);
+			for (int j = 0; j < row.Length; j++)
 			{
-				WriteInteger(array[j]);
+				WriteInteger(row[j]);
 			}
 		}
 	}
@@ -957,18 +956,17 @@ public class ItemTable : TableBase
 			Location[i] = _LocationItem;
 		}
 
-		int num = ReadVariant(stream);
-		ChangeList = new int[num][];
-		for (int i = 0; i < num; i++)
+		int count = ReadVariant(stream);
+		ChangeList = new int[count][];
+		for (int i = 0; i < count; i++)
 		{
-			int num2 = ReadVariant(stream);
-			int[] array = new int[num2];
-			for (int j = 0; j < num2; j++)
+			int rowCount = ReadVariant(stream);
+			int[] row = new int[rowCount];
+			for (int j = 0; j < rowCount; j++)
 			{
-				int num3 = ReadInteger(stream);
-				array[j] = num3;
+				row[j] = ReadInteger(stream);
 			}
-			ChangeList[i] = array;
+			ChangeList[i] = row;
 		}
 	}
 
@@ -976,9 +974,9 @@ public class ItemTable : TableBase
 	/// <summary> 加载数据 </summary>
 	public static Dictionary<int, TableBase> Parser(Stream stream)
 	{
-		int num = ReadVariant(stream);
-		Dictionary<int, TableBase> dict = new Dictionary<int, TableBase>(num);
-		for (int i = 0; i < num; i++)
+		int count = ReadVariant(stream);
+		Dictionary<int, TableBase> dict = new Dictionary<int, TableBase>(count);
+		for (int i = 0; i < count; i++)
 		{
 			ItemTable item = new ItemTable();
 			item.Deserialize(stream);
@@ -1204,15 +1202,15 @@ public class LoadTable : TableBase
 	public override void Deserialize(Stream stream) 
 	{ 
 		id = ReadInteger( stream );
-		int num = ReadVariant(stream);
+		int count = ReadVariant(stream);
 		// Always allocates a new dictionary, unlike the other tables that reuse and clear an
 		// existing one.
-		data = new Dictionary<int, string>(num);
-		for (int i = 0; i < num; i++)
+		data = new Dictionary<int, string>(count);
+		for (int i = 0; i < count; i++)
 		{
-			int num2 = ReadInteger(stream);
+			int key = ReadInteger(stream);
 			string str = ReadString(stream);
-			data.Add(num2, str);
+			data.Add(key, str);
 		}
 	}
 
@@ -1221,9 +1219,9 @@ public class LoadTable : TableBase
 	[NoToLua]
 	public static Dictionary<int, TableBase> Parser(Stream stream)
 	{
-		int num = ReadVariant(stream);
-		Dictionary<int, TableBase> dict = new Dictionary<int, TableBase>(num);
-		for (int i = 0; i < num; i++)
+		int count = ReadVariant(stream);
+		Dictionary<int, TableBase> dict = new Dictionary<int, TableBase>(count);
+		for (int i = 0; i < count; i++)
 		{
 			LoadTable item = new LoadTable();
 			item.Deserialize(stream);
