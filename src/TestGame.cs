@@ -225,12 +225,12 @@ public class TestGame : MonoBehaviour
                             int value = int.Parse(fountValue);
                             // new = 2·atan(tan(old/2)·from/to). With 12 and 25, a fov of 60
                             // becomes 2·atan(0.577·0.48) ≈ 31, truncated toward zero.
-                            int value2 = (int)(2 * Mathf.Rad2Deg * Mathf.Atan(Mathf.Tan(Mathf.Deg2Rad * value / 2) * fromEventDistance / toEventDistance));
-                            Log.D("{0} - {1}", value, value2);
+                            int newValue = (int)(2 * Mathf.Rad2Deg * Mathf.Atan(Mathf.Tan(Mathf.Deg2Rad * value / 2) * fromEventDistance / toEventDistance));
+                            Log.D("{0} - {1}", value, newValue);
 
                             // Replace swaps every identical "fov":value text in the line, not just
                             // the first.
-                            frameEvStrings[i] = line.Replace(findValue, paramName + value2);
+                            frameEvStrings[i] = line.Replace(findValue, paramName + newValue);
                         }
 
                     }
@@ -244,12 +244,12 @@ public class TestGame : MonoBehaviour
                         writesw.WriteLine("id,SkillID,ActionFrame,EventType,Params");
                         // Ids are renumbered from 1 in table order, so the original ids are not
                         // kept.
-                        int id2 = 1;
+                        int rowId = 1;
                         foreach(string item in frameEvStrings)
                         {
-                            writesw.WriteLine(id2.ToString() + "," + item);
+                            writesw.WriteLine(rowId.ToString() + "," + item);
 
-                            ++id2;
+                            ++rowId;
                         }
                         writesw.Flush();
                         writesw.Close();
