@@ -269,10 +269,10 @@ public class ThirdWeekActivityData
 					{
 						for (int i=0;i<json_gems.Count;i++)
 						{
-							var item2 =   new GemItem((int)json_gems[i][1].n, 0, (long)json_gems[i][0].n);
-							item2.Count = 1;
-							GameMgr.Instance.LocalPlayerInfo.GemMgr.AddGem(item2, false);		// UI_Inventory中更新玩家宝石等数据
-							get_items.Add(item2);
+							var gem =   new GemItem((int)json_gems[i][1].n, 0, (long)json_gems[i][0].n);
+							gem.Count = 1;
+							GameMgr.Instance.LocalPlayerInfo.GemMgr.AddGem(gem, false);		// UI_Inventory中更新玩家宝石等数据
+							get_items.Add(gem);
 						}
 					}
 					if((json_items==null || json_items.Count<=0) && (json_equips==null || json_equips.Count<=0) && (json_gems==null || json_gems.Count<=0))
@@ -304,10 +304,10 @@ public class ThirdWeekActivityData
 			}
 			for (int i=0;i<jsonGems.Count;i++)
 			{
-				var item2 =   new GemItem((int)jsonGems[i][1].n, 0, (long)jsonGems[i][0].n);
-				item2.Count = 1;
-				GameMgr.Instance.LocalPlayerInfo.GemMgr.AddGem(item2, false);		// UI_Inventory中更新玩家宝石等数据
-				get_items.Add(item2);
+				var gem =   new GemItem((int)jsonGems[i][1].n, 0, (long)jsonGems[i][0].n);
+				gem.Count = 1;
+				GameMgr.Instance.LocalPlayerInfo.GemMgr.AddGem(gem, false);		// UI_Inventory中更新玩家宝石等数据
+				get_items.Add(gem);
 			}
 			if(mGetDay>0 && mGetDay<7+1)
 			{
@@ -428,10 +428,10 @@ public class ThirdWeekActivityData
 					{
 						for (int i=0;i<json_gems.Count;i++)
 						{
-							var item2 =   new GemItem((int)json_gems[i][1].n, 0, (long)json_gems[i][0].n);
-							item2.Count = 1;
-							GameMgr.Instance.LocalPlayerInfo.GemMgr.AddGem(item2, false);		// UI_Inventory中更新玩家宝石等数据
-							get_items.Add(item2);
+							var gem =   new GemItem((int)json_gems[i][1].n, 0, (long)json_gems[i][0].n);
+							gem.Count = 1;
+							GameMgr.Instance.LocalPlayerInfo.GemMgr.AddGem(gem, false);		// UI_Inventory中更新玩家宝石等数据
+							get_items.Add(gem);
 						}
 					}
 					if((json_items==null || json_items.Count<=0) && (json_equips==null || json_equips.Count<=0) && (json_gems==null || json_gems.Count<=0))
@@ -461,10 +461,10 @@ public class ThirdWeekActivityData
 			}
 			for (int i=0;i<jsonGems.Count;i++)
 			{
-				var item2 =   new GemItem((int)jsonGems[i][1].n, 0, (long)jsonGems[i][0].n);
-				item2.Count = 1;
-				GameMgr.Instance.LocalPlayerInfo.GemMgr.AddGem(item2, false);		// UI_Inventory中更新玩家宝石等数据
-				get_items.Add(item2);
+				var gem =   new GemItem((int)jsonGems[i][1].n, 0, (long)jsonGems[i][0].n);
+				gem.Count = 1;
+				GameMgr.Instance.LocalPlayerInfo.GemMgr.AddGem(gem, false);		// UI_Inventory中更新玩家宝石等数据
+				get_items.Add(gem);
 			}
 			// Element 3 of the item block carries the currency balance after the purchase.
 			GameMgr.Instance.LocalPlayerInfo.Credit = (int)jsonItem[3].n;
