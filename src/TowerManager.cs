@@ -650,12 +650,12 @@ public class TowerManager
         int opcode = (int)response[0].n;
         if (opcode == 0)
         {
-            JSONObject array = response[1];
-            for (int i = 0; i < array.Count; i++)
+            JSONObject levels = response[1];
+            for (int i = 0; i < levels.Count; i++)
             {
-                int levelID = (int)array[i][0].n;
-                int flags = (int)array[i][1].n;
-                long breakTimestamp = array[i][2].n;
+                int levelID = (int)levels[i][0].n;
+                int flags = (int)levels[i][1].n;
+                long breakTimestamp = levels[i][2].n;
 
                 TowerItem current = mTowerData[mType].GetLevelByID(levelID);
                 current.Flags = flags;
@@ -673,10 +673,10 @@ public class TowerManager
 
             // The server lists the floors reached, so the last listed one becomes current; for
             // example 4 entries in a 10-floor tower give index 3. With an empty list this is -1.
-            if (array.Count < mTowerData[mType].LevelCount)
+            if (levels.Count < mTowerData[mType].LevelCount)
             {
-                mTowerData[mType].NextLevel = array.Count - 1;
-                mTowerData[mType].CurrentLevel = array.Count - 1;
+                mTowerData[mType].NextLevel = levels.Count - 1;
+                mTowerData[mType].CurrentLevel = levels.Count - 1;
             }
             else
             {
