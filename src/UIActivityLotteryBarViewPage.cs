@@ -276,23 +276,22 @@ public class UIActivityLotteryBarViewPage : UIBasePage
                 }
             }
         }
-        GameObject item0 = FindElementGo(mGoFellow, "List/GrpItem");
-        UIUtility.SetGameObjectActive(item0, false);
+        GameObject template = FindElementGo(mGoFellow, "List/GrpItem");
+        UIUtility.SetGameObjectActive(template, false);
         // All companions go into one group, "GrpItem0", which is reused if it exists and otherwise
         // copied from the hidden template "GrpItem".
         if (mDicFellow.Count > 0)
         {
-            int temp = 0;
             // Returns before hasInitFellow is set, so a missing template is looked up again on the
             // next visit.
-            if (item0 == null) { return; }
+            if (template == null) { return; }
             GameObject item = FindElementGo(mGoFellow, "List/GrpItem" + "0");
             if (item == null)
             {
-                item = GameObject.Instantiate(item0) as GameObject;
+                item = GameObject.Instantiate(template) as GameObject;
                 item.name = "GrpItem" + "0";
-                item.transform.SetParent(item0.transform.parent);
-                item.transform.localScale = item0.transform.localScale;
+                item.transform.SetParent(template.transform.parent);
+                item.transform.localScale = template.transform.localScale;
             }
             FillSubFellowPart(item, mDicFellow);
             UIUtility.SetGameObjectActive(item, true);
@@ -310,7 +309,7 @@ public class UIActivityLotteryBarViewPage : UIBasePage
         {
             return null;
         }
-        Dictionary<int, List<PlayerActor>> temp = new Dictionary<int, List<PlayerActor>>();
+        Dictionary<int, List<PlayerActor>> sorted = new Dictionary<int, List<PlayerActor>>();
         List<int> keylist = new List<int>();
         foreach (KeyValuePair<int, List<PlayerActor>> elem in dic)
         {
@@ -324,9 +323,9 @@ public class UIActivityLotteryBarViewPage : UIBasePage
         foreach (int i in keylist)
         {
             dic[i].Sort();
-            temp.Add(i, dic[i]);
+            sorted.Add(i, dic[i]);
         }
-        return temp;
+        return sorted;
     }
 
     /// <summary>
@@ -378,24 +377,24 @@ public class UIActivityLotteryBarViewPage : UIBasePage
         // Flattened with the highest key first, and items keep their order inside each key; for
         // example keys {1:[a], 3:[b,c]} give [b,c,a].
         mDicFellowFramement = SortFramements(mDicShowItems, false);
-        GameObject item0 = FindElementGo(mGoFellowFramement, "List/GrpItem");
-        UIUtility.SetGameObjectActive(item0, false);
+        GameObject template = FindElementGo(mGoFellowFramement, "List/GrpItem");
+        UIUtility.SetGameObjectActive(template, false);
         // Same single-group layout as the companion tab, again under the name "GrpItem0".
         if (mDicFellowFramement.Count > 0)
         {
-            int temp = 0;
-            if (item0 == null) { return; }
-            GameObject item = FindElementGo(mGoFellowFramement, "List/GrpItem" + temp.ToString());
+            int groupIndex = 0;
+            if (template == null) { return; }
+            GameObject item = FindElementGo(mGoFellowFramement, "List/GrpItem" + groupIndex.ToString());
             if (item == null)
             {
-                item = GameObject.Instantiate(item0) as GameObject;
-                item.name = "GrpItem" + temp.ToString();
-                item.transform.SetParent(item0.transform.parent);
-                item.transform.localScale = item0.transform.localScale;
+                item = GameObject.Instantiate(template) as GameObject;
+                item.name = "GrpItem" + groupIndex.ToString();
+                item.transform.SetParent(template.transform.parent);
+                item.transform.localScale = template.transform.localScale;
             }
             FillSubFramementPart(item, mDicFellowFramement);
             UIUtility.SetGameObjectActive(item, true);
-            temp += 1;
+            groupIndex += 1;
         }
         hasInitFellowFramement = true;
     }
@@ -441,7 +440,7 @@ public class UIActivityLotteryBarViewPage : UIBasePage
         {
             return null;
         }
-        List<VirtualItem> temp = new List<VirtualItem>();
+        List<VirtualItem> sorted = new List<VirtualItem>();
         List<int> keylist = new List<int>();
         foreach (KeyValuePair<int, List<VirtualItem>> elem in dic)
         {
@@ -458,10 +457,10 @@ public class UIActivityLotteryBarViewPage : UIBasePage
             // Item order within a key is kept; only the key order is sorted.
             for (int j = 0; j < dic[i].Count; j++)
             {
-                temp.Add(dic[i][j]);
+                sorted.Add(dic[i][j]);
             }
         }
-        return temp;
+        return sorted;
     }
 
     [NoToLua]
@@ -471,12 +470,12 @@ public class UIActivityLotteryBarViewPage : UIBasePage
         {
             return null;
         }
-        List<VirtualItem> temp = new List<VirtualItem>();
+        List<VirtualItem> values = new List<VirtualItem>();
         foreach (KeyValuePair<int, List<VirtualItem>> elem in dic)
         {
-            temp.AddRange(elem.Value);
+            values.AddRange(elem.Value);
         }
-        return temp;
+        return values;
     }
 
     #region 按钮事件处理
