@@ -221,24 +221,24 @@ public class TreasureShipGameCommonInfoTable: TableBase
                 var callConditionRet = data[@"call_captain_conditions"];
                 if (callConditionRet.GetType().IsGenericType)
                 {
-                    var data1 =(List<object>)callConditionRet;
+                    var conditionList =(List<object>)callConditionRet;
                     if( t.CallCaptainConditions == null)
                     {
-                        t.CallCaptainConditions = new List<FunctionOpenTable.stUnlockCondition>(data1.Count);
+                        t.CallCaptainConditions = new List<FunctionOpenTable.stUnlockCondition>(conditionList.Count);
                     }
                     else
                     {
                         t.CallCaptainConditions.Clear();
                     }
-                    for(int j=0;j< data1.Count;++j)
+                    for(int j=0;j< conditionList.Count;++j)
                     {
-                        List<object> params0 = (List<object>)data1[j];
+                        List<object> conditionParams = (List<object>)conditionList[j];
                         // Entries with fewer than two values are skipped without logging, so a
                         // short entry drops only that condition.
-                        if (params0.Count < 2)
+                        if (conditionParams.Count < 2)
                             continue;
                         FunctionOpenTable.stUnlockCondition info = new FunctionOpenTable.stUnlockCondition();
-                        info.Parse(params0);
+                        info.Parse(conditionParams);
                         t.CallCaptainConditions.Add(info);
                     }
                 }
@@ -246,22 +246,22 @@ public class TreasureShipGameCommonInfoTable: TableBase
                 var conditionRet = data[@"play_ten_times_conditions"];
                 if (conditionRet.GetType().IsGenericType)
                 {
-                    var data1 =(List<object>)conditionRet;
+                    var conditionList =(List<object>)conditionRet;
                     if( t.PlayTenTimesConditions == null)
                     {
-                        t.PlayTenTimesConditions = new List<FunctionOpenTable.stUnlockCondition>(data1.Count);
+                        t.PlayTenTimesConditions = new List<FunctionOpenTable.stUnlockCondition>(conditionList.Count);
                     }
                     else
                     {
                         t.PlayTenTimesConditions.Clear();
                     }
-                    for(int j=0;j< data1.Count;++j)
+                    for(int j=0;j< conditionList.Count;++j)
                     {
-                        List<object> params0 = (List<object>)data1[j];
-                        if (params0.Count < 2)
+                        List<object> conditionParams = (List<object>)conditionList[j];
+                        if (conditionParams.Count < 2)
                             continue;
                         FunctionOpenTable.stUnlockCondition info = new FunctionOpenTable.stUnlockCondition();
-                        info.Parse(params0);
+                        info.Parse(conditionParams);
                         t.PlayTenTimesConditions.Add(info);
                     }
                 }
