@@ -318,7 +318,7 @@ public class UIAdventureDetailPage : UIBasePage
 
         if (null != mEnemyList)
         {
-            GameObject obj = null;
+            GameObject enemyItem = null;
             foreach (PlayerActor enemy in mEnemyList)
             {
                 if (null == mGoTempFellowItem)
@@ -326,22 +326,22 @@ public class UIAdventureDetailPage : UIBasePage
 
                 // Entries are named "Enemy" plus the actor ID and are reused when the page is
                 // filled again; two enemies with the same ID share one slot.
-                obj = FindElementGo(mGoFellowList, "Enemy" + enemy.ID);
+                enemyItem = FindElementGo(mGoFellowList, "Enemy" + enemy.ID);
 
-                if (null == obj)
+                if (null == enemyItem)
                 {
-                    obj = GameObject.Instantiate(mGoTempFellowItem) as GameObject;
-                    obj.name = "Enemy" + enemy.ID;
+                    enemyItem = GameObject.Instantiate(mGoTempFellowItem) as GameObject;
+                    enemyItem.name = "Enemy" + enemy.ID;
                     // The scale is copied after reparenting so that the clone matches the
                     // template's size under the list.
-                    obj.transform.SetParent(mGoTempFellowItem.transform.parent);
-                    obj.transform.localScale = mGoTempFellowItem.transform.localScale;
+                    enemyItem.transform.SetParent(mGoTempFellowItem.transform.parent);
+                    enemyItem.transform.localScale = mGoTempFellowItem.transform.localScale;
                 }
 
-                obj.SetActive(true);
+                enemyItem.SetActive(true);
                 // The skin is filled into the first grandchild of the entry, so the item prefab
                 // must keep that nesting.
-                UIUtility.FillFellowSkin(enemy, obj.transform.GetChild(0).GetChild(0).gameObject, true, true, 0);
+                UIUtility.FillFellowSkin(enemy, enemyItem.transform.GetChild(0).GetChild(0).gameObject, true, true, 0);
 
             }
         }
@@ -367,26 +367,26 @@ public class UIAdventureDetailPage : UIBasePage
         }
         else
         {
-            GameObject obj = null;
+            GameObject rewardItem = null;
             Button btn = null;
             foreach (VirtualItem item in mDropItemList)
             {
                 if (null == mGoTempRewardItem)
                     break;
 
-                obj = FindElementGo(mGoRewardList, "Drop" + item.ID);
+                rewardItem = FindElementGo(mGoRewardList, "Drop" + item.ID);
 
-                if (null == obj)
+                if (null == rewardItem)
                 {
-                    obj = GameObject.Instantiate(mGoTempRewardItem) as GameObject;
-                    obj.name = "Drop" + item.ID;
-                    obj.transform.SetParent(mGoTempRewardItem.transform.parent);
-                    obj.transform.localScale = mGoTempRewardItem.transform.localScale;
+                    rewardItem = GameObject.Instantiate(mGoTempRewardItem) as GameObject;
+                    rewardItem.name = "Drop" + item.ID;
+                    rewardItem.transform.SetParent(mGoTempRewardItem.transform.parent);
+                    rewardItem.transform.localScale = mGoTempRewardItem.transform.localScale;
                 }
 
-                obj.SetActive(true);
+                rewardItem.SetActive(true);
 
-                btn = obj.GetComponent<Button>();
+                btn = rewardItem.GetComponent<Button>();
                 // Listeners are removed first because a reused "Drop" entry keeps the handler from
                 // the previous fill.
                 UIBasePage.RemoveAllButtonListeners(btn);
@@ -395,9 +395,9 @@ public class UIAdventureDetailPage : UIBasePage
                     OnRewardItemClick(param1, param2);
                 }, item.ID);
 
-                UIUtility.FillIcon(obj.transform, "ImgIcon", item);
-                UIUtility.FillFrame(item, FindElement<Image>(obj, "ImgFrame"));
-                UIUtility.SetVisible(obj.transform, "LblNumber", false);
+                UIUtility.FillIcon(rewardItem.transform, "ImgIcon", item);
+                UIUtility.FillFrame(item, FindElement<Image>(rewardItem, "ImgFrame"));
+                UIUtility.SetVisible(rewardItem.transform, "LblNumber", false);
             }
         }
     }
