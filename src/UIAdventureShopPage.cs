@@ -813,21 +813,21 @@ class UIAdventureShopPage : UIBasePage
 
         currencyCost = 0;
 
-        RoleVipLevelTable temp = DataTableMgr.Instance.GetRoleVipLevelTable(GameMgr.Instance.LocalPlayerInfo.VIPLv);
+        RoleVipLevelTable vipTable = DataTableMgr.Instance.GetRoleVipLevelTable(GameMgr.Instance.LocalPlayerInfo.VIPLv);
 
-        if (temp == null) return false;
+        if (vipTable == null) return false;
 
         bool canFlush = GameMgr.Instance.LocalPlayerInfo.Shop.CanRefresh((int)ShopType.SHOP_ADVENTURE, out currencyCost, out currencyCostID);
         bool canFlushFreeTimes = false;
-        Dictionary<int, int> temp1;
-        if (GameMgr.Instance.LocalPlayerInfo.Shop.RefreshCount.TryGetValue((int)ShopType.SHOP_ADVENTURE, out temp1))
+        Dictionary<int, int> refreshCounts;
+        if (GameMgr.Instance.LocalPlayerInfo.Shop.RefreshCount.TryGetValue((int)ShopType.SHOP_ADVENTURE, out refreshCounts))
         {
             int freeCount = 0;
-            if(temp1.TryGetValue((int)EnumShopRefreshType.USED_FREE, out freeCount))
+            if(refreshCounts.TryGetValue((int)EnumShopRefreshType.USED_FREE, out freeCount))
             {
                 // The count used so far is compared with the VIP level's AdventureShopCnt. If
                 // USED_FREE has not been recorded, this counts as no free refresh.
-                canFlushFreeTimes = freeCount < temp.AdventureShopCnt;
+                canFlushFreeTimes = freeCount < vipTable.AdventureShopCnt;
             }
             else
             {
@@ -881,29 +881,29 @@ class UIAdventureShopPage : UIBasePage
         int currencyCost = 0;
         int currencyCostID = 0;
 
-        RoleVipLevelTable temp = DataTableMgr.Instance.GetRoleVipLevelTable(GameMgr.Instance.LocalPlayerInfo.VIPLv);
+        RoleVipLevelTable vipTable = DataTableMgr.Instance.GetRoleVipLevelTable(GameMgr.Instance.LocalPlayerInfo.VIPLv);
 
-        if (temp == null) return;
+        if (vipTable == null) return;
 
         bool canFlush = GameMgr.Instance.LocalPlayerInfo.Shop.CanRefresh((int)ShopType.SHOP_ADVENTURE, out currencyCost, out currencyCostID);
 
         bool canFlushFreeTimes = false;
 
-        Dictionary<int,int> temp1;
+        Dictionary<int,int> refreshCounts;
 
-        if (GameMgr.Instance.LocalPlayerInfo.Shop.RefreshCount.TryGetValue((int)ShopType.SHOP_ADVENTURE, out temp1))
+        if (GameMgr.Instance.LocalPlayerInfo.Shop.RefreshCount.TryGetValue((int)ShopType.SHOP_ADVENTURE, out refreshCounts))
         {
             int freeCount = 0;
-            if(temp1.TryGetValue((int)EnumShopRefreshType.USED_FREE, out freeCount))
+            if(refreshCounts.TryGetValue((int)EnumShopRefreshType.USED_FREE, out freeCount))
             {
                 // The number left is kept at 0 or more, so using more than AdventureShopCnt shows
                 // (0/n) instead of a negative number.
-                string leftCount = string.Format("({0}/{1})", Mathf.Max(temp.AdventureShopCnt - freeCount, 0), temp.AdventureShopCnt);
+                string leftCount = string.Format("({0}/{1})", Mathf.Max(vipTable.AdventureShopCnt - freeCount, 0), vipTable.AdventureShopCnt);
 
                 FillText(FindElement<Text>(MainPage, "ImgRefreshBG/BtnRefresh/Times"), leftCount);
             }  
 
-            canFlushFreeTimes = freeCount < temp.AdventureShopCnt;
+            canFlushFreeTimes = freeCount < vipTable.AdventureShopCnt;
         }
 
         VirtualItem costItem = VirtualItem.Creator(currencyCostID);
