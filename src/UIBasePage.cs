@@ -858,9 +858,9 @@ public class UIBasePage : MonoBehaviour
             }
             else if (num < 100000)
             {
-                int temp = num / 100;
-                float tem = temp / 10.0f;
-                lbl.text = tem + "k";
+                int hundreds = num / 100;
+                float thousands = hundreds / 10.0f;
+                lbl.text = thousands + "k";
             }
             else
             {
@@ -881,9 +881,9 @@ public class UIBasePage : MonoBehaviour
         }
         else if (num < 100000)
         {
-            int temp = num / 100;
-            float tem = temp / 10.0f;
-            return tem + "k";
+            int hundreds = num / 100;
+            float thousands = hundreds / 10.0f;
+            return thousands + "k";
         }
         else
         {
@@ -1121,108 +1121,108 @@ public class UIBasePage : MonoBehaviour
     /// </summary>
     public void ChangeTopBtnState(EItemID id, bool vis, bool mIsInitMenu = false)
     {
-        UITopMenu.stTopBtn temp = new UITopMenu.stTopBtn();
+        UITopMenu.stTopBtn topBtn = new UITopMenu.stTopBtn();
         switch (id)
         {
             case EItemID.GOLD:
-                temp = mTopMenu.Gold;
-                temp.show = vis;
-                mTopMenu.Gold = temp;
+                topBtn = mTopMenu.Gold;
+                topBtn.show = vis;
+                mTopMenu.Gold = topBtn;
                 break;
             case EItemID.DIAMOND:
-                temp = mTopMenu.Diamond;
-                temp.show = vis;
-                mTopMenu.Diamond = temp;
+                topBtn = mTopMenu.Diamond;
+                topBtn.show = vis;
+                mTopMenu.Diamond = topBtn;
                 break;
             case EItemID.STAMINA:
-                temp = mTopMenu.Physical;
-                temp.show = vis;
-                mTopMenu.Physical = temp;
+                topBtn = mTopMenu.Physical;
+                topBtn.show = vis;
+                mTopMenu.Physical = topBtn;
                 break;
             case EItemID.ENEGY:
-                temp = mTopMenu.Energy;
-                temp.show = vis;
-                mTopMenu.Energy = temp;
+                topBtn = mTopMenu.Energy;
+                topBtn.show = vis;
+                mTopMenu.Energy = topBtn;
                 break;
             case EItemID.MEDAL_OF_HONOUR:
-                temp = mTopMenu.Pvp;
-                temp.show = vis;
-                mTopMenu.Pvp = temp;
+                topBtn = mTopMenu.Pvp;
+                topBtn.show = vis;
+                mTopMenu.Pvp = topBtn;
                 break;
             case EItemID.PRESTIGE:
-                temp = mTopMenu.Guild;
-                temp.show = vis;
-                mTopMenu.Guild = temp;
+                topBtn = mTopMenu.Guild;
+                topBtn.show = vis;
+                mTopMenu.Guild = topBtn;
                 break;
             case EItemID.ShipActivityLegendaryScroll:
-                temp = mTopMenu.ShipWar;
-                temp.show = vis;
-                mTopMenu.ShipWar = temp;
+                topBtn = mTopMenu.ShipWar;
+                topBtn.show = vis;
+                mTopMenu.ShipWar = topBtn;
                 break;
             case EItemID.DRAWCARDSUPPLY:
-                temp = mTopMenu.DrawCard;
-                temp.show = vis;
-                mTopMenu.DrawCard = temp;
+                topBtn = mTopMenu.DrawCard;
+                topBtn.show = vis;
+                mTopMenu.DrawCard = topBtn;
                 break;
             case EItemID.ShopRefreshItem:
-                temp = mTopMenu.Fresh;
-                temp.show = vis;
-                mTopMenu.Fresh = temp;
+                topBtn = mTopMenu.Fresh;
+                topBtn.show = vis;
+                mTopMenu.Fresh = topBtn;
                 break;
             case EItemID.GuildFight:
-                temp = mTopMenu.GuildFight;
-                temp.show = vis;
-                mTopMenu.GuildFight = temp;
+                topBtn = mTopMenu.GuildFight;
+                topBtn.show = vis;
+                mTopMenu.GuildFight = topBtn;
                 break;
             case EItemID.GemLowCoin:
-                temp = mTopMenu.Treasure;
-                temp.show = vis;
-                mTopMenu.Treasure = temp;
+                topBtn = mTopMenu.Treasure;
+                topBtn.show = vis;
+                mTopMenu.Treasure = topBtn;
                 break;
             case EItemID.GemHighCoin:
-                temp = mTopMenu.Treasure2;
-                temp.show = vis;
-                mTopMenu.Treasure2 = temp;
+                topBtn = mTopMenu.Treasure2;
+                topBtn.show = vis;
+                mTopMenu.Treasure2 = topBtn;
                 break;
             case EItemID.CrossServiceArenaLowCoin:
-                temp = mTopMenu.CrossServiceArena;
-                temp.show = vis;
-                mTopMenu.CrossServiceArena = temp;
+                topBtn = mTopMenu.CrossServiceArena;
+                topBtn.show = vis;
+                mTopMenu.CrossServiceArena = topBtn;
                 break;
             case EItemID.CrossServiceArenaHighCoin:
-                temp = mTopMenu.CrossServiceArena2;
-                temp.show = vis;
-                mTopMenu.CrossServiceArena2 = temp;
+                topBtn = mTopMenu.CrossServiceArena2;
+                topBtn.show = vis;
+                mTopMenu.CrossServiceArena2 = topBtn;
                 break;
             case EItemID.ExpeditionLowCoin:
-                temp = mTopMenu.Expedition;
-                temp.show = vis;
-                mTopMenu.Expedition = temp;
+                topBtn = mTopMenu.Expedition;
+                topBtn.show = vis;
+                mTopMenu.Expedition = topBtn;
                 break;
             case EItemID.ExpeditionHighCoin:
-                temp = mTopMenu.Expedition2;
-                temp.show = vis;
-                mTopMenu.Expedition2 = temp;
+                topBtn = mTopMenu.Expedition2;
+                topBtn.show = vis;
+                mTopMenu.Expedition2 = topBtn;
                 break;
             case EItemID.AdventureMap:
-                temp = mTopMenu.Adventure;
-                temp.show = vis;
-                mTopMenu.Adventure = temp;
+                topBtn = mTopMenu.Adventure;
+                topBtn.show = vis;
+                mTopMenu.Adventure = topBtn;
                 break;
             case EItemID.Dice:
-                temp = mTopMenu.Dice;
-                temp.show = vis;
-                mTopMenu.Dice = temp;
+                topBtn = mTopMenu.Dice;
+                topBtn.show = vis;
+                mTopMenu.Dice = topBtn;
                 break;
             case EItemID.HeroCoin:
-                temp = mTopMenu.HeroCoin;
-                temp.show = vis;
-                mTopMenu.HeroCoin = temp;
+                topBtn = mTopMenu.HeroCoin;
+                topBtn.show = vis;
+                mTopMenu.HeroCoin = topBtn;
                 break;
             case EItemID.BlackMarketCoin:
-                temp = mTopMenu.BlackMarketCoin;
-                temp.show = vis;
-                mTopMenu.BlackMarketCoin = temp;
+                topBtn = mTopMenu.BlackMarketCoin;
+                topBtn.show = vis;
+                mTopMenu.BlackMarketCoin = topBtn;
                 break;
             // An id not listed here turns off the menu rebuild.
             default:
@@ -1275,10 +1275,10 @@ public class UIBasePage : MonoBehaviour
             DisActiveGo(guildName);
             ActiveGo(title);
             ActiveGo(image);
-            Text temp = FindElement<Text>(imgFlag, "Title");
-            if (temp != null && mTopMenu != null)
+            Text titleText = FindElement<Text>(imgFlag, "Title");
+            if (titleText != null && mTopMenu != null)
             {
-                temp.text = mTopMenu.Title;
+                titleText.text = mTopMenu.Title;
             }
         }
         else
@@ -3346,24 +3346,24 @@ public class UIBasePage : MonoBehaviour
                     AssetLoading = true;
                     // Each entry must have the form "bundle:asset"; the part before the first
                     // colon is the bundle and the part after it is the asset.
-                    string[] tmp = mAssetBundle[0].Split(new char[] {':'});
-                    ResMgr.Instance.LoadGameObjectAsset(tmp[0], tmp[1], OnGameAssetLoaded);
+                    string[] parts = mAssetBundle[0].Split(new char[] {':'});
+                    ResMgr.Instance.LoadGameObjectAsset(parts[0], parts[1], OnGameAssetLoaded);
                 }
                 else
                 {
-                    string[] tmp = null;
+                    string[] parts = null;
                     // Set the counter and the list before any request goes out, so every
                     // completion can count down against them.
                     mMultiAssets = mAssetBundle.Length;
                     mMultiAssetsGo = new List<GameObject>();
                     for (int i = 0; i < mAssetBundle.Length; i++)
                     {
-                        tmp = mAssetBundle[i].Split(new char[] {':'});
+                        parts = mAssetBundle[i].Split(new char[] {':'});
                         AssetLoading = true;
-                        ResMgr.Instance.LoadGameObjectAsset(tmp[0], tmp[1], OnGameAssetLoaded);
+                        ResMgr.Instance.LoadGameObjectAsset(parts[0], parts[1], OnGameAssetLoaded);
                     }
 
-                    tmp = null;
+                    parts = null;
                 }
             }
         }
