@@ -61,14 +61,14 @@ public class UIBattlePausePage : UIBasePage
             btn.onClick.AddListener(OnRestartClick);
             // Restart is offered only in wild, common and escort dungeons; with no battle system
             // the button is hidden.
-            bool flag = (BattleSystemNew.Instance != null);
-            if (flag)
+            bool canRestart = (BattleSystemNew.Instance != null);
+            if (canRestart)
             {
-                flag = (BattleSystemNew.Instance.Battle.DungeonType == (int)GameConstant.DungeonType.Wild
+                canRestart = (BattleSystemNew.Instance.Battle.DungeonType == (int)GameConstant.DungeonType.Wild
                     || BattleSystemNew.Instance.Battle.DungeonType == (int)GameConstant.DungeonType.Common
                     || BattleSystemNew.Instance.Battle.DungeonType == (int)GameConstant.DungeonType.Escort);
             }
-            if (!flag)
+            if (!canRestart)
             {
                 btn.gameObject.SetActive(false);
             }
