@@ -488,8 +488,8 @@ public class UIBookInfoPage : UIBasePage
                         }
                     }
 
-                    Text val = FindElement<Text>(item, "InfoText");
-                    FillText(val, str);
+                    Text infoText = FindElement<Text>(item, "InfoText");
+                    FillText(infoText, str);
 
                     DisActiveGo(unlock);
                     ActiveGo(on);
@@ -527,8 +527,8 @@ public class UIBookInfoPage : UIBasePage
                         }
                     }
 
-                    Text val = FindElement<Text>(item, "InfoText");
-                    FillText(val, str);
+                    Text infoText = FindElement<Text>(item, "InfoText");
+                    FillText(infoText, str);
                     
                     // OnClickBuffInfo unpacks this array by position as GameObject, int star and
                     // int id, so the order must stay the same.
