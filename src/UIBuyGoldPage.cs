@@ -44,10 +44,10 @@ public class UIBuyGoldPage : UIDialogPage
     public override void InitOpenParam()
     {
         base.InitOpenParam();
-        this.m_iBuyItemId = 1;
+        this.m_iBuyItemId = (int)EItemID.GOLD;
         if (this.OpenPara != null && this.OpenPara.HasField("drawcard"))
         {
-            this.m_iBuyItemId = 38;
+            this.m_iBuyItemId = (int)EItemID.DRAWCARDREPLACECOIN;
             this.m_iBuyItemNum = (int)this.OpenPara["drawcard"].i;
         }
     }
@@ -94,17 +94,17 @@ public class UIBuyGoldPage : UIDialogPage
     private void FillInfo()
     {
         LocalPlayerInfoData localPlayerInfo = GameMgr.Instance.LocalPlayerInfo;
-        if (this.m_iBuyItemId == 1)
+        if (this.m_iBuyItemId == (int)EItemID.GOLD)
         {
             UIUtility.SetVisible(this.PageBody.transform, "PopupBuyGold/GrpFrame/LblTimeHint", true);
             Text lblHint = this.FindElement<Text>("PopupBuyGold/GrpFrame/LblTimeHint");
             // Remaining purchases, e.g. a VIP allowance of 5 with 2 bought shows "3/5". When it
             // reaches 0, the label is redrawn in red.
-            int num = localPlayerInfo.VIP.CurVipItem.BuyGoldCnt - localPlayerInfo.GoldBuyCnt;
-            UIBasePage.FillText(lblHint, num + "/" + localPlayerInfo.VIP.CurVipItem.BuyGoldCnt);
-            if (num == 0)
+            int buysLeft = localPlayerInfo.VIP.CurVipItem.BuyGoldCnt - localPlayerInfo.GoldBuyCnt;
+            UIBasePage.FillText(lblHint, buysLeft + "/" + localPlayerInfo.VIP.CurVipItem.BuyGoldCnt);
+            if (buysLeft == 0)
             {
-                UIBasePage.FillText(lblHint, string.Format("<color={0}>{1}</color>", ColorInfo.red, num + "/" + localPlayerInfo.VIP.CurVipItem.BuyGoldCnt));
+                UIBasePage.FillText(lblHint, string.Format("<color={0}>{1}</color>", ColorInfo.red, buysLeft + "/" + localPlayerInfo.VIP.CurVipItem.BuyGoldCnt));
             }
             Text lblNeedCredit = this.FindElement<Text>("PopupBuyGold/GrpFrame/ImgCurrency0/LblNum");
             UIBasePage.FillText(lblNeedCredit, string.Empty + localPlayerInfo.VIP.GetBuyGoldCCost(localPlayerInfo.GoldBuyCnt));
@@ -130,10 +130,10 @@ public class UIBuyGoldPage : UIDialogPage
             }
             this.AddButtonEventListener(btnItem, delegate (Button b)
             {
-                this.OnCilckShowItemInfo(b, 1);
+                this.OnCilckShowItemInfo(b, (int)EItemID.GOLD);
             });
         }
-        else if (this.m_iBuyItemId == 38)
+        else if (this.m_iBuyItemId == (int)EItemID.DRAWCARDREPLACECOIN)
         {
             ItemTable table = DataTableMgr.Instance.GetItemTable(this.m_iBuyItemId);
             UIUtility.FillIcon(this.m_iBuyItemId, this.FindElement<Image>("PopupBuyGold/GrpFrame/Image/ImgItem"));
@@ -176,7 +176,7 @@ public class UIBuyGoldPage : UIDialogPage
             return;
         }
         LocalPlayerInfoData localPlayerInfo = GameMgr.Instance.LocalPlayerInfo;
-        if (this.m_iBuyItemId == 1)
+        if (this.m_iBuyItemId == (int)EItemID.GOLD)
         {
             // A request is sent only when purchases remain and the balance covers the next cost.
             // Otherwise each failing condition is reported separately, and both can show.
@@ -202,7 +202,7 @@ public class UIBuyGoldPage : UIDialogPage
                 }
             }
         }
-        else if (this.m_iBuyItemId == 38)
+        else if (this.m_iBuyItemId == (int)EItemID.DRAWCARDREPLACECOIN)
         {
             if (localPlayerInfo.Credit < this.m_iBuyItemNum * localPlayerInfo.VIP.DrawCardTicketCost)
             {
@@ -241,7 +241,7 @@ public class UIBuyGoldPage : UIDialogPage
     private IEnumerator PopUp()
     {
         LocalPlayerInfoData local = GameMgr.Instance.LocalPlayerInfo;
-        if (this.m_iBuyItemId == 1)
+        if (this.m_iBuyItemId == (int)EItemID.GOLD)
         {
             // A multiplier other than 1 gets an extra message before the normal gain message.
             if (local.VIP.GoldCritical != 1)
@@ -253,7 +253,7 @@ public class UIBuyGoldPage : UIDialogPage
             UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_BUY_GOLD_GET"));
             this.FillInfo();
         }
-        else if (this.m_iBuyItemId == 38)
+        else if (this.m_iBuyItemId == (int)EItemID.DRAWCARDREPLACECOIN)
         {
             this.m_bClosing = true;
             // The local reference holds the page across the yield so the close after the delay

@@ -69,11 +69,11 @@ public class UIBuyStaminaPage : UIBasePage
         LocalPlayerInfoData localPlayerInfo = GameMgr.Instance.LocalPlayerInfo;
         Text lblHint = this.FindElement<Text>(this.mRoot, "LblTimeHint");
         // Remaining stamina purchases, shown as e.g. "1/4", and in red once it reaches 0.
-        int num = localPlayerInfo.VIP.CurVipItem.BuyStaminaCnt - localPlayerInfo.StaminaBuyCnt;
-        UIBasePage.FillText(lblHint, num + "/" + localPlayerInfo.VIP.CurVipItem.BuyStaminaCnt);
-        if (num == 0)
+        int buysLeft = localPlayerInfo.VIP.CurVipItem.BuyStaminaCnt - localPlayerInfo.StaminaBuyCnt;
+        UIBasePage.FillText(lblHint, buysLeft + "/" + localPlayerInfo.VIP.CurVipItem.BuyStaminaCnt);
+        if (buysLeft == 0)
         {
-            UIBasePage.FillText(lblHint, string.Format("<color={0}>{1}</color>", ColorInfo.red, num + "/" + localPlayerInfo.VIP.CurVipItem.BuyStaminaCnt));
+            UIBasePage.FillText(lblHint, string.Format("<color={0}>{1}</color>", ColorInfo.red, buysLeft + "/" + localPlayerInfo.VIP.CurVipItem.BuyStaminaCnt));
         }
         Text lblNeedCredit = this.FindElement<Text>(this.mRoot, "ImgCurrency0/LblNum");
         UIBasePage.FillText(lblNeedCredit, string.Empty + localPlayerInfo.VIP.GetStaminaCost(localPlayerInfo.StaminaBuyCnt));
@@ -111,7 +111,7 @@ public class UIBuyStaminaPage : UIBasePage
         }
         this.AddButtonEventListener(btnItem, delegate (Button b)
         {
-            this.OnCilckShowItemInfo(b, 3);
+            this.OnCilckShowItemInfo(b, (int)EItemID.STAMINA);
         });
     }
 
