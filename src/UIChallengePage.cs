@@ -459,10 +459,10 @@ public class UIChallengePage : UIBasePage
         // Scroll offset from progress on this floor: each floor holds 10 passes and the list is
         // scaled over 7 of them. Example: 24 passes on floor 2 gives 1 - (24 - 20) / 7 ≈ 0.43; 27
         // or more clamps to 0, the bottom of the list.
-        float num = 1f - (float)(mSceneMgr.ChallengeMgr.HavePassDungeonCount - (mCurFloor * 10)) / 7f;
-        if (num < 0)
-            num = 0;
-        mScroll.verticalNormalizedPosition = num;
+        float scrollPosition = 1f - (float)(mSceneMgr.ChallengeMgr.HavePassDungeonCount - (mCurFloor * 10)) / 7f;
+        if (scrollPosition < 0)
+            scrollPosition = 0;
+        mScroll.verticalNormalizedPosition = scrollPosition;
     }
 
     void OnClickSweep(object param)
