@@ -197,9 +197,9 @@ public class UICrossServiceResourceSeaPage : UIBasePage
             }
         }
 
-        GameObject obj = GameObject.Find("FreightWorld");
-        mPortWorldGo = obj.transform.Find("Port").gameObject;
-        mSeaWorldGo = obj.transform.Find("Sea").gameObject;
+        GameObject freightWorld = GameObject.Find("FreightWorld");
+        mPortWorldGo = freightWorld.transform.Find("Port").gameObject;
+        mSeaWorldGo = freightWorld.transform.Find("Sea").gameObject;
 
         GameObject cameraObj = GameObject.Find("FreightWorld/WorldCamera");
         if (cameraObj != null) 
@@ -218,15 +218,15 @@ public class UICrossServiceResourceSeaPage : UIBasePage
             FillText(process, string.Format(KeywordsMgr.T("MSG_CROSS_SERVICE_RESOURCE_PORT_SAILING_TIMES"), portItem.PortName, portItem.SailingNum));
             
             process = FindElement<Text>(mPortGo, "LblNextSailingTime");
-            var num = portItem.NextSailingNum;
+            var nextSailingNum = portItem.NextSailingNum;
             // A next-sailing count of 9999 shows no text.
-            if (num == 9999)
+            if (nextSailingNum == 9999)
             {
                 FillText(process, string.Empty);
             }
             else
             {
-                FillText(process, string.Format(KeywordsMgr.T("MSG_CROSS_SERVICE_RESOURCE_PORT_NEXT_SAILING_TIMES"), num));
+                FillText(process, string.Format(KeywordsMgr.T("MSG_CROSS_SERVICE_RESOURCE_PORT_NEXT_SAILING_TIMES"), nextSailingNum));
             }
         }
 
@@ -328,8 +328,7 @@ public class UICrossServiceResourceSeaPage : UIBasePage
     {
         if (mPortWorldGo != null)
         {
-            Vector3 vector = this.mPortWorldGo.transform.position;
-            Vector2 pos = this.GetUIPos(vector);
+            Vector2 pos = this.GetUIPos(this.mPortWorldGo.transform.position);
             mStartPosition = new Vector2(pos.x, pos.y);
         }
 
@@ -340,10 +339,10 @@ public class UICrossServiceResourceSeaPage : UIBasePage
         // throw.
         for (int i = 0; i < grp.transform.childCount; i++)
         {
-            var obj = grp.transform.GetChild(i).gameObject;
-            RectTransform rect = obj.GetComponent<RectTransform>();
+            var shipGo = grp.transform.GetChild(i).gameObject;
+            RectTransform rect = shipGo.GetComponent<RectTransform>();
             Vector2 vec = new Vector2(rect.anchoredPosition.x, rect.anchoredPosition.y);
-            mMyShipPosition.Add(obj.name, vec);
+            mMyShipPosition.Add(shipGo.name, vec);
         }
         
         mEnemyShipPosition = new Dictionary<string, Vector2>();
@@ -351,10 +350,10 @@ public class UICrossServiceResourceSeaPage : UIBasePage
         GameObject grp2 = this.FindElementGo(this.mSailingGo, "GrpShipList");
         for (int i = 0; i < grp2.transform.childCount; i++)
         {
-            var obj = grp2.transform.GetChild(i).gameObject;
-            RectTransform rect = obj.GetComponent<RectTransform>();
+            var shipGo = grp2.transform.GetChild(i).gameObject;
+            RectTransform rect = shipGo.GetComponent<RectTransform>();
             Vector2 vec = new Vector2(rect.anchoredPosition.x, rect.anchoredPosition.y);
-            mEnemyShipPosition.Add(obj.name, vec);
+            mEnemyShipPosition.Add(shipGo.name, vec);
         }
     }
     
@@ -394,17 +393,17 @@ public class UICrossServiceResourceSeaPage : UIBasePage
                 rewardNum = this.FindElement<Text>(grpReward, "Count");
                 rewardImg = this.FindElement<Image>(grpReward, "CostImg");
                 var reward = rewardItemList[0];
-                int num = reward.Count;
+                int amount = reward.Count;
                 
                 for (int i = 0; i < mResourceMgr.CurrentShip.BeRobbedSuccessNum; i++)
                 {
                     // Each successful robbery cuts the shown reward by RESOURCE_ROB_SCALE parts in
                     // 10000, rounding down every time. With a scale of 2000, a reward of 1000
                     // robbed twice shows 800 and then 640.
-                    num = (int)Mathf.Floor((10000 - CrossServiceResourceData.RESOURCE_ROB_SCALE) / 10000f * num);
+                    amount = (int)Mathf.Floor((10000 - CrossServiceResourceData.RESOURCE_ROB_SCALE) / 10000f * amount);
                 }
                 
-                FillNumber(rewardNum, num);
+                FillNumber(rewardNum, amount);
                 UIUtility.FillSpesialIcon(reward.ID, rewardImg);
                 
                 var button = rewardImg.GetComponent<Button>();
@@ -1493,12 +1492,12 @@ public class UICrossServiceResourceSeaPage : UIBasePage
                 rewardNum = this.FindElement<Text>(grpReward, "Count");
                 rewardImg = this.FindElement<Image>(grpReward, "CostImg");
                 var reward = rewardItemList[0];
-                int num = reward.Count;
+                int amount = reward.Count;
                 for (int i = 0; i < mResourceMgr.CurrentShip.BeRobbedSuccessNum; i++)
                 {
-                    num = (int) Mathf.Floor((10000 - CrossServiceResourceData.RESOURCE_ROB_SCALE) / 10000f * num);
+                    amount = (int) Mathf.Floor((10000 - CrossServiceResourceData.RESOURCE_ROB_SCALE) / 10000f * amount);
                 }
-                FillNumber(rewardNum, num);
+                FillNumber(rewardNum, amount);
                 UIUtility.FillSpesialIcon(reward.ID, rewardImg);
                 UIBasePage.ActiveGo(grpReward);
             }
@@ -1556,18 +1555,17 @@ public class UICrossServiceResourceSeaPage : UIBasePage
         GameObject shipgroup = this.FindElementGo(mPortGo, "GrpShipChoose");
         if (mPortWorldGo != null)
         {
-            Vector3 vector = this.mPortWorldGo.transform.position;
-            Vector2 pos = this.GetUIPos(vector);
+            Vector2 pos = this.GetUIPos(this.mPortWorldGo.transform.position);
             
             for (int i = 0; i < shipgroup.transform.childCount; i++)
             {
-                var obj = shipgroup.transform.GetChild(i).gameObject;
-                RectTransform rect = obj.GetComponent<RectTransform>();
+                var shipGo = shipgroup.transform.GetChild(i).gameObject;
+                RectTransform rect = shipGo.GetComponent<RectTransform>();
                 
                 Vector2 vec;
                 // Only children recorded in SaveShipPosition are moved. Ships instantiated later
                 // have no saved entry and stay where they are.
-                if (rect != null && mMyShipPosition.TryGetValue(obj.name, out vec))
+                if (rect != null && mMyShipPosition.TryGetValue(shipGo.name, out vec))
                 {
                     // Each choice slot keeps its original anchored position and is moved by the
                     // same amount the port has moved on screen since the positions were saved.
@@ -1582,16 +1580,15 @@ public class UICrossServiceResourceSeaPage : UIBasePage
         GameObject shipgroup = this.FindElementGo(mSailingGo, "GrpShipList");
         if (mPortWorldGo != null)
         {
-            Vector3 vector = this.mPortWorldGo.transform.position;
-            Vector2 pos = this.GetUIPos(vector);
+            Vector2 pos = this.GetUIPos(this.mPortWorldGo.transform.position);
             
             for (int i = 0; i < shipgroup.transform.childCount; i++)
             {
-                var obj = shipgroup.transform.GetChild(i).gameObject;
-                RectTransform rect = obj.GetComponent<RectTransform>();
+                var shipGo = shipgroup.transform.GetChild(i).gameObject;
+                RectTransform rect = shipGo.GetComponent<RectTransform>();
                 
                 Vector2 vec;
-                if (rect != null && mEnemyShipPosition.TryGetValue(obj.name, out vec))
+                if (rect != null && mEnemyShipPosition.TryGetValue(shipGo.name, out vec))
                 {
                     rect.anchoredPosition = vec + (pos - mStartPosition);
                 }
@@ -1769,12 +1766,11 @@ public class UICrossServiceResourceSeaPage : UIBasePage
 
             if (mPortWorldGo != null)
             {
-                Vector3 vector = this.mPortWorldGo.transform.position;
-                Vector2 vec2 = this.GetUIPos(vector);
+                Vector2 portPos = this.GetUIPos(this.mPortWorldGo.transform.position);
                 // The path is in UI coordinates at the saved drag position. Adding how far the
                 // port has moved on screen since SaveShipPosition keeps the ship fixed to the
                 // world map.
-                rect.anchoredPosition = vec + (vec2 - mStartPosition);
+                rect.anchoredPosition = vec + (portPos - mStartPosition);
             }
         }
     }
