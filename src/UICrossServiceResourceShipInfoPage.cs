@@ -219,37 +219,37 @@ public class UICrossServiceResourceShipInfoPage : UIBasePage
             UIUtility.FillFrameByID(itemData.ID, iconBG);
 
             Text amountText = FindElement<Text>(item, "LblAmount");
-            int num = 0;
+            int amount = 0;
             if (mIsMyShip == false)
             {
-                num = itemData.Count;
+                amount = itemData.Count;
                 // For a raider, the first entry and item 337 are reduced by earlier raids before
                 // the raider's share is taken.
                 if (i == 0 || itemData.ID == 337)  //对手
                 {
                     for (int j = 0; j < mCurShipInfo.BeRobbedSuccessNum; j++)
                     {
-                        num = (int)Mathf.Floor((10000 - CrossServiceResourceData.RESOURCE_ROB_SCALE) / 10000.0f * num);
+                        amount = (int)Mathf.Floor((10000 - CrossServiceResourceData.RESOURCE_ROB_SCALE) / 10000.0f * amount);
                     }    
                 }
 
                 // A raider gets RESOURCE_ROB_SCALE/10000 of the remaining amount, floored; 810
                 // items at scale 1000 give 81.
-                num = (int)Mathf.Floor(num * (CrossServiceResourceData.RESOURCE_ROB_SCALE / 10000.0f));
+                amount = (int)Mathf.Floor(amount * (CrossServiceResourceData.RESOURCE_ROB_SCALE / 10000.0f));
             }
             else    //自己
             {
-                num = itemData.Count;
+                amount = itemData.Count;
                 if (i == 0)
                 {
                     for (int j = 0; j < mCurShipInfo.BeRobbedSuccessNum; j++)
                     {
-                        num = (int)Mathf.Floor((10000 - CrossServiceResourceData.RESOURCE_ROB_SCALE) / 10000.0f * num);
+                        amount = (int)Mathf.Floor((10000 - CrossServiceResourceData.RESOURCE_ROB_SCALE) / 10000.0f * amount);
                     }
                 }
             }
             
-            UIBasePage.FillText(amountText, num);
+            UIBasePage.FillText(amountText, amount);
 
             Button btn = item.GetComponent<Button>();
             if (btn == null)
