@@ -828,14 +828,14 @@ public class UIDailyActivityPage : UIBasePage
 
     private void FillActivityInfo(GameObject go, int functionID)
     {
-        GameObject item1 = FindElementGo(go, "GrpFunction");
-        GameObject item2 = FindElementGo(go, "ImgBlackBg");
+        GameObject grpFunction = FindElementGo(go, "GrpFunction");
+        GameObject imgBlackBg = FindElementGo(go, "ImgBlackBg");
         Image img1 = FindElement<Image>(go, "ImgPaint");
         Image img2 = FindElement<Image>(go, "ImgPaint/ImgText");
         if (UIManager.Instance.CheckFunction(functionID))
         {
-            ActiveGo(item1);
-            DisActiveGo(item2);
+            ActiveGo(grpFunction);
+            DisActiveGo(imgBlackBg);
 
             if (img1 != null)
             {
@@ -845,9 +845,9 @@ public class UIDailyActivityPage : UIBasePage
         }
         else
         {
-            FillText(FindElement<Text>(item2, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(functionID));
-            DisActiveGo(item1);
-            ActiveGo(item2);
+            FillText(FindElement<Text>(imgBlackBg, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(functionID));
+            DisActiveGo(grpFunction);
+            ActiveGo(imgBlackBg);
             if (img1 != null)
             {
                 img1.color = mLockColor;
@@ -972,8 +972,8 @@ public class UIDailyActivityPage : UIBasePage
     private void FillCrossServiceArenaActivity()
     {
         GameObject crossServiceActivity = FindElementGo(mCrossServiceContentPart, "GrpActivity/GrpCrossServiceArena");
-        GameObject item1 = FindElementGo(crossServiceActivity, "GrpFunction");
-        GameObject item2 = FindElementGo(crossServiceActivity, "ImgBlackBg");
+        GameObject grpFunction = FindElementGo(crossServiceActivity, "GrpFunction");
+        GameObject imgBlackBg = FindElementGo(crossServiceActivity, "ImgBlackBg");
         Image img1 = FindElement<Image>(crossServiceActivity, "ImgPaint");
         Image img2 = FindElement<Image>(crossServiceActivity, "ImgPaint/ImgText");
         Text lbTip = FindElement<Text>(crossServiceActivity, "Tip");
@@ -981,10 +981,10 @@ public class UIDailyActivityPage : UIBasePage
 
         if (!UIManager.Instance.CheckFunction(132))
         {
-            FillText(FindElement<Text>(item2, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(132));
-            DisActiveGo(item1);
-            ActiveGo(item2);
-            ActiveGo(FindElementGo(item2, "Image"));
+            FillText(FindElement<Text>(imgBlackBg, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(132));
+            DisActiveGo(grpFunction);
+            ActiveGo(imgBlackBg);
+            ActiveGo(FindElementGo(imgBlackBg, "Image"));
             if (img1 != null)
             {
                 img1.color = mLockColor;
@@ -994,14 +994,14 @@ public class UIDailyActivityPage : UIBasePage
         else
         {
             mCrossServiceUnLockNum++;
-            ActiveGo(item1);
-            DisActiveGo(item2);
+            ActiveGo(grpFunction);
+            DisActiveGo(imgBlackBg);
             if (img1 != null)
             {
                 img1.color = mUnlockColor;
                 img2.color = mUnlockColor;
             }
-            GameObject goTime = FindElementGo(item1, "LblTimeText");
+            GameObject goTime = FindElementGo(grpFunction, "LblTimeText");
             DisActiveGo(goTime);
         }
     }
@@ -1009,8 +1009,8 @@ public class UIDailyActivityPage : UIBasePage
     private void FillActivityUnlock()
     {
         GameObject crossServiceActivity = FindElementGo(mCrossServiceContentPart, "GrpActivity/GrpCrossServiceArena");
-        GameObject item1 = FindElementGo(crossServiceActivity, "GrpFunction");
-        GameObject item2 = FindElementGo(crossServiceActivity, "ImgBlackBg");
+        GameObject grpFunction = FindElementGo(crossServiceActivity, "GrpFunction");
+        GameObject imgBlackBg = FindElementGo(crossServiceActivity, "ImgBlackBg");
         Image img1 = FindElement<Image>(crossServiceActivity, "ImgPaint");
         Image img2 = FindElement<Image>(crossServiceActivity, "ImgPaint/ImgText");
         Text lbTip = FindElement<Text>(crossServiceActivity, "Tip");
@@ -1018,10 +1018,10 @@ public class UIDailyActivityPage : UIBasePage
 
         if (!UIManager.Instance.CheckFunction(132))
         {
-            FillText(FindElement<Text>(item2, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(132));
-            DisActiveGo(item1);
-            ActiveGo(item2);
-            ActiveGo(FindElementGo(item2, "Image"));
+            FillText(FindElement<Text>(imgBlackBg, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(132));
+            DisActiveGo(grpFunction);
+            ActiveGo(imgBlackBg);
+            ActiveGo(FindElementGo(imgBlackBg, "Image"));
             if (img1 != null)
             {
                 img1.color = mLockColor;
@@ -1030,14 +1030,14 @@ public class UIDailyActivityPage : UIBasePage
         }
         else
         {
-            ActiveGo(item1);
-            DisActiveGo(item2);
+            ActiveGo(grpFunction);
+            DisActiveGo(imgBlackBg);
             if (img1 != null)
             {
                 img1.color = mUnlockColor;
                 img2.color = mUnlockColor;
             }
-            GameObject goTime = FindElementGo(item1, "LblTimeText");
+            GameObject goTime = FindElementGo(grpFunction, "LblTimeText");
             DisActiveGo(goTime);
         }
     }
@@ -1045,8 +1045,8 @@ public class UIDailyActivityPage : UIBasePage
     private void FillExpeditionActivity()
     {
         GameObject expeditionActivity = FindElementGo(mCrossServiceContentPart, "GrpActivity/GrpExpedition");
-        GameObject item1 = FindElementGo(expeditionActivity, "GrpFunction");
-        GameObject item2 = FindElementGo(expeditionActivity, "ImgBlackBg");
+        GameObject grpFunction = FindElementGo(expeditionActivity, "GrpFunction");
+        GameObject imgBlackBg = FindElementGo(expeditionActivity, "ImgBlackBg");
         Image img1 = FindElement<Image>(expeditionActivity, "ImgPaint");
         Image img2 = FindElement<Image>(expeditionActivity, "ImgPaint/ImgText");
         Text lbTip = FindElement<Text>(expeditionActivity, "Tip");
@@ -1054,10 +1054,10 @@ public class UIDailyActivityPage : UIBasePage
 
         if (!UIManager.Instance.CheckFunction(135))
         {
-            FillText(FindElement<Text>(item2, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(135));
-            DisActiveGo(item1);
-            ActiveGo(item2);
-            ActiveGo(FindElementGo(item2, "Image"));
+            FillText(FindElement<Text>(imgBlackBg, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(135));
+            DisActiveGo(grpFunction);
+            ActiveGo(imgBlackBg);
+            ActiveGo(FindElementGo(imgBlackBg, "Image"));
             if (img1 != null)
             {
                 img1.color = mLockColor;
@@ -1067,14 +1067,14 @@ public class UIDailyActivityPage : UIBasePage
         else
         {
             mCrossServiceUnLockNum++;
-            ActiveGo(item1);
-            DisActiveGo(item2);
+            ActiveGo(grpFunction);
+            DisActiveGo(imgBlackBg);
             if (img1 != null)
             {
                 img1.color = mUnlockColor;
                 img2.color = mUnlockColor;
             }
-            GameObject goTime = FindElementGo(item1, "LblTimeText");
+            GameObject goTime = FindElementGo(grpFunction, "LblTimeText");
             DisActiveGo(goTime);
         }
     }
@@ -1082,8 +1082,8 @@ public class UIDailyActivityPage : UIBasePage
     private void FillCrossServiceResourceActivity()
     {
         GameObject crossServiceResourceActivity = FindElementGo(mCrossServiceContentPart, "GrpActivity/GrpCrossServiceResource");
-        GameObject item1 = FindElementGo(crossServiceResourceActivity, "GrpFunction");
-        GameObject item2 = FindElementGo(crossServiceResourceActivity, "ImgBlackBg");
+        GameObject grpFunction = FindElementGo(crossServiceResourceActivity, "GrpFunction");
+        GameObject imgBlackBg = FindElementGo(crossServiceResourceActivity, "ImgBlackBg");
         Image img1 = FindElement<Image>(crossServiceResourceActivity, "ImgPaint");
         Image img2 = FindElement<Image>(crossServiceResourceActivity, "ImgPaint/ImgText");
         Text lbTip = FindElement<Text>(crossServiceResourceActivity, "Tip");
@@ -1091,10 +1091,10 @@ public class UIDailyActivityPage : UIBasePage
 
         if (!UIManager.Instance.CheckFunction(136))
         {
-            FillText(FindElement<Text>(item2, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(136));
-            DisActiveGo(item1);
-            ActiveGo(item2);
-            ActiveGo(FindElementGo(item2, "Image"));
+            FillText(FindElement<Text>(imgBlackBg, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(136));
+            DisActiveGo(grpFunction);
+            ActiveGo(imgBlackBg);
+            ActiveGo(FindElementGo(imgBlackBg, "Image"));
             if (img1 != null)
             {
                 img1.color = mLockColor;
@@ -1104,14 +1104,14 @@ public class UIDailyActivityPage : UIBasePage
         else
         {
             mCrossServiceUnLockNum++;
-            ActiveGo(item1);
-            DisActiveGo(item2);
+            ActiveGo(grpFunction);
+            DisActiveGo(imgBlackBg);
             if (img1 != null)
             {
                 img1.color = mUnlockColor;
                 img2.color = mUnlockColor;
             }
-            GameObject goTime = FindElementGo(item1, "LblTimeText");
+            GameObject goTime = FindElementGo(grpFunction, "LblTimeText");
             DisActiveGo(goTime);
         }
     }
@@ -1142,8 +1142,8 @@ public class UIDailyActivityPage : UIBasePage
     private void FillGuildCopyActivity()
     {
         GameObject guildCopyActivity = FindElementGo(mCrossServiceContentPart, "GrpActivity/GrpGuildCopy");
-        GameObject item1 = FindElementGo(guildCopyActivity, "GrpFunction");
-        GameObject item2 = FindElementGo(guildCopyActivity, "ImgBlackBg");
+        GameObject grpFunction = FindElementGo(guildCopyActivity, "GrpFunction");
+        GameObject imgBlackBg = FindElementGo(guildCopyActivity, "ImgBlackBg");
         Image img1 = FindElement<Image>(guildCopyActivity, "ImgPaint");
         Image img2 = FindElement<Image>(guildCopyActivity, "ImgPaint/ImgText");
         Text lbTip = FindElement<Text>(guildCopyActivity, "Tip");
@@ -1151,10 +1151,10 @@ public class UIDailyActivityPage : UIBasePage
 
         if (!UIManager.Instance.CheckFunction(FunctionID.GuildCopy))
         {
-            FillText(FindElement<Text>(item2, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.GuildCopy));
-            DisActiveGo(item1);
-            ActiveGo(item2);
-            ActiveGo(FindElementGo(item2, "Image"));
+            FillText(FindElement<Text>(imgBlackBg, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.GuildCopy));
+            DisActiveGo(grpFunction);
+            ActiveGo(imgBlackBg);
+            ActiveGo(FindElementGo(imgBlackBg, "Image"));
             if (img1 != null)
             {
                 img1.color = mLockColor;
@@ -1164,14 +1164,14 @@ public class UIDailyActivityPage : UIBasePage
         else
         {
             mCrossServiceUnLockNum++;
-            ActiveGo(item1);
-            DisActiveGo(item2);
+            ActiveGo(grpFunction);
+            DisActiveGo(imgBlackBg);
             if (img1 != null)
             {
                 img1.color = mUnlockColor;
                 img2.color = mUnlockColor;
             }
-            GameObject goTime = FindElementGo(item1, "LblTimeText");
+            GameObject goTime = FindElementGo(grpFunction, "LblTimeText");
             DisActiveGo(goTime);
         }
     }
@@ -1181,8 +1181,8 @@ public class UIDailyActivityPage : UIBasePage
         TreasurePlaySceneMgr treasurePlaySceneMgr = mLocal.SceneMgr.TreasurePlaySceneMgr;
         GameObject activity = FindElementGo(mCommonContentPart, "GrpActivity/GrpActivityBadge");
 
-        GameObject item1 = FindElementGo(activity, "GrpFunction");
-        GameObject item2 = FindElementGo(activity, "ImgBlackBg");
+        GameObject grpFunction = FindElementGo(activity, "GrpFunction");
+        GameObject imgBlackBg = FindElementGo(activity, "ImgBlackBg");
         Image img1 = FindElement<Image>(activity, "ImgPaint");
         Image img2 = FindElement<Image>(activity, "ImgPaint/ImgText");
         Text lbTip = FindElement<Text>(activity, "Tip");
@@ -1190,10 +1190,10 @@ public class UIDailyActivityPage : UIBasePage
 
         if (!UIManager.Instance.CheckFunction(127))
         {
-            FillText(FindElement<Text>(item2, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(127));
-            DisActiveGo(item1);
-            ActiveGo(item2);
-            ActiveGo(FindElementGo(item2, "Image"));
+            FillText(FindElement<Text>(imgBlackBg, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(127));
+            DisActiveGo(grpFunction);
+            ActiveGo(imgBlackBg);
+            ActiveGo(FindElementGo(imgBlackBg, "Image"));
             if (img1 != null)
             {
                 img1.color = mLockColor;
@@ -1202,14 +1202,14 @@ public class UIDailyActivityPage : UIBasePage
         }
         else
         {
-            ActiveGo(item1);
-            DisActiveGo(item2);
+            ActiveGo(grpFunction);
+            DisActiveGo(imgBlackBg);
             if (img1 != null)
             {
                 img1.color = mUnlockColor;
                 img2.color = mUnlockColor;
             }
-            Text lbTime = FindElement<Text>(item1, "LblTimeText/LblTime");
+            Text lbTime = FindElement<Text>(grpFunction, "LblTimeText/LblTime");
             // The badge entry shows no count; the label is cleared instead.
             FillText(lbTime, string.Empty);
         }
@@ -1220,18 +1220,18 @@ public class UIDailyActivityPage : UIBasePage
         GoldResourceSceneData goldResourceData = mLocal.SceneMgr.GoldResourceScene;
         GameObject activity = FindElementGo(mCommonContentPart, "GrpActivity/GrpActivityCoin");
 
-        GameObject item1 = FindElementGo(activity, "GrpFunction");
-        GameObject item2 = FindElementGo(activity, "ImgBlackBg");
+        GameObject grpFunction = FindElementGo(activity, "GrpFunction");
+        GameObject imgBlackBg = FindElementGo(activity, "ImgBlackBg");
         Image img1 = FindElement<Image>(activity, "ImgPaint");
         Image img2 = FindElement<Image>(activity, "ImgPaint/ImgText");
         Text lbTip = FindElement<Text>(activity, "Tip");
         FillText(lbTip, KeywordsMgr.T("MSG_DAILY_ACTIVITY_COIN"));
         if (!UIManager.Instance.CheckFunction(FunctionID.CoinResourceDungeon))
         {
-            FillText(FindElement<Text>(item2, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.CoinResourceDungeon));
-            DisActiveGo(item1);
-            ActiveGo(item2);
-            ActiveGo(FindElementGo(item2, "Image"));
+            FillText(FindElement<Text>(imgBlackBg, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.CoinResourceDungeon));
+            DisActiveGo(grpFunction);
+            ActiveGo(imgBlackBg);
+            ActiveGo(FindElementGo(imgBlackBg, "Image"));
             if (img1 != null)
             {
                 img1.color = mLockColor;
@@ -1240,21 +1240,21 @@ public class UIDailyActivityPage : UIBasePage
         }
         else if (goldResourceData.RestPlayCount == 0)
         {
-            DisActiveGo(item1);
-            ActiveGo(item2);
-            DisActiveGo(FindElementGo(item2, "Image"));
-            FillText(FindElement<Text>(item2, "LbConditionContent"), KeywordsMgr.T("MSG_ACTIVITY_HAVE_FINISH"));
+            DisActiveGo(grpFunction);
+            ActiveGo(imgBlackBg);
+            DisActiveGo(FindElementGo(imgBlackBg, "Image"));
+            FillText(FindElement<Text>(imgBlackBg, "LbConditionContent"), KeywordsMgr.T("MSG_ACTIVITY_HAVE_FINISH"));
         }
         else
         {
-            ActiveGo(item1);
-            DisActiveGo(item2);
+            ActiveGo(grpFunction);
+            DisActiveGo(imgBlackBg);
             if (img1 != null)
             {
                 img1.color = mUnlockColor;
                 img2.color = mUnlockColor;
             }
-            Text lbTime = FindElement<Text>(item1, "LblTimeText/LblTime");
+            Text lbTime = FindElement<Text>(grpFunction, "LblTimeText/LblTime");
             // Shown as remaining over maximum, such as "3/5".
             FillText(lbTime, goldResourceData.RestPlayCount + "/" + goldResourceData.MaxPlayCount);
         }
@@ -1265,8 +1265,8 @@ public class UIDailyActivityPage : UIBasePage
         MagicClashSceneData magicClashData = mLocal.SceneMgr.MagicClashScene;
         GameObject activity = FindElementGo(mCrossServiceContentPart, "GrpActivity/GrpMagicClash");
 
-        GameObject item1 = FindElementGo(activity, "GrpFunction");
-        GameObject item2 = FindElementGo(activity, "ImgBlackBg");
+        GameObject grpFunction = FindElementGo(activity, "GrpFunction");
+        GameObject imgBlackBg = FindElementGo(activity, "ImgBlackBg");
         Image img1 = FindElement<Image>(activity, "ImgPaint");
         Image img2 = FindElement<Image>(activity, "ImgPaint/ImgText");
         Text lbTip = FindElement<Text>(activity, "Tip");
@@ -1282,10 +1282,10 @@ public class UIDailyActivityPage : UIBasePage
 
         if (!UIManager.Instance.CheckFunction(FunctionID.MAGICCLASH))
         {
-            FillText(FindElement<Text>(item2, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.MAGICCLASH));
-            DisActiveGo(item1);
-            ActiveGo(item2);
-            ActiveGo(FindElementGo(item2, "Image"));
+            FillText(FindElement<Text>(imgBlackBg, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.MAGICCLASH));
+            DisActiveGo(grpFunction);
+            ActiveGo(imgBlackBg);
+            ActiveGo(FindElementGo(imgBlackBg, "Image"));
             if (img1 != null)
             {
                 img1.color = mLockColor;
@@ -1295,14 +1295,14 @@ public class UIDailyActivityPage : UIBasePage
         else
         {
             mCrossServiceUnLockNum++;
-            ActiveGo(item1);
-            DisActiveGo(item2);
+            ActiveGo(grpFunction);
+            DisActiveGo(imgBlackBg);
             if (img1 != null)
             {
                 img1.color = mUnlockColor;
                 img2.color = mUnlockColor;
             }
-            Text lbTime = FindElement<Text>(item1, "LblTimeText/LblTime");
+            Text lbTime = FindElement<Text>(grpFunction, "LblTimeText/LblTime");
             // The maximum includes purchased plays. For example, 2 left with a base of 3 and 1
             // bought shows "2/4".
             FillText(lbTime, magicClashData.RestPlayCount + "/" + (magicClashData.MaxPlayCount + magicClashData.HaveBuyCount));
@@ -1314,18 +1314,18 @@ public class UIDailyActivityPage : UIBasePage
         ExpResourceSceneData expResourceData = mLocal.SceneMgr.ExpResourceScene;
         GameObject activity = FindElementGo(mCommonContentPart, "GrpActivity/GrpActivityEXP");
 
-        GameObject item1 = FindElementGo(activity, "GrpFunction");
-        GameObject item2 = FindElementGo(activity, "ImgBlackBg");
+        GameObject grpFunction = FindElementGo(activity, "GrpFunction");
+        GameObject imgBlackBg = FindElementGo(activity, "ImgBlackBg");
         Image img1 = FindElement<Image>(activity, "ImgPaint");
         Image img2 = FindElement<Image>(activity, "ImgPaint/ImgText");
         Text lbTip = FindElement<Text>(activity, "Tip");
         FillText(lbTip, KeywordsMgr.T("MSG_DAILY_ACTIVITY_EXP"));
         if (!UIManager.Instance.CheckFunction(FunctionID.ExpResourceDungeon))
         {
-            FillText(FindElement<Text>(item2, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.ExpResourceDungeon));
-            DisActiveGo(item1);
-            ActiveGo(item2);
-            ActiveGo(FindElementGo(item2, "Image"));
+            FillText(FindElement<Text>(imgBlackBg, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.ExpResourceDungeon));
+            DisActiveGo(grpFunction);
+            ActiveGo(imgBlackBg);
+            ActiveGo(FindElementGo(imgBlackBg, "Image"));
             if (img1 != null)
             {
                 img1.color = mLockColor;
@@ -1334,22 +1334,22 @@ public class UIDailyActivityPage : UIBasePage
         }
         else if (expResourceData.RestPlayCount == 0)
         {
-            DisActiveGo(item1);
-            ActiveGo(item2);
-            DisActiveGo(FindElementGo(item2, "Image"));
-            FillText(FindElement<Text>(item2, "LbConditionContent"), KeywordsMgr.T("MSG_ACTIVITY_HAVE_FINISH"));
+            DisActiveGo(grpFunction);
+            ActiveGo(imgBlackBg);
+            DisActiveGo(FindElementGo(imgBlackBg, "Image"));
+            FillText(FindElement<Text>(imgBlackBg, "LbConditionContent"), KeywordsMgr.T("MSG_ACTIVITY_HAVE_FINISH"));
 
         }
         else
         {
-            ActiveGo(item1);
-            DisActiveGo(item2);
+            ActiveGo(grpFunction);
+            DisActiveGo(imgBlackBg);
             if (img1 != null)
             {
                 img1.color = mUnlockColor;
                 img2.color = mUnlockColor;
             }
-            Text lbTime = FindElement<Text>(item1, "LblTimeText/LblTime");
+            Text lbTime = FindElement<Text>(grpFunction, "LblTimeText/LblTime");
             FillText(lbTime, expResourceData.RestPlayCount + "/" + expResourceData.MaxPlayCount);
         }
     }
@@ -1364,7 +1364,7 @@ public class UIDailyActivityPage : UIBasePage
     private void FillShipTradeInfo()
     {
         GameObject activity = FindElementGo(mCommonContentPart, "GrpActivity/GrpActivityTrade");
-        GameObject item1 = FindElementGo(activity, "GrpFunction");
+        GameObject grpFunction = FindElementGo(activity, "GrpFunction");
         GameObject go1_4 = FindElementGo(activity, "ImgPaint/ImgComplete");
         GameObject go2_3 = FindElementGo(activity, "ImgPaint/ImgTrade");
         GameObject go0 = FindElementGo(activity, "GrpFunction/ImgSail");
@@ -1396,7 +1396,7 @@ public class UIDailyActivityPage : UIBasePage
                 ActiveGo(go1_4);
             }
         }
-        Text lbTime = FindElement<Text>(item1, "LblTimeText/LblTime");
+        Text lbTime = FindElement<Text>(grpFunction, "LblTimeText/LblTime");
         // The maximum in this label is fixed at 3 and not read from data.
         FillText(lbTime, mShipTrade.TradeRestTimes + "/3");
     }
