@@ -87,7 +87,7 @@ public class UIDungeonChoosePage : UIBasePage
             return new int[0];
         }
 
-        List<int> temp = new List<int>();
+        List<int> assistIds = new List<int>();
 
         for (int j = 0; j < inputAssits.Length; j++)
         {
@@ -97,11 +97,11 @@ public class UIDungeonChoosePage : UIBasePage
                 PlayerActor assitactor = (PlayerActor)VirtualItem.Creator(inputAssits[j]);
                 if (assitactor != null)
                 {
-                    temp.Add(assitactor.ID);
+                    assistIds.Add(assitactor.ID);
                 }
             }
         }
-        return temp.ToArray();
+        return assistIds.ToArray();
     }
 
     // 副本信息脚本
@@ -570,15 +570,15 @@ public class UIDungeonChoosePage : UIBasePage
         GameObject FightBtn = FindElementGo(GrpEnemyInfo, "BtnBattleBegainAnime/BtnBattleBegain");
         EffectUtility.Instance.ShowEffectNewSync(FightBtn, EffectCfg, "fx_kaizhansaoguang_prefab", SortingOrder, true);
 
-        GameObject obj = null;
+        GameObject boxImage = null;
         for (int i = 0; i < 3; i++)
         {
-            obj = FindElementGo(GrpTreasureChests, string.Format("GrpCommon/BtnBox{0}/ImgBox1", i));
-            EffectUtility.Instance.ShowEffectNewSync(obj, EffectCfg, "fx_baoxiangglow_prefab", SortingOrder, true);
+            boxImage = FindElementGo(GrpTreasureChests, string.Format("GrpCommon/BtnBox{0}/ImgBox1", i));
+            EffectUtility.Instance.ShowEffectNewSync(boxImage, EffectCfg, "fx_baoxiangglow_prefab", SortingOrder, true);
         }
 
-        obj = FindElementGo(GrpTreasureChests, "GrpElite/BtnBox/ImgBox1");
-        EffectUtility.Instance.ShowEffectNewSync(obj, EffectCfg, "fx_baoxiangglow_prefab", SortingOrder, true);
+        boxImage = FindElementGo(GrpTreasureChests, "GrpElite/BtnBox/ImgBox1");
+        EffectUtility.Instance.ShowEffectNewSync(boxImage, EffectCfg, "fx_baoxiangglow_prefab", SortingOrder, true);
     }
 
 
