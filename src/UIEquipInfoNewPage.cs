@@ -833,7 +833,7 @@ public class UIEquipInfoNewPage : UIBasePage
                 mGroupID.Add(containerID[i]);
             }
         }
-        bool b = false;
+        bool worn = false;
         int equipNum = 0;//已装备
         EquipItemNew item = null;
         // The prefab has six member slots, Equipment0 to Equipment5. Members beyond six are not
@@ -841,7 +841,7 @@ public class UIEquipInfoNewPage : UIBasePage
         int max = Mathf.Min(mGroupID.Count, 6);
         for (int i = 0; i < max; i++)
         {
-            b = false;
+            worn = false;
             int equipId = mGroupID[i];
             // A level-1 item built from the ID, used only for the icon and frame.
             item = new EquipItemNew(equipId, 1);
@@ -866,7 +866,7 @@ public class UIEquipInfoNewPage : UIBasePage
             {
                 if (hasEquiped(equipId))
                 {
-                    b = true;
+                    worn = true;
                     equipNum++;
                     break;
                 }
@@ -874,7 +874,7 @@ public class UIEquipInfoNewPage : UIBasePage
 
             // Members not worn are drawn with the grey material. Worn ones have their material
             // reset so that grey does not persist from an earlier fill.
-            if (!b)
+            if (!worn)
             {
                 UIUtility.FillGreyMaterial(img);
                 UIUtility.FillGreyMaterial(frame);
@@ -906,7 +906,7 @@ public class UIEquipInfoNewPage : UIBasePage
             // bonuses, and every bonus gets its own "Item" row.
             foreach(KeyValuePair<int, List<EquipGroupResultTable.stEquipGroupResultParam>> p in resultTable.data)
             {
-                int num = p.Key;
+                int piecesNeeded = p.Key;
                 List<EquipGroupResultTable.stEquipGroupResultParam> list = p.Value;
                 for (int j = 0, netSize = list.Count; j < netSize; ++j)
                 {
@@ -974,7 +974,7 @@ public class UIEquipInfoNewPage : UIBasePage
                         txt += "(" + fellowName + ")";
                     }
                     FillText(lblProperty, txt);
-                    FillText(lblAmount, string.Format(KeywordsMgr.T("MSG_EQUIP_WEAR_GROUP_NUMBER"), num));
+                    FillText(lblAmount, string.Format(KeywordsMgr.T("MSG_EQUIP_WEAR_GROUP_NUMBER"), piecesNeeded));
                     Color color;
                     int campId1 = 0;
                     // The camp of the reference equipment's wearer. It stays 0 when there is no
@@ -990,7 +990,7 @@ public class UIEquipInfoNewPage : UIBasePage
                     // A tier is drawn in the dark "active" colour only if enough pieces are worn
                     // and the bonus has no camp (0) or matches the wearer's camp. For example, 3
                     // worn with a 4-piece tier stays light.
-                    if (num <= equipNum)//已装备
+                    if (piecesNeeded <= equipNum)//已装备
                     {
                         if (campId == 0 || campId == campId1)
                         {
