@@ -459,17 +459,17 @@ public class UIEquipInfoPage : UIBasePage
                 // never downgraded.
                 for (int j = 0; j < equips.Count && state != (int)EquipPageType.EPT_ALLREADY_WEAR; j++)//找出装备状态
                 {
-                    EquipItemNew tmp = equips[j];
-                    if (tmp.ID == mGroupID[i])
+                    EquipItemNew equip = equips[j];
+                    if (equip.ID == mGroupID[i])
                     {
-                        if (mCurrentEquip.IsEquipped && tmp.WearFellow == mCurrentEquip.WearFellow)//当前查看的装备已经穿戴且已穿戴的装备就是查看的装备
+                        if (mCurrentEquip.IsEquipped && equip.WearFellow == mCurrentEquip.WearFellow)//当前查看的装备已经穿戴且已穿戴的装备就是查看的装备
                         {
                             state = (int)EquipPageType.EPT_ALLREADY_WEAR;
                             // wearCount counts set pieces worn by the current wearer. It is later
                             // compared with each bonus's required piece count.
                             wearCount++;
                         }
-                        else if (tmp.WearFellow == 0)
+                        else if (equip.WearFellow == 0)
                         {
                             state = (int)EquipPageType.EPT_CAN_WEAR;
                         }
@@ -714,11 +714,11 @@ public class UIEquipInfoPage : UIBasePage
         {
             return;
         }
-        int flag = info.FightTeamData.SwitchActorEquipment(mCurrentEquip.WearActor.ID, 0L, mCurrentEquip.EquipID);
+        int switchResult = info.FightTeamData.SwitchActorEquipment(mCurrentEquip.WearActor.ID, 0L, mCurrentEquip.EquipID);
 
         // The loading popup is shown only when the request was actually sent. OnEquipSwitch closes
         // it once the result arrives.
-        if (flag == (int)EquipSwitchResult.EUSR_SUCCESS)
+        if (switchResult == (int)EquipSwitchResult.EUSR_SUCCESS)
         {
             mIndexFightTeamData = UIManager.Instance.PopupAnimLoading();
         }
