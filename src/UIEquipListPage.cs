@@ -387,15 +387,15 @@ public class UIEquipListPage : UIBasePage
         FillImage(mGoMeltImg, "res/atlas_newcommon", "btn_grey");
         FillText(goMeltImgText, String.Format("<color={0}>{1}</color>", "#b4ab9f", KeywordsMgr.T("MSG_CONFIRM")));
 
-        List<EquipItemNew> temp = mEquip.SortEquipItemListToMelt(mEquip.AllEquipItem);
-        mCanMeltList = temp;
+        List<EquipItemNew> meltList = mEquip.SortEquipItemListToMelt(mEquip.AllEquipItem);
+        mCanMeltList = meltList;
         // Shows how many meltable items there are against a fixed cap of 400, for example
         // "37/400".
-        FillText(FindElement<Text>(mShowMeltAnimator.gameObject, "EquipAmount/Amount"), temp.Count + "/" + 400);
-        if (temp.Count != 0)
+        FillText(FindElement<Text>(mShowMeltAnimator.gameObject, "EquipAmount/Amount"), meltList.Count + "/" + 400);
+        if (meltList.Count != 0)
         {
             CleanContent(ref mGrpEquipGos);
-            FillMeltEquipItem(temp, isfirst);
+            FillMeltEquipItem(meltList, isfirst);
 
             DisActiveGo(mTips);
             FindElement<Button>(mRoot, "GrpEquipment/Mask0/BtnResolve").enabled = false;
