@@ -344,17 +344,17 @@ class UIEquipPubPage : UIBasePage
         AddButtonEventListener(btnHideEquipInfo, OnClickInfo);
 
         // 两个按钮来切换
-        GameObject go = FindElementGo(mMidGo, "BtnLeft");
-        GameObject go2 = FindElementGo(mMidGo, "BtnRight");
+        GameObject leftArrow = FindElementGo(mMidGo, "BtnLeft");
+        GameObject rightArrow = FindElementGo(mMidGo, "BtnRight");
         if (mHotEquips == null || mHotEquips.Count < 2)
         {
-            DisActiveGo(go);
-            DisActiveGo(go2);
+            DisActiveGo(leftArrow);
+            DisActiveGo(rightArrow);
         }
         else
         {
-            ActiveGo(go);
-            ActiveGo(go2);
+            ActiveGo(leftArrow);
+            ActiveGo(rightArrow);
             btnHideEquipInfo = this.FindElement<Button>(mMidGo, "BtnLeft");
             RemoveAllButtonListeners(btnHideEquipInfo);
             AddButtonEventListener(btnHideEquipInfo, OnClickArrowLeft);
