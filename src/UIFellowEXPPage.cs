@@ -146,7 +146,7 @@ public class UIFellowEXPPage : UIBasePage
             // its companion.
             for (int i = 0; i < mFellowItems.Length; i++)
             {
-                PlayerActor temp = fellowlist[i];
+                PlayerActor fellow = fellowlist[i];
                 UseItemPointerEvent use = mFellowItems[i].GetComponent<UseItemPointerEvent>();
                 if (use == null)
                 {
@@ -155,7 +155,7 @@ public class UIFellowEXPPage : UIBasePage
 
                 use.mUIPage = this;
 
-                use.mFellow = temp;
+                use.mFellow = fellow;
 
                 use.PressTime = 1.2f;
                 use.OnceTime = 0.3f;
@@ -276,13 +276,13 @@ public class UIFellowEXPPage : UIBasePage
     {
         InventoryData inventory = GameMgr.Instance.LocalPlayerInfo.Inventory;
 
-        Dictionary<int, int> temp = mdicItemUsed;
+        Dictionary<int, int> itemsUsed = mdicItemUsed;
 
         // The dictionary is swapped out before the loop. Uses recorded while these requests are in
         // flight then go into the new dictionary and never change the one being enumerated.
         mdicItemUsed = new Dictionary<int, int>();
 
-        foreach (KeyValuePair<int, int> kv in temp)
+        foreach (KeyValuePair<int, int> kv in itemsUsed)
         {
             // Requests go out one at a time. Each waits until the inventory reports it is no
             // longer requesting before the next companion's batch is sent.
@@ -294,8 +294,8 @@ public class UIFellowEXPPage : UIBasePage
             }
         }
 
-        temp.Clear();
-        temp = null;
+        itemsUsed.Clear();
+        itemsUsed = null;
 
         // Index 0 means the page is closing and everything is released. Index 1 is the timer flush
         // and keeps the page alive.
