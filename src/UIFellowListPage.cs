@@ -711,7 +711,7 @@ public class UIFellowListPage : UIBasePage
         UIBasePage.FillText(numText, string.Format("{0}/{1}", player.Soul, player.SoulToFellow));
 
         Image btnWayImg = FindElement<Image>(itemGo, "BtnWay");
-        Text text2 = FindElement<Text>(itemGo, "BtnWay/Text");
+        Text btnWayText = FindElement<Text>(itemGo, "BtnWay/Text");
 
         Slider slider = FindElement<Slider>(itemGo, "SliderFellowStone");
         if (slider != null)
@@ -741,7 +741,7 @@ public class UIFellowListPage : UIBasePage
                     effectGo.SetActive(true);
                 }
 
-                UIBasePage.FillText(text2, KeywordsMgr.T("MSG_INVENTORY_COMPOSE"));
+                UIBasePage.FillText(btnWayText, KeywordsMgr.T("MSG_INVENTORY_COMPOSE"));
                 UIBasePage.FillImage(btnWayImg, "res/atlas_newcommon", "btn_yellow");
 
                 btnWayImg.gameObject.SetActive(true);
@@ -759,7 +759,7 @@ public class UIFellowListPage : UIBasePage
                     btnWayImg.gameObject.SetActive(true);
                 }
 
-                UIBasePage.FillText(text2, KeywordsMgr.T("MSG_INVENTORY_PATH"));
+                UIBasePage.FillText(btnWayText, KeywordsMgr.T("MSG_INVENTORY_PATH"));
                 UIBasePage.FillImage(btnWayImg, "res/atlas_newcommon", "btn_normal");
 
                 UIBasePage.ActiveGo(choosedTextGo);
