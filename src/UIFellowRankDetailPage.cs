@@ -70,16 +70,16 @@ public class UIFellowRankDetailPage : UIBasePage
             // is picked.
             popupSkillInfo.gameObject.SetActive(false);
         }
-        Canvas component = UIUtility.GetComponentByPath<Canvas>(PageBody, "PopupSkillInfo", false);
+        Canvas canvas = UIUtility.GetComponentByPath<Canvas>(PageBody, "PopupSkillInfo", false);
         // Keeps the popup above the page: with its own sorting, it is lifted to one above the
         // page's order (page 5 gives popup 6); without it, it is drawn last among its siblings.
-        if ((component != null) && (component.overrideSorting && (component.sortingOrder <= SortingOrder)))
+        if ((canvas != null) && (canvas.overrideSorting && (canvas.sortingOrder <= SortingOrder)))
         {
-            component.sortingOrder = SortingOrder + 1;
+            canvas.sortingOrder = SortingOrder + 1;
         }
-        else if (component != null)
+        else if (canvas != null)
         {
-            component.transform.SetAsLastSibling();
+            canvas.transform.SetAsLastSibling();
         }
     }
 
