@@ -154,12 +154,12 @@ public class UIFellowRelationPage : UIBasePage
             // value [0] is matched against the bond's item ID.
             if (mIsOtherPlayer)
             {
-                var temp = mCurActor.RemoteRelationFellowInfo;
-                for (int j = 0; temp != null && j < temp.Count; j++)
+                var remoteRelations = mCurActor.RemoteRelationFellowInfo;
+                for (int j = 0; remoteRelations != null && j < remoteRelations.Count; j++)
                 {
-                    if (temp[j].Length > 1)
+                    if (remoteRelations[j].Length > 1)
                     {
-                        if (relation.RelationItemID == temp[j][0])
+                        if (relation.RelationItemID == remoteRelations[j][0])
                         {
                             var itemTable = DataTableMgr.Instance.GetItemTable(relation.RelationItemID);
                             if (itemTable != null)
