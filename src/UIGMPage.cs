@@ -967,11 +967,11 @@ public class UIGMPage : UIBasePage
         {
             return;
         }
-        GameObject obj = UnityEngine.Object.Instantiate(originButton);
-        obj.transform.SetParent(originButton.transform.parent);
-        obj.transform.localScale = Vector3.one;
-        UIUtility.FillText(obj.transform, "Text", showText);
-        UIUtility.AddButtonListenerByPath(obj.transform, "", cb);
+        GameObject button = UnityEngine.Object.Instantiate(originButton);
+        button.transform.SetParent(originButton.transform.parent);
+        button.transform.localScale = Vector3.one;
+        UIUtility.FillText(button.transform, "Text", showText);
+        UIUtility.AddButtonListenerByPath(button.transform, "", cb);
     }
 
     void OnClickResetBadgePlay()
