@@ -485,14 +485,14 @@ public class UIGoldClashDungeonPage : UIBasePage
         // The reward slots "reward0".."rewardN-1" are reused by name. Slots past the current
         // reward count are hidden below rather than destroyed, so switching to a level with fewer
         // rewards leaves no stale icons.
-        ItemData[] val = mCurSceneItem.ShowItems;
-        int num = val.Length;
+        ItemData[] showItems = mCurSceneItem.ShowItems;
+        int itemCount = showItems.Length;
         Log.d("3333页面ID为：" + mCurSceneItem.SceneID);
 
         // Every refill of the info panel also requests this level's leaderboard. The reply fires
         // OnGoldClashRank, which rebuilds the rank list and the reward-tier buttons.
         mGoldClashData.RequestGetGoldClashRank(mCurSceneItem.SceneID);
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < itemCount; i++)
         {
             GameObject goItem = FindElementGo(rewardGo, "reward" + i);
             if (goItem == null)
@@ -505,8 +505,8 @@ public class UIGoldClashDungeonPage : UIBasePage
 
             Image ItemImage = FindElement<Image>(goItem, "ImgItem");
 
-            ItemData a = (ItemData)val[i];
-            UIUtility.FillIcon(a.ID, ItemImage);
+            ItemData item = showItems[i];
+            UIUtility.FillIcon(item.ID, ItemImage);
 
             if (ItemImage != null)
             {
@@ -525,17 +525,17 @@ public class UIGoldClashDungeonPage : UIBasePage
                 }
                 AddButtonEventListener(b, (button) =>
                 {
-                    OnCilckShowItemInfo(button, a.ID);
+                    OnCilckShowItemInfo(button, item.ID);
                 });
             }
 
             Image Frame = FindElement<Image>(goItem, "ImgFrame");
-            UIUtility.FillFrameByID(a.ID,Frame);
+            UIUtility.FillFrameByID(item.ID,Frame);
             Text ItemNum = FindElement<Text>(goItem, "LblNumberLevel");
 
-            UIBasePage.FillText(ItemNum, a.Count);
+            UIBasePage.FillText(ItemNum, item.Count);
         }
-        for (int j = num; j < rewardItemChildCount; j++)
+        for (int j = itemCount; j < rewardItemChildCount; j++)
         {
             GameObject go = FindElementGo(rewardGo, "reward" + j);
             if (go != null)
@@ -839,11 +839,11 @@ public class UIGoldClashDungeonPage : UIBasePage
 			if (GameMgr.Instance.LocalPlayerInfo.Credit >= mTotalCost)
 			{
 
-				int count5 = mGoldClashData.RequestGetGoldClashBuyCount(count);
+				int sendResult = mGoldClashData.RequestGetGoldClashBuyCount(count);
 
 				// A loading overlay shows only when the request call returns 0. Its result arrives
 				// through GoldClash_RequestGetGoldClashRefresh, which clears the overlay.
-				if (count5 == 0)
+				if (sendResult == 0)
 				{
 					mAnimActionId = UIManager.Instance.PopupAnimLoading();
 				}
@@ -928,9 +928,9 @@ public class UIGoldClashDungeonPage : UIBasePage
 			UIBasePage.FillText(pos, i);
 			GameObject reward = FindElementGo(taskGo, "Reward");
 			GameObject rewardItemGo = FindElementGo(reward, "Item");
-			ItemData[] a = GoldClashReward.GetRewardByIndex(i);
-			int num = a.Length;
-			for (int j = 0; j < num; j++)
+			ItemData[] rewards = GoldClashReward.GetRewardByIndex(i);
+			int rewardCount = rewards.Length;
+			for (int j = 0; j < rewardCount; j++)
 			{
 				GameObject goItem = FindElementGo(reward, "reward" + j);
 				if (goItem == null)
@@ -943,7 +943,7 @@ public class UIGoldClashDungeonPage : UIBasePage
 
 				Image imgItem = FindElement<Image>(goItem, "ImgItem");
 
-				ItemData item = a[j];
+				ItemData item = rewards[j];
 				UIUtility.FillIcon(item.ID, imgItem);
 
 				if (imgItem != null)
