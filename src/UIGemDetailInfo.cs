@@ -293,13 +293,13 @@ public class UIGemDetailInfo : UIBasePage {
         GameObject menu = FindElementGo(mRoot, "TopMenu");
         InitMenu(menu);
         // The detail mask starts hidden. HideInfo and FillDetailPart operate on it later.
-        GameObject gameObject = FindElementGo(mRoot, "Mask");
-        DisActiveGo(gameObject);
-        GameObject element = FindElementGo(mRoot, "ImgFrame/ScrollRectContent");
-        GameObject gameObject2 = FindElementGo(element, "Item");
+        GameObject mask = FindElementGo(mRoot, "Mask");
+        DisActiveGo(mask);
+        GameObject scrollContent = FindElementGo(mRoot, "ImgFrame/ScrollRectContent");
+        GameObject rowTemplate = FindElementGo(scrollContent, "Item");
         // The glow is attached to the row template, so every pooled row copies it.
-        EffectUtility.Instance.ShowEffectNewSync(gameObject2, EffectCfg, "EFX_treasuredetail_glow_prefab", SortingOrder, false);
-        mScrollRect = element.GetComponent<LoopVerticalScrollRect>();
+        EffectUtility.Instance.ShowEffectNewSync(rowTemplate, EffectCfg, "EFX_treasuredetail_glow_prefab", SortingOrder, false);
+        mScrollRect = scrollContent.GetComponent<LoopVerticalScrollRect>();
         // The loop scroll recycles rows. FillGemData must fully reset each row it receives.
         mScrollRect.CellCallback = OnUpdateItemData;
     }
@@ -353,38 +353,38 @@ public class UIGemDetailInfo : UIBasePage {
     private void FillGemData(GameObject item, int dataIdx) {
         GemItem gemItem = mGems[dataIdx];
         if (mWaitTime > mNeedWaitTime) {
-            RectTransform element = FindElement<RectTransform>(item, "ImgEquipment");
-            RedPointMgr.Instance.AddRedPoint(item, element, ERedPointIDs.ERD_TREASURE_LIST_GREW, gemItem.GemID);
+            RectTransform equipRect = FindElement<RectTransform>(item, "ImgEquipment");
+            RedPointMgr.Instance.AddRedPoint(item, equipRect, ERedPointIDs.ERD_TREASURE_LIST_GREW, gemItem.GemID);
         }
         else {
-            Button component = item.GetComponent<Button>();
+            Button button = item.GetComponent<Button>();
             // Rows are pooled, so old listeners are removed before binding this row's index.
-            UIUtility.RemoveButtonAllListsners(component);
-            AddButtonEventListener(component, OnClickGem, dataIdx);
+            UIUtility.RemoveButtonAllListsners(button);
+            AddButtonEventListener(button, OnClickGem, dataIdx);
             item.name = "Item" + dataIdx;
-            Image element2 = FindElement<Image>(item, "ImgEquipment");
-            UIUtility.FillIcon(gemItem, element2);
-            element2 = FindElement<Image>(item, "ImgEquipment/ImgFrame");
-            UIUtility.FillFrameByQuality(gemItem.Quality, element2);
-            GameObject element3 = FindElementGo(item, "ImgEquipment/ImgBar");
+            Image image = FindElement<Image>(item, "ImgEquipment");
+            UIUtility.FillIcon(gemItem, image);
+            image = FindElement<Image>(item, "ImgEquipment/ImgFrame");
+            UIUtility.FillFrameByQuality(gemItem.Quality, image);
+            GameObject wornBar = FindElementGo(item, "ImgEquipment/ImgBar");
             // WearFellow 0 means the gem is not worn. The bar marks gems equipped on a hero.
             if (gemItem.WearFellow == 0) {
-                DisActiveGo(element3);
+                DisActiveGo(wornBar);
             }
             else {
-                ActiveGo(element3);
+                ActiveGo(wornBar);
             }
-            GameObject element4 = FindElementGo(item, "ImgEquipment/ImgLight");
+            GameObject light = FindElementGo(item, "ImgEquipment/ImgLight");
             // Remembers the highlighted row so OnClickGem can switch the highlight off again.
             if (mCurGem.GemID == gemItem.GemID) {
-                ActiveGo(element4);
-                mCurLight = element4;
+                ActiveGo(light);
+                mCurLight = light;
             }
             else {
-                DisActiveGo(element4);
+                DisActiveGo(light);
             }
-            GameObject element5 = FindElementGo(item, "ImgEquipment/Level");
-            DisActiveGo(element5);
+            GameObject levelGo = FindElementGo(item, "ImgEquipment/Level");
+            DisActiveGo(levelGo);
         }
     }
 
@@ -400,221 +400,221 @@ public class UIGemDetailInfo : UIBasePage {
             DisActiveGo(QualityUpPart);
             return;
         }
-        GameObject parentGo = FindElementGo(QualityUpPart, "GrpLevelNomax");
-        GameObject parentGo2 = FindElementGo(QualityUpPart, "GrpLevelMax");
+        GameObject nomaxGo = FindElementGo(QualityUpPart, "GrpLevelNomax");
+        GameObject maxGo = FindElementGo(QualityUpPart, "GrpLevelMax");
         // Level is below MaxLevel, so the awaken controls are shown. At MaxLevel the max layout is
         // shown instead.
         if (mCurGem.Level < mCurGem.MaxLevel) {
-            ActiveGo(parentGo);
-            DisActiveGo(parentGo2);
-            Image element = FindElement<Image>(parentGo, "ImgEquipmentBefore");
-            UIUtility.FillIcon(mCurGem, element);
-            element = FindElement<Image>(parentGo, "ImgEquipmentBefore/ImgFrame");
-            UIUtility.FillFrameByQuality(mCurGem.Quality, element);
-            Text element2 = FindElement<Text>(parentGo, "ImgEquipmentBefore/ImgLevelBg/LblNumberLevel");
+            ActiveGo(nomaxGo);
+            DisActiveGo(maxGo);
+            Image image = FindElement<Image>(nomaxGo, "ImgEquipmentBefore");
+            UIUtility.FillIcon(mCurGem, image);
+            image = FindElement<Image>(nomaxGo, "ImgEquipmentBefore/ImgFrame");
+            UIUtility.FillFrameByQuality(mCurGem.Quality, image);
+            Text label = FindElement<Text>(nomaxGo, "ImgEquipmentBefore/ImgLevelBg/LblNumberLevel");
             // Level 0 shows no "+0" badge.
             if (mCurGem.Level == 0) {
-                FillText(element2, string.Empty);
+                FillText(label, string.Empty);
             }
             else {
-                FillText(element2, "+" + mCurGem.Level);
+                FillText(label, "+" + mCurGem.Level);
             }
-            element2 = FindElement<Text>(parentGo, "ImgEquipmentAfter/ImgLevelBg/LblNumberLevel");
-            FillText(element2, "+" + (mCurGem.Level + 1));
+            label = FindElement<Text>(nomaxGo, "ImgEquipmentAfter/ImgLevelBg/LblNumberLevel");
+            FillText(label, "+" + (mCurGem.Level + 1));
             // Level is raised temporarily so the "after" icon, frame and next-level attributes use
             // level+1. It must be lowered again before anything reads the current values.
             mCurGem.Level++;
-            element = FindElement<Image>(parentGo, "ImgEquipmentAfter");
-            UIUtility.FillIcon(mCurGem, element);
-            element = FindElement<Image>(parentGo, "ImgEquipmentAfter/ImgFrame");
-            UIUtility.FillFrameByQuality(mCurGem.Quality, element);
-            float attr = mCurGem.GetAttr(mCurGem.FightAttrType);
-            float attr2 = mCurGem.GetAttr(mCurGem.MainAttrType);
+            image = FindElement<Image>(nomaxGo, "ImgEquipmentAfter");
+            UIUtility.FillIcon(mCurGem, image);
+            image = FindElement<Image>(nomaxGo, "ImgEquipmentAfter/ImgFrame");
+            UIUtility.FillFrameByQuality(mCurGem.Quality, image);
+            float nextFightAttr = mCurGem.GetAttr(mCurGem.FightAttrType);
+            float nextMainAttr = mCurGem.GetAttr(mCurGem.MainAttrType);
             // Restores Level. From here on, GetAttr returns current-level values.
             mCurGem.Level--;
-            element2 = FindElement<Text>(parentGo, "GrpProperty/GridContent/Property0/LblProperty0");
-            FillText(element2, PlayerActorUtil.GetAttrName(mCurGem.MainAttrType));
-            element2 = FindElement<Text>(parentGo, "GrpProperty/GridContent/Property0/LblProperty0/LblNow");
-            FillText(element2, PlayerActorUtil.GetAttrValueDes(mCurGem.MainAttrType, mCurGem.GetAttr(mCurGem.MainAttrType)));
-            element2 = FindElement<Text>(parentGo, "GrpProperty/GridContent/Property0/LblProperty0/LblUp0");
+            label = FindElement<Text>(nomaxGo, "GrpProperty/GridContent/Property0/LblProperty0");
+            FillText(label, PlayerActorUtil.GetAttrName(mCurGem.MainAttrType));
+            label = FindElement<Text>(nomaxGo, "GrpProperty/GridContent/Property0/LblProperty0/LblNow");
+            FillText(label, PlayerActorUtil.GetAttrValueDes(mCurGem.MainAttrType, mCurGem.GetAttr(mCurGem.MainAttrType)));
+            label = FindElement<Text>(nomaxGo, "GrpProperty/GridContent/Property0/LblProperty0/LblUp0");
             // The gain is shown only when the next level is strictly higher. Otherwise the label
             // is hidden.
-            if (attr2 > mCurGem.GetAttr(mCurGem.MainAttrType)) {
-                FillText(element2, "+" + PlayerActorUtil.GetAttrValueDes(mCurGem.MainAttrType, attr2 - mCurGem.GetAttr(mCurGem.MainAttrType)));
+            if (nextMainAttr > mCurGem.GetAttr(mCurGem.MainAttrType)) {
+                FillText(label, "+" + PlayerActorUtil.GetAttrValueDes(mCurGem.MainAttrType, nextMainAttr - mCurGem.GetAttr(mCurGem.MainAttrType)));
             }
-            else if (element2 != null) {
-                DisActiveGo(element2.gameObject);
+            else if (label != null) {
+                DisActiveGo(label.gameObject);
             }
-            element2 = FindElement<Text>(parentGo, "GrpProperty/GridContent/Property1/LblProperty0");
-            FillText(element2, PlayerActorUtil.GetAttrName(mCurGem.FightAttrType));
-            element2 = FindElement<Text>(parentGo, "GrpProperty/GridContent/Property1/LblProperty0/LblNow");
-            FillText(element2, PlayerActorUtil.GetAttrValueDes(mCurGem.FightAttrType, mCurGem.GetAttr(mCurGem.FightAttrType)));
-            element2 = FindElement<Text>(parentGo, "GrpProperty/GridContent/Property1/LblProperty0/LblUp0");
-            if (attr > mCurGem.GetAttr(mCurGem.FightAttrType)) {
-                FillText(element2, "+" + PlayerActorUtil.GetAttrValueDes(mCurGem.FightAttrType, attr - mCurGem.GetAttr(mCurGem.FightAttrType)));
+            label = FindElement<Text>(nomaxGo, "GrpProperty/GridContent/Property1/LblProperty0");
+            FillText(label, PlayerActorUtil.GetAttrName(mCurGem.FightAttrType));
+            label = FindElement<Text>(nomaxGo, "GrpProperty/GridContent/Property1/LblProperty0/LblNow");
+            FillText(label, PlayerActorUtil.GetAttrValueDes(mCurGem.FightAttrType, mCurGem.GetAttr(mCurGem.FightAttrType)));
+            label = FindElement<Text>(nomaxGo, "GrpProperty/GridContent/Property1/LblProperty0/LblUp0");
+            if (nextFightAttr > mCurGem.GetAttr(mCurGem.FightAttrType)) {
+                FillText(label, "+" + PlayerActorUtil.GetAttrValueDes(mCurGem.FightAttrType, nextFightAttr - mCurGem.GetAttr(mCurGem.FightAttrType)));
             }
-            else if (element2 != null) {
-                DisActiveGo(element2.gameObject);
+            else if (label != null) {
+                DisActiveGo(label.gameObject);
             }
-            element2 = FindElement<Text>(parentGo, "GrpProperty/LblSkill");
+            label = FindElement<Text>(nomaxGo, "GrpProperty/LblSkill");
             List<int> extraAttrStar = mCurGem.ExtraAttrStar;
             if (extraAttrStar.Count <= 0) {
-                if (element2 != null) {
-                    DisActiveGo(element2.gameObject);
+                if (label != null) {
+                    DisActiveGo(label.gameObject);
                 }
             }
             else {
                 // Finds the smallest bonus threshold above the current level. 0 means none is
                 // left. Example: stars [3,5,8] at level 4 give 5.
-                int num = 0;
+                int nextStar = 0;
                 for (int i = 0; i < extraAttrStar.Count; i++) {
                     if (extraAttrStar[i] <= mCurGem.Level) {
                         continue;
                     }
-                    if (num == 0 || extraAttrStar[i] < num) {
-                        num = extraAttrStar[i];
+                    if (nextStar == 0 || extraAttrStar[i] < nextStar) {
+                        nextStar = extraAttrStar[i];
                     }
                 }
-                // The next bonus is green when this awaken unlocks it. Example: level 4 and num 5.
+                // The next bonus is green when this awaken unlocks it. Example: level 4 and nextStar 5.
                 // Otherwise it is dark.
-                if (num == mCurGem.Level + 1) {
-                    FillText(element2, string.Format("<color=#68a400>{0}{1}</color>", string.Format(KeywordsMgr.T("MSG_GEM_ACTIVE_LEVEL"), num), mCurGem.GetExtraAttrDes(num)));
+                if (nextStar == mCurGem.Level + 1) {
+                    FillText(label, string.Format("<color=#68a400>{0}{1}</color>", string.Format(KeywordsMgr.T("MSG_GEM_ACTIVE_LEVEL"), nextStar), mCurGem.GetExtraAttrDes(nextStar)));
                 }
                 else {
-                    FillText(element2, string.Format("<color=#200905>{0}{1}</color>", string.Format(KeywordsMgr.T("MSG_GEM_ACTIVE_LEVEL"), num), mCurGem.GetExtraAttrDes(num)));
+                    FillText(label, string.Format("<color=#200905>{0}{1}</color>", string.Format(KeywordsMgr.T("MSG_GEM_ACTIVE_LEVEL"), nextStar), mCurGem.GetExtraAttrDes(nextStar)));
                 }
-                if (element2 != null) {
-                    ActiveGo(element2.gameObject);
+                if (label != null) {
+                    ActiveGo(label.gameObject);
                 }
             }
             // Materials for the next awaken at this gem id and level. Type 1 is money, type 3 is
             // spare gems, and anything else is an inventory item.
             List<VirtualItem> qualityUpMaterial = GemItem.GetQualityUpMaterial(mCurGem.ID, mCurGem.Level);
             MaterialCount = qualityUpMaterial.Count;
-            GameObject gameObject = FindElementGo(parentGo, "GrpPotion/ScrollRectContent/GridContent");
-            GameObject gameObject2 = FindElementGo(gameObject, "GrpPotionKind");
+            GameObject grid = FindElementGo(nomaxGo, "GrpPotion/ScrollRectContent/GridContent");
+            GameObject slotTemplate = FindElementGo(grid, "GrpPotionKind");
             // All slots are hidden first. Only those needed this time are shown again, so slots
             // left over from a gem with more materials disappear.
-            HideChild(gameObject2.transform.parent);
+            HideChild(slotTemplate.transform.parent);
             for (int j = 0; j < qualityUpMaterial.Count; j++) {
                 VirtualItem virtualItem = qualityUpMaterial[j];
                 // Money goes into the shared cost label instead of a slot. Its index j is skipped,
                 // so slot names can have gaps.
                 if (virtualItem.Type == 1) {
-                    element2 = FindElement<Text>(parentGo, "ImgCost/LblCost");
+                    label = FindElement<Text>(nomaxGo, "ImgCost/LblCost");
                     if (mPlayerData.GetBaseMoney(virtualItem.ID) >= virtualItem.Count) {
-                        FillText(element2, string.Format("<color={0}>{1}</color>", ColorInfo.white, virtualItem.Count));
+                        FillText(label, string.Format("<color={0}>{1}</color>", ColorInfo.white, virtualItem.Count));
                     }
                     else {
-                        FillText(element2, string.Format("<color={0}>{1}</color>", ColorInfo.red, virtualItem.Count));
+                        FillText(label, string.Format("<color={0}>{1}</color>", ColorInfo.red, virtualItem.Count));
                     }
                     continue;
                 }
                 // Slots are looked up by the name "material"+j, and the template is cloned the
                 // first time. The click listener is bound once at creation and carries j.
-                GameObject gameObject3 = FindElementGo(gameObject, "material" + j);
-                if (gameObject3 == null) {
-                    gameObject3 = UnityEngine.Object.Instantiate(gameObject2);
-                    gameObject3.transform.SetParent(gameObject2.transform.parent);
-                    gameObject3.name = "material" + j;
-                    gameObject3.transform.localScale = gameObject2.transform.localScale;
-                    Button component = gameObject3.GetComponent<Button>();
+                GameObject slot = FindElementGo(grid, "material" + j);
+                if (slot == null) {
+                    slot = UnityEngine.Object.Instantiate(slotTemplate);
+                    slot.transform.SetParent(slotTemplate.transform.parent);
+                    slot.name = "material" + j;
+                    slot.transform.localScale = slotTemplate.transform.localScale;
+                    Button slotButton = slot.GetComponent<Button>();
                     int id = j;
-                    AddButtonEventListener(component, delegate(Button b, object param) {
+                    AddButtonEventListener(slotButton, delegate(Button b, object param) {
                         OnClickMaterial(b, param);
                     }, id);
                 }
-                ActiveGo(gameObject3);
-                Image element3 = FindElement<Image>(gameObject3, "ImgPotion");
-                UIUtility.FillIcon(virtualItem, element3);
-                element3 = FindElement<Image>(gameObject3, "ImgFrame");
-                UIUtility.FillFrame(virtualItem, element3);
-                element2 = FindElement<Text>(gameObject3, "LblAmount");
-                int num2 = 0;
+                ActiveGo(slot);
+                Image slotImage = FindElement<Image>(slot, "ImgPotion");
+                UIUtility.FillIcon(virtualItem, slotImage);
+                slotImage = FindElement<Image>(slot, "ImgFrame");
+                UIUtility.FillFrame(virtualItem, slotImage);
+                label = FindElement<Text>(slot, "LblAmount");
+                int owned = 0;
                 // Gem materials count only the gems that can be consumed for this gem. Other
                 // materials count inventory quantity.
-                num2 = ((virtualItem.Type != 3) ? GameMgr.Instance.LocalPlayerInfo.Inventory.GetItemQuantity(virtualItem.ID) : mPlayerData.GemMgr.GetCanUseGemCount(mCurGem.GemID, virtualItem.ID));
-                GameObject element4 = FindElementGo(gameObject3, "Choose");
-                GameObject element5 = FindElementGo(gameObject3, "ImgPlus");
+                owned = ((virtualItem.Type != 3) ? GameMgr.Instance.LocalPlayerInfo.Inventory.GetItemQuantity(virtualItem.ID) : mPlayerData.GemMgr.GetCanUseGemCount(mCurGem.GemID, virtualItem.ID));
+                GameObject choose = FindElementGo(slot, "Choose");
+                GameObject plusGo = FindElementGo(slot, "ImgPlus");
                 string colorStr = ColorInfo.red;
-                if (num2 >= virtualItem.Count) {
-                    DisActiveGo(element5);
+                if (owned >= virtualItem.Count) {
+                    DisActiveGo(plusGo);
                     if (virtualItem.Type == 3) {
                         // For gems, having enough is not sufficient. The player must pick them
                         // (GemForConsume), so "Choose" stays visible until enough are selected.
                         if (mCurGem.GemForConsume.Count >= virtualItem.Count) {
                             colorStr = ColorInfo.green;
-                            DisActiveGo(element4);
+                            DisActiveGo(choose);
                         }
                         else {
-                            ActiveGo(element4);
+                            ActiveGo(choose);
                         }
-                        FillText(element2, string.Format("<color={0}>{1}</color>", colorStr, mCurGem.GemForConsume.Count + "/" + virtualItem.Count));
+                        FillText(label, string.Format("<color={0}>{1}</color>", colorStr, mCurGem.GemForConsume.Count + "/" + virtualItem.Count));
                     }
                     else {
                         colorStr = ColorInfo.green;
-                        DisActiveGo(element4);
-                        FillText(element2, string.Format("<color={0}>{1}</color>", colorStr, UIUtility.ShowItemCount(num2) + "/" + virtualItem.Count));
+                        DisActiveGo(choose);
+                        FillText(label, string.Format("<color={0}>{1}</color>", colorStr, UIUtility.ShowItemCount(owned) + "/" + virtualItem.Count));
                     }
                 }
                 else {
                     // When short, the plus button opens the acquisition page. Listeners are
                     // replaced because slots are reused across gems.
-                    DisActiveGo(element4);
-                    ActiveGo(element5);
-                    if (element5 != null) {
-                        Button component2 = element5.GetComponent<Button>();
-                        component2.enabled = true;
-                        RemoveAllButtonListeners(component2);
-                        AddButtonEventListener(component2, OnFindPath, virtualItem);
+                    DisActiveGo(choose);
+                    ActiveGo(plusGo);
+                    if (plusGo != null) {
+                        Button plusButton = plusGo.GetComponent<Button>();
+                        plusButton.enabled = true;
+                        RemoveAllButtonListeners(plusButton);
+                        AddButtonEventListener(plusButton, OnFindPath, virtualItem);
                     }
-                    FillText(element2, string.Format("<color={0}>{1}</color>", colorStr, UIUtility.ShowItemCount(num2) + "/" + virtualItem.Count));
+                    FillText(label, string.Format("<color={0}>{1}</color>", colorStr, UIUtility.ShowItemCount(owned) + "/" + virtualItem.Count));
                 }
             }
         }
         else {
-            ActiveGo(parentGo2);
-            DisActiveGo(parentGo);
-            GameObject parentGo3 = FindElementGo(parentGo2, "GrpProperty/GridContent");
-            Text element6 = FindElement<Text>(parentGo3, "Property0/LblProperty0");
-            FillText(element6, PlayerActorUtil.GetAttrName(mCurGem.MainAttrType));
-            element6 = FindElement<Text>(parentGo3, "Property0/LblProperty0/LblNow");
-            FillText(element6, PlayerActorUtil.GetAttrValueDes(mCurGem.MainAttrType, mCurGem.GetAttr(mCurGem.MainAttrType)));
-            element6 = FindElement<Text>(parentGo3, "Property1/LblProperty0");
-            FillText(element6, PlayerActorUtil.GetAttrName(mCurGem.FightAttrType));
-            element6 = FindElement<Text>(parentGo3, "Property1/LblProperty0/LblNow");
-            FillText(element6, PlayerActorUtil.GetAttrValueDes(mCurGem.FightAttrType, mCurGem.GetAttr(mCurGem.FightAttrType)));
-            DisActiveGo(FindElementGo(parentGo3, "Property0/LblProperty0/LblUp0"));
-            DisActiveGo(FindElementGo(parentGo3, "Property1/LblProperty0/LblUp0"));
-            GameObject gameObject4 = FindElementGo(parentGo2, "GrpProperty/Mask/List");
-            GameObject gameObject5 = FindElementGo(gameObject4, "Item0");
+            ActiveGo(maxGo);
+            DisActiveGo(nomaxGo);
+            GameObject maxGrid = FindElementGo(maxGo, "GrpProperty/GridContent");
+            Text maxLabel = FindElement<Text>(maxGrid, "Property0/LblProperty0");
+            FillText(maxLabel, PlayerActorUtil.GetAttrName(mCurGem.MainAttrType));
+            maxLabel = FindElement<Text>(maxGrid, "Property0/LblProperty0/LblNow");
+            FillText(maxLabel, PlayerActorUtil.GetAttrValueDes(mCurGem.MainAttrType, mCurGem.GetAttr(mCurGem.MainAttrType)));
+            maxLabel = FindElement<Text>(maxGrid, "Property1/LblProperty0");
+            FillText(maxLabel, PlayerActorUtil.GetAttrName(mCurGem.FightAttrType));
+            maxLabel = FindElement<Text>(maxGrid, "Property1/LblProperty0/LblNow");
+            FillText(maxLabel, PlayerActorUtil.GetAttrValueDes(mCurGem.FightAttrType, mCurGem.GetAttr(mCurGem.FightAttrType)));
+            DisActiveGo(FindElementGo(maxGrid, "Property0/LblProperty0/LblUp0"));
+            DisActiveGo(FindElementGo(maxGrid, "Property1/LblProperty0/LblUp0"));
+            GameObject effectList = FindElementGo(maxGo, "GrpProperty/Mask/List");
+            GameObject effectTemplate = FindElementGo(effectList, "Item0");
             for (int k = 0; k < mCurGem.ExtraAttrStar.Count; k++) {
-                GameObject gameObject6 = FindElementGo(gameObject4, "Item" + k);
-                if (gameObject6 == null) {
-                    gameObject6 = UnityEngine.Object.Instantiate(gameObject5);
-                    gameObject6.transform.SetParent(gameObject4.transform);
-                    gameObject6.transform.localPosition = Vector3.zero;
-                    gameObject6.transform.localScale = gameObject5.transform.localScale;
-                    gameObject6.name = "Item" + k;
+                GameObject effectRow = FindElementGo(effectList, "Item" + k);
+                if (effectRow == null) {
+                    effectRow = UnityEngine.Object.Instantiate(effectTemplate);
+                    effectRow.transform.SetParent(effectList.transform);
+                    effectRow.transform.localPosition = Vector3.zero;
+                    effectRow.transform.localScale = effectTemplate.transform.localScale;
+                    effectRow.name = "Item" + k;
                 }
-                Text element7 = FindElement<Text>(gameObject6, "LblSkill0");
-                FillText(element7, mCurGem.GetExtraAttrDes(mCurGem.ExtraAttrStar[k]));
-                ActiveGo(gameObject6);
+                Text effectText = FindElement<Text>(effectRow, "LblSkill0");
+                FillText(effectText, mCurGem.GetExtraAttrDes(mCurGem.ExtraAttrStar[k]));
+                ActiveGo(effectRow);
             }
             // Hides surplus effect rows left from a gem with more bonuses. The names come from the
             // loop above.
-            for (int l = mCurGem.ExtraAttrStar.Count; l < gameObject4.transform.childCount; l++) {
-                GameObject gameObject7 = FindElementGo(gameObject4, "Item" + l);
-                if (gameObject7 != null) {
-                    DisActiveGo(gameObject7);
+            for (int l = mCurGem.ExtraAttrStar.Count; l < effectList.transform.childCount; l++) {
+                GameObject surplusRow = FindElementGo(effectList, "Item" + l);
+                if (surplusRow != null) {
+                    DisActiveGo(surplusRow);
                 }
             }
-            Image element8 = FindElement<Image>(parentGo2, "ImgTitleBG/ImgEquipmentAfter");
-            UIUtility.FillIcon(mCurGem, element8);
-            element8 = FindElement<Image>(parentGo2, "ImgTitleBG/ImgEquipmentAfter/ImgFrame");
-            UIUtility.FillFrame(mCurGem, element8);
-            element6 = FindElement<Text>(parentGo2, "ImgTitleBG/ImgEquipmentAfter/ImgLevelBg/LblNumberLevel");
-            FillText(element6, "+" + mCurGem.Level);
+            Image afterImage = FindElement<Image>(maxGo, "ImgTitleBG/ImgEquipmentAfter");
+            UIUtility.FillIcon(mCurGem, afterImage);
+            afterImage = FindElement<Image>(maxGo, "ImgTitleBG/ImgEquipmentAfter/ImgFrame");
+            UIUtility.FillFrame(mCurGem, afterImage);
+            maxLabel = FindElement<Text>(maxGo, "ImgTitleBG/ImgEquipmentAfter/ImgLevelBg/LblNumberLevel");
+            FillText(maxLabel, "+" + mCurGem.Level);
         }
         // Starts the red-point timer. CheckTabRedPoint fires after mNeedWaitTime seconds.
         mWaitTime = 0f;
@@ -647,68 +647,68 @@ public class UIGemDetailInfo : UIBasePage {
     /// values follow the latest awaken.
     /// </summary>
     private void FillDetailPart() {
-        GameObject gameObject = FindElementGo(mRoot, "Mask");
+        GameObject mask = FindElementGo(mRoot, "Mask");
         if (mCurGem == null) {
-            DisActiveGo(gameObject);
+            DisActiveGo(mask);
             return;
         }
-        GameObject gameObject2 = FindElementGo(gameObject, "GrpFrame/Scroll/List");
-        GameObject gameObject3 = FindElementGo(gameObject2, "ImgFighting/AttributeList/Item");
-        if (gameObject3 != null) {
-            Text element = FindElement<Text>(gameObject3, "Name");
-            FillText(element, string.Format("{0}:", PlayerActorUtil.GetAttrName(mCurGem.MainAttrType)));
-            element = FindElement<Text>(gameObject3, "Value");
-            FillText(element, PlayerActorUtil.GetAttrValueDes(mCurGem.MainAttrType, mCurGem.GetAttr(mCurGem.MainAttrType)));
+        GameObject list = FindElementGo(mask, "GrpFrame/Scroll/List");
+        GameObject mainRow = FindElementGo(list, "ImgFighting/AttributeList/Item");
+        if (mainRow != null) {
+            Text label = FindElement<Text>(mainRow, "Name");
+            FillText(label, string.Format("{0}:", PlayerActorUtil.GetAttrName(mCurGem.MainAttrType)));
+            label = FindElement<Text>(mainRow, "Value");
+            FillText(label, PlayerActorUtil.GetAttrValueDes(mCurGem.MainAttrType, mCurGem.GetAttr(mCurGem.MainAttrType)));
             // The fight attribute row is a clone of the main row named "ItemF", created once.
-            GameObject gameObject4 = FindElementGo(gameObject3.transform.parent.gameObject, "ItemF");
-            if (gameObject4 == null) {
-                gameObject4 = UnityEngine.Object.Instantiate(gameObject3);
-                gameObject4.name = "ItemF";
-                gameObject4.transform.SetParent(gameObject3.transform.parent);
-                gameObject4.transform.localScale = gameObject3.transform.localScale;
+            GameObject fightRow = FindElementGo(mainRow.transform.parent.gameObject, "ItemF");
+            if (fightRow == null) {
+                fightRow = UnityEngine.Object.Instantiate(mainRow);
+                fightRow.name = "ItemF";
+                fightRow.transform.SetParent(mainRow.transform.parent);
+                fightRow.transform.localScale = mainRow.transform.localScale;
             }
-            element = FindElement<Text>(gameObject4, "Name");
-            FillText(element, string.Format("{0}:", PlayerActorUtil.GetAttrName(mCurGem.FightAttrType)));
-            element = FindElement<Text>(gameObject4, "Value");
-            FillText(element, PlayerActorUtil.GetAttrValueDes(mCurGem.FightAttrType, mCurGem.GetAttr(mCurGem.FightAttrType)));
+            label = FindElement<Text>(fightRow, "Name");
+            FillText(label, string.Format("{0}:", PlayerActorUtil.GetAttrName(mCurGem.FightAttrType)));
+            label = FindElement<Text>(fightRow, "Value");
+            FillText(label, PlayerActorUtil.GetAttrValueDes(mCurGem.FightAttrType, mCurGem.GetAttr(mCurGem.FightAttrType)));
         }
-        GameObject gameObject5 = FindElementGo(gameObject2, "ImgSuit/EffectList/Item0");
+        GameObject effectTemplate = FindElementGo(list, "ImgSuit/EffectList/Item0");
         for (int i = 0; i < mCurGem.ExtraAttrStar.Count; i++) {
-            GameObject gameObject6 = FindElementGo(gameObject2, "ImgSuit/EffectList/Item" + i);
-            if (gameObject6 == null) {
-                gameObject6 = UnityEngine.Object.Instantiate(gameObject5);
-                gameObject6.transform.SetParent(gameObject5.transform.parent);
-                gameObject6.transform.localPosition = Vector3.zero;
-                gameObject6.transform.localScale = gameObject5.transform.localScale;
-                gameObject6.name = "Item" + i;
+            GameObject effectRow = FindElementGo(list, "ImgSuit/EffectList/Item" + i);
+            if (effectRow == null) {
+                effectRow = UnityEngine.Object.Instantiate(effectTemplate);
+                effectRow.transform.SetParent(effectTemplate.transform.parent);
+                effectRow.transform.localPosition = Vector3.zero;
+                effectRow.transform.localScale = effectTemplate.transform.localScale;
+                effectRow.name = "Item" + i;
             }
-            Text element2 = FindElement<Text>(gameObject6, "Text");
-            FillAttrColor(element2, mCurGem.Level >= mCurGem.ExtraAttrStar[i]);
-            FillText(element2, string.Format(KeywordsMgr.T("MSG_GEM_ACTIVE_LEVEL"), mCurGem.ExtraAttrStar[i]));
-            element2 = FindElement<Text>(gameObject6, "Effect");
-            FillAttrColor(element2, mCurGem.Level >= mCurGem.ExtraAttrStar[i]);
-            FillText(element2, mCurGem.GetExtraAttrDes(mCurGem.ExtraAttrStar[i]));
-            GameObject gameObject7 = FindElementGo(gameObject6, "ImgLock");
+            Text effectLabel = FindElement<Text>(effectRow, "Text");
+            FillAttrColor(effectLabel, mCurGem.Level >= mCurGem.ExtraAttrStar[i]);
+            FillText(effectLabel, string.Format(KeywordsMgr.T("MSG_GEM_ACTIVE_LEVEL"), mCurGem.ExtraAttrStar[i]));
+            effectLabel = FindElement<Text>(effectRow, "Effect");
+            FillAttrColor(effectLabel, mCurGem.Level >= mCurGem.ExtraAttrStar[i]);
+            FillText(effectLabel, mCurGem.GetExtraAttrDes(mCurGem.ExtraAttrStar[i]));
+            GameObject lockGo = FindElementGo(effectRow, "ImgLock");
             if (mCurGem.Level >= mCurGem.ExtraAttrStar[i]) {
-                DisActiveGo(gameObject7);
+                DisActiveGo(lockGo);
             }
             else {
-                ActiveGo(gameObject7);
+                ActiveGo(lockGo);
             }
-            ActiveGo(gameObject6);
+            ActiveGo(effectRow);
         }
         // The "- 1" leaves one child of EffectList out of the hide pass. Rows are matched by name,
         // not by child position.
-        for (int j = mCurGem.ExtraAttrStar.Count; j < gameObject5.transform.parent.childCount - 1; j++) {
-            GameObject gameObject8 = FindElementGo(gameObject2, "ImgSuit/EffectList/Item" + j);
-            if (gameObject8 != null) {
-                DisActiveGo(gameObject8);
+        for (int j = mCurGem.ExtraAttrStar.Count; j < effectTemplate.transform.parent.childCount - 1; j++) {
+            GameObject surplusRow = FindElementGo(list, "ImgSuit/EffectList/Item" + j);
+            if (surplusRow != null) {
+                DisActiveGo(surplusRow);
             }
         }
-        Text element3 = FindElement<Text>(gameObject2, "ImgDescription/Container/Text");
-        FillText(element3, mCurGem.Description);
-        element3 = FindElement<Text>(gameObject, "GrpFight/LblAmount");
-        FillText(element3, mCurGem.FightPower.ToString());
+        Text lbl = FindElement<Text>(list, "ImgDescription/Container/Text");
+        FillText(lbl, mCurGem.Description);
+        lbl = FindElement<Text>(mask, "GrpFight/LblAmount");
+        FillText(lbl, mCurGem.FightPower.ToString());
     }
 
     /// <summary>
@@ -719,80 +719,80 @@ public class UIGemDetailInfo : UIBasePage {
         if (BlessPart == null) {
             return;
         }
-        Text element = FindElement<Text>(BlessPart, "ImgHave/LblCost");
-        int num = mPlayerData.Inventory.GetItemQuantity(120);
-        FillText(element, num.ToString());
-        Image element2 = FindElement<Image>(BlessPart, "ImgHave/ImgCoin");
-        UIUtility.FillSpesialIcon(120, element2);
-        if (element2 != null) {
-            element2.raycastTarget = true;
+        Text label = FindElement<Text>(BlessPart, "ImgHave/LblCost");
+        int potionCount = mPlayerData.Inventory.GetItemQuantity((int)EItemID.GemUpPotion);
+        FillText(label, potionCount.ToString());
+        Image image = FindElement<Image>(BlessPart, "ImgHave/ImgCoin");
+        UIUtility.FillSpesialIcon((int)EItemID.GemUpPotion, image);
+        if (image != null) {
+            image.raycastTarget = true;
         }
         // The icon gets a Button the first time. Later calls clear the old listeners before
         // rebinding.
-        Button button = element2.GetComponent<Button>();
-        if (button == null && element2 != null) {
-            button = element2.gameObject.AddComponent<Button>();
+        Button button = image.GetComponent<Button>();
+        if (button == null && image != null) {
+            button = image.gameObject.AddComponent<Button>();
         }
         else {
             RemoveAllButtonListeners(button);
         }
         AddButtonEventListener(button, delegate(Button b) {
-            OnCilckShowItemInfo(b, 120);
+            OnCilckShowItemInfo(b, (int)EItemID.GemUpPotion);
         });
         button = FindElement<Button>(BlessPart, "ImgHave/BtnWay");
         RemoveAllButtonListeners(button);
         AddButtonEventListener(button, OnShowWay);
-        GameObject gameObject = FindElementGo(BlessPart, "GrpBall0");
-        element = FindElement<Text>(gameObject, "Text");
-        FillText(element, mCurGem.BlessMainAttr + "/" + mCurGem.MaxBlessMainAttr);
-        element = FindElement<Text>(gameObject, "GrpProperty/LbLProperty");
-        FillText(element, PlayerActorUtil.GetAttrName(mCurGem.MainAttrType));
-        element = FindElement<Text>(gameObject, "GrpProperty/LblAmount");
+        GameObject ball = FindElementGo(BlessPart, "GrpBall0");
+        label = FindElement<Text>(ball, "Text");
+        FillText(label, mCurGem.BlessMainAttr + "/" + mCurGem.MaxBlessMainAttr);
+        label = FindElement<Text>(ball, "GrpProperty/LbLProperty");
+        FillText(label, PlayerActorUtil.GetAttrName(mCurGem.MainAttrType));
+        label = FindElement<Text>(ball, "GrpProperty/LblAmount");
         // The delta is the unsaved result of the last bless. Zero or more is shown green with "+",
         // and a negative value red.
         if (mCurGem.DeltaUpMainAttr >= 0) {
-            FillText(element, string.Format("<color={0}>+{1}</color>", ColorInfo.green, mCurGem.DeltaUpMainAttr));
+            FillText(label, string.Format("<color={0}>+{1}</color>", ColorInfo.green, mCurGem.DeltaUpMainAttr));
         }
         else {
-            FillText(element, string.Format("<color={0}>{1}</color>", ColorInfo.red, mCurGem.DeltaUpMainAttr));
+            FillText(label, string.Format("<color={0}>{1}</color>", ColorInfo.red, mCurGem.DeltaUpMainAttr));
         }
         // The ball fill is the current/max bless ratio. FillBlessBall clamps it to 0..1.
-        FillBlessBall(gameObject, (float)mCurGem.BlessMainAttr / (float)mCurGem.MaxBlessMainAttr, mCurGem.MainAttrType);
-        gameObject = FindElementGo(BlessPart, "GrpBall1");
-        element = FindElement<Text>(gameObject, "Text");
-        FillText(element, mCurGem.BlessFightAttr + "/" + mCurGem.MaxBlessFightAttr);
-        element = FindElement<Text>(gameObject, "GrpProperty/LbLProperty");
-        FillText(element, PlayerActorUtil.GetAttrName(mCurGem.FightAttrType));
-        element = FindElement<Text>(gameObject, "GrpProperty/LblAmount");
+        FillBlessBall(ball, (float)mCurGem.BlessMainAttr / (float)mCurGem.MaxBlessMainAttr, mCurGem.MainAttrType);
+        ball = FindElementGo(BlessPart, "GrpBall1");
+        label = FindElement<Text>(ball, "Text");
+        FillText(label, mCurGem.BlessFightAttr + "/" + mCurGem.MaxBlessFightAttr);
+        label = FindElement<Text>(ball, "GrpProperty/LbLProperty");
+        FillText(label, PlayerActorUtil.GetAttrName(mCurGem.FightAttrType));
+        label = FindElement<Text>(ball, "GrpProperty/LblAmount");
         if (mCurGem.DeltaUpFightAttr >= 0) {
-            FillText(element, string.Format("<color={0}>+{1}</color>", ColorInfo.green, mCurGem.DeltaUpFightAttr));
+            FillText(label, string.Format("<color={0}>+{1}</color>", ColorInfo.green, mCurGem.DeltaUpFightAttr));
         }
         else {
-            FillText(element, string.Format("<color={0}>{1}</color>", ColorInfo.red, mCurGem.DeltaUpFightAttr));
+            FillText(label, string.Format("<color={0}>{1}</color>", ColorInfo.red, mCurGem.DeltaUpFightAttr));
         }
-        FillBlessBall(gameObject, (float)mCurGem.BlessFightAttr / (float)mCurGem.MaxBlessFightAttr, mCurGem.FightAttrType);
+        FillBlessBall(ball, (float)mCurGem.BlessFightAttr / (float)mCurGem.MaxBlessFightAttr, mCurGem.FightAttrType);
         List<VirtualItem> blessMaterial = GemItem.GetBlessMaterial(mCurGem.Level);
         // Records whether any cost is money. The coin cost widget is shown only in that case.
-        bool flag = false;
-        GameObject gameObject2 = FindElementGo(BlessPart, "GrpCost/ImgCoin");
+        bool hasMoneyCost = false;
+        GameObject coinCost = FindElementGo(BlessPart, "GrpCost/ImgCoin");
         for (int i = 0; i < blessMaterial.Count; i++) {
-            bool flag2 = false;
+            bool enough = false;
             if (blessMaterial[i].Type == 1) {
-                flag = true;
-                element = FindElement<Text>(BlessPart, "GrpCost/ImgCoin/LblAmount");
+                hasMoneyCost = true;
+                label = FindElement<Text>(BlessPart, "GrpCost/ImgCoin/LblAmount");
                 if (mPlayerData.GetBaseMoney(blessMaterial[i].ID) >= blessMaterial[i].Count) {
-                    flag2 = true;
+                    enough = true;
                 }
             }
             else {
-                element2 = FindElement<Image>(BlessPart, "GrpCost/ImgDiamond/Image");
-                UIUtility.FillSpesialIcon(blessMaterial[i].ID, element2);
-                if (element2 != null) {
-                    element2.raycastTarget = true;
+                image = FindElement<Image>(BlessPart, "GrpCost/ImgDiamond/Image");
+                UIUtility.FillSpesialIcon(blessMaterial[i].ID, image);
+                if (image != null) {
+                    image.raycastTarget = true;
                 }
-                button = element2.GetComponent<Button>();
-                if (button == null && element2 != null) {
-                    button = element2.gameObject.AddComponent<Button>();
+                button = image.GetComponent<Button>();
+                if (button == null && image != null) {
+                    button = image.gameObject.AddComponent<Button>();
                 }
                 else {
                     RemoveAllButtonListeners(button);
@@ -803,61 +803,61 @@ public class UIGemDetailInfo : UIBasePage {
                 AddButtonEventListener(button, delegate(Button b) {
                     OnCilckShowItemInfo(b, itemID);
                 });
-                element = FindElement<Text>(BlessPart, "GrpCost/ImgDiamond/LblAmount");
+                label = FindElement<Text>(BlessPart, "GrpCost/ImgDiamond/LblAmount");
                 if (mPlayerData.Inventory.GetItemQuantity(blessMaterial[i].ID) >= blessMaterial[i].Count) {
-                    flag2 = true;
+                    enough = true;
                 }
             }
-            if (flag2) {
-                FillText(element, string.Format("X<color={0}>{1}</color>", ColorInfo.white, blessMaterial[i].Count));
+            if (enough) {
+                FillText(label, string.Format("X<color={0}>{1}</color>", ColorInfo.white, blessMaterial[i].Count));
             }
             else {
-                FillText(element, string.Format("X<color={0}>{1}</color>", ColorInfo.red, blessMaterial[i].Count));
+                FillText(label, string.Format("X<color={0}>{1}</color>", ColorInfo.red, blessMaterial[i].Count));
             }
         }
-        if (flag) {
-            ActiveGo(gameObject2);
+        if (hasMoneyCost) {
+            ActiveGo(coinCost);
         }
         else {
-            DisActiveGo(gameObject2);
+            DisActiveGo(coinCost);
         }
-        element = FindElement<Text>(BlessPart, "BtnGo/Text");
-        Button button2 = FindElement<Button>(BlessPart, "BtnGo");
+        label = FindElement<Text>(BlessPart, "BtnGo/Text");
+        Button btnGo = FindElement<Button>(BlessPart, "BtnGo");
         // In NeedSave mode, BtnGo acts as Cancel and BtnGoTen as Save. When both deltas are
         // positive, Cancel is greyed out.
         if (mCurGem.NeedSave) {
-            FillText(element, KeywordsMgr.T("BTN_CANCEL"));
+            FillText(label, KeywordsMgr.T("BTN_CANCEL"));
             if (mCurGem.DeltaUpMainAttr > 0 && mCurGem.DeltaUpFightAttr > 0) {
-                UIUtility.GreyButton(button2);
+                UIUtility.GreyButton(btnGo);
             }
         }
         else {
-            element2 = FindElement<Image>(BlessPart, "BtnGo");
-            FillImage(element2, "res/atlas_newcommon", "btn_normal");
-            FillText(element, KeywordsMgr.T("MSG_GEM_DETAIL_BLESS"));
+            image = FindElement<Image>(BlessPart, "BtnGo");
+            FillImage(image, "res/atlas_newcommon", "btn_normal");
+            FillText(label, KeywordsMgr.T("MSG_GEM_DETAIL_BLESS"));
         }
-        element = FindElement<Text>(BlessPart, "BtnGoTen/Text");
-        element2 = FindElement<Image>(BlessPart, "BtnGoTen");
+        label = FindElement<Text>(BlessPart, "BtnGoTen/Text");
+        image = FindElement<Image>(BlessPart, "BtnGoTen");
         if (mCurGem.NeedSave) {
-            FillText(element, KeywordsMgr.T("MSG_GEM_DETAIL_SAVE"));
-            FillImage(element2, "res/atlas_newcommon", "btn_normal");
+            FillText(label, KeywordsMgr.T("MSG_GEM_DETAIL_SAVE"));
+            FillImage(image, "res/atlas_newcommon", "btn_normal");
             return;
         }
-        FillImage(element2, "res/atlas_newcommon", "btn_yellow");
+        FillImage(image, "res/atlas_newcommon", "btn_yellow");
         // BtnGoTen shows the real count when only 1-9 blesses are affordable, and "10" otherwise.
         // That includes the case of 0.
         int enableMaxBlessCnt = mCurGem.GetEnableMaxBlessCnt(1, false);
         if (enableMaxBlessCnt >= 1 && enableMaxBlessCnt < 10) {
-            FillText(element, string.Format(KeywordsMgr.T("MSG_GEM_DETAIL_BLESS_N"), enableMaxBlessCnt));
+            FillText(label, string.Format(KeywordsMgr.T("MSG_GEM_DETAIL_BLESS_N"), enableMaxBlessCnt));
         }
         else {
-            FillText(element, string.Format(KeywordsMgr.T("MSG_GEM_DETAIL_BLESS_N"), 10));
+            FillText(label, string.Format(KeywordsMgr.T("MSG_GEM_DETAIL_BLESS_N"), 10));
         }
     }
 
     private void OnShowWay() {
         JSONObject jSONObject = new JSONObject();
-        jSONObject.AddField("ID", 120);
+        jSONObject.AddField("ID", (int)EItemID.GemUpPotion);
         jSONObject.AddField("overlap", true);
         UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, jSONObject);
     }
@@ -873,70 +873,70 @@ public class UIGemDetailInfo : UIBasePage {
         if (range > 1f) {
             range = 1f;
         }
-        RectTransform element = FindElement<RectTransform>(ball, "Mask");
-        element.sizeDelta = new Vector2(element.sizeDelta.x, 120f * range);
-        element = FindElement<RectTransform>(ball, "ImgLevel");
-        float num = range;
+        RectTransform rect = FindElement<RectTransform>(ball, "Mask");
+        rect.sizeDelta = new Vector2(rect.sizeDelta.x, 120f * range);
+        rect = FindElement<RectTransform>(ball, "ImgLevel");
+        float poleDistance = range;
         // Above half full, the chord mirrors the lower half, so the distance from the nearer pole
         // is used.
         if (range > 0.5) {
-            num = 1f - range;
+            poleDistance = 1f - range;
         }
-        // Chord half-width is sqrt(r² - d²), where d = (0.5 - num) × 125. Example: range 0.25
-        // gives d 31.25, half-width about 54.1, and surface size 108.3 × 30.
-        float num2 = 62.5f * 62.5f - (0.5f - num) * 62.5f * 2f * ((0.5f - num) * 62.5f * 2f);
-        float num3 = Mathf.Sqrt(num2);
-        element.sizeDelta = new Vector2(2f * num3, num * 120f);
+        // Chord half-width is sqrt(r² - d²), where d = (0.5 - poleDistance) × 125. Example:
+        // range 0.25 gives d 31.25, half-width about 54.1, and surface size 108.3 × 30.
+        float halfWidthSq = 62.5f * 62.5f - (0.5f - poleDistance) * 62.5f * 2f * ((0.5f - poleDistance) * 62.5f * 2f);
+        float halfWidth = Mathf.Sqrt(halfWidthSq);
+        rect.sizeDelta = new Vector2(2f * halfWidth, poleDistance * 120f);
         // The surface moves up 100 units per full range and starts 10 below. Example: range 0.25
         // puts it at y 15.
-        element.anchoredPosition = new Vector2(0f, range * 100f - 10f);
-        Image element2 = FindElement<Image>(ball, "Image/ImgBG");
-        Image element3 = FindElement<Image>(ball, "Mask/Image");
-        Image element4 = FindElement<Image>(ball, "ImgLevel");
-        FillBallIcon(element2, element3, element4, type);
+        rect.anchoredPosition = new Vector2(0f, range * 100f - 10f);
+        Image bgImage = FindElement<Image>(ball, "Image/ImgBG");
+        Image ballImage = FindElement<Image>(ball, "Mask/Image");
+        Image levelImage = FindElement<Image>(ball, "ImgLevel");
+        FillBallIcon(bgImage, ballImage, levelImage, type);
     }
 
     private void FillBallIcon(Image bg, Image img, Image level, int type) {
-        string fileName = string.Empty;
-        string fileName2 = string.Empty;
-        string fileName3 = string.Empty;
+        string bgName = string.Empty;
+        string ballName = string.Empty;
+        string levelName = string.Empty;
         // Attribute types map to ball art. Note that types 2 and 3 use art 3 and 2 respectively,
         // and every other type uses set 4.
         switch (type) {
             case 1:
-                fileName = "Treasure_BallNo1";
-                fileName2 = "Treasure_Ball1";
-                fileName3 = "Treasure_Level1";
+                bgName = "Treasure_BallNo1";
+                ballName = "Treasure_Ball1";
+                levelName = "Treasure_Level1";
                 break;
             case 2:
-                fileName = "Treasure_BallNo3";
-                fileName2 = "Treasure_Ball3";
-                fileName3 = "Treasure_Level3";
+                bgName = "Treasure_BallNo3";
+                ballName = "Treasure_Ball3";
+                levelName = "Treasure_Level3";
                 break;
             case 3:
-                fileName = "Treasure_BallNo2";
-                fileName2 = "Treasure_Ball2";
-                fileName3 = "Treasure_Level2";
+                bgName = "Treasure_BallNo2";
+                ballName = "Treasure_Ball2";
+                levelName = "Treasure_Level2";
                 break;
             default:
-                fileName = "Treasure_BallNo4";
-                fileName2 = "Treasure_Ball4";
-                fileName3 = "Treasure_Level4";
+                bgName = "Treasure_BallNo4";
+                ballName = "Treasure_Ball4";
+                levelName = "Treasure_Level4";
                 break;
         }
-        FillImage(bg, "res/atlas_cultivate", fileName);
-        FillImage(img, "res/atlas_cultivate", fileName2);
-        FillImage(level, "res/atlas_cultivate", fileName3);
+        FillImage(bg, "res/atlas_cultivate", bgName);
+        FillImage(img, "res/atlas_cultivate", ballName);
+        FillImage(level, "res/atlas_cultivate", levelName);
     }
 
     private void FillAttrGoColor(Text tex, bool active) {
         if (tex == null) {
             return;
         }
-        GameObject gameObject = tex.transform.parent.gameObject;
-        Text tex2 = FindElement<Text>(gameObject, "Text");
+        GameObject parentGo = tex.transform.parent.gameObject;
+        Text tex2 = FindElement<Text>(parentGo, "Text");
         FillAttrColor(tex2, active);
-        tex2 = FindElement<Text>(gameObject, "Effect");
+        tex2 = FindElement<Text>(parentGo, "Effect");
         FillAttrColor(tex2, active);
     }
 
@@ -961,44 +961,44 @@ public class UIGemDetailInfo : UIBasePage {
     /// starts the large-icon load.
     /// </summary>
     private void FillGemInfo() {
-        GameObject gameObject = FindElementGo(mRoot, "ImgGBInfo/GrpInfo");
-        Text element = FindElement<Text>(gameObject, "GrpName/Text");
-        UIUtility.FillGemName(mCurGem, element);
+        GameObject grpInfo = FindElementGo(mRoot, "ImgGBInfo/GrpInfo");
+        Text label = FindElement<Text>(grpInfo, "GrpName/Text");
+        UIUtility.FillGemName(mCurGem, label);
         mCurGem.IsNew = false;
-        element = FindElement<Text>(mRoot, "GrpHeroUse/Text");
+        label = FindElement<Text>(mRoot, "GrpHeroUse/Text");
         if (mCurGem.WearFellow == 0) {
-            if (element != null) {
-                DisActiveGo(element.gameObject);
+            if (label != null) {
+                DisActiveGo(label.gameObject);
             }
         }
         else {
-            if (element != null) {
-                ActiveGo(element.gameObject);
+            if (label != null) {
+                ActiveGo(label.gameObject);
             }
             PlayerActor fellow = GameMgr.Instance.LocalPlayerInfo.FellowInventory.GetFellow(mCurGem.WearFellow);
-            FillText(element, KeywordsMgr.T("MSG_EQUIP_INFO_USER") + fellow.Name);
+            FillText(label, KeywordsMgr.T("MSG_EQUIP_INFO_USER") + fellow.Name);
         }
-        GameObject gameObject2 = FindElementGo(mRoot, "BtnRelife");
+        GameObject btnRelife = FindElementGo(mRoot, "BtnRelife");
         // Reset is offered only once the gem has been awakened at least once.
         if (mCurGem.Level == 0) {
-            DisActiveGo(gameObject2);
+            DisActiveGo(btnRelife);
         }
         else {
-            ActiveGo(gameObject2);
+            ActiveGo(btnRelife);
         }
-        element = FindElement<Text>(mRoot, "ImgBGFight/GrpAmount/Text");
-        FillText(element, mCurGem.FightPower.ToString());
-        GameObject gameObject3 = FindElementGo(mRoot, "GrpButton");
-        GameObject gameObject4 = FindElementGo(mRoot, "ImgFrame");
+        label = FindElement<Text>(mRoot, "ImgBGFight/GrpAmount/Text");
+        FillText(label, mCurGem.FightPower.ToString());
+        GameObject grpButton = FindElementGo(mRoot, "GrpButton");
+        GameObject imgFrame = FindElementGo(mRoot, "ImgFrame");
         // Change and unequip appear only when opened from the team page for a worn gem. Otherwise
         // the gem list is shown.
         if (mbFromTeamPage && mCurGem.WearFellow != 0) {
-            ActiveGo(gameObject3);
-            DisActiveGo(gameObject4);
+            ActiveGo(grpButton);
+            DisActiveGo(imgFrame);
         }
         else {
-            ActiveGo(gameObject4);
-            DisActiveGo(gameObject3);
+            ActiveGo(imgFrame);
+            DisActiveGo(grpButton);
         }
         // Blocks OnClickGem until the texture callback runs, so the icon and effect cannot belong
         // to two different gems.
@@ -1059,10 +1059,10 @@ public class UIGemDetailInfo : UIBasePage {
         if (!mbLoadImage) {
             int index = (int)data;
             HideInfo();
-            GameObject gameObject = FindElementGo(btn.gameObject, "ImgEquipment/ImgLight");
-            if (gameObject != null) {
+            GameObject light = FindElementGo(btn.gameObject, "ImgEquipment/ImgLight");
+            if (light != null) {
                 DisActiveGo(mCurLight);
-                mCurLight = gameObject;
+                mCurLight = light;
                 ActiveGo(mCurLight);
             }
             // The index comes from the row binding. Out-of-range values keep the old gem but still
@@ -1095,13 +1095,13 @@ public class UIGemDetailInfo : UIBasePage {
     /// above y 200.
     /// </summary>
     private void HideInfo() {
-        GameObject gameObject = FindElementGo(mRoot, "Mask");
-        Animator element = FindElement<Animator>(gameObject, "GrpFrame");
-        if (!(gameObject == null)) {
-            RectTransform component = element.gameObject.GetComponent<RectTransform>();
-            if (gameObject.activeInHierarchy && (component == null || !(component.anchoredPosition.y > 200f))) {
-                if (element != null) {
-                    element.SetTrigger("Close");
+        GameObject mask = FindElementGo(mRoot, "Mask");
+        Animator frameAnimator = FindElement<Animator>(mask, "GrpFrame");
+        if (!(mask == null)) {
+            RectTransform frameRect = frameAnimator.gameObject.GetComponent<RectTransform>();
+            if (mask.activeInHierarchy && (frameRect == null || !(frameRect.anchoredPosition.y > 200f))) {
+                if (frameAnimator != null) {
+                    frameAnimator.SetTrigger("Close");
                 }
             }
         }
@@ -1152,16 +1152,16 @@ public class UIGemDetailInfo : UIBasePage {
 
     private void SetToggleState(int index) {
         for (int i = 1; i < 3; i++) {
-            GameObject gameObject = FindElementGo(mRoot, "TabAll/Tab" + i);
-            GameObject gameObject2 = FindElementGo(gameObject, "ImgChecked");
-            GameObject gameObject3 = FindElementGo(gameObject, "ImgUnchecked");
+            GameObject tab = FindElementGo(mRoot, "TabAll/Tab" + i);
+            GameObject checkedGo = FindElementGo(tab, "ImgChecked");
+            GameObject uncheckedGo = FindElementGo(tab, "ImgUnchecked");
             if (i == index) {
-                ActiveGo(gameObject2);
-                DisActiveGo(gameObject3);
+                ActiveGo(checkedGo);
+                DisActiveGo(uncheckedGo);
             }
             else {
-                DisActiveGo(gameObject2);
-                ActiveGo(gameObject3);
+                DisActiveGo(checkedGo);
+                ActiveGo(uncheckedGo);
             }
         }
     }
@@ -1245,8 +1245,8 @@ public class UIGemDetailInfo : UIBasePage {
         string hint = string.Empty;
         if (mCurGem.CanQualityUp(true, out hint)) {
             SetOldAttr();
-            int num = mCurGem.RequastQualityUp();
-            if (num == 0) {
+            int sendResult = mCurGem.RequastQualityUp();
+            if (sendResult == 0) {
                 Button button = FindElement<Button>(QualityUpPart, "GrpLevelNomax/BtnRefine");
                 button.enabled = false;
                 mAnimActionId = UIManager.Instance.PopupAnimLoading();
@@ -1267,8 +1267,8 @@ public class UIGemDetailInfo : UIBasePage {
                 return;
             }
             if (!mCurGem.IsBlessAttrMax) {
-                int num = mCurGem.RequastBless(1);
-                if (num == 0) {
+                int sendResult = mCurGem.RequastBless(1);
+                if (sendResult == 0) {
                     mAnimActionId = UIManager.Instance.PopupAnimLoading();
                 }
             }
@@ -1302,8 +1302,8 @@ public class UIGemDetailInfo : UIBasePage {
                 return;
             }
             if (!mCurGem.IsBlessAttrMax) {
-                int num = mCurGem.RequastBless(enableMaxBlessCnt);
-                if (num == 0) {
+                int sendResult = mCurGem.RequastBless(enableMaxBlessCnt);
+                if (sendResult == 0) {
                     mAnimActionId = UIManager.Instance.PopupAnimLoading();
                 }
             }
@@ -1314,8 +1314,8 @@ public class UIGemDetailInfo : UIBasePage {
         else {
             // The snapshot is taken before saving so that the change popup shows the saved deltas.
             SetOldAttr();
-            int num2 = mCurGem.RequestSaveBless();
-            if (num2 == 0) {
+            int sendResult = mCurGem.RequestSaveBless();
+            if (sendResult == 0) {
                 mAnimActionId = UIManager.Instance.PopupAnimLoading();
             }
         }
@@ -1327,9 +1327,9 @@ public class UIGemDetailInfo : UIBasePage {
     /// </summary>
     private void OnClickMaterial(Button btn, object param) {
         List<VirtualItem> qualityUpMaterial = GemItem.GetQualityUpMaterial(mCurGem.ID, mCurGem.Level);
-        int num = (int)param;
-        if (num >= 0 && num < qualityUpMaterial.Count) {
-            VirtualItem virtualItem = qualityUpMaterial[num];
+        int index = (int)param;
+        if (index >= 0 && index < qualityUpMaterial.Count) {
+            VirtualItem virtualItem = qualityUpMaterial[index];
             if (virtualItem.Type != 1) {
                 if (virtualItem.Type == 3) {
                     JSONObject jSONObject = new JSONObject();
@@ -1370,8 +1370,8 @@ public class UIGemDetailInfo : UIBasePage {
     /// </summary>
     private void OnClickUnEquipGem() {
         if (mCurGem.WearFellow != 0) {
-            int num = mPlayerData.FightTeamData.SwitchActorGem(mCurGem.WearFellow, 0L, mCurGem.GemID);
-            if (num == 0) {
+            int sendResult = mPlayerData.FightTeamData.SwitchActorGem(mCurGem.WearFellow, 0L, mCurGem.GemID);
+            if (sendResult == 0) {
                 mAnimActionId = UIManager.Instance.PopupAnimLoading();
             }
         }
@@ -1432,43 +1432,43 @@ public class UIGemDetailInfo : UIBasePage {
         FillBlessPart();
         FillGemInfo();
         if (MainAttrUp) {
-            GameObject gameObject = FindElementGo(BlessPart, "GrpBall0/fx_TreasureWishUIPage_light_prefab");
-            EffectUtility.Instance.SetEffectSortingOrder(gameObject, SortingOrder);
-            EffectUtility.Instance.ShowUIEffectWithOutLimite(this, gameObject, 1f);
-            gameObject = FindElementGo(BlessPart, "GrpBall0/Mask/fx_TreasureWishUIPage_purple_perfab");
-            if (gameObject != null) {
-                EffectUtility.Instance.SetEffectSortingOrder(gameObject, SortingOrder);
-                EffectUtility.Instance.ShowUIEffectWithOutLimite(this, gameObject, 1f);
+            GameObject effectGo = FindElementGo(BlessPart, "GrpBall0/fx_TreasureWishUIPage_light_prefab");
+            EffectUtility.Instance.SetEffectSortingOrder(effectGo, SortingOrder);
+            EffectUtility.Instance.ShowUIEffectWithOutLimite(this, effectGo, 1f);
+            effectGo = FindElementGo(BlessPart, "GrpBall0/Mask/fx_TreasureWishUIPage_purple_perfab");
+            if (effectGo != null) {
+                EffectUtility.Instance.SetEffectSortingOrder(effectGo, SortingOrder);
+                EffectUtility.Instance.ShowUIEffectWithOutLimite(this, effectGo, 1f);
             }
         }
         else if (MainAttrDown) {
-            GameObject gameObject2 = FindElementGo(BlessPart, "GrpBall0/fx_TreasureWishUIPage_light_prefab");
-            EffectUtility.Instance.SetEffectSortingOrder(gameObject2, SortingOrder);
-            EffectUtility.Instance.ShowUIEffectWithOutLimite(this, gameObject2, 1f);
-            gameObject2 = FindElementGo(BlessPart, "GrpBall0/Mask/fx_TreasureWishUIPage_purple_down_perfab");
-            if (gameObject2 != null) {
-                EffectUtility.Instance.SetEffectSortingOrder(gameObject2, SortingOrder);
-                EffectUtility.Instance.ShowUIEffectWithOutLimite(this, gameObject2, 1f);
+            GameObject effectGo = FindElementGo(BlessPart, "GrpBall0/fx_TreasureWishUIPage_light_prefab");
+            EffectUtility.Instance.SetEffectSortingOrder(effectGo, SortingOrder);
+            EffectUtility.Instance.ShowUIEffectWithOutLimite(this, effectGo, 1f);
+            effectGo = FindElementGo(BlessPart, "GrpBall0/Mask/fx_TreasureWishUIPage_purple_down_perfab");
+            if (effectGo != null) {
+                EffectUtility.Instance.SetEffectSortingOrder(effectGo, SortingOrder);
+                EffectUtility.Instance.ShowUIEffectWithOutLimite(this, effectGo, 1f);
             }
         }
         if (FightAttrUp) {
-            GameObject gameObject3 = FindElementGo(BlessPart, "GrpBall1/fx_TreasureWishUIPage_light_prefab");
-            EffectUtility.Instance.SetEffectSortingOrder(gameObject3, SortingOrder);
-            EffectUtility.Instance.ShowUIEffectWithOutLimite(this, gameObject3, 1f);
-            gameObject3 = FindElementGo(BlessPart, "GrpBall1/Mask/fx_TreasureWishUIPage_purple_perfab");
-            if (gameObject3 != null) {
-                EffectUtility.Instance.SetEffectSortingOrder(gameObject3, SortingOrder);
-                EffectUtility.Instance.ShowUIEffectWithOutLimite(this, gameObject3, 1f);
+            GameObject effectGo = FindElementGo(BlessPart, "GrpBall1/fx_TreasureWishUIPage_light_prefab");
+            EffectUtility.Instance.SetEffectSortingOrder(effectGo, SortingOrder);
+            EffectUtility.Instance.ShowUIEffectWithOutLimite(this, effectGo, 1f);
+            effectGo = FindElementGo(BlessPart, "GrpBall1/Mask/fx_TreasureWishUIPage_purple_perfab");
+            if (effectGo != null) {
+                EffectUtility.Instance.SetEffectSortingOrder(effectGo, SortingOrder);
+                EffectUtility.Instance.ShowUIEffectWithOutLimite(this, effectGo, 1f);
             }
         }
         else if (FightAttrDown) {
-            GameObject gameObject4 = FindElementGo(BlessPart, "GrpBall1/fx_TreasureWishUIPage_light_prefab");
-            EffectUtility.Instance.SetEffectSortingOrder(gameObject4, SortingOrder);
-            EffectUtility.Instance.ShowUIEffectWithOutLimite(this, gameObject4, 1f);
-            gameObject4 = FindElementGo(BlessPart, "GrpBall1/Mask/fx_TreasureWishUIPage_purple_down_perfab");
-            if (gameObject4 != null) {
-                EffectUtility.Instance.SetEffectSortingOrder(gameObject4, SortingOrder);
-                EffectUtility.Instance.ShowUIEffectWithOutLimite(this, gameObject4, 1f);
+            GameObject effectGo = FindElementGo(BlessPart, "GrpBall1/fx_TreasureWishUIPage_light_prefab");
+            EffectUtility.Instance.SetEffectSortingOrder(effectGo, SortingOrder);
+            EffectUtility.Instance.ShowUIEffectWithOutLimite(this, effectGo, 1f);
+            effectGo = FindElementGo(BlessPart, "GrpBall1/Mask/fx_TreasureWishUIPage_purple_down_perfab");
+            if (effectGo != null) {
+                EffectUtility.Instance.SetEffectSortingOrder(effectGo, SortingOrder);
+                EffectUtility.Instance.ShowUIEffectWithOutLimite(this, effectGo, 1f);
             }
         }
         ShowFightChangeEffect();
@@ -1481,10 +1481,10 @@ public class UIGemDetailInfo : UIBasePage {
     /// </summary>
     private void OnBlessEffectLoad(GameObject effect) {
         if (effect != null) {
-            GameObject gameObject = null;
-            gameObject = ((!(effect.name == "fx_TreasureWishUIPage_purple_perfab")) ? FindElementGo(BlessPart, "GrpBall0") : FindElementGo(BlessPart, "GrpBall1"));
-            if (!(gameObject == null)) {
-                effect.transform.SetParent(gameObject.transform);
+            GameObject ball = null;
+            ball = ((!(effect.name == "fx_TreasureWishUIPage_purple_perfab")) ? FindElementGo(BlessPart, "GrpBall0") : FindElementGo(BlessPart, "GrpBall1"));
+            if (!(ball == null)) {
+                effect.transform.SetParent(ball.transform);
                 effect.transform.localScale = Vector3.one;
                 effect.transform.localPosition = new Vector3(0f, 50f, 0f);
                 EffectUtility.Instance.SetEffectSortingOrder(effect, SortingOrder);
@@ -1665,8 +1665,8 @@ public class UIGemDetailInfo : UIBasePage {
             mAttrGo = FindElementGo(go, "ImgFrame/GrpAttribute");
             mNewEffectGo = FindElementGo(go, "ImgFrame/GrpNew");
             FillTreasureWakeUpSuccessPart();
-            Button component = go.GetComponent<Button>();
-            AddButtonEventListener(component, OnClickCloseWakeUpSuccessPart);
+            Button button = go.GetComponent<Button>();
+            AddButtonEventListener(button, OnClickCloseWakeUpSuccessPart);
         }
         else {
             Log.e("load TreasureWakeUpSuccessPart failed");
@@ -1687,10 +1687,10 @@ public class UIGemDetailInfo : UIBasePage {
             EffectUtility.Instance.ShowEffectNewAsync(FindElementGo(TreasureWakeUpSuccessPart, "ImgFrame"), EffectCfg, "EFX_TreasureWakeUpSuccess 1_1_prefab", SortingOrder, true);
             mWakeUpEnd = true;
         }
-        GameObject value = null;
-        if (mEffectList.TryGetValue(mCurGem.EffectName, out value)) {
-            ActiveGo(value);
-            mCurEffect = value;
+        GameObject effectGo = null;
+        if (mEffectList.TryGetValue(mCurGem.EffectName, out effectGo)) {
+            ActiveGo(effectGo);
+            mCurEffect = effectGo;
         }
         DisActiveGo(TreasureWakeUpSuccessPart);
     }
@@ -1700,13 +1700,13 @@ public class UIGemDetailInfo : UIBasePage {
     /// Level is stepped down and back up to read the old values. The net change is zero.
     /// </summary>
     private void FillTreasureWakeUpSuccessPart() {
-        Button element = TreasureWakeUpSuccessPart.GetComponent<Button>();
+        Button closeBtn = TreasureWakeUpSuccessPart.GetComponent<Button>();
         // Clicks are blocked for 0.5 s so the tap that triggered the awaken cannot close the popup
         // at once.
-        element.interactable = false;
-        GameObject value = null;
-        if (mEffectList.TryGetValue(mCurGem.EffectName, out value)) {
-            DisActiveGo(value);
+        closeBtn.interactable = false;
+        GameObject effectGo = null;
+        if (mEffectList.TryGetValue(mCurGem.EffectName, out effectGo)) {
+            DisActiveGo(effectGo);
         }
         GameObject itemGo = FindElementGo(TreasureWakeUpSuccessPart, "ImgFrame/GrpItem0");
         mCurGem.Level--;
@@ -1715,37 +1715,37 @@ public class UIGemDetailInfo : UIBasePage {
         mCurGem.Level++;
         FillSuccessGemItem(itemGo);
         mCurGem.Level--;
-        float attr = mCurGem.GetAttr(mCurGem.FightAttrType);
-        float attr2 = mCurGem.GetAttr(mCurGem.MainAttrType);
+        float oldFightAttr = mCurGem.GetAttr(mCurGem.FightAttrType);
+        float oldMainAttr = mCurGem.GetAttr(mCurGem.MainAttrType);
         mCurGem.Level++;
-        Text element2 = FindElement<Text>(mAttrGo, "ItemUp/Left/LblName");
-        FillText(element2, PlayerActorUtil.GetAttrName(mCurGem.MainAttrType));
-        element2 = FindElement<Text>(mAttrGo, "ItemUp/Left/LblValue");
-        FillText(element2, PlayerActorUtil.GetAttrValueDes(mCurGem.MainAttrType, attr2));
-        element2 = FindElement<Text>(mAttrGo, "ItemUp/Left/LblAdd");
-        FillText(element2, "+" + PlayerActorUtil.GetAttrValueDes(mCurGem.MainAttrType, mCurGem.GetAttr(mCurGem.MainAttrType) - attr2));
-        element2 = FindElement<Text>(mAttrGo, "ItemUp/Right/LblName");
-        FillText(element2, PlayerActorUtil.GetAttrName(mCurGem.MainAttrType));
-        element2 = FindElement<Text>(mAttrGo, "ItemUp/Right/LblValue");
-        FillText(element2, PlayerActorUtil.GetAttrValueDes(mCurGem.MainAttrType, mCurGem.GetAttr(mCurGem.MainAttrType)));
-        element2 = FindElement<Text>(mAttrGo, "ItemDown/Left/LblName");
-        FillText(element2, PlayerActorUtil.GetAttrName(mCurGem.FightAttrType));
-        element2 = FindElement<Text>(mAttrGo, "ItemDown/Left/LblValue");
-        FillText(element2, PlayerActorUtil.GetAttrValueDes(mCurGem.FightAttrType, attr));
-        element2 = FindElement<Text>(mAttrGo, "ItemDown/Left/LblAdd");
-        FillText(element2, "+" + PlayerActorUtil.GetAttrValueDes(mCurGem.FightAttrType, mCurGem.GetAttr(mCurGem.FightAttrType) - attr));
-        element2 = FindElement<Text>(mAttrGo, "ItemDown/Right/LblName");
-        FillText(element2, PlayerActorUtil.GetAttrName(mCurGem.FightAttrType));
-        element2 = FindElement<Text>(mAttrGo, "ItemDown/Right/LblValue");
-        FillText(element2, PlayerActorUtil.GetAttrValueDes(mCurGem.FightAttrType, mCurGem.GetAttr(mCurGem.FightAttrType)));
+        Text label = FindElement<Text>(mAttrGo, "ItemUp/Left/LblName");
+        FillText(label, PlayerActorUtil.GetAttrName(mCurGem.MainAttrType));
+        label = FindElement<Text>(mAttrGo, "ItemUp/Left/LblValue");
+        FillText(label, PlayerActorUtil.GetAttrValueDes(mCurGem.MainAttrType, oldMainAttr));
+        label = FindElement<Text>(mAttrGo, "ItemUp/Left/LblAdd");
+        FillText(label, "+" + PlayerActorUtil.GetAttrValueDes(mCurGem.MainAttrType, mCurGem.GetAttr(mCurGem.MainAttrType) - oldMainAttr));
+        label = FindElement<Text>(mAttrGo, "ItemUp/Right/LblName");
+        FillText(label, PlayerActorUtil.GetAttrName(mCurGem.MainAttrType));
+        label = FindElement<Text>(mAttrGo, "ItemUp/Right/LblValue");
+        FillText(label, PlayerActorUtil.GetAttrValueDes(mCurGem.MainAttrType, mCurGem.GetAttr(mCurGem.MainAttrType)));
+        label = FindElement<Text>(mAttrGo, "ItemDown/Left/LblName");
+        FillText(label, PlayerActorUtil.GetAttrName(mCurGem.FightAttrType));
+        label = FindElement<Text>(mAttrGo, "ItemDown/Left/LblValue");
+        FillText(label, PlayerActorUtil.GetAttrValueDes(mCurGem.FightAttrType, oldFightAttr));
+        label = FindElement<Text>(mAttrGo, "ItemDown/Left/LblAdd");
+        FillText(label, "+" + PlayerActorUtil.GetAttrValueDes(mCurGem.FightAttrType, mCurGem.GetAttr(mCurGem.FightAttrType) - oldFightAttr));
+        label = FindElement<Text>(mAttrGo, "ItemDown/Right/LblName");
+        FillText(label, PlayerActorUtil.GetAttrName(mCurGem.FightAttrType));
+        label = FindElement<Text>(mAttrGo, "ItemDown/Right/LblValue");
+        FillText(label, PlayerActorUtil.GetAttrValueDes(mCurGem.FightAttrType, mCurGem.GetAttr(mCurGem.FightAttrType)));
         ActiveGo(TreasureWakeUpSuccessPart);
         // Reaching a bonus threshold shows the attribute view first and then, after 2.25 s, the
         // new-bonus view.
         if (mCurGem.ExtraAttrStar.Contains(mCurGem.Level)) {
-            element2 = FindElement<Text>(mNewEffectGo, "Down/GrpLevel/Text");
-            FillText(element2, string.Format(KeywordsMgr.T("MSG_GEM_UP_ACTIVE_LEVEL"), mCurGem.Level));
-            element2 = FindElement<Text>(mNewEffectGo, "Down/GrpEffect/Text");
-            FillText(element2, mCurGem.GetExtraAttrDes(mCurGem.Level));
+            label = FindElement<Text>(mNewEffectGo, "Down/GrpLevel/Text");
+            FillText(label, string.Format(KeywordsMgr.T("MSG_GEM_UP_ACTIVE_LEVEL"), mCurGem.Level));
+            label = FindElement<Text>(mNewEffectGo, "Down/GrpEffect/Text");
+            FillText(label, mCurGem.GetExtraAttrDes(mCurGem.Level));
             mNewEffectPartCoroutine = StartCoroutine(ShowNewEffectPart(2.25f));
         }
         else {
@@ -1754,12 +1754,12 @@ public class UIGemDetailInfo : UIBasePage {
             EffectUtility.Instance.ShowEffectNewAsync(FindElementGo(TreasureWakeUpSuccessPart, "ImgFrame"), EffectCfg, "EFX_TreasureWakeUpSuccess 1_1_prefab", SortingOrder, false);
             mWakeUpEnd = true;
         }
-        value = FindElementGo(TreasureWakeUpSuccessPart, "ImgFrame/fx_hero_zhanshi_prefab");
-        EffectUtility.Instance.SetEffectSortingOrder(value, SortingOrder);
-        ActiveGo(value);
-        value = FindElementGo(TreasureWakeUpSuccessPart, "ImgFrame/fx_TreasureWakeUp_2_prefab");
-        EffectUtility.Instance.SetEffectSortingOrder(value, SortingOrder);
-        ActiveGo(value);
+        effectGo = FindElementGo(TreasureWakeUpSuccessPart, "ImgFrame/fx_hero_zhanshi_prefab");
+        EffectUtility.Instance.SetEffectSortingOrder(effectGo, SortingOrder);
+        ActiveGo(effectGo);
+        effectGo = FindElementGo(TreasureWakeUpSuccessPart, "ImgFrame/fx_TreasureWakeUp_2_prefab");
+        EffectUtility.Instance.SetEffectSortingOrder(effectGo, SortingOrder);
+        ActiveGo(effectGo);
         StartCoroutine(DelayEnableCloseTreasureWakeUpBtn(0.5f));
     }
 
@@ -1778,14 +1778,14 @@ public class UIGemDetailInfo : UIBasePage {
     }
 
     private void FillSuccessGemItem(GameObject itemGo) {
-        Image element = FindElement<Image>(itemGo, "ImgIco");
-        UIUtility.FillIcon(mCurGem, element);
-        element = FindElement<Image>(itemGo, "ImgFrame");
-        UIUtility.FillFrame(mCurGem, element);
-        Text element2 = FindElement<Text>(itemGo, "LblNumber");
-        FillText(element2, mCurGem.Level);
-        element2 = FindElement<Text>(itemGo, "LalItemName");
-        UIUtility.FillGemName(mCurGem, element2);
+        Image image = FindElement<Image>(itemGo, "ImgIco");
+        UIUtility.FillIcon(mCurGem, image);
+        image = FindElement<Image>(itemGo, "ImgFrame");
+        UIUtility.FillFrame(mCurGem, image);
+        Text label = FindElement<Text>(itemGo, "LblNumber");
+        FillText(label, mCurGem.Level);
+        label = FindElement<Text>(itemGo, "LalItemName");
+        UIUtility.FillGemName(mCurGem, label);
     }
 
     /// <summary>
@@ -1806,9 +1806,9 @@ public class UIGemDetailInfo : UIBasePage {
         }
         GameObject GrideCon = FindElementGo(Nomax, "GrpPotion/ScrollRectContent/GridContent");
         for (int i = 0; i < GrideCon.transform.childCount; i++) {
-            GameObject gameObject = GrideCon.transform.GetChild(i).gameObject;
-            if (gameObject.activeInHierarchy) {
-                effect = FindElementGo(gameObject, "fx_wakepart_perfab");
+            GameObject slot = GrideCon.transform.GetChild(i).gameObject;
+            if (slot.activeInHierarchy) {
+                effect = FindElementGo(slot, "fx_wakepart_perfab");
                 if (effect != null) {
                     effects.Add(effect);
                 }
@@ -1839,15 +1839,15 @@ public class UIGemDetailInfo : UIBasePage {
     /// top.
     /// </summary>
     private void ShowFightChangeEffect() {
-        GameObject gameObject = FindElementGo(mRoot, "ImgBGFight/fx_zhandoulitishengsaoguang_prefab");
-        Renderer element = FindElement<Renderer>(gameObject, "saoguang1");
-        if (element != null) {
-            element.sortingOrder = SortingOrder + 1;
+        GameObject fightEffect = FindElementGo(mRoot, "ImgBGFight/fx_zhandoulitishengsaoguang_prefab");
+        Renderer sweepRenderer = FindElement<Renderer>(fightEffect, "saoguang1");
+        if (sweepRenderer != null) {
+            sweepRenderer.sortingOrder = SortingOrder + 1;
         }
-        EffectUtility.Instance.ShowUIEffect(gameObject);
-        Animator element2 = FindElement<Animator>(mRoot, "ImgBGFight/GrpAmount/Text");
-        if (element2 != null) {
-            element2.SetTrigger("On");
+        EffectUtility.Instance.ShowUIEffect(fightEffect);
+        Animator amountAnimator = FindElement<Animator>(mRoot, "ImgBGFight/GrpAmount/Text");
+        if (amountAnimator != null) {
+            amountAnimator.SetTrigger("On");
         }
     }
 
@@ -1879,35 +1879,35 @@ public class UIGemDetailInfo : UIBasePage {
     /// </summary>
     private void ShowAttrChange(bool haveTitle) {
         SetDeltaAttr();
-        GameObject gameObject = FindElementGo(mRoot, "GrpChange");
-        if (!gameObject.activeInHierarchy) {
-            ActiveGo(gameObject);
+        GameObject grpChange = FindElementGo(mRoot, "GrpChange");
+        if (!grpChange.activeInHierarchy) {
+            ActiveGo(grpChange);
         }
-        GameObject gameObject2 = FindElementGo(gameObject, "GrpPropertyChange");
-        if (!gameObject2.activeInHierarchy) {
-            ActiveGo(gameObject2);
+        GameObject propertyChange = FindElementGo(grpChange, "GrpPropertyChange");
+        if (!propertyChange.activeInHierarchy) {
+            ActiveGo(propertyChange);
         }
-        GameObject gameObject3 = FindElementGo(gameObject2, "GrpTitle");
-        if (gameObject3 != null) {
-            gameObject3.SetActive(haveTitle);
+        GameObject title = FindElementGo(propertyChange, "GrpTitle");
+        if (title != null) {
+            title.SetActive(haveTitle);
         }
-        if (!(gameObject2 != null)) {
+        if (!(propertyChange != null)) {
             return;
         }
-        Animator component = gameObject2.GetComponent<Animator>();
-        if (component != null) {
-            GameObject gameObject4 = FindElementGo(gameObject2, "GrpProperty");
-            FillAttr(gameObject4, mCurGem.MainAttrType, deltaAttr.mainAttr, "GrpProperty");
-            FillAttr(gameObject4, mCurGem.FightAttrType, deltaAttr.fightAttr, "Property0");
-            Text element = FindElement<Text>(gameObject2, "GrpFighting/LblValue/Value");
+        Animator animator = propertyChange.GetComponent<Animator>();
+        if (animator != null) {
+            GameObject grpProperty = FindElementGo(propertyChange, "GrpProperty");
+            FillAttr(grpProperty, mCurGem.MainAttrType, deltaAttr.mainAttr, "GrpProperty");
+            FillAttr(grpProperty, mCurGem.FightAttrType, deltaAttr.fightAttr, "Property0");
+            Text fightLabel = FindElement<Text>(propertyChange, "GrpFighting/LblValue/Value");
             // Zero or a loss is shown red without "+". Only gains are green.
             if (deltaAttr.fightForce > 0) {
-                FillText(element, string.Format("<color={0}>+{1}</color>", "#A8EE39FF", deltaAttr.fightForce));
+                FillText(fightLabel, string.Format("<color={0}>+{1}</color>", "#A8EE39FF", deltaAttr.fightForce));
             }
             else {
-                FillText(element, string.Format("<color={0}>{1}</color>", ColorInfo.red, deltaAttr.fightForce));
+                FillText(fightLabel, string.Format("<color={0}>{1}</color>", ColorInfo.red, deltaAttr.fightForce));
             }
-            component.SetTrigger("Play");
+            animator.SetTrigger("Play");
         }
     }
 
@@ -1917,23 +1917,23 @@ public class UIGemDetailInfo : UIBasePage {
     /// </summary>
     private void FillAttr(GameObject orige, int type, float attr, string name) {
         if (orige != null) {
-            GameObject gameObject = FindElementGo(orige.transform.parent.gameObject, name);
+            GameObject row = FindElementGo(orige.transform.parent.gameObject, name);
             if (attr <= 0f) {
-                DisActiveGo(gameObject);
+                DisActiveGo(row);
                 return;
             }
-            ActiveGo(gameObject);
-            if (gameObject == null) {
-                gameObject = UnityEngine.Object.Instantiate(orige);
-                gameObject.transform.SetParent(orige.transform.parent);
-                gameObject.transform.localPosition = Vector3.zero;
-                gameObject.transform.localScale = Vector3.one;
-                gameObject.name = name;
+            ActiveGo(row);
+            if (row == null) {
+                row = UnityEngine.Object.Instantiate(orige);
+                row.transform.SetParent(orige.transform.parent);
+                row.transform.localPosition = Vector3.zero;
+                row.transform.localScale = Vector3.one;
+                row.name = name;
             }
-            Text element = FindElement<Text>(gameObject, "LblName/Name");
-            FillText(element, PlayerActorUtil.GetAttrName(type));
-            element = FindElement<Text>(gameObject, "LblValue/Value");
-            FillText(element, "+" + PlayerActorUtil.GetAttrValueDes(type, attr));
+            Text label = FindElement<Text>(row, "LblName/Name");
+            FillText(label, PlayerActorUtil.GetAttrName(type));
+            label = FindElement<Text>(row, "LblValue/Value");
+            FillText(label, "+" + PlayerActorUtil.GetAttrValueDes(type, attr));
         }
     }
 
@@ -1948,9 +1948,9 @@ public class UIGemDetailInfo : UIBasePage {
     private void CheckTabRedPoint() {
         if (!(mWaitTime < 0f)) {
             if (mWaitTime > mNeedWaitTime) {
-                GameObject gameObject = FindElementGo(mRoot, "TabAll/Tab1");
-                RectTransform element = FindElement<RectTransform>(gameObject, "Background");
-                RedPointMgr.Instance.AddRedPoint(gameObject, element, ERedPointIDs.ERD_TREASURE_LIST_GREW, mCurGem.GemID);
+                GameObject tab = FindElementGo(mRoot, "TabAll/Tab1");
+                RectTransform background = FindElement<RectTransform>(tab, "Background");
+                RedPointMgr.Instance.AddRedPoint(tab, background, ERedPointIDs.ERD_TREASURE_LIST_GREW, mCurGem.GemID);
                 // FillGemList runs while mWaitTime is still above the threshold, so FillGemData
                 // takes the red-point branch. The order relative to the reset below matters.
                 FillGemList();
