@@ -124,11 +124,11 @@ public class UIGuildBattlePreparePage : UIBasePage
         Text rule = FindElement<Text>("GuildFightReadyUIPage/ImgFrame/Rule");
         if (rule != null)
         {
-            string temp = mGuildBattleData.GetRule();
+            string ruleText = mGuildBattleData.GetRule();
             // The rule text comes with escape sequences such as \n, which Unescape turns into real
             // line breaks for the Text component.
-            temp = Regex.Unescape(temp);
-            rule.text = temp;
+            ruleText = Regex.Unescape(ruleText);
+            rule.text = ruleText;
         }
     }
 
