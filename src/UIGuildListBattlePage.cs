@@ -780,17 +780,17 @@ public class UIGuildListBattlePage : UIBasePage
 
         // The record panel opens only when at least one group has both teams set. Otherwise a
         // message is shown and an open panel is hidden.
-        bool flag = false;
+        bool hasFullGroup = false;
         for (int i = 0; i < guilds.Length; i++)
         {
             if (!guilds[i].HaveNullTeam())
             {
-                flag = true;
+                hasFullGroup = true;
                 break;
             }
         }
 
-        if (!flag)
+        if (!hasFullGroup)
         {
             UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_GUILD_BATTLE_NO_GUESSMATCH"));
             if (GuessRecordPart != null && GuessRecordPart.activeInHierarchy)
