@@ -1026,16 +1026,16 @@ public class UIGuildMemberPage : UIBasePage
             {
                 // EntryValue is read as a "#RRGGBB" string: characters 1-2, 3-4 and 5-6 are parsed
                 // as hex bytes. Anything shorter than seven characters makes Substring throw.
-                string temp = tAllianceIconAndColorTable.EntryValue.Substring(1, 2);
+                string hexByte = tAllianceIconAndColorTable.EntryValue.Substring(1, 2);
 
-                int tRed = System.Convert.ToInt32(temp, 16);
+                int tRed = System.Convert.ToInt32(hexByte, 16);
 
-                temp = tAllianceIconAndColorTable.EntryValue.Substring(3, 2);
+                hexByte = tAllianceIconAndColorTable.EntryValue.Substring(3, 2);
 
-                int tGreen = System.Convert.ToInt32(temp, 16);
+                int tGreen = System.Convert.ToInt32(hexByte, 16);
 
-                temp = tAllianceIconAndColorTable.EntryValue.Substring(5, 2);
-                int tBlue = System.Convert.ToInt32(temp, 16);
+                hexByte = tAllianceIconAndColorTable.EntryValue.Substring(5, 2);
+                int tBlue = System.Convert.ToInt32(hexByte, 16);
 
                 if (mGrpLogoColorImg != null)
                 {
