@@ -128,31 +128,31 @@ public class UIGuildHallPage : UIBasePage
         button = FindElement<Button>(GrpLogo, "ImgFrame/BtnGO");
         AddButtonEventListener(button, OnClickSaveLogo);
 
-        GameObject temp3 = FindElementGo(mRoot, "GrpBuildings");
-        button = FindElement<Button>(temp3, "MemberHall");
+        GameObject buildings = FindElementGo(mRoot, "GrpBuildings");
+        button = FindElement<Button>(buildings, "MemberHall");
         AddButtonEventListener(button, OnClickMemberHall);
         mNeedDisableButtonList.Add(button);
-        button = FindElement<Button>(temp3, "BuildHall");
+        button = FindElement<Button>(buildings, "BuildHall");
         AddButtonEventListener(button, OnClickBuildingHall);
         mNeedDisableButtonList.Add(button);
-        button = FindElement<Button>(temp3, "TrainingCamp");
+        button = FindElement<Button>(buildings, "TrainingCamp");
         AddButtonEventListener(button, OnClickTraining);
         mNeedDisableButtonList.Add(button);
         mRedPointParent = FindElementGo(button.gameObject, "GrpTitle");
-        button = FindElement<Button>(temp3, "Shop");
+        button = FindElement<Button>(buildings, "Shop");
         AddButtonEventListener(button, OnClickShop);
         mNeedDisableButtonList.Add(button);
-        button = FindElement<Button>(temp3, "Fight");
+        button = FindElement<Button>(buildings, "Fight");
         AddButtonEventListener(button, OnClickGuildFight);
         mNeedDisableButtonList.Add(button);
-        button = FindElement<Button>(temp3, "Honor");
+        button = FindElement<Button>(buildings, "Honor");
         AddButtonEventListener(button, OnClickGuildHonorHall);
         mNeedDisableButtonList.Add(button);
-        button = FindElement<Button>(temp3, "Mission");
+        button = FindElement<Button>(buildings, "Mission");
         AddButtonEventListener(button, OnClickGuildTask);
         mNeedDisableButtonList.Add(button);
 
-        button = FindElement<Button>(temp3, "Scene");
+        button = FindElement<Button>(buildings, "Scene");
         AddButtonEventListener(button, OnClickGuildScene);
         mNeedDisableButtonList.Add(button);
 
@@ -523,34 +523,34 @@ public class UIGuildHallPage : UIBasePage
         // Building IDs map to fixed child names: 1 MemberHall, 2 BuildHall, 3 TrainingCamp, 4
         // Shop, 5 Honor, 6 Scene. Any other ID is skipped without an error.
         List<GuildBuildingItem> builds = mCurGuild.BuildingData.Buildings;
-        GameObject temp = FindElementGo(mRoot, "GrpBuildings");
+        GameObject buildings = FindElementGo(mRoot, "GrpBuildings");
         for (int i = 0; i < builds.Count; i++)
         {
             GuildBuildingItem item = builds[i];
             Image img = null;
             if (item.ID == 1)
             {
-                img = FindElement<Image>(temp, "MemberHall");
+                img = FindElement<Image>(buildings, "MemberHall");
             }
             else if (item.ID == 2)
             {
-                img = FindElement<Image>(temp, "BuildHall");
+                img = FindElement<Image>(buildings, "BuildHall");
             }
             else if (item.ID == 4)
             {
-                img = FindElement<Image>(temp, "Shop");
+                img = FindElement<Image>(buildings, "Shop");
             }
             else if (item.ID == 3)
             {
-                img = FindElement<Image>(temp, "TrainingCamp");
+                img = FindElement<Image>(buildings, "TrainingCamp");
             }
             else if (item.ID == 5)
             {
-                img = FindElement<Image>(temp, "Honor");
+                img = FindElement<Image>(buildings, "Honor");
             }
             else if (item.ID == 6)    
             {
-                img = FindElement<Image>(temp, "Scene"); 
+                img = FindElement<Image>(buildings, "Scene"); 
             }
             if (img != null)
             {
@@ -560,13 +560,13 @@ public class UIGuildHallPage : UIBasePage
             }
         }
 
-        GameObject hintGo = FindElementGo(temp, "Honor/GrpTitle");
+        GameObject hintGo = FindElementGo(buildings, "Honor/GrpTitle");
 
         RedPointMgr.Instance.AddRedPoint(hintGo, ERedPointIDs.ERD_GUILD_HONOR_HALL_BUILDING);
 
         // task red point
-        GameObject parent = FindElementGo(temp, "Mission/ Recovery");
-        GameObject parent2 = FindElementGo(temp, "Mission/Completion");
+        GameObject parent = FindElementGo(buildings, "Mission/ Recovery");
+        GameObject parent2 = FindElementGo(buildings, "Mission/Completion");
         // A task red point shows the completion marker. Otherwise the recovery marker shows only
         // while some personal task is still unfinished.
         if (RedPointMgr.Instance.CheckRedPointStatus(ERedPointIDs.ERD_GUILD_TASK_BUILDING))
@@ -625,47 +625,47 @@ public class UIGuildHallPage : UIBasePage
             mAllIcons = PortraitData.Instance.GuildIcons;
         }
 
-        GameObject go1 = FindElementGo(parent, "GrpUnlock");
-        GameObject go2 = FindElementGo(parent, "GrpLock");
-        DisActiveGo(go1);
-        DisActiveGo(go2);
+        GameObject unlockTemplate = FindElementGo(parent, "GrpUnlock");
+        GameObject lockTemplate = FindElementGo(parent, "GrpLock");
+        DisActiveGo(unlockTemplate);
+        DisActiveGo(lockTemplate);
         for (int i = 0; i < mAllIcons.Count; i++)
         {
             // Item objects are cached under the name IconItem plus the icon ID. An existing one is
             // reused, so its click listener is added only the first time.
-            GameObject temp = FindElementGo(parent, "IconItem" + mAllIcons[i].ID);
+            GameObject iconItem = FindElementGo(parent, "IconItem" + mAllIcons[i].ID);
             GameObject orig = null;
             if (mAllIcons[i].IsUnLocked())
             {
-                orig = go1;
+                orig = unlockTemplate;
             }
             else
             {
-                orig = go2;
+                orig = lockTemplate;
             }
-            if (temp == null)
+            if (iconItem == null)
             {
-                temp = GameObject.Instantiate(orig);
-                temp.name = "IconItem" + mAllIcons[i].ID;
-                temp.transform.SetParent(parent.transform);
-                temp.transform.localScale = orig.transform.localScale;
-                Button button = temp.GetComponent<Button>();
+                iconItem = GameObject.Instantiate(orig);
+                iconItem.name = "IconItem" + mAllIcons[i].ID;
+                iconItem.transform.SetParent(parent.transform);
+                iconItem.transform.localScale = orig.transform.localScale;
+                Button button = iconItem.GetComponent<Button>();
                 // The list index is copied into a local variable so that each closure keeps its
                 // own value rather than the shared loop variable. OnClickIcon indexes mAllIcons
                 // with this position, not with the icon ID.
                 int ID = i;
                 AddButtonEventListener(button, OnClickIcon, ID);
             }
-            ActiveGo(temp);
-            Image img = FindElement<Image>(temp, "ImgLogo");
+            ActiveGo(iconItem);
+            Image img = FindElement<Image>(iconItem, "ImgLogo");
             UIUtility.FillGuildIcon(mAllIcons[i], img);
             if (mAllIcons[i].IsUnLocked())
             {
                 // Unlocked icons are moved to the front and locked ones to the end, so unlocked
                 // icons always sort first in the list.
-                temp.transform.SetAsFirstSibling();
-                GameObject hint = FindElementGo(temp, "ImgLogo/ImgBar");
-                GameObject hl = FindElementGo(temp, "ImgSelect");
+                iconItem.transform.SetAsFirstSibling();
+                GameObject hint = FindElementGo(iconItem, "ImgLogo/ImgBar");
+                GameObject hl = FindElementGo(iconItem, "ImgSelect");
                 if (mAllIcons[i].ID == mCurGuild.IconId)
                 {
                     HighLightGo = hl;
@@ -681,10 +681,10 @@ public class UIGuildHallPage : UIBasePage
             }
             else
             {
-                temp.transform.SetAsLastSibling();
-                Text lvl = FindElement<Text>(temp, "LblLevel");
+                iconItem.transform.SetAsLastSibling();
+                Text lvl = FindElement<Text>(iconItem, "LblLevel");
                 FillText(lvl, mAllIcons[i].Des);
-                GameObject cost = FindElementGo(temp, "ImgCost");
+                GameObject cost = FindElementGo(iconItem, "ImgCost");
                 DisActiveGo(cost);
             }
         }
@@ -724,14 +724,14 @@ public class UIGuildHallPage : UIBasePage
         }
         for (int i = 1; i < 4; i++)
         {
-            GameObject temp = FindElementGo(go, "Star" + i);
+            GameObject star = FindElementGo(go, "Star" + i);
             if (i <= curLevel)
             {
-                ActiveGo(temp);
+                ActiveGo(star);
             }
             else
             {
-                DisActiveGo(temp);
+                DisActiveGo(star);
             }
         }
     }
@@ -919,8 +919,8 @@ public class UIGuildHallPage : UIBasePage
     void HideInfo()
     {
         DisActiveGo(GrpInfo);
-        GameObject temp = FindElementGo(mRoot, "GrpAnim/GuildInfoOff");
-        ActiveGo(temp);
+        GameObject guildInfoOff = FindElementGo(mRoot, "GrpAnim/GuildInfoOff");
+        ActiveGo(guildInfoOff);
     }
 
     void OnClickShowInfo()
@@ -928,8 +928,8 @@ public class UIGuildHallPage : UIBasePage
         Animator ani = FindElement<Animator>(mRoot, "GrpAnim");
         if (ani != null)
         {
-            GameObject temp = FindElementGo(ani.gameObject, "GuildInfoOff");
-            DisActiveGo(temp);
+            GameObject guildInfoOff = FindElementGo(ani.gameObject, "GuildInfoOff");
+            DisActiveGo(guildInfoOff);
             ActiveGo(GrpInfo);
             ani.SetTrigger("Out");
         }
@@ -955,19 +955,19 @@ public class UIGuildHallPage : UIBasePage
 
     void OnClickSaveNotice()
     {
-        Text temp = FindElement<Text>(GrpNotice, "ImgNameBG/Name");
+        Text noticeText = FindElement<Text>(GrpNotice, "ImgNameBG/Name");
         // This reads the Text at the input field's path, not InputField.text. An empty notice is
         // rejected and a notice containing filtered words is refused. The editor closes whether or
         // not the request is accepted.
-        if (temp != null && temp.text != string.Empty)
+        if (noticeText != null && noticeText.text != string.Empty)
         {
-            if (FilterKeyWords.Contain(temp.text))
+            if (FilterKeyWords.Contain(noticeText.text))
             {
                 UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_PLAYERINFO_ILLEGAL_NAME"));
                 return;
             }
 
-            int err = mCurGuild.RequestSetNotice(temp.text);
+            int err = mCurGuild.RequestSetNotice(noticeText.text);
             if (err == 0)
             {
                 mIndex3 = UIManager.Instance.PopupAnimLoading();
@@ -994,9 +994,9 @@ public class UIGuildHallPage : UIBasePage
             mCurLogoID = mAllIcons[(int)param].ID;
             FillCurLogo(mAllIcons[(int)param]);
             DisActiveGo(HighLightGo);
-            GameObject temp = FindElementGo(GrpLogo, string.Format("ImgFrame/GrpChange/List/IconItem{0}/ImgSelect", mCurLogoID));
-            ActiveGo(temp);
-            HighLightGo = temp;
+            GameObject selectGo = FindElementGo(GrpLogo, string.Format("ImgFrame/GrpChange/List/IconItem{0}/ImgSelect", mCurLogoID));
+            ActiveGo(selectGo);
+            HighLightGo = selectGo;
         }
         else
         {
