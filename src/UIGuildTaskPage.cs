@@ -514,8 +514,8 @@ class UIGuildTaskPage : UIBasePage
             ItemData rewardData = task.Rewards[i];
             Image icon = FindElement<Image>(holder, "Image");
             Image frame = FindElement<Image>(holder, "ImgFrame");
-            Text num = FindElement<Text>(holder, "Amount");
-            FillText(num, rewardData.Count);
+            Text amountText = FindElement<Text>(holder, "Amount");
+            FillText(amountText, rewardData.Count);
 
             Button iconBtn = icon.GetComponent<Button>();
             if (null == iconBtn)
@@ -653,8 +653,8 @@ class UIGuildTaskPage : UIBasePage
             ItemData rewardData = task.Rewards[i];
             Image icon = FindElement<Image>(holder, "Image");
             Image frame = FindElement<Image>(holder, "ImgFrame");
-            Text num = FindElement<Text>(holder, "Amount");
-            FillText(num, rewardData.Count);
+            Text amountText = FindElement<Text>(holder, "Amount");
+            FillText(amountText, rewardData.Count);
 
             Button iconBtn = icon.GetComponent<Button>();
             if (null == iconBtn)
@@ -1041,8 +1041,7 @@ class UIGuildTaskPage : UIBasePage
             string str;
             // Param is read as a decimal string, and its first digit is the scene type. For
             // example, Param 10023 gives type 1 and needs a scene count of at least 23.
-            int temp = task.Param;
-            str = temp.ToString();
+            str = task.Param.ToString();
             int sceneType = int.Parse(str.Substring(0, 1));
             int sceneCount = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetSceneCount(sceneType);
             if (sceneCount >= int.Parse(str) - 10000)
@@ -1088,8 +1087,7 @@ class UIGuildTaskPage : UIBasePage
         else if (task.TaskType == 10)
         {
             string str;
-            int temp = task.Param;
-            str = temp.ToString();
+            str = task.Param.ToString();
             int sceneId = int.Parse(str);
             int sceneType = int.Parse(str.Substring(0, 1));
             int lastId = 0;
@@ -1123,8 +1121,7 @@ class UIGuildTaskPage : UIBasePage
         else if (task.TaskType == 11 || task.TaskType == 39)
         {
             string str;
-            int temp = task.Param;
-            str = temp.ToString();
+            str = task.Param.ToString();
             // A Param of 1 or 2 is a scene type. Any other value is compared against the daily
             // play types. A value that matches neither does nothing.
             if (int.Parse(str) != 1 && int.Parse(str) != 2)
@@ -1229,8 +1226,7 @@ class UIGuildTaskPage : UIBasePage
         else if (task.TaskType == 18)
         {
             string str;
-            int temp = task.Param;
-            str = temp.ToString();
+            str = task.Param.ToString();
             // Param carries the scene id in its first five digits, so it must have at least five
             // digits or Substring throws. For example, Param 1002305 gives sceneId 10023 and
             // sceneType 1.
@@ -1286,8 +1282,7 @@ class UIGuildTaskPage : UIBasePage
         else if (task.TaskType == 19)
         {
             string str;
-            int temp = task.Param;
-            str = temp.ToString();
+            str = task.Param.ToString();
             // Param is the scene type here, and "0001" is appended to build the first scene of
             // that type. For example, Param 2 gives sceneId 20001.
             int sceneId = int.Parse(str + "0001");
@@ -1333,8 +1328,7 @@ class UIGuildTaskPage : UIBasePage
         else if (task.TaskType == 22)
         {
             string str;
-            int temp = task.Param;
-            str = temp.ToString();
+            str = task.Param.ToString();
             int sceneId = int.Parse(str + "0001");
             int sceneType = int.Parse(str);
             StartCoroutine(GetEliteSceneList(sceneId, sceneType));
@@ -1621,8 +1615,7 @@ class UIGuildTaskPage : UIBasePage
         else if (task.TaskType == 3 || task.TaskType == 7)
         {
             string str;
-            int temp = task.Param;
-            str = temp.ToString();
+            str = task.Param.ToString();
             int sceneType = int.Parse(str.Substring(0, 1));
             int sceneCount = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetSceneCount(sceneType);
             if (sceneCount >= int.Parse(str) - 10000)
@@ -1666,8 +1659,7 @@ class UIGuildTaskPage : UIBasePage
         else if (task.TaskType == 10)
         {
             string str;
-            int temp = task.Param;
-            str = temp.ToString();
+            str = task.Param.ToString();
             int sceneId = int.Parse(str);
             int sceneType = int.Parse(str.Substring(0, 1));
             int lastId = 0;
@@ -1701,8 +1693,7 @@ class UIGuildTaskPage : UIBasePage
         else if (task.TaskType == 11 || task.TaskType == 39)
         {
             string str;
-            int temp = task.Param;
-            str = temp.ToString();
+            str = task.Param.ToString();
             if (int.Parse(str) != 1 && int.Parse(str) != 2)
             {
                 if (int.Parse(str) == (int)eDailyPlayType.eSceneType_ExpResource)
@@ -1801,8 +1792,7 @@ class UIGuildTaskPage : UIBasePage
         else if (task.TaskType == 18)
         {
             string str;
-            int temp = task.Param;
-            str = temp.ToString();
+            str = task.Param.ToString();
             int sceneId = int.Parse(str.Substring(0, 5));
             int sceneType = int.Parse(str.Substring(0, 1));
             int lastId = 0;
@@ -1853,8 +1843,7 @@ class UIGuildTaskPage : UIBasePage
         else if (task.TaskType == 19)
         {
             string str;
-            int temp = task.Param;
-            str = temp.ToString();
+            str = task.Param.ToString();
             int sceneId = int.Parse(str + "0001");
             int sceneType = int.Parse(str);
             if (sceneType == 1)
@@ -1897,8 +1886,7 @@ class UIGuildTaskPage : UIBasePage
         else if (task.TaskType == 22)
         {
             string str;
-            int temp = task.Param;
-            str = temp.ToString();
+            str = task.Param.ToString();
             int sceneId = int.Parse(str + "0001");
             int sceneType = int.Parse(str);
             StartCoroutine(GetEliteSceneList(sceneId, sceneType));
