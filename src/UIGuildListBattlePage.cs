@@ -286,10 +286,10 @@ public class UIGuildListBattlePage : UIBasePage
             }
             else
             {
-                int num = 0;
-                if (int.TryParse(line.name, out num))
+                int lineId = 0;
+                if (int.TryParse(line.name, out lineId))
                 {
-                    int state = mGuildBattleData.GetLineState(num);
+                    int state = mGuildBattleData.GetLineState(lineId);
                     FillLineState(line, state);
                 }
             }
