@@ -1071,20 +1071,20 @@ public class UIBasePage : MonoBehaviour
     public string GetCurrencyNum(int num)
     {
         string str = string.Empty;
-        float tem = 0;
+        float scaled = 0;
         if (num < 10000)
         {
             str = num.ToString();
         }
         else if (num < 100000)
         {
-            tem = num / 10 / 100f;
-            str = tem + "K";
+            scaled = num / 10 / 100f;
+            str = scaled + "K";
         }
         else if (num < 1000000)
         {
-            tem = num / 100 / 10f;
-            str = tem + "K";
+            scaled = num / 100 / 10f;
+            str = scaled + "K";
         }
         else if (num < 10000000)
         {
@@ -1092,13 +1092,13 @@ public class UIBasePage : MonoBehaviour
         }
         else if (num < 100000000)
         {
-            tem = num / 10000 / 100f;
-            str = tem + "M";
+            scaled = num / 10000 / 100f;
+            str = scaled + "M";
         }
         else if (num < 1000000000)
         {
-            tem = num / 100000 / 10f;
-            str = tem + "M";
+            scaled = num / 100000 / 10f;
+            str = scaled + "M";
         }
         else
         {
