@@ -633,7 +633,7 @@ public class TheWorldOfAdventureData
             }
             else if (item.Type == (int)EnumInfo.ItemType.Fellow)
             {
-                PlayerActor fellow = PlayerActor.CreatePlayerActor((int)item.ID);
+                PlayerActor fellow = PlayerActor.CreatePlayerActor(item.ID);
                 GameMgr.Instance.LocalPlayerInfo.FellowInventory.AddFellow(fellow);
             }
             else
