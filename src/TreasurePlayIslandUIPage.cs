@@ -41,7 +41,7 @@ public class TreasurePlayIslandUIPage : UIBasePage
         pInstance.IsTop = true;
         pInstance.IsShow3DBackground = false;
         pInstance.IsAutoDispose = true;
-        pInstance.PageAnimInType = (int)UIBasePage.ANIM_SCALEIN;
+        pInstance.PageAnimInType = UIBasePage.ANIM_SCALEIN;
         pInstance.PageAnimOutType = (int)PageAnimType.PushToUp;
         pInstance.StrAssetBundle = new string[]{"ui/treasure:TreasureIslandUIPage"};
         return pInstance;

@@ -33,7 +33,7 @@ public class UICrossServiceResourceShipInfoPage : UIBasePage
         UICrossServiceResourceShipInfoPage kPage = UIManager.Instance.UIRoot.AddComponent<UICrossServiceResourceShipInfoPage>();
         kPage.PageID = (int)UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SHIP_INFO;
         kPage.PageAnimInType = 1;
-        kPage.PageAnimOutType = (int)UIBasePage.ANIM_NO;
+        kPage.PageAnimOutType = UIBasePage.ANIM_NO;
         kPage.IsLoadFromResource = false;
         kPage.IsTop = true;
         kPage.IsAutoDispose = true;

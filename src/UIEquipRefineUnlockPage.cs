@@ -21,7 +21,7 @@ public class UIEquipRefineUnlockPage : UIBasePage
         page.IsLoadFromResource = false;
         page.IsTop = true;
         page.IsAutoDispose = true;
-        page.PageAnimInType = (int)UIBasePage.ANIM_SCALEIN;
+        page.PageAnimInType = UIBasePage.ANIM_SCALEIN;
         page.PageAnimOutType = (int)UIPageAnimType.Flip3Dh;
         page.StrAssetBundle = new string[] { "ui/equipment:UnlockTheNewAttributeUIPage" };
 

@@ -180,7 +180,7 @@ public class UIFellowAttrPage : UIBasePage
         page.IsAutoDispose = !page.IsResidentPage;
         page.IsShow3DBackground = false;
         page.PageAnimInType = (int)UIPageAnimType.ID_TYPE_FROM_RIGHT;
-        page.PageAnimOutType = (int)UIBasePage.ANIM_FADEOUT;
+        page.PageAnimOutType = UIBasePage.ANIM_FADEOUT;
         page.StrAssetBundle = new string[1] { "ui/fellow:NewFellowDetailUIPage" };
         return page;
     }
