@@ -938,7 +938,7 @@ public class UIChangeGemListPage : UIBasePage
 
 	void OnCommitChange(int btn)
 	{
-		if(btn == (int)UIDialogPage.BUTTON_OK)
+		if(btn == UIDialogPage.BUTTON_OK)
 		{
 			mIsChoose = true;
 			int Result = GameMgr.Instance.LocalPlayerInfo.FightTeamData.SwitchActorGem(mActorId, gemid, mPrevGemId);
