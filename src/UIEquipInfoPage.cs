@@ -690,7 +690,7 @@ public class UIEquipInfoPage : UIBasePage
     private void OnBtnEquipItemUp()
     {
         JSONObject data = new JSONObject();
-        data.AddField("equipID", (long)mCurrentEquipID);
+        data.AddField("equipID", mCurrentEquipID);
         data.AddField("openType", (int)PageOpenType.EPOT1);
         UIManager.Instance.OpenPage((int)UIConfig.EquipIntensifyPage, data);
 
@@ -700,8 +700,8 @@ public class UIEquipInfoPage : UIBasePage
     private void OnBtnChangeEquip()
     {
         JSONObject data = new JSONObject();
-        data.AddField("equipKind", (int)mCurrentEquip.EquipSeq);
-        data.AddField("equipID", (long)mCurrentEquip.EquipID);
+        data.AddField("equipKind", mCurrentEquip.EquipSeq);
+        data.AddField("equipID", mCurrentEquip.EquipID);
         UIManager.Instance.OpenPage((int)UIPageIDs.PID_EQUIP_CHANGE_LIST, data);
 
         Close();
