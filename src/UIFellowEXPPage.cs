@@ -286,7 +286,7 @@ public class UIFellowEXPPage : UIBasePage
         {
             // Requests go out one at a time. Each waits until the inventory reports it is no
             // longer requesting before the next companion's batch is sent.
-            inventory.RequestUseItem((int)mCurItem.Type, mCurItem.ID, kv.Value, kv.Key);
+            inventory.RequestUseItem(mCurItem.Type, mCurItem.ID, kv.Value, kv.Key);
             while (inventory.mbRequesting)
             {
                 //每帧等待
@@ -361,7 +361,7 @@ public class UIFellowEXPPage : UIBasePage
                         mBtnClickNum = mBtnClickNum + 1;
                         // Button names are built as "Hero" + ID in FillItem, so cutting the first
                         // four characters gives the companion ID. For example, "Hero27" gives 27.
-                        bag.RequestUseItem((int)mCurItem.Type, mCurItem.ID, mBtnClickNum, int.Parse(mBtnName.Substring(4, mBtnName.Length - 4)));
+                        bag.RequestUseItem(mCurItem.Type, mCurItem.ID, mBtnClickNum, int.Parse(mBtnName.Substring(4, mBtnName.Length - 4)));
                         Log.d("onclick");
                         mBtnClickNum = 0;
                         mBtnName = objName;
@@ -415,7 +415,7 @@ public class UIFellowEXPPage : UIBasePage
             {
                 // This is sent only when there are clicks pending, no other use request is in
                 // flight, and a button has been pressed. The count then goes back to zero.
-                bag.RequestUseItem((int)mCurItem.Type, mCurItem.ID, mBtnClickNum, int.Parse(mBtnName.Substring(4, mBtnName.Length - 4)));
+                bag.RequestUseItem(mCurItem.Type, mCurItem.ID, mBtnClickNum, int.Parse(mBtnName.Substring(4, mBtnName.Length - 4)));
                 mBtnClickNum = 0;
             }
         }
