@@ -1708,7 +1708,7 @@ public class UIGMPage : UIBasePage
 
         if (int.TryParse(lbl.text, out sceneid))
         {
-            PlayerActor actor = GameMgr.Instance.LocalPlayerInfo.FellowInventory.GetFellow((int)sceneid);
+            PlayerActor actor = GameMgr.Instance.LocalPlayerInfo.FellowInventory.GetFellow(sceneid);
             if (actor != null)
             {
                 for (int i = 0; i < 6; i++)
