@@ -1056,11 +1056,11 @@ public class UIGuildHallPage : UIBasePage
         // at -1, and they are not reset after the popup is cleaned.
         if (mIndex1 > 0)
         {
-            UIManager.Instance.CleanAnimLoading((int)mIndex1);
+            UIManager.Instance.CleanAnimLoading(mIndex1);
         }
         if (mIndex2 > 0)
         {
-            UIManager.Instance.CleanAnimLoading((int)mIndex2);
+            UIManager.Instance.CleanAnimLoading(mIndex2);
         }
 
         // Event data is the server return code. 0 reloads the guild, training data and top menu.
@@ -1092,7 +1092,7 @@ public class UIGuildHallPage : UIBasePage
     {
         if (mIndex4 > 0)
         {
-            UIManager.Instance.CleanAnimLoading((int)mIndex4);
+            UIManager.Instance.CleanAnimLoading(mIndex4);
         }
 
         int retCode = (int)evt.Data;
@@ -1118,7 +1118,7 @@ public class UIGuildHallPage : UIBasePage
     {
         if (mIndex3 > 0)
         {
-            UIManager.Instance.CleanAnimLoading((int)mIndex3);
+            UIManager.Instance.CleanAnimLoading(mIndex3);
         }
 
         int retCode = (int)evt.Data;
