@@ -1130,7 +1130,7 @@ class UIGuildTaskPage : UIBasePage
                 {
                     if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_EXP_SUMMON))
                     {
-                        StartCoroutine(GetDailyPlaying((int)FunctionOpenDefine.ID_EXP_SUMMON));
+                        StartCoroutine(GetDailyPlaying(FunctionOpenDefine.ID_EXP_SUMMON));
                     }
                     else
                     {
@@ -1141,7 +1141,7 @@ class UIGuildTaskPage : UIBasePage
                 {
                     if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_GOLD_SUMMON))
                     {
-                        StartCoroutine(GetDailyPlaying((int)FunctionOpenDefine.ID_GOLD_SUMMON));
+                        StartCoroutine(GetDailyPlaying(FunctionOpenDefine.ID_GOLD_SUMMON));
                     }
                     else
                     {
@@ -1428,7 +1428,7 @@ class UIGuildTaskPage : UIBasePage
         {
             if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_PIRATE_ATTACK))
             {
-                StartCoroutine(GetDailyPlaying((int)FunctionOpenDefine.ID_PIRATE_ATTACK));
+                StartCoroutine(GetDailyPlaying(FunctionOpenDefine.ID_PIRATE_ATTACK));
             }
             else
             {
@@ -1493,7 +1493,7 @@ class UIGuildTaskPage : UIBasePage
             // 出海功能判断
             if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_PIRATE_ATTACK))
             {
-                StartCoroutine(GetDailyPlaying((int)FunctionOpenDefine.ID_PIRATE_ATTACK));
+                StartCoroutine(GetDailyPlaying(FunctionOpenDefine.ID_PIRATE_ATTACK));
             }
             else
             {
@@ -1700,7 +1700,7 @@ class UIGuildTaskPage : UIBasePage
                 {
                     if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_EXP_SUMMON))
                     {
-                        StartCoroutine(GetDailyPlaying((int)FunctionOpenDefine.ID_EXP_SUMMON));
+                        StartCoroutine(GetDailyPlaying(FunctionOpenDefine.ID_EXP_SUMMON));
                     }
                     else
                     {
@@ -1711,7 +1711,7 @@ class UIGuildTaskPage : UIBasePage
                 {
                     if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_GOLD_SUMMON))
                     {
-                        StartCoroutine(GetDailyPlaying((int)FunctionOpenDefine.ID_GOLD_SUMMON));
+                        StartCoroutine(GetDailyPlaying(FunctionOpenDefine.ID_GOLD_SUMMON));
                     }
                     else
                     {
@@ -1984,7 +1984,7 @@ class UIGuildTaskPage : UIBasePage
         {
             if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_PIRATE_ATTACK))
             {
-                StartCoroutine(GetDailyPlaying((int)FunctionOpenDefine.ID_PIRATE_ATTACK));
+                StartCoroutine(GetDailyPlaying(FunctionOpenDefine.ID_PIRATE_ATTACK));
             }
             else
             {
@@ -2049,7 +2049,7 @@ class UIGuildTaskPage : UIBasePage
             // 出海功能判断
             if (UIManager.Instance.CheckFunction(FunctionOpenDefine.ID_PIRATE_ATTACK))
             {
-                StartCoroutine(GetDailyPlaying((int)FunctionOpenDefine.ID_PIRATE_ATTACK));
+                StartCoroutine(GetDailyPlaying(FunctionOpenDefine.ID_PIRATE_ATTACK));
             }
             else
             {
@@ -2149,14 +2149,14 @@ class UIGuildTaskPage : UIBasePage
     /// </summary>
     private IEnumerator GetEliteSceneList(int sceneID, int sceneType)
     {
-        if (!mSceneMgr.IsGotSceneList((int)SceneData.SCENE_TYPE_ELITE))
+        if (!mSceneMgr.IsGotSceneList(SceneData.SCENE_TYPE_ELITE))
         {
-            mSceneMgr.RequestSceneList((int)SceneData.SCENE_TYPE_ELITE);
+            mSceneMgr.RequestSceneList(SceneData.SCENE_TYPE_ELITE);
         }
 
         // The wait is always on the elite list, even when sceneType is 1. The count check below
         // still uses the sceneType that was passed in.
-        while (!(mSceneMgr.IsGotSceneList((int)SceneData.SCENE_TYPE_ELITE)))
+        while (!(mSceneMgr.IsGotSceneList(SceneData.SCENE_TYPE_ELITE)))
             yield return 1;
 
         int scenecount = mSceneMgr.GetSceneCount(sceneType);
