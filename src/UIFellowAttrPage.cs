@@ -2375,13 +2375,13 @@ public class UIFellowAttrPage : UIBasePage
         string fellowBtn = btn.name;
         // Cell names are "actor" + index (see OnUpdateFellowCellData), so the index starts after
         // the 5-character prefix.
-        string str = fellowBtn.Substring(5, fellowBtn.Length - 5);
-        int level;
-        if (int.TryParse(str, out level))
+        string indexStr = fellowBtn.Substring(5, fellowBtn.Length - 5);
+        int index;
+        if (int.TryParse(indexStr, out index))
         {
             // Pending exp-item use is sent for the current hero before the selection can change.
             RequestItemUsePotion();
-            if (mCurActor.ID == mPlayers[level].ID)
+            if (mCurActor.ID == mPlayers[index].ID)
             {
                 return;
             }
@@ -2399,7 +2399,7 @@ public class UIFellowAttrPage : UIBasePage
             }
             mLightedImgLight = FindElementGo(btn.gameObject, "ImgLight");
             ActiveGo(mLightedImgLight);
-            mCurActor = mPlayers[level] as HeroPlayerActor;
+            mCurActor = mPlayers[index] as HeroPlayerActor;
 
             // A load that is already running is left alone. It reads mCurActor when it starts, so
             // a switch during loading keeps the earlier hero's model.
