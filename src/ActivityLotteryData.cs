@@ -32,7 +32,7 @@ public class ActivityLotteryData
         mbRequesting = false;
         GetGroupID();
         // This listener is never removed in Dispose, unlike the networking one.
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_SERVER_TIME_NOTIFY, OnServerTimeNotify);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_SERVER_TIME_NOTIFY, OnServerTimeNotify);
         AddEventListener();
     }
 
@@ -132,7 +132,7 @@ public class ActivityLotteryData
     #region Overridden Methods
     private void AddEventListener()
     {
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_CONNECTION_EVENT, OnNetworkingState);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_CONNECTION_EVENT, OnNetworkingState);
     }
 
     public void Dispose()
@@ -156,7 +156,7 @@ public class ActivityLotteryData
             mFavourableReward = null;
         }
 
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_CONNECTION_EVENT, OnNetworkingState);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CONNECTION_EVENT, OnNetworkingState);
         mbDisposed = true;
     }
     #endregion
@@ -294,11 +294,11 @@ public class ActivityLotteryData
                 mTotalFavourableExp = _GroupData[6][0].i;
             }
             // The response event is sent whether or not the data held any group.
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_LOTTERY_INFO,_Result));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_LOTTERY_INFO,_Result));
         }
         else
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_LOTTERY_INFO, _Result));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_LOTTERY_INFO, _Result));
         }
     }
 
@@ -341,11 +341,11 @@ public class ActivityLotteryData
                 LotteryRankItem _Item = new LotteryRankItem(i + 1, _Info[i]);
                 mRankInfoList.Add(_Item);
             }
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int) GameEventIDs.EID_ACTIVITY_LOTTERY_GET_RANK_LIST, (object) _Result));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_ACTIVITY_LOTTERY_GET_RANK_LIST, (object) _Result));
         }
         else
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int) GameEventIDs.EID_ACTIVITY_LOTTERY_GET_RANK_LIST, (object) _Result));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_ACTIVITY_LOTTERY_GET_RANK_LIST, (object) _Result));
         }
     }
 
@@ -416,7 +416,7 @@ public class ActivityLotteryData
             mTotalFavourableExp = _Favourable;
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_LOTTERY_FAVOURABLE_REWARD, (object)_Result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_LOTTERY_FAVOURABLE_REWARD, (object)_Result));
     }
 
     /// <summary>
@@ -459,7 +459,7 @@ public class ActivityLotteryData
         }
         // Two events follow: one with the result code and one with the whole response.
         EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventID.ACTIVITY_LOTTERY_, response.Result));
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_LOTTERY_ITEM, response));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_LOTTERY_ITEM, response));
     }
     #endregion
 

@@ -23,7 +23,7 @@ public class AutoReclaim : MonoBehaviour
         if (liveTime > aliveTime)
         {
             BattleGameObjectPool.Instance.ReclaimGameObject(this, origin, gameObject, detachFromParent, ignoreCount);
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_RECLAIM_GAMEOBJECT, this));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_RECLAIM_GAMEOBJECT, this));
         }
         else
         {

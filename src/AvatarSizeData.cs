@@ -128,7 +128,7 @@ public class AvatarSizeData
         Vector3 scale = GetAvatarSize(pageId, avatarName);
         // These two hero pages multiply in the shared platform size on top of the configured
         // scale.
-        if (pageId == (int)UIPageID.ChooseHeroAnima || pageId == (int)UIPageID.PVE_Heros)
+        if (pageId == UIPageID.ChooseHeroAnima || pageId == UIPageID.PVE_Heros)
             scale *= UIGameObjectPool.s_HeroShowPlatSize;
         avatarGo.transform.localScale = scale;
     }

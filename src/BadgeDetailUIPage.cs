@@ -10,7 +10,7 @@ public class BadgeDetailUIPage : UIBasePage
 	public static UIBasePage Creator()
 	{
 		BadgeDetailUIPage page = UIManager.Instance.UIRoot.AddComponent<BadgeDetailUIPage>();
-		page.PageID = (int)UIPageIDs.PAGE_ID_BADGE_DETAIL;
+		page.PageID = UIPageIDs.PAGE_ID_BADGE_DETAIL;
 		page.PageAnimInType = 1;
 		page.PageAnimOutType = 0;
 		page.IsLoadFromResource = false;
@@ -664,7 +664,7 @@ public class BadgeDetailUIPage : UIBasePage
 		{
 			return;
 		}
-		UIManager.Instance.OpenOverlapPage((int)UIPageIDs.PAGE_ID_BADGE_ENCHANT);
+		UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_BADGE_ENCHANT);
 	}
 
 	private void OnClickEnchantChange()
@@ -673,7 +673,7 @@ public class BadgeDetailUIPage : UIBasePage
 		{
 			return;
 		}
-		UIManager.Instance.OpenOverlapPage((int)UIPageIDs.PAGE_ID_BADGE_ENCHANT);
+		UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_BADGE_ENCHANT);
 	}
 
 	private void OnClickEnchantConfirm()
@@ -758,7 +758,7 @@ public class BadgeDetailUIPage : UIBasePage
 		JSONObject para = new JSONObject();
 		para.AddField("overlap", true);
 		para.AddField("ID", mCurrentItem.ID);
-		UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BADGE_LIST, para);
+		UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BADGE_LIST, para);
 	}
 
 	private void OnClickUpgradeAdd()
@@ -769,7 +769,7 @@ public class BadgeDetailUIPage : UIBasePage
 		}
 		JSONObject para = new JSONObject();
 		para.AddField("upgrade_badge", mCurrentItem.InstanceId);
-		UIManager.Instance.OpenOverlapPage((int)UIPageIDs.PAGE_ID_BADGE_LIST, para);
+		UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_BADGE_LIST, para);
 	}
 
 	private void OnClickUpgradeItem()

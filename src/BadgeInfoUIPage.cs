@@ -38,7 +38,7 @@ public class BadgeInfoUIPage : UIBasePage
     {
         BadgeInfoUIPage ret = UIManager.Instance.gameObject.AddComponent<BadgeInfoUIPage>();
 
-        ret.PageID = (int)UIPageIDs.PAGE_ID_BADGE_INFO;
+        ret.PageID = UIPageIDs.PAGE_ID_BADGE_INFO;
         ret.IsLoadFromResource = false;
         ret.IsAutoDispose = true;
         ret.IsTop = true;
@@ -172,7 +172,7 @@ public class BadgeInfoUIPage : UIBasePage
 
     void OnClickChange()
     {
-        UIManager.Instance.OpenOverlapPage((int)UIPageIDs.PAGE_ID_BADGE_LIST, new JSONObject(delegate(JSONObject ojb)
+        UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_BADGE_LIST, new JSONObject(delegate(JSONObject ojb)
         {
             // The list page is given this badge's owning fellow, not the badge itself.
             ojb.AddField("current_fellow", mBadgeItem.FellowId);
@@ -181,7 +181,7 @@ public class BadgeInfoUIPage : UIBasePage
 
     void OnClickUpgrade()
     { 
-        UIManager.Instance.OpenOverlapPage((int)UIPageIDs.PAGE_ID_BADGE_DETAIL, new JSONObject(delegate(JSONObject obj)
+        UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_BADGE_DETAIL, new JSONObject(delegate(JSONObject obj)
         {
             obj.AddField("item", mBadgeItem.InstanceId);
         }));
@@ -189,7 +189,7 @@ public class BadgeInfoUIPage : UIBasePage
 
     void OnClickGlyph()
     { 
-        UIManager.Instance.OpenOverlapPage((int)UIPageIDs.PAGE_ID_BADGE_DETAIL, new JSONObject(delegate(JSONObject obj)
+        UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_BADGE_DETAIL, new JSONObject(delegate(JSONObject obj)
         {
             obj.AddField("item", mBadgeItem.InstanceId);
         }));

@@ -23,7 +23,7 @@ public class BadgeLogoUIPage : UIBasePage
     {
         BadgeLogoUIPage ret = UIManager.Instance.UIRoot.AddComponent<BadgeLogoUIPage>();
 
-        ret.PageID = (int)UIPageIDs.PAGE_ID_BADGE_ENCHANT;
+        ret.PageID = UIPageIDs.PAGE_ID_BADGE_ENCHANT;
         ret.PageAnimInType = (int)UIBasePage.ANIM_FADEIN;
         ret.PageAnimOutType = (int)UIBasePage.ANIM_NO;
         ret.IsLoadFromResource = false;
@@ -120,7 +120,7 @@ public class BadgeLogoUIPage : UIBasePage
 	{
         if (UIManager.Instance.CheckFunction(EFunctionSpec.EFunctionSpec_Illustrated))
         {
-            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BADGE_PIC, null);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BADGE_PIC, null);
         }
         else
         {

@@ -15,7 +15,7 @@ public class BadgeManager
     /// </summary>
     private BadgeManager(){
         this.hasRequestBadgeList = false;
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_CONNECTION_EVENT, new CoreEvent.EventCallback(this.OnConnectionLost));
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_CONNECTION_EVENT, new CoreEvent.EventCallback(this.OnConnectionLost));
     }
 
     public static BadgeManager Instance{

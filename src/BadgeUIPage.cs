@@ -18,7 +18,7 @@ public class BadgeUIPage : UIBasePage
     public static UIBasePage Creator()
     {
         BadgeUIPage retUIBase = UIManager.Instance.UIRoot.AddComponent<BadgeUIPage>();
-        retUIBase.PageID = (int)UIPageIDs.PAGE_ID_BADGE_LIST;
+        retUIBase.PageID = UIPageIDs.PAGE_ID_BADGE_LIST;
         retUIBase.PageAnimInType = (int)UIBasePage.ANIM_FADEIN;
         retUIBase.PageAnimOutType = (int)UIBasePage.ANIM_NO ;
         retUIBase.IsLoadFromResource = false;
@@ -108,13 +108,13 @@ public class BadgeUIPage : UIBasePage
 
     private void OnClickGrpNo()
     {
-        if (UIManager.Instance.CheckFunction((int)FunctionID.BadgeSystem))
+        if (UIManager.Instance.CheckFunction(FunctionID.BadgeSystem))
         {
             UIManager.Instance.OpenPage(UIPageName.BadgeLevelUp, null);
         }
         else
         {
-            UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes((int)FunctionID.BadgeSystem));
+            UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.BadgeSystem));
         }
     }
 

@@ -59,7 +59,7 @@ public class BattleSystemNew : MonoBehaviour
     {
         JSONObject msg = new JSONObject();
         msg.AddField("to", (int)(LogicBattleStateType.EnterBattle));
-        UIManager.Instance.OpenScreen((int)UIPageIDs.PAGE_ID_LOADINGSCREEN, msg);
+        UIManager.Instance.OpenScreen(UIPageIDs.PAGE_ID_LOADINGSCREEN, msg);
     }
 
     public static void LoadBattle(string loadingStory)
@@ -67,7 +67,7 @@ public class BattleSystemNew : MonoBehaviour
         JSONObject msg = new JSONObject();
         msg.AddField("to", (int)(LogicBattleStateType.EnterBattle));
         msg.AddField("loading_text", loadingStory);
-        UIManager.Instance.OpenScreen((int)UIPageIDs.PAGE_ID_LOADINGSCREEN, msg);
+        UIManager.Instance.OpenScreen(UIPageIDs.PAGE_ID_LOADINGSCREEN, msg);
     }
 
     public static void ShutdownAndOpenPage(int pageid, JSONObject openParam = null)
@@ -102,7 +102,7 @@ public class BattleSystemNew : MonoBehaviour
     {
         get {
             return UIManager.Instance.CurrentScreen != null &&
-                    UIManager.Instance.CurrentScreen.PageID == (int)UIPageIDs.PAGE_ID_BATTLESCREEN &&
+                    UIManager.Instance.CurrentScreen.PageID == UIPageIDs.PAGE_ID_BATTLESCREEN &&
                     UIManager.Instance.CurrentScreen.IsShow;
         }
     }
@@ -373,28 +373,28 @@ public class BattleSystemNew : MonoBehaviour
         if (mBattle.IsShowToRenderTexture)
             return;
 
-        if (UIManager.Instance.CurrentScreen == null || UIManager.Instance.CurrentScreen.PageID != (int)UIPageIDs.PAGE_ID_BATTLESCREEN)
+        if (UIManager.Instance.CurrentScreen == null || UIManager.Instance.CurrentScreen.PageID != UIPageIDs.PAGE_ID_BATTLESCREEN)
         {
             JSONObject param = new JSONObject();
             // Opening a new screen raises no show event; only re-showing an existing battle screen
             // does.
             param.AddBoolField("NoInitialize", hidebattlescreen);
-            UIManager.Instance.OpenScreen((int)UIPageIDs.PAGE_ID_BATTLESCREEN, param);
+            UIManager.Instance.OpenScreen(UIPageIDs.PAGE_ID_BATTLESCREEN, param);
         }
         else if (UIManager.Instance.CurrentScreen.IsShow == false)
         {
             UIManager.Instance.CurrentScreen.Show();
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_NEW_SHOW_BATTLE_UI));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_NEW_SHOW_BATTLE_UI));
         }
     }
 
     public void HideBattleUI()
     {
-        if (UIManager.Instance != null && UIManager.Instance.CurrentScreen != null && UIManager.Instance.CurrentScreen.PageID == (int)UIPageIDs.PAGE_ID_BATTLESCREEN &&
+        if (UIManager.Instance != null && UIManager.Instance.CurrentScreen != null && UIManager.Instance.CurrentScreen.PageID == UIPageIDs.PAGE_ID_BATTLESCREEN &&
             UIManager.Instance.CurrentScreen.IsShow == true)
         {
             UIManager.Instance.CurrentScreen.Hide();
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_NEW_HIDE_BATTLE_UI));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_NEW_HIDE_BATTLE_UI));
         }
     }
 
@@ -404,7 +404,7 @@ public class BattleSystemNew : MonoBehaviour
         if (battleScreen != null)
         {
             battleScreen.SetBattleScreenVisible(true);
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_NEW_SHOW_BATTLE_SCREEN));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_NEW_SHOW_BATTLE_SCREEN));
         }
     }
 
@@ -414,14 +414,14 @@ public class BattleSystemNew : MonoBehaviour
         if (battleScreen)
         {
             (UIManager.Instance.CurrentScreen as UIBattleScreen).SetBattleScreenVisible(false);
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_NEW_HIDE_BATTLE_SCREEN));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_NEW_HIDE_BATTLE_SCREEN));
         }
     }
 
     public void ShowStartFighting()
     {
         ShowBattleUI();
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_NEW_START_FIGHTING));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_NEW_START_FIGHTING));
     }
 
     public void OnAutoModeChange()
@@ -757,7 +757,7 @@ public class BattleSystemNew : MonoBehaviour
 
     public void OnFightingStart()
     {
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_NEW_FIGHTING_START));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_NEW_FIGHTING_START));
     }
 
     public void DelayDoSomething(DoSomethingCallback cb, float delayTime, object arg = null)

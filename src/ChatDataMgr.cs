@@ -178,9 +178,9 @@ internal class ChatDataMgr
         // Pushed messages from the server arrive through this handler, OnRecieveMsg.
         GameMgr.Instance.rpc.AddRemoteMethod("sync_chat", OnRecieveMsg);
 
-        EventMgr.Instance.AddEventListener((int)EventID.EVENT_SYSTEM_MERRY_SEND_CHAT, OnGMBroadcast);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_ADD_FORBIDDEN_PLAYER, OnForbiddenPlayer);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_Join_Guild, OnJoinGuild);
+        EventMgr.Instance.AddEventListener(EventID.EVENT_SYSTEM_MERRY_SEND_CHAT, OnGMBroadcast);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_ADD_FORBIDDEN_PLAYER, OnForbiddenPlayer);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_Join_Guild, OnJoinGuild);
     }
     void InitKeyWords()
     {
@@ -283,7 +283,7 @@ internal class ChatDataMgr
             {
                 // Listeners are told a history batch is starting before any world entries are
                 // added.
-                EventMgr.Instance.DispatchEvent(new CoreEvent((int)EventID.Public_World_Chat_History, 0));
+                EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.Public_World_Chat_History, 0));
                 for (int i = 0; i < worldChat.Count; i++)
                 {
                     // World entry: id, name, text, then optional vip level (4 or more fields) and
@@ -535,7 +535,7 @@ internal class ChatDataMgr
         data.Add("playerId", playerId.ToString());
         data.Add("history", history.ToString());
         data.Add("vipLv", vipLv.ToString());
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)EventID.EVENT_SEND_RELICW_CHAT, data));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.EVENT_SEND_RELICW_CHAT, data));
     }
 
     private void AddNewPrivateChat(int playerId, int headId, int headFrameId, string sender, string content, int vipLv, bool history)
@@ -551,7 +551,7 @@ internal class ChatDataMgr
         data.Add("history", history.ToString());
         data.Add("vipLv", vipLv.ToString());
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)EventID.EVENT_REV_SINGLE_CHAT, data));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.EVENT_REV_SINGLE_CHAT, data));
     }
 
     /// <summary>
@@ -651,7 +651,7 @@ internal class ChatDataMgr
         data.Add("playerId", playerId.ToString());
         data.Add("vipLv", vipLv.ToString());
         data.Add("history", history.ToString());
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)EventID.Public_World_Chat, data));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.Public_World_Chat, data));
     }
 
     /// <summary>
@@ -685,7 +685,7 @@ internal class ChatDataMgr
         data.Add("playerId", playerId.ToString());
         data.Add("history", history.ToString());
         data.Add("vipLv", vipLv.ToString());
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)EventID.Public_Faction_Chat, data));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.Public_Faction_Chat, data));
     }
 
     /// <summary>
@@ -808,7 +808,7 @@ internal class ChatDataMgr
         }
         if (mLatestPlayerId == playerId)
             mLatestPlayerId = 0;
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)EventID.EVENT_CLOSE_SINGLE_CHAT, playerId));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.EVENT_CLOSE_SINGLE_CHAT, playerId));
     }
 
     private int mLatestPlayerId = 0;
@@ -842,7 +842,7 @@ internal class ChatDataMgr
 
     private void OnGMBroadcast(CoreEvent evt)
     {
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)EventID.EVENT_SYSTEM_MERRY, evt.Data));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.EVENT_SYSTEM_MERRY, evt.Data));
     }
 
     /// <summary>

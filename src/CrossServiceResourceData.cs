@@ -680,7 +680,7 @@ public class CrossServiceResourceData
             }
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_INFO, code));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_INFO, code));
     }
 
     public void RequestEnterBattle()
@@ -1012,7 +1012,7 @@ public class CrossServiceResourceData
             }
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_SHIP_INFO, code));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_SHIP_INFO, code));
     }
 
     public int RequestSpeedUp()
@@ -1122,7 +1122,7 @@ public class CrossServiceResourceData
                 mReportList.Add(info);
             }
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_REPORT_LIST, code));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_REPORT_LIST, code));
     }
 
     public int RequestGetReward()

@@ -154,7 +154,7 @@ public class ExpResourceSceneData
         // is valid".
         mIsGetRestCount = true;
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_RESOURCE_EXP_GET_FINISH_COUNT, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_RESOURCE_EXP_GET_FINISH_COUNT, result));
     }
 
     [NoToLua]
@@ -223,7 +223,7 @@ public class ExpResourceSceneData
             }
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_RESOURCE_EXP_GET_INFO, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_RESOURCE_EXP_GET_INFO, result));
     }
 
     /// <summary>
@@ -247,7 +247,7 @@ public class ExpResourceSceneData
         mbRequesting = false;
 
         int result = (int)response[0].n;
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_START_DUNGEON, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_START_DUNGEON, result));
     }
 
     /// <summary>
@@ -264,7 +264,7 @@ public class ExpResourceSceneData
 
         if (won != 1)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_END_DUNGEON, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_END_DUNGEON, 0));
             return;
         }
 
@@ -316,7 +316,7 @@ public class ExpResourceSceneData
             RewardProcess.ProcessReward(RewardFrom.EndDungeon, response.extraItems, false);
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_END_DUNGEON, response.Result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_END_DUNGEON, response.Result));
 
     }
 
@@ -395,8 +395,8 @@ public class ExpResourceSceneData
 
         // SWEEP fires first, then END_DUNGEON, so screens listening for the end of a dungeon also
         // refresh after a sweep.
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_SWEEP_RESULT, response.Result));
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_END_DUNGEON, response.Result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SWEEP_RESULT, response.Result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_END_DUNGEON, response.Result));
     }
 
 }

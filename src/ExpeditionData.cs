@@ -420,7 +420,7 @@ public class ExpeditionData
             }
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_EXPEDITION_GET_SCENE_INFO, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_EXPEDITION_GET_SCENE_INFO, result));
     }
 
     //请求获得战船信息
@@ -473,7 +473,7 @@ public class ExpeditionData
             }
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_EXPEDITION_SHIP_INFO_REFRESH, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_EXPEDITION_SHIP_INFO_REFRESH, result));
     }
 
     //请求购买战船修理次数
@@ -638,6 +638,6 @@ public class ExpeditionData
             ProtoItemInfo[] items = ProtoItemInfo.ParseArray(response[1][1]);
             RewardProcess.ProcessReward(RewardFrom.Unknown, items , false);
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_EXPEDITION_GET_SCENE_INFO, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_EXPEDITION_GET_SCENE_INFO, result));
     }
 }

@@ -191,7 +191,7 @@ public class ExpeditionDungeonItem
             // This token must be kept for RequestEndBattle, which sends it back to the server.
             mToken = tokenInfo[0].str;
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_START_DUNGEON, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_START_DUNGEON, result));
     }
 
     public void RequestEndBattle(int won, JSONObject recordJson)
@@ -387,6 +387,6 @@ public class ExpeditionDungeonItem
             }
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_END_DUNGEON, response.Result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_END_DUNGEON, response.Result));
     }
 }

@@ -193,7 +193,7 @@ public class FightRankDataMgr
 			// arrives.
 			if (ui != null && ui.gameObject.activeInHierarchy && ui.enabled) {
 
-				UIUtility.OpenOverlapPage((int)UIPageIDs.PAGE_ID_RANK_FIGHT_DETAIL, null);
+				UIUtility.OpenOverlapPage(UIPageIDs.PAGE_ID_RANK_FIGHT_DETAIL, null);
                 
 			}
 		});

@@ -303,6 +303,6 @@ public class FightRankDetail : MonoBehaviour
 		jsonObj.AddField("OtherPlayerActiveShipCaptain", data.activeShipCaptainId);
 		jsonObj.AddField("openIndex", index);
 		jsonObj.AddField("hideAll", true);
-		UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jsonObj);
+		UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jsonObj);
 	}
 }

@@ -145,7 +145,7 @@ public class FightTeamData
 
 		// Unregisters the handler added in the constructor, so a disposed instance no longer
 		// receives network state events.
-		EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_CONNECTION_EVENT, OnNetworkingState);
+		EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CONNECTION_EVENT, OnNetworkingState);
 
 		Log.d("Hello FightTeamData Disposed.");
 
@@ -155,7 +155,7 @@ public class FightTeamData
 	private void AddEventListener()
 	{
 
-		EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_CONNECTION_EVENT, OnNetworkingState);
+		EventMgr.Instance.AddEventListener(GameEventIDs.EID_CONNECTION_EVENT, OnNetworkingState);
 
 	}
 
@@ -691,7 +691,7 @@ public class FightTeamData
 		// fellow 12.
 		string str = string.Format("{0}|{1}|{2}", res, mPrevSwitchTeamMember, mCurSwitchTeamMember);
 
-		EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_FTEAM_FELLOWSWITCH, str));
+		EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_FTEAM_FELLOWSWITCH, str));
 	}
 
 	private void OnSetCaptain(JSONObject response)
@@ -749,7 +749,7 @@ public class FightTeamData
 
 		object[] obj = new object[] {res, mCurSwitchEquipId, mPrevSwitchEquipId};
 
-		EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_FTEAM_EQUIPMENTSWITCH, obj));
+		EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_FTEAM_EQUIPMENTSWITCH, obj));
 
 		EventMgr.Instance.DispatchEvent(new CoreEvent((int)CoreEvent.EventEnum.EET_OnRequestFightRefresh, res));
 	}

@@ -431,7 +431,7 @@ public class FighterManager
         if (ownTeam == 0)
         {
             if (cast)
-                EventMgr.Instance.DispatchEvent(new CoreEvent((int) GameEventIDs.EID_BATTLE_NEW_SCENE_BUFF, buff));
+                EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_NEW_SCENE_BUFF, buff));
         }
     }
 

@@ -271,7 +271,7 @@ public class FunctionOpenData
             mItem = new FunctionItem(id);
         }
 
-        if (id == (int)FunctionID.QuickBattle)
+        if (id == FunctionID.QuickBattle)
         {
             // Quick battle uses the OR form of the unlock check.
             return mItem.UnLockedForOr();

@@ -466,8 +466,8 @@ private void Init()
     EventMgr.Instance.AddEventListener((int)GameEvent.DoThirdSDKLogin, new CoreEvent.EventCallback(OnDoSDKLogin));
     EventMgr.Instance.AddEventListener((int)GameEvent.DoThirdSDKLoginOut, new CoreEvent.EventCallback(OnDoSDKLoginOut));
     EventMgr.Instance.AddEventListener((int)GameEvent.FINISH_ORDER_SUCCESS, new CoreEvent.EventCallback(OnSdkRechargeSuccess));
-    EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_RELOGIN_OK, OnReloginOk);
-    EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_BATTLE_END_ARENA, this.OnArenaBattleEnd);
+    EventMgr.Instance.AddEventListener(GameEventIDs.EID_RELOGIN_OK, OnReloginOk);
+    EventMgr.Instance.AddEventListener(GameEventIDs.EID_BATTLE_END_ARENA, this.OnArenaBattleEnd);
 
     UIProtocol.RegisterUIPages();
     TaskMgr.Instance.Initialize();
@@ -578,9 +578,9 @@ public void CancelLineUP()
 {
     if (e != null) {
         Log.D("socket event: {0}", e.Type);
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_CONNECTION_EVENT, (int)e.Type));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_CONNECTION_EVENT, (int)e.Type));
     } else {
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_CONNECTION_EVENT, (int)SocketEventType.CONNECTFAILED));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_CONNECTION_EVENT, (int)SocketEventType.CONNECTFAILED));
     }
     if (mbForbidPlayer) {
         rpc.CallReconnect = true;
@@ -747,7 +747,7 @@ private void GameRegist() {
             loginResult.status = LoginStatus.LOGIN;
             loginResult.SessionKey = Instance.m_LocalPlayerInfo.Token;
             loginResult.Cid = Instance.m_LocalPlayerInfo.Cid;
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_CONNECTION_EVENT, (int)SocketEventType.CONNECTIONMADE));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_CONNECTION_EVENT, (int)SocketEventType.CONNECTIONMADE));
             Log.D(" Game.Instance.m_LocalPlayerInfo.Session {0}  {2}: {1}", "***", "***", loginResult.status);
             mbLogined = true;
             IsRelogining = false;

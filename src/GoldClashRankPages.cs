@@ -18,7 +18,7 @@ public class GoldClashRankPages : UIBasePage {
 	public static UIBasePage Creator()
 	{
 		UIBasePage page = UIManager.Instance.UIRoot.AddComponent<GoldClashRankPages>();
-		page.PageID = (int)UIPageIDs.PAGE_ID_GOLDCLASH_RANK;
+		page.PageID = UIPageIDs.PAGE_ID_GOLDCLASH_RANK;
 		page.PageAnimInType = (int)PageAnimationInType.SlideMask;
 		page.PageAnimOutType = (int)PageAnimationOutType.Fade;
 		page.IsLoadFromResource = false;
@@ -51,7 +51,7 @@ public class GoldClashRankPages : UIBasePage {
 		Log.d("SceenId:   "+SceenId);
 		// The fill happens in OnSetDetail when the rank data arrives; the listener is added before
 		// the request so the reply cannot be missed.
-		EventMgr.Instance.AddEventListener((int)UIPageIDs.PAGE_ID_GOLDCLASH_RANK,OnSetDetail);
+		EventMgr.Instance.AddEventListener(UIPageIDs.PAGE_ID_GOLDCLASH_RANK,OnSetDetail);
 		FirstFill();
 		SetButtonEventListener(UIUtility.GetComponentByPath<Button>(this.PageBody.transform, "GoldClashRankUIPage/ImgFrame/BtnClose", false), delegate ()
 		                       {
@@ -75,7 +75,7 @@ public class GoldClashRankPages : UIBasePage {
 		}
 		
 		// Removed on dispose so the manager does not call back into a destroyed page.
-		EventMgr.Instance.RemoveEventListener((int)UIPageIDs.PAGE_ID_GOLDCLASH_RANK,OnSetDetail);
+		EventMgr.Instance.RemoveEventListener(UIPageIDs.PAGE_ID_GOLDCLASH_RANK,OnSetDetail);
 		base.Dispose();
 	}
 
@@ -223,6 +223,6 @@ public class GoldClashRankPages : UIBasePage {
 		jsonObj.AddField("OtherPlayerName", playerName);
 		jsonObj.AddField("openIndex", index);
 		jsonObj.AddField("hideAll", true);
-		UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jsonObj);
+		UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jsonObj);
 	}
 }

@@ -262,7 +262,7 @@ public class GoldClashSceneData
 
         Log.d("已完成次数：" + mHavePlayCount + "已购买次数" + mHaveBuyCount);
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_GOLDCLASH_GET_FINISH_COUNT, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_GOLDCLASH_GET_FINISH_COUNT, result));
     }
 
     [NoToLua]
@@ -303,7 +303,7 @@ public class GoldClashSceneData
 
         mIsGetRestCount = true;
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_GOLDCLASH_BUYCOUNT, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_GOLDCLASH_BUYCOUNT, result));
     }
 
     [NoToLua]
@@ -514,7 +514,7 @@ public class GoldClashSceneData
             }
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_GOLDCLASH_RANK, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_GOLDCLASH_RANK, result));
     }
 
 
@@ -566,7 +566,7 @@ public class GoldClashSceneData
                 }
             }
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_GOLDCLASH_REWARD, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_GOLDCLASH_REWARD, result));
     }
 
     // 请求获取金币结算信息
@@ -650,7 +650,7 @@ public class GoldClashSceneData
             }
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_GOLDCLASH_GET_INFO, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_GOLDCLASH_GET_INFO, result));
     }
 
     public void RequestGoldClashEnterBattle()
@@ -677,7 +677,7 @@ public class GoldClashSceneData
 
         int result = (int)response[0].n;
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_START_DUNGEON, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_START_DUNGEON, result));
     }
 
     public void RequestGoldClashEndDungeon(int won)  // won 1是胜利, 0是失败
@@ -691,7 +691,7 @@ public class GoldClashSceneData
         // the play count as they are, and does not set the busy flag.
         if (won != 1)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_END_DUNGEON, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_END_DUNGEON, 0));
             return;
         }
 
@@ -733,7 +733,7 @@ public class GoldClashSceneData
             }
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_END_DUNGEON, response.Result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_END_DUNGEON, response.Result));
     }
 
     [NoToLua]
@@ -784,7 +784,7 @@ public class GoldClashSceneData
 
         // A sweep raises the sweep event first, then the same fight-over event a normal battle
         // raises.
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_SWEEP_RESULT, response.Result));
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_END_DUNGEON, response.Result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SWEEP_RESULT, response.Result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_END_DUNGEON, response.Result));
     }
 }

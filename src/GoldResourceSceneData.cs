@@ -173,7 +173,7 @@ public class GoldResourceSceneData
         // count.
         mIsGetRestCount = true;
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_RESOURCE_GOLD_GET_FINISH_COUNT, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_RESOURCE_GOLD_GET_FINISH_COUNT, result));
     }
 
     [NoToLua]
@@ -249,7 +249,7 @@ public class GoldResourceSceneData
             }
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_RESOURCE_GOLD_GET_INFO, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_RESOURCE_GOLD_GET_INFO, result));
     }
 
     public void RequestGoldResourceEnterBattle()
@@ -273,7 +273,7 @@ public class GoldResourceSceneData
 
         int result = (int)response[0].n;
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_START_DUNGEON, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_START_DUNGEON, result));
     }
 
     public void RequestGoldResourceEndDungeon(int won)  // won 1是胜利, 0是失败
@@ -285,7 +285,7 @@ public class GoldResourceSceneData
 
         if (won != 1)
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_END_DUNGEON, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_END_DUNGEON, 0));
             return;
         }
 
@@ -319,7 +319,7 @@ public class GoldResourceSceneData
             }
         }
 
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_END_DUNGEON, response.Result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_END_DUNGEON, response.Result));
     }
 
     [NoToLua]
@@ -369,7 +369,7 @@ public class GoldResourceSceneData
         }
 
         // The sweep event goes first, then fight over, so listeners of both run in that order.
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_SWEEP_RESULT, response.Result));
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_BATTLE_END_DUNGEON, response.Result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SWEEP_RESULT, response.Result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_BATTLE_END_DUNGEON, response.Result));
     }
 }

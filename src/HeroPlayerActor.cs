@@ -2546,7 +2546,7 @@ public class HeroPlayerActor : PlayerActor
 			}
 		}
 
-		EventMgr.Instance.DispatchEvent (new CoreEvent((int)GameEventIDs.EID_UI_FELLOW_QUALITY_UP, result));
+		EventMgr.Instance.DispatchEvent (new CoreEvent(GameEventIDs.EID_UI_FELLOW_QUALITY_UP, result));
 	}
 	/// <summary>
 	/// 请求洗练技能点
@@ -2737,7 +2737,7 @@ public class HeroPlayerActor : PlayerActor
 
             CalcDeltaAttr();
         }
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_FELLOW_RESET, result));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_FELLOW_RESET, result));
     }
     /// <summary>
     /// 重置技能

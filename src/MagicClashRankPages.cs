@@ -237,7 +237,7 @@ public class MagicClashRankPages : UIBasePage
         jsObj1.AddField("OtherPlayerName", playerName);
         jsObj1.AddField("openIndex", value);
         jsObj1.AddField("hideAll",true);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jsObj1);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jsObj1);
         
     }
     #endregion

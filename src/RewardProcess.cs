@@ -571,7 +571,7 @@ public sealed class RewardProcess
         JSONObject json = new JSONObject();
         json.AddField("proto_items", ProtoItemInfo.SummaryArrayToJson(rewards));
         json.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PID_SHIP_TRADE_REWARD, json);
+        UIManager.Instance.OpenPage(UIPageIDs.PID_SHIP_TRADE_REWARD, json);
     }
 
 

@@ -350,7 +350,7 @@ public class SeaBattleManager
                 {
                     JSONObject param = new JSONObject();
                     param.AddField("activity_over_res", response.myJson);
-                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SEA_BATTLE_VICTORY, param);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SEA_BATTLE_VICTORY, param);
                 });
         }
         else
@@ -360,7 +360,7 @@ public class SeaBattleManager
                 {
                     JSONObject param = new JSONObject();
                     param.AddField("result", false);
-                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SEA_BATTLE_FAILED, param);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SEA_BATTLE_FAILED, param);
                 });
         }
     }
@@ -405,7 +405,7 @@ public class SeaBattleManager
                 JSONObject param = new JSONObject();
                 param.AddField("activity_over_res", response.myJson);
                 param.AddField("quickly_fight", false);
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SEA_BATTLE_VICTORY, param);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SEA_BATTLE_VICTORY, param);
             });
         }
         else
@@ -415,7 +415,7 @@ public class SeaBattleManager
                 JSONObject param = new JSONObject();
                 param.AddField("result", false);
                 param.AddField("quickly_fight", false);
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SEA_BATTLE_FAILED, param);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SEA_BATTLE_FAILED, param);
             });
         }
     }
@@ -469,7 +469,7 @@ public class SeaBattleManager
                 JSONObject param = new JSONObject();
                 param.AddField("activity_over_res", response.myJson);
                 param.AddField("quickly_fight", true);
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SEA_BATTLE_VICTORY, param);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SEA_BATTLE_VICTORY, param);
             });
     }
 
@@ -518,7 +518,7 @@ public class SeaBattleManager
             IsLoadingToBattle = true;
             JSONObject param = new JSONObject();
             param.AddField("to", (int)PvPTeamCampType.SeaBattleCamp);
-            UIManager.Instance.OpenScreen((int)UIPageIDs.PAGE_ID_LOADINGSCREEN, param);
+            UIManager.Instance.OpenScreen(UIPageIDs.PAGE_ID_LOADINGSCREEN, param);
         }
     }
 

@@ -149,7 +149,7 @@ public class ShopData
 
     private void AddEventListener()
     {
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_CONNECTION_EVENT, OnNetworkingState);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_CONNECTION_EVENT, OnNetworkingState);
     }
 
     /// <summary>
@@ -195,7 +195,7 @@ public class ShopData
         mdicShopListGot.Clear();
         mdicShopListGot = null;
 
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_CONNECTION_EVENT, OnNetworkingState);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CONNECTION_EVENT, OnNetworkingState);
         mbDisposed = true;
     }
 
@@ -600,7 +600,7 @@ public class ShopData
         }
 
         // Sent on success and on failure, with the result code.
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_SHOP_LIST_INFO, code));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SHOP_LIST_INFO, code));
 	}
 
     /// <summary>
@@ -680,7 +680,7 @@ public class ShopData
             {
                 GameMgr.Instance.LocalPlayerInfo.Equip.AddEquipItem(newEquip[0].n,(int)newEquip[1].n);
             }
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_SHOP_LIST_INFO, code));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SHOP_LIST_INFO, code));
         }
         else            //交易失败，清除初始化界面时所锁定的物品
         {
@@ -736,7 +736,7 @@ public class ShopData
         // GetNextRefreshTime call.
         if ((mdicShopListGot.ContainsKey(shopType)) && (mNextRefreshTime > TimeSync.LocalDateTime))
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_SHOP_LIST_INFO, (int)EResult.SUCCESS));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SHOP_LIST_INFO, (int)EResult.SUCCESS));
             return (int)EResult.FAIL_REPEATED_REQUEST;
         }
 
@@ -865,13 +865,13 @@ public class ShopData
             {
                 mClassifiedRefreshTime.Add(shopType, ShopCostInfo.Shop[shopType].RefreshTime);
             }
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_SHOP_LIST_INFO, code));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SHOP_LIST_INFO, code));
 
             mdicShopListGot[shopType] = true;
         }
         else
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_SHOP_LIST_INFO, code));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SHOP_LIST_INFO, code));
         }
     }
     /// <summary>
@@ -1089,13 +1089,13 @@ public class ShopData
                 UIUtility.ReceiveReward(item);
             }
 
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_SHOP_LIST_INFO, code));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SHOP_LIST_INFO, code));
 
             mdicShopListGot[shopType] = true;
         }
         else
         {
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_SHOP_LIST_INFO, code));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_SHOP_LIST_INFO, code));
         }
     }
 

@@ -292,7 +292,7 @@ public class TowerManager
 
         if (mTowerUI == null)
         {
-            mTowerUI = UIManager.Instance.OpenPageWithRet((int)UIPageIDs.PID_TOWER_LEVEL_PAGE);
+            mTowerUI = UIManager.Instance.OpenPageWithRet(UIPageIDs.PID_TOWER_LEVEL_PAGE);
         }
         else
         {

@@ -66,7 +66,7 @@ public class TradeShipItemEvent : MonoBehaviour, IPointerClickHandler
             GameMgr.Instance.LocalPlayerInfo.Ship.ShipTrade.SeeTradeShip = mShipInfo;
             JSONObject param = new JSONObject();
             param.AddField("overlap", true);
-            UIManager.Instance.OpenPage((int) UIPageIDs.PAGE_ID_SHOP, param);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SHOP, param);
         }
         else
         {

@@ -36,7 +36,7 @@ public class TreasurePlayIslandUIPage : UIBasePage
     public static UIBasePage Creator()
     {
         TreasurePlayIslandUIPage pInstance = UIManager.Instance.UIRoot.AddComponent<TreasurePlayIslandUIPage>();
-        pInstance.PageID = (int)UIPageIDs.PAGE_ID_TREASURE_PLAY_CHOOSE_ISLAND;
+        pInstance.PageID = UIPageIDs.PAGE_ID_TREASURE_PLAY_CHOOSE_ISLAND;
         pInstance.IsLoadFromResource = false;
         pInstance.IsTop = true;
         pInstance.IsShow3DBackground = false;
@@ -70,12 +70,12 @@ public class TreasurePlayIslandUIPage : UIBasePage
         if (IsDisposed) return;
 
         //事件
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_REFRESH, OnMoneyChange);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_REFRESH, OnMoneyChange);
         // Every listener added in InitializePage is removed here, so a disposed page gets no
         // events.
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_TREASURE_PLAY_GET_INFO, OnGetTreasurePlayInfo);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_TREASURE_PLAY_CHOOSE_SCENE, OnEnterScene);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GETREWARD_CLOSE, CloseGetEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_TREASURE_PLAY_GET_INFO, OnGetTreasurePlayInfo);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_TREASURE_PLAY_CHOOSE_SCENE, OnEnterScene);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GETREWARD_CLOSE, CloseGetEvt);
 
         mOpenMystPart = null;
         mRoot = null;
@@ -98,10 +98,10 @@ public class TreasurePlayIslandUIPage : UIBasePage
         base.InitializePage();
 
         //事件
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_REFRESH, OnMoneyChange);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_TREASURE_PLAY_GET_INFO, OnGetTreasurePlayInfo);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_TREASURE_PLAY_CHOOSE_SCENE, OnEnterScene);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_GETREWARD_CLOSE, CloseGetEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_REFRESH, OnMoneyChange);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_TREASURE_PLAY_GET_INFO, OnGetTreasurePlayInfo);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_TREASURE_PLAY_CHOOSE_SCENE, OnEnterScene);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GETREWARD_CLOSE, CloseGetEvt);
         //本地信息
         mLocal = GameMgr.Instance.LocalPlayerInfo;
         mTreasurePlayDataMgr = mLocal.SceneMgr.TreasurePlaySceneMgr;
@@ -344,7 +344,7 @@ public class TreasurePlayIslandUIPage : UIBasePage
         JSONObject obj = new JSONObject();
         obj.AddBoolField("overlap", true);
         obj.AddField("shopType", (int)ShopType.LIMITED);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SHOP, obj);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SHOP, obj);
     }
 
     private void OnBtnGoSweep()
@@ -713,7 +713,7 @@ public class TreasurePlayIslandUIPage : UIBasePage
             JSONObject obj = new JSONObject();
             obj.AddField("islandID", mCurrentIsland.IslandID);
             obj.AddBoolField("HideTeamBtn", mHideTeamBtn);
-            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_TREASURE_PLAY_CHOOSE_DUNGEON, obj);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_PLAY_CHOOSE_DUNGEON, obj);
         }
         else
         {

@@ -15,7 +15,7 @@ public class UGUITestPage : UIBasePage
     {
         var page = UIManager.Instance.gameObject.AddComponent<UGUITestPage>();
 
-        page.PageID = (int)UIPageIDs.PAGE_ID_TEST;
+        page.PageID = UIPageIDs.PAGE_ID_TEST;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.PageAnimInType = UIBasePage.ANIM_NO;

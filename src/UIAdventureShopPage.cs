@@ -89,7 +89,7 @@ class UIAdventureShopPage : UIBasePage
     {
         UIBasePage _basePage = UIManager.Instance.gameObject.AddComponent<UIAdventureShopPage>();
 
-        _basePage.PageID = (int)UIPageIDs.PID_ADVENTURE_SHOP;
+        _basePage.PageID = UIPageIDs.PID_ADVENTURE_SHOP;
         _basePage.IsLoadFromResource = false;
         _basePage.IsAutoDispose = true;
 

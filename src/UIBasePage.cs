@@ -500,7 +500,7 @@ public class UIBasePage : MonoBehaviour
         }
 
         // 局域网络警告提示弹出中页面不显示
-        if (UIManager.Instance.IsNetworkWarningPopup && (PageID != (int) UIPageIDs.PAGE_ID_ACTIVITY &&
+        if (UIManager.Instance.IsNetworkWarningPopup && (PageID != UIPageIDs.PAGE_ID_ACTIVITY &&
                                                          PageID != (int) PAGE_ID.PAGE_ID_NETWORK_WEARNING))
         {
             return;
@@ -2136,7 +2136,7 @@ public class UIBasePage : MonoBehaviour
         JSONObject json = new JSONObject();
         json.AddField("overlap", true);
         json.AddField("pageID", mPageID);
-        UIManager.Instance.OpenPage((int) UIPageIDs.PAGE_ID_HELP_RULE, json);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_HELP_RULE, json);
     }
 
     /// <summary>

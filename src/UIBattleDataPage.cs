@@ -13,7 +13,7 @@ public class UIBattleDataPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBattleDataPage ui = UIManager.Instance.UIRoot.AddComponent<UIBattleDataPage>();
-        ui.PageID = (int)UIPageIDs.PAGE_ID_BATTLE_DATA_PAGE;
+        ui.PageID = UIPageIDs.PAGE_ID_BATTLE_DATA_PAGE;
         ui.IsLoadFromResource = false;
         ui.StrAssetBundle = new string[1] { "ui/battle:BattleSettlementUIPage" };
         return ui;

@@ -20,7 +20,7 @@ public class UIBattleLosePage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBattleLosePage ui = UIManager.Instance.UIRoot.AddComponent<UIBattleLosePage>();
-        ui.PageID = (int)UIPageIDs.PAGE_ID_BATTLELOSTPAGE;
+        ui.PageID = UIPageIDs.PAGE_ID_BATTLELOSTPAGE;
         ui.IsLoadFromResource = false;
         ui.StrAssetBundle = new string[1] { "ui/battle:BattleEndDefeatPage" };
         return ui;
@@ -66,7 +66,7 @@ public class UIBattleLosePage : UIBasePage
         AddButtonEventListener(btnFellow, OnClickBtnFellow);
 
         //使用lua关闭界面
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_EXIT_BATTLE_OK, OnExitBattleOk);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_EXIT_BATTLE_OK, OnExitBattleOk);
         SyncLoadDataPage();
     }
 
@@ -85,7 +85,7 @@ public class UIBattleLosePage : UIBasePage
 
     public override void Dispose()
     {
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_EXIT_BATTLE_OK, OnExitBattleOk);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_EXIT_BATTLE_OK, OnExitBattleOk);
 
         dataPage = null;
         btnData = null;
@@ -232,7 +232,7 @@ public class UIBattleLosePage : UIBasePage
         JSONObject jsonObject = new JSONObject();
         jsonObject.AddField("overlap",true);
 
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BATTLE_DATA_PAGE,jsonObject);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BATTLE_DATA_PAGE,jsonObject);
     }
 
     void OnExitBattleOk(CoreEvent e)

@@ -12,7 +12,7 @@ public class UIBattlePausePage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBattlePausePage ui = UIManager.Instance.UIRoot.AddComponent<UIBattlePausePage>();
-        ui.PageID = (int)UIPageIDs.PAGE_ID_BATTLE_PAUSE;
+        ui.PageID = UIPageIDs.PAGE_ID_BATTLE_PAUSE;
         ui.IsLoadFromResource = false;
         ui.StrAssetBundle = new string[1] { "ui/battle:BattlePauseUIPage" };
         return ui;

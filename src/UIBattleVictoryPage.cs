@@ -50,7 +50,7 @@ public class UIBattleVictoryPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBattleVictoryPage page = UIManager.Instance.UIRoot.AddComponent<UIBattleVictoryPage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_BATTLEVICTORYPAGE;
+        page.PageID = UIPageIDs.PAGE_ID_BATTLEVICTORYPAGE;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = !page.IsResidentPage;
 
@@ -69,11 +69,11 @@ public class UIBattleVictoryPage : UIBasePage
 
     public override void Dispose()
     {
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_FELLOW_GET_OPEN, OnOpenFellowGetPage);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_FELLOW_GET_CLOSE, OnCloseFellowGetPage);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_HERO_PEACE, OnRequestCloseHeroPeace);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_EXIT_BATTLE_OK, OnExitBattleOk);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FELLOW_GET_OPEN, OnOpenFellowGetPage);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FELLOW_GET_CLOSE, OnCloseFellowGetPage);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_HERO_PEACE, OnRequestCloseHeroPeace);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_EXIT_BATTLE_OK, OnExitBattleOk);
 
         mLocalPlayer = null;
         mResult = null;
@@ -141,11 +141,11 @@ public class UIBattleVictoryPage : UIBasePage
         }
 
         // Events
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_FELLOW_GET_OPEN, OnOpenFellowGetPage);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_FELLOW_GET_CLOSE, OnCloseFellowGetPage);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_HERO_PEACE, OnRequestCloseHeroPeace);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_EXIT_BATTLE_OK, OnExitBattleOk);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_FELLOW_GET_OPEN, OnOpenFellowGetPage);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_FELLOW_GET_CLOSE, OnCloseFellowGetPage);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_HERO_PEACE, OnRequestCloseHeroPeace);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_EXIT_BATTLE_OK, OnExitBattleOk);
     }
 
     public override void FillContent()
@@ -719,7 +719,7 @@ public class UIBattleVictoryPage : UIBasePage
         }
         JSONObject param = new JSONObject();
         param.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BATTLE_DATA_PAGE, param);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BATTLE_DATA_PAGE, param);
     }
 
     void OnOpenFellowGetPage(CoreEvent evt)

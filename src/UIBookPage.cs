@@ -18,7 +18,7 @@ public class UIBookPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBasePage uiPage = UIManager.Instance.gameObject.AddComponent<UIBookPage>();
-        uiPage.PageID = (int)UIPageIDs.PAGE_ID_BOOK;
+        uiPage.PageID = UIPageIDs.PAGE_ID_BOOK;
         uiPage.IsLoadFromResource = false;
         uiPage.IsAutoDispose = true;
         uiPage.IsTop = true;
@@ -140,8 +140,8 @@ public class UIBookPage : UIBasePage
 
         // These three listeners are removed in Dispose. Any listener added here needs a matching
         // removal there, or the event manager keeps calling this page after it is destroyed.
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_REFRESH, OnMoneyChage);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_REFRESH, OnMoneyChage);
         EventMgr.Instance.AddEventListener((int)CoreEvents.CloseToMaincity, OnCloseToMainCity);
 
         // The claimed list comes from an asynchronous request. FillEquipRewards can run earlier
@@ -451,7 +451,7 @@ public class UIBookPage : UIBasePage
             obj.AddField("title", KeywordsMgr.T("TITLE_EQUIP_ILLU_REWORD"));
             obj.AddField("boxId", num);
             obj.AddField("tableName", "equip_illustrations_reward");
-            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BOXREWORD, obj);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BOXREWORD, obj);
         }
         else
         {
@@ -672,7 +672,7 @@ public class UIBookPage : UIBasePage
             JSONObject data = new JSONObject();
             data.AddField("ID", ID);
 
-            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_PUBLIC_FELLOW_INFO, data);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_PUBLIC_FELLOW_INFO, data);
         }
         else
         {
@@ -789,7 +789,7 @@ public class UIBookPage : UIBasePage
                 JSONObject obj = new JSONObject();
                 obj.AddField("overlap", true);
                 obj.AddField("fellowID", mRequestFellowID);
-                UIManager.Instance.OpenPage((int)UIPageIDs.PID_FELLOW_GET, obj);
+                UIManager.Instance.OpenPage(UIPageIDs.PID_FELLOW_GET, obj);
                 mRequestFellowID = 0;
             }
         }
@@ -855,8 +855,8 @@ public class UIBookPage : UIBasePage
         mBaseEffect = null;
 
 
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_REFRESH, OnMoneyChage);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_REFRESH, OnMoneyChage);
         EventMgr.Instance.RemoveEventListener((int)CoreEvents.CloseToMaincity, OnCloseToMainCity);
         base.Dispose();
     }
@@ -902,7 +902,7 @@ public class UIBookPage : UIBasePage
         NoNeedShowAgain = true;
         JSONObject obj = new JSONObject();
         obj.AddField("sortingOrder", SortingOrder + 1);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_DETAIL, obj);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_DETAIL, obj);
     }
 
     void OnClickEquipReward()

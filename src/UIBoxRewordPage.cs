@@ -28,7 +28,7 @@ class UIBoxRewordPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBoxRewordPage obj = UIManager.Instance.UIRoot.AddComponent<UIBoxRewordPage>();
-        obj.PageID = (int)UIPageIDs.PAGE_ID_BOXREWORD;
+        obj.PageID = UIPageIDs.PAGE_ID_BOXREWORD;
         obj.PageAnimInType = UIBasePage.ANIM_SCALEIN;
         obj.PageAnimOutType = UIBasePage.ANIM_FADEOUT;
         obj.IsTop = true;

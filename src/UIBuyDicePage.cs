@@ -12,7 +12,7 @@ public class UIBuyDicePage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBuyDicePage page = UIManager.Instance.gameObject.AddComponent<UIBuyDicePage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_BUY_DICE;
+        page.PageID = UIPageIDs.PAGE_ID_BUY_DICE;
         page.IsTop = true;
         page.IsAutoDispose = true;
         page.IsLoadFromResource = false;
@@ -32,7 +32,7 @@ public class UIBuyDicePage : UIBasePage
     {
         // Removes the listener added in InitializePage, so a disposed page no longer receives
         // ReqBuyDice2 results.
-        EventMgr.Instance.RemoveEventListener ((int)GameEventIDs.EID_BUY_DICE_SUCCESS, OnBuySuccess);
+        EventMgr.Instance.RemoveEventListener (GameEventIDs.EID_BUY_DICE_SUCCESS, OnBuySuccess);
         base.Dispose ();
     }
 
@@ -60,7 +60,7 @@ public class UIBuyDicePage : UIBasePage
         Button btnClose = this.FindElement<Button> ( BuyDicePage, "GrpFrame/BtnClose" );
         AddButtonEventListener ( btnClose, OnClickBtnClose );
 
-        EventMgr.Instance.AddEventListener ( (int)GameEventIDs.EID_BUY_DICE_SUCCESS, OnBuySuccess );
+        EventMgr.Instance.AddEventListener ( GameEventIDs.EID_BUY_DICE_SUCCESS, OnBuySuccess );
 
         FillInfo ();
 

@@ -9,7 +9,7 @@ public class UIBuyDungeonTimesPage : UIDialogPage
     public static UIBasePage Creator()
     {
         UIBuyDungeonTimesPage page = UIManager.Instance.gameObject.AddComponent<UIBuyDungeonTimesPage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_BUY_DUNGEON_TIMES;
+        page.PageID = UIPageIDs.PAGE_ID_BUY_DUNGEON_TIMES;
         page.IsAutoDispose = true;
         page.IsLoadFromResource = false;
 

@@ -7,7 +7,7 @@ public class UIBuyEnegyPage : UIDialogPage
     public static UIBasePage Creator()
     {
         UIBuyEnegyPage page = UIManager.Instance.gameObject.AddComponent<UIBuyEnegyPage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_BUY_ENERGY;
+        page.PageID = UIPageIDs.PAGE_ID_BUY_ENERGY;
         page.IsAutoDispose = true;
         page.IsLoadFromResource = false;
 
@@ -24,7 +24,7 @@ public class UIBuyEnegyPage : UIDialogPage
 
     public override void Dispose()
     {
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_BUY_ENERGY_SUCCESS, OnBuySuccess);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BUY_ENERGY_SUCCESS, OnBuySuccess);
         base.Dispose();
     }
 
@@ -41,7 +41,7 @@ public class UIBuyEnegyPage : UIDialogPage
         base.InitializePage();
 
         // Removed again in Dispose, so only a live page handles ReqBuyEnergy results.
-        EventMgr.Instance.AddEventListener ( (int)GameEventIDs.EID_BUY_ENERGY_SUCCESS, OnBuySuccess );
+        EventMgr.Instance.AddEventListener ( GameEventIDs.EID_BUY_ENERGY_SUCCESS, OnBuySuccess );
         Button btnCancel = this.FindElement<Button>("PopupBuyEnergy/GrpFrame/BtnBuy");
         AddButtonEventListener(btnCancel, OnClickBtnOK);
 

@@ -32,13 +32,13 @@ public class UICommonUtils
 
         switch (GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage)
         {
-            case (int)UIPageIDs.PAGE_ID_DRAW_CARD:
+            case UIPageIDs.PAGE_ID_DRAW_CARD:
                 {
                     GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
-                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DRAW_CARD, null);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DRAW_CARD, null);
                 }
                 break;
-            case (int)UIPageIDs.PAGE_ID_FELLOW:
+            case UIPageIDs.PAGE_ID_FELLOW:
                 {
                     GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
                     // The dialog is only opened when at least one fellow exists, and it is keyed
@@ -49,17 +49,17 @@ public class UICommonUtils
                         JSONObject param = new JSONObject();
                         param.AddField("starLevelUp", list[0].ID);
                         param.AddField("skipCloseAnimation", true);
-                        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW, param);
+                        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW, param);
                     }
                 }
                 break;
-            case (int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM:
+            case UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM:
                 {
                     GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
 
                     JSONObject param = new JSONObject();
                     param.AddField("skipCloseAnimation", true);
-                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, param);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, param);
                 }
                 break;
         }

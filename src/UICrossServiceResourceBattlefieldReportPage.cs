@@ -38,7 +38,7 @@ public class UICrossServiceResourceBattlefieldReportPage : UIBasePage
     {
         base.InitializePage();
         // 添加事件监听
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_REPORT_LIST, OnGetReportList);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_REPORT_LIST, OnGetReportList);
         EventMgr.Instance.AddEventListener((int)enumCrossServiceResourceEvent.EVENT_ENTER_BATTLE_RESPONSE, OnEnterBattle);
 
         //Root
@@ -76,7 +76,7 @@ public class UICrossServiceResourceBattlefieldReportPage : UIBasePage
             return;
         }
         // 移除事件监听
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_REPORT_LIST, OnGetReportList);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_REPORT_LIST, OnGetReportList);
         EventMgr.Instance.RemoveEventListener((int)enumCrossServiceResourceEvent.EVENT_ENTER_BATTLE_RESPONSE, OnEnterBattle);
 
         mRoot = null;

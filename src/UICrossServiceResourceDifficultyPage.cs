@@ -44,7 +44,7 @@ public class UICrossServiceResourceDifficultyPage : UIBasePage
     {
         base.InitializePage();
         // 添加事件监听
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_REWARD, OnGetReward);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_REWARD, OnGetReward);
 
         //Root
         mRoot = FindElementGo("CrossServiceResourceDifficultyUIPage");
@@ -214,7 +214,7 @@ public class UICrossServiceResourceDifficultyPage : UIBasePage
         }
 
         // 移除事件监听
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_REWARD, OnGetReward);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_REWARD, OnGetReward);
 
         mRoot = null;
         mBottomGo = null;

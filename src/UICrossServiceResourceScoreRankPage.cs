@@ -53,7 +53,7 @@ public class UICrossServiceResourceScoreRankPage : UIBasePage
     public static UIBasePage Creator()
     {
         UICrossServiceResourceScoreRankPage page = UIManager.Instance.UIRoot.AddComponent<UICrossServiceResourceScoreRankPage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SCORE_RANK;
+        page.PageID = UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SCORE_RANK;
         page.PageAnimInType = (int)EUIPageAnimInType.PopupOut;
         page.PageAnimOutType = 0;
         page.IsLoadFromResource = false;
@@ -427,7 +427,7 @@ public class UICrossServiceResourceScoreRankPage : UIBasePage
 
     private void OnClickRewardRule(Button btn)
     {
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SCORE_RANK_REWARD, null);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SCORE_RANK_REWARD, null);
     }
 
     private void OnClickClose()

@@ -34,7 +34,7 @@ public class UICrossServiceResourceScoreRankRewardPage : UIBasePage
     public static UIBasePage Creator()
     {
         UICrossServiceResourceScoreRankRewardPage page = UIManager.Instance.UIRoot.AddComponent<UICrossServiceResourceScoreRankRewardPage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SCORE_RANK_REWARD;
+        page.PageID = UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SCORE_RANK_REWARD;
         page.PageAnimInType = (int)EUIPageAnimInType.PopupOut;
         page.PageAnimOutType = 0;
         page.IsLoadFromResource = false;

@@ -80,7 +80,7 @@ public class UICrossServiceResourceSeaPage : UIBasePage
     public static UIBasePage Creator()
     {
         UICrossServiceResourceSeaPage page = UIManager.Instance.UIRoot.AddComponent<UICrossServiceResourceSeaPage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SEA;
+        page.PageID = UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SEA;
         page.PageAnimInType = UIBasePage.ANIM_SCALEIN;
         page.PageAnimOutType = PageAnimType.EnumAnimZoomOut;
         page.IsLoadFromResource = false;
@@ -1045,7 +1045,7 @@ public class UICrossServiceResourceSeaPage : UIBasePage
         JSONObject obj = new JSONObject();
         obj.AddField("overlap", true);
         obj.AddField("isMyShip", isMyShip);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SHIP_INFO, obj);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SHIP_INFO, obj);
     }
 
     private void OnClickBuyRobTime()
@@ -1072,7 +1072,7 @@ public class UICrossServiceResourceSeaPage : UIBasePage
         JSONObject obj = new JSONObject();
         obj.AddField("overlap", true);
         obj.AddField("isMyShip", true);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SHIP_INFO, obj);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SHIP_INFO, obj);
     }
 
     private void OnBuyCntGoLoad(GameObject go)
@@ -1241,21 +1241,21 @@ public class UICrossServiceResourceSeaPage : UIBasePage
         mIsOpenTeamPage = true;
         HideEffect();
         
-        UIManager.Instance.OpenPage((int) UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, null);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, null);
     }
     
     private void OnClickReport()
     {
         JSONObject obj = new JSONObject();
         obj.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int) UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_BATTLEFIELD_REPORT, obj);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_BATTLEFIELD_REPORT, obj);
     }
     
     private void OnClickRank()
     {
         JSONObject obj = new JSONObject();
         obj.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int) UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SCORE_RANK, obj);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SCORE_RANK, obj);
     }
     
     private void OnClickGoRob()
@@ -1314,7 +1314,7 @@ public class UICrossServiceResourceSeaPage : UIBasePage
 
     private void OnClickSkipBattle()
     {
-        if (UIManager.Instance.CheckFunction((int)FunctionID.QuickBattle))
+        if (UIManager.Instance.CheckFunction(FunctionID.QuickBattle))
         {
             GameObject graySkipGo = this.FindElementGo(this.mSailingGo, "BtnSkipBattle/Checkmark");
             if (mResourceMgr.IsSkipBattle)
@@ -1330,7 +1330,7 @@ public class UICrossServiceResourceSeaPage : UIBasePage
         }
         else
         {
-            UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes((int)FunctionID.QuickBattle));
+            UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.QuickBattle));
         }
     }
 

@@ -31,7 +31,7 @@ public class UICrossServiceResourceShipInfoPage : UIBasePage
     public static UIBasePage Creator()
     {
         UICrossServiceResourceShipInfoPage kPage = UIManager.Instance.UIRoot.AddComponent<UICrossServiceResourceShipInfoPage>();
-        kPage.PageID = (int)UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SHIP_INFO;
+        kPage.PageID = UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SHIP_INFO;
         kPage.PageAnimInType = 1;
         kPage.PageAnimOutType = UIBasePage.ANIM_NO;
         kPage.IsLoadFromResource = false;
@@ -63,8 +63,8 @@ public class UICrossServiceResourceShipInfoPage : UIBasePage
     {
         base.InitializePage();
         
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_SEA_INFO, OnGetSeaInfo);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_SHIP_INFO, OnGetShipInfo);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_SEA_INFO, OnGetSeaInfo);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_SHIP_INFO, OnGetShipInfo);
         EventMgr.Instance.AddEventListener((int)GameEventType.DUNGEON_AUTH_OK, OnRequestEnterDungeon);
 
         mLocalData = GameMgr.Instance.LocalPlayerInfo;
@@ -99,8 +99,8 @@ public class UICrossServiceResourceShipInfoPage : UIBasePage
         if (this.IsDisposed)
             return;
 
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_SEA_INFO, OnGetSeaInfo);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_SHIP_INFO, OnGetShipInfo);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_SEA_INFO, OnGetSeaInfo);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CROSS_SERVICE_RESOURCE_GET_SHIP_INFO, OnGetShipInfo);
         EventMgr.Instance.RemoveEventListener((int)GameEventType.DUNGEON_AUTH_OK, OnRequestEnterDungeon);
 
         mRoot = null;
@@ -357,7 +357,7 @@ public class UICrossServiceResourceShipInfoPage : UIBasePage
         JSONObject jso = new JSONObject();
         jso.AddField("overlap", true);
         jso.AddField("enemyInfo", mCurShipInfo);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_PUBLIC_ENEMY_PAGE, jso);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_PUBLIC_ENEMY_PAGE, jso);
     }
 
     

@@ -52,7 +52,7 @@ public class UIDalmCardPopupGetPage : UIBasePage
     {
         UIDalmCardPopupGetPage ret = UIManager.Instance.gameObject.AddComponent<UIDalmCardPopupGetPage>();
 
-        ret.PageID = (int)UIPageIDs.PAGE_ID_DalmCardPopupGetPage;
+        ret.PageID = UIPageIDs.PAGE_ID_DalmCardPopupGetPage;
         ret.IsAutoDispose = !ret.IsResidentPage;
         ret.IsLoadFromResource = false;
         ret.IsTop = true;
@@ -410,7 +410,7 @@ public class UIDalmCardPopupGetPage : UIBasePage
 
                 FillHeroPanel(vi.ID);
 
-                UIBasePage page = UIManager.Instance.OpenPageWithRet((int)UIPageIDs.PAGE_ID_FELLOW_GET_SCROLL, param);
+                UIBasePage page = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_FELLOW_GET_SCROLL, param);
                 if ( null == page )
                 {
                     // open failed 
@@ -651,7 +651,7 @@ public class UIDalmCardPopupGetPage : UIBasePage
             param.AddField("sortingOrder", SortingOrder + 2);
 
             FillHeroPanel(itemInfo.item_id);
-            UIBasePage page = UIManager.Instance.OpenPageWithRet((int)UIPageIDs.PAGE_ID_FELLOW_GET_SCROLL, param);
+            UIBasePage page = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_FELLOW_GET_SCROLL, param);
             if (null == page)
             {
                 isstop = true;
@@ -791,7 +791,7 @@ public class UIDalmCardPopupGetPage : UIBasePage
 
         FillHeroPanel(fellowId);
 
-        UIBasePage page = UIManager.Instance.OpenPageWithRet((int)UIPageIDs.PAGE_ID_FELLOW_GET_SCROLL, param);
+        UIBasePage page = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_FELLOW_GET_SCROLL, param);
         if(null == page)
         {
             // open failed 
@@ -890,7 +890,7 @@ public class UIDalmCardPopupGetPage : UIBasePage
                 param.AddField("fellowID", mHeroID2Peace);
                 param.AddField("sortingOrder", SortingOrder + 2);
             
-                UIManager.Instance.OpenPage((int)UIPageIDs.PID_FELLOW_GET, param);
+                UIManager.Instance.OpenPage(UIPageIDs.PID_FELLOW_GET, param);
             }
             mHeroID2Peace = 0;
         }

@@ -27,7 +27,7 @@ public class UIDialogErrorPage : UIDialogPage
     {
         UIDialogErrorPage ret = UIManager.Instance.gameObject.AddComponent<UIDialogErrorPage>();
 
-        ret.PageID = (int)UIPageIDs.PAGE_ID_DIALOG_ERROR;
+        ret.PageID = UIPageIDs.PAGE_ID_DIALOG_ERROR;
         // Not auto-disposed, so the same instance is reused across openings and its fields keep
         // earlier values.
         ret.IsAutoDispose = false;

@@ -12,7 +12,7 @@ public class UIDialogItemOkPage : UIDialogPage
     {
         UIDialogItemOkPage ret = UIManager.Instance.gameObject.AddComponent<UIDialogItemOkPage>();
 
-        ret.PageID = (int)UIPageIDs.PAGE_ID_DIALOG_ITEM_OK;
+        ret.PageID = UIPageIDs.PAGE_ID_DIALOG_ITEM_OK;
         ret.IsAutoDispose = false;
         ret.IsLoadFromResource = false;
         ret.PageAnimInType = UIBasePage.ANIM_FADEIN;

@@ -26,7 +26,7 @@ public class UIDialogOkCancelPage : UIDialogPage
         UIDialogOkCancelPage ret = UIManager.Instance.gameObject.AddComponent<UIDialogOkCancelPage>();
 
 
-        ret.PageID = (int)UIPageIDs.PAGE_ID_DIALOG_OKCANCEL;
+        ret.PageID = UIPageIDs.PAGE_ID_DIALOG_OKCANCEL;
         ret.IsAutoDispose = true;
         ret.IsLoadFromResource = false;
         ret.PageAnimInType = UIBasePage.ANIM_FADEIN;

@@ -18,7 +18,7 @@ public class UIDialogOkPage : UIDialogPage
     {
         var ret = UIManager.Instance.gameObject.AddComponent<UIDialogOkPage>();
 
-        ret.PageID = (int)UIPageIDs.PAGE_ID_DIALOG_OK;
+        ret.PageID = UIPageIDs.PAGE_ID_DIALOG_OK;
         ret.IsAutoDispose = true;
         ret.IsLoadFromResource = false;
         ret.PageAnimInType = UIBasePage.ANIM_FADEIN;

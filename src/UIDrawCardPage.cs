@@ -146,7 +146,7 @@ internal class UIDrawCardPage : UIBasePage
     {
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_LOTTERY_INFO, OnRequestLotteryStatus);
         EventMgr.Instance.RemoveEventListener(EventID.CLOSE_HERO_PEACE_COMPLISH, OnRequestCloseHeroPeace);
-        EventMgr.Instance.RemoveEventListener((int)EventID.UPDATE_SOME_MONEY, OnMoneyChage);
+        EventMgr.Instance.RemoveEventListener(EventID.UPDATE_SOME_MONEY, OnMoneyChage);
         EventMgr.Instance.RemoveEventListener(EventID.GET_PAGE_CLOSE, OnGetPageCloseEvt);
         EventMgr.Instance.RemoveEventListener(EventID.ClOSE_HERO_PEACE_COMPLISH, OnBtnBackHero);
         EventMgr.Instance.RemoveEventListener(EventID.GET_FELLOW_LIST, OnGetFellowList);
@@ -220,7 +220,7 @@ internal class UIDrawCardPage : UIBasePage
         mMaxDrawCardPoint = GetMaxDrawCardPoint();
         EventMgr.Instance.AddEventListener(GameEventIDs.EID_LOTTERY_INFO, OnRequestLotteryStatus);
         EventMgr.Instance.AddEventListener(EventID.CLOSE_HERO_PEACE_COMPLISH, OnRequestCloseHeroPeace);
-        EventMgr.Instance.AddEventListener((int)EventID.UPDATE_SOME_MONEY, OnMoneyChage);
+        EventMgr.Instance.AddEventListener(EventID.UPDATE_SOME_MONEY, OnMoneyChage);
         EventMgr.Instance.AddEventListener(EventID.GET_PAGE_CLOSE, OnGetPageCloseEvt);
         EventMgr.Instance.AddEventListener(EventID.ClOSE_HERO_PEACE_COMPLISH, OnBtnBackHero);
         EventMgr.Instance.AddEventListener(EventID.GET_FELLOW_LIST, OnGetFellowList);

@@ -116,7 +116,7 @@ public class UIDungeonChoosePage : UIBasePage
     public static UIBasePage Creator()
     {
         UIDungeonChoosePage DungeonChoosePage = UIManager.Instance.UIRoot.AddComponent<UIDungeonChoosePage>();
-        DungeonChoosePage.PageID = (int)UIPageIDs.PAGE_ID_DUNGEON_SCENE;
+        DungeonChoosePage.PageID = UIPageIDs.PAGE_ID_DUNGEON_SCENE;
         DungeonChoosePage.IsTop = true;
         DungeonChoosePage.PageAnimInType = UIBasePage.ANIM_LEFTIN;
         DungeonChoosePage.PageAnimOutType = PageAnimType.FlyToLeft;
@@ -333,12 +333,12 @@ public class UIDungeonChoosePage : UIBasePage
         bool openOther = false;
         switch (GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage)
         {
-            case (int)UIPageIDs.PAGE_ID_DRAW_CARD:
+            case UIPageIDs.PAGE_ID_DRAW_CARD:
                 GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DRAW_CARD, null);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DRAW_CARD, null);
                 openOther = true;
                 break;
-            case (int)UIPageIDs.PAGE_ID_FELLOW:
+            case UIPageIDs.PAGE_ID_FELLOW:
                 GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
 
                 List<PlayerActor> fellows = GameMgr.Instance.LocalPlayerInfo.FellowInventory.GetAllFellow();
@@ -346,17 +346,17 @@ public class UIDungeonChoosePage : UIBasePage
                 {
                     JSONObject param = new JSONObject();
                     param.AddField("starLevelUp", fellows[0].ID);
-                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW, param);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW, param);
                 }
                 openOther = true;
                 break;
-            case (int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM:
+            case UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM:
                 GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
 
                 JSONObject jsonObject = new JSONObject();
                 jsonObject.AddBoolField("fromDungeonChoosePage", true);
 
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jsonObject);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jsonObject);
                 openOther = true;
                 break;
         }
@@ -390,7 +390,7 @@ public class UIDungeonChoosePage : UIBasePage
     {
         GameMgr.Instance.DoSomethingAfterChangeScene();
 
-        if (UIManager.Instance.FindPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM))
+        if (UIManager.Instance.FindPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM))
         {
             mbShowOpenTeamBtn = false;
         }
@@ -414,7 +414,7 @@ public class UIDungeonChoosePage : UIBasePage
             JSONObject evtJson1 = new JSONObject();
             evtJson1.AddField("chapter", this.mSceneId);
             evtJson.AddField("paramStr", evtJson1);
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)EventID.GUIDE_CHECK, evtJson));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.GUIDE_CHECK, evtJson));
 
             // 触发章节中第一个副本
             JSONObject dungeonJson = new JSONObject();
@@ -426,7 +426,7 @@ public class UIDungeonChoosePage : UIBasePage
                 dungeonJson1.AddField("chapter", this.mSceneId);
                 dungeonJson1.AddField("dungeon", dungeon.Id);
                 dungeonJson.AddField("paramStr", dungeonJson1);
-                EventMgr.Instance.DispatchEvent(new CoreEvent((int)EventID.GUIDE_CHECK, dungeonJson));
+                EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.GUIDE_CHECK, dungeonJson));
             }
 
             // 从战斗页面跳转过来，触发战斗结果
@@ -439,7 +439,7 @@ public class UIDungeonChoosePage : UIBasePage
                 battleResultJson1.AddField("dungeon", this.mLastDungeonID);
                 battleResultJson1.AddField("won", mBattleResult > 0 ? true : false);
                 battleResultJson.AddField("paramStr", battleResultJson1);
-                EventMgr.Instance.DispatchEvent(new CoreEvent((int)EventID.GUIDE_CHECK, battleResultJson));
+                EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.GUIDE_CHECK, battleResultJson));
             }
             // mbTheFirstCall is reset in InitOpenParam, so the next open fires these events again.
             mbTheFirstCall = false;
@@ -458,7 +458,7 @@ public class UIDungeonChoosePage : UIBasePage
         }
         stroyboxJson.AddField("paramStr", stroyboxJson2);
         mIsCheckAllGuide = true;
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)EventID.GUIDE_CHECK, stroyboxJson));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.GUIDE_CHECK, stroyboxJson));
     }
 
     public override void Dispose()
@@ -1879,7 +1879,7 @@ public class UIDungeonChoosePage : UIBasePage
             {
                 JSONObject searchParam = new JSONObject();
                 searchParam.AddField("overlap", true);
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BUY_DUNGEON_TIMES, searchParam);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BUY_DUNGEON_TIMES, searchParam);
             }
         }
         else
@@ -1904,7 +1904,7 @@ public class UIDungeonChoosePage : UIBasePage
             {
                 JSONObject searchParam = new JSONObject();
                 searchParam.AddField("overlap", true);
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BUY_DUNGEON_TIMES, searchParam);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BUY_DUNGEON_TIMES, searchParam);
             }
         }
         else
@@ -2060,7 +2060,7 @@ public class UIDungeonChoosePage : UIBasePage
                 {
                     JSONObject searchParam = new JSONObject();
                     searchParam.AddField("overlap", true);
-                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BUY_DUNGEON_TIMES, searchParam);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BUY_DUNGEON_TIMES, searchParam);
                 }
 
             }
@@ -2157,7 +2157,7 @@ public class UIDungeonChoosePage : UIBasePage
                     jsonObject.AddField("needCount", mNeedCount);
                 }
             }
-            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SWEEP, jsonObject);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SWEEP, jsonObject);
         }
         else
         {
@@ -2196,7 +2196,7 @@ public class UIDungeonChoosePage : UIBasePage
             {
                 jsonObject.AddField("needCount", mNeedCount);
             }
-            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SWEEP, jsonObject);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SWEEP, jsonObject);
         }
     }
 
@@ -2208,7 +2208,7 @@ public class UIDungeonChoosePage : UIBasePage
         JSONObject jsonObject = new JSONObject();
         jsonObject.AddBoolField("fromDungeonChoosePage", true);
 
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jsonObject);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jsonObject);
     }
 
     private void SetBoxEffectState(bool b)
@@ -2249,7 +2249,7 @@ public class UIDungeonChoosePage : UIBasePage
                     searchParam.AddField("state", CurScene.Chest[index].State);
                     searchParam.AddField("ptotocolType", 1);
                     searchParam.AddField("param", CurScene.StarMax / 3 * (index + 1));
-                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BOXREWORD, searchParam);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BOXREWORD, searchParam);
                     break;
                 case 1:
                     // The loading popup is only opened when no scene request is already in flight.
@@ -2293,7 +2293,7 @@ public class UIDungeonChoosePage : UIBasePage
                     searchParam.AddField("boxId", CurScene.Chest[0].ID);
                     searchParam.AddField("state", CurScene.Chest[0].State);
                     searchParam.AddField("ptotocolType", 1);
-                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BOXREWORD, searchParam);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BOXREWORD, searchParam);
                     break;
                 default:
                     GameMgr.Instance.LocalPlayerInfo.SceneMgr.RequestSceneReward(this.CurScene.StarMax);

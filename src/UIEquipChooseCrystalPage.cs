@@ -23,7 +23,7 @@ public class UIEquipChooseCrystalPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIEquipChooseCrystalPage page = UIManager.Instance.gameObject.AddComponent<UIEquipChooseCrystalPage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_EQUIP_CHOOSE_CRYSTAL;
+        page.PageID = UIPageIDs.PAGE_ID_EQUIP_CHOOSE_CRYSTAL;
         page.IsLoadFromResource = false;
         page.IsTop = true;
         page.IsShow3DBackground = false;

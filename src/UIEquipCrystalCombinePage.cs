@@ -33,7 +33,7 @@ public class UIEquipCrystalCombinePage : UIBasePage
     public static UIBasePage Creator()
     {
         UIEquipCrystalCombinePage page = UIManager.Instance.gameObject.AddComponent<UIEquipCrystalCombinePage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_EQUIP_CRYSTAL_COMBINE;
+        page.PageID = UIPageIDs.PAGE_ID_EQUIP_CRYSTAL_COMBINE;
         page.IsLoadFromResource = false;
         page.IsTop = true;
         page.IsShow3DBackground = false;

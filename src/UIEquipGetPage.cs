@@ -25,7 +25,7 @@ public class UIEquipGetPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIEquipGetPage page = UIManager.Instance.gameObject.AddComponent<UIEquipGetPage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_EQUIP_GET;
+        page.PageID = UIPageIDs.PAGE_ID_EQUIP_GET;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;

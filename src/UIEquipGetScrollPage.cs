@@ -30,7 +30,7 @@ public class UIEquipGetScrollPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIEquipGetScrollPage page = UIManager.Instance.gameObject.AddComponent<UIEquipGetScrollPage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_EQUIP_GET_SCROLL;
+        page.PageID = UIPageIDs.PAGE_ID_EQUIP_GET_SCROLL;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;

@@ -27,7 +27,7 @@ public class UIEquipInfoPage : UIBasePage
     public static UIBasePage Creator()
     {
 		UIEquipInfoPage t = UIManager.Instance.gameObject.AddComponent<UIEquipInfoPage>();
-        t.PageID = (int)UIPageIDs.PID_EQUIP_INFO;
+        t.PageID = UIPageIDs.PID_EQUIP_INFO;
 		t.IsLoadFromResource = false;
         t.IsTop = true;
         t.IsAutoDispose = true;
@@ -702,7 +702,7 @@ public class UIEquipInfoPage : UIBasePage
         JSONObject data = new JSONObject();
         data.AddField("equipKind", mCurrentEquip.EquipSeq);
         data.AddField("equipID", mCurrentEquip.EquipID);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PID_EQUIP_CHANGE_LIST, data);
+        UIManager.Instance.OpenPage(UIPageIDs.PID_EQUIP_CHANGE_LIST, data);
 
         Close();
     }

@@ -19,7 +19,7 @@ public class UIExpeditionChooseBattlefieldPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIExpeditionChooseBattlefieldPage uiExpedition = UIManager.Instance.UIRoot.AddComponent<UIExpeditionChooseBattlefieldPage>();
-        uiExpedition.PageID = (int)UIPageIDs.PAGE_ID_EXPEDITION_CHOOSE_BATTLEFIELD;
+        uiExpedition.PageID = UIPageIDs.PAGE_ID_EXPEDITION_CHOOSE_BATTLEFIELD;
         uiExpedition.PageAnimInType = (int)UIAnimPlayScript.EAnimType.LOOK_AT_TWO_SIDE;
         uiExpedition.PageAnimOutType = UIBasePage.ANIM_NO;
         uiExpedition.IsLoadFromResource = false;
@@ -39,7 +39,7 @@ public class UIExpeditionChooseBattlefieldPage : UIBasePage
         base.InitializePage();
         // Registered here and removed in Dispose. The scene-info reply arrives as this event after
         // OnClickGoBattleField sends its request.
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_EXPEDITION_GET_SCENE_INFO, OnGetSceneInfo);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_EXPEDITION_GET_SCENE_INFO, OnGetSceneInfo);
         mRoot = FindElementGo("ExpeditionChooseBattlefieldUIPage");
         mExpeditionData = GameMgr.Instance.LocalPlayerInfo.ExpeditionMgr;
         //TopMenu
@@ -104,7 +104,7 @@ public class UIExpeditionChooseBattlefieldPage : UIBasePage
         if (IsDisposed)
             return;
 
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_EXPEDITION_GET_SCENE_INFO, OnGetSceneInfo);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_EXPEDITION_GET_SCENE_INFO, OnGetSceneInfo);
 
         mRoot = null;
         mExpeditionData = null;
@@ -237,21 +237,21 @@ public class UIExpeditionChooseBattlefieldPage : UIBasePage
 
     private void OnClickTeam()
     {
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, null);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, null);
     }
 
     private void OnClickShop()
     {
         JSONObject param = new JSONObject();
         param.AddField("shopType", 2);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SHOP, param);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SHOP, param);
     }
 
     private void OnClickRank()
     {
         JSONObject param = new JSONObject();
         param.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_RANK, param);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_RANK, param);
     }
 
     /// <summary>

@@ -12,7 +12,7 @@ public class UIExploreCardPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBasePage obj = UIManager.Instance.gameObject.AddComponent<UIExploreCardPage>();
-        obj.PageID = (int)UIPageIDs.PAGE_ID_EXPLORE_CARD;
+        obj.PageID = UIPageIDs.PAGE_ID_EXPLORE_CARD;
         obj.IsLoadFromResource = false;
         obj.IsTop = true;
         obj.IsShow3DBackground = false;

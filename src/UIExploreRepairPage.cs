@@ -11,7 +11,7 @@ public class UIExploreRepairPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBasePage obj = UIManager.Instance.gameObject.AddComponent<UIExploreRepairPage>();
-        obj.PageID = (int)UIPageIDs.PAGE_ID_EXPLORE_REPAIR;
+        obj.PageID = UIPageIDs.PAGE_ID_EXPLORE_REPAIR;
         obj.IsLoadFromResource = false;
         obj.IsTop = true;
         obj.IsShow3DBackground = false;

@@ -11,7 +11,7 @@ public class UIExploreTeamPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIExploreTeamPage pageScript = UIManager.Instance.gameObject.AddComponent<UIExploreTeamPage>();
-        pageScript.PageID = (int)UIPageIDs.PAGE_ID_EXPLORE_TEAM;
+        pageScript.PageID = UIPageIDs.PAGE_ID_EXPLORE_TEAM;
         pageScript.IsLoadFromResource = false;
         pageScript.IsTop = true;
         pageScript.IsShow3DBackground = false;
@@ -181,7 +181,7 @@ public class UIExploreTeamPage : UIBasePage
     {
         JSONObject state = new JSONObject();
         state.AddField("hideAll", true);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, state);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, state);
     }
 
     void OnClickBattle()

@@ -174,7 +174,7 @@ public class UIFellowAttrPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIFellowAttrPage page = UIManager.Instance.gameObject.AddComponent<UIFellowAttrPage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_FELLOW_DETAIL;
+        page.PageID = UIPageIDs.PAGE_ID_FELLOW_DETAIL;
         page.IsLoadFromResource = false;
         page.IsTop = true;
         page.IsAutoDispose = !page.IsResidentPage;
@@ -1994,14 +1994,14 @@ public class UIFellowAttrPage : UIBasePage
 
     private void OnClickBadgeCombine()
     {
-        UIManager.Instance.OpenPage((int)UIPageID.ID_PAGE_BADGE_TOTAL_LIST, null);
+        UIManager.Instance.OpenPage(UIPageID.ID_PAGE_BADGE_TOTAL_LIST, null);
     }
 
     private void OnClickBadgeAdd()
     {
         if (BadgeManager.Instance.HaveNotEquipBadge())
         {
-            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BADGE_LIST, new JSONObject(delegate (JSONObject a) { a.AddField("current_fellow", mCurActor.ID); }));
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BADGE_LIST, new JSONObject(delegate (JSONObject a) { a.AddField("current_fellow", mCurActor.ID); }));
         }
         else
         {
@@ -2023,24 +2023,24 @@ public class UIFellowAttrPage : UIBasePage
                 jso.AddField("ID", badgeID);
                 jso.AddField("NotHave", 1);
                 jso.AddField("overlap", true);
-                UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, jso);
+                UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, jso);
             }
         }
     }
 
     private void OnClickBadgeChange()
     {
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BADGE_LIST, new JSONObject(delegate (JSONObject a) { a.AddField("current_fellow", mCurActor.ID); }));
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BADGE_LIST, new JSONObject(delegate (JSONObject a) { a.AddField("current_fellow", mCurActor.ID); }));
     }
 
     private void OnClickBadgeEnchant()
     {
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BADGE_ENCHANT, new JSONObject(delegate (JSONObject a) { a.AddField("current_fellow", mCurActor.ID); }));
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BADGE_ENCHANT, new JSONObject(delegate (JSONObject a) { a.AddField("current_fellow", mCurActor.ID); }));
     }
 
     private void OnClickBadgeUpgrade()
     {
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_BADGE_LIST, new JSONObject(delegate (JSONObject a) { a.AddField("current_fellow", mCurActor.ID); a.AddField("upgrade_badge", true); }));
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_BADGE_LIST, new JSONObject(delegate (JSONObject a) { a.AddField("current_fellow", mCurActor.ID); a.AddField("upgrade_badge", true); }));
     }
 
     private void OnClickBadgeUpgradeGo()
@@ -2231,7 +2231,7 @@ public class UIFellowAttrPage : UIBasePage
         JSONObject parameter = new JSONObject();
         parameter.AddField("ID", curActor.ID);
 
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_PUBLIC_FELLOW_INFO, parameter);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_PUBLIC_FELLOW_INFO, parameter);
     }
 
     private void FillTopMenu()
@@ -2957,7 +2957,7 @@ public class UIFellowAttrPage : UIBasePage
             JSONObject jso = new JSONObject();
             jso.AddField("ID", 200);
             jso.AddField("overlap", true);
-            UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, jso);
+            UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, jso);
         }
         else
         {
@@ -3793,7 +3793,7 @@ public class UIFellowAttrPage : UIBasePage
                             JSONObject jso = new JSONObject();
                             jso.AddField("overlap", true);
                             jso.AddField("relationItemID", mCurActor.ID);
-                            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_RELATION_ACTIVE, jso);
+                            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_RELATION_ACTIVE, jso);
                             break;
                         }
                     }
@@ -3816,7 +3816,7 @@ public class UIFellowAttrPage : UIBasePage
                         JSONObject jso = new JSONObject();
                         jso.AddField("level_before", starMaster.BeforeStarMasterLevel);
                         jso.AddField("level_after", starMaster.CurrentStarMasterLevel);
-                        UIManager.Instance.OpenOverlapPage((int)UIPageIDs.PAGE_ID_STAR_MASTER_LEVEL_UP, jso);
+                        UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_STAR_MASTER_LEVEL_UP, jso);
                     }
                 }
             }
@@ -4663,7 +4663,7 @@ public class UIFellowAttrPage : UIBasePage
         JSONObject jso = new JSONObject();
         jso.AddField("fellowID", mCurActor.ID);
         jso.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_RESET, jso);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_RESET, jso);
     }
 
     private void OnClickShowRelation()
@@ -4671,7 +4671,7 @@ public class UIFellowAttrPage : UIBasePage
         JSONObject jso = new JSONObject();
         jso.AddField("ID", mCurActor.ID);
         jso.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_RELATION, jso);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_RELATION, jso);
     }
 
     private void CleanAnimLoading()

@@ -32,7 +32,7 @@ public class UIFellowChangePage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBasePage page = UIManager.Instance.gameObject.AddComponent<UIFellowChangePage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_FELLOW_CHANGE;
+        page.PageID = UIPageIDs.PAGE_ID_FELLOW_CHANGE;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;
@@ -201,7 +201,7 @@ public class UIFellowChangePage : UIBasePage
         Button btnClose = FindElement<Button>("FellowChangeUIPage/ImgFrame/BtnClose");
         AddButtonEventListener(btnClose, OnClickClose);
 
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_FTEAM_FELLOWSWITCH, OnFellowSwitch);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_FTEAM_FELLOWSWITCH, OnFellowSwitch);
         InitFellowChangeScrollRect();
 
         ThreadStart threadStart = CallByThread;
@@ -719,7 +719,7 @@ public class UIFellowChangePage : UIBasePage
             return;
         }
 
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_FTEAM_FELLOWSWITCH, OnFellowSwitch);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FTEAM_FELLOWSWITCH, OnFellowSwitch);
 
         mFellows = null;
 

@@ -45,7 +45,7 @@ public class UIFellowListPage : UIBasePage
         // The page is added as a component on the UI manager's object, not on an object of its
         // own.
         UIFellowListPage page = UIManager.Instance.gameObject.AddComponent<UIFellowListPage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_FELLOW;
+        page.PageID = UIPageIDs.PAGE_ID_FELLOW;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;
@@ -134,8 +134,8 @@ public class UIFellowListPage : UIBasePage
 
         InitVirtualScrollView();
 
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_FELLOW_GET, OnMsgFellowGet);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_FELLOW_GET, OnMsgFellowGet);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
         EventMgr.Instance.AddEventListener((int)GameEvent.INVENTORY_HERO_FRESH, OnRefresh);
         EventMgr.Instance.AddEventListener((int)GameEvent.UI_LEVELUP, OnMoneyChage);
         EventMgr.Instance.AddEventListener((int)GameEvent.INVENTORY_SOUL_ADD, OnRefresh);
@@ -826,7 +826,7 @@ public class UIFellowListPage : UIBasePage
             JSONObject jsonData = new JSONObject();
             jsonData.AddField("ID", conID);
             jsonData.AddField("skipCloseAnimation", true);
-            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_DETAIL, jsonData);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_DETAIL, jsonData);
         }
         else
         {
@@ -883,7 +883,7 @@ public class UIFellowListPage : UIBasePage
                 jsonData.AddField("ID", int.Parse("1" + conID));
                 jsonData.AddField("needCount", player.SoulToFellow);
                 jsonData.AddField("overlap", true);
-                UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, jsonData);
+                UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, jsonData);
             }
         }
     }
@@ -917,7 +917,7 @@ public class UIFellowListPage : UIBasePage
             JSONObject jsonData = new JSONObject();
             jsonData.AddField("ID", int.Parse("1" + conID));
             jsonData.AddField("overlap", true);
-            UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, jsonData);
+            UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, jsonData);
 
         }
     }
@@ -987,7 +987,7 @@ public class UIFellowListPage : UIBasePage
                 JSONObject jsonData = new JSONObject();
                 jsonData.AddField("overlap", true);
                 jsonData.AddField("fellowID", mRequestFellowID);
-                UIManager.Instance.OpenPage((int)UIPageIDs.PID_FELLOW_GET, jsonData);
+                UIManager.Instance.OpenPage(UIPageIDs.PID_FELLOW_GET, jsonData);
                 mRequestFellowID = 0;
             }
         }
@@ -1044,7 +1044,7 @@ public class UIFellowListPage : UIBasePage
                 JSONObject jsonData = new JSONObject();
                 jsonData.AddField("overlap", true);
                 jsonData.AddField("fellowID", mRequestFellowID);
-                UIManager.Instance.OpenPage((int)UIPageIDs.PID_FELLOW_GET, jsonData);
+                UIManager.Instance.OpenPage(UIPageIDs.PID_FELLOW_GET, jsonData);
             }
             else
             {
@@ -1112,8 +1112,8 @@ public class UIFellowListPage : UIBasePage
         mBaseEffect = null;
 
         // remove global event listener
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_FELLOW_GET, OnMsgFellowGet);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_FELLOW_GET, OnMsgFellowGet);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FELLOW_GET_SCROLL_CLOSE, OnFellowGetScrollCloseEvt);
         EventMgr.Instance.RemoveEventListener((int)GameEvent.INVENTORY_HERO_FRESH, OnRefresh);
         EventMgr.Instance.RemoveEventListener((int)GameEvent.UI_LEVELUP, OnMoneyChage);
         EventMgr.Instance.RemoveEventListener((int)GameEvent.INVENTORY_SOUL_ADD, OnRefresh);

@@ -69,8 +69,8 @@ public class UIFellowRelationPage : UIBasePage
     public override void InitializePage()
     {
         base.InitializePage();
-        EventMgr.Instance.AddEventListener((int)EventID.RequestActiveRelation, OnRequestActiveRelation);
-        EventMgr.Instance.AddEventListener((int)EventID.CloseRelationActivePage, OnCloseRelationActivePage);
+        EventMgr.Instance.AddEventListener(EventID.RequestActiveRelation, OnRequestActiveRelation);
+        EventMgr.Instance.AddEventListener(EventID.CloseRelationActivePage, OnCloseRelationActivePage);
 
         var btnClose = FindElement<Button>("FellowRelationUIPage/ImgFrame/BtnClose");
         AddButtonEventListener(btnClose, OnClickClose);
@@ -85,8 +85,8 @@ public class UIFellowRelationPage : UIBasePage
         mFellowData = null;
         mCurActor = null;
         mGreyMaterial = null;
-        EventMgr.Instance.RemoveEventListener((int)EventID.RequestActiveRelation, OnRequestActiveRelation);
-        EventMgr.Instance.RemoveEventListener((int)EventID.CloseRelationActivePage, OnCloseRelationActivePage);
+        EventMgr.Instance.RemoveEventListener(EventID.RequestActiveRelation, OnRequestActiveRelation);
+        EventMgr.Instance.RemoveEventListener(EventID.CloseRelationActivePage, OnCloseRelationActivePage);
         base.Dispose();
     }
 
@@ -324,13 +324,13 @@ public class UIFellowRelationPage : UIBasePage
                 // hero 123 is sent as 10123. The needed soul count goes with it.
                 obj.AddField("ID", virtualItem.ID + 10000);
                 obj.AddField("needCount", PlayerActorUtil.GetSoulToFellow(virtualItem.ID));
-                UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, obj);
+                UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, obj);
             }
             else
             {
                 JSONObject obj = new JSONObject();
                 obj.AddField("ID", fellow.ID);
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_PUBLIC_FELLOW_INFO, obj);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_PUBLIC_FELLOW_INFO, obj);
             }
         }
         else if (virtualItem.Type == (int)EItemType.SHIP)
@@ -350,7 +350,7 @@ public class UIFellowRelationPage : UIBasePage
                     // sent as 5007. The ship's SoulMax count is sent as the needed count.
                     obj.AddField("ID", ship.ID + 5000);
                     obj.AddField("needCount", ship.SoulMax.Count);
-                    UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, obj);
+                    UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, obj);
                 }
             }
         }
@@ -375,7 +375,7 @@ public class UIFellowRelationPage : UIBasePage
             {
                 JSONObject obj = new JSONObject();
                 obj.AddField("ID", virtualItem.ID);
-                UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, obj);
+                UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, obj);
             }
         }
     }
@@ -659,7 +659,7 @@ public class UIFellowRelationPage : UIBasePage
         {
             FillRightInfo();
             FillLeftInfo();
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)EventID.AddRelationAttribute, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.AddRelationAttribute, 0));
             // The star-up popup is opened only once, until its close event resets the flag. This
             // stops repeated replies from stacking popups.
             if (mIsOpenActivePage) return;

@@ -115,7 +115,7 @@ public class UIFellowRelationStarUpActivePage : UIBasePage
         VirtualItem item = VirtualItem.Creator(mRelationItemID);
         // Tells the bond page that this popup closed, so it can open the popup again on a later
         // activation.
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)EventID.CloseRelationActivePage, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.CloseRelationActivePage, 0));
         Close();
     }
 

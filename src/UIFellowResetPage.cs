@@ -29,7 +29,7 @@ public class UIFellowResetPage : UIBasePage
     public static UIBasePage Creator()
     {
         var page = UIManager.Instance.gameObject.AddComponent<UIFellowResetPage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_FELLOW_RESET;
+        page.PageID = UIPageIDs.PAGE_ID_FELLOW_RESET;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;
@@ -75,7 +75,7 @@ public class UIFellowResetPage : UIBasePage
         // Both listeners are removed in Dispose. Keep the two lists matching so no handler runs on
         // a disposed page.
         EventMgr.Instance.AddEventListener((int)ENUM_EVENT.FELLOW_GET_DATA_NOTIFY, OnDataEvt);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_FELLOW_RESET, OnReSetEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_FELLOW_RESET, OnReSetEvt);
 
         GrpFrame = FindElementGo("FellowFreshUIPage/ImgFrame");
 
@@ -391,7 +391,7 @@ public class UIFellowResetPage : UIBasePage
 
         // remove event listeners
         EventMgr.Instance.RemoveEventListener((int)ENUM_EVENT.FELLOW_GET_DATA_NOTIFY, OnDataEvt);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_FELLOW_RESET, OnReSetEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FELLOW_RESET, OnReSetEvt);
 
         base.Dispose();
     }

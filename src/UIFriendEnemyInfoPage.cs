@@ -15,7 +15,7 @@ public class UIFriendEnemyInfoPage : UIBasePage
     static public UIBasePage Creator()
     {
         UIFriendEnemyInfoPage page = UIManager.Instance.gameObject.AddComponent<UIFriendEnemyInfoPage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_FRIEND_ENEMY_INFO;
+        page.PageID = UIPageIDs.PAGE_ID_FRIEND_ENEMY_INFO;
         page.IsLoadFromResource = false;
         page.IsTop = true;
         page.IsShow3DBackground = false;

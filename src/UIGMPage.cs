@@ -27,7 +27,7 @@ public class UIGMPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIGMPage g = UIManager.Instance.UIRoot.AddComponent<UIGMPage>();
-        g.PageID = (int)UIPageIDs.PAGE_ID_GM;
+        g.PageID = UIPageIDs.PAGE_ID_GM;
         g.PageAnimInType = (int)UIMsgPage.PageAnimStyle.PAGE_ANIM_IN_UP;
         g.PageAnimOutType = (int)UIMsgPage.PageAnimStyle.PAGE_ANIM_OUT_DOWN;
         g.IsLoadFromResource = false;
@@ -358,7 +358,7 @@ public class UIGMPage : UIBasePage
     void OnJoinRelicFight(CoreEvent ev)
     {
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_RELIC_FIGHT_JOIN, OnJoinRelicFight);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_RELIC_FIGHT);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_RELIC_FIGHT);
     }
 
     /// <summary>

@@ -13,7 +13,7 @@ public class UIGemInfoPage : UIBasePage
     public static UIBasePage Creator()
     {
         var newPage = UIManager.Instance.gameObject.AddComponent<UIGemInfoPage>();
-        newPage.PageID = (int)UIPageIDs.PAGE_ID_GEM_INFO;
+        newPage.PageID = UIPageIDs.PAGE_ID_GEM_INFO;
         newPage.IsLoadFromResource = false;
         newPage.IsAutoDispose = true;
         newPage.IsTop = true;
@@ -219,7 +219,7 @@ public class UIGemInfoPage : UIBasePage
         JSONObject para = new JSONObject();
         para.AddField("actorid", mGemItem.WearFellow);
         para.AddField("prevgemid", mGemItem.GemID);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_CHANGE_GEM_LIST, para);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_CHANGE_GEM_LIST, para);
 
         // The change page takes over using the actor id and gem id passed to it, so this page
         // closes itself straight away.

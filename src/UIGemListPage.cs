@@ -98,7 +98,7 @@ public class UIGemListPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIGemListPage page = UIManager.Instance.gameObject.AddComponent<UIGemListPage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_GEMLIST;
+        page.PageID = UIPageIDs.PAGE_ID_GEMLIST;
 
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
@@ -681,7 +681,7 @@ public class UIGemListPage : UIBasePage
             JSONObject info = new JSONObject();
             // In list mode the param boxed by FillGemList is a long GemID; the info page reads its gem.
             info.AddField("gem", mPlayerData.GemMgr.GetGem((long)param));
-            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GEM_INFO, info);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GEM_INFO, info);
         }
         else
         {
@@ -743,7 +743,7 @@ public class UIGemListPage : UIBasePage
     {
         JSONObject info = new JSONObject();
         info.AddField("id", (int)param);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SNATCH_FRAGMENT, info);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SNATCH_FRAGMENT, info);
     }
 
     private void OnClickInherit()

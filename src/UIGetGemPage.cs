@@ -18,7 +18,7 @@ public class UIGetGemPage : UIBasePage
     {
         UIGetGemPage page = UIManager.Instance.gameObject.AddComponent<UIGetGemPage>() as UIGetGemPage;
 
-        page.PageID = (int)UIPageIDs.PAGE_ID_GET_GEM;
+        page.PageID = UIPageIDs.PAGE_ID_GET_GEM;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;

@@ -29,7 +29,7 @@ public class UIGoldClashDungeonPage : UIBasePage
     {
         UIBasePage page = UIManager.Instance.UIRoot.AddComponent<UIGoldClashDungeonPage>();
 
-        page.PageID = (int)UIPageIDs.PAGE_ID_GOLDCLASH;
+        page.PageID = UIPageIDs.PAGE_ID_GOLDCLASH;
         page.IsTop = true;
 
         page.PageAnimInType = (int)UIPageAnimInType.UP;
@@ -69,13 +69,13 @@ public class UIGoldClashDungeonPage : UIBasePage
     {
         base.InitializePage();
 
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_REFRESH, OnMoneyChange);
-        EventMgr.Instance.AddEventListener((int) GameEventIDs.EID_GOLDCLASH_GET_FINISH_COUNT, OnGetcount);
-        EventMgr.Instance.AddEventListener((int) GameEventIDs.EID_GOLDCLASH_GET_INFO, OnGetGoldClashInfo);
-        EventMgr.Instance.AddEventListener((int) GameEventIDs.EID_BATTLE_END_DUNGEON, OnBattleResultResponse);
-        EventMgr.Instance.AddEventListener((int) GameEventIDs.EID_GOLDCLASH_RANK, OnGoldClashRank);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_REFRESH, OnMoneyChange);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GOLDCLASH_GET_FINISH_COUNT, OnGetcount);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GOLDCLASH_GET_INFO, OnGetGoldClashInfo);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_BATTLE_END_DUNGEON, OnBattleResultResponse);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GOLDCLASH_RANK, OnGoldClashRank);
         EventMgr.Instance.AddEventListener((int) CTCGameEvent.GoldClash_RequestGetGoldClashRefresh, OnGoldClashRefresh);
-        EventMgr.Instance.AddEventListener((int) GameEventIDs.EID_GOLDCLASH_REWARD, OnGoldClashReward);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GOLDCLASH_REWARD, OnGoldClashReward);
         mRoot = FindElementGo("NewGoldClashUIPage");
 
         mRank = FindElementGo("NewGoldClashUIPage/ImgFrame/GrpRank");
@@ -134,13 +134,13 @@ public class UIGoldClashDungeonPage : UIBasePage
         if (IsDisposed)
             return;
 
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_REFRESH, OnMoneyChange);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GOLDCLASH_GET_FINISH_COUNT, OnGetcount);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GOLDCLASH_GET_INFO, OnGetGoldClashInfo);
-        EventMgr.Instance.RemoveEventListener((int) GameEventIDs.EID_BATTLE_END_DUNGEON, OnBattleResultResponse);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_REFRESH, OnMoneyChange);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GOLDCLASH_GET_FINISH_COUNT, OnGetcount);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GOLDCLASH_GET_INFO, OnGetGoldClashInfo);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_BATTLE_END_DUNGEON, OnBattleResultResponse);
         EventMgr.Instance.RemoveEventListener((int) CTCGameEvent.GoldClash_RequestGetGoldClashRefresh, OnGoldClashRefresh);
-        EventMgr.Instance.RemoveEventListener((int) GameEventIDs.EID_GOLDCLASH_RANK, OnGoldClashRank);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GOLDCLASH_REWARD, OnGoldClashReward);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GOLDCLASH_RANK, OnGoldClashRank);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GOLDCLASH_REWARD, OnGoldClashReward);
 
         mBuyCntPart = null;
         mLocalPlayer = null;
@@ -183,12 +183,12 @@ public class UIGoldClashDungeonPage : UIBasePage
 
         switch (GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage)
         {
-            case ((int)UIPageIDs.PAGE_ID_DRAW_CARD):
+            case (UIPageIDs.PAGE_ID_DRAW_CARD):
                 // Each pending post-battle page is reset before it opens, so it pops up only once.
                 GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DRAW_CARD);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DRAW_CARD);
                 break;
-            case ((int)UIPageIDs.PAGE_ID_FELLOW): //伙伴升星
+            case (UIPageIDs.PAGE_ID_FELLOW): //伙伴升星
                 GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
                 List<PlayerActor> actors = GameMgr.Instance.LocalPlayerInfo.FellowInventory.GetAllFellow();
                 if (actors != null && actors.Count > 0)
@@ -196,14 +196,14 @@ public class UIGoldClashDungeonPage : UIBasePage
                     JSONObject jd = new JSONObject();
                     jd.AddField("starLevelUp", actors[0].ID);
                     jd.AddField("skipCloseAnimation", true);
-                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW, jd);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW, jd);
                 }
                 break;
-            case ((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM): //新手指导
+            case (UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM): //新手指导
                 GameMgr.Instance.LocalPlayerInfo.EndBattlePopPage = 0;
                 JSONObject obj = new JSONObject();
                 obj.AddField("skipCloseAnimation", true);
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, obj);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, obj);
                 break;
         }
     }
@@ -1153,8 +1153,8 @@ public class UIGoldClashDungeonPage : UIBasePage
                     // built before the team page opens. Setting jd.n to 1 marks the open as a
                     // sweep.
                     mGoldClashData.CurrentScene = mCurSceneItem;
-                    SceneItem sceneItem = new SceneItem((int)UIPageID.ID_GOLD_CLASH_PAGE, (int)SceneType.RESOURCE);
-                    DungeonItem dungeonItem = new DungeonItem((int)UIPageID.ID_GOLD_CLASH_PAGE, mCurSceneItem.FightDungeonID);
+                    SceneItem sceneItem = new SceneItem(UIPageID.ID_GOLD_CLASH_PAGE, (int)SceneType.RESOURCE);
+                    DungeonItem dungeonItem = new DungeonItem(UIPageID.ID_GOLD_CLASH_PAGE, mCurSceneItem.FightDungeonID);
                     sceneItem.CurrentDungeon = dungeonItem;
                     mLocalPlayer.SceneMgr.CurSceneItem = sceneItem;
 
@@ -1167,7 +1167,7 @@ public class UIGoldClashDungeonPage : UIBasePage
                     }
 
                     //打开挑战队伍界面
-                    UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jd);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jd);
                 }
             }
         }
@@ -1186,8 +1186,8 @@ public class UIGoldClashDungeonPage : UIBasePage
             // The current scene is stored before the battle starts, so the battle flow and this
             // page's return refill see the chosen level.
             mGoldClashData.CurrentScene = mCurSceneItem;
-            sceneItem = new SceneItem((int)UIPageID.ID_GOLD_CLASH_PAGE, (int)SceneType.RESOURCE);
-            dungeonItem = new DungeonItem((int)UIPageID.ID_GOLD_CLASH_PAGE, mCurSceneItem.FightDungeonID);
+            sceneItem = new SceneItem(UIPageID.ID_GOLD_CLASH_PAGE, (int)SceneType.RESOURCE);
+            dungeonItem = new DungeonItem(UIPageID.ID_GOLD_CLASH_PAGE, mCurSceneItem.FightDungeonID);
 
         }
 
@@ -1296,7 +1296,7 @@ public class UIGoldClashDungeonPage : UIBasePage
         JSONObject jd = new JSONObject();
         jd.AddField("rank", rank);
         jd.AddField("SceenId", SceenId);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GOLDCLASH_RANK, jd);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GOLDCLASH_RANK, jd);
     }
 
     void OnBtnNoReward()

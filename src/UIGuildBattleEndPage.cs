@@ -12,7 +12,7 @@ public class UIGuildBattleEndPage : UIBasePage {
 
     public static UIBasePage Creator() {
         UIGuildBattleEndPage uiPage = UIManager.Instance.UIRoot.AddComponent<UIGuildBattleEndPage>();
-        uiPage.PageID = (int)UIPageIDs.PAGE_ID_GUILDBATTLE_RESULT;
+        uiPage.PageID = UIPageIDs.PAGE_ID_GUILDBATTLE_RESULT;
         uiPage.IsLoadFromResource = false;
         uiPage.IsAutoDispose = !uiPage.IsResidentPage;
         uiPage.StrAssetBundle = new string[] { "ui/battle:BattleWinUIPage" };
@@ -109,7 +109,7 @@ public class UIGuildBattleEndPage : UIBasePage {
     void OnClickClose() {
         JSONObject result = new JSONObject();
         result.AddField("battle", 1);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_GUILD_BATTLE_FIGHT, result);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_GUILD_BATTLE_FIGHT, result);
         BattleSystem.Instance.ShutdownCurrentBattle();
         Close(null);
     }

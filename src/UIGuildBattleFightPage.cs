@@ -30,7 +30,7 @@ public class UIGuildBattleFightPage : UIBasePage {
     private bool mBattleStart = false;
     public static UIBasePage Creator() {
         UIGuildBattleFightPage uiPage = UIManager.Instance.UIRoot.AddComponent<UIGuildBattleFightPage>();
-        uiPage.PageID = (int)UIPageIDs.PAGE_GUILD_BATTLE_FIGHT;
+        uiPage.PageID = UIPageIDs.PAGE_GUILD_BATTLE_FIGHT;
         uiPage.PageAnimInType = UIBasePage.ANIM_FADEIN;
         uiPage.PageAnimOutType = UIBasePage.ANIM_FADEOUT;
         uiPage.IsLoadFromResource = false;
@@ -52,10 +52,10 @@ public class UIGuildBattleFightPage : UIBasePage {
         base.InitializePage();
         mGuildBattleData = GameMgr.Instance.LocalPlayerInfo.GuildBattleData;
         // Every listener added here is removed in Dispose; add and remove them in pairs.
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_GUILD_BATTLE_START, OnMemberBattleStartEvt);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_GUILD_BATTLE_END, OnMemberBattleEndEvt);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_GUILD_BATTLE_MEMBER_DIE, OnMemberDieEvt);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_GUILD_BATTLE_LEAVE_FIELD, OnLeaveFieldEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GUILD_BATTLE_START, OnMemberBattleStartEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GUILD_BATTLE_END, OnMemberBattleEndEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GUILD_BATTLE_MEMBER_DIE, OnMemberDieEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GUILD_BATTLE_LEAVE_FIELD, OnLeaveFieldEvt);
 
         GrpMiddle = FindElementGo("GuildFightBattleUIPage/GrpMiddle");
         GrpShip = FindElementGo(GrpMiddle, "GrpShip");
@@ -496,10 +496,10 @@ public class UIGuildBattleFightPage : UIBasePage {
         LeaveBtn = null;
         timeDes = null;
 
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GUILD_BATTLE_START, OnMemberBattleStartEvt);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GUILD_BATTLE_END, OnMemberBattleEndEvt);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GUILD_BATTLE_MEMBER_DIE, OnMemberDieEvt);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GUILD_BATTLE_LEAVE_FIELD, OnLeaveFieldEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GUILD_BATTLE_START, OnMemberBattleStartEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GUILD_BATTLE_END, OnMemberBattleEndEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GUILD_BATTLE_MEMBER_DIE, OnMemberDieEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GUILD_BATTLE_LEAVE_FIELD, OnLeaveFieldEvt);
         base.Dispose();
     }
     void OnClickLeaveBattle() {

@@ -17,7 +17,7 @@ public class UIGuildBattlePreparePage : UIBasePage
     public static UIBasePage Creator()
     {
         UIGuildBattlePreparePage page = UIManager.Instance.UIRoot.AddComponent<UIGuildBattlePreparePage>();
-        page.PageID = (int)UIPageIDs.PAGE_GUILD_BATTLE_PREPARE;
+        page.PageID = UIPageIDs.PAGE_GUILD_BATTLE_PREPARE;
         page.PageAnimInType = (int)UIAnimPageType.UIAnim_SCALE;
         page.PageAnimOutType = (int)UIAnimPageType.UIAnim_None;
         page.IsLoadFromResource = false;
@@ -81,12 +81,12 @@ public class UIGuildBattlePreparePage : UIBasePage
 
     void RegisterEvents()
     {
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_GUILD_BATTLE_BASE, OnBaseInfoEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GUILD_BATTLE_BASE, OnBaseInfoEvt);
     }
 
     void UnregisterEvents()
     {
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GUILD_BATTLE_BASE, OnBaseInfoEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GUILD_BATTLE_BASE, OnBaseInfoEvt);
     }
 
     float mRunTime = 0;

@@ -10,7 +10,7 @@ public class UIGuildBattleResultPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIGuildBattleResultPage page = UIManager.Instance.UIRoot.AddComponent<UIGuildBattleResultPage>();
-        page.PageID = (int)UIPageIDs.PAGE_GUILD_BATTLE_RESULT;
+        page.PageID = UIPageIDs.PAGE_GUILD_BATTLE_RESULT;
         page.PageAnimInType = (int)UIAnimPageType.UIAnim_SCALE;
         page.PageAnimOutType = (int)UIAnimPageType.UIAnim_None;
         page.IsLoadFromResource = false;

@@ -51,7 +51,7 @@ public class UIGuildHallPage : UIBasePage
     {
         UIGuildHallPage ret = UIManager.Instance.UIRoot.AddComponent<UIGuildHallPage>();
 
-        ret.PageID = (int)UIPageIDs.PAGE_ID_GUILD;
+        ret.PageID = UIPageIDs.PAGE_ID_GUILD;
         ret.PageAnimInType = (int)EPageAnimType.ePageAnimType_Custom;
         ret.PageAnimOutType = (int)EPageAnimType.ePageAnimType_Left;
         ret.IsAutoDispose = true;
@@ -487,28 +487,28 @@ public class UIGuildHallPage : UIBasePage
 	{
 		EventMgr.Instance.AddEventListener((int)ECoreEvent.GuildLeave, OnLeaveGuildEvt);
         EventMgr.Instance.AddEventListener((int)ECoreEvent.GuildAnnoUpdated, OnNoticeChangeEvt);
-		EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_Guild_Info, OnGuildInfoEvt);
+		EventMgr.Instance.AddEventListener(GameEventIDs.EID_Guild_Info, OnGuildInfoEvt);
 		EventMgr.Instance.AddEventListener((int)ECoreEvent.GuildIconUpdated, OnIconChangeEvt);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_UI_REFRESH, OnUIFreshEvt);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_UI_REFRESH, OnUIFreshEvt);
         EventMgr.Instance.AddEventListener((int)ECoreEvent.ClosePageGet, CloseGetEvt);
         EventMgr.Instance.AddEventListener((int)ECoreEvent.UpdatePlayerGuildInfo, OnRefreshGuildCommonInfo);
         EventMgr.Instance.AddEventListener((int)ECoreEvent.UpdateGuildOption, OnRefreshGuildCommonInfo);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_GUILD_REFRESH_MEMBER, OnRefreshGuildMember);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_CLOSE_GUILD_TRAINING, OnCloseTraining);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GUILD_REFRESH_MEMBER, OnRefreshGuildMember);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_CLOSE_GUILD_TRAINING, OnCloseTraining);
     }
 
 	void UnregisterEvents()
 	{
 		EventMgr.Instance.RemoveEventListener((int)ECoreEvent.GuildLeave, OnLeaveGuildEvt);
-		EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_Guild_Info, OnGuildInfoEvt);
+		EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_Guild_Info, OnGuildInfoEvt);
         EventMgr.Instance.RemoveEventListener((int)ECoreEvent.GuildAnnoUpdated, OnNoticeChangeEvt);
 		EventMgr.Instance.RemoveEventListener((int)ECoreEvent.GuildIconUpdated, OnIconChangeEvt);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_UI_REFRESH, OnUIFreshEvt);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_UI_REFRESH, OnUIFreshEvt);
         EventMgr.Instance.RemoveEventListener((int)ECoreEvent.ClosePageGet, CloseGetEvt);
         EventMgr.Instance.RemoveEventListener((int)ECoreEvent.UpdatePlayerGuildInfo, OnRefreshGuildCommonInfo);
         EventMgr.Instance.RemoveEventListener((int)ECoreEvent.UpdateGuildOption, OnRefreshGuildCommonInfo);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GUILD_REFRESH_MEMBER, OnRefreshGuildMember);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_CLOSE_GUILD_TRAINING, OnCloseTraining);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GUILD_REFRESH_MEMBER, OnRefreshGuildMember);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CLOSE_GUILD_TRAINING, OnCloseTraining);
     }
 
 	void FillGuildInfo()
@@ -768,7 +768,7 @@ public class UIGuildHallPage : UIBasePage
         {
             return;
         }
-		UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_MANAGE_MEMBER, null);
+		UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_MANAGE_MEMBER, null);
     }
 
 	void OnClickBuildingHall()
@@ -777,7 +777,7 @@ public class UIGuildHallPage : UIBasePage
 		{
 			return;
 		}
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GUILD_BUILDING, null);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GUILD_BUILDING, null);
 	}
 
 	void OnClickTraining()
@@ -792,7 +792,7 @@ public class UIGuildHallPage : UIBasePage
         {
             backBtn.interactable = false;
             mOpeningTraining = true;
-            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GUILD_TRAIN_CAMP, null);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GUILD_TRAIN_CAMP, null);
         }
 	}
 
@@ -819,7 +819,7 @@ public class UIGuildHallPage : UIBasePage
 		}
         JSONObject info = new JSONObject();
         info.AddField("shopType", 4);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SHOP, info);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SHOP, info);
 	}
 
     void OnClickGuildHonorHall()
@@ -831,7 +831,7 @@ public class UIGuildHallPage : UIBasePage
 
         JSONObject json = new JSONObject();
         json.AddField("tabType", 2);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GUILD_HONOR_HALL, json);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GUILD_HONOR_HALL, json);
     }
 
     void OnClickGuildTask()
@@ -849,7 +849,7 @@ public class UIGuildHallPage : UIBasePage
 
         JSONObject json = new JSONObject();
         json.AddField("tabType", 2);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GUILD_TASK, json);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GUILD_TASK, json);
     }
 
     void OnClickGuildFight()
@@ -1079,7 +1079,7 @@ public class UIGuildHallPage : UIBasePage
         {
             JSONObject json = new JSONObject();
             json.AddBoolField("overlap", true);
-            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_CREATE_GUILD, json);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_CREATE_GUILD, json);
             OnClickClose();
         }
         else

@@ -84,8 +84,8 @@ class UIGuildHonorHallPage : UIBasePage
         base.InitializePage();
 
         // These listeners must be removed in Dispose to match this registration.
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_GUILD_ACHIEVEMENT_FRESH_STATUS,    OnFreshAchievement);
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_GUILD_HONOR_FRESH_STATUS,   OnFreshHonor);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GUILD_ACHIEVEMENT_FRESH_STATUS,    OnFreshAchievement);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GUILD_HONOR_FRESH_STATUS,   OnFreshHonor);
         
 
         mRoot                   = FindElementGo("HonorHallUIPage");
@@ -188,8 +188,8 @@ class UIGuildHonorHallPage : UIBasePage
             return;
         }
         //==================================================================
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GUILD_ACHIEVEMENT_FRESH_STATUS, OnFreshAchievement);
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_GUILD_HONOR_FRESH_STATUS, OnFreshHonor);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GUILD_ACHIEVEMENT_FRESH_STATUS, OnFreshAchievement);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GUILD_HONOR_FRESH_STATUS, OnFreshHonor);
 
 
         mRoot                           = null;

@@ -21,7 +21,7 @@ class UIGuildHonorInfoPage : UIBasePage
     public static UIBasePage Creator()
     {
         var ui = UIManager.Instance.UIRoot.AddComponent<UIGuildHonorInfoPage>();
-        ui.PageID = (int)UIPageIDs.PAGE_ID_GUILD_HONOR_INFO;
+        ui.PageID = UIPageIDs.PAGE_ID_GUILD_HONOR_INFO;
         ui.PageAnimInType = UIBasePage.ANIM_LEFTIN;
         ui.PageAnimOutType = PageAnimType.PullUpRight;
         ui.IsAutoDispose = true;

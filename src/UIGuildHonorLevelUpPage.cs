@@ -16,7 +16,7 @@ class UIGuildHonorLevelUpPage : UIBasePage
     public static UIBasePage Creator()
     {
         var ui = UIManager.Instance.UIRoot.AddComponent<UIGuildHonorLevelUpPage>();
-        ui.PageID = (int)UIPageIDs.PAGE_ID_GUILD_HONOR_LEVEL_UP;
+        ui.PageID = UIPageIDs.PAGE_ID_GUILD_HONOR_LEVEL_UP;
         ui.PageAnimInType = UIBasePage.ANIM_LEFTIN;
         ui.PageAnimOutType = PageAnimType.PullUpRight;
         ui.IsAutoDispose = true;

@@ -25,7 +25,7 @@ public class UIGuildMemberDetailsPage : UIBasePage
     public static UIBasePage Creator()
     {
         var ui = UIManager.Instance.UIRoot.AddComponent<UIGuildMemberDetailsPage>();
-        ui.PageID = (int)UIPageIDs.PAGE_ID_GUILD_MEMBER_DETAILS;
+        ui.PageID = UIPageIDs.PAGE_ID_GUILD_MEMBER_DETAILS;
         ui.PageAnimInType = UIBasePage.ANIM_LEFTIN;
         ui.IsTop = true;
         ui.IsLoadFromResource = false;

@@ -1416,7 +1416,7 @@ class UIGuildTaskPage : UIBasePage
         {
             if (UIManager.Instance.CheckFunction(FunctionID.WorldExplore))
             {
-		        StartCoroutine(GetDailyPlaying((int)FunctionID.WorldExplore));
+		        StartCoroutine(GetDailyPlaying(FunctionID.WorldExplore));
             }
             else
             {
@@ -1972,7 +1972,7 @@ class UIGuildTaskPage : UIBasePage
         {
             if (UIManager.Instance.CheckFunction(FunctionID.WorldExplore))
             {
-                StartCoroutine(GetDailyPlaying((int)FunctionID.WorldExplore));
+                StartCoroutine(GetDailyPlaying(FunctionID.WorldExplore));
             }
             else
             {

@@ -21,7 +21,7 @@ public class UIGuildTrainerViewPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBasePage page = UIManager.Instance.UIRoot.AddComponent<UIGuildTrainerViewPage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_GUILD_TRAINER_VIEW;
+        page.PageID = UIPageIDs.PAGE_ID_GUILD_TRAINER_VIEW;
         page.PageAnimInType = UIBasePage.ANIM_SCALEIN;
         page.IsTop = true;
         page.IsLoadFromResource = false;

@@ -14,7 +14,7 @@ public class UILoadingScreen : UIBaseScreen
     public static UIBasePage Creator()
     {
         UILoadingScreen ui = UIManager.Instance.UIRoot.AddComponent<UILoadingScreen>();
-        ui.PageID = (int)UIPageIDs.PAGE_ID_LOADINGSCREEN;
+        ui.PageID = UIPageIDs.PAGE_ID_LOADINGSCREEN;
         ui.IsLoadFromResource = false;
         ui.StrAssetBundle = new[] { "ui/loading:loadinguiscreen" };
         return ui;

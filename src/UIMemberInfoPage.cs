@@ -17,7 +17,7 @@ class UIMemberInfoPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBasePage page = UIManager.Instance.UIRoot.AddComponent<UIMemberInfoPage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_MEMBER_INFOR;
+        page.PageID = UIPageIDs.PAGE_ID_MEMBER_INFOR;
         page.PageAnimInType = UIBasePage.ANIM_SCALEIN;
         page.IsTop = true;
         page.IsLoadFromResource = false;

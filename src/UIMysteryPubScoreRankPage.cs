@@ -25,7 +25,7 @@ public class UIMysteryPubScoreRankPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIMysteryPubScoreRankPage _uiPage = UIManager.Instance.UIRoot.AddComponent<UIMysteryPubScoreRankPage>();
-        _uiPage.PageID = (int)UIPageIDs.PAGE_ID_ACTIVITY_LOTTERY_SCORE_RANK;
+        _uiPage.PageID = UIPageIDs.PAGE_ID_ACTIVITY_LOTTERY_SCORE_RANK;
         _uiPage.PageAnimInType = (int)UIPageManager.PageAnimDefine.UIAnimLeftIn2Normal;
         _uiPage.PageAnimOutType = (int)UIBasePage.ANIM_RIGHTOUT;
         _uiPage.IsLoadFromResource = false;
@@ -380,7 +380,7 @@ public class UIMysteryPubScoreRankPage : UIBasePage
 
     private void OnClickRewardRule(UnityEngine.UI.Button btn)
     {
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SAILING_RANK_REWARD_RULE, null);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SAILING_RANK_REWARD_RULE, null);
     }
 
     private void OnClickClose()

@@ -25,7 +25,7 @@ public class UIPopupTaskGetPage : UIBasePage
     public static UIBasePage Creator()
     {
         UIPopupTaskGetPage uiPage = UIManager.Instance.gameObject.AddComponent<UIPopupTaskGetPage>();
-        uiPage.PageID = (int)UIPageIDs.PAGE_ID_TASK_POPUPGET;
+        uiPage.PageID = UIPageIDs.PAGE_ID_TASK_POPUPGET;
         uiPage.IsAutoDispose = true;
         uiPage.IsLoadFromResource = false;
         uiPage.IsTop = true;
@@ -104,7 +104,7 @@ public class UIPopupTaskGetPage : UIBasePage
                 JSONObject obj = new JSONObject();
                 obj.AddField(UIConstCommon.Overlap, true);
                 obj.AddField(UIConstCommon.FellowID, items[i].ID);
-                UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_FELLOW_GET_SCROLL, obj);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_FELLOW_GET_SCROLL, obj);
             }
             else
             {

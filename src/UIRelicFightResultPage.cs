@@ -10,7 +10,7 @@ public class UIRelicFightResultPage:UIBasePage
     public static UIBasePage Creator()
     {
         UIRelicFightResultPage page = UIManager.Instance.UIRoot.AddComponent<UIRelicFightResultPage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_RELIC_FIGHT_RESULT;
+        page.PageID = UIPageIDs.PAGE_ID_RELIC_FIGHT_RESULT;
         page.PageAnimInType = 1;
         page.PageAnimOutType = 2;
         page.IsLoadFromResource = false;
@@ -77,9 +77,9 @@ public class UIRelicFightResultPage:UIBasePage
         // The refresh events are dispatched only after base.Close returns, so listeners run once
         // the page has already closed.
         int value = base.Close(parameter);
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)EventID.UNALLIANCEWAR_REFERSH_INFO, null));
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)EventID.UITITLE_REFRESH_PERCENT, null));
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)EventID.UITITLE_REFRESH_INFO, null));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.UNALLIANCEWAR_REFERSH_INFO, null));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.UITITLE_REFRESH_PERCENT, null));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.UITITLE_REFRESH_INFO, null));
         return value;
     }
 }

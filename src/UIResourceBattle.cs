@@ -64,7 +64,7 @@ public class UIResourceBattle
 
         // Both listeners must be removed in Dispose, or they keep calling into this object after
         // the screen is gone.
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_FIGHTER_LIFE_CHANGED, OnFighterLifeChanged);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_FIGHTER_LIFE_CHANGED, OnFighterLifeChanged);
         EventMgr.Instance.AddEventListener((int)CEvent.Game_Battle_Dispose, OnBattleDisposed);
     }
 
@@ -80,7 +80,7 @@ public class UIResourceBattle
     public void Dispose()
     {
         mBattle = null;
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_FIGHTER_LIFE_CHANGED, OnFighterLifeChanged);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_FIGHTER_LIFE_CHANGED, OnFighterLifeChanged);
         EventMgr.Instance.RemoveEventListener((int)CEvent.Game_Battle_Dispose, OnBattleDisposed);
     }
 

@@ -7,7 +7,7 @@ public class UISeaBattleActivityDetailPage : UIBasePage
     {
         UISeaBattleActivityDetailPage page =
             UIManager.Instance.UIRoot.AddComponent<UISeaBattleActivityDetailPage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_SEA_BATTLE_ACTIVITY_DETAIL;
+        page.PageID = UIPageIDs.PAGE_ID_SEA_BATTLE_ACTIVITY_DETAIL;
 
         page.PageAnimInType = (int)PAGE_ANIM_TYPE.UP_RISE;
         page.PageAnimOutType = (int)UIBasePage.ANIM_FADEOUT;

@@ -42,7 +42,7 @@ public class UISeaBattleCombatScreen : UIBaseScreen
     public static UIBasePage Creator()
     {
         UISeaBattleCombatScreen c = UIManager.Instance.UIRoot.AddComponent<UISeaBattleCombatScreen>();
-        c.PageID = (int)UIPageIDs.PAGE_ID_SEA_BATTLE_COMBAT;
+        c.PageID = UIPageIDs.PAGE_ID_SEA_BATTLE_COMBAT;
         c.IsLoadFromResource = false;
         c.StrAssetBundle = new string[]
         {

@@ -14,7 +14,7 @@ public class UISeaBattleFailedPage : UIBasePage
     public static UIBasePage Creator()
     {
         UISeaBattleFailedPage p = UIManager.Instance.UIRoot.AddComponent<UISeaBattleFailedPage>();
-        p.PageID = (int)UIPageIDs.PAGE_ID_SEA_BATTLE_FAILED;
+        p.PageID = UIPageIDs.PAGE_ID_SEA_BATTLE_FAILED;
         p.PageAnimInType = 1;
         p.PageAnimOutType = 2;
         p.IsLoadFromResource = false;

@@ -15,7 +15,7 @@ public class UISearchRewardPage : UIBasePage
     {
         UISearchRewardPage page = UIManager.Instance.gameObject.AddComponent<UISearchRewardPage>() as UISearchRewardPage;
 
-        page.PageID = (int)UIPageIDs.PAGE_ID_SEARCH_REWARD;
+        page.PageID = UIPageIDs.PAGE_ID_SEARCH_REWARD;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;
@@ -350,7 +350,7 @@ public class UISearchRewardPage : UIBasePage
 
             param.AddField("frombattle", true);
 
-            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_SNATCH_FRAGMENT, param);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SNATCH_FRAGMENT, param);
         }
         Close(null);
         // Destroys the page body at once instead of waiting for the normal dispose.

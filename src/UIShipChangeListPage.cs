@@ -26,7 +26,7 @@ public class UIShipChangeListPage : UIBasePage
     {
 
         UIShipChangeListPage _page =UIManager.Instance.gameObject.AddComponent<UIShipChangeListPage>();
-        _page.PageID = (int)UIPageIDs.PID_SHIP_CHANGE_LIST;
+        _page.PageID = UIPageIDs.PID_SHIP_CHANGE_LIST;
         _page.IsLoadFromResource = false;
         _page.IsTop = true;
         _page.IsAutoDispose = true;
@@ -97,14 +97,14 @@ public class UIShipChangeListPage : UIBasePage
         mShipData = null;
         // Removes the listener added in InitializePage, so a disposed page does not get ship
         // updates.
-        EventMgr.Instance.RemoveEventListener((int)EventID.SHIP_ACTIVATE, OnShipRefreshInfo);
+        EventMgr.Instance.RemoveEventListener(EventID.SHIP_ACTIVATE, OnShipRefreshInfo);
         base.Dispose();
     }
 
     public override void InitializePage()
     {
         base.InitializePage();
-        EventMgr.Instance.AddEventListener((int)EventID.SHIP_ACTIVATE, OnShipRefreshInfo);
+        EventMgr.Instance.AddEventListener(EventID.SHIP_ACTIVATE, OnShipRefreshInfo);
 
 
         mRoot = FindElementGo("ShipChangeUIPage");
@@ -727,7 +727,7 @@ public class UIShipChangeListPage : UIBasePage
         JSONObject _json = new JSONObject();
         _json.AddField("shipItemID", (int)param);
         _json.AddField("isUnlock", true);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PID_SHIP_DETAIL, _json);
+        UIManager.Instance.OpenPage(UIPageIDs.PID_SHIP_DETAIL, _json);
         this.Close(null);
     }
 
@@ -756,6 +756,6 @@ public class UIShipChangeListPage : UIBasePage
         _json.AddField("ID", _item.ID);
         _json.AddField("needCount", _item.Count);
         _json.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PID_METERIAL_PATH_FIND, _json);
+        UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, _json);
     }
 }

@@ -29,7 +29,7 @@ public class UISimpleBattleEndPage : UIBasePage
 	{
 		UISimpleBattleEndPage page = UIManager.Instance.UIRoot.AddComponent<UISimpleBattleEndPage>();
 		
-		page.PageID = (int)UIPageIDs.PAGE_ID_SIMPLE_BATTLE_END;
+		page.PageID = UIPageIDs.PAGE_ID_SIMPLE_BATTLE_END;
 		page.IsLoadFromResource = false;                                  //UI资源是否需要动态加载（运营专用）
 		page.IsAutoDispose = !page.IsResidentPage;                        //UI页是否会自动被销毁
 		//UI页面的资源包，默认只会加载资源包中第一个资源对象
@@ -113,7 +113,7 @@ public class UISimpleBattleEndPage : UIBasePage
 
     void OnClickData()
     {
-        UIManager.Instance.OpenOverlapPage((int)UIPageIDs.PAGE_ID_BATTLE_DATA_PAGE, null);
+        UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_BATTLE_DATA_PAGE, null);
     }
 
 	public override void FillContent ()
@@ -196,7 +196,7 @@ public class UISimpleBattleEndPage : UIBasePage
             // source from the current scene type and fall back to the world map.
             if(SeaBattleCtrl.Instance!=null)
             {
-                TranscriptTool.Instance.ReturnToMainCityOrWorldMap((int)UIPageIDs.PAGE_ID_SEA_BATTLE, null);
+                TranscriptTool.Instance.ReturnToMainCityOrWorldMap(UIPageIDs.PAGE_ID_SEA_BATTLE, null);
             }
             else
             {

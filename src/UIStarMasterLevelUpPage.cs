@@ -29,7 +29,7 @@ public class UIStarMasterLevelUpPage : UIBasePage
     new public static UIBasePage Creator()
     {
         UIStarMasterLevelUpPage page = UIManager.Instance.gameObject.AddComponent<UIStarMasterLevelUpPage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_STAR_MASTER_LEVEL_UP;
+        page.PageID = UIPageIDs.PAGE_ID_STAR_MASTER_LEVEL_UP;
         page.IsLoadFromResource = false;
         page.IsTop = true;
         page.IsShow3DBackground = false;

@@ -14,7 +14,7 @@ public class UIStoryLoadingScreen : UIBaseScreen
     public static UIBasePage Creator()
     {
         UIStoryLoadingScreen ui = UIManager.Instance.UIRoot.AddComponent<UIStoryLoadingScreen>();
-        ui.PageID = (int)UIPageIDs.PAGE_ID_STORY_LOADING_SCREEN;
+        ui.PageID = UIPageIDs.PAGE_ID_STORY_LOADING_SCREEN;
         ui.IsLoadFromResource = false;
         ui.StrAssetBundle = new[] { "ui/loading:storyloadinguiscreen" };
         return ui;

@@ -33,7 +33,7 @@ public class UISweepPage : UIBasePage
     public static UIBasePage Creator()
     {
         UISweepPage page = UIManager.Instance.UIRoot.AddComponent<UISweepPage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_DUNGEON_SWEEP;
+        page.PageID = UIPageIDs.PAGE_ID_DUNGEON_SWEEP;
         page.IsTop = true;
         page.IsLoadFromResource = false;
         page.StrAssetBundle = new string[]
@@ -66,7 +66,7 @@ public class UISweepPage : UIBasePage
             return;
         // These remove the two listeners added in InitializePage, so a disposed page no longer
         // receives sweep or level-up events.
-        EventMgr.Instance.RemoveEventListener((int)GameEventIDs.EID_SWEEP_RESULT, OnSweepResult);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_SWEEP_RESULT, OnSweepResult);
         EventMgr.Instance.RemoveEventListener((int)GameEventID.UI.Player.MSG_LEVEL_UP_END, OnLevelUpPopResult);
         OrigeItem = null;
         OrigeExItem = null;
@@ -94,7 +94,7 @@ public class UISweepPage : UIBasePage
         Button sweepAgainBtn = FindElement<Button>("SweepRewardsSPage/ImgFrame/BtnSweepAgain");
         AddButtonEventListener(sweepAgainBtn, this.OnClickSweepAgain);
 
-        EventMgr.Instance.AddEventListener((int)GameEventIDs.EID_SWEEP_RESULT, OnSweepResult);
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_SWEEP_RESULT, OnSweepResult);
         EventMgr.Instance.AddEventListener((int)GameEventID.UI.Player.MSG_LEVEL_UP_END, OnLevelUpPopResult);
         InitSweepTimes();
         base.InitializePage();
@@ -291,7 +291,7 @@ public class UISweepPage : UIBasePage
         // then opened once.
         if (mJsParam != null)
         {
-            UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_VIP_UP, mJsParam);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_VIP_UP, mJsParam);
             mJsParam = null;
         }
         GameObject multiGo = FindElementGo("SweepRewardsSPage/ImgFrame/MultiGet");

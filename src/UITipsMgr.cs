@@ -161,7 +161,7 @@ public class UITipsMgr
 
         // If the diamond store is already open, only the shortage message is shown, so a second
         // store is not stacked.
-        if (UIManager.Instance.FindPage((int)UIPageIDs.PAGE_ID_VIP_RECHARGE))
+        if (UIManager.Instance.FindPage(UIPageIDs.PAGE_ID_VIP_RECHARGE))
         {
             ShowNotEnoughTip(NotEnoughType.DIAMOND_NOT_ENOUGH);
             return;
@@ -173,7 +173,7 @@ public class UITipsMgr
         param.AddField("RechargePage", page);
         if(level >= 0)
             param.AddField("showLevel", level);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_VIP_RECHARGE, param);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_VIP_RECHARGE, param);
     }
 
     public void ShowNotEnoughTip(NotEnoughType type, object data = null)

@@ -56,7 +56,7 @@ public class UITrainingFellowChangePage : UIBasePage
     public static UIBasePage Creator()
     {
         UIBasePage page = UIManager.Instance.gameObject.AddComponent<UITrainingFellowChangePage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_TRAINING_FELLOW_CHANGE;
+        page.PageID = UIPageIDs.PAGE_ID_TRAINING_FELLOW_CHANGE;
         page.IsLoadFromResource = false;
         page.IsAutoDispose = true;
         page.IsTop = true;
@@ -384,7 +384,7 @@ public class UITrainingFellowChangePage : UIBasePage
     {
         var obj = new JSONObject();
         obj.AddField("overlap", true);
-        UIManager.Instance.OpenPage((int)UIPageIDs.PAGE_ID_GUILD_TRAINER_VIEW, obj);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GUILD_TRAINER_VIEW, obj);
     }
 
     /// <summary>

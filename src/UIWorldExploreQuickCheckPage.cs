@@ -14,7 +14,7 @@ public class UIWorldExploreQuickCheckPage : UIBasePage
      static public UIBasePage Creator()
     {
         UIWorldExploreQuickCheckPage page = UIManager.Instance.gameObject.AddComponent<UIWorldExploreQuickCheckPage>();
-        page.PageID = (int)UIPageIDs.PAGE_ID_WORLD_EXPLORE_QUICK_CHECK;
+        page.PageID = UIPageIDs.PAGE_ID_WORLD_EXPLORE_QUICK_CHECK;
         page.IsLoadFromResource = false;
         page.IsTop = true;
         page.IsAutoDispose = !page.IsResidentPage;

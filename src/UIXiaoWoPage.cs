@@ -53,8 +53,8 @@ class UIXiaoWoPage : UIBasePage
         {
             return;
         }
-        EventMgr.Instance.RemoveEventListener((int)EventID.OnGetLianTongPackageStatus, OnGetPackageInfo);
-        EventMgr.Instance.RemoveEventListener((int)EventID.BuyLianTongPackageSuccess, OnGetBuyPackageSuccess);
+        EventMgr.Instance.RemoveEventListener(EventID.OnGetLianTongPackageStatus, OnGetPackageInfo);
+        EventMgr.Instance.RemoveEventListener(EventID.BuyLianTongPackageSuccess, OnGetBuyPackageSuccess);
         mRoot = null;
         mLocal = null;
         mPackageItems = null;
@@ -65,8 +65,8 @@ class UIXiaoWoPage : UIBasePage
     public override void InitializePage()
     {
         base.InitializePage();
-        EventMgr.Instance.AddEventListener((int)EventID.OnGetLianTongPackageStatus, OnGetPackageInfo);
-        EventMgr.Instance.AddEventListener((int)EventID.BuyLianTongPackageSuccess, OnGetBuyPackageSuccess);
+        EventMgr.Instance.AddEventListener(EventID.OnGetLianTongPackageStatus, OnGetPackageInfo);
+        EventMgr.Instance.AddEventListener(EventID.BuyLianTongPackageSuccess, OnGetBuyPackageSuccess);
         mRoot = FindElementGo("LianTongPackageUIPage");
 
 
@@ -287,7 +287,7 @@ class UIXiaoWoPage : UIBasePage
 
     public void OnBtnBack()
     {
-        EventMgr.Instance.DispatchEvent(new CoreEvent((int)EventID.UIBackToSecondPage, 0));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.UIBackToSecondPage, 0));
         Close();
     }
 

@@ -315,7 +315,7 @@ public class MonthCardItem
             RewardProcess.ProcessReward(RewardFrom.Unknown, response.items);
             // Set locally without refetching status, so RestDays stays as last reported.
             mShowMonthCardState = MonthCardData.GotMoney;
-            EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEventIDs.EID_MONTH_CARD_GET, 0));
+            EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_MONTH_CARD_GET, 0));
         }
 
         // Listeners get both OnGetMonthCardCoin on success and this result event, in that order.
