@@ -1395,8 +1395,8 @@ public class SceneData
                     JSONObject countInfo = response[1][1];
                     for (int i = 0; i < countInfo.Count; i++)
                     {
-                        int count = (int)countInfo[i][0].n;
-                        SceneItem sceneItem = GetSceneItem(SCENE_TYPE_COMMON, count);
+                        int sceneId = (int)countInfo[i][0].n;
+                        SceneItem sceneItem = GetSceneItem(SCENE_TYPE_COMMON, sceneId);
                         if (null != sceneItem)
                         {
                             JSONObject rewards = countInfo[i];
@@ -1476,8 +1476,8 @@ public class SceneData
                     JSONObject countInfo = response[1][1];
                     for (int i = 0; i < countInfo.Count; i++)
                     {
-                        int count = (int)countInfo[i][0].n;
-                        SceneItem sceneItem = GetSceneItem(SCENE_TYPE_ELITE, count);
+                        int sceneId = (int)countInfo[i][0].n;
+                        SceneItem sceneItem = GetSceneItem(SCENE_TYPE_ELITE, sceneId);
                         if (null != sceneItem)
                         {
                             JSONObject rewards = countInfo[i][1];
