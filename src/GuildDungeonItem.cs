@@ -420,14 +420,14 @@ public class GuildDungeonItem
             JSONObject item = response[1];
 
 
-            // Each reward entry is laid out as count, item type and item ID, in that order.
+            // Each reward entry is laid out as item type, item ID and count, in that order.
             for (int i = 0; i < item.Count; i++)
             {
-                int num = (int)item[i][0].n;
-                int itemtype = (int)item[i][1].n;
-                int itemID = (int)item[i][2].n;
+                int itemType = (int)item[i][0].n;
+                int itemId = (int)item[i][1].n;
+                int count = (int)item[i][2].n;
 
-                VirtualItem data = VirtualItem.Creator(itemtype, num, itemID);
+                VirtualItem data = VirtualItem.Creator(itemId, itemType, count);
 
                 UIUtility.ReceiveReward(data);
             }
