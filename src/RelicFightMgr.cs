@@ -45,7 +45,7 @@ public class RelicFightMgr
             // Config times are "HHMM" integers, so hundreds are hours and the last two digits are
             // minutes. For example "1930" gives 19*3600 + 30*60 = 70200 seconds. Input that does
             // not parse gives 0, which means midnight.
-            return (hhmm / MaxHour) * OneHourSeconds + (hhmm % MaxHour) * MinuteSeconds;
+            return (hhmm / HourInHhmm) * OneHourSeconds + (hhmm % HourInHhmm) * MinuteSeconds;
         }
         return 0;
     }
@@ -89,7 +89,7 @@ public class RelicFightMgr
         // int.Parse throws on text that is not a number, unlike GetTimeOfDayFromString, which
         // returns 0.
         int dayTimeValue = int.Parse(strDayTime);
-        return GetWeekTimeSeconds(weekday, dayTimeValue / MaxHour, dayTimeValue % MaxHour, 0);
+        return GetWeekTimeSeconds(weekday, dayTimeValue / HourInHhmm, dayTimeValue % HourInHhmm, 0);
     }
 
     public string FinalOneHour
@@ -1672,7 +1672,7 @@ public class RelicFightMgr
 
 
 
-    private const int MaxHour = 100;
+    private const int HourInHhmm = 100;
     private const int OneHourSeconds = 3600;
     private const int MinuteSeconds = 60;
 }
