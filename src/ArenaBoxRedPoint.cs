@@ -49,7 +49,7 @@ public class ArenaBoxRedPoint : BaseRedPoint
         // global arena behind function 132.
         if (mRedHostID == 0)
         {
-            if (!UIManager.Instance.CheckFunction(102))
+            if (!UIManager.Instance.CheckFunction(FunctionID.Arena))
             {
                 return;
             }
@@ -60,7 +60,7 @@ public class ArenaBoxRedPoint : BaseRedPoint
         }
         else
         {
-            if (!UIManager.Instance.CheckFunction(132))
+            if (!UIManager.Instance.CheckFunction(FunctionID.CrossServiceArena))
             {
             return;
             }

@@ -28,7 +28,7 @@ public class ArenaHonourRedPoint : BaseRedPoint
         // 132. A locked function leaves the previous state as it was.
         if (mRedHostID == 0)
         {
-            if (!UIManager.Instance.CheckFunction(102))
+            if (!UIManager.Instance.CheckFunction(FunctionID.Arena))
             {
                 return;
             }
@@ -39,7 +39,7 @@ public class ArenaHonourRedPoint : BaseRedPoint
         }
         else
         {
-            if (!UIManager.Instance.CheckFunction(132))
+            if (!UIManager.Instance.CheckFunction(FunctionID.CrossServiceArena))
             {
                 return;
             }

@@ -29,7 +29,7 @@ public class ArenaRecordRedPoint : BaseRedPoint
         // 132. A locked function returns without resetting the state.
         if (mRedHostID == 0)
         {
-            if (!UIManager.Instance.CheckFunction(102))
+            if (!UIManager.Instance.CheckFunction(FunctionID.Arena))
             {
                 return;
             }
@@ -40,7 +40,7 @@ public class ArenaRecordRedPoint : BaseRedPoint
         }
         else
         {
-            if (!UIManager.Instance.CheckFunction(132))
+            if (!UIManager.Instance.CheckFunction(FunctionID.CrossServiceArena))
             {
                 return;
             }

@@ -33,7 +33,7 @@ public class BookRedPoint : BaseRedPoint
         // The count is cleared before the feature check, so a locked feature always leaves the
         // badge off.
         mResStateRef = 0;
-        if (!UIManager.Instance.CheckFunction(144))
+        if (!UIManager.Instance.CheckFunction(FunctionID.Book))
         {
             return;
         }

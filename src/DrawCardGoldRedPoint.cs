@@ -36,7 +36,7 @@ public class DrawCardGoldRedPoint : BaseRedPoint
         base.CheckRedPointStatus();
 
         mResStateRef = 0;
-        if (!(UIManager.Instance.CheckFunction(106)))
+        if (!(UIManager.Instance.CheckFunction(FunctionID.Tavern)))
         {
             return;
         }

@@ -38,7 +38,7 @@ public class FellowPotentialUpRedPoint : BaseRedPoint
         base.CheckRedPointStatus();
         mResStateRef = 0;
         // Nothing is counted until function 112 is open, so the badge stays off before unlock.
-        if (!UIManager.Instance.CheckFunction(112))
+        if (!UIManager.Instance.CheckFunction(FunctionID.FellowPotential))
         {
             return;
         }
