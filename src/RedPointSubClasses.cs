@@ -791,7 +791,7 @@ public class ShopGemBoxRedPoint : BaseRedPoint
         mResStateRef = 0;
 
         // Function 107 must be open before free gem draws are shown.
-        if (!UIManager.Instance.CheckFunction(107))
+        if (!UIManager.Instance.CheckFunction(FunctionID.Gem))
         {
             return;
         }
@@ -1100,7 +1100,7 @@ public class TeamBadgeLevelUpRedPoint : BaseRedPoint
         mResStateRef = 0;
 
         // Function 126 gates badge upgrades entirely.
-        if (!UIManager.Instance.CheckFunction(126))
+        if (!UIManager.Instance.CheckFunction(FunctionID.BadgeSystem))
         {
             return;
         }
@@ -1208,19 +1208,19 @@ public class TeamBattleRedPoint : BaseRedPoint
         // no gate.
         if (mRedHostID == 1)
         {
-            funcID = 117;
+            funcID = FunctionID.TeamPos2;
         }
         else if (mRedHostID == 2)
         {
-            funcID = 118;
+            funcID = FunctionID.TeamPos3;
         }
         else if (mRedHostID == 3)
         {
-            funcID = 119;
+            funcID = FunctionID.TeamPos4;
         }
         else if (mRedHostID == 4)
         {
-            funcID = 120;
+            funcID = FunctionID.TeamPos5;
         }
 
         if (funcID != 0 && !UIManager.Instance.CheckFunction(funcID))
@@ -1417,7 +1417,7 @@ public class TeamGemChangeRedPoint : BaseRedPoint
 
         mResStateRef = 0;
 
-        if (!UIManager.Instance.CheckFunction(107))
+        if (!UIManager.Instance.CheckFunction(FunctionID.Gem))
         {
             return;
         }
