@@ -1580,7 +1580,7 @@ public class LocalPlayerInfoData
     {
         get
         {
-            return UIManager.Instance.CheckFunction(144);
+            return UIManager.Instance.CheckFunction(FunctionID.Book);
         }
     }
 
