@@ -398,10 +398,10 @@ public class UIFellowAttrPage : UIBasePage
 
         tab = FindElement<Toggle>(tabGo, "Tab3");
         GameObject lockBlackGo = FindElementGo(tab.gameObject, "ImgLockBlack");
-        UIUtility.SetGameObjectButton(lockBlackGo, () => { OnclickLockBlack(112); });
+        UIUtility.SetGameObjectButton(lockBlackGo, () => { OnclickLockBlack(FunctionID.FellowPotential); });
         // Function 112 gates the potential tab. While it is locked, the black overlay shows the
         // unlock text and the toggle cannot be used.
-        if (UIManager.Instance.CheckFunction(112))
+        if (UIManager.Instance.CheckFunction(FunctionID.FellowPotential))
         {
             DisActiveGo(lockBlackGo);
             tab.enabled = true;
@@ -546,11 +546,11 @@ public class UIFellowAttrPage : UIBasePage
     {
         switch (functionId)
         {
-            case 126:
-                UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(126));
+            case FunctionID.BadgeSystem:
+                UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.BadgeSystem));
                 break;
-            case 112:
-                UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(112));
+            case FunctionID.FellowPotential:
+                UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.FellowPotential));
                 break;
             default:
                 break;
@@ -2612,9 +2612,9 @@ public class UIFellowAttrPage : UIBasePage
             }
             // The potential tab refuses to open while function 112 is locked, even if the toggle
             // fires.
-            if (!UIManager.Instance.CheckFunction(112))
+            if (!UIManager.Instance.CheckFunction(FunctionID.FellowPotential))
             {
-                UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(112));
+                UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.FellowPotential));
                 return;
             }
             else
