@@ -926,9 +926,9 @@ public class UIWorldExplore : UIBasePage
         {
             UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_ENTER_CNT_NOT_ENOUGH"));
         }
-        else if(!UIManager.Instance.CheckFunction(145))
+        else if(!UIManager.Instance.CheckFunction(FunctionID.QuickExplore))
         {
-            UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionUnLockDes(145));
+            UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionUnLockDes(FunctionID.QuickExplore));
         }
         else
         {
@@ -1183,9 +1183,9 @@ public class UIWorldExplore : UIBasePage
         {
             UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_ENTER_CNT_NOT_ENOUGH"));
         }
-        else if(!UIManager.Instance.CheckFunction(145))
+        else if(!UIManager.Instance.CheckFunction(FunctionID.QuickExplore))
         {
-            UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionUnLockDes(145));
+            UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionUnLockDes(FunctionID.QuickExplore));
         }
         else
         {
