@@ -25,19 +25,19 @@ public class PathInfo
 		switch (Type)
 		{
 		case 0:
-			if (ID == 101)
+			if (ID == FunctionID.Shop)
 			{
 				if (Argument == 3)
 				{
-					functionId = 102;
+					functionId = FunctionID.Arena;
 				}
 				else if (Argument == 5)
 				{
-					functionId = 107;
+					functionId = FunctionID.Gem;
 				}
 				else if (Argument == 4)
 				{
-					functionId = 105;
+					functionId = FunctionID.Guild;
 					if (localPlayerInfo.GuildID == 0)
 					{
 						result = KeywordsMgr.T("MSG_SHOP_GUILD_UNLOCK");
@@ -50,10 +50,10 @@ public class PathInfo
 			}
 			break;
 		case 1:
-			functionId = 121;
+			functionId = FunctionID.CommonDungeon;
 			break;
 		case 2:
-			functionId = 114;
+			functionId = FunctionID.EliteDungeon;
 			break;
 		}
 		FunctionItem value = null;
@@ -65,14 +65,14 @@ public class PathInfo
 			}
 			// The guild message overrides any feature-unlock hint for route 105 when the
 			// player is not in a guild.
-			if(functionId == 105)
+			if(functionId == FunctionID.Guild)
 			{
 				if (localPlayerInfo.GuildID == 0)
 				{
 					result = KeywordsMgr.T("MSG_SHOP_GUILD_UNLOCK");
 				}
 			}
-			else if (functionId == 121 || functionId == 114)
+			else if (functionId == FunctionID.CommonDungeon || functionId == FunctionID.EliteDungeon)
 			{
 				DungeonItem dungeonItem = new DungeonItem(ID, Argument, true);
 				int turn = dungeonItem.Turn;
@@ -120,7 +120,7 @@ public class PathInfo
 		switch (Type)
 		{
 		case 0:
-			if (ID == 101)
+			if (ID == FunctionID.Shop)
 			{
 				if (Argument == 4)
 				{
@@ -132,15 +132,15 @@ public class PathInfo
 					{
 						result = true;
 					}
-					functionId = 105;
+					functionId = FunctionID.Guild;
 				}
 				else if (Argument == 3)
 				{
-					functionId = 102;
+					functionId = FunctionID.Arena;
 				}
 				else if (Argument == 5)
 				{
-					functionId = 107;
+					functionId = FunctionID.Gem;
 				}
 			}
 			else
@@ -152,11 +152,11 @@ public class PathInfo
 		case 2:
 			if (Type == 2)
 			{
-				functionId = 114;
+				functionId = FunctionID.EliteDungeon;
 			}
 			else
 			{
-				functionId = 121;
+				functionId = FunctionID.CommonDungeon;
 			}
 			SceneItem sceneItem = new SceneItem(ID);
 			if (sceneItem != null)
