@@ -254,7 +254,7 @@ public class UIItemPathFindPage : UIBasePage
                 functionId = info.ID;
                 // Shop ID 101 is a shared shop entry; which shop it is, and so its unlock key,
                 // depends on the argument.
-                if (info.ID == 101)
+                if (info.ID == FunctionID.Shop)
                 {
                     if (info.Argument == (int)ShopType.Normal) unLockId = (int)ShopUnLockType.Nomal;
                     if (info.Argument == (int)ShopType.Shengwang) unLockId = (int)ShopUnLockType.Shengwang;
@@ -665,7 +665,7 @@ public class UIItemPathFindPage : UIBasePage
                 {
                     // The shared shop entry checks the shop by its argument, and the guild shop
                     // also needs guild membership (GuildID 0 means none).
-                    if (info.ID == 101)
+                    if (info.ID == FunctionID.Shop)
                     {
                         //Info: Shop
                         if (!mLocal.FunctionOpen.CheckShopFunction(info.Argument))
@@ -953,7 +953,7 @@ public class UIItemPathFindPage : UIBasePage
                 }
                 break;
             case (int)PathType.Guild:
-                if(UIManager.Instance.CheckFunction(102))
+                if(UIManager.Instance.CheckFunction(FunctionID.Arena))
                 {
                     JSONObject jsonData = new JSONObject();
                     jsonData.AddField("findItemID", mItemId);
@@ -961,7 +961,7 @@ public class UIItemPathFindPage : UIBasePage
                 }
                 else
                 {
-                    UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes(102));
+                    UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.Arena));
                 }
                 break;
             default:
