@@ -423,7 +423,7 @@ public class UIDailyActivityPage : UIBasePage
 
         // The scroll position depends on whether function 104 is unlocked: fully right when it is,
         // fully left when it is not.
-        if (UIManager.Instance.CheckFunction(104))
+        if (UIManager.Instance.CheckFunction(FunctionID.ShipPlay))
         {
             mScroll.horizontalNormalizedPosition = 1f;
         }
@@ -652,7 +652,7 @@ public class UIDailyActivityPage : UIBasePage
 
     private void OnBtnGoBadgePlay()
     {
-        if (UIManager.Instance.CheckFunction(127))
+        if (UIManager.Instance.CheckFunction(FunctionID.TreasurePlay))
         {
             JSONObject data = new JSONObject();
             UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_PLAY_CHOOSE_ISLAND, data);
@@ -665,7 +665,7 @@ public class UIDailyActivityPage : UIBasePage
 
     private void OnBtnGoCrossServiceArena()
     {
-        if (UIManager.Instance.CheckFunction(132))
+        if (UIManager.Instance.CheckFunction(FunctionID.CrossServiceArena))
         {
             JSONObject data = new JSONObject();
             data.AddField("globalArena", 1);
@@ -679,7 +679,7 @@ public class UIDailyActivityPage : UIBasePage
 
     private void OnBtnGoExpedition()
     {
-        if (UIManager.Instance.CheckFunction(135))
+        if (UIManager.Instance.CheckFunction(FunctionID.Expedition))
         {
             UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_EXPEDITION_CHOOSE_BATTLEFIELD, null);
         }
@@ -717,7 +717,7 @@ public class UIDailyActivityPage : UIBasePage
 
     private void OnBtnGoCrossServiceResource()
     {
-        if (UIManager.Instance.CheckFunction(136))
+        if (UIManager.Instance.CheckFunction(FunctionID.CrossServiceResource))
         {
             // A return of 0 means the request was sent; any other value shows no popup.
             int ret = mLocal.CrossServiceResourceMgr.RequestGetMyFreightInfo();
@@ -878,7 +878,7 @@ public class UIDailyActivityPage : UIBasePage
     // 跨服竞技场若为解锁则置于窗口最后个位置
     private void SetCrossServiceArenaPos()
     {
-        if (!UIManager.Instance.CheckFunction(132))
+        if (!UIManager.Instance.CheckFunction(FunctionID.CrossServiceArena))
         {
             GameObject goCsArena = FindElementGo(mCrossServiceContentPart, "GrpActivity/GrpCrossServiceArena");
             // The sibling index equals the number of unlocked cross-server entries counted so far,
@@ -953,7 +953,7 @@ public class UIDailyActivityPage : UIBasePage
         GameObject goShipTrade = FindElementGo(activity, "GrpActivityTrade");
         FillActivityInfo(goShipTrade, FunctionID.Ship);
 
-        bool availableExplore = UIManager.Instance.CheckFunction(124);
+        bool availableExplore = UIManager.Instance.CheckFunction(FunctionID.WorldExplore);
         if (!availableExplore)
         {
             UpdateExploreCount(0);
@@ -979,9 +979,9 @@ public class UIDailyActivityPage : UIBasePage
         Text lbTip = FindElement<Text>(crossServiceActivity, "Tip");
         FillText(lbTip, KeywordsMgr.T("MSG_DAILY_ACTIVITY_CROSS_SERVICE_ARENA"));
 
-        if (!UIManager.Instance.CheckFunction(132))
+        if (!UIManager.Instance.CheckFunction(FunctionID.CrossServiceArena))
         {
-            FillText(FindElement<Text>(imgBlackBg, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(132));
+            FillText(FindElement<Text>(imgBlackBg, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.CrossServiceArena));
             DisActiveGo(grpFunction);
             ActiveGo(imgBlackBg);
             ActiveGo(FindElementGo(imgBlackBg, "Image"));
@@ -1016,9 +1016,9 @@ public class UIDailyActivityPage : UIBasePage
         Text lbTip = FindElement<Text>(crossServiceActivity, "Tip");
         FillText(lbTip, KeywordsMgr.T("MSG_DAILY_ACTIVITY_CROSS_SERVICE_ARENA"));
 
-        if (!UIManager.Instance.CheckFunction(132))
+        if (!UIManager.Instance.CheckFunction(FunctionID.CrossServiceArena))
         {
-            FillText(FindElement<Text>(imgBlackBg, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(132));
+            FillText(FindElement<Text>(imgBlackBg, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.CrossServiceArena));
             DisActiveGo(grpFunction);
             ActiveGo(imgBlackBg);
             ActiveGo(FindElementGo(imgBlackBg, "Image"));
@@ -1052,9 +1052,9 @@ public class UIDailyActivityPage : UIBasePage
         Text lbTip = FindElement<Text>(expeditionActivity, "Tip");
         FillText(lbTip, KeywordsMgr.T("MSG_DAILY_ACTIVITY_EXPEDITION"));
 
-        if (!UIManager.Instance.CheckFunction(135))
+        if (!UIManager.Instance.CheckFunction(FunctionID.Expedition))
         {
-            FillText(FindElement<Text>(imgBlackBg, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(135));
+            FillText(FindElement<Text>(imgBlackBg, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.Expedition));
             DisActiveGo(grpFunction);
             ActiveGo(imgBlackBg);
             ActiveGo(FindElementGo(imgBlackBg, "Image"));
@@ -1089,9 +1089,9 @@ public class UIDailyActivityPage : UIBasePage
         Text lbTip = FindElement<Text>(crossServiceResourceActivity, "Tip");
         FillText(lbTip, KeywordsMgr.T("MSG_DAILY_ACTIVITY_CROSS_SERVICE_RESOURCE"));
 
-        if (!UIManager.Instance.CheckFunction(136))
+        if (!UIManager.Instance.CheckFunction(FunctionID.CrossServiceResource))
         {
-            FillText(FindElement<Text>(imgBlackBg, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(136));
+            FillText(FindElement<Text>(imgBlackBg, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.CrossServiceResource));
             DisActiveGo(grpFunction);
             ActiveGo(imgBlackBg);
             ActiveGo(FindElementGo(imgBlackBg, "Image"));
@@ -1188,9 +1188,9 @@ public class UIDailyActivityPage : UIBasePage
         Text lbTip = FindElement<Text>(activity, "Tip");
         FillText(lbTip, KeywordsMgr.T("MSG_DAILY_ACTIVITY_BADGE"));
 
-        if (!UIManager.Instance.CheckFunction(127))
+        if (!UIManager.Instance.CheckFunction(FunctionID.TreasurePlay))
         {
-            FillText(FindElement<Text>(imgBlackBg, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(127));
+            FillText(FindElement<Text>(imgBlackBg, "LbConditionContent"), mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.TreasurePlay));
             DisActiveGo(grpFunction);
             ActiveGo(imgBlackBg);
             ActiveGo(FindElementGo(imgBlackBg, "Image"));
@@ -1459,7 +1459,7 @@ public class UIDailyActivityPage : UIBasePage
         GameObject goItem = FindElementGo(goActivity, "GrpActivityExplore");
         if (goItem != null)
         {
-            bool available = UIManager.Instance.CheckFunction(124);
+            bool available = UIManager.Instance.CheckFunction(FunctionID.WorldExplore);
             int maxCnt = WorldExploreData.GetWorldExploreMaxEnterCount();
             // cnt is the number of plays used; reaching the maximum marks the entry finished while
             // it stays available.
@@ -1475,7 +1475,7 @@ public class UIDailyActivityPage : UIBasePage
             if (!available)
             {
                 UIUtility.SetVisible(goItem.transform, "ImgBlackBg/LbConditionContent", true);
-                UIUtility.FillText(goItem.transform, "ImgBlackBg/LbConditionContent", mLocal.FunctionOpen.FunctionSpecUnLockDes(124), true);
+                UIUtility.FillText(goItem.transform, "ImgBlackBg/LbConditionContent", mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.WorldExplore), true);
             }
             else
             {
@@ -1511,7 +1511,7 @@ public class UIDailyActivityPage : UIBasePage
         GameObject itemObj = FindElementGo(activity, "GrpActivityDice");
         // A missing table row would throw here, since functionOpenTable is used without a null
         // check.
-        FunctionOpenTable functionOpenTable = DataTableMgr.Instance.GetFunctionOpenTable(131);
+        FunctionOpenTable functionOpenTable = DataTableMgr.Instance.GetFunctionOpenTable(FunctionID.TreasureShipGame);
         // When the table entry is closed the dice entry is hidden entirely, instead of being
         // greyed out as locked.
         if (!functionOpenTable.open)
@@ -1522,10 +1522,10 @@ public class UIDailyActivityPage : UIBasePage
 
         if (itemObj != null)
         {
-            bool available = UIManager.Instance.CheckFunction(131);
+            bool available = UIManager.Instance.CheckFunction(FunctionID.TreasureShipGame);
             if (!available)
             {
-                UIUtility.FillText(itemObj.transform, "ImgBlackBg/LbConditionContent", mLocal.FunctionOpen.FunctionSpecUnLockDes(131), true);
+                UIUtility.FillText(itemObj.transform, "ImgBlackBg/LbConditionContent", mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.TreasureShipGame), true);
                 DisActiveGo(FindElementGo(itemObj, "GrpFunction"));
                 ActiveGo(FindElementGo(itemObj, "ImgBlackBg"));
             }
@@ -1557,7 +1557,7 @@ public class UIDailyActivityPage : UIBasePage
 
     private void GoTreasureShipGamePage()
     {
-        if (UIManager.Instance.CheckFunction(131))
+        if (UIManager.Instance.CheckFunction(FunctionID.TreasureShipGame))
         {
             JSONObject data = new JSONObject();
             UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_SHIP_GAME, data);
