@@ -1093,19 +1093,19 @@ public class UIFourthWeekActivityPage : UIBasePage {
 			if (int.Parse(taskSceneName) != 1)
 			{
 				if (int.Parse(taskSceneName) == 11) {
-					if(UIManager.Instance.CheckFunction(129))
-						StartCoroutine(GetDailyPlaying(129));
+					if(UIManager.Instance.CheckFunction(FunctionID.ExpResourceDungeon))
+						StartCoroutine(GetDailyPlaying(FunctionID.ExpResourceDungeon));
 					else
-						UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(129));
+						UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.ExpResourceDungeon));
 				}
 				else
 				{
 					if(int.Parse(taskSceneName) == 3)
 					{
-						if(UIManager.Instance.CheckFunction(130))
-							StartCoroutine(GetDailyPlaying(130));
+						if(UIManager.Instance.CheckFunction(FunctionID.CoinResourceDungeon))
+							StartCoroutine(GetDailyPlaying(FunctionID.CoinResourceDungeon));
 						else
-							UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(130));
+							UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.CoinResourceDungeon));
 					}
 				}
 			}
@@ -1139,14 +1139,14 @@ public class UIFourthWeekActivityPage : UIBasePage {
 		}
 		else if (task.Type == 12 || task.Type == 30)
 		{
-			if(UIManager.Instance.CheckFunction(102))
+			if(UIManager.Instance.CheckFunction(FunctionID.Arena))
 				UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_ARENA_MAIN, null);
 			else
-				UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes(102));
+				UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.Arena));
 		}
 		else if (task.Type == 64)
 		{
-			if(UIManager.Instance.CheckFunction(132))
+			if(UIManager.Instance.CheckFunction(FunctionID.CrossServiceArena))
 			{
 				JSONObject data = new JSONObject();
             	data.AddField("globalArena", 1);
@@ -1154,20 +1154,20 @@ public class UIFourthWeekActivityPage : UIBasePage {
 			}
 			else
 			{
-				UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes(132));
+				UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.CrossServiceArena));
 			}
 				
 		}
 		else if (task.Type == 15)
 		{
-			if(UIManager.Instance.CheckFunction(101))
+			if(UIManager.Instance.CheckFunction(FunctionID.Shop))
 			{
 				JSONObject pageParam = new JSONObject();
 				pageParam.AddField("shopType",1);
 				UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SHOP, pageParam);
 			}
 			else
-				UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes(101));
+				UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.Shop));
 		}
 		else if (task.Type == 17)
 		{
@@ -1286,9 +1286,9 @@ public class UIFourthWeekActivityPage : UIBasePage {
 		}
 		else if (task.Type == 32)
 		{
-			if (!UIManager.Instance.CheckFunction(105))
+			if (!UIManager.Instance.CheckFunction(FunctionID.Guild))
 			{
-				UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(105));
+				UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.Guild));
 			}
 			else if (GameMgr.Instance.LocalPlayerInfo.GuildID == 0)
 			{
@@ -1303,7 +1303,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 		}
 		else if (task.Type == 33 || task.Type == 34)
 		{
-			if(UIManager.Instance.CheckFunction(107))
+			if(UIManager.Instance.CheckFunction(FunctionID.Gem))
 			{
 				UIGameObjectPool.Clear();
 				Close(null);
@@ -1316,7 +1316,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 		}
 		else if (task.Type == 49 || task.Type == 48)
 		{
-			if(UIManager.Instance.CheckFunction(115))
+			if(UIManager.Instance.CheckFunction(FunctionID.TheWorldOfAdventure))
 			{
 				UIGameObjectPool.Clear();
 				Close(null);
@@ -1330,7 +1330,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 		}
 		else if (task.Type == 38)
 		{
-			if(UIManager.Instance.CheckFunction(104))
+			if(UIManager.Instance.CheckFunction(FunctionID.ShipPlay))
 			{
 				UIGameObjectPool.Clear();
 				Close(null);
@@ -1343,79 +1343,79 @@ public class UIFourthWeekActivityPage : UIBasePage {
 		}
 		else if (task.Type == 41)
 		{
-			if(UIManager.Instance.CheckFunction(127))
+			if(UIManager.Instance.CheckFunction(FunctionID.TreasurePlay))
 			{
 				UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_PLAY_CHOOSE_ISLAND, null);
 			}
 			else
-				UIManager.Instance.MessagePopUp (GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(127));
+				UIManager.Instance.MessagePopUp (GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.TreasurePlay));
 		}
 		else if (task.Type == 42)
 		{
-			if(UIManager.Instance.CheckFunction(124))
+			if(UIManager.Instance.CheckFunction(FunctionID.WorldExplore))
 			{
-				StartCoroutine(GetDailyPlaying(124));
+				StartCoroutine(GetDailyPlaying(FunctionID.WorldExplore));
 			}
 			else
-				UIManager.Instance.MessagePopUp (GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(124));
+				UIManager.Instance.MessagePopUp (GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.WorldExplore));
 		}
 		else if (task.Type == 46)
 		{
-			if(UIManager.Instance.CheckFunction(128))
+			if(UIManager.Instance.CheckFunction(FunctionID.SeaBattleActivity))
 			{
-				StartCoroutine(GetDailyPlaying(128));
+				StartCoroutine(GetDailyPlaying(FunctionID.SeaBattleActivity));
 			}
 			else
-				UIManager.Instance.MessagePopUp (GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(128));
+				UIManager.Instance.MessagePopUp (GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.SeaBattleActivity));
 		}
 		else if (task.Type == 47)
 		{
-			if(UIManager.Instance.CheckFunction(131))
+			if(UIManager.Instance.CheckFunction(FunctionID.TreasureShipGame))
 			{
 				UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_SHIP_GAME, null);
 			}
 			else
-				UIManager.Instance.MessagePopUp (GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(131));
+				UIManager.Instance.MessagePopUp (GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.TreasureShipGame));
 		}
 		else if (task.Type == 50)
 		{
-			if(UIManager.Instance.CheckFunction(127))
+			if(UIManager.Instance.CheckFunction(FunctionID.TreasurePlay))
 			{
 				UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_PLAY_CHOOSE_ISLAND, null);
 			}
 			else
-				UIManager.Instance.MessagePopUp (GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(127));
+				UIManager.Instance.MessagePopUp (GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.TreasurePlay));
 		}
 		else if (task.Type == 51)
 		{
-			if(UIManager.Instance.CheckFunction(127))
+			if(UIManager.Instance.CheckFunction(FunctionID.TreasurePlay))
 			{
 				UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_PLAY_CHOOSE_ISLAND, null);
 			}
 			else
-				UIManager.Instance.MessagePopUp (GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(127));
+				UIManager.Instance.MessagePopUp (GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.TreasurePlay));
 		}
 		else if (task.Type == 52)
 		{
-			if(UIManager.Instance.CheckFunction(102))
+			if(UIManager.Instance.CheckFunction(FunctionID.Arena))
 			{
 				UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_ARENA_MAIN, null);
 			}
 			else
-				UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes(102));
+				UIManager.Instance.MessagePopUp(mLocal.FunctionOpen.FunctionSpecUnLockDes(FunctionID.Arena));
 		}
 		else if (task.Type == 53)
 		{
-			if(UIManager.Instance.CheckFunction(128))
+			if(UIManager.Instance.CheckFunction(FunctionID.SeaBattleActivity))
 			{
-				StartCoroutine(GetDailyPlaying(128));
+				StartCoroutine(GetDailyPlaying(FunctionID.SeaBattleActivity));
 			}
 			else
-				UIManager.Instance.MessagePopUp (GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(128));
+				UIManager.Instance.MessagePopUp (GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.SeaBattleActivity));
 		}
 		else if (task.Type == 54)
 		{
-			if(UIManager.Instance.CheckFunction(115))
+			if(UIManager.Instance.CheckFunction(FunctionID.TheWorldOfAdventure))
 			{
 				UIGameObjectPool.Clear();
 				Close(null);
@@ -1429,7 +1429,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 		}
 		else if (task.Type == 55)
 		{
-			if(UIManager.Instance.CheckFunction(115))
+			if(UIManager.Instance.CheckFunction(FunctionID.TheWorldOfAdventure))
 			{
 				UIGameObjectPool.Clear();
 				Close(null);
@@ -1443,30 +1443,30 @@ public class UIFourthWeekActivityPage : UIBasePage {
 		}
 		else if (task.Type == 56)
 		{
-			if(UIManager.Instance.CheckFunction(131))
+			if(UIManager.Instance.CheckFunction(FunctionID.TreasureShipGame))
 			{
 				UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_SHIP_GAME, null);
 			}
 			else
-				UIManager.Instance.MessagePopUp (GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(131));
+				UIManager.Instance.MessagePopUp (GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.TreasureShipGame));
 		}
 		else if (task.Type == 57)
 		{
-			if(UIManager.Instance.CheckFunction(131))
+			if(UIManager.Instance.CheckFunction(FunctionID.TreasureShipGame))
 			{
 				UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_SHIP_GAME, null);
 			}
 			else
-				UIManager.Instance.MessagePopUp (GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(131));
+				UIManager.Instance.MessagePopUp (GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.TreasureShipGame));
 		}
 		else if (task.Type == 58)
 		{
-			if(UIManager.Instance.CheckFunction(131))
+			if(UIManager.Instance.CheckFunction(FunctionID.TreasureShipGame))
 			{
 				UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_SHIP_GAME, null);
 			}
 			else
-				UIManager.Instance.MessagePopUp (GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(131));
+				UIManager.Instance.MessagePopUp (GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.TreasureShipGame));
 		}
 		else
 		{
@@ -1481,7 +1481,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 	/// </summary>
 	private IEnumerator GetDailyPlaying(int functionID)
 	{
-		if (functionID == 124)
+		if (functionID == FunctionID.WorldExplore)
 		{
 			WorldExploreData.Instance.RequestWorldExploreCount(false);
 			
@@ -1492,7 +1492,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 			
 			UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_WORLD_EXPLORE, null);
 		}
-		else if (functionID == 128)
+		else if (functionID == FunctionID.SeaBattleActivity)
 		{
 			if (SeaBattleManager.Instance.HasGetDataFromServer == false)
 			{
@@ -1506,7 +1506,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 			
 			UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SEA_BATTLE_ACTIVITY, null);
 		}
-		else if (functionID == 130)       //打宝石
+		else if (functionID == FunctionID.CoinResourceDungeon)       //打宝石
 		{
 			GoldResourceSceneData goldResourceData = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GoldResourceScene;
 			
@@ -1524,7 +1524,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 			param.AddField("sceneType", 3);
 			UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_RESOURCE_DUNGEON, param);
 		}
-		else if (functionID == 129)       //打经验
+		else if (functionID == FunctionID.ExpResourceDungeon)       //打经验
 		{
 			ExpResourceSceneData expResourceData = GameMgr.Instance.LocalPlayerInfo.SceneMgr.ExpResourceScene;
 			
