@@ -808,24 +808,24 @@ public class UIPartyDayActivityPage : UIBasePage
             {
                 if (int.Parse(sceneInfo) == 11)
                 {
-                    if (UIManager.Instance.CheckFunction(0x81))
+                    if (UIManager.Instance.CheckFunction(FunctionID.ExpResourceDungeon))
                     {
-                        base.StartCoroutine(this.GetDailyPlaying(0x81));
+                        base.StartCoroutine(this.GetDailyPlaying(FunctionID.ExpResourceDungeon));
                     }
                     else
                     {
-                        UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x81));
+                        UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.ExpResourceDungeon));
                     }
                 }
                 else if (int.Parse(sceneInfo) == 3)
                 {
-                    if (UIManager.Instance.CheckFunction(130))
+                    if (UIManager.Instance.CheckFunction(FunctionID.CoinResourceDungeon))
                     {
-                        base.StartCoroutine(this.GetDailyPlaying(130));
+                        base.StartCoroutine(this.GetDailyPlaying(FunctionID.CoinResourceDungeon));
                     }
                     else
                     {
-                        UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(130));
+                        UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.CoinResourceDungeon));
                     }
                 }
             }
@@ -841,9 +841,9 @@ public class UIPartyDayActivityPage : UIBasePage
                 }
                 else if (int.Parse(sceneInfo) == 2)
                 {
-                    if (!UIManager.Instance.CheckFunction(0x72))
+                    if (!UIManager.Instance.CheckFunction(FunctionID.EliteDungeon))
                     {
-                        UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x72));
+                        UIManager.Instance.MessagePopUp(GameMgr.Instance.LocalPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.EliteDungeon));
                         return;
                     }
                     lastSceneId = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
@@ -862,18 +862,18 @@ public class UIPartyDayActivityPage : UIBasePage
         }
         else if (taskItem.Type == 12 || taskItem.Type == 30)
         {
-            if (UIManager.Instance.CheckFunction(0x66))
+            if (UIManager.Instance.CheckFunction(FunctionID.Arena))
             {
                 UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_ARENA_MAIN, null);
             }
             else
             {
-                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x66));
+                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.Arena));
             }
         }
         else if (taskItem.Type == 15)
         {
-            if (UIManager.Instance.CheckFunction(0x65))
+            if (UIManager.Instance.CheckFunction(FunctionID.Shop))
             {
                 JSONObject jsonobject3 = new JSONObject();
                 jsonobject3.AddField("shopType", 1);
@@ -881,7 +881,7 @@ public class UIPartyDayActivityPage : UIBasePage
             }
             else
             {
-                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x65));
+                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.Shop));
             }
         }
         else if (taskItem.Type == 0x11)
@@ -982,9 +982,9 @@ public class UIPartyDayActivityPage : UIBasePage
         }
         else if (taskItem.Type == 0x20)
         {
-            if (!UIManager.Instance.CheckFunction(0x69))
+            if (!UIManager.Instance.CheckFunction(FunctionID.Guild))
             {
-                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x69));
+                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.Guild));
             }
             else if (localPlayerInfo.GuildID == 0L)
             {
@@ -999,7 +999,7 @@ public class UIPartyDayActivityPage : UIBasePage
         }
         else if (taskItem.Type == 0x21 || taskItem.Type == 0x22)
         {
-            if (UIManager.Instance.CheckFunction(0x6b))
+            if (UIManager.Instance.CheckFunction(FunctionID.Gem))
             {
                 UIGameObjectPool.Clear();
                 this.Close(null);
@@ -1012,7 +1012,7 @@ public class UIPartyDayActivityPage : UIBasePage
         }
         else if (taskItem.Type == 0x31 || taskItem.Type == 0x30)
         {
-            if (UIManager.Instance.CheckFunction(0x73))
+            if (UIManager.Instance.CheckFunction(FunctionID.TheWorldOfAdventure))
             {
                 UIGameObjectPool.Clear();
                 this.Close(null);
@@ -1026,7 +1026,7 @@ public class UIPartyDayActivityPage : UIBasePage
         }
         else if (taskItem.Type == 0x26)
         {
-            if (UIManager.Instance.CheckFunction(0x68))
+            if (UIManager.Instance.CheckFunction(FunctionID.ShipPlay))
             {
                 UIGameObjectPool.Clear();
                 this.Close(null);
@@ -1039,95 +1039,95 @@ public class UIPartyDayActivityPage : UIBasePage
         }
         else if (taskItem.Type == 0x29)
         {
-            if (UIManager.Instance.CheckFunction(0x7f))
+            if (UIManager.Instance.CheckFunction(FunctionID.TreasurePlay))
             {
                 UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_PLAY_CHOOSE_ISLAND, null);
             }
             else
             {
-                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x7f));
+                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.TreasurePlay));
             }
         }
         else if (taskItem.Type == 0x2a)
         {
-            if (UIManager.Instance.CheckFunction(0x7c))
+            if (UIManager.Instance.CheckFunction(FunctionID.WorldExplore))
             {
-                base.StartCoroutine(this.GetDailyPlaying(0x7c));
+                base.StartCoroutine(this.GetDailyPlaying(FunctionID.WorldExplore));
             }
             else
             {
-                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x7c));
+                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.WorldExplore));
             }
         }
         else if (taskItem.Type == 0x2e)
         {
-            if (UIManager.Instance.CheckFunction(0x80))
+            if (UIManager.Instance.CheckFunction(FunctionID.SeaBattleActivity))
             {
-                base.StartCoroutine(this.GetDailyPlaying(0x80));
+                base.StartCoroutine(this.GetDailyPlaying(FunctionID.SeaBattleActivity));
             }
             else
             {
-                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x80));
+                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.SeaBattleActivity));
             }
         }
         else if (taskItem.Type == 0x2f)
         {
-            if (UIManager.Instance.CheckFunction(0x83))
+            if (UIManager.Instance.CheckFunction(FunctionID.TreasureShipGame))
             {
                 UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_SHIP_GAME, null);
             }
             else
             {
-                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x83));
+                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.TreasureShipGame));
             }
         }
         else if (taskItem.Type == 50)
         {
-            if (UIManager.Instance.CheckFunction(0x7f))
+            if (UIManager.Instance.CheckFunction(FunctionID.TreasurePlay))
             {
                 UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_PLAY_CHOOSE_ISLAND, null);
             }
             else
             {
-                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x7f));
+                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.TreasurePlay));
             }
         }
         else if (taskItem.Type == 0x33)
         {
-            if (UIManager.Instance.CheckFunction(0x7f))
+            if (UIManager.Instance.CheckFunction(FunctionID.TreasurePlay))
             {
                 UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_PLAY_CHOOSE_ISLAND, null);
             }
             else
             {
-                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x7f));
+                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.TreasurePlay));
             }
         }
         else if (taskItem.Type == 0x34)
         {
-            if (UIManager.Instance.CheckFunction(0x66))
+            if (UIManager.Instance.CheckFunction(FunctionID.Arena))
             {
                 UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_ARENA_MAIN, null);
             }
             else
             {
-                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x66));
+                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.Arena));
             }
         }
         else if (taskItem.Type == 0x35)
         {
-            if (UIManager.Instance.CheckFunction(0x80))
+            if (UIManager.Instance.CheckFunction(FunctionID.SeaBattleActivity))
             {
-                base.StartCoroutine(this.GetDailyPlaying(0x80));
+                base.StartCoroutine(this.GetDailyPlaying(FunctionID.SeaBattleActivity));
             }
             else
             {
-                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x80));
+                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.SeaBattleActivity));
             }
         }
         else if (taskItem.Type == 0x36)
         {
-            if (UIManager.Instance.CheckFunction(0x73))
+            if (UIManager.Instance.CheckFunction(FunctionID.TheWorldOfAdventure))
             {
                 UIGameObjectPool.Clear();
                 this.Close(null);
@@ -1141,7 +1141,7 @@ public class UIPartyDayActivityPage : UIBasePage
         }
         else if (taskItem.Type == 0x37)
         {
-            if (UIManager.Instance.CheckFunction(0x73))
+            if (UIManager.Instance.CheckFunction(FunctionID.TheWorldOfAdventure))
             {
                 UIGameObjectPool.Clear();
                 this.Close(null);
@@ -1155,35 +1155,35 @@ public class UIPartyDayActivityPage : UIBasePage
         }
         else if (taskItem.Type == 0x38)
         {
-            if (UIManager.Instance.CheckFunction(0x83))
+            if (UIManager.Instance.CheckFunction(FunctionID.TreasureShipGame))
             {
                 UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_SHIP_GAME, null);
             }
             else
             {
-                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x83));
+                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.TreasureShipGame));
             }
         }
         else if (taskItem.Type == 0x39)
         {
-            if (UIManager.Instance.CheckFunction(0x83))
+            if (UIManager.Instance.CheckFunction(FunctionID.TreasureShipGame))
             {
                 UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_SHIP_GAME, null);
             }
             else
             {
-                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x83));
+                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.TreasureShipGame));
             }
         }
         else if (taskItem.Type == 0x3a)
         {
-            if (UIManager.Instance.CheckFunction(0x83))
+            if (UIManager.Instance.CheckFunction(FunctionID.TreasureShipGame))
             {
                 UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TREASURE_SHIP_GAME, null);
             }
             else
             {
-                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(0x83));
+                UIManager.Instance.MessagePopUp(localPlayerInfo.FunctionOpen.FunctionSpecUnLockDes(FunctionID.TreasureShipGame));
             }
         }
         else
@@ -1200,7 +1200,7 @@ public class UIPartyDayActivityPage : UIBasePage
     /// </summary>
     private IEnumerator GetDailyPlaying(int functionID)
     {
-        if (functionID == 0x7c)
+        if (functionID == FunctionID.WorldExplore)
         {
             WorldExploreData.Instance.RequestWorldExploreCount(false);
             while (!WorldExploreData.Instance.GetExploreCount)
@@ -1209,7 +1209,7 @@ public class UIPartyDayActivityPage : UIBasePage
             }
             UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_WORLD_EXPLORE, null);
         }
-        else if (functionID == 0x80)
+        else if (functionID == FunctionID.SeaBattleActivity)
         {
             if (!SeaBattleManager.Instance.HasGetDataFromServer)
             {
@@ -1221,7 +1221,7 @@ public class UIPartyDayActivityPage : UIBasePage
             }
             UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SEA_BATTLE_ACTIVITY, null);
         }
-        else if (functionID == 130)
+        else if (functionID == FunctionID.CoinResourceDungeon)
         {
             GoldResourceSceneData goldResourceScene = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GoldResourceScene;
             if (!goldResourceScene.IsGetRestCount)
@@ -1236,7 +1236,7 @@ public class UIPartyDayActivityPage : UIBasePage
             jsonobject.AddField("sceneType", 3);
             UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_RESOURCE_DUNGEON, jsonobject);
         }
-        else if (functionID == 0x81)
+        else if (functionID == FunctionID.ExpResourceDungeon)
         {
             ExpResourceSceneData expResourceScene = GameMgr.Instance.LocalPlayerInfo.SceneMgr.ExpResourceScene;
             if (!expResourceScene.IsGetRestCount)
