@@ -1556,19 +1556,19 @@ public class UITeamChoosePage : UIBasePage
             int tempid = 0;
             if (i == 1)
             {
-                tempid = 117;
+                tempid = FunctionID.TeamPos2;
             }
             else if (i == 2)
             {
-                tempid = 118;
+                tempid = FunctionID.TeamPos3;
             }
             else if (i == 3)
             {
-                tempid = 119;
+                tempid = FunctionID.TeamPos4;
             }
             else if (i == 4)
             {
-                tempid = 120;
+                tempid = FunctionID.TeamPos5;
             }
             if (i > 0 && !mIsOtherPlayer && !UIManager.Instance.CheckFunction(tempid))
             {
@@ -2363,19 +2363,19 @@ public class UITeamChoosePage : UIBasePage
             int tempId = 0;
             if (memberIndex == 1)
             {
-                tempId = 117;
+                tempId = FunctionID.TeamPos2;
             }
             else if (memberIndex == 2)
             {
-                tempId = 118;
+                tempId = FunctionID.TeamPos3;
             }
             else if (memberIndex == 3)
             {
-                tempId = 119;
+                tempId = FunctionID.TeamPos4;
             }
             else if (memberIndex == 4)
             {
-                tempId = 120;
+                tempId = FunctionID.TeamPos5;
             }
             if (tempId != 0 && !mIsOtherPlayer && !UIManager.Instance.CheckFunction(tempId))
             {
