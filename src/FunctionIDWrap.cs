@@ -112,92 +112,91 @@ public class FunctionIDWrap
 	}
 
 	/// <summary>
-	/// Each getter below ignores its arguments, pushes one fixed integer and returns 1. A script
-	/// reading FunctionID.Shop gets 101. Changing a number here changes what every Lua script sees
-	/// for that field. The numbers are not contiguous, and a field keeps its value even if the C#
-	/// side changes.
+	/// Each getter below ignores its arguments, pushes the FunctionID constant of its name and
+	/// returns 1. A script reading FunctionID.Shop gets 101. Changing a constant in FunctionID
+	/// changes what every Lua script sees for that field. The numbers are not contiguous.
 	/// </summary>
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_Shop(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 101);
+		LuaScriptMgr.Push(L, FunctionID.Shop);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_Arena(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 102);
+		LuaScriptMgr.Push(L, FunctionID.Arena);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_Ship(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 103);
+		LuaScriptMgr.Push(L, FunctionID.Ship);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_ShipPlay(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 104);
+		LuaScriptMgr.Push(L, FunctionID.ShipPlay);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_Guild(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 105);
+		LuaScriptMgr.Push(L, FunctionID.Guild);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_Tavern(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 106);
+		LuaScriptMgr.Push(L, FunctionID.Tavern);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_Gem(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 107);
+		LuaScriptMgr.Push(L, FunctionID.Gem);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_Task(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 108);
+		LuaScriptMgr.Push(L, FunctionID.Task);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_Bag(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 109);
+		LuaScriptMgr.Push(L, FunctionID.Bag);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_EquipUp(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 110);
+		LuaScriptMgr.Push(L, FunctionID.EquipUp);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_EquipRefine(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 111);
+		LuaScriptMgr.Push(L, FunctionID.EquipRefine);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_FellowPotential(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 112);
+		LuaScriptMgr.Push(L, FunctionID.FellowPotential);
 		return 1;
 	}
 
@@ -206,14 +205,14 @@ public class FunctionIDWrap
 	{
 		// Jumps from 112 to 114. The numbers follow the table of values, not the order of the
 		// fields.
-		LuaScriptMgr.Push(L, 114);
+		LuaScriptMgr.Push(L, FunctionID.EliteDungeon);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_Challenge(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 115);
+		LuaScriptMgr.Push(L, FunctionID.Challenge);
 		return 1;
 	}
 
@@ -222,7 +221,7 @@ public class FunctionIDWrap
 	{
 		// Pushes the same value as Challenge, so scripts comparing these two fields will see them
 		// as equal.
-		LuaScriptMgr.Push(L, 115);
+		LuaScriptMgr.Push(L, FunctionID.TheWorldOfAdventure);
 		return 1;
 	}
 
@@ -230,140 +229,140 @@ public class FunctionIDWrap
 	static int get_TeamPos2(System.IntPtr L)
 	{
 		// The team slot fields run from 117 to 120, one number per slot from 2 to 5.
-		LuaScriptMgr.Push(L, 117);
+		LuaScriptMgr.Push(L, FunctionID.TeamPos2);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_TeamPos3(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 118);
+		LuaScriptMgr.Push(L, FunctionID.TeamPos3);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_TeamPos4(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 119);
+		LuaScriptMgr.Push(L, FunctionID.TeamPos4);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_TeamPos5(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 120);
+		LuaScriptMgr.Push(L, FunctionID.TeamPos5);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_CommonDungeon(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 121);
+		LuaScriptMgr.Push(L, FunctionID.CommonDungeon);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_EquipResourceDungeon(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 123);
+		LuaScriptMgr.Push(L, FunctionID.EquipResourceDungeon);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_WorldExplore(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 124);
+		LuaScriptMgr.Push(L, FunctionID.WorldExplore);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_FellowReset(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 125);
+		LuaScriptMgr.Push(L, FunctionID.FellowReset);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_BadgeSystem(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 126);
+		LuaScriptMgr.Push(L, FunctionID.BadgeSystem);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_TreasurePlay(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 127);
+		LuaScriptMgr.Push(L, FunctionID.TreasurePlay);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_SeaBattleActivity(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 128);
+		LuaScriptMgr.Push(L, FunctionID.SeaBattleActivity);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_ExpResourceDungeon(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 129);
+		LuaScriptMgr.Push(L, FunctionID.ExpResourceDungeon);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_CoinResourceDungeon(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 130);
+		LuaScriptMgr.Push(L, FunctionID.CoinResourceDungeon);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_TreasureShipGame(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 131);
+		LuaScriptMgr.Push(L, FunctionID.TreasureShipGame);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_CrossServiceArena(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 132);
+		LuaScriptMgr.Push(L, FunctionID.CrossServiceArena);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_Adjutant(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 133);
+		LuaScriptMgr.Push(L, FunctionID.Adjutant);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_Expedition(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 135);
+		LuaScriptMgr.Push(L, FunctionID.Expedition);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_CrossServiceResource(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 136);
+		LuaScriptMgr.Push(L, FunctionID.CrossServiceResource);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_GuildCopy(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 137);
+		LuaScriptMgr.Push(L, FunctionID.GuildCopy);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_GuildCopyPvP(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 138);
+		LuaScriptMgr.Push(L, FunctionID.GuildCopyPvP);
 		return 1;
 	}
 
@@ -372,49 +371,49 @@ public class FunctionIDWrap
 	{
 		// Numbered out of sequence with GOLDCLASH below. Each field's value is set on its own,
 		// regardless of its place in the list.
-		LuaScriptMgr.Push(L, 142);
+		LuaScriptMgr.Push(L, FunctionID.MAGICCLASH);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_GOLDCLASH(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 139);
+		LuaScriptMgr.Push(L, FunctionID.GOLDCLASH);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_QuickBattle(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 141);
+		LuaScriptMgr.Push(L, FunctionID.QuickBattle);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_BookBuff(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 143);
+		LuaScriptMgr.Push(L, FunctionID.BookBuff);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_Book(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 144);
+		LuaScriptMgr.Push(L, FunctionID.Book);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_QuickExplore(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 145);
+		LuaScriptMgr.Push(L, FunctionID.QuickExplore);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	static int get_WholeFamily(System.IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 146);
+		LuaScriptMgr.Push(L, FunctionID.WholeFamily);
 		return 1;
 	}
 
