@@ -56,7 +56,7 @@ public class FellowPotentialUpRedPoint : BaseRedPoint
             return;
         }
 
-        VirtualItem ownStimulate = dataInfo.Inventory.GetItem(25);
+        VirtualItem ownStimulate = dataInfo.Inventory.GetItem((int)EItemID.SEA_HEART);
         // Each of the three tiers adds one to the count, so mResStateRef ends between 0 and 3.
         // Tier 1 needs only item 25.
         List<ItemData> stimulateNeed = RolePotentialData.GetStamulateNeed(roleData.RoleMark, 1);

@@ -58,7 +58,7 @@ public class FellowStarUpRedPoint : BaseRedPoint
         }
         else
         {
-            if (GameMgr.Instance.LocalPlayerInfo.Inventory.GetItemQuantity(3000) < roleData.StarUpStone)
+            if (GameMgr.Instance.LocalPlayerInfo.Inventory.GetItemQuantity((int)EItemID.RebirthStone) < roleData.StarUpStone)
             {
                 return;
             }
