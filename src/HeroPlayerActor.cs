@@ -1485,13 +1485,13 @@ public class HeroPlayerActor : PlayerActor
             return false;
         }
 
-		if (QualityUpMoneyID == 1 && GameMgr.Instance.LocalPlayerInfo.Gold < QualityUpMoneyCount)
+		if (QualityUpMoneyID == (int)EItemID.GOLD && GameMgr.Instance.LocalPlayerInfo.Gold < QualityUpMoneyCount)
 		{
             UITipsMgr.Instance.ShowBuyGoldDlg(true);
             return false;
 		}
 
-        if (QualityUpMoneyID == 2 && GameMgr.Instance.LocalPlayerInfo.Credit < QualityUpMoneyCount)
+        if (QualityUpMoneyID == (int)EItemID.DIAMOND && GameMgr.Instance.LocalPlayerInfo.Credit < QualityUpMoneyCount)
         {
             UITipsMgr.Instance.ShowPayDlg(1);
             return false;
@@ -1523,7 +1523,7 @@ public class HeroPlayerActor : PlayerActor
 		}
 
 		//道具 - 炁晶
-		int count1 = GameMgr.Instance.LocalPlayerInfo.Inventory.GetItemQuantity(3000);
+		int count1 = GameMgr.Instance.LocalPlayerInfo.Inventory.GetItemQuantity((int)EItemID.RebirthStone);
 
 		//游戏币 - 金币
 		int gold = GameMgr.Instance.LocalPlayerInfo.Gold;
