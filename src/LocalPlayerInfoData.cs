@@ -1230,41 +1230,41 @@ public class LocalPlayerInfoData
 
     public void SetBaseData(int id, int count) {
         switch(id) {
-            case 1:
+            case (int)EItemID.GOLD:
                 Gold = count;
                 break;
-            case 2:
+            case (int)EItemID.DIAMOND:
                 Credit = count;
                 break;
-            case 3:
+            case (int)EItemID.STAMINA:
                 CurrentStamina = count;
                 break;
-            case 4:
+            case (int)EItemID.ENEGY:
                 Energy = count;
                 break;
-            case 5:
+            case (int)EItemID.HONOR:
                 break;
-            case 6: //联盟币
+            case (int)EItemID.PRESTIGE: //联盟币
                 mAlliCoin = (SInt)count;
                 break;
-            case 7:
+            case (int)EItemID.LEAGUE_EXP:
                 break;
-            case 9:
+            case (int)EItemID.MEDAL_OF_HONOUR:
                 mArenaCoin = (SInt)count;
                 break;
-            case 11:
+            case (int)EItemID.TREASURE:
                 mTreasureCoin = (SInt)count;
                 break;
-            case 53:
+            case (int)EItemID.GemLowCoin:
                 mTreasureLowCoin = (SInt)count;
                 break;
-            case 54:
+            case (int)EItemID.GemHighCoin:
                 mTreasureHighCoin = (SInt)count;
                 break;
-            case 40: //VIP额外经验
+            case (int)EItemID.VIP_EXP: //VIP额外经验
                 mTotalVipExp = (SInt)count;
                 break;
-            case 29: //商船声望
+            case (int)EItemID.SHIPFAME: //商船声望
                 mShipFame = (SInt)count;
                 break;
         }
@@ -1280,13 +1280,13 @@ public class LocalPlayerInfoData
     /// <param name="count"></param>
     /// <returns></returns>
     public bool SimulateCostBaseMoney(int id, int count) {
-        if(id == 1) {
+        if(id == (int)EItemID.GOLD) {
             if(Gold >= count) {
                 Gold -= count;
                 return true;
             }
             return false;
-        } else if(id == 2) {
+        } else if(id == (int)EItemID.DIAMOND) {
             if(Credit >= count) {
                 Credit -= count;
                 return true;
@@ -1300,40 +1300,40 @@ public class LocalPlayerInfoData
     public int GetBaseMoney(int id) {
         int money = 0;
         switch(id) {
-            case 1:
+            case (int)EItemID.GOLD:
                 money = Gold;
                 break;
-            case 2:
+            case (int)EItemID.DIAMOND:
                 money = Credit;
                 break;
-            case 3:
+            case (int)EItemID.STAMINA:
                 money = CurrentStamina;
                 break;
-            case 4:
+            case (int)EItemID.ENEGY:
                 money = Energy;
                 break;
-            case 6:
+            case (int)EItemID.PRESTIGE:
                 money = (int)mAlliCoin;
                 break;
-            case 9:
+            case (int)EItemID.MEDAL_OF_HONOUR:
                 money = (int)mArenaCoin;
                 break;
-            case 11:
+            case (int)EItemID.TREASURE:
                 money = (int)mTreasureCoin;
                 break;
-            case 29:
+            case (int)EItemID.SHIPFAME:
                 money = (int)mShipFame;
                 break;
-            case 26:
+            case (int)EItemID.WAKE_DUST:
                 money = (int)mWakeDust;
                 break;
-            case 53:
+            case (int)EItemID.GemLowCoin:
                 money = (int)mTreasureLowCoin;
                 break;
-            case 54:
+            case (int)EItemID.GemHighCoin:
                 money = (int)mTreasureHighCoin;
                 break;
-            case 40:
+            case (int)EItemID.VIP_EXP:
                 money = (int)mTotalVipExp;
                 break;
         }
