@@ -238,7 +238,7 @@ internal class UIDrawCardPage : UIBasePage
         mLottery = GameMgr.Instance.LocalPlayerInfo.Lottery;
         mPlayerInfo = GameMgr.Instance.LocalPlayerInfo;
 
-        Log.d("招募令总数为" + mPlayerInfo.Inventory.GetItemQuantity(38));
+        Log.d("招募令总数为" + mPlayerInfo.Inventory.GetItemQuantity((int)EnumInfo.ItemID.TOTEM));
         //prepare for top menu
         mTopMenu = FindElementGo(mRoot, "TopMenu");
         InitMenu(mTopMenu);
@@ -372,7 +372,7 @@ internal class UIDrawCardPage : UIBasePage
             if (items != null && items.Length > 0)
             {
                 mPrices[0] = items[0].Count * gold10.Discount / 100;
-                FillText(mGoldPriceLblInOn, mInventory.GetItemQuantity(8) + "/" + mPrices[0]);
+                FillText(mGoldPriceLblInOn, mInventory.GetItemQuantity((int)EItemID.DRAWCARDSUPPLY) + "/" + mPrices[0]);
                 TimeInfo.LOTTERY_GOLD = TimeInfo.LOTTERY_GOLD = gold10.FreeTime;
             }
         }
@@ -384,7 +384,7 @@ internal class UIDrawCardPage : UIBasePage
             if (items != null && items.Length > 0)
             {
                 mPrices[1] = items[0].Count * gold50.Discount / 100;
-                FillText(mGoldPriceLblInOff2, mInventory.GetItemQuantity(8) + "/" + mPrices[1]);
+                FillText(mGoldPriceLblInOff2, mInventory.GetItemQuantity((int)EItemID.DRAWCARDSUPPLY) + "/" + mPrices[1]);
             }
         }
 
@@ -413,7 +413,7 @@ internal class UIDrawCardPage : UIBasePage
                 // The ten-draw shows the undiscounted count beside the discounted price.
                 FillText(price, items[0].Count);
                 price = FindElement<Text>(mRightOffPanel, "GrpDown/GrpReplaceCost/LblNum");
-                FillText(price, mPlayerInfo.Inventory.GetItemQuantity(38) + "/" + 10);
+                FillText(price, mPlayerInfo.Inventory.GetItemQuantity((int)EnumInfo.ItemID.TOTEM) + "/" + 10);
                 GrpDownCost = FindElementGo(mRightOffPanel, "GrpDown/GrpCost");
                 GrpDownReplaceCost = FindElementGo(mRightOffPanel, "GrpDown/GrpReplaceCost");
                 ActiveGo(GrpDownReplaceCost);
@@ -594,11 +594,11 @@ internal class UIDrawCardPage : UIBasePage
                 mFreeDiamondLastTime.AdjustLastTime();
                 if (mCurrentLotteryType == 3)
                 {
-                    FillText(FindElement<Text>(mOutcomePanel, "ImgBGPrice/LblPrice"), mPlayerInfo.Inventory.GetItemQuantity(38) + "/" + 1 + "");
+                    FillText(FindElement<Text>(mOutcomePanel, "ImgBGPrice/LblPrice"), mPlayerInfo.Inventory.GetItemQuantity((int)EnumInfo.ItemID.TOTEM) + "/" + 1 + "");
                 }
                 else
                 {
-                    FillText(FindElement<Text>(mOutcomePanel, "ImgBGPrice/LblPrice"), mPlayerInfo.Inventory.GetItemQuantity(38) + "/" + 10 + "");
+                    FillText(FindElement<Text>(mOutcomePanel, "ImgBGPrice/LblPrice"), mPlayerInfo.Inventory.GetItemQuantity((int)EnumInfo.ItemID.TOTEM) + "/" + 10 + "");
                 }
 
             }
@@ -1202,13 +1202,13 @@ internal class UIDrawCardPage : UIBasePage
                 if (mGoldIsOff)
                 {
                     FillText(mGoldTimeLblInOff, strGoldTimes);
-                    FillText(mGoldPriceLblInOff, mInventory.GetItemQuantity(8) + "/" + mPrices[0]);
+                    FillText(mGoldPriceLblInOff, mInventory.GetItemQuantity((int)EItemID.DRAWCARDSUPPLY) + "/" + mPrices[0]);
                     ActiveGo(mGoldCurrencyInOff);
                 }
                 else
                 {
                     FillText(mGoldTimeLblInOn, strGoldTimes);
-                    FillText(mGoldPriceLblInOn, mInventory.GetItemQuantity(8) + "/" + mPrices[0]);
+                    FillText(mGoldPriceLblInOn, mInventory.GetItemQuantity((int)EItemID.DRAWCARDSUPPLY) + "/" + mPrices[0]);
                     ActiveGo(mGoldNoFreeInOn);
                     DisActiveGo(mGoldFreeInOn);
                 }
@@ -1222,18 +1222,18 @@ internal class UIDrawCardPage : UIBasePage
             if (mGoldIsOff)
             {
                 FillText(mGoldTimeLblInOff, strGoldTimes);
-                FillText(mGoldPriceLblInOff, mInventory.GetItemQuantity(8) + "/" + mPrices[0]);
+                FillText(mGoldPriceLblInOff, mInventory.GetItemQuantity((int)EItemID.DRAWCARDSUPPLY) + "/" + mPrices[0]);
                 ActiveGo(mGoldCurrencyInOff);
             }
             else
             {
                 FillText(mGoldTimeLblInOn, strGoldTimes);
-                FillText(mGoldPriceLblInOn, mInventory.GetItemQuantity(8) + "/" + mPrices[0]);
+                FillText(mGoldPriceLblInOn, mInventory.GetItemQuantity((int)EItemID.DRAWCARDSUPPLY) + "/" + mPrices[0]);
                 ActiveGo(mGoldNoFreeInOn);
                 DisActiveGo(mGoldFreeInOn);
             }
         }
-        FillText(mGoldPriceLblInOff2, mInventory.GetItemQuantity(8) + "/" + mPrices[1]);
+        FillText(mGoldPriceLblInOff2, mInventory.GetItemQuantity((int)EItemID.DRAWCARDSUPPLY) + "/" + mPrices[1]);
         if (mGoldIsOff)
         {
             GameObject goldOff1RedPoint = FindElementGo(mLeftOffPanel, "GrpUp/GrpCost");
@@ -1255,7 +1255,7 @@ internal class UIDrawCardPage : UIBasePage
             {
 
                 Text price = FindElement<Text>(mRightOffPanel, "GrpDown/GrpReplaceCost/LblNum");
-                FillText(price, mPlayerInfo.Inventory.GetItemQuantity(38) + "/" + 10);
+                FillText(price, mPlayerInfo.Inventory.GetItemQuantity((int)EnumInfo.ItemID.TOTEM) + "/" + 10);
                 FillText(mDiamondTimeLblInOff, strDiamondTimes);
                 DisActiveGo(mDiamondTimeLblInOff.transform.parent.gameObject);
                 FillText(mDiamondPriceLblInOff, KeywordsMgr.T("STR_FREE"));
@@ -1286,10 +1286,10 @@ internal class UIDrawCardPage : UIBasePage
             if (mDiamondIsOff)
             {
                 Text price = FindElement<Text>(mRightOffPanel, "GrpDown/GrpReplaceCost/LblNum");
-                FillText(price, mPlayerInfo.Inventory.GetItemQuantity(38) + "/" + 10);
+                FillText(price, mPlayerInfo.Inventory.GetItemQuantity((int)EnumInfo.ItemID.TOTEM) + "/" + 10);
                 FillText(mDiamondTimeLblInOff, strDiamondTimes);
                 ActiveGo(mDiamondTimeLblInOff.transform.parent.gameObject);
-                FillText(mDiamondPriceLblInOff, mPlayerInfo.Inventory.GetItemQuantity(38) + "/" + 1);
+                FillText(mDiamondPriceLblInOff, mPlayerInfo.Inventory.GetItemQuantity((int)EnumInfo.ItemID.TOTEM) + "/" + 1);
                 ActiveGo(mReplaceCurrencyInOff);
                 DisActiveGo(mDiamondCurrencyInOff);
                 ActiveGo(GrpDownReplaceCost);
@@ -1300,7 +1300,7 @@ internal class UIDrawCardPage : UIBasePage
                 FillText(mDiamondTimeLblInOn, strDiamondTimes);
                 FillText(mDiamondPriceLblInOn, mPrices[2]);
                 FillText(mReplaceCoinPriceLblInOn, 1);
-                FillText(mDiamondNoFreeReplaceCostText, mPlayerInfo.Inventory.GetItemQuantity(38) + "/" + 1);
+                FillText(mDiamondNoFreeReplaceCostText, mPlayerInfo.Inventory.GetItemQuantity((int)EnumInfo.ItemID.TOTEM) + "/" + 1);
                 ActiveGo(mDiamondNoFreeReplaceCost);
                 DisActiveGo(mDiamondNoFreeCost);
                 ActiveGo(mDiamondNoFreeInOn);
@@ -1398,7 +1398,7 @@ internal class UIDrawCardPage : UIBasePage
             // A gold single draw goes ahead when either enough gold is held or a free draw is
             // ready. The free draw is used first, and the price label then shows the unchanged
             // balance.
-            if (mPlayerInfo.Inventory.GetItemQuantity(8) >= mPrices[0] ||
+            if (mPlayerInfo.Inventory.GetItemQuantity((int)EItemID.DRAWCARDSUPPLY) >= mPrices[0] ||
                 (mbIsGoldFree && mLottery.FreeGoldCount > 0))
             {
                 if (mbIsGoldFree && mLottery.FreeGoldCount > 0)
@@ -1406,13 +1406,13 @@ internal class UIDrawCardPage : UIBasePage
                     mbIsGoldFree = false;
                     --mLottery.FreeGoldCount;
                     Text price = FindElement<Text>(mOutcomePanel, "ImgBGPrice/LblPrice");
-                    FillText(price, mInventory.GetItemQuantity(8) + "/" + mPrices[0]);
+                    FillText(price, mInventory.GetItemQuantity((int)EItemID.DRAWCARDSUPPLY) + "/" + mPrices[0]);
                 }
                 else
                 {
                     Text price = FindElement<Text>(mOutcomePanel, "ImgBGPrice/LblPrice");
                     // Shows the expected balance after paying, before the server confirms.
-                    FillText(price, (mInventory.GetItemQuantity(8) - mPrices[0]) + "/" + mPrices[0]);
+                    FillText(price, (mInventory.GetItemQuantity((int)EItemID.DRAWCARDSUPPLY) - mPrices[0]) + "/" + mPrices[0]);
                 }
 
                 Lottery(1, 1);
@@ -1456,13 +1456,13 @@ internal class UIDrawCardPage : UIBasePage
         var lotteryGroupData = DataTableMgr.Instance.GetLotteryGroupTable(2);
         if (lotteryGroupData != null)
         {
-            if (mPlayerInfo.Inventory.GetItemQuantity(8) >= mPrices[1])
+            if (mPlayerInfo.Inventory.GetItemQuantity((int)EItemID.DRAWCARDSUPPLY) >= mPrices[1])
             {
 
                 Lottery(2, 10);
 
                 Text price = FindElement<Text>(mOutcomePanel, "ImgBGPrice/LblPrice");
-                FillText(price, (mInventory.GetItemQuantity(8) - mPrices[1]) + "/" + mPrices[1]);
+                FillText(price, (mInventory.GetItemQuantity((int)EItemID.DRAWCARDSUPPLY) - mPrices[1]) + "/" + mPrices[1]);
 
                 Image currency = FindElement<Image>(mOutcomePanel, "ImgBGPrice/ImgCurrency");
                 FillImage(currency, "res/atlas_common", "icon_refreshbar");

@@ -1,7 +1,7 @@
 namespace EnumInfo
 {
     // The totem, the diamond draw's own ticket: item 38, which the draw page counts for its price labels
-    // (UIDrawCardPage reads GetItemQuantity(38) beside GetItemQuantity((int)ItemID.TOTEM)).
+    // (UIDrawCardPage reads it as GetItemQuantity((int)ItemID.TOTEM)).
     public enum ItemID
     {
         TOTEM = 38
