@@ -1119,8 +1119,8 @@ class UIMysteryPubPage : UIBasePage
     {
         // The label shows tickets held against tickets needed, for example "3/1" for one draw and
         // "3/10" for ten.
-        FillText(mNoFreeOneReplaceGoText, mPlayerInfo.Inventory.GetItemQuantity(39) + "/" + 1);
-        FillText(mTenReplaceGoText, mPlayerInfo.Inventory.GetItemQuantity(39) + "/" + 10);
+        FillText(mNoFreeOneReplaceGoText, mPlayerInfo.Inventory.GetItemQuantity((int)EItemID.MYSTERYPUBREPLACECOIN) + "/" + 1);
+        FillText(mTenReplaceGoText, mPlayerInfo.Inventory.GetItemQuantity((int)EItemID.MYSTERYPUBREPLACECOIN) + "/" + 10);
 
         // A free draw hides both paid single-draw options. Otherwise tickets replace the currency
         // cost when at least one is held.
@@ -1133,7 +1133,7 @@ class UIMysteryPubPage : UIBasePage
         else
         {
             DisActiveGo(mFreeGo);
-            if (mPlayerInfo.Inventory.GetItemQuantity(39) >= 1)
+            if (mPlayerInfo.Inventory.GetItemQuantity((int)EItemID.MYSTERYPUBREPLACECOIN) >= 1)
             {
                 ActiveGo(mNoFreeOneReplaceGo);
                 DisActiveGo(mNoFreeOneGo);
@@ -1162,7 +1162,7 @@ class UIMysteryPubPage : UIBasePage
         // first currency if affordable, else the second.
         if (mPrices[2] != null && this.mPlayerInfo.GetItemCount(mPrices[2].ID) >= mPrices[2].Count)
         {
-            if (mPlayerInfo.Inventory.GetItemQuantity(39) >= 10)
+            if (mPlayerInfo.Inventory.GetItemQuantity((int)EItemID.MYSTERYPUBREPLACECOIN) >= 10)
             {
                 ActiveGo(mTenReplaceGo);
                 DisActiveGo(mTenGo1);
@@ -1175,7 +1175,7 @@ class UIMysteryPubPage : UIBasePage
                 DisActiveGo(mTenGo2);
             }
         }
-        else if (mPlayerInfo.Inventory.GetItemQuantity(39) >= 10)
+        else if (mPlayerInfo.Inventory.GetItemQuantity((int)EItemID.MYSTERYPUBREPLACECOIN) >= 10)
         {
             ActiveGo(mTenReplaceGo);
             DisActiveGo(mTenGo1);
@@ -1296,10 +1296,10 @@ class UIMysteryPubPage : UIBasePage
                 PlayEffect(false);
             }
         }
-        else if (mPrices[0] != null && this.mPlayerInfo.GetItemCount(mPrices[0].ID) >= mPrices[0].Count || mPlayerInfo.Inventory.GetItemQuantity(39) >= 1)
+        else if (mPrices[0] != null && this.mPlayerInfo.GetItemCount(mPrices[0].ID) >= mPrices[0].Count || mPlayerInfo.Inventory.GetItemQuantity((int)EItemID.MYSTERYPUBREPLACECOIN) >= 1)
         {
             // Tickets take priority over currency: flag 1 asks the server to spend a ticket.
-            if (mPlayerInfo.Inventory.GetItemQuantity(39) >= 1)//免费
+            if (mPlayerInfo.Inventory.GetItemQuantity((int)EItemID.MYSTERYPUBREPLACECOIN) >= 1)//免费
             {
                 LotteryByCredit(0, 1, 1);
                 if (isPlayEffect)
@@ -1316,9 +1316,9 @@ class UIMysteryPubPage : UIBasePage
                 }
             }
         }
-        else if (mPrices[1] != null && mPrices[1] != null && this.mPlayerInfo.GetItemCount(mPrices[1].ID) >= mPrices[1].Count || mPlayerInfo.Inventory.GetItemQuantity(39) >= 1)
+        else if (mPrices[1] != null && mPrices[1] != null && this.mPlayerInfo.GetItemCount(mPrices[1].ID) >= mPrices[1].Count || mPlayerInfo.Inventory.GetItemQuantity((int)EItemID.MYSTERYPUBREPLACECOIN) >= 1)
         {
-            if (mPlayerInfo.Inventory.GetItemQuantity(39) >= 1)//免费
+            if (mPlayerInfo.Inventory.GetItemQuantity((int)EItemID.MYSTERYPUBREPLACECOIN) >= 1)//免费
             {
                 LotteryByCredit(1, 1, 1);
                 if (isPlayEffect)
@@ -1359,9 +1359,9 @@ class UIMysteryPubPage : UIBasePage
 
         // For ten draws, ten tickets take priority over currency. The same precedence rule
         // applies: ten tickets qualify without the first-currency price.
-        if (mPrices[2] != null && this.mPlayerInfo.GetItemCount(mPrices[2].ID) >= mPrices[2].Count || mPlayerInfo.Inventory.GetItemQuantity(39) >= 10)
+        if (mPrices[2] != null && this.mPlayerInfo.GetItemCount(mPrices[2].ID) >= mPrices[2].Count || mPlayerInfo.Inventory.GetItemQuantity((int)EItemID.MYSTERYPUBREPLACECOIN) >= 10)
         {
-            if (mPlayerInfo.Inventory.GetItemQuantity(39) >= 10)
+            if (mPlayerInfo.Inventory.GetItemQuantity((int)EItemID.MYSTERYPUBREPLACECOIN) >= 10)
             {
                 LotteryByCredit(2, 10, 1);
                 if (isPlayEffect)
@@ -1378,9 +1378,9 @@ class UIMysteryPubPage : UIBasePage
                 }
             }
         }
-        else if (mPrices[3] != null && mPrices[3] != null && this.mPlayerInfo.GetItemCount(mPrices[3].ID) >= mPrices[3].Count || mPlayerInfo.Inventory.GetItemQuantity(39) >= 10)
+        else if (mPrices[3] != null && mPrices[3] != null && this.mPlayerInfo.GetItemCount(mPrices[3].ID) >= mPrices[3].Count || mPlayerInfo.Inventory.GetItemQuantity((int)EItemID.MYSTERYPUBREPLACECOIN) >= 10)
         {
-            if (mPlayerInfo.Inventory.GetItemQuantity(39) >= 10)
+            if (mPlayerInfo.Inventory.GetItemQuantity((int)EItemID.MYSTERYPUBREPLACECOIN) >= 10)
             {
                 LotteryByCredit(3, 10, 1);
                 if (isPlayEffect)
@@ -1494,10 +1494,10 @@ class UIMysteryPubPage : UIBasePage
         {
             // With tickets (item 39), the Buy Again price shows tickets only if enough remain for
             // another draw of the same size after this one.
-            if (ticketFlag == 1 && mPlayerInfo.Inventory.GetItemQuantity(39) >= lotteryCnt * 2)
+            if (ticketFlag == 1 && mPlayerInfo.Inventory.GetItemQuantity((int)EItemID.MYSTERYPUBREPLACECOIN) >= lotteryCnt * 2)
             {
                 FillText(mAgainLbl, lotteryCnt);
-                UIUtility.FillSpesialIcon(39, mAgainImg);
+                UIUtility.FillSpesialIcon((int)EItemID.MYSTERYPUBREPLACECOIN, mAgainImg);
             }
         }
 
@@ -1506,11 +1506,11 @@ class UIMysteryPubPage : UIBasePage
         if (ticketFlag == 0 && mbFromDiamondFreeFlag)
         {
             //买了10抽或1抽奖励可以免费抽
-            if (mPlayerInfo.Inventory.GetItemQuantity(39) >= lotteryCnt)
+            if (mPlayerInfo.Inventory.GetItemQuantity((int)EItemID.MYSTERYPUBREPLACECOIN) >= lotteryCnt)
             {
                 mbFromDiamondFreeFlag = false;
                 FillText(mAgainLbl, lotteryCnt);
-                UIUtility.FillSpesialIcon(39, mAgainImg);
+                UIUtility.FillSpesialIcon((int)EItemID.MYSTERYPUBREPLACECOIN, mAgainImg);
             }
         }
 
