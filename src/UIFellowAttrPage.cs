@@ -1084,7 +1084,7 @@ public class UIFellowAttrPage : UIBasePage
             }
             else
             {
-                if (GameMgr.Instance.LocalPlayerInfo.Inventory.GetItemQuantity(3000) >= mCurActor.StarUpStone)
+                if (GameMgr.Instance.LocalPlayerInfo.Inventory.GetItemQuantity((int)EItemID.RebirthStone) >= mCurActor.StarUpStone)
                 {
                     FillText(txt, string.Format("<color={0}>{1}</color>", "#ffffff", mCurActor.StarUpStone));
                     if (txt != null)
@@ -1958,7 +1958,7 @@ public class UIFellowAttrPage : UIBasePage
         }
 
         Image mImgStone = FindElement<Image>(mPotentialPart, "GrpStimulate/GrpStone/ImgStone");
-        UIUtility.FillSpesialIcon(25, mImgStone);
+        UIUtility.FillSpesialIcon((int)EItemID.SEA_HEART, mImgStone);
         if (mImgStone != null)
         {
             Button btn = mImgStone.GetComponent<Button>();
@@ -1968,7 +1968,7 @@ public class UIFellowAttrPage : UIBasePage
         }
 
         txt = FindElement<Text>(mPotentialPart, "GrpStimulate/GrpStone/LblAmount");
-        FillText(txt, mInventory.GetItemQuantity(25).ToString());
+        FillText(txt, mInventory.GetItemQuantity((int)EItemID.SEA_HEART).ToString());
 
         SetStimulateLevel(StamulateLevel - 1);
         Button button = FindElement<Button>(mPotentialPart, "GrpStimulate/GrpStone/BtnWay");
@@ -2955,7 +2955,7 @@ public class UIFellowAttrPage : UIBasePage
         if (!GetLevelUpExpItem(out items, out addExp))
         {
             JSONObject jso = new JSONObject();
-            jso.AddField("ID", 200);
+            jso.AddField("ID", (int)EItemID.ExpPotionIdMin);
             jso.AddField("overlap", true);
             UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, jso);
         }
@@ -3626,7 +3626,7 @@ public class UIFellowAttrPage : UIBasePage
 
     private void OnShowWay()
     {
-        UITipsMgr.Instance.ShowFindPathDlg(25, 0, true);
+        UITipsMgr.Instance.ShowFindPathDlg((int)EItemID.SEA_HEART, 0, true);
     }
 
     private void OnClickCloseStarUpPage()
