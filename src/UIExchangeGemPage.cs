@@ -146,7 +146,7 @@ public class UIExchangeGemPage : UIBasePage
         //物品图标
         //item icon
         UnityEngine.UI.Image goodsIcon = FindElement<UnityEngine.UI.Image>(this.ExchangeContent, "GrpCurrency/ImgCurrency");
-        UIUtility.FillCurrency(26, goodsIcon);
+        UIUtility.FillCurrency((int)EItemID.WAKE_DUST, goodsIcon);
         if (goodsIcon != null)
             goodsIcon.raycastTarget = true;
 
@@ -163,7 +163,7 @@ public class UIExchangeGemPage : UIBasePage
         }
         AddButtonEventListener(btnRollerBuyIcon, (tempbtn) =>
         {
-            OnCilckShowItemInfo(tempbtn, 26);
+            OnCilckShowItemInfo(tempbtn, (int)EItemID.WAKE_DUST);
         });
 
         UnityEngine.UI.Text HeadID = FindElement<UnityEngine.UI.Text>(this.ExchangeContent, "GrpCurrency/LblCurrencyNum");
@@ -390,11 +390,11 @@ public class UIExchangeGemPage : UIBasePage
 
         // The price text is written only for cost 26. For other currencies the amount label keeps
         // its previous text.
-        if (costId == 26)
+        if (costId == (int)EItemID.WAKE_DUST)
         {
             FillText(showPrice, sellPrice);
 
-            UIUtility.FillCurrency(26, coin);
+            UIUtility.FillCurrency((int)EItemID.WAKE_DUST, coin);
         }
 
         // If no sprite was assigned for the cost currency, the common gold icon is used as a
