@@ -314,11 +314,11 @@ public class UISeaBattleActivity : UIBasePage
     {
         // A legendary reroll costs item 44 from the inventory. If the player has too few, a dialog
         // showing where to get the item opens.
-        int count = GameMgr.Instance.LocalPlayerInfo.Inventory.GetItemQuantity(44);
+        int count = GameMgr.Instance.LocalPlayerInfo.Inventory.GetItemQuantity((int)EItemID.ShipActivityLegendaryScroll);
         int price = SeaBattleManager.Instance.GetRefreshPrice(3);
         if (count < price)
         {
-            UITipsMgr.Instance.ShowFindPathDlg(44, price, true);
+            UITipsMgr.Instance.ShowFindPathDlg((int)EItemID.ShipActivityLegendaryScroll, price, true);
             return;
         }
 
