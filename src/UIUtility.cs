@@ -334,70 +334,70 @@ public static class UIUtility
 
         switch (item)
         {
-            case 38: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_zhaomuling2"); break;
-            case 39: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_zhaomuling"); break;
-            case 41: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_ship"); break;
-            case 42: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_ship02"); break;
-            case 43: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_ship03"); break;
-            case 45: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_refreshshop"); break;
-            case 51: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_adventure"); break;
-            case 53: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_treasure_exchange"); break;
-            case 54: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_treasure_exchange2"); break;
-            case 55: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_herocoin"); break;
-            case 56: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_GuildFight"); break;
-            case 57: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_crossserver01"); break;
-            case 58: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_crossserver02"); break;
-            case 59: imgIcon.sprite = LoadSprite("res/atlas_common", "voyage_icon_pt"); break;
-            case 60: imgIcon.sprite = LoadSprite("res/atlas_common", "voyage_icon_gj"); break;
+            case (int)EItemID.DRAWCARDREPLACECOIN: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_zhaomuling2"); break;
+            case (int)EItemID.MYSTERYPUBREPLACECOIN: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_zhaomuling"); break;
+            case (int)EItemID.ShipMaterial: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_ship"); break;
+            case (int)EItemID.ShipMaterial1: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_ship02"); break;
+            case (int)EItemID.ShipMaterial2: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_ship03"); break;
+            case (int)EItemID.ShopRefreshItem: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_refreshshop"); break;
+            case (int)EItemID.AdventureMap: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_adventure"); break;
+            case (int)EItemID.GemLowCoin: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_treasure_exchange"); break;
+            case (int)EItemID.GemHighCoin: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_treasure_exchange2"); break;
+            case (int)EItemID.HeroCoin: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_herocoin"); break;
+            case (int)EItemID.GuildFight: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_GuildFight"); break;
+            case (int)EItemID.CrossServiceArenaLowCoin: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_crossserver01"); break;
+            case (int)EItemID.CrossServiceArenaHighCoin: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_crossserver02"); break;
+            case (int)EItemID.ExpeditionLowCoin: imgIcon.sprite = LoadSprite("res/atlas_common", "voyage_icon_pt"); break;
+            case (int)EItemID.ExpeditionHighCoin: imgIcon.sprite = LoadSprite("res/atlas_common", "voyage_icon_gj"); break;
             // Unlisted ids clear the sprite so the check below falls back to the item table icon.
             default: imgIcon.sprite = null; break;
 
             // 货币类型
-            case 2: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_diamond"); break;
-            case 1: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_gold"); break;
-            case 3: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_psycial"); break;
-            case 7: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_exp"); break;
-            case 9: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_pvp"); break;
-            case 4: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_energy"); break;
-            case 6: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_guild"); break;
-            case 801: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_strength"); break;
-            case 802: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_Stone0"); break;
-            case 803: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_Stone1"); break;
-            case 804: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_Stone2"); break;
-            case 25: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_potential_point"); break;
-            case 27: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_aoyi_page"); break;
-            case 28: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_aoyi_book"); break;
+            case (int)EItemID.DIAMOND: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_diamond"); break;
+            case (int)EItemID.GOLD: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_gold"); break;
+            case (int)EItemID.STAMINA: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_psycial"); break;
+            case (int)EItemID.LEAGUE_EXP: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_exp"); break;
+            case (int)EItemID.MEDAL_OF_HONOUR: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_pvp"); break;
+            case (int)EItemID.ENEGY: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_energy"); break;
+            case (int)EItemID.PRESTIGE: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_guild"); break;
+            case (int)EItemID.EquipStrengthPointId: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_strength"); break;
+            case (int)EItemID.EquipRefinePotionIdMin: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_Stone0"); break;
+            case (int)EItemID.EquipRefinePotionIdMid: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_Stone1"); break;
+            case (int)EItemID.EquipRefinePotionIdMax: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_Stone2"); break;
+            case (int)EItemID.SEA_HEART: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_potential_point"); break;
+            case (int)EItemID.SkillPotionIdMin: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_aoyi_page"); break;
+            case (int)EItemID.SkillPotionIdMax: imgIcon.sprite = LoadSprite("res/atlas_common", "icon_aoyi_book"); break;
 
-			case 530005:
-			case 530006:
-			case 530007:
+			case (int)EItemID.EquipmentBox1:
+			case (int)EItemID.EquipmentBox2:
+			case (int)EItemID.EquipmentBox3:
 				imgIcon.sprite = LoadSprite("res/atlas_common", "icon-4314_a");break;
-			case 80001:
+			case (int)EItemID.CrystalBox1:
 				imgIcon.sprite = LoadSprite("res/atlas_common", "icon-80001_a");break;
-			case 80002:
+			case (int)EItemID.CrystalBox2:
 				imgIcon.sprite = LoadSprite("res/atlas_common", "icon-80002_a");break;
-			case 80003:
+			case (int)EItemID.CrystalBox3:
 				imgIcon.sprite = LoadSprite("res/atlas_common", "icon-80003_a");break;
-			case 334:
+			case (int)EItemID.CrystalReel1:
 				imgIcon.sprite = LoadSprite("res/atlas_common", "icon-334-a");break;
-			case 335:
+			case (int)EItemID.CrystalReel2:
 				imgIcon.sprite = LoadSprite("res/atlas_common", "icon-335-a");break;
-			case 336:
+			case (int)EItemID.CrystalReel3:
 				imgIcon.sprite = LoadSprite("res/atlas_common", "icon-336-a");break;
 			case 80:
 				imgIcon.sprite = LoadSprite("res/atlas_common", "icon-0080-a");break;
-			case 120:
+			case (int)EItemID.GemUpPotion:
 				imgIcon.sprite = LoadSprite("res/atlas_common", "icon_treasure_bless");break;
-			case 202:
+			case (int)EItemID.ExpPotionIdMiddle:
 				imgIcon.sprite = LoadSprite("res/atlas_common", "icon-0202_a");break;
-			case 520004:
+			case (int)EItemID.BaoXiang:
 				imgIcon.sprite = LoadSprite("res/atlas_common", "icon-520004_a");break;
-			case 10012:
+			case (int)EItemID.FellowBox:
 				imgIcon.sprite = LoadSprite("res/atlas_common", "icon-4313_a");break;
-			case 540002:
-			case 540021:
+			case (int)EItemID.YuanhangRankBox:
+			case (int)EItemID.CrossRankBox:
 				imgIcon.sprite = LoadSprite("res/atlas_common", "icon-4315a");break;
-			case 301:
+			case (int)EItemID.BreakthroughMaterial:
 				imgIcon.sprite = LoadSprite("res/atlas_common", "icon-301a");break;
         }
 
@@ -2153,8 +2153,7 @@ public static class UIUtility
             case (int)EItemID.STAMINA:
                 player.CurrentStamina = count;
                 break;
-            // Id 4 is matched by its raw value here.
-            case 4:
+            case (int)EItemID.ENEGY:
                 player.Energy = count;
                 break;
             //竞技场
