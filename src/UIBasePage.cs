@@ -2159,16 +2159,16 @@ public class UIBasePage : MonoBehaviour
                 UITipsMgr.Instance.ShowBuyEnergyDlg();
                 break;
             case EItemID.PRESTIGE:
-                UITipsMgr.Instance.ShowFindPathDlg(6);
+                UITipsMgr.Instance.ShowFindPathDlg((int)EItemID.PRESTIGE);
                 break;
             case EItemID.GuildFight:
-                UITipsMgr.Instance.ShowFindPathDlg(56);
+                UITipsMgr.Instance.ShowFindPathDlg((int)EItemID.GuildFight);
                 break;
             case EItemID.Dice:
                 UITipsMgr.Instance.ShowBuyDiceDlg();
                 break;
             case EItemID.HeroCoin:
-                UITipsMgr.Instance.ShowFindPathDlg(55);
+                UITipsMgr.Instance.ShowFindPathDlg((int)EItemID.HeroCoin);
                 break;
             case EItemID.GemLowCoin:
                 // 深渊秘宝的低级奖杯不购买
