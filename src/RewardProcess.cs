@@ -211,7 +211,7 @@ public sealed class RewardProcess
             if (index >= 0)
             {
                 var item = ls[index];
-                if (item.item_id == 7)
+                if (item.item_id == (int)EItemID.LEAGUE_EXP)
                 {
                     ls.RemoveAt(index);
                 }
@@ -440,7 +440,7 @@ public sealed class RewardProcess
 
     private static bool CanShowReward(int itemId)
     {
-        if (itemId == 50)
+        if (itemId == (int)EItemID.TaskScore)
         {
             return false;
         }
@@ -453,7 +453,7 @@ public sealed class RewardProcess
     /// </summary>
     public static void ProcessItemInfo(ProtoItemInfo itemInfo)
     {
-        if(itemInfo.item_id == 50)
+        if(itemInfo.item_id == (int)EItemID.TaskScore)
         {
             // Item 50 only ever raises TaskScore, never lowers it.
             if (TaskMgr.Instance.TaskScore < itemInfo.item_num)
