@@ -215,12 +215,12 @@ public class RolePotentialData
                 // 货币类型
                 if (GameMgr.Instance.LocalPlayerInfo.GetBaseMoney(item.ID) < item.Count * times)
                 {
-                    if (item.ID == 1)
+                    if (item.ID == (int)EItemID.GOLD)
                     {
                         // tell player gold is not enough
                         UITipsMgr.Instance.ShowBuyGoldDlg(true);
                     }
-                    else if (item.ID == 2)
+                    else if (item.ID == (int)EItemID.DIAMOND)
                     {
                         UITipsMgr.Instance.ShowPayDlg(1, -1, 1);
                     }
@@ -233,9 +233,9 @@ public class RolePotentialData
             {
                 if (playerData.GetItemQuantity(item.ID) < item.Count * times)
                 {
-                    if (item.ID == 25)
+                    if (item.ID == (int)EItemID.SEA_HEART)
                     {
-                        UITipsMgr.Instance.ShowFindPathDlg(25, item.Count * times, true);
+                        UITipsMgr.Instance.ShowFindPathDlg((int)EItemID.SEA_HEART, item.Count * times, true);
                     }
                     else
                     {
