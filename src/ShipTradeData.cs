@@ -1899,11 +1899,11 @@ public class ShipTradeData
 				{
 					ownedCount = localPlayerInfo.Inventory.GetItem(itemID).Count;
 				}
-				else if (itemID == 1)
+				else if (itemID == (int)EItemID.GOLD)
 				{
 					ownedCount = localPlayerInfo.Gold;
 				}
-				else if (itemID == 2)
+				else if (itemID == (int)EItemID.DIAMOND)
 				{
 					ownedCount = localPlayerInfo.Credit;
 				}
@@ -2202,7 +2202,7 @@ public class ShipTradeData
 		if (this.mLuckyEvent != null)
 		{
 			VirtualItem luckyItem = this.mLuckyEvent.GetItem;
-			if (luckyItem.ID == 35)
+			if (luckyItem.ID == (int)EItemID.SHIP_TRADE_GOLD)
 			{
 				this.mTempCoinCount += luckyItem.Count;
 			}
