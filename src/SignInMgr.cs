@@ -553,25 +553,25 @@ public class SignInMgr
             {
                 switch (mItemId)
                 {
-                    case 2:
+                    case (int)EItemID.DIAMOND:
                         ia.Count = vi.Count - localPlayerInfo.Credit;
                         break;
-                    case 1:
+                    case (int)EItemID.GOLD:
                         ia.Count = vi.Count - localPlayerInfo.Gold;
                         break;
-                    case 3:
+                    case (int)EItemID.STAMINA:
                         ia.Count = vi.Count - localPlayerInfo.CurrentStamina;
                         break;
-                    case 7:
+                    case (int)EItemID.LEAGUE_EXP:
                         ia.Count = vi.Count - localPlayerInfo.CurrentExp;
                         break;
-                    case 29:
+                    case (int)EItemID.SHIPFAME:
                         ia.Count = vi.Count - localPlayerInfo.ShipFame;
                         break;
-                    case 6:
+                    case (int)EItemID.PRESTIGE:
                         ia.Count = vi.Count - localPlayerInfo.AlliCoin;
                         break;
-                    case 9:
+                    case (int)EItemID.MEDAL_OF_HONOUR:
                         ia.Count = vi.Count - localPlayerInfo.ArenaCoin;
                         break;
                     default:
