@@ -121,7 +121,7 @@ public class SkillInfo
                 {
                     // With tips on, ID 1 opens the buy-gold dialog; with tips on for any other
                     // currency the else branch runs and only the text is set.
-                    if (showTips && VI.ID == 1)
+                    if (showTips && VI.ID == (int)EItemID.GOLD)
                     {
                         MeterialNotEnoughDes = "";
                         UITipsMgr.Instance.ShowBuyGoldDlg(true);

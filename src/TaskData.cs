@@ -293,7 +293,7 @@ public class TaskItem
                 int itemID = data.ID;
                 int itemCount = data.Count;
                 // Rewards with item ID 50 are left out of the reward list.
-                if (itemID != 50)
+                if (itemID != (int)EItemID.TaskScore)
                 {
                     mReward.Add(VirtualItem.Creator(itemID, itemType, itemCount));
                 }

@@ -665,11 +665,11 @@ public class ThirdWeekActivityData
         // is checked against inventory. The reward count is assumed to be the new total, so
         // subtracting the current holding gives the gain.
         int id = item.ID;
-        if (id == 1)
+        if (id == (int)EItemID.GOLD)
             item.Count -= GameMgr.Instance.LocalPlayerInfo.Gold;
-        else if (id == 2)
+        else if (id == (int)EItemID.DIAMOND)
             item.Count -= GameMgr.Instance.LocalPlayerInfo.Credit;
-        else if (id == 3)
+        else if (id == (int)EItemID.STAMINA)
             item.Count -= GameMgr.Instance.LocalPlayerInfo.CurrentStamina;
         else
             item.Count -= GameMgr.Instance.LocalPlayerInfo.Inventory.GetItemQuantity(id);
