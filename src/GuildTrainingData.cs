@@ -104,7 +104,7 @@ public class GuildTrainingData
 
 		for (int i = 0; i < fellowTrainFieldSchedul.TrainingCost.Length; i++)
 		{
-			if (fellowTrainFieldSchedul.TrainingCost[i].ID == 6)
+			if (fellowTrainFieldSchedul.TrainingCost[i].ID == (int)EItemID.PRESTIGE)
 			{
 				CoinCount += fellowTrainFieldSchedul.TrainingCost[i].Count;
 			}

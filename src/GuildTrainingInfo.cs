@@ -107,7 +107,7 @@ public class GuildTrainingInfo
         get
         {
             if (mRefreshCost == null)
-                mRefreshCost = VirtualItem.Creator(2);
+                mRefreshCost = VirtualItem.Creator((int)EItemID.DIAMOND);
             return mRefreshCost;
         }
 
