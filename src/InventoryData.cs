@@ -1154,7 +1154,7 @@ public class InventoryData
             }
             else if ((int)items[0].n == 10)
             {
-                VirtualItem vItem = VirtualItem.Creator(3);
+                VirtualItem vItem = VirtualItem.Creator((int)EItemID.STAMINA);
                 if (vItem != null)
                 {
                     // The popup shows the gain as the new server value minus the current stamina,
@@ -1166,7 +1166,7 @@ public class InventoryData
             }
             else if ((int)items[0].n == 11)
             {
-                VirtualItem vItem = VirtualItem.Creator(4);
+                VirtualItem vItem = VirtualItem.Creator((int)EItemID.ENEGY);
                 if (vItem != null)
                 {
                     vItem.Count = (int)itemParam[1].n - GameMgr.Instance.LocalPlayerInfo.Energy;
