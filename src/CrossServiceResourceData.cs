@@ -524,7 +524,7 @@ public class CrossServiceResourceData
             tScoreRate = tFreightShipParam.ScoreRate;
         }
 
-        ItemData tScoreReward = new ItemData(337);
+        ItemData tScoreReward = new ItemData((int)EItemID.CrossServiceResouceScore);
 
         FreightPortInfoTable tFreightPortTable = DataTableMgr.Instance.GetFreightPortInfoTable(mEnemyShip.PortID);
         FreightPortInfoTable.stFreightPortInfoParam tFreightPortParam;

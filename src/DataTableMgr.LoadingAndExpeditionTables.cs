@@ -824,7 +824,7 @@ public partial class DataTableMgr
                 {
                     for (int i = 0; i < rewards.Length; i++)
                     {
-                        if (rewards[i].ID == 1)
+                        if (rewards[i].ID == (int)EItemID.GOLD)
                         {
                             info[2] = rewards[i].Count;
                             break;
