@@ -434,7 +434,7 @@ public class UICrossServiceResourceSeaPage : UIBasePage
                 // there is no such entry, entry 1 stays.
                 for (int i = 2; i < rewardItemList.Length; i++)
                 {
-                    if (rewardItemList[i].ID != 7)
+                    if (rewardItemList[i].ID != (int)EItemID.LEAGUE_EXP)
                     {
                         reward = rewardItemList[i];
                     }
@@ -567,7 +567,7 @@ public class UICrossServiceResourceSeaPage : UIBasePage
             var reward = mDifficulty.BaseReward[1];
             for (int i = 2; i < mDifficulty.BaseReward.Length; i++)
             {
-                if (mDifficulty.BaseReward[i].ID != 7)
+                if (mDifficulty.BaseReward[i].ID != (int)EItemID.LEAGUE_EXP)
                 {
                     reward = mDifficulty.BaseReward[i];
                 }
@@ -1510,7 +1510,7 @@ public class UICrossServiceResourceSeaPage : UIBasePage
 
                 for (int i = 2; i < rewardItemList.Length; i++)
                 {
-                    if (rewardItemList[i].ID != 7)
+                    if (rewardItemList[i].ID != (int)EItemID.LEAGUE_EXP)
                     {
                         reward = rewardItemList[i];
                     }

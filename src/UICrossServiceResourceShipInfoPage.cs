@@ -225,7 +225,7 @@ public class UICrossServiceResourceShipInfoPage : UIBasePage
                 amount = itemData.Count;
                 // For a raider, the first entry and item 337 are reduced by earlier raids before
                 // the raider's share is taken.
-                if (i == 0 || itemData.ID == 337)  //对手
+                if (i == 0 || itemData.ID == (int)EItemID.CrossServiceResouceScore)  //对手
                 {
                     for (int j = 0; j < mCurShipInfo.BeRobbedSuccessNum; j++)
                     {
