@@ -921,7 +921,7 @@ class UIAdventureShopPage : UIBasePage
             }
 
             // Currency ID 45 sends a paid (USED_COINS) refresh, and any other ID sends a free one.
-            if (currencyID == 45)
+            if (currencyID == (int)EItemID.ShopRefreshItem)
             {
                 GameMgr.Instance.LocalPlayerInfo.Shop.RequestShopRefresh((int)ShopType.SHOP_ADVENTURE, (int)EnumShopRefreshType.USED_COINS);
             }

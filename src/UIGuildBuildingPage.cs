@@ -426,10 +426,10 @@ public class UIGuildBuildingPage : UIBasePage
             else
             {
                 //货币不足
-                if(citem.Cost[0].ID == 1)
+                if(citem.Cost[0].ID == (int)EItemID.GOLD)
                 {
                     UITipsMgr.Instance.ShowBuyGoldDlg(true);
-                }else if(citem.Cost[0].ID == 2)
+                }else if(citem.Cost[0].ID == (int)EItemID.DIAMOND)
                 {
                     UITipsMgr.Instance.ShowPayDlg();
                 }      

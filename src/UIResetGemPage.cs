@@ -116,7 +116,7 @@ public class UIResetGemPage : UIBasePage
                 {
                     // Only a consume entry with item ID 2 counts as the credit cost; if several
                     // match, the last one wins.
-                    if (item.ID == 2)
+                    if (item.ID == (int)EItemID.DIAMOND)
                     {
                         mNoLoseCost = item.Count;
                     }
