@@ -1373,25 +1373,25 @@ public class UIInventoryPage : UIBasePage
                 for (int i = 0; i < meltMt.Count; i++)
                 {
                     GameObject battery = null;
-                    if (meltMt[i].ID == 1)
+                    if (meltMt[i].ID == (int)EItemID.GOLD)
                     {
                         battery = FindElementGo(reward, "Item1");
                     }
-                    else if (meltMt[i].ID == 801)
+                    else if (meltMt[i].ID == (int)EItemID.EquipStrengthPointId)
                     {
                         battery = FindElementGo(reward, "Item0");
                     }
-                    else if (meltMt[i].ID == 802)
+                    else if (meltMt[i].ID == (int)EItemID.EquipRefinePotionIdMin)
                     {
                         battery = FindElementGo(reward, "Item2");
                         FillImage(FindElement<Image>(battery, "Image"), "res/atlas_common", "icon_Stone0");
                     }
-                    else if (meltMt[i].ID == 803)
+                    else if (meltMt[i].ID == (int)EItemID.EquipRefinePotionIdMid)
                     {
                         battery = FindElementGo(reward, "Item2");
                         FillImage(FindElement<Image>(battery, "Image"), "res/atlas_common", "icon_Stone1");
                     }
-                    else if (meltMt[i].ID == 804)
+                    else if (meltMt[i].ID == (int)EItemID.EquipRefinePotionIdMax)
                     {
                         battery = FindElementGo(reward, "Item2");
                         FillImage(FindElement<Image>(battery, "Image"), "res/atlas_common", "icon_Stone2");

@@ -2333,15 +2333,15 @@ public class UIShipPage : UIBasePage
                     string iconName = string.Empty;
                     // These three item IDs pick cost icons; any other ID leaves the icon name
                     // empty.
-                    if (need.ID == 41)
+                    if (need.ID == (int)EItemID.ShipMaterial)
                     {
                         iconName = "icon_ship";
                     }
-                    else if (need.ID == 42)
+                    else if (need.ID == (int)EItemID.ShipMaterial1)
                     {
                         iconName = "icon_ship02";
                     }
-                    else if (need.ID == 43)
+                    else if (need.ID == (int)EItemID.ShipMaterial2)
                     {
                         iconName = "icon_ship03";
                     }
