@@ -1564,7 +1564,7 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
             // For item ID 7 the count is replaced by the player's total experience minus the
             // incoming count. The level table lookup uses Level - 1. This mutates the caller's
             // VirtualItem instances.
-            if ( items[i].ID == 7 )
+            if ( items[i].ID == (int)EItemID.LEAGUE_EXP )
             {
                 RoleLevelTable table = DataTableMgr.Instance.GetRoleLevelTable( localPlayer.Level - 1 );
                 if ( null != table )

@@ -1108,7 +1108,7 @@ public class UIWorldExplore : UIBasePage
                         boomAnim.gameObject.SetActive(false);
                     }
             }
-            else if (itemDiff.item_id == 1)
+            else if (itemDiff.item_id == (int)EItemID.GOLD)
             {
                     if (goldAnim != null)
                     {
@@ -1124,7 +1124,7 @@ public class UIWorldExplore : UIBasePage
                         goldAnim.gameObject.SetActive(false);
                     }
             }
-            else if (itemDiff.item_id == 25)
+            else if (itemDiff.item_id == (int)EItemID.SEA_HEART)
             {
                     if (seaAnim != null)
                     {

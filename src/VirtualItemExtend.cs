@@ -35,17 +35,17 @@ public static class VirtualItemExtend
         case EItemType.BASE:
             // BASE currencies use fixed common-atlas sprites keyed by item ID, not IconName; an
             // unlisted ID returns null.
-            if(item.ID == 2) { //diamond
+            if(item.ID == (int)EItemID.DIAMOND) { //diamond
                 sprite = ResMgr.Instance.LoadSprite("res/atlas_common", "Token_Diamond");
             }
-            else if(item.ID == 1) { //gold
+            else if(item.ID == (int)EItemID.GOLD) { //gold
                 sprite = ResMgr.Instance.LoadSprite("res/atlas_common", "Token_Gold");
             }
-            else if(item.ID == 3) {// physical
+            else if(item.ID == (int)EItemID.STAMINA) {// physical
                 sprite = ResMgr.Instance.LoadSprite("res/atlas_common", "Token_Physical");
             }else if (item.ID == 7) {//honor
                 sprite = ResMgr.Instance.LoadSprite("res/atlas_common", "Honor_Icon_Big");
-            }else if (item.ID == 9) {//pvp
+            }else if (item.ID == (int)EItemID.MEDAL_OF_HONOUR) {//pvp
                 sprite = ResMgr.Instance.LoadSprite("res/atlas_common", "icon_pvp");
             }
             break;
