@@ -2982,7 +2982,7 @@ public class UIFellowAttrPage : UIBasePage
         int needExp = mCurActor.ExpMax - mCurActor.Exp;
         // Items 200..203 are tried in ascending order. Any remainder a smaller item leaves is
         // covered by the next one.
-        for (int id = 200; id <= 203; id++)
+        for (int id = (int)EItemID.ExpPotionIdMin; id <= (int)EItemID.ExpPotionIdMax; id++)
         {
             VirtualItem curExpItem = VirtualItem.Creator(id);
             // This uses as many of this exp item as it takes to cover the remaining exp, rounded
