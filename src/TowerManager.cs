@@ -790,26 +790,26 @@ public class TowerManager
                     }
                 }
 
-                // response[1][0] holds [itemID, itemType, count] entries with the player's new
+                // response[1][0] holds [itemType, itemID, count] entries with the player's new
                 // totals, so the shown reward is that total minus what the player already had.
                 JSONObject items_array = response[1][0];
                 for (int i = 0; i < items_array.Count; ++i)
                 {
-                    int itemID = (int)items_array[i][0].n;
-                    int itemType = (int)items_array[i][1].n;
+                    int itemType = (int)items_array[i][0].n;
+                    int itemId = (int)items_array[i][1].n;
                     int itemCount = (int)items_array[i][2].n;
 
-                    VirtualItem item = VirtualItem.Creator(itemType, itemID, itemCount);
-                    VirtualItem nItem = VirtualItem.Creator(itemType, itemID, itemCount - inventory.GetItemQuantity(itemType));
+                    VirtualItem item = VirtualItem.Creator(itemId, itemType, itemCount);
+                    VirtualItem nItem = VirtualItem.Creator(itemId, itemType, itemCount - inventory.GetItemQuantity(itemId));
                     //此处上分有点麻烦，因为服务器的金钱直接是玩家的属性，而道具类型的金钱，需要进背包
                     //所以，在此处设置一次数量，之后在正式执行加入背包、玩家属性的时候，再设定一次
-                    if (itemID == 1)
+                    if (itemType == (int)EItemType.BASE)
                     {
                         nItem.Count = itemCount - GameMgr.Instance.LocalPlayerInfo.Credit;
                     }
                     else
                     {
-                        nItem.Count = itemCount - inventory.GetItemQuantity(itemType);
+                        nItem.Count = itemCount - inventory.GetItemQuantity(itemId);
                     }
 
                     if (!resultData.Rewards.ContainsKey(item.ID))
