@@ -53,235 +53,173 @@ public class ConstantInfoWrap
 	{
 		// The array sizes must match the number of entries filled in; an unfilled slot would be
 		// passed to RegisterLib as a default entry.
-		LuaMethod[] luaMethodArray1 = new LuaMethod[2];
-		ref LuaMethod luaMethodPtr1 = ref luaMethodArray1[0];
-		string text1 = "New";
+		LuaMethod[] methods = new LuaMethod[2];
 		// Lazy creation keeps a single delegate instance per callback across repeated Register
 		// calls.
 		if (ConstantInfoWrap.cachedNew == null)
 		{
 			ConstantInfoWrap.cachedNew = new LuaInterface.LuaCSFunction(ConstantInfoWrap._CreateConstantInfo);
 		}
-		luaMethodPtr1 = new LuaMethod(text1, ConstantInfoWrap.cachedNew);
-		ref LuaMethod luaMethodPtr2 = ref luaMethodArray1[1];
-		string text2 = "GetClassType";
+		methods[0] = new LuaMethod("New", ConstantInfoWrap.cachedNew);
 		if (ConstantInfoWrap.cachedGetClassType == null)
 		{
 			ConstantInfoWrap.cachedGetClassType = new LuaInterface.LuaCSFunction(ConstantInfoWrap.GetClassType);
 		}
-		luaMethodPtr2 = new LuaMethod(text2, ConstantInfoWrap.cachedGetClassType);
-		LuaMethod[] luaMethodArray2 = luaMethodArray1;
+		methods[1] = new LuaMethod("GetClassType", ConstantInfoWrap.cachedGetClassType);
 		// Twenty-eight read-only fields, indexed 0 to 27 in the order they are filled below;
 		// adding a field means raising this size.
-		LuaField[] luaFieldArray1 = new LuaField[28];
-		ref LuaField luaFieldPtr1 = ref luaFieldArray1[0];
-		string text3 = "EQUIPMENT_NUM";
+		LuaField[] fields = new LuaField[28];
 		if (ConstantInfoWrap.cachedEquipmentNum == null)
 		{
 			ConstantInfoWrap.cachedEquipmentNum = new LuaInterface.LuaCSFunction(ConstantInfoWrap.get_EQUIPMENT_NUM);
 		}
 		// A null setter makes the field read-only from Lua.
-		luaFieldPtr1 = new LuaField(text3, ConstantInfoWrap.cachedEquipmentNum, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr2 = ref luaFieldArray1[1];
+		fields[0] = new LuaField("EQUIPMENT_NUM", ConstantInfoWrap.cachedEquipmentNum, (LuaInterface.LuaCSFunction) null);
 		// The Lua name keeps the spelling METERIAL; scripts must use it exactly as written.
-		string text4 = "EQUIP_METERIAL_NUM";
 		if (ConstantInfoWrap.cachedEquipMaterialNum == null)
 		{
 			ConstantInfoWrap.cachedEquipMaterialNum = new LuaInterface.LuaCSFunction(ConstantInfoWrap.get_EQUIP_METERIAL_NUM);
 		}
-		luaFieldPtr2 = new LuaField(text4, ConstantInfoWrap.cachedEquipMaterialNum, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr3 = ref luaFieldArray1[2];
-		string text5 = "Fellow_Attr_Count";
+		fields[1] = new LuaField("EQUIP_METERIAL_NUM", ConstantInfoWrap.cachedEquipMaterialNum, (LuaInterface.LuaCSFunction) null);
 		if (ConstantInfoWrap.cachedFellowAttrCount == null)
 		{
 			ConstantInfoWrap.cachedFellowAttrCount = new LuaInterface.LuaCSFunction(ConstantInfoWrap.get_Fellow_Attr_Count);
 		}
-		luaFieldPtr3 = new LuaField(text5, ConstantInfoWrap.cachedFellowAttrCount, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr4 = ref luaFieldArray1[3];
-		string text6 = "MAX_EQUIP_LEVEL";
+		fields[2] = new LuaField("Fellow_Attr_Count", ConstantInfoWrap.cachedFellowAttrCount, (LuaInterface.LuaCSFunction) null);
 		if (ConstantInfoWrap.cachedMaxEquipLevel == null)
 		{
 			ConstantInfoWrap.cachedMaxEquipLevel = new LuaInterface.LuaCSFunction(ConstantInfoWrap.get_MAX_EQUIP_LEVEL);
 		}
-		luaFieldPtr4 = new LuaField(text6, ConstantInfoWrap.cachedMaxEquipLevel, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr5 = ref luaFieldArray1[4];
-		string text7 = "STAR_NUM";
+		fields[3] = new LuaField("MAX_EQUIP_LEVEL", ConstantInfoWrap.cachedMaxEquipLevel, (LuaInterface.LuaCSFunction) null);
 		if (ConstantInfoWrap.cachedStarNum == null)
 		{
 			ConstantInfoWrap.cachedStarNum = new LuaInterface.LuaCSFunction(ConstantInfoWrap.get_STAR_NUM);
 		}
-		luaFieldPtr5 = new LuaField(text7, ConstantInfoWrap.cachedStarNum, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr6 = ref luaFieldArray1[5];
-		string text8 = "ANGLE_MAX";
+		fields[4] = new LuaField("STAR_NUM", ConstantInfoWrap.cachedStarNum, (LuaInterface.LuaCSFunction) null);
 		if (ConstantInfoWrap.cachedAngleMax == null)
 		{
 			ConstantInfoWrap.cachedAngleMax = new LuaInterface.LuaCSFunction(ConstantInfoWrap.get_ANGLE_MAX);
 		}
-		luaFieldPtr6 = new LuaField(text8, ConstantInfoWrap.cachedAngleMax, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr7 = ref luaFieldArray1[6];
-		string text9 = "SKILL_NUM";
+		fields[5] = new LuaField("ANGLE_MAX", ConstantInfoWrap.cachedAngleMax, (LuaInterface.LuaCSFunction) null);
 		if (ConstantInfoWrap.cachedSkillNum == null)
 		{
 			ConstantInfoWrap.cachedSkillNum = new LuaInterface.LuaCSFunction(ConstantInfoWrap.get_SKILL_NUM);
 		}
-		luaFieldPtr7 = new LuaField(text9, ConstantInfoWrap.cachedSkillNum, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr8 = ref luaFieldArray1[7];
-		string text10 = "LOTTERY_FREE_NUM";
+		fields[6] = new LuaField("SKILL_NUM", ConstantInfoWrap.cachedSkillNum, (LuaInterface.LuaCSFunction) null);
 		if (ConstantInfoWrap.cachedLotteryFreeNum == null)
 		{
 			ConstantInfoWrap.cachedLotteryFreeNum = new LuaInterface.LuaCSFunction(ConstantInfoWrap.get_LOTTERY_FREE_NUM);
 		}
-		luaFieldPtr8 = new LuaField(text10, ConstantInfoWrap.cachedLotteryFreeNum, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr9 = ref luaFieldArray1[8];
-		string text11 = "TEAM_MEMBER_NUM";
+		fields[7] = new LuaField("LOTTERY_FREE_NUM", ConstantInfoWrap.cachedLotteryFreeNum, (LuaInterface.LuaCSFunction) null);
 		if (ConstantInfoWrap.cachedTeamMemberNum == null)
 		{
 			ConstantInfoWrap.cachedTeamMemberNum = new LuaInterface.LuaCSFunction(ConstantInfoWrap.get_TEAM_MEMBER_NUM);
 		}
-		luaFieldPtr9 = new LuaField(text11, ConstantInfoWrap.cachedTeamMemberNum, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr10 = ref luaFieldArray1[9];
-		string text12 = "EXPLORE_DURABILITY_MAX";
+		fields[8] = new LuaField("TEAM_MEMBER_NUM", ConstantInfoWrap.cachedTeamMemberNum, (LuaInterface.LuaCSFunction) null);
 		if (ConstantInfoWrap.cachedExploreDurabilityMax == null)
 		{
 			ConstantInfoWrap.cachedExploreDurabilityMax = new LuaInterface.LuaCSFunction(ConstantInfoWrap.get_EXPLORE_DURABILITY_MAX);
 		}
-		luaFieldPtr10 = new LuaField(text12, ConstantInfoWrap.cachedExploreDurabilityMax, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr11 = ref luaFieldArray1[10];
-		string text13 = "PATH_FINDING_NUM";
+		fields[9] = new LuaField("EXPLORE_DURABILITY_MAX", ConstantInfoWrap.cachedExploreDurabilityMax, (LuaInterface.LuaCSFunction) null);
 		if (ConstantInfoWrap.cachedPathFindingNum == null)
 		{
 			ConstantInfoWrap.cachedPathFindingNum = new LuaInterface.LuaCSFunction(ConstantInfoWrap.get_PATH_FINDING_NUM);
 		}
-		luaFieldPtr11 = new LuaField(text13, ConstantInfoWrap.cachedPathFindingNum, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr12 = ref luaFieldArray1[11];
-		string text14 = "QUALITY";
+		fields[10] = new LuaField("PATH_FINDING_NUM", ConstantInfoWrap.cachedPathFindingNum, (LuaInterface.LuaCSFunction) null);
 		if (ConstantInfoWrap.cachedQuality == null)
 		{
 			ConstantInfoWrap.cachedQuality = new LuaInterface.LuaCSFunction(ConstantInfoWrap.get_QUALITY);
 		}
-		luaFieldPtr12 = new LuaField(text14, ConstantInfoWrap.cachedQuality, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr13 = ref luaFieldArray1[12];
-		string text15 = "FELLOWQUALITY";
+		fields[11] = new LuaField("QUALITY", ConstantInfoWrap.cachedQuality, (LuaInterface.LuaCSFunction) null);
 		if (ConstantInfoWrap.cachedFellowQuality == null)
 		{
 			ConstantInfoWrap.cachedFellowQuality = new LuaInterface.LuaCSFunction(ConstantInfoWrap.get_FELLOWQUALITY);
 		}
-		luaFieldPtr13 = new LuaField(text15, ConstantInfoWrap.cachedFellowQuality, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr14 = ref luaFieldArray1[13];
+		fields[12] = new LuaField("FELLOWQUALITY", ConstantInfoWrap.cachedFellowQuality, (LuaInterface.LuaCSFunction) null);
 		// The Lua name keeps the spelling PotiontTypeCount; scripts must use it exactly as
 		// written.
-		string text16 = "PotiontTypeCount";
 		if (ConstantInfoWrap.cachedPotionTypeCount == null)
 		{
 			ConstantInfoWrap.cachedPotionTypeCount = new LuaInterface.LuaCSFunction(ConstantInfoWrap.get_PotiontTypeCount);
 		}
-		luaFieldPtr14 = new LuaField(text16, ConstantInfoWrap.cachedPotionTypeCount, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr15 = ref luaFieldArray1[14];
-		string text17 = "TIME_DELAY";
+		fields[13] = new LuaField("PotiontTypeCount", ConstantInfoWrap.cachedPotionTypeCount, (LuaInterface.LuaCSFunction) null);
 		if (ConstantInfoWrap.cachedTimeDelay == null)
 		{
 			ConstantInfoWrap.cachedTimeDelay = new LuaInterface.LuaCSFunction(ConstantInfoWrap.get_TIME_DELAY);
 		}
-		luaFieldPtr15 = new LuaField(text17, ConstantInfoWrap.cachedTimeDelay, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr16 = ref luaFieldArray1[15];
-		string text18 = "SkillPointUpTime";
+		fields[14] = new LuaField("TIME_DELAY", ConstantInfoWrap.cachedTimeDelay, (LuaInterface.LuaCSFunction) null);
 		if (ConstantInfoWrap.cachedSkillPointUpTime == null)
 		{
 			ConstantInfoWrap.cachedSkillPointUpTime = new LuaInterface.LuaCSFunction(ConstantInfoWrap.get_SkillPointUpTime);
 		}
-		luaFieldPtr16 = new LuaField(text18, ConstantInfoWrap.cachedSkillPointUpTime, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr17 = ref luaFieldArray1[16];
+		fields[15] = new LuaField("SkillPointUpTime", ConstantInfoWrap.cachedSkillPointUpTime, (LuaInterface.LuaCSFunction) null);
 		// White through Orange map to ranks 1 to 5, so the highest colour rank equals the QUALITY
 		// value of 5.
-		string text19 = "White";
 		if (ConstantInfoWrap.cachedWhite == null)
 		{
 			ConstantInfoWrap.cachedWhite = new LuaInterface.LuaCSFunction(ConstantInfoWrap.get_White);
 		}
-		luaFieldPtr17 = new LuaField(text19, ConstantInfoWrap.cachedWhite, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr18 = ref luaFieldArray1[17];
-		string text20 = "Green";
+		fields[16] = new LuaField("White", ConstantInfoWrap.cachedWhite, (LuaInterface.LuaCSFunction) null);
 		if (ConstantInfoWrap.cachedGreen == null)
 		{
 			ConstantInfoWrap.cachedGreen = new LuaInterface.LuaCSFunction(ConstantInfoWrap.get_Green);
 		}
-		luaFieldPtr18 = new LuaField(text20, ConstantInfoWrap.cachedGreen, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr19 = ref luaFieldArray1[18];
-		string text21 = "Blue";
+		fields[17] = new LuaField("Green", ConstantInfoWrap.cachedGreen, (LuaInterface.LuaCSFunction) null);
 		if (ConstantInfoWrap.cachedBlue == null)
 		{
 			ConstantInfoWrap.cachedBlue = new LuaInterface.LuaCSFunction(ConstantInfoWrap.get_Blue);
 		}
-		luaFieldPtr19 = new LuaField(text21, ConstantInfoWrap.cachedBlue, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr20 = ref luaFieldArray1[19];
-		string text22 = "Purple";
+		fields[18] = new LuaField("Blue", ConstantInfoWrap.cachedBlue, (LuaInterface.LuaCSFunction) null);
 		if (ConstantInfoWrap.cachedPurple == null)
 		{
 			ConstantInfoWrap.cachedPurple = new LuaInterface.LuaCSFunction(ConstantInfoWrap.get_Purple);
 		}
-		luaFieldPtr20 = new LuaField(text22, ConstantInfoWrap.cachedPurple, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr21 = ref luaFieldArray1[20];
-		string text23 = "Orange";
+		fields[19] = new LuaField("Purple", ConstantInfoWrap.cachedPurple, (LuaInterface.LuaCSFunction) null);
 		if (ConstantInfoWrap.cachedOrange == null)
 		{
 			ConstantInfoWrap.cachedOrange = new LuaInterface.LuaCSFunction(ConstantInfoWrap.get_Orange);
 		}
-		luaFieldPtr21 = new LuaField(text23, ConstantInfoWrap.cachedOrange, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr22 = ref luaFieldArray1[21];
+		fields[20] = new LuaField("Orange", ConstantInfoWrap.cachedOrange, (LuaInterface.LuaCSFunction) null);
 		// The two load-from codes are negative (-1, -100) and the two load-to codes are positive
 		// (1, 2), so the sign alone tells the two groups apart.
-		string text24 = "CODE_LOADFROM_MAINCITY";
 		if (ConstantInfoWrap.cachedCodeLoadFromMainCity == null)
 		{
 			ConstantInfoWrap.cachedCodeLoadFromMainCity = new LuaInterface.LuaCSFunction(ConstantInfoWrap.get_CODE_LOADFROM_MAINCITY);
 		}
-		luaFieldPtr22 = new LuaField(text24, ConstantInfoWrap.cachedCodeLoadFromMainCity, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr23 = ref luaFieldArray1[22];
-		string text25 = "CODE_LOADFROM_WORLDMAP";
+		fields[21] = new LuaField("CODE_LOADFROM_MAINCITY", ConstantInfoWrap.cachedCodeLoadFromMainCity, (LuaInterface.LuaCSFunction) null);
 		if (ConstantInfoWrap.cachedCodeLoadFromWorldMap == null)
 		{
 			ConstantInfoWrap.cachedCodeLoadFromWorldMap = new LuaInterface.LuaCSFunction(ConstantInfoWrap.get_CODE_LOADFROM_WORLDMAP);
 		}
-		luaFieldPtr23 = new LuaField(text25, ConstantInfoWrap.cachedCodeLoadFromWorldMap, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr24 = ref luaFieldArray1[23];
-		string text26 = "CODE_LOADTO_MAINCITY";
+		fields[22] = new LuaField("CODE_LOADFROM_WORLDMAP", ConstantInfoWrap.cachedCodeLoadFromWorldMap, (LuaInterface.LuaCSFunction) null);
 		if (ConstantInfoWrap.cachedCodeLoadToMainCity == null)
 		{
 			ConstantInfoWrap.cachedCodeLoadToMainCity = new LuaInterface.LuaCSFunction(ConstantInfoWrap.get_CODE_LOADTO_MAINCITY);
 		}
-		luaFieldPtr24 = new LuaField(text26, ConstantInfoWrap.cachedCodeLoadToMainCity, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr25 = ref luaFieldArray1[24];
-		string text27 = "CODE_LOADTO_WORLDMAP";
+		fields[23] = new LuaField("CODE_LOADTO_MAINCITY", ConstantInfoWrap.cachedCodeLoadToMainCity, (LuaInterface.LuaCSFunction) null);
 		if (ConstantInfoWrap.cachedCodeLoadToWorldMap == null)
 		{
 			ConstantInfoWrap.cachedCodeLoadToWorldMap = new LuaInterface.LuaCSFunction(ConstantInfoWrap.get_CODE_LOADTO_WORLDMAP);
 		}
-		luaFieldPtr25 = new LuaField(text27, ConstantInfoWrap.cachedCodeLoadToWorldMap, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr26 = ref luaFieldArray1[25];
-		string text28 = "common_icon_package";
+		fields[24] = new LuaField("CODE_LOADTO_WORLDMAP", ConstantInfoWrap.cachedCodeLoadToWorldMap, (LuaInterface.LuaCSFunction) null);
 		if (ConstantInfoWrap.cachedCommonIconPackage == null)
 		{
 			ConstantInfoWrap.cachedCommonIconPackage = new LuaInterface.LuaCSFunction(ConstantInfoWrap.get_common_icon_package);
 		}
-		luaFieldPtr26 = new LuaField(text28, ConstantInfoWrap.cachedCommonIconPackage, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr27 = ref luaFieldArray1[26];
-		string text29 = "common_icon_gold";
+		fields[25] = new LuaField("common_icon_package", ConstantInfoWrap.cachedCommonIconPackage, (LuaInterface.LuaCSFunction) null);
 		if (ConstantInfoWrap.cachedCommonIconGold == null)
 		{
 			ConstantInfoWrap.cachedCommonIconGold = new LuaInterface.LuaCSFunction(ConstantInfoWrap.get_common_icon_gold);
 		}
-		luaFieldPtr27 = new LuaField(text29, ConstantInfoWrap.cachedCommonIconGold, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr28 = ref luaFieldArray1[27];
-		string text30 = "common_icon_diamond";
+		fields[26] = new LuaField("common_icon_gold", ConstantInfoWrap.cachedCommonIconGold, (LuaInterface.LuaCSFunction) null);
 		if (ConstantInfoWrap.cachedCommonIconDiamond == null)
 		{
 			ConstantInfoWrap.cachedCommonIconDiamond = new LuaInterface.LuaCSFunction(ConstantInfoWrap.get_common_icon_diamond);
 		}
-		luaFieldPtr28 = new LuaField(text30, ConstantInfoWrap.cachedCommonIconDiamond, (LuaInterface.LuaCSFunction) null);
-		LuaField[] luaFieldArray2 = luaFieldArray1;
+		fields[27] = new LuaField("common_icon_diamond", ConstantInfoWrap.cachedCommonIconDiamond, (LuaInterface.LuaCSFunction) null);
 		// The final null argument passes no base type, unlike the Constants and CoreEvent
 		// registrations, which pass typeof(object).
-		LuaScriptMgr.RegisterLib(L, "ConstantInfo", typeof(ConstantInfo), luaMethodArray2, luaFieldArray2, (System.Type) null);
+		LuaScriptMgr.RegisterLib(L, "ConstantInfo", typeof(ConstantInfo), methods, fields, (System.Type) null);
 	}
 
 	/// <summary>
