@@ -23,78 +23,60 @@ public class ConstantsWrap
 	/// </summary>
 	public static void Register(System.IntPtr L)
 	{
-		LuaMethod[] luaMethodArray1 = new LuaMethod[4];
-		ref LuaMethod luaMethodPtr1 = ref luaMethodArray1[0];
-		string text1 = "ResetVersionString";
+		LuaMethod[] methods = new LuaMethod[4];
 		if (ConstantsWrap.cachedResetVersionString == null)
 		{
 			ConstantsWrap.cachedResetVersionString = new LuaInterface.LuaCSFunction(ConstantsWrap.ResetVersionString);
 		}
-		luaMethodPtr1 = new LuaMethod(text1, ConstantsWrap.cachedResetVersionString);
-		ref LuaMethod luaMethodPtr2 = ref luaMethodArray1[1];
-		string text2 = "GetVersionString";
+		methods[0] = new LuaMethod("ResetVersionString", ConstantsWrap.cachedResetVersionString);
 		if (ConstantsWrap.cachedGetVersionString == null)
 		{
 			ConstantsWrap.cachedGetVersionString = new LuaInterface.LuaCSFunction(ConstantsWrap.GetVersionString);
 		}
-		luaMethodPtr2 = new LuaMethod(text2, ConstantsWrap.cachedGetVersionString);
-		ref LuaMethod luaMethodPtr3 = ref luaMethodArray1[2];
-		string text3 = "New";
+		methods[1] = new LuaMethod("GetVersionString", ConstantsWrap.cachedGetVersionString);
 		if (ConstantsWrap.cachedNew == null)
 		{
 			ConstantsWrap.cachedNew = new LuaInterface.LuaCSFunction(ConstantsWrap._CreateConstants);
 		}
-		luaMethodPtr3 = new LuaMethod(text3, ConstantsWrap.cachedNew);
-		ref LuaMethod luaMethodPtr4 = ref luaMethodArray1[3];
-		string text4 = "GetClassType";
+		methods[2] = new LuaMethod("New", ConstantsWrap.cachedNew);
 		if (ConstantsWrap.cachedGetClassType == null)
 		{
 			ConstantsWrap.cachedGetClassType = new LuaInterface.LuaCSFunction(ConstantsWrap.GetClassType);
 		}
-		luaMethodPtr4 = new LuaMethod(text4, ConstantsWrap.cachedGetClassType);
-		LuaMethod[] luaMethodArray2 = luaMethodArray1;
-		LuaField[] luaFieldArray1 = new LuaField[4];
-		ref LuaField luaFieldPtr1 = ref luaFieldArray1[0];
-		string text5 = "SERVER_ROWS_PER_PAGE";
+		methods[3] = new LuaMethod("GetClassType", ConstantsWrap.cachedGetClassType);
+		LuaField[] fields = new LuaField[4];
 		if (ConstantsWrap.cachedServerRowsPerPage == null)
 		{
 			ConstantsWrap.cachedServerRowsPerPage = new LuaInterface.LuaCSFunction(ConstantsWrap.get_SERVER_ROWS_PER_PAGE);
 		}
-		luaFieldPtr1 = new LuaField(text5, ConstantsWrap.cachedServerRowsPerPage, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr2 = ref luaFieldArray1[1];
-		string text6 = "NEW_CHECKINGVERSION";
+		fields[0] = new LuaField("SERVER_ROWS_PER_PAGE", ConstantsWrap.cachedServerRowsPerPage, (LuaInterface.LuaCSFunction) null);
 		if (ConstantsWrap.cachedNewCheckingVersion == null)
 		{
 			ConstantsWrap.cachedNewCheckingVersion = new LuaInterface.LuaCSFunction(ConstantsWrap.get_NEW_CHECKINGVERSION);
 		}
-		luaFieldPtr2 = new LuaField(text6, ConstantsWrap.cachedNewCheckingVersion, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr3 = ref luaFieldArray1[2];
-		string text7 = "VERSION_ASSETBUNDLE";
+		fields[1] = new LuaField("NEW_CHECKINGVERSION", ConstantsWrap.cachedNewCheckingVersion, (LuaInterface.LuaCSFunction) null);
 		if (ConstantsWrap.cachedVersionAssetBundle == null)
 		{
 			ConstantsWrap.cachedVersionAssetBundle = new LuaInterface.LuaCSFunction(ConstantsWrap.get_VERSION_ASSETBUNDLE);
 		}
-		luaFieldPtr3 = new LuaField(text7, ConstantsWrap.cachedVersionAssetBundle, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr4 = ref luaFieldArray1[3];
-		string text8 = "SERVER_TYPE";
+		fields[2] = new LuaField("VERSION_ASSETBUNDLE", ConstantsWrap.cachedVersionAssetBundle, (LuaInterface.LuaCSFunction) null);
 		if (ConstantsWrap.cachedServerType == null)
 		{
 			ConstantsWrap.cachedServerType = new LuaInterface.LuaCSFunction(ConstantsWrap.get_SERVER_TYPE);
 		}
-		luaFieldPtr4 = new LuaField(text8, ConstantsWrap.cachedServerType, (LuaInterface.LuaCSFunction) null);
-		LuaField[] luaFieldArray2 = luaFieldArray1;
+		fields[3] = new LuaField("SERVER_TYPE", ConstantsWrap.cachedServerType, (LuaInterface.LuaCSFunction) null);
 		// Passes typeof(object) as the base type, so object-level behaviour is inherited.
-		LuaScriptMgr.RegisterLib(L, "Constants", typeof(Constants), luaMethodArray2, luaFieldArray2, typeof(object));
+		LuaScriptMgr.RegisterLib(L, "Constants", typeof(Constants), methods, fields, typeof(object));
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	private static int _CreateConstants(System.IntPtr L)
 	{
-		int num1 = LuaInterface.LuaDLL.lua_gettop(L);
-		if (num1 == 0)
+		int count = LuaInterface.LuaDLL.lua_gettop(L);
+		if (count == 0)
 		{
-			Constants constants1 = new Constants();
-			LuaScriptMgr.PushObject(L, constants1);
+			Constants constants = new Constants();
+			LuaScriptMgr.PushObject(L, constants);
 			return 1;
 		}
 		LuaInterface.LuaDLL.luaL_error(L, "invalid arguments to method: Constants.New");
@@ -154,8 +136,8 @@ public class ConstantsWrap
 		LuaScriptMgr.CheckArgsCount(L, 0);
 		// The string is passed to Push as it is returned, including null, with no check of its own
 		// here.
-		string text1 = Constants.GetVersionString();
-		LuaScriptMgr.Push(L, text1);
+		string version = Constants.GetVersionString();
+		LuaScriptMgr.Push(L, version);
 		return 1;
 	}
 
