@@ -17,68 +17,54 @@ public class CoreEventWrap
 
 	public static void Register(System.IntPtr L)
 	{
-		LuaMethod[] luaMethodArray1 = new LuaMethod[3];
-		ref LuaMethod luaMethodPtr1 = ref luaMethodArray1[0];
-		string text1 = "Dispose";
+		LuaMethod[] methods = new LuaMethod[3];
 		if (CoreEventWrap.cachedDispose == null)
 		{
 			CoreEventWrap.cachedDispose = new LuaInterface.LuaCSFunction(CoreEventWrap.Dispose);
 		}
-		luaMethodPtr1 = new LuaMethod(text1, CoreEventWrap.cachedDispose);
-		ref LuaMethod luaMethodPtr2 = ref luaMethodArray1[1];
-		string text2 = "New";
+		methods[0] = new LuaMethod("Dispose", CoreEventWrap.cachedDispose);
 		if (CoreEventWrap.cachedNew == null)
 		{
 			CoreEventWrap.cachedNew = new LuaInterface.LuaCSFunction(CoreEventWrap._CreateCoreEvent);
 		}
-		luaMethodPtr2 = new LuaMethod(text2, CoreEventWrap.cachedNew);
-		ref LuaMethod luaMethodPtr3 = ref luaMethodArray1[2];
-		string text3 = "GetClassType";
+		methods[1] = new LuaMethod("New", CoreEventWrap.cachedNew);
 		if (CoreEventWrap.cachedGetClassType == null)
 		{
 			CoreEventWrap.cachedGetClassType = new LuaInterface.LuaCSFunction(CoreEventWrap.GetClassType);
 		}
-		luaMethodPtr3 = new LuaMethod(text3, CoreEventWrap.cachedGetClassType);
-		LuaMethod[] luaMethodArray2 = luaMethodArray1;
+		methods[2] = new LuaMethod("GetClassType", CoreEventWrap.cachedGetClassType);
 		// All three fields are read-only because their setters are null.
-		LuaField[] luaFieldArray1 = new LuaField[3];
-		ref LuaField luaFieldPtr1 = ref luaFieldArray1[0];
-		string text4 = "EventType";
+		LuaField[] fields = new LuaField[3];
 		if (CoreEventWrap.cachedEventType == null)
 		{
 			CoreEventWrap.cachedEventType = new LuaInterface.LuaCSFunction(CoreEventWrap.get_EventType);
 		}
-		luaFieldPtr1 = new LuaField(text4, CoreEventWrap.cachedEventType, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr2 = ref luaFieldArray1[1];
-		string text5 = "EventID";
+		fields[0] = new LuaField("EventType", CoreEventWrap.cachedEventType, (LuaInterface.LuaCSFunction) null);
 		if (CoreEventWrap.cachedEventId == null)
 		{
 			CoreEventWrap.cachedEventId = new LuaInterface.LuaCSFunction(CoreEventWrap.get_EventID);
 		}
-		luaFieldPtr2 = new LuaField(text5, CoreEventWrap.cachedEventId, (LuaInterface.LuaCSFunction) null);
-		ref LuaField luaFieldPtr3 = ref luaFieldArray1[2];
-		string text6 = "Data";
+		fields[1] = new LuaField("EventID", CoreEventWrap.cachedEventId, (LuaInterface.LuaCSFunction) null);
 		if (CoreEventWrap.cachedData == null)
 		{
 			CoreEventWrap.cachedData = new LuaInterface.LuaCSFunction(CoreEventWrap.get_Data);
 		}
-		luaFieldPtr3 = new LuaField(text6, CoreEventWrap.cachedData, (LuaInterface.LuaCSFunction) null);
-		LuaField[] luaFieldArray2 = luaFieldArray1;
-		LuaScriptMgr.RegisterLib(L, "CoreEvent", typeof(CoreEvent), luaMethodArray2, luaFieldArray2, typeof(object));
+		fields[2] = new LuaField("Data", CoreEventWrap.cachedData, (LuaInterface.LuaCSFunction) null);
+		LuaScriptMgr.RegisterLib(L, "CoreEvent", typeof(CoreEvent), methods, fields, typeof(object));
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	private static int _CreateCoreEvent(System.IntPtr L)
 	{
-		int num1 = LuaInterface.LuaDLL.lua_gettop(L);
-		if (num1 == 2)
+		int count = LuaInterface.LuaDLL.lua_gettop(L);
+		if (count == 2)
 		{
-			int num2 = (int) LuaScriptMgr.GetNumber(L, 1);
+			int eventType = (int) LuaScriptMgr.GetNumber(L, 1);
 			// The payload can be any Lua value, a table or nil included, and is stored as it is
 			// given.
-			object obj1 = LuaScriptMgr.GetVarObject(L, 2);
-			CoreEvent coreEvent1 = new CoreEvent(num2, obj1);
-			LuaScriptMgr.PushObject(L, coreEvent1);
+			object data = LuaScriptMgr.GetVarObject(L, 2);
+			CoreEvent coreEvent = new CoreEvent(eventType, data);
+			LuaScriptMgr.PushObject(L, coreEvent);
 			return 1;
 		}
 		LuaInterface.LuaDLL.luaL_error(L, "invalid arguments to method: CoreEvent.New");
@@ -95,11 +81,11 @@ public class CoreEventWrap
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	private static int get_EventType(System.IntPtr L)
 	{
-		object obj1 = LuaScriptMgr.GetLuaObject(L, 1);
+		object obj = LuaScriptMgr.GetLuaObject(L, 1);
 		// The direct cast throws InvalidCastException if the first argument is an object of
 		// another type.
-		CoreEvent coreEvent1 = (CoreEvent) obj1;
-		if (coreEvent1 == null)
+		CoreEvent coreEvent = (CoreEvent) obj;
+		if (coreEvent == null)
 		{
 			if (LuaInterface.LuaDLL.lua_type(L, 1) == LuaInterface.LuaTypes.LUA_TTABLE)
 			{
@@ -110,16 +96,16 @@ public class CoreEventWrap
 				LuaInterface.LuaDLL.luaL_error(L, "attempt to index EventType on a nil value");
 			}
 		}
-		LuaScriptMgr.Push(L, coreEvent1.EventType);
+		LuaScriptMgr.Push(L, coreEvent.EventType);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	private static int get_EventID(System.IntPtr L)
 	{
-		object obj1 = LuaScriptMgr.GetLuaObject(L, 1);
-		CoreEvent coreEvent1 = (CoreEvent) obj1;
-		if (coreEvent1 == null)
+		object obj = LuaScriptMgr.GetLuaObject(L, 1);
+		CoreEvent coreEvent = (CoreEvent) obj;
+		if (coreEvent == null)
 		{
 			if (LuaInterface.LuaDLL.lua_type(L, 1) == LuaInterface.LuaTypes.LUA_TTABLE)
 			{
@@ -130,16 +116,16 @@ public class CoreEventWrap
 				LuaInterface.LuaDLL.luaL_error(L, "attempt to index EventID on a nil value");
 			}
 		}
-		LuaScriptMgr.Push(L, coreEvent1.EventID);
+		LuaScriptMgr.Push(L, coreEvent.EventID);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	private static int get_Data(System.IntPtr L)
 	{
-		object obj1 = LuaScriptMgr.GetLuaObject(L, 1);
-		CoreEvent coreEvent1 = (CoreEvent) obj1;
-		if (coreEvent1 == null)
+		object obj = LuaScriptMgr.GetLuaObject(L, 1);
+		CoreEvent coreEvent = (CoreEvent) obj;
+		if (coreEvent == null)
 		{
 			if (LuaInterface.LuaDLL.lua_type(L, 1) == LuaInterface.LuaTypes.LUA_TTABLE)
 			{
@@ -151,7 +137,7 @@ public class CoreEventWrap
 			}
 		}
 		// PushVarObject is used because Data is untyped and can hold any value.
-		LuaScriptMgr.PushVarObject(L, coreEvent1.Data);
+		LuaScriptMgr.PushVarObject(L, coreEvent.Data);
 		return 1;
 	}
 
@@ -159,8 +145,8 @@ public class CoreEventWrap
 	private static int Dispose(System.IntPtr L)
 	{
 		LuaScriptMgr.CheckArgsCount(L, 1);
-		CoreEvent coreEvent1 = (CoreEvent) LuaScriptMgr.GetNetObjectSelf(L, 1, "CoreEvent");
-		coreEvent1.Dispose();
+		CoreEvent coreEvent = (CoreEvent) LuaScriptMgr.GetNetObjectSelf(L, 1, "CoreEvent");
+		coreEvent.Dispose();
 		return 0;
 	}
 
