@@ -20,15 +20,13 @@ public partial class BattleConfigWrap
 		BattleConfig battleConfig = (BattleConfig)luaObject;
 		// GetLuaObject gives null here for more than one kind of Lua value. The branch below
 		// separates them only to choose the message the script sees.
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			// The converted object is null, so the raw Lua type of slot 1 is checked instead. A
 			// table there produces the unknown-member message. Nil or any other type produces the
 			// nil-index message.
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				// The member name is part of the text, so the script's error points at the field
 				// that was being set.
@@ -53,12 +51,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name groundResist");
 			}
@@ -76,12 +72,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name dropReboundRate");
 			}
@@ -99,12 +93,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name dropReboundMinThreshold");
 			}
@@ -124,12 +116,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name dropReboundMaxThreshold");
 			}
@@ -149,12 +139,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name minBattleFieldHeight");
 			}
@@ -173,12 +161,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name ultraSkillDamageManaGainRate");
 			}
@@ -196,12 +182,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name ultraSkillHealManaGainRate");
 			}
@@ -219,12 +203,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name dodgeCountervail");
 			}
@@ -242,12 +224,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name weaponRotateSpeedRate");
 			}
@@ -265,12 +245,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name weaponRotateBackTime");
 			}
@@ -288,12 +266,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name maxHitFlyHeight");
 			}
@@ -313,12 +289,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name maxHitFlyHeightDecreaseRate");
 			}
@@ -336,12 +310,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name maxHitFlyHeightRecoverSpeed");
 			}
@@ -359,12 +331,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name defaultHoverTime");
 			}
@@ -382,12 +352,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name useFighterPhyxSimulate");
 			}
@@ -407,12 +375,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name attackShakeScale");
 			}
@@ -430,12 +396,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name defaultInterludeEffect");
 			}
@@ -456,12 +420,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name deadImplusePower");
 			}
@@ -479,12 +441,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name deadImpluseRot");
 			}
@@ -502,12 +462,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name fighterShadowMaterial");
 			}
@@ -527,12 +485,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name followCameraOffset");
 			}
@@ -552,12 +508,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name followCameraFov");
 			}
@@ -576,12 +530,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name teamMaxRage");
 			}
@@ -600,12 +552,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name hitFlyEffect");
 			}
@@ -624,12 +574,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name hitFlyImpulseEffect");
 			}
@@ -648,12 +596,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name comboAdjust1");
 			}
@@ -673,12 +619,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name comboAdjust2");
 			}
@@ -696,12 +640,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name comboAdjust3");
 			}
@@ -719,12 +661,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name comboAdjust4");
 			}
@@ -742,12 +682,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name comboAdjust5");
 			}
@@ -765,12 +703,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name enable_multi_combo_adjust");
 			}
@@ -788,12 +724,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name enable_skill_auto_delay");
 			}
@@ -811,12 +745,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name reliveUnbeatableTime");
 			}
@@ -835,12 +767,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name seabattle_speedup_level");
 			}
@@ -859,12 +789,10 @@ public partial class BattleConfigWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		BattleConfig battleConfig = (BattleConfig)luaObject;
-		bool flag = battleConfig == null;
-		if (flag)
+		if (battleConfig == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name battle_speedup_vip_level");
 			}
