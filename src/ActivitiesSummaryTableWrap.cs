@@ -52,10 +52,10 @@ public class ActivitiesSummaryTableWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int _CreateActivitiesSummaryTable(IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
+		int count = LuaDLL.lua_gettop(L);
 		// New accepts only a call with no arguments. Any other count raises a Lua error naming
 		// ActivitiesSummaryTable.New.
-		if (num == 0)
+		if (count == 0)
 		{
 			ActivitiesSummaryTable obj = new ActivitiesSummaryTable();
 			LuaScriptMgr.PushObject(L, obj);
@@ -470,8 +470,8 @@ public class ActivitiesSummaryTableWrap
 		// Unlike the Stream arguments elsewhere, slot 1 is read with no expected type, so the
 		// value's type is left to ActivitiesSummaryTable.Converter.
 		object obj = LuaScriptMgr.GetVarObject(L, 1);
-		global::System.Collections.Generic.Dictionary<int, TableBase> obj2 = ActivitiesSummaryTable.Converter(obj);
-		LuaScriptMgr.PushObject(L, obj2);
+		global::System.Collections.Generic.Dictionary<int, TableBase> o = ActivitiesSummaryTable.Converter(obj);
+		LuaScriptMgr.PushObject(L, o);
 		return 1;
 	}
 
