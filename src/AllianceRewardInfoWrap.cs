@@ -30,8 +30,8 @@ public class AllianceRewardInfoWrap
 	{
 		// lua_gettop counts the arguments passed. Only a call with no arguments creates a record,
 		// and any argument raises an error.
-		int num = LuaDLL.lua_gettop(L);
-		if (num == 0)
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 0)
 		{
 			// A new record starts with whatever defaults its own constructor gives. Scripts fill
 			// in the fields afterwards.
