@@ -9,14 +9,14 @@ public class AvatarTableWrap
 {
 	public static void Register(IntPtr L)
 	{
-		LuaMethod[] array = new LuaMethod[]
+		LuaMethod[] methods = new LuaMethod[]
 		{
 			new LuaMethod("New", new LuaCSFunction(_CreateAvatarTable)),
 			new LuaMethod("GetClassType", new LuaCSFunction(GetClassType))
 		};
 		// Every field gets a getter and a null setter, so Lua can read these values but has no way
 		// to assign them.
-		LuaField[] array2 = new LuaField[]
+		LuaField[] fields = new LuaField[]
 		{
 			new LuaField("AvatarPrefab", new LuaCSFunction(get_AvatarPrefab), null),
 			new LuaField("AvatarScale", new LuaCSFunction(get_AvatarScale), null),
@@ -35,18 +35,18 @@ public class AvatarTableWrap
 		};
 		// Passing TableBase as the base type lets Lua look up members that AvatarTable inherits
 		// from it.
-		LuaScriptMgr.RegisterLib(L, "AvatarTable", typeof(AvatarTable), array, array2, typeof(TableBase));
+		LuaScriptMgr.RegisterLib(L, "AvatarTable", typeof(AvatarTable), methods, fields, typeof(TableBase));
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int _CreateAvatarTable(IntPtr L)
 	{
 		// Number of arguments Lua passed to New.
-		int num = LuaDLL.lua_gettop(L);
+		int count = LuaDLL.lua_gettop(L);
 		int result;
 		// Only a call with no arguments is accepted. Any argument count other than zero is a
 		// script error, not an overload.
-		if (num == 0)
+		if (count == 0)
 		{
 			AvatarTable obj = new AvatarTable();
 			LuaScriptMgr.PushObject(L, obj);
