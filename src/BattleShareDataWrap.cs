@@ -590,12 +590,12 @@ public class BattleShareDataWrap
 			int arg0 = (int)LuaScriptMgr.GetNumber(L, 1);
 			LuaTable arg1 = LuaScriptMgr.GetLuaTable(L, 2);
 			LuaDialogCallback arg2 = null;
-			LuaTypes funcType2 = LuaDLL.lua_type(L, 3);
+			LuaTypes funcType = LuaDLL.lua_type(L, 3);
 
 			// The third argument may be a plain Lua function or a LuaDialogCallback object already
 			// held on the C# side. Any value that is not a Lua function is read through
 			// GetNetObject as that delegate type.
-			if (funcType2 != LuaTypes.LUA_TFUNCTION)
+			if (funcType != LuaTypes.LUA_TFUNCTION)
 			{
 				arg2 = (LuaDialogCallback)LuaScriptMgr.GetNetObject(L, 3, typeof(LuaDialogCallback));
 			}
