@@ -130,11 +130,11 @@ public class CameraControllerWrap
 	private static int Lua_Eq(System.IntPtr L)
 	{
 		LuaScriptMgr.CheckArgsCount(L, 2);
-		UnityEngine.Object obj1 = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
-		UnityEngine.Object obj2 = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
+		UnityEngine.Object arg0 = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
+		UnityEngine.Object arg1 = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
 		// UnityEngine.Object's overloaded == is used, so a destroyed controller compares equal to
 		// nil, and two non-Unity values both cast to null and compare equal.
-		bool o = obj1 == obj2;
+		bool o = arg0 == arg1;
 		LuaScriptMgr.Push(L, o);
 		return 1;
 	}
