@@ -19,7 +19,7 @@ public class CorePageEventWrap
 
 	public static void Register(IntPtr L)
 	{
-		LuaMethod[] array = new LuaMethod[]
+		LuaMethod[] methods = new LuaMethod[]
 		{
 			new LuaMethod("New", CorePageEventWrap.createFunction ?? (CorePageEventWrap.createFunction = new LuaCSFunction(CorePageEventWrap._CreateCorePageEvent))),
 			new LuaMethod("GetClassType", CorePageEventWrap.getClassTypeFunction ?? (CorePageEventWrap.getClassTypeFunction = new LuaCSFunction(CorePageEventWrap.GetClassType)))
@@ -30,7 +30,7 @@ public class CorePageEventWrap
 			new LuaField("PageID", CorePageEventWrap.getPageIdFunction ?? (CorePageEventWrap.getPageIdFunction = new LuaCSFunction(CorePageEventWrap.get_PageID)), CorePageEventWrap.setPageIdFunction ?? (CorePageEventWrap.setPageIdFunction = new LuaCSFunction(CorePageEventWrap.set_PageID))),
 			new LuaField("IsPageOpened", CorePageEventWrap.getIsPageOpenedFunction ?? (CorePageEventWrap.getIsPageOpenedFunction = new LuaCSFunction(CorePageEventWrap.get_IsPageOpened)), null)
 		};
-		LuaScriptMgr.RegisterLib(L, "CorePageEvent", typeof(CorePageEvent), array, fields, typeof(CoreEvent));
+		LuaScriptMgr.RegisterLib(L, "CorePageEvent", typeof(CorePageEvent), methods, fields, typeof(CoreEvent));
 	}
 
 	/// <summary>
@@ -39,23 +39,23 @@ public class CorePageEventWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int _CreateCorePageEvent(IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
+		int count = LuaDLL.lua_gettop(L);
 		int result;
 		// Only zero or three arguments are accepted. Any other count raises a script error.
-		if (num == 0)
+		if (count == 0)
 		{
 			CorePageEvent o = new CorePageEvent();
 			LuaScriptMgr.PushObject(L, o);
 			result = 1;
 		}
-		else if (num == 3)
+		else if (count == 3)
 		{
 			// The arguments are type, page number and opened flag, in that order.
 			int eventType = (int)LuaScriptMgr.GetNumber(L, 1);
 			int pageID = (int)LuaScriptMgr.GetNumber(L, 2);
 			bool isPageOpened = LuaScriptMgr.GetBoolean(L, 3);
-			CorePageEvent o2 = new CorePageEvent(eventType, pageID, isPageOpened);
-			LuaScriptMgr.PushObject(L, o2);
+			CorePageEvent o = new CorePageEvent(eventType, pageID, isPageOpened);
+			LuaScriptMgr.PushObject(L, o);
 			result = 1;
 		}
 		else
