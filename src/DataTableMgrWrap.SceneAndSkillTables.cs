@@ -103,11 +103,11 @@ public partial class DataTableMgrWrap
 		DataTableMgr obj = (DataTableMgr)LuaScriptMgr.GetNetObjectSelf(L, 1, "DataTableMgr");
 		string arg0 = LuaScriptMgr.GetLuaString(L, 2);
 		TableBase.TableParser arg1 = null;
-		LuaTypes funcType2 = LuaDLL.lua_type(L, 3);
+		LuaTypes funcType = LuaDLL.lua_type(L, 3);
 
 		// Any value other than a Lua function, nil included, is treated as a ready-made .NET
 		// TableParser delegate and cast from its userdata.
-		if (funcType2 != LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaTypes.LUA_TFUNCTION)
 		{
 			 arg1 = (TableBase.TableParser)LuaScriptMgr.GetNetObject(L, 3, typeof(TableBase.TableParser));
 		}
@@ -147,11 +147,11 @@ public partial class DataTableMgrWrap
 		DataTableMgr obj = (DataTableMgr)LuaScriptMgr.GetNetObjectSelf(L, 1, "DataTableMgr");
 		string arg0 = LuaScriptMgr.GetLuaString(L, 2);
 		TableBase.TableConverter arg1 = null;
-		LuaTypes funcType2 = LuaDLL.lua_type(L, 3);
+		LuaTypes funcType = LuaDLL.lua_type(L, 3);
 
 		// Non-function values are cast to a .NET TableConverter delegate, the same way
 		// RegisterParser handles them.
-		if (funcType2 != LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaTypes.LUA_TFUNCTION)
 		{
 			 arg1 = (TableBase.TableConverter)LuaScriptMgr.GetNetObject(L, 3, typeof(TableBase.TableConverter));
 		}
