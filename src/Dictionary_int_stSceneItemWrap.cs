@@ -32,9 +32,7 @@ public class Dictionary_int_stSceneItemWrap
 	{
 		// The array length must equal the number of entries filled below. An unfilled slot would
 		// register a default LuaMethod.
-		LuaMethod[] array = new LuaMethod[13];
-		ref LuaMethod reference = ref array[0];
-		string name = "get_Item";
+		LuaMethod[] methods = new LuaMethod[13];
 		// The delegate is cached in a static field so that one delegate instance is reused across
 		// Register calls. It also stays referenced while native Lua holds a pointer to it. A
 		// delegate created inline could be collected while Lua can still call it.
@@ -43,107 +41,80 @@ public class Dictionary_int_stSceneItemWrap
 			getItemFunction = get_Item;
 		}
 
-		reference = new LuaMethod(name, getItemFunction);
-		ref LuaMethod reference2 = ref array[1];
-		string name2 = "set_Item";
+		methods[0] = new LuaMethod("get_Item", getItemFunction);
 		if (setItemFunction == null)
 		{
 			setItemFunction = set_Item;
 		}
 
-		reference2 = new LuaMethod(name2, setItemFunction);
-		ref LuaMethod reference3 = ref array[2];
-		string name3 = "Add";
+		methods[1] = new LuaMethod("set_Item", setItemFunction);
 		if (addFunction == null)
 		{
 			addFunction = Add;
 		}
 
-		reference3 = new LuaMethod(name3, addFunction);
-		ref LuaMethod reference4 = ref array[3];
-		string name4 = "Clear";
+		methods[2] = new LuaMethod("Add", addFunction);
 		if (clearFunction == null)
 		{
 			clearFunction = Clear;
 		}
 
-		reference4 = new LuaMethod(name4, clearFunction);
-		ref LuaMethod reference5 = ref array[4];
-		string name5 = "ContainsKey";
+		methods[3] = new LuaMethod("Clear", clearFunction);
 		if (containsKeyFunction == null)
 		{
 			containsKeyFunction = ContainsKey;
 		}
 
-		reference5 = new LuaMethod(name5, containsKeyFunction);
-		ref LuaMethod reference6 = ref array[5];
-		string name6 = "ContainsValue";
+		methods[4] = new LuaMethod("ContainsKey", containsKeyFunction);
 		if (containsValueFunction == null)
 		{
 			containsValueFunction = ContainsValue;
 		}
 
-		reference6 = new LuaMethod(name6, containsValueFunction);
-		ref LuaMethod reference7 = ref array[6];
-		string name7 = "GetObjectData";
+		methods[5] = new LuaMethod("ContainsValue", containsValueFunction);
 		if (getObjectDataFunction == null)
 		{
 			getObjectDataFunction = GetObjectData;
 		}
 
-		reference7 = new LuaMethod(name7, getObjectDataFunction);
-		ref LuaMethod reference8 = ref array[7];
-		string name8 = "OnDeserialization";
+		methods[6] = new LuaMethod("GetObjectData", getObjectDataFunction);
 		if (onDeserializationFunction == null)
 		{
 			onDeserializationFunction = OnDeserialization;
 		}
 
-		reference8 = new LuaMethod(name8, onDeserializationFunction);
-		ref LuaMethod reference9 = ref array[8];
-		string name9 = "Remove";
+		methods[7] = new LuaMethod("OnDeserialization", onDeserializationFunction);
 		if (removeFunction == null)
 		{
 			removeFunction = Remove;
 		}
 
-		reference9 = new LuaMethod(name9, removeFunction);
-		ref LuaMethod reference10 = ref array[9];
-		string name10 = "TryGetValue";
+		methods[8] = new LuaMethod("Remove", removeFunction);
 		if (tryGetValueFunction == null)
 		{
 			tryGetValueFunction = TryGetValue;
 		}
 
-		reference10 = new LuaMethod(name10, tryGetValueFunction);
-		ref LuaMethod reference11 = ref array[10];
-		string name11 = "GetEnumerator";
+		methods[9] = new LuaMethod("TryGetValue", tryGetValueFunction);
 		if (getEnumeratorFunction == null)
 		{
 			getEnumeratorFunction = GetEnumerator;
 		}
 
-		reference11 = new LuaMethod(name11, getEnumeratorFunction);
-		ref LuaMethod reference12 = ref array[11];
-		string name12 = "New";
+		methods[10] = new LuaMethod("GetEnumerator", getEnumeratorFunction);
 		if (createFunction == null)
 		{
 			createFunction = _CreateDictionary_int_stSceneItem;
 		}
 
-		reference12 = new LuaMethod(name12, createFunction);
-		ref LuaMethod reference13 = ref array[12];
-		string name13 = "GetClassType";
+		methods[11] = new LuaMethod("New", createFunction);
 		if (getClassTypeFunction == null)
 		{
 			getClassTypeFunction = GetClassType;
 		}
 
-		reference13 = new LuaMethod(name13, getClassTypeFunction);
-		LuaMethod[] regs = array;
-		LuaField[] array2 = new LuaField[4];
-		ref LuaField reference14 = ref array2[0];
-		string name14 = "Count";
+		methods[12] = new LuaMethod("GetClassType", getClassTypeFunction);
+		LuaField[] fields = new LuaField[4];
 		if (getCountFunction == null)
 		{
 			getCountFunction = get_Count;
@@ -151,34 +122,27 @@ public class Dictionary_int_stSceneItemWrap
 
 		// A null setter makes Count read-only from Lua. Comparer, Keys and Values follow the same
 		// rule.
-		reference14 = new LuaField(name14, getCountFunction, null);
-		ref LuaField reference15 = ref array2[1];
-		string name15 = "Comparer";
+		fields[0] = new LuaField("Count", getCountFunction, null);
 		if (getComparerFunction == null)
 		{
 			getComparerFunction = get_Comparer;
 		}
 
-		reference15 = new LuaField(name15, getComparerFunction, null);
-		ref LuaField reference16 = ref array2[2];
-		string name16 = "Keys";
+		fields[1] = new LuaField("Comparer", getComparerFunction, null);
 		if (getKeysFunction == null)
 		{
 			getKeysFunction = get_Keys;
 		}
 
-		reference16 = new LuaField(name16, getKeysFunction, null);
-		ref LuaField reference17 = ref array2[3];
-		string name17 = "Values";
+		fields[2] = new LuaField("Keys", getKeysFunction, null);
 		if (getValuesFunction == null)
 		{
 			getValuesFunction = get_Values;
 		}
 
-		reference17 = new LuaField(name17, getValuesFunction, null);
-		LuaField[] regs2 = array2;
+		fields[3] = new LuaField("Values", getValuesFunction, null);
 		// The last argument registers stSceneItem alongside the dictionary type.
-		LuaScriptMgr.RegisterLib(L, "DictDataTable", typeof(Dictionary<int, stSceneItem>), regs, regs2, typeof(stSceneItem));
+		LuaScriptMgr.RegisterLib(L, "DictDataTable", typeof(Dictionary<int, stSceneItem>), methods, fields, typeof(stSceneItem));
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
@@ -186,53 +150,53 @@ public class Dictionary_int_stSceneItemWrap
 	{
 		// The constructor overload is chosen from the argument count and types on the Lua stack.
 		// The first matching branch wins, so the int check runs before the object-typed checks.
-		int num = LuaDLL.lua_gettop(L);
-		if (num == 0)
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 0)
 		{
 			Dictionary<int, stSceneItem> o = new Dictionary<int, stSceneItem>();
 			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(int)))
+		if (count == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(int)))
 		{
 			// A fractional Lua number is truncated toward zero, so 7.9 gives capacity 7. A
 			// negative capacity makes the Dictionary constructor throw
 			// ArgumentOutOfRangeException.
 			int capacity = (int)LuaScriptMgr.GetNumber(L, 1);
-			Dictionary<int, stSceneItem> o2 = new Dictionary<int, stSceneItem>(capacity);
-			LuaScriptMgr.PushObject(L, o2);
+			Dictionary<int, stSceneItem> o = new Dictionary<int, stSceneItem>(capacity);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(IDictionary<int, stSceneItem>)))
+		if (count == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(IDictionary<int, stSceneItem>)))
 		{
 			IDictionary<int, stSceneItem> dictionary = (IDictionary<int, stSceneItem>)LuaScriptMgr.GetNetObject(L, 1, typeof(IDictionary<int, stSceneItem>));
 			// The entries are copied into a new dictionary, so later changes to the source are not
 			// seen. Duplicate keys cannot occur because the source is itself keyed by int.
-			Dictionary<int, stSceneItem> o3 = new Dictionary<int, stSceneItem>(dictionary);
-			LuaScriptMgr.PushObject(L, o3);
+			Dictionary<int, stSceneItem> o = new Dictionary<int, stSceneItem>(dictionary);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(IEqualityComparer<int>)))
+		if (count == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(IEqualityComparer<int>)))
 		{
 			IEqualityComparer<int> comparer = (IEqualityComparer<int>)LuaScriptMgr.GetNetObject(L, 1, typeof(IEqualityComparer<int>));
-			Dictionary<int, stSceneItem> o4 = new Dictionary<int, stSceneItem>(comparer);
-			LuaScriptMgr.PushObject(L, o4);
+			Dictionary<int, stSceneItem> o = new Dictionary<int, stSceneItem>(comparer);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 2 && LuaScriptMgr.CheckTypes(L, 1, typeof(int), typeof(IEqualityComparer<int>)))
+		if (count == 2 && LuaScriptMgr.CheckTypes(L, 1, typeof(int), typeof(IEqualityComparer<int>)))
 		{
-			int capacity2 = (int)LuaScriptMgr.GetNumber(L, 1);
-			IEqualityComparer<int> comparer2 = (IEqualityComparer<int>)LuaScriptMgr.GetNetObject(L, 2, typeof(IEqualityComparer<int>));
-			Dictionary<int, stSceneItem> o5 = new Dictionary<int, stSceneItem>(capacity2, comparer2);
-			LuaScriptMgr.PushObject(L, o5);
+			int capacity = (int)LuaScriptMgr.GetNumber(L, 1);
+			IEqualityComparer<int> comparer = (IEqualityComparer<int>)LuaScriptMgr.GetNetObject(L, 2, typeof(IEqualityComparer<int>));
+			Dictionary<int, stSceneItem> o = new Dictionary<int, stSceneItem>(capacity, comparer);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		if (num == 2 && LuaScriptMgr.CheckTypes(L, 1, typeof(IDictionary<int, stSceneItem>), typeof(IEqualityComparer<int>)))
+		if (count == 2 && LuaScriptMgr.CheckTypes(L, 1, typeof(IDictionary<int, stSceneItem>), typeof(IEqualityComparer<int>)))
 		{
-			IDictionary<int, stSceneItem> dictionary2 = (IDictionary<int, stSceneItem>)LuaScriptMgr.GetNetObject(L, 1, typeof(IDictionary<int, stSceneItem>));
-			IEqualityComparer<int> comparer3 = (IEqualityComparer<int>)LuaScriptMgr.GetNetObject(L, 2, typeof(IEqualityComparer<int>));
-			Dictionary<int, stSceneItem> o6 = new Dictionary<int, stSceneItem>(dictionary2, comparer3);
-			LuaScriptMgr.PushObject(L, o6);
+			IDictionary<int, stSceneItem> dictionary = (IDictionary<int, stSceneItem>)LuaScriptMgr.GetNetObject(L, 1, typeof(IDictionary<int, stSceneItem>));
+			IEqualityComparer<int> comparer = (IEqualityComparer<int>)LuaScriptMgr.GetNetObject(L, 2, typeof(IEqualityComparer<int>));
+			Dictionary<int, stSceneItem> o = new Dictionary<int, stSceneItem>(dictionary, comparer);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
 		// This is reached for any other count or combination of types, including three or more
