@@ -9,30 +9,19 @@ public class EffectWrap
 		// The array size must match the number of methods stored below. Adding an entry without
 		// growing it throws at registration, and a slot left null is handed to RegisterLib as it
 		// stands.
-		LuaMethod[] array = new LuaMethod[10];
-		LuaMethod luaMethod = new LuaMethod("ClearTrail", new LuaInterface.LuaCSFunction(EffectWrap.ClearTrail));
-		LuaMethod luaMethod2 = new LuaMethod("Play", new LuaInterface.LuaCSFunction(EffectWrap.Play));
-		LuaMethod luaMethod3 = new LuaMethod("Pause", new LuaInterface.LuaCSFunction(EffectWrap.Pause));
-		LuaMethod luaMethod4 = new LuaMethod("ResumeFromPause", new LuaInterface.LuaCSFunction(EffectWrap.ResumeFromPause));
-		LuaMethod luaMethod5 = new LuaMethod("Update", new LuaInterface.LuaCSFunction(EffectWrap.Update));
-		LuaMethod luaMethod6 = new LuaMethod("Dispose", new LuaInterface.LuaCSFunction(EffectWrap.Dispose));
-		LuaMethod luaMethod7 = new LuaMethod("Hide", new LuaInterface.LuaCSFunction(EffectWrap.Hide));
-		LuaMethod luaMethod8 = new LuaMethod("UnHide", new LuaInterface.LuaCSFunction(EffectWrap.UnHide));
+		LuaMethod[] methods = new LuaMethod[10];
+		methods[0] = new LuaMethod("ClearTrail", new LuaInterface.LuaCSFunction(EffectWrap.ClearTrail));
+		methods[1] = new LuaMethod("Play", new LuaInterface.LuaCSFunction(EffectWrap.Play));
+		methods[2] = new LuaMethod("Pause", new LuaInterface.LuaCSFunction(EffectWrap.Pause));
+		methods[3] = new LuaMethod("ResumeFromPause", new LuaInterface.LuaCSFunction(EffectWrap.ResumeFromPause));
+		methods[4] = new LuaMethod("Update", new LuaInterface.LuaCSFunction(EffectWrap.Update));
+		methods[5] = new LuaMethod("Dispose", new LuaInterface.LuaCSFunction(EffectWrap.Dispose));
+		methods[6] = new LuaMethod("Hide", new LuaInterface.LuaCSFunction(EffectWrap.Hide));
+		methods[7] = new LuaMethod("UnHide", new LuaInterface.LuaCSFunction(EffectWrap.UnHide));
 		// Lua "New" maps to _CreateEffect, so scripts construct with Effect.New(data), not a call
 		// on the class table.
-		LuaMethod luaMethod9 = new LuaMethod("New", new LuaInterface.LuaCSFunction(EffectWrap._CreateEffect));
-		LuaMethod luaMethod10 = new LuaMethod("GetClassType", new LuaInterface.LuaCSFunction(EffectWrap.GetClassType));
-		array[0] = luaMethod;
-		array[1] = luaMethod2;
-		array[2] = luaMethod3;
-		array[3] = luaMethod4;
-		array[4] = luaMethod5;
-		array[5] = luaMethod6;
-		array[6] = luaMethod7;
-		array[7] = luaMethod8;
-		array[8] = luaMethod9;
-		array[9] = luaMethod10;
-		LuaMethod[] array2 = array;
+		methods[8] = new LuaMethod("New", new LuaInterface.LuaCSFunction(EffectWrap._CreateEffect));
+		methods[9] = new LuaMethod("GetClassType", new LuaInterface.LuaCSFunction(EffectWrap.GetClassType));
 		// Every field is registered with a null setter, so scripts can read these values but never
 		// assign them.
 		LuaField[] fields = new LuaField[]
@@ -54,16 +43,16 @@ public class EffectWrap
 		};
 		// The last argument names the base type. Lua-side lookups on an Effect that miss this
 		// table fall through to object only, so members not listed here are invisible to scripts.
-		LuaScriptMgr.RegisterLib(L, "Effect", typeof(Effect), array2, fields, typeof(object));
+		LuaScriptMgr.RegisterLib(L, "Effect", typeof(Effect), methods, fields, typeof(object));
 	}
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	private static int _CreateEffect(System.IntPtr L)
 	{
 		// Only the one-argument form is accepted. Any other count, including zero, raises a Lua
 		// error instead of returning nil.
-		int num = LuaInterface.LuaDLL.lua_gettop(L);
+		int count = LuaInterface.LuaDLL.lua_gettop(L);
 		Effect o;
-		if (num == 1)
+		if (count == 1)
 		{
 			EffectData effectData = (EffectData)LuaScriptMgr.GetNetObject(L, 1, typeof(EffectData));
 			o = new Effect(effectData);
