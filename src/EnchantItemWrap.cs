@@ -7,12 +7,9 @@ public class EnchantItemWrap
 	public static void Register(System.IntPtr L)
 	{
 		// The array size must match the number of methods stored below it.
-		LuaMethod[] array = new LuaMethod[2];
-		LuaMethod luaMethod = new LuaMethod("New", new LuaInterface.LuaCSFunction(EnchantItemWrap._CreateEnchantItem));
-		LuaMethod luaMethod2 = new LuaMethod("GetClassType", new LuaInterface.LuaCSFunction(EnchantItemWrap.GetClassType));
-		array[0] = luaMethod;
-		array[1] = luaMethod2;
-		LuaMethod[] array2 = array;
+		LuaMethod[] methods = new LuaMethod[2];
+		methods[0] = new LuaMethod("New", new LuaInterface.LuaCSFunction(EnchantItemWrap._CreateEnchantItem));
+		methods[1] = new LuaMethod("GetClassType", new LuaInterface.LuaCSFunction(EnchantItemWrap.GetClassType));
 		// All five fields have null setters, so the enchant data is read-only from Lua.
 		LuaField[] fields = new LuaField[]
 		{
@@ -24,16 +21,16 @@ public class EnchantItemWrap
 		};
 		// The base is set to VirtualItem, so members registered for VirtualItem are also reachable
 		// on an EnchantItem from Lua.
-		LuaScriptMgr.RegisterLib(L, "EnchantItem", typeof(EnchantItem), array2, fields, typeof(VirtualItem));
+		LuaScriptMgr.RegisterLib(L, "EnchantItem", typeof(EnchantItem), methods, fields, typeof(VirtualItem));
 	}
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	private static int _CreateEnchantItem(System.IntPtr L)
 	{
-		int num = LuaInterface.LuaDLL.lua_gettop(L);
+		int count = LuaInterface.LuaDLL.lua_gettop(L);
 		EnchantItem o;
 		// Exactly one numeric argument, the enchant ID, is accepted. Any other count raises a Lua
 		// error.
-		if (num == 1)
+		if (count == 1)
 		{
 			// A fractional ID is truncated toward zero, so 12.7 becomes 12.
 			int enchantID = (int)LuaScriptMgr.GetNumber(L, 1);
