@@ -31,10 +31,10 @@ public class EventMgrWrap
     [MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
     static int _CreateEventMgr(System.IntPtr L)
     {
-        int count1 = LuaDLL.lua_gettop(L);
+        int count = LuaDLL.lua_gettop(L);
 
         // New builds only when called with no arguments. Any argument raises a Lua error instead.
-        if (count1 == 0)
+        if (count == 0)
         {
             EventMgr obj = new EventMgr();
             LuaScriptMgr.PushObject(L, obj);
@@ -80,11 +80,11 @@ public class EventMgrWrap
         int arg0 = (int)LuaScriptMgr.GetNumber(L, 2);
         LuaTable arg1 = LuaScriptMgr.GetLuaTable(L, 3);
         LuaCoreEventCallback arg2 = null;
-        LuaTypes funcType3 = LuaDLL.lua_type(L, 4);
+        LuaTypes funcType = LuaDLL.lua_type(L, 4);
 
         // Anything other than a Lua function is taken to be an existing LuaCoreEventCallback
         // delegate.
-        if (funcType3 != LuaTypes.LUA_TFUNCTION)
+        if (funcType != LuaTypes.LUA_TFUNCTION)
         {
             arg2 = (LuaCoreEventCallback)LuaScriptMgr.GetNetObject(L, 4, typeof(LuaCoreEventCallback));
         }
