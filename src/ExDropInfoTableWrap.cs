@@ -33,9 +33,9 @@ public class ExDropInfoTableWrap
     [MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
     static int _CreateExDropInfoTable(System.IntPtr L)
     {
-        int count1 = LuaDLL.lua_gettop(L);
+        int count = LuaDLL.lua_gettop(L);
 
-        if (count1 == 0)
+        if (count == 0)
         {
             ExDropInfoTable obj = new ExDropInfoTable();
             LuaScriptMgr.PushObject(L, obj);
