@@ -34,11 +34,11 @@ public class ExDropTableWrap
     [MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
     static int _CreateExDropTable(System.IntPtr L)
     {
-        int count1 = LuaDLL.lua_gettop(L);
+        int count = LuaDLL.lua_gettop(L);
 
         // Only the no-argument form constructs. Passing anything raises "invalid arguments to
         // method: ExDropTable.New".
-        if (count1 == 0)
+        if (count == 0)
         {
             ExDropTable obj = new ExDropTable();
             LuaScriptMgr.PushObject(L, obj);
