@@ -12,7 +12,7 @@ public class ExpeditionDataWrap
 	{
 		// Method entries are called with colon syntax, so slot 1 is always the ExpeditionData
 		// instance. The exceptions are New and GetClassType, which take no instance.
-		LuaMethod[] array = new LuaMethod[]
+		LuaMethod[] methods = new LuaMethod[]
 		{
 			new LuaMethod("Dispose", ExpeditionDataWrap.Dispose),
 			new LuaMethod("AddExpeditonShip", ExpeditionDataWrap.AddExpeditonShip),
@@ -44,15 +44,15 @@ public class ExpeditionDataWrap
 		// Lua names must match the C# member names exactly, including the spelling "Expediton".
 		// Renaming a C# method without updating these strings breaks existing scripts. Fields with
 		// a null setter are read-only from Lua.
-		LuaScriptMgr.RegisterLib(L, "ExpeditionData", typeof(ExpeditionData), array, fields, typeof(object));
+		LuaScriptMgr.RegisterLib(L, "ExpeditionData", typeof(ExpeditionData), methods, fields, typeof(object));
 	}
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int _CreateExpeditionData(IntPtr L)
 	{
-		int argCount = LuaDLL.lua_gettop(L);
+		int count = LuaDLL.lua_gettop(L);
 		// New accepts only zero arguments. Any extra argument raises a Lua error instead of being
 		// ignored.
-		if (argCount == 0)
+		if (count == 0)
 		{
 			ExpeditionData obj = new ExpeditionData();
 			LuaScriptMgr.PushObject(L, obj);
