@@ -46,10 +46,10 @@ public class FundActivityTableWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int _CreateFundActivityTable(IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
+		int count = LuaDLL.lua_gettop(L);
 		// Only the zero-argument constructor is exposed. Any argument, even nil, falls through to
 		// the error.
-		if (num == 0)
+		if (count == 0)
 		{
 			FundActivityTable obj = new FundActivityTable();
 			LuaScriptMgr.PushObject(L, obj);
