@@ -1045,7 +1045,7 @@ public class JSONObjectWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int CreateArrayJson(System.IntPtr L)
 	{
-		int arg0Count = LuaDLL.lua_gettop(L);
+		int count = LuaDLL.lua_gettop(L);
 
         System.Int32[] arg0 = LuaScriptMgr.GetArrayNumber<System.Int32>(L, 1);
 		JSONObject o = JSONObject.CreateArrayJson(arg0);
