@@ -92,8 +92,8 @@ public class JSONObject_TypeWrap
 	{
 		// The Lua number is cast to int, so a fraction is dropped, e.g. 2.7 becomes 2. No range
 		// check is made, so a number outside the enum still comes back as a Type value.
-		int num = (int)LuaDLL.lua_tonumber(L, 1);
-		JSONObject.Type obj = (JSONObject.Type)num;
+		int value = (int)LuaDLL.lua_tonumber(L, 1);
+		JSONObject.Type obj = (JSONObject.Type)value;
 		LuaScriptMgr.Push(L, obj);
 		return 1;
 	}
