@@ -32,8 +32,8 @@ public class KeyValuePair_int_BoxDataWrap
 	{
 		// The argument count alone picks the overload, and argument types are not checked first.
 		// Any count other than 0 or 2 raises a Lua error.
-		int num = LuaDLL.lua_gettop(L);
-		if (num == 2)
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 2)
 		{
 			// The key is cast to int, so a fractional Lua number is truncated.
 			int key = (int)LuaScriptMgr.GetNumber(L, 1);
@@ -42,7 +42,7 @@ public class KeyValuePair_int_BoxDataWrap
 			LuaScriptMgr.PushValue(L, var);
 			return 1;
 		}
-		if (num == 0)
+		if (count == 0)
 		{
 			// With no arguments the pair is default: key 0 and a null BoxData.
 			LuaScriptMgr.PushValue(L, default(KeyValuePair<int, BoxData>));
