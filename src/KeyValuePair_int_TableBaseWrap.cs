@@ -33,8 +33,8 @@ public class KeyValuePair_int_TableBaseWrap
 	{
 		// The argument count alone picks the overload. Only 0 or 2 arguments are accepted, and
 		// anything else raises a Lua error.
-		int num = LuaDLL.lua_gettop(L);
-		if (num == 2)
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 2)
 		{
 			// The Lua number is cast to int, so 3.9 becomes 3.
 			int key = (int)LuaScriptMgr.GetNumber(L, 1);
@@ -43,7 +43,7 @@ public class KeyValuePair_int_TableBaseWrap
 			LuaScriptMgr.PushValue(L, var);
 			return 1;
 		}
-		if (num == 0)
+		if (count == 0)
 		{
 			// With no arguments the pair has key 0 and a null TableBase.
 			LuaScriptMgr.PushValue(L, default(KeyValuePair<int, TableBase>));
