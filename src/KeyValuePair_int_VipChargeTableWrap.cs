@@ -33,8 +33,8 @@ public class KeyValuePair_int_VipChargeTableWrap
 	{
 		// The argument count alone picks the form. Two arguments build a pair and none gives the
 		// default pair. Any other count raises a Lua error before anything is pushed.
-		int num = LuaDLL.lua_gettop(L);
-		if (num == 2)
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 2)
 		{
 			// The key is taken as a Lua number and truncated to int, so 5.5 becomes 5.
 			int key = (int)LuaScriptMgr.GetNumber(L, 1);
@@ -43,7 +43,7 @@ public class KeyValuePair_int_VipChargeTableWrap
 			LuaScriptMgr.PushValue(L, var);
 			return 1;
 		}
-		if (num == 0)
+		if (count == 0)
 		{
 			// The default pair has key 0 and a null VipChargeTable.
 			LuaScriptMgr.PushValue(L, default(KeyValuePair<int, VipChargeTable>));
