@@ -47,88 +47,51 @@ public class List_List_intWrap
 		// The array length must equal the number of entries filled below (33, indices 0 to 32).
 		// Adding a method without growing it throws IndexOutOfRangeException, and growing it
 		// without filling the slot leaves a null entry.
-		LuaMethod[] array = new LuaMethod[33];
+		LuaMethod[] methods = new LuaMethod[33];
 		// Each delegate is created once and kept in a static field. Native Lua code holds only a
 		// function pointer, and the static field keeps the delegate reachable so the collector
 		// cannot reclaim it while scripts can still call it. Later Register calls reuse the same
 		// instance.
-		LuaMethod value = new LuaMethod("Add", addFunc != null ? addFunc : (addFunc = new LuaInterface.LuaCSFunction(Add)));
-		array[0] = value;
-		LuaMethod value2 = new LuaMethod("AddRange", addRangeFunc != null ? addRangeFunc : (addRangeFunc = new LuaInterface.LuaCSFunction(AddRange)));
-		array[1] = value2;
-		LuaMethod value3 = new LuaMethod("AsReadOnly", asReadOnlyFunc != null ? asReadOnlyFunc : (asReadOnlyFunc = new LuaInterface.LuaCSFunction(AsReadOnly)));
-		array[2] = value3;
-		LuaMethod value4 = new LuaMethod("BinarySearch", binarySearchFunc != null ? binarySearchFunc : (binarySearchFunc = new LuaInterface.LuaCSFunction(BinarySearch)));
-		array[3] = value4;
-		LuaMethod value5 = new LuaMethod("Clear", clearFunc != null ? clearFunc : (clearFunc = new LuaInterface.LuaCSFunction(Clear)));
-		array[4] = value5;
-		LuaMethod value6 = new LuaMethod("Contains", containsFunc != null ? containsFunc : (containsFunc = new LuaInterface.LuaCSFunction(Contains)));
-		array[5] = value6;
-		LuaMethod value7 = new LuaMethod("CopyTo", copyToFunc != null ? copyToFunc : (copyToFunc = new LuaInterface.LuaCSFunction(CopyTo)));
-		array[6] = value7;
-		LuaMethod value8 = new LuaMethod("Exists", existsFunc != null ? existsFunc : (existsFunc = new LuaInterface.LuaCSFunction(Exists)));
-		array[7] = value8;
-		LuaMethod value9 = new LuaMethod("Find", findFunc != null ? findFunc : (findFunc = new LuaInterface.LuaCSFunction(Find)));
-		array[8] = value9;
-		LuaMethod value10 = new LuaMethod("FindAll", findAllFunc != null ? findAllFunc : (findAllFunc = new LuaInterface.LuaCSFunction(FindAll)));
-		array[9] = value10;
-		LuaMethod value11 = new LuaMethod("FindIndex", findIndexFunc != null ? findIndexFunc : (findIndexFunc = new LuaInterface.LuaCSFunction(FindIndex)));
-		array[10] = value11;
-		LuaMethod value12 = new LuaMethod("FindLast", findLastFunc != null ? findLastFunc : (findLastFunc = new LuaInterface.LuaCSFunction(FindLast)));
-		array[11] = value12;
-		LuaMethod value13 = new LuaMethod("FindLastIndex", findLastIndexFunc != null ? findLastIndexFunc : (findLastIndexFunc = new LuaInterface.LuaCSFunction(FindLastIndex)));
-		array[12] = value13;
-		LuaMethod value14 = new LuaMethod("ForEach", forEachFunc != null ? forEachFunc : (forEachFunc = new LuaInterface.LuaCSFunction(ForEach)));
-		array[13] = value14;
-		LuaMethod value15 = new LuaMethod("GetEnumerator", getEnumeratorFunc != null ? getEnumeratorFunc : (getEnumeratorFunc = new LuaInterface.LuaCSFunction(GetEnumerator)));
-		array[14] = value15;
-		LuaMethod value16 = new LuaMethod("GetRange", getRangeFunc != null ? getRangeFunc : (getRangeFunc = new LuaInterface.LuaCSFunction(GetRange)));
-		array[15] = value16;
-		LuaMethod value17 = new LuaMethod("IndexOf", indexOfFunc != null ? indexOfFunc : (indexOfFunc = new LuaInterface.LuaCSFunction(IndexOf)));
-		array[16] = value17;
-		LuaMethod value18 = new LuaMethod("Insert", insertFunc != null ? insertFunc : (insertFunc = new LuaInterface.LuaCSFunction(Insert)));
-		array[17] = value18;
-		LuaMethod value19 = new LuaMethod("InsertRange", insertRangeFunc != null ? insertRangeFunc : (insertRangeFunc = new LuaInterface.LuaCSFunction(InsertRange)));
-		array[18] = value19;
-		LuaMethod value20 = new LuaMethod("LastIndexOf", lastIndexOfFunc != null ? lastIndexOfFunc : (lastIndexOfFunc = new LuaInterface.LuaCSFunction(LastIndexOf)));
-		array[19] = value20;
-		LuaMethod value21 = new LuaMethod("Remove", removeFunc != null ? removeFunc : (removeFunc = new LuaInterface.LuaCSFunction(Remove)));
-		array[20] = value21;
-		LuaMethod value22 = new LuaMethod("RemoveAll", removeAllFunc != null ? removeAllFunc : (removeAllFunc = new LuaInterface.LuaCSFunction(RemoveAll)));
-		array[21] = value22;
-		LuaMethod value23 = new LuaMethod("RemoveAt", removeAtFunc != null ? removeAtFunc : (removeAtFunc = new LuaInterface.LuaCSFunction(RemoveAt)));
-		array[22] = value23;
-		LuaMethod value24 = new LuaMethod("RemoveRange", removeRangeFunc != null ? removeRangeFunc : (removeRangeFunc = new LuaInterface.LuaCSFunction(RemoveRange)));
-		array[23] = value24;
-		LuaMethod value25 = new LuaMethod("Reverse", reverseFunc != null ? reverseFunc : (reverseFunc = new LuaInterface.LuaCSFunction(Reverse)));
-		array[24] = value25;
-		LuaMethod value26 = new LuaMethod("Sort", sortFunc != null ? sortFunc : (sortFunc = new LuaInterface.LuaCSFunction(Sort)));
-		array[25] = value26;
-		LuaMethod value27 = new LuaMethod("ToArray", toArrayFunc != null ? toArrayFunc : (toArrayFunc = new LuaInterface.LuaCSFunction(ToArray)));
-		array[26] = value27;
-		LuaMethod value28 = new LuaMethod("TrimExcess", trimExcessFunc != null ? trimExcessFunc : (trimExcessFunc = new LuaInterface.LuaCSFunction(TrimExcess)));
-		array[27] = value28;
-		LuaMethod value29 = new LuaMethod("TrueForAll", trueForAllFunc != null ? trueForAllFunc : (trueForAllFunc = new LuaInterface.LuaCSFunction(TrueForAll)));
-		array[28] = value29;
-		LuaMethod value30 = new LuaMethod("get_Item", getItemFunc != null ? getItemFunc : (getItemFunc = new LuaInterface.LuaCSFunction(get_Item)));
-		array[29] = value30;
-		LuaMethod value31 = new LuaMethod("set_Item", setItemFunc != null ? setItemFunc : (setItemFunc = new LuaInterface.LuaCSFunction(set_Item)));
-		array[30] = value31;
-		LuaMethod value32 = new LuaMethod("New", createFunc != null ? createFunc : (createFunc = new LuaInterface.LuaCSFunction(_CreateList_List_int)));
-		array[31] = value32;
-		LuaMethod value33 = new LuaMethod("GetClassType", getClassTypeFunc != null ? getClassTypeFunc : (getClassTypeFunc = new LuaInterface.LuaCSFunction(GetClassType)));
-		array[32] = value33;
-		LuaMethod[] regs = array;
-		LuaField[] array2 = new LuaField[2];
+		methods[0] = new LuaMethod("Add", addFunc != null ? addFunc : (addFunc = new LuaInterface.LuaCSFunction(Add)));
+		methods[1] = new LuaMethod("AddRange", addRangeFunc != null ? addRangeFunc : (addRangeFunc = new LuaInterface.LuaCSFunction(AddRange)));
+		methods[2] = new LuaMethod("AsReadOnly", asReadOnlyFunc != null ? asReadOnlyFunc : (asReadOnlyFunc = new LuaInterface.LuaCSFunction(AsReadOnly)));
+		methods[3] = new LuaMethod("BinarySearch", binarySearchFunc != null ? binarySearchFunc : (binarySearchFunc = new LuaInterface.LuaCSFunction(BinarySearch)));
+		methods[4] = new LuaMethod("Clear", clearFunc != null ? clearFunc : (clearFunc = new LuaInterface.LuaCSFunction(Clear)));
+		methods[5] = new LuaMethod("Contains", containsFunc != null ? containsFunc : (containsFunc = new LuaInterface.LuaCSFunction(Contains)));
+		methods[6] = new LuaMethod("CopyTo", copyToFunc != null ? copyToFunc : (copyToFunc = new LuaInterface.LuaCSFunction(CopyTo)));
+		methods[7] = new LuaMethod("Exists", existsFunc != null ? existsFunc : (existsFunc = new LuaInterface.LuaCSFunction(Exists)));
+		methods[8] = new LuaMethod("Find", findFunc != null ? findFunc : (findFunc = new LuaInterface.LuaCSFunction(Find)));
+		methods[9] = new LuaMethod("FindAll", findAllFunc != null ? findAllFunc : (findAllFunc = new LuaInterface.LuaCSFunction(FindAll)));
+		methods[10] = new LuaMethod("FindIndex", findIndexFunc != null ? findIndexFunc : (findIndexFunc = new LuaInterface.LuaCSFunction(FindIndex)));
+		methods[11] = new LuaMethod("FindLast", findLastFunc != null ? findLastFunc : (findLastFunc = new LuaInterface.LuaCSFunction(FindLast)));
+		methods[12] = new LuaMethod("FindLastIndex", findLastIndexFunc != null ? findLastIndexFunc : (findLastIndexFunc = new LuaInterface.LuaCSFunction(FindLastIndex)));
+		methods[13] = new LuaMethod("ForEach", forEachFunc != null ? forEachFunc : (forEachFunc = new LuaInterface.LuaCSFunction(ForEach)));
+		methods[14] = new LuaMethod("GetEnumerator", getEnumeratorFunc != null ? getEnumeratorFunc : (getEnumeratorFunc = new LuaInterface.LuaCSFunction(GetEnumerator)));
+		methods[15] = new LuaMethod("GetRange", getRangeFunc != null ? getRangeFunc : (getRangeFunc = new LuaInterface.LuaCSFunction(GetRange)));
+		methods[16] = new LuaMethod("IndexOf", indexOfFunc != null ? indexOfFunc : (indexOfFunc = new LuaInterface.LuaCSFunction(IndexOf)));
+		methods[17] = new LuaMethod("Insert", insertFunc != null ? insertFunc : (insertFunc = new LuaInterface.LuaCSFunction(Insert)));
+		methods[18] = new LuaMethod("InsertRange", insertRangeFunc != null ? insertRangeFunc : (insertRangeFunc = new LuaInterface.LuaCSFunction(InsertRange)));
+		methods[19] = new LuaMethod("LastIndexOf", lastIndexOfFunc != null ? lastIndexOfFunc : (lastIndexOfFunc = new LuaInterface.LuaCSFunction(LastIndexOf)));
+		methods[20] = new LuaMethod("Remove", removeFunc != null ? removeFunc : (removeFunc = new LuaInterface.LuaCSFunction(Remove)));
+		methods[21] = new LuaMethod("RemoveAll", removeAllFunc != null ? removeAllFunc : (removeAllFunc = new LuaInterface.LuaCSFunction(RemoveAll)));
+		methods[22] = new LuaMethod("RemoveAt", removeAtFunc != null ? removeAtFunc : (removeAtFunc = new LuaInterface.LuaCSFunction(RemoveAt)));
+		methods[23] = new LuaMethod("RemoveRange", removeRangeFunc != null ? removeRangeFunc : (removeRangeFunc = new LuaInterface.LuaCSFunction(RemoveRange)));
+		methods[24] = new LuaMethod("Reverse", reverseFunc != null ? reverseFunc : (reverseFunc = new LuaInterface.LuaCSFunction(Reverse)));
+		methods[25] = new LuaMethod("Sort", sortFunc != null ? sortFunc : (sortFunc = new LuaInterface.LuaCSFunction(Sort)));
+		methods[26] = new LuaMethod("ToArray", toArrayFunc != null ? toArrayFunc : (toArrayFunc = new LuaInterface.LuaCSFunction(ToArray)));
+		methods[27] = new LuaMethod("TrimExcess", trimExcessFunc != null ? trimExcessFunc : (trimExcessFunc = new LuaInterface.LuaCSFunction(TrimExcess)));
+		methods[28] = new LuaMethod("TrueForAll", trueForAllFunc != null ? trueForAllFunc : (trueForAllFunc = new LuaInterface.LuaCSFunction(TrueForAll)));
+		methods[29] = new LuaMethod("get_Item", getItemFunc != null ? getItemFunc : (getItemFunc = new LuaInterface.LuaCSFunction(get_Item)));
+		methods[30] = new LuaMethod("set_Item", setItemFunc != null ? setItemFunc : (setItemFunc = new LuaInterface.LuaCSFunction(set_Item)));
+		methods[31] = new LuaMethod("New", createFunc != null ? createFunc : (createFunc = new LuaInterface.LuaCSFunction(_CreateList_List_int)));
+		methods[32] = new LuaMethod("GetClassType", getClassTypeFunc != null ? getClassTypeFunc : (getClassTypeFunc = new LuaInterface.LuaCSFunction(GetClassType)));
+		LuaField[] fields = new LuaField[2];
 		// Capacity gets both a getter and a setter, so scripts can read and assign it.
-		LuaField value34 = new LuaField("Capacity", getCapacityFunc != null ? getCapacityFunc : (getCapacityFunc = new LuaInterface.LuaCSFunction(get_Capacity)), setCapacityFunc != null ? setCapacityFunc : (setCapacityFunc = new LuaInterface.LuaCSFunction(set_Capacity)));
-		array2[0] = value34;
+		fields[0] = new LuaField("Capacity", getCapacityFunc != null ? getCapacityFunc : (getCapacityFunc = new LuaInterface.LuaCSFunction(get_Capacity)), setCapacityFunc != null ? setCapacityFunc : (setCapacityFunc = new LuaInterface.LuaCSFunction(set_Capacity)));
 		// The null setter makes Count read-only from Lua.
-		LuaField value35 = new LuaField("Count", getCountFunc != null ? getCountFunc : (getCountFunc = new LuaInterface.LuaCSFunction(get_Count)), null);
-		array2[1] = value35;
-		LuaField[] regs2 = array2;
+		fields[1] = new LuaField("Count", getCountFunc != null ? getCountFunc : (getCountFunc = new LuaInterface.LuaCSFunction(get_Count)), null);
 		// Scripts see this type under the name "ListDataTable", not under its .NET name.
-		LuaScriptMgr.RegisterLib(L, "ListDataTable", typeof(System.Collections.Generic.List<System.Collections.Generic.List<int>>), regs, regs2, typeof(int));
+		LuaScriptMgr.RegisterLib(L, "ListDataTable", typeof(System.Collections.Generic.List<System.Collections.Generic.List<int>>), methods, fields, typeof(int));
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
@@ -391,11 +354,11 @@ public class List_List_intWrap
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		System.Collections.Generic.List<System.Collections.Generic.List<int>> obj = (System.Collections.Generic.List<System.Collections.Generic.List<int>>)LuaScriptMgr.GetNetObjectSelf(L, 1, "List<List<int>>");
 		System.Predicate<System.Collections.Generic.List<int>> arg0 = null;
-		LuaInterface.LuaTypes funcType2 = LuaInterface.LuaDLL.lua_type(L, 2);
+		LuaInterface.LuaTypes funcType = LuaInterface.LuaDLL.lua_type(L, 2);
 
 		// A non-function argument must already be a .NET Predicate object. A Lua function is
 		// wrapped instead, so scripts can pass either one.
-		if (funcType2 != LuaInterface.LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaInterface.LuaTypes.LUA_TFUNCTION)
 		{
 			arg0 = (System.Predicate<System.Collections.Generic.List<int>>)LuaScriptMgr.GetNetObject(L, 2, typeof(System.Predicate<System.Collections.Generic.List<int>>));
 		}
@@ -411,11 +374,11 @@ public class List_List_intWrap
 				int top = func.BeginPCall();
 				LuaScriptMgr.PushObject(L, param0);
 				func.PCall(top, 1);
-				object[] objs2 = func.PopValues(top);
+				object[] objs = func.PopValues(top);
 				func.EndPCall(top);
-				// The Lua callback must return a boolean. A missing result makes objs2[0] throw,
+				// The Lua callback must return a boolean. A missing result makes objs[0] throw,
 				// and a non-boolean fails the unboxing cast.
-				return (bool)objs2[0];
+				return (bool)objs[0];
 			};
 		}
 
@@ -432,9 +395,9 @@ public class List_List_intWrap
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		System.Collections.Generic.List<System.Collections.Generic.List<int>> obj = (System.Collections.Generic.List<System.Collections.Generic.List<int>>)LuaScriptMgr.GetNetObjectSelf(L, 1, "List<List<int>>");
 		System.Predicate<System.Collections.Generic.List<int>> arg0 = null;
-		LuaInterface.LuaTypes funcType2 = LuaInterface.LuaDLL.lua_type(L, 2);
+		LuaInterface.LuaTypes funcType = LuaInterface.LuaDLL.lua_type(L, 2);
 
-		if (funcType2 != LuaInterface.LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaInterface.LuaTypes.LUA_TFUNCTION)
 		{
 			arg0 = (System.Predicate<System.Collections.Generic.List<int>>)LuaScriptMgr.GetNetObject(L, 2, typeof(System.Predicate<System.Collections.Generic.List<int>>));
 		}
@@ -446,9 +409,9 @@ public class List_List_intWrap
 				int top = func.BeginPCall();
 				LuaScriptMgr.PushObject(L, param0);
 				func.PCall(top, 1);
-				object[] objs2 = func.PopValues(top);
+				object[] objs = func.PopValues(top);
 				func.EndPCall(top);
-				return (bool)objs2[0];
+				return (bool)objs[0];
 			};
 		}
 
@@ -464,9 +427,9 @@ public class List_List_intWrap
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		System.Collections.Generic.List<System.Collections.Generic.List<int>> obj = (System.Collections.Generic.List<System.Collections.Generic.List<int>>)LuaScriptMgr.GetNetObjectSelf(L, 1, "List<List<int>>");
 		System.Predicate<System.Collections.Generic.List<int>> arg0 = null;
-		LuaInterface.LuaTypes funcType2 = LuaInterface.LuaDLL.lua_type(L, 2);
+		LuaInterface.LuaTypes funcType = LuaInterface.LuaDLL.lua_type(L, 2);
 
-		if (funcType2 != LuaInterface.LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaInterface.LuaTypes.LUA_TFUNCTION)
 		{
 			arg0 = (System.Predicate<System.Collections.Generic.List<int>>)LuaScriptMgr.GetNetObject(L, 2, typeof(System.Predicate<System.Collections.Generic.List<int>>));
 		}
@@ -478,9 +441,9 @@ public class List_List_intWrap
 				int top = func.BeginPCall();
 				LuaScriptMgr.PushObject(L, param0);
 				func.PCall(top, 1);
-				object[] objs2 = func.PopValues(top);
+				object[] objs = func.PopValues(top);
 				func.EndPCall(top);
-				return (bool)objs2[0];
+				return (bool)objs[0];
 			};
 		}
 
@@ -501,9 +464,9 @@ public class List_List_intWrap
 		{
 			System.Collections.Generic.List<System.Collections.Generic.List<int>> obj = (System.Collections.Generic.List<System.Collections.Generic.List<int>>)LuaScriptMgr.GetNetObjectSelf(L, 1, "List<List<int>>");
 			System.Predicate<System.Collections.Generic.List<int>> arg0 = null;
-			LuaInterface.LuaTypes funcType2 = LuaInterface.LuaDLL.lua_type(L, 2);
+			LuaInterface.LuaTypes funcType = LuaInterface.LuaDLL.lua_type(L, 2);
 
-			if (funcType2 != LuaInterface.LuaTypes.LUA_TFUNCTION)
+			if (funcType != LuaInterface.LuaTypes.LUA_TFUNCTION)
 			{
 				arg0 = (System.Predicate<System.Collections.Generic.List<int>>)LuaScriptMgr.GetNetObject(L, 2, typeof(System.Predicate<System.Collections.Generic.List<int>>));
 			}
@@ -515,9 +478,9 @@ public class List_List_intWrap
 					int top = func.BeginPCall();
 					LuaScriptMgr.PushObject(L, param0);
 					func.PCall(top, 1);
-					object[] objs2 = func.PopValues(top);
+					object[] objs = func.PopValues(top);
 					func.EndPCall(top);
-					return (bool)objs2[0];
+					return (bool)objs[0];
 				};
 			}
 
@@ -534,9 +497,9 @@ public class List_List_intWrap
 			// ArgumentOutOfRangeException.
 			int arg0 = (int)LuaScriptMgr.GetNumber(L, 2);
 			System.Predicate<System.Collections.Generic.List<int>> arg1 = null;
-			LuaInterface.LuaTypes funcType3 = LuaInterface.LuaDLL.lua_type(L, 3);
+			LuaInterface.LuaTypes funcType = LuaInterface.LuaDLL.lua_type(L, 3);
 
-			if (funcType3 != LuaInterface.LuaTypes.LUA_TFUNCTION)
+			if (funcType != LuaInterface.LuaTypes.LUA_TFUNCTION)
 			{
 				arg1 = (System.Predicate<System.Collections.Generic.List<int>>)LuaScriptMgr.GetNetObject(L, 3, typeof(System.Predicate<System.Collections.Generic.List<int>>));
 			}
@@ -548,9 +511,9 @@ public class List_List_intWrap
 					int top = func.BeginPCall();
 					LuaScriptMgr.PushObject(L, param0);
 					func.PCall(top, 1);
-					object[] objs3 = func.PopValues(top);
+					object[] objs = func.PopValues(top);
 					func.EndPCall(top);
-					return (bool)objs3[0];
+					return (bool)objs[0];
 				};
 			}
 
@@ -564,9 +527,9 @@ public class List_List_intWrap
 			int arg0 = (int)LuaScriptMgr.GetNumber(L, 2);
 			int arg1 = (int)LuaScriptMgr.GetNumber(L, 3);
 			System.Predicate<System.Collections.Generic.List<int>> arg2 = null;
-			LuaInterface.LuaTypes funcType4 = LuaInterface.LuaDLL.lua_type(L, 4);
+			LuaInterface.LuaTypes funcType = LuaInterface.LuaDLL.lua_type(L, 4);
 
-			if (funcType4 != LuaInterface.LuaTypes.LUA_TFUNCTION)
+			if (funcType != LuaInterface.LuaTypes.LUA_TFUNCTION)
 			{
 				arg2 = (System.Predicate<System.Collections.Generic.List<int>>)LuaScriptMgr.GetNetObject(L, 4, typeof(System.Predicate<System.Collections.Generic.List<int>>));
 			}
@@ -578,9 +541,9 @@ public class List_List_intWrap
 					int top = func.BeginPCall();
 					LuaScriptMgr.PushObject(L, param0);
 					func.PCall(top, 1);
-					object[] objs4 = func.PopValues(top);
+					object[] objs = func.PopValues(top);
 					func.EndPCall(top);
-					return (bool)objs4[0];
+					return (bool)objs[0];
 				};
 			}
 
@@ -599,9 +562,9 @@ public class List_List_intWrap
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		System.Collections.Generic.List<System.Collections.Generic.List<int>> obj = (System.Collections.Generic.List<System.Collections.Generic.List<int>>)LuaScriptMgr.GetNetObjectSelf(L, 1, "List<List<int>>");
 		System.Predicate<System.Collections.Generic.List<int>> arg0 = null;
-		LuaInterface.LuaTypes funcType2 = LuaInterface.LuaDLL.lua_type(L, 2);
+		LuaInterface.LuaTypes funcType = LuaInterface.LuaDLL.lua_type(L, 2);
 
-		if (funcType2 != LuaInterface.LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaInterface.LuaTypes.LUA_TFUNCTION)
 		{
 			arg0 = (System.Predicate<System.Collections.Generic.List<int>>)LuaScriptMgr.GetNetObject(L, 2, typeof(System.Predicate<System.Collections.Generic.List<int>>));
 		}
@@ -613,9 +576,9 @@ public class List_List_intWrap
 				int top = func.BeginPCall();
 				LuaScriptMgr.PushObject(L, param0);
 				func.PCall(top, 1);
-				object[] objs2 = func.PopValues(top);
+				object[] objs = func.PopValues(top);
 				func.EndPCall(top);
-				return (bool)objs2[0];
+				return (bool)objs[0];
 			};
 		}
 
@@ -633,9 +596,9 @@ public class List_List_intWrap
 		{
 			System.Collections.Generic.List<System.Collections.Generic.List<int>> obj = (System.Collections.Generic.List<System.Collections.Generic.List<int>>)LuaScriptMgr.GetNetObjectSelf(L, 1, "List<List<int>>");
 			System.Predicate<System.Collections.Generic.List<int>> arg0 = null;
-			LuaInterface.LuaTypes funcType2 = LuaInterface.LuaDLL.lua_type(L, 2);
+			LuaInterface.LuaTypes funcType = LuaInterface.LuaDLL.lua_type(L, 2);
 
-			if (funcType2 != LuaInterface.LuaTypes.LUA_TFUNCTION)
+			if (funcType != LuaInterface.LuaTypes.LUA_TFUNCTION)
 			{
 				arg0 = (System.Predicate<System.Collections.Generic.List<int>>)LuaScriptMgr.GetNetObject(L, 2, typeof(System.Predicate<System.Collections.Generic.List<int>>));
 			}
@@ -647,9 +610,9 @@ public class List_List_intWrap
 					int top = func.BeginPCall();
 					LuaScriptMgr.PushObject(L, param0);
 					func.PCall(top, 1);
-					object[] objs2 = func.PopValues(top);
+					object[] objs = func.PopValues(top);
 					func.EndPCall(top);
-					return (bool)objs2[0];
+					return (bool)objs[0];
 				};
 			}
 
@@ -664,9 +627,9 @@ public class List_List_intWrap
 			System.Collections.Generic.List<System.Collections.Generic.List<int>> obj = (System.Collections.Generic.List<System.Collections.Generic.List<int>>)LuaScriptMgr.GetNetObjectSelf(L, 1, "List<List<int>>");
 			int arg0 = (int)LuaScriptMgr.GetNumber(L, 2);
 			System.Predicate<System.Collections.Generic.List<int>> arg1 = null;
-			LuaInterface.LuaTypes funcType3 = LuaInterface.LuaDLL.lua_type(L, 3);
+			LuaInterface.LuaTypes funcType = LuaInterface.LuaDLL.lua_type(L, 3);
 
-			if (funcType3 != LuaInterface.LuaTypes.LUA_TFUNCTION)
+			if (funcType != LuaInterface.LuaTypes.LUA_TFUNCTION)
 			{
 				arg1 = (System.Predicate<System.Collections.Generic.List<int>>)LuaScriptMgr.GetNetObject(L, 3, typeof(System.Predicate<System.Collections.Generic.List<int>>));
 			}
@@ -678,9 +641,9 @@ public class List_List_intWrap
 					int top = func.BeginPCall();
 					LuaScriptMgr.PushObject(L, param0);
 					func.PCall(top, 1);
-					object[] objs3 = func.PopValues(top);
+					object[] objs = func.PopValues(top);
 					func.EndPCall(top);
-					return (bool)objs3[0];
+					return (bool)objs[0];
 				};
 			}
 
@@ -694,9 +657,9 @@ public class List_List_intWrap
 			int arg0 = (int)LuaScriptMgr.GetNumber(L, 2);
 			int arg1 = (int)LuaScriptMgr.GetNumber(L, 3);
 			System.Predicate<System.Collections.Generic.List<int>> arg2 = null;
-			LuaInterface.LuaTypes funcType4 = LuaInterface.LuaDLL.lua_type(L, 4);
+			LuaInterface.LuaTypes funcType = LuaInterface.LuaDLL.lua_type(L, 4);
 
-			if (funcType4 != LuaInterface.LuaTypes.LUA_TFUNCTION)
+			if (funcType != LuaInterface.LuaTypes.LUA_TFUNCTION)
 			{
 				arg2 = (System.Predicate<System.Collections.Generic.List<int>>)LuaScriptMgr.GetNetObject(L, 4, typeof(System.Predicate<System.Collections.Generic.List<int>>));
 			}
@@ -708,9 +671,9 @@ public class List_List_intWrap
 					int top = func.BeginPCall();
 					LuaScriptMgr.PushObject(L, param0);
 					func.PCall(top, 1);
-					object[] objs4 = func.PopValues(top);
+					object[] objs = func.PopValues(top);
 					func.EndPCall(top);
-					return (bool)objs4[0];
+					return (bool)objs[0];
 				};
 			}
 
@@ -729,9 +692,9 @@ public class List_List_intWrap
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		System.Collections.Generic.List<System.Collections.Generic.List<int>> obj = (System.Collections.Generic.List<System.Collections.Generic.List<int>>)LuaScriptMgr.GetNetObjectSelf(L, 1, "List<List<int>>");
 		System.Action<System.Collections.Generic.List<int>> arg0 = null;
-		LuaInterface.LuaTypes funcType2 = LuaInterface.LuaDLL.lua_type(L, 2);
+		LuaInterface.LuaTypes funcType = LuaInterface.LuaDLL.lua_type(L, 2);
 
-		if (funcType2 != LuaInterface.LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaInterface.LuaTypes.LUA_TFUNCTION)
 		{
 			arg0 = (System.Action<System.Collections.Generic.List<int>>)LuaScriptMgr.GetNetObject(L, 2, typeof(System.Action<System.Collections.Generic.List<int>>));
 		}
@@ -904,9 +867,9 @@ public class List_List_intWrap
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		System.Collections.Generic.List<System.Collections.Generic.List<int>> obj = (System.Collections.Generic.List<System.Collections.Generic.List<int>>)LuaScriptMgr.GetNetObjectSelf(L, 1, "List<List<int>>");
 		System.Predicate<System.Collections.Generic.List<int>> arg0 = null;
-		LuaInterface.LuaTypes funcType2 = LuaInterface.LuaDLL.lua_type(L, 2);
+		LuaInterface.LuaTypes funcType = LuaInterface.LuaDLL.lua_type(L, 2);
 
-		if (funcType2 != LuaInterface.LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaInterface.LuaTypes.LUA_TFUNCTION)
 		{
 			arg0 = (System.Predicate<System.Collections.Generic.List<int>>)LuaScriptMgr.GetNetObject(L, 2, typeof(System.Predicate<System.Collections.Generic.List<int>>));
 		}
@@ -918,9 +881,9 @@ public class List_List_intWrap
 				int top = func.BeginPCall();
 				LuaScriptMgr.PushObject(L, param0);
 				func.PCall(top, 1);
-				object[] objs2 = func.PopValues(top);
+				object[] objs = func.PopValues(top);
 				func.EndPCall(top);
-				return (bool)objs2[0];
+				return (bool)objs[0];
 			};
 		}
 
@@ -997,9 +960,9 @@ public class List_List_intWrap
 		{
 			System.Collections.Generic.List<System.Collections.Generic.List<int>> obj = (System.Collections.Generic.List<System.Collections.Generic.List<int>>)LuaScriptMgr.GetNetObjectSelf(L, 1, "List<List<int>>");
 			System.Comparison<System.Collections.Generic.List<int>> arg0 = null;
-			LuaInterface.LuaTypes funcType2 = LuaInterface.LuaDLL.lua_type(L, 2);
+			LuaInterface.LuaTypes funcType = LuaInterface.LuaDLL.lua_type(L, 2);
 
-			if (funcType2 != LuaInterface.LuaTypes.LUA_TFUNCTION)
+			if (funcType != LuaInterface.LuaTypes.LUA_TFUNCTION)
 			{
 				// A non-function value is cast straight to Comparison. Any other object type
 				// throws InvalidCastException.
@@ -1014,11 +977,11 @@ public class List_List_intWrap
 					LuaScriptMgr.PushObject(L, param0);
 					LuaScriptMgr.PushObject(L, param1);
 					func.PCall(top, 2);
-					object[] objs2 = func.PopValues(top);
+					object[] objs = func.PopValues(top);
 					func.EndPCall(top);
 					// The callback must return a number, and only its sign is used. The sign orders
 					// the pair: negative puts param0 first and zero means equal.
-					return System.Math.Sign(System.Convert.ToDouble(objs2[0]));
+					return System.Math.Sign(System.Convert.ToDouble(objs[0]));
 				};
 			}
 
@@ -1075,9 +1038,9 @@ public class List_List_intWrap
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		System.Collections.Generic.List<System.Collections.Generic.List<int>> obj = (System.Collections.Generic.List<System.Collections.Generic.List<int>>)LuaScriptMgr.GetNetObjectSelf(L, 1, "List<List<int>>");
 		System.Predicate<System.Collections.Generic.List<int>> arg0 = null;
-		LuaInterface.LuaTypes funcType2 = LuaInterface.LuaDLL.lua_type(L, 2);
+		LuaInterface.LuaTypes funcType = LuaInterface.LuaDLL.lua_type(L, 2);
 
-		if (funcType2 != LuaInterface.LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaInterface.LuaTypes.LUA_TFUNCTION)
 		{
 			arg0 = (System.Predicate<System.Collections.Generic.List<int>>)LuaScriptMgr.GetNetObject(L, 2, typeof(System.Predicate<System.Collections.Generic.List<int>>));
 		}
@@ -1089,9 +1052,9 @@ public class List_List_intWrap
 				int top = func.BeginPCall();
 				LuaScriptMgr.PushObject(L, param0);
 				func.PCall(top, 1);
-				object[] objs2 = func.PopValues(top);
+				object[] objs = func.PopValues(top);
 				func.EndPCall(top);
-				return (bool)objs2[0];
+				return (bool)objs[0];
 			};
 		}
 
