@@ -58,11 +58,11 @@ public class ActivitiesAddupChargeRewardTableWrap {
     [MonoPInvokeCallback(typeof(LuaCSFunction))]
     static int get_RewardGroupId(IntPtr L) {
         object obj = LuaScriptMgr.GetLuaObject(L, 1);
-        ActivitiesAddupChargeRewardTable RewardGroupId = (ActivitiesAddupChargeRewardTable)obj;
+        ActivitiesAddupChargeRewardTable row = (ActivitiesAddupChargeRewardTable)obj;
 
         // A null here means the receiver was not a row: a plain Lua table reports an unknown
         // member, anything else reports indexing nil.
-        if (RewardGroupId == null) {
+        if (row == null) {
             LuaTypes types = LuaDLL.lua_type(L, 1);
 
             if (types == LuaTypes.LUA_TTABLE) {
@@ -75,16 +75,16 @@ public class ActivitiesAddupChargeRewardTableWrap {
 
         // luaL_error raises a Lua error and does not return, so this line is reached only with a
         // non-null row; the nil checks above only choose the error message.
-        LuaScriptMgr.Push(L, RewardGroupId.RewardGroupId);
+        LuaScriptMgr.Push(L, row.RewardGroupId);
         return 1;
     }
 
     [MonoPInvokeCallback(typeof(LuaCSFunction))]
     static int get_ActivityRewardId(IntPtr L) {
         object obj = LuaScriptMgr.GetLuaObject(L, 1);
-        ActivitiesAddupChargeRewardTable ActivityRewardId = (ActivitiesAddupChargeRewardTable)obj;
+        ActivitiesAddupChargeRewardTable row = (ActivitiesAddupChargeRewardTable)obj;
 
-        if (ActivityRewardId == null) {
+        if (row == null) {
             LuaTypes types = LuaDLL.lua_type(L, 1);
 
             if (types == LuaTypes.LUA_TTABLE) {
@@ -95,16 +95,16 @@ public class ActivitiesAddupChargeRewardTableWrap {
             }
         }
 
-        LuaScriptMgr.Push(L, ActivityRewardId.ActivityRewardId);
+        LuaScriptMgr.Push(L, row.ActivityRewardId);
         return 1;
     }
 
     [MonoPInvokeCallback(typeof(LuaCSFunction))]
     static int get_Rewards(IntPtr L) {
         object obj = LuaScriptMgr.GetLuaObject(L, 1);
-        ActivitiesAddupChargeRewardTable Rewards = (ActivitiesAddupChargeRewardTable)obj;
+        ActivitiesAddupChargeRewardTable row = (ActivitiesAddupChargeRewardTable)obj;
 
-        if (Rewards == null) {
+        if (row == null) {
             LuaTypes types = LuaDLL.lua_type(L, 1);
 
             if (types == LuaTypes.LUA_TTABLE) {
@@ -116,16 +116,16 @@ public class ActivitiesAddupChargeRewardTableWrap {
         }
 
         // Rewards is pushed as an array, unlike the scalar fields pushed with Push.
-        LuaScriptMgr.PushArray(L, Rewards.Rewards);
+        LuaScriptMgr.PushArray(L, row.Rewards);
         return 1;
     }
 
     [MonoPInvokeCallback(typeof(LuaCSFunction))]
     static int get_Condition(IntPtr L) {
         object obj = LuaScriptMgr.GetLuaObject(L, 1);
-        ActivitiesAddupChargeRewardTable Condition = (ActivitiesAddupChargeRewardTable)obj;
+        ActivitiesAddupChargeRewardTable row = (ActivitiesAddupChargeRewardTable)obj;
 
-        if (Condition == null) {
+        if (row == null) {
             LuaTypes types = LuaDLL.lua_type(L, 1);
 
             if (types == LuaTypes.LUA_TTABLE) {
@@ -136,16 +136,16 @@ public class ActivitiesAddupChargeRewardTableWrap {
             }
         }
 
-        LuaScriptMgr.Push(L, Condition.Condition);
+        LuaScriptMgr.Push(L, row.Condition);
         return 1;
     }
 
     [MonoPInvokeCallback(typeof(LuaCSFunction))]
     static int get_ExtraArgs(IntPtr L) {
         object obj = LuaScriptMgr.GetLuaObject(L, 1);
-        ActivitiesAddupChargeRewardTable ExtraArgs = (ActivitiesAddupChargeRewardTable)obj;
+        ActivitiesAddupChargeRewardTable row = (ActivitiesAddupChargeRewardTable)obj;
 
-        if (ExtraArgs == null) {
+        if (row == null) {
             LuaTypes types = LuaDLL.lua_type(L, 1);
 
             if (types == LuaTypes.LUA_TTABLE) {
@@ -156,16 +156,16 @@ public class ActivitiesAddupChargeRewardTableWrap {
             }
         }
 
-        LuaScriptMgr.Push(L, ExtraArgs.ExtraArgs);
+        LuaScriptMgr.Push(L, row.ExtraArgs);
         return 1;
     }
 
     [MonoPInvokeCallback(typeof(LuaCSFunction))]
     static int get_Week(IntPtr L) {
         object obj = LuaScriptMgr.GetLuaObject(L, 1);
-        ActivitiesAddupChargeRewardTable Week = (ActivitiesAddupChargeRewardTable)obj;
+        ActivitiesAddupChargeRewardTable row = (ActivitiesAddupChargeRewardTable)obj;
 
-        if (Week == null) {
+        if (row == null) {
             LuaTypes types = LuaDLL.lua_type(L, 1);
 
             if (types == LuaTypes.LUA_TTABLE) {
@@ -176,7 +176,7 @@ public class ActivitiesAddupChargeRewardTableWrap {
             }
         }
 
-        LuaScriptMgr.Push(L, Week.Week);
+        LuaScriptMgr.Push(L, row.Week);
         return 1;
     }
 
