@@ -1087,29 +1087,29 @@ public class EquipDataNew
 		{
 			return;
 		}
-		JSONObject jSONObject = response;
-		if (jSONObject.Count <= 0)
+		JSONObject equipList = response;
+		if (equipList.Count <= 0)
 		{
 			return;
 		}
 		mAllEquipItem.Clear();
 		mEquipItemByID.Clear();
-		for (int i = 0; i < jSONObject.Count; i++)
+		for (int i = 0; i < equipList.Count; i++)
 		{
-			int itemID = (int)jSONObject[i][1].n;
-			int seq = (int)jSONObject[i][3].n;
+			int itemID = (int)equipList[i][1].n;
+			int seq = (int)equipList[i][3].n;
 			EquipItemNew equipItemNew = new EquipItemNew(itemID, seq);
-			equipItemNew.EquipID = (int)jSONObject[i][0].n;
+			equipItemNew.EquipID = (int)equipList[i][0].n;
 			if (equipItemNew.EquipID != 0L && equipItemNew.ID != 0)
 			{
-				equipItemNew.SetWearFellow((int)jSONObject[i][2].n);
-				equipItemNew.EquipRefineCount = (int)jSONObject[i][4].n;
-				equipItemNew.LockState = (jSONObject[i][5].n == 1.0);
-				if (jSONObject[i].Count > 10)
+				equipItemNew.SetWearFellow((int)equipList[i][2].n);
+				equipItemNew.EquipRefineCount = (int)equipList[i][4].n;
+				equipItemNew.LockState = (equipList[i][5].n == 1.0);
+				if (equipList[i].Count > 10)
 				{
-					equipItemNew.BreakthroughLevel = jSONObject[i][8].i;
-					equipItemNew.EnchantData.EnchantCount = jSONObject[i][9].i;
-					equipItemNew.EnchantData.SetUseCrystal(jSONObject[i][10]);
+					equipItemNew.BreakthroughLevel = equipList[i][8].i;
+					equipItemNew.EnchantData.EnchantCount = equipList[i][9].i;
+					equipItemNew.EnchantData.SetUseCrystal(equipList[i][10]);
 				}
 				mAllEquipItem.Add(equipItemNew);
 				// A duplicate EquipID is still added to the flat list, while the index keeps the
@@ -1150,21 +1150,21 @@ public class EquipDataNew
 		int num = (int)response[0].n;
 		if (num == 0)
 		{
-			JSONObject jSONObject = response[1];
+			JSONObject equipList = response[1];
 			mAllEquipItem.Clear();
 			mEquipItemByID.Clear();
 			Initialize();
-			for (int i = 0; i < jSONObject.Count; i++)
+			for (int i = 0; i < equipList.Count; i++)
 			{
-				int itemID = (int)jSONObject[i][1].n;
-				int seq = (int)jSONObject[i][3].n;
+				int itemID = (int)equipList[i][1].n;
+				int seq = (int)equipList[i][3].n;
 				EquipItemNew equipItemNew = new EquipItemNew(itemID, seq);
-				equipItemNew.EquipID = (int)jSONObject[i][0].n;
+				equipItemNew.EquipID = (int)equipList[i][0].n;
 				if (equipItemNew.EquipID != 0L)
 				{
-					equipItemNew.SetWearFellow((int)jSONObject[i][2].n);
-					equipItemNew.EquipRefineCount = (int)jSONObject[i][4].n;
-					equipItemNew.LockState = (jSONObject[i][5].n == 1.0);
+					equipItemNew.SetWearFellow((int)equipList[i][2].n);
+					equipItemNew.EquipRefineCount = (int)equipList[i][4].n;
+					equipItemNew.LockState = (equipList[i][5].n == 1.0);
 					mAllEquipItem.Add(equipItemNew);
 					if (!mEquipItemByID.ContainsKey(equipItemNew.EquipID))
 					{
@@ -1218,15 +1218,15 @@ public class EquipDataNew
 		int num = (int)response[0].n;
 		if (num == 0)
 		{
-			JSONObject jSONObject = response[1];
-			long oldEquipId = jSONObject[0].n;
+			JSONObject data = response[1];
+			long oldEquipId = data[0].n;
 			RemoveEquipItem(oldEquipId);
-			JSONObject jSONObject2 = jSONObject[1];
-			AddEquipItem(jSONObject2[0].n, jSONObject2[1].i);
-			EquipItemNew equipItemByEquipID = GetEquipItemByEquipID(jSONObject2[0].i);
-			equipItemByEquipID.SetWearFellow(jSONObject2[2].i);
-			equipItemByEquipID.EquipRefineCount = jSONObject2[3].i;
-			RewardProcess.ProcessJsonRewardNotShow(jSONObject[2]);
+			JSONObject newEquip = data[1];
+			AddEquipItem(newEquip[0].n, newEquip[1].i);
+			EquipItemNew equipItemByEquipID = GetEquipItemByEquipID(newEquip[0].i);
+			equipItemByEquipID.SetWearFellow(newEquip[2].i);
+			equipItemByEquipID.EquipRefineCount = newEquip[3].i;
+			RewardProcess.ProcessJsonRewardNotShow(data[2]);
 			int wearFellow = equipItemByEquipID.WearFellow;
 			GameMgr.Instance.LocalPlayerInfo.FightTeamData.CurrentActiveTeamPrefab.OnEquipUpgrade(wearFellow, oldEquipId, equipItemByEquipID.EquipID);
 			EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_EQUIP_UPGRADE, new int[2]
@@ -1247,14 +1247,14 @@ public class EquipDataNew
 		int num = (int)response[0].n;
 		if (num == 0)
 		{
-			JSONObject jSONObject = response[1];
-			int equipId = (int)jSONObject[0].n;
+			JSONObject data = response[1];
+			int equipId = (int)data[0].n;
 			for (int i = 0; i < mAllEquipItem.Count; i++)
 			{
 				if (mAllEquipItem[i].EquipID == equipId)
 				{
-					mAllEquipItem[i].EquipLevel = (int)jSONObject[1].n;
-					mEquipItemByID[equipId].EquipLevel = (int)jSONObject[1].n;
+					mAllEquipItem[i].EquipLevel = (int)data[1].n;
+					mEquipItemByID[equipId].EquipLevel = (int)data[1].n;
 					break;
 				}
 			}
@@ -1265,7 +1265,7 @@ public class EquipDataNew
 			{
 				if (mClassifiedEquipItem[equipItemNew.EquipSeq][j].EquipID == equipId)
 				{
-					mClassifiedEquipItem[equipItemNew.EquipSeq][j].EquipLevel = (int)jSONObject[1].n;
+					mClassifiedEquipItem[equipItemNew.EquipSeq][j].EquipLevel = (int)data[1].n;
 					break;
 				}
 			}
@@ -1274,12 +1274,12 @@ public class EquipDataNew
 				equipItemNew.WearActor.EquipmentNew.SetMasterLevel();
 				equipItemNew.WearActor.EquipmentNew.RefreshAttr(false);
 			}
-			JSONObject jSONObject2 = jSONObject[2];
-			for (int k = 0; k < jSONObject2.Count; k++)
+			JSONObject rewardList = data[2];
+			for (int k = 0; k < rewardList.Count; k++)
 			{
-				int itemId = (int)jSONObject2[k][0].n;
-				int type = (int)jSONObject2[k][1].n;
-				int count = (int)jSONObject2[k][2].n;
+				int itemId = (int)rewardList[k][0].n;
+				int type = (int)rewardList[k][1].n;
+				int count = (int)rewardList[k][2].n;
 				VirtualItem item = VirtualItem.Creator(type, itemId, count);
 				UIUtility.ReceiveReward(item);
 			}
@@ -1315,14 +1315,14 @@ public class EquipDataNew
 		int num = (int)response[0].n;
 		if (num == 0)
 		{
-			JSONObject jSONObject = response[1];
-			int equipId = (int)jSONObject[0].n;
+			JSONObject data = response[1];
+			int equipId = (int)data[0].n;
 			for (int i = 0; i < mAllEquipItem.Count; i++)
 			{
 				if (mAllEquipItem[i].EquipID == equipId)
 				{
-					mAllEquipItem[i].EquipRefineCount = (int)jSONObject[1].n;
-					mEquipItemByID[equipId].EquipRefineCount = (int)jSONObject[1].n;
+					mAllEquipItem[i].EquipRefineCount = (int)data[1].n;
+					mEquipItemByID[equipId].EquipRefineCount = (int)data[1].n;
 					break;
 				}
 			}
@@ -1331,7 +1331,7 @@ public class EquipDataNew
 			{
 				if (mClassifiedEquipItem[equipItemNew.EquipSeq][j].EquipID == equipId)
 				{
-					mClassifiedEquipItem[equipItemNew.EquipSeq][j].EquipRefineCount = (int)jSONObject[1].n;
+					mClassifiedEquipItem[equipItemNew.EquipSeq][j].EquipRefineCount = (int)data[1].n;
 					break;
 				}
 			}
@@ -1339,12 +1339,12 @@ public class EquipDataNew
 			{
 				equipItemNew.WearActor.EquipmentNew.RefreshAttr(false);
 			}
-			JSONObject jSONObject2 = jSONObject[2];
-			for (int k = 0; k < jSONObject2.Count; k++)
+			JSONObject rewardList = data[2];
+			for (int k = 0; k < rewardList.Count; k++)
 			{
-				int itemId = (int)jSONObject2[k][0].n;
-				int type = (int)jSONObject2[k][1].n;
-				int count = (int)jSONObject2[k][2].n;
+				int itemId = (int)rewardList[k][0].n;
+				int type = (int)rewardList[k][1].n;
+				int count = (int)rewardList[k][2].n;
 				VirtualItem item = VirtualItem.Creator(type, itemId, count);
 				UIUtility.ReceiveReward(item);
 			}
@@ -1359,15 +1359,15 @@ public class EquipDataNew
 			return 1;
 		}
 		mRequesting = true;
-		JSONObject jSONObject = new JSONObject();
+		JSONObject lockList = new JSONObject();
 		for (int i = 0; i < 1; i++)
 		{
-			JSONObject jSONObject2 = new JSONObject();
-			jSONObject2.Add(equipID);
-			jSONObject2.Add(setState);
-			jSONObject.Add(jSONObject2);
+			JSONObject lockEntry = new JSONObject();
+			lockEntry.Add(equipID);
+			lockEntry.Add(setState);
+			lockList.Add(lockEntry);
 		}
-		GameMgr.Instance.rpc.Call("equip_melt_lock_set", jSONObject, OnRequestEquipItemLock);
+		GameMgr.Instance.rpc.Call("equip_melt_lock_set", lockList, OnRequestEquipItemLock);
 		return 0;
 	}
 
@@ -1397,16 +1397,16 @@ public class EquipDataNew
 		{
 			equipIds[i] = meltList[i].EquipID;
 		}
-		JSONObject jSONObject = new JSONObject();
+		JSONObject itemList = new JSONObject();
 		for (int j = 0; j < items.Count; j++)
 		{
-			JSONObject jSONObject2 = new JSONObject();
-			jSONObject2.Add(items[j].Type);
-			jSONObject2.Add(items[j].ID);
-			jSONObject2.Add(items[j].Count);
-			jSONObject.Add(jSONObject2);
+			JSONObject itemEntry = new JSONObject();
+			itemEntry.Add(items[j].Type);
+			itemEntry.Add(items[j].ID);
+			itemEntry.Add(items[j].Count);
+			itemList.Add(itemEntry);
 		}
-		GameMgr.Instance.rpc.DesCall("equip_melt", new object[2] { equipIds, jSONObject }, OnRequestEquipItemMelt);
+		GameMgr.Instance.rpc.DesCall("equip_melt", new object[2] { equipIds, itemList }, OnRequestEquipItemMelt);
 		return 0;
 	}
 
@@ -1483,27 +1483,27 @@ public class EquipDataNew
 		int num = (int)response[0].n;
 		if (num == 0)
 		{
-			JSONObject jSONObject = response[1];
+			JSONObject data = response[1];
 			LocalPlayerInfoData localPlayerInfo = GameMgr.Instance.LocalPlayerInfo;
-			JSONObject jSONObject2 = jSONObject[0];
-			if (jSONObject2 != null)
+			JSONObject rewardList = data[0];
+			if (rewardList != null)
 			{
-				for (int i = 0; i < jSONObject2.Count; i++)
+				for (int i = 0; i < rewardList.Count; i++)
 				{
-					VirtualItem item = VirtualItem.Creator((int)jSONObject2[i][1].n, (int)jSONObject2[i][0].n, (int)jSONObject2[i][2].n);
+					VirtualItem item = VirtualItem.Creator((int)rewardList[i][1].n, (int)rewardList[i][0].n, (int)rewardList[i][2].n);
 					UIUtility.ReceiveReward(item);
 				}
 			}
 			// Entry 0 holds the material rewards, and each entry after it is one crafted equip, so
 			// the crafted count is Count - 1.
-			for (int j = 1; j < jSONObject.Count; j++)
+			for (int j = 1; j < data.Count; j++)
 			{
-				JSONObject jSONObject3 = jSONObject[j];
-				EquipItemNew equipItemNew = new EquipItemNew((int)jSONObject3[1].n, (int)jSONObject3[0].n, 1);
+				JSONObject equipEntry = data[j];
+				EquipItemNew equipItemNew = new EquipItemNew((int)equipEntry[1].n, (int)equipEntry[0].n, 1);
 				equipItemNew.Count = 1;
-				AddEquipItem(jSONObject3[0].n, (int)jSONObject3[1].n);
+				AddEquipItem(equipEntry[0].n, (int)equipEntry[1].n);
 			}
-			EquipCombineNum = jSONObject.Count - 1;
+			EquipCombineNum = data.Count - 1;
 		}
 		EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_EQUIP_GET, num));
 	}
