@@ -124,18 +124,18 @@ public class UIGemDetailInfo : UIBasePage {
     /// built from the single prefab named below.
     /// </summary>
     public static UIBasePage Creator() {
-        UIGemDetailInfo uIGemDetailInfo = UIManager.Instance.gameObject.AddComponent<UIGemDetailInfo>();
-        uIGemDetailInfo.PageID = UIPageIDs.PAGE_ID_GEM_DETAIL_INFO;
-        uIGemDetailInfo.IsLoadFromResource = false;
-        uIGemDetailInfo.IsAutoDispose = true;
-        uIGemDetailInfo.IsTop = true;
-        uIGemDetailInfo.PageAnimInType = 1;
-        uIGemDetailInfo.PageAnimOutType = 2;
-        uIGemDetailInfo.StrAssetBundle = new string[1] {
+        UIGemDetailInfo page = UIManager.Instance.gameObject.AddComponent<UIGemDetailInfo>();
+        page.PageID = UIPageIDs.PAGE_ID_GEM_DETAIL_INFO;
+        page.IsLoadFromResource = false;
+        page.IsAutoDispose = true;
+        page.IsTop = true;
+        page.PageAnimInType = 1;
+        page.PageAnimOutType = 2;
+        page.StrAssetBundle = new string[1] {
             "ui/treasure:TreasureDetailUIPage"
         };
-        uIGemDetailInfo.BodyOffset = new Vector2(48f, 0f);
-        return uIGemDetailInfo;
+        page.BodyOffset = new Vector2(48f, 0f);
+        return page;
     }
 
     /// <summary>
@@ -627,18 +627,18 @@ public class UIGemDetailInfo : UIBasePage {
     private void OnFindPath(object param) {
         VirtualItem virtualItem = (VirtualItem)param;
         if (virtualItem.Type == 3) {
-            JSONObject jSONObject = new JSONObject();
-            jSONObject.AddField("ID", virtualItem.ID);
-            jSONObject.AddField("needCount", 1);
-            jSONObject.AddField("overlap", true);
-            UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, jSONObject);
+            JSONObject pageParam = new JSONObject();
+            pageParam.AddField("ID", virtualItem.ID);
+            pageParam.AddField("needCount", 1);
+            pageParam.AddField("overlap", true);
+            UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, pageParam);
         }
         else {
-            JSONObject jSONObject2 = new JSONObject();
-            jSONObject2.AddField("ID", virtualItem.ID);
-            jSONObject2.AddField("needCount", virtualItem.Count);
-            jSONObject2.AddField("overlap", true);
-            UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, jSONObject2);
+            JSONObject pageParam = new JSONObject();
+            pageParam.AddField("ID", virtualItem.ID);
+            pageParam.AddField("needCount", virtualItem.Count);
+            pageParam.AddField("overlap", true);
+            UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, pageParam);
         }
     }
 
@@ -856,10 +856,10 @@ public class UIGemDetailInfo : UIBasePage {
     }
 
     private void OnShowWay() {
-        JSONObject jSONObject = new JSONObject();
-        jSONObject.AddField("ID", (int)EItemID.GemUpPotion);
-        jSONObject.AddField("overlap", true);
-        UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, jSONObject);
+        JSONObject pageParam = new JSONObject();
+        pageParam.AddField("ID", (int)EItemID.GemUpPotion);
+        pageParam.AddField("overlap", true);
+        UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, pageParam);
     }
 
     /// <summary>
@@ -1077,17 +1077,17 @@ public class UIGemDetailInfo : UIBasePage {
     }
 
     private void OnClickShowInfo() {
-        JSONObject jSONObject = new JSONObject();
-        jSONObject.AddField("overlap", true);
-        jSONObject.AddField("gemId", mCurGem.GemID);
-        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_PUBLIC_GEM_INFO, jSONObject);
+        JSONObject pageParam = new JSONObject();
+        pageParam.AddField("overlap", true);
+        pageParam.AddField("gemId", mCurGem.GemID);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_PUBLIC_GEM_INFO, pageParam);
     }
 
     private void OnClickReset() {
-        JSONObject jSONObject = new JSONObject();
-        jSONObject.AddField("id", mCurGem.GemID);
-        jSONObject.AddField("overlap", true);
-        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GEM_RESET, jSONObject);
+        JSONObject pageParam = new JSONObject();
+        pageParam.AddField("id", mCurGem.GemID);
+        pageParam.AddField("overlap", true);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GEM_RESET, pageParam);
     }
 
     /// <summary>
@@ -1332,19 +1332,19 @@ public class UIGemDetailInfo : UIBasePage {
             VirtualItem virtualItem = qualityUpMaterial[index];
             if (virtualItem.Type != 1) {
                 if (virtualItem.Type == 3) {
-                    JSONObject jSONObject = new JSONObject();
-                    jSONObject.AddField("id", mCurGem.ID);
-                    jSONObject.AddField("gemid", mCurGem.GemID);
-                    jSONObject.AddField("needCount", virtualItem.Count);
-                    jSONObject.AddField("overlap", true);
-                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SELECT_CONSUME, jSONObject);
+                    JSONObject pageParam = new JSONObject();
+                    pageParam.AddField("id", mCurGem.ID);
+                    pageParam.AddField("gemid", mCurGem.GemID);
+                    pageParam.AddField("needCount", virtualItem.Count);
+                    pageParam.AddField("overlap", true);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SELECT_CONSUME, pageParam);
                 }
                 else if (GameMgr.Instance.LocalPlayerInfo.Inventory.GetItemQuantity(virtualItem.ID) < virtualItem.Count) {
-                    JSONObject jSONObject2 = new JSONObject();
-                    jSONObject2.AddField("ID", virtualItem.ID);
-                    jSONObject2.AddField("needCount", virtualItem.Count);
-                    jSONObject2.AddField("overlap", true);
-                    UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, jSONObject2);
+                    JSONObject pageParam = new JSONObject();
+                    pageParam.AddField("ID", virtualItem.ID);
+                    pageParam.AddField("needCount", virtualItem.Count);
+                    pageParam.AddField("overlap", true);
+                    UIManager.Instance.OpenPage(UIPageIDs.PID_METERIAL_PATH_FIND, pageParam);
                 }
                 else {
                     UIMessage.Instance.ShowDetailInfo(virtualItem, btn.gameObject.GetComponent<RectTransform>(), 1f);
@@ -1355,9 +1355,9 @@ public class UIGemDetailInfo : UIBasePage {
 
     private void OnClickChangeGem() {
         if (GameMgr.Instance.LocalPlayerInfo.GemMgr.HaveUnEquipedGem) {
-            JSONObject jSONObject = new JSONObject();
-            jSONObject.AddField("actorid", mCurGem.WearFellow);
-            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_CHANGE_GEM_LIST, jSONObject);
+            JSONObject pageParam = new JSONObject();
+            pageParam.AddField("actorid", mCurGem.WearFellow);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_CHANGE_GEM_LIST, pageParam);
         }
         else {
             UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_BUILDTEAM_NO_OTHER_GEM"));
