@@ -85,17 +85,17 @@ public class UIGuildTrainCampPage : UIBasePage
     /// </summary>
     public static UIBasePage Creator()
     {
-        UIBasePage uIBasePage = UIManager.Instance.UIRoot.AddComponent<UIGuildTrainCampPage>();
-        uIBasePage.PageID = UIPageIDs.PAGE_ID_GUILD_TRAIN_CAMP;
-        uIBasePage.PageAnimInType = 1;
-        uIBasePage.IsShow3DBackground = false;
-        uIBasePage.IsTop = true;
-        uIBasePage.IsLoadFromResource = false;
-        uIBasePage.StrAssetBundle = new string[]
+        UIBasePage page = UIManager.Instance.UIRoot.AddComponent<UIGuildTrainCampPage>();
+        page.PageID = UIPageIDs.PAGE_ID_GUILD_TRAIN_CAMP;
+        page.PageAnimInType = 1;
+        page.IsShow3DBackground = false;
+        page.IsTop = true;
+        page.IsLoadFromResource = false;
+        page.StrAssetBundle = new string[]
         {
             "ui/guild:GuildTrainUIPage"
         };
-        return uIBasePage;
+        return page;
     }
 
     /// <summary>
@@ -369,10 +369,10 @@ public class UIGuildTrainCampPage : UIBasePage
         // automatic selection mSelectItemGo is still null, so the page does not open then.
         if (guildTrainingInfo.TrainingState == 0 && this.mSelectItemGo != null)
         {
-            JSONObject jSONObject = new JSONObject();
-            jSONObject.AddField("overlap", true);
-            jSONObject.AddField("idx", this.mCurrentIdx);
-            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TRAINING_FELLOW_CHANGE, jSONObject);
+            JSONObject pageParam = new JSONObject();
+            pageParam.AddField("overlap", true);
+            pageParam.AddField("idx", this.mCurrentIdx);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_TRAINING_FELLOW_CHANGE, pageParam);
             this.ScrollRefresh();
         }
         GameObject selectGo = base.FindElementGo(btn.gameObject, "Select");
@@ -690,16 +690,16 @@ public class UIGuildTrainCampPage : UIBasePage
 
     private void OnClickOpenAccelerated()
     {
-        JSONObject jSONObject = new JSONObject();
-        jSONObject.AddField("overlap", true);
-        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GUILD_ACCELERATED_TRAINING, jSONObject);
+        JSONObject pageParam = new JSONObject();
+        pageParam.AddField("overlap", true);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GUILD_ACCELERATED_TRAINING, pageParam);
     }
 
     private void OnClickOpenView()
     {
-        JSONObject jSONObject = new JSONObject();
-        jSONObject.AddField("overlap", true);
-        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GUILD_TRAINER_VIEW, jSONObject);
+        JSONObject pageParam = new JSONObject();
+        pageParam.AddField("overlap", true);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GUILD_TRAINER_VIEW, pageParam);
     }
 
     /// <summary>

@@ -28,18 +28,18 @@ public class UISeaBattleVictoryPage : UIBasePage
 
 	public static UIBasePage Creator()
 	{
-		UISeaBattleVictoryPage uISeaBattleVictoryPage = UIManager.Instance.UIRoot.AddComponent<UISeaBattleVictoryPage>();
-		uISeaBattleVictoryPage.PageID = UIPageIDs.PAGE_ID_SEA_BATTLE_VICTORY;
-		uISeaBattleVictoryPage.PageAnimInType = 1;
-		uISeaBattleVictoryPage.PageAnimOutType = 2;
-		uISeaBattleVictoryPage.IsLoadFromResource = false;
-		uISeaBattleVictoryPage.IsAutoDispose = true;
-		uISeaBattleVictoryPage.IsTop = true;
-		uISeaBattleVictoryPage.StrAssetBundle = new string[]
+		UISeaBattleVictoryPage page = UIManager.Instance.UIRoot.AddComponent<UISeaBattleVictoryPage>();
+		page.PageID = UIPageIDs.PAGE_ID_SEA_BATTLE_VICTORY;
+		page.PageAnimInType = 1;
+		page.PageAnimOutType = 2;
+		page.IsLoadFromResource = false;
+		page.IsAutoDispose = true;
+		page.IsTop = true;
+		page.StrAssetBundle = new string[]
 		{
 			"ui/seabattle:SeaBattleVictory"
 		};
-		return uISeaBattleVictoryPage;
+		return page;
 	}
 
 	public override void InitOpenParam()
@@ -160,11 +160,11 @@ public class UISeaBattleVictoryPage : UIBasePage
 			// keeping the fast-fight flag.
 			if (this.activityOverInfo.num > 0)
 			{
-				JSONObject jSONObject = new JSONObject();
-				jSONObject.AddField("activity_id", SeaBattleManager.Instance.ActivityId);
-				jSONObject.AddField("open_count", this.activityOverInfo.num);
-				jSONObject.AddField("quickly_fight", true);
-				UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SEA_BATTLE_OPEN_CHEST, jSONObject);
+				JSONObject pageParam = new JSONObject();
+				pageParam.AddField("activity_id", SeaBattleManager.Instance.ActivityId);
+				pageParam.AddField("open_count", this.activityOverInfo.num);
+				pageParam.AddField("quickly_fight", true);
+				UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SEA_BATTLE_OPEN_CHEST, pageParam);
 				// Only the fast-fight path closes this page itself; the normal path leaves it to
 				// the opened page.
 				base.Close(null);
@@ -177,11 +177,11 @@ public class UISeaBattleVictoryPage : UIBasePage
 		}
 		else if (this.activityOverInfo.num > 0)
 		{
-			JSONObject jSONObject2 = new JSONObject();
-			jSONObject2.AddField("activity_id", SeaBattleManager.Instance.ActivityId);
-			jSONObject2.AddField("open_count", this.activityOverInfo.num);
-			jSONObject2.AddField("quickly_fight", false);
-			UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SEA_BATTLE_OPEN_CHEST, jSONObject2);
+			JSONObject pageParam = new JSONObject();
+			pageParam.AddField("activity_id", SeaBattleManager.Instance.ActivityId);
+			pageParam.AddField("open_count", this.activityOverInfo.num);
+			pageParam.AddField("quickly_fight", false);
+			UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SEA_BATTLE_OPEN_CHEST, pageParam);
 		}
 		else
 		{
