@@ -12,15 +12,15 @@ public class UIPartyDayActivityPage : UIBasePage
 
     public static UIBasePage Creator()
     {
-        UIPartyDayActivityPage uIPartyDayActivityPage = UIManager.Instance.UIRoot.AddComponent<UIPartyDayActivityPage>();
-        uIPartyDayActivityPage.PageID = UIPageIDs.PAGE_ID_PARTY_DAY;
-        uIPartyDayActivityPage.PageAnimInType = 1;
-        uIPartyDayActivityPage.PageAnimOutType = 2;
-        uIPartyDayActivityPage.IsLoadFromResource = false;
-        uIPartyDayActivityPage.IsAutoDispose = true;
-        uIPartyDayActivityPage.IsTop = true;
-        uIPartyDayActivityPage.StrAssetBundle = new string[] { "ui/activity:PartyDayUIPage" };
-        return uIPartyDayActivityPage;
+        UIPartyDayActivityPage page = UIManager.Instance.UIRoot.AddComponent<UIPartyDayActivityPage>();
+        page.PageID = UIPageIDs.PAGE_ID_PARTY_DAY;
+        page.PageAnimInType = 1;
+        page.PageAnimOutType = 2;
+        page.IsLoadFromResource = false;
+        page.IsAutoDispose = true;
+        page.IsTop = true;
+        page.StrAssetBundle = new string[] { "ui/activity:PartyDayUIPage" };
+        return page;
     }
 
     public override void InitOpenParam()

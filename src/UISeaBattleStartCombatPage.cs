@@ -15,18 +15,18 @@ public class UISeaBattleStartCombatPage : UIBasePage
 
 	public static UIBasePage Creator()
 	{
-		UISeaBattleStartCombatPage uISeaBattleStartCombatPage = UIManager.Instance.UIRoot.AddComponent<UISeaBattleStartCombatPage>();
-		uISeaBattleStartCombatPage.PageID = UIPageIDs.PAGE_ID_SEA_BATTLE_START_COMBAT;
-		uISeaBattleStartCombatPage.PageAnimInType = 1;
-		uISeaBattleStartCombatPage.PageAnimOutType = 2;
-		uISeaBattleStartCombatPage.IsLoadFromResource = false;
-		uISeaBattleStartCombatPage.IsAutoDispose = true;
-		uISeaBattleStartCombatPage.IsTop = true;
-		uISeaBattleStartCombatPage.StrAssetBundle = new string[]
+		UISeaBattleStartCombatPage page = UIManager.Instance.UIRoot.AddComponent<UISeaBattleStartCombatPage>();
+		page.PageID = UIPageIDs.PAGE_ID_SEA_BATTLE_START_COMBAT;
+		page.PageAnimInType = 1;
+		page.PageAnimOutType = 2;
+		page.IsLoadFromResource = false;
+		page.IsAutoDispose = true;
+		page.IsTop = true;
+		page.StrAssetBundle = new string[]
 		{
 			"ui/seabattle:ShipWarUIPage"
 		};
-		return uISeaBattleStartCombatPage;
+		return page;
 	}
 
 	public override void InitializePage()
