@@ -918,9 +918,9 @@ public class UIRelicFightPage : UIBasePage
 
 
         GameObject contentGo = FindElementGo(go, "Item/ImgBubble/GrpContent/LblContent");
-        UITextHref uITextHref = contentGo.GetComponent<UITextHref>();
+        UITextHref contentText = contentGo.GetComponent<UITextHref>();
 
-        float width = uITextHref.CalcWidth(chatList[index].content);
+        float width = contentText.CalcWidth(chatList[index].content);
         ContentSizeFitter contentSizeFitter = contentGo.GetComponent<ContentSizeFitter>();
         // Content measured at 250 or wider gets a fixed 500 width so it wraps; shorter content
         // keeps its preferred width.
@@ -936,8 +936,8 @@ public class UIRelicFightPage : UIBasePage
         {
             contentSizeFitter.horizontalFit = ContentSizeFitter.FitMode.PreferredSize;
         }
-        if (uITextHref != null)
-            uITextHref.SetText(chatList[index].content);
+        if (contentText != null)
+            contentText.SetText(chatList[index].content);
     }
 
     private void OnNewGuildChat(CoreEvent evt)
@@ -1163,8 +1163,8 @@ public class UIRelicFightPage : UIBasePage
         GameObject contentGo = FindElementGo(go, "Item/ImgBubble/GrpContent/LblContent");
         if (contentGo == null)
             return;
-        UITextHref uITextHref = contentGo.GetComponent<UITextHref>();
-        uITextHref.Clear();
+        UITextHref contentText = contentGo.GetComponent<UITextHref>();
+        contentText.Clear();
     }
 
     private void ShowGuildChatContent(int playerId, int title, string sender, string content, int vip)
@@ -1224,9 +1224,9 @@ public class UIRelicFightPage : UIBasePage
     private void SetChatContent(GameObject go, string content)
     {
         GameObject contentGo = FindElementGo(go, "Item/ImgBubble/GrpContent/LblContent");
-        UITextHref uITextHref = contentGo.GetComponent<UITextHref>();
+        UITextHref contentText = contentGo.GetComponent<UITextHref>();
 
-        float width = uITextHref.CalcWidth(content);
+        float width = contentText.CalcWidth(content);
         ContentSizeFitter contentSizeFitter = contentGo.GetComponent<ContentSizeFitter>();
         // Same rule as OnUpdateItem: from 250 upward the width is fixed at 500 so the text wraps,
         // below it the bubble fits the text.
@@ -1242,8 +1242,8 @@ public class UIRelicFightPage : UIBasePage
         {
             contentSizeFitter.horizontalFit = ContentSizeFitter.FitMode.PreferredSize;
         }
-        if (uITextHref != null)
-            uITextHref.SetText(content);
+        if (contentText != null)
+            contentText.SetText(content);
 
     }
 
