@@ -791,9 +791,9 @@ public class InventoryData
             {
                 if (virtualItems[i].SortVal > virtualItems[j].SortVal)
                 {
-                    var temp0 = virtualItems[i];
+                    var temp = virtualItems[i];
                     virtualItems[i] = virtualItems[j];
-                    virtualItems[j] = temp0;
+                    virtualItems[j] = temp;
                 }
                 else if (virtualItems[i].SortVal == virtualItems[j].SortVal)
                 {
@@ -811,25 +811,25 @@ public class InventoryData
                             bool b02IsStarEnough = (table02.Cnt > virtualItems[j].Count) ? false : true;//这个材料是否达到星级要求
                             if (!bIsStarEnough && b02IsStarEnough == true)
                             {
-                                var temp1 = virtualItems[i];
+                                var temp = virtualItems[i];
                                 virtualItems[i] = virtualItems[j];
-                                virtualItems[j] = temp1;
+                                virtualItems[j] = temp;
                             }
                             else if (bIsStarEnough == b02IsStarEnough)//排序
                             {
                                 if (virtualItems[i].Quality < virtualItems[j].Quality)
                                 {
-                                    var temp01 = virtualItems[i];
+                                    var temp = virtualItems[i];
                                     virtualItems[i] = virtualItems[j];
-                                    virtualItems[j] = temp01;
+                                    virtualItems[j] = temp;
                                 }
                                 else if (virtualItems[i].Quality == virtualItems[j].Quality)//品质相同，根据id排序
                                 {
                                     if (virtualItems[i].ID > virtualItems[j].ID)
                                     {
-                                        var temp001 = virtualItems[i];
+                                        var temp = virtualItems[i];
                                         virtualItems[i] = virtualItems[j];
-                                        virtualItems[j] = temp001;
+                                        virtualItems[j] = temp;
                                     }
                                 }
                             }
@@ -840,17 +840,17 @@ public class InventoryData
                         {
                             if (virtualItems[i].Quality < virtualItems[j].Quality)
                             {
-                                var temp01 = virtualItems[i];
+                                var temp = virtualItems[i];
                                 virtualItems[i] = virtualItems[j];
-                                virtualItems[j] = temp01;
+                                virtualItems[j] = temp;
                             }
                             else if (virtualItems[i].Quality == virtualItems[j].Quality)//品质相同，根据id排序
                             {
                                 if (virtualItems[i].ID > virtualItems[j].ID)
                                 {
-                                    var temp001 = virtualItems[i];
+                                    var temp = virtualItems[i];
                                     virtualItems[i] = virtualItems[j];
-                                    virtualItems[j] = temp001;
+                                    virtualItems[j] = temp;
                                 }
                             }
                         }
@@ -859,17 +859,17 @@ public class InventoryData
                     {
                         if (virtualItems[i].Quality < virtualItems[j].Quality)
                         {
-                            var temp01 = virtualItems[i];
+                            var temp = virtualItems[i];
                             virtualItems[i] = virtualItems[j];
-                            virtualItems[j] = temp01;
+                            virtualItems[j] = temp;
                         }
                         else if (virtualItems[i].Quality == virtualItems[j].Quality)//品质相同，根据id排序
                         {
                             if (virtualItems[i].ID > virtualItems[j].ID)
                             {
-                                var temp0001 = virtualItems[i];
+                                var temp = virtualItems[i];
                                 virtualItems[i] = virtualItems[j];
-                                virtualItems[j] = temp0001;
+                                virtualItems[j] = temp;
                             }
                         }
                     }                    
