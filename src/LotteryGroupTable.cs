@@ -137,22 +137,22 @@ public class LotteryGroupTable : TableBase {
             if (ConsumeItemList != null) {
                 this.ConsumeItemList = new ItemData[ConsumeItemList.Count];
                 for (int i = 0; i < ConsumeItemList.Count; i++) {
-                    var value2 = new ItemData();
-                    value2.Parse(ConsumeItemList[i]);
-                    this.ConsumeItemList[i] = value2;
+                    var consumeItem = new ItemData();
+                    consumeItem.Parse(ConsumeItemList[i]);
+                    this.ConsumeItemList[i] = consumeItem;
                 }
             }
             var SpecialGroup = jsonObj.ContainsKey("SpecialGroup") ? (List<object>)jsonObj["SpecialGroup"] : new List<object>();
             if (SpecialGroup != null) {
                 this.SpecialGroup = new List<List<int>>(SpecialGroup.Count);
                 for (int i = 0; i < SpecialGroup.Count; i++) {
-                    var value3 = (List<object>)SpecialGroup[i];
+                    var group = (List<object>)SpecialGroup[i];
                     // Null inner entries are dropped, so indices in the result can shift relative
                     // to the source list.
-                    if (value3 != null) {
-                        var SpecialGroupValue = new List<int>(value3.Count);
-                        for (int j = 0; j < value3.Count; j++) {
-                            SpecialGroupValue.Add((int)value3[j]);
+                    if (group != null) {
+                        var SpecialGroupValue = new List<int>(group.Count);
+                        for (int j = 0; j < group.Count; j++) {
+                            SpecialGroupValue.Add((int)group[j]);
                         }
                         this.SpecialGroup.Add(SpecialGroupValue);
                     }
@@ -162,11 +162,11 @@ public class LotteryGroupTable : TableBase {
             if (Favourable != null) {
                 this.Favourable = new List<List<int>>(Favourable.Count);
                 for (int i = 0; i < Favourable.Count; i++) {
-                    var value3 = (List<object>)Favourable[i];
-                    if (value3 != null) {
-                        var FavourableValue = new List<int>(value3.Count);
-                        for (int j = 0; j < value3.Count; j++) {
-                            FavourableValue.Add((int)value3[j]);
+                    var group = (List<object>)Favourable[i];
+                    if (group != null) {
+                        var FavourableValue = new List<int>(group.Count);
+                        for (int j = 0; j < group.Count; j++) {
+                            FavourableValue.Add((int)group[j]);
                         }
                         this.Favourable.Add(FavourableValue);
                     }
@@ -271,15 +271,15 @@ public class LotteryGroupTable : TableBase {
                 var Items = new Dictionary<int, Dictionary<int, stLotteryGroupItem>>();
                 foreach (KeyValuePair<object, object> pair2 in info) {
                     int itemsKey = (int)pair2.Key;
-                    var value2 = (Dictionary<object, object>)pair2.Value;
+                    var groupItems = (Dictionary<object, object>)pair2.Value;
                     var Values = new Dictionary<int, stLotteryGroupItem>();
-                    foreach (KeyValuePair<object, object> itemsPair in value2) {
-                        int value4Key = (int)itemsPair.Key;
-                        var value3 = new stLotteryGroupItem();
+                    foreach (KeyValuePair<object, object> itemsPair in groupItems) {
+                        int itemKey = (int)itemsPair.Key;
+                        var groupItem = new stLotteryGroupItem();
                         // A value that is not a dictionary throws and drops the whole row, not
                         // just this entry.
-                        value3.Parse((Dictionary<object, object>)itemsPair.Value);
-                        Values.Add(value4Key, value3);
+                        groupItem.Parse((Dictionary<object, object>)itemsPair.Value);
+                        Values.Add(itemKey, groupItem);
                     }
                     Items.Add(itemsKey, Values);
                 }

@@ -77,9 +77,9 @@ public class LotteryItemGroupTable : TableBase {
                 item.id = id;
                 var subGroupIdList = new List<int>(info.Count);
                 for (int i = 0; i < info.Count; i++) {
-                    var info2 = (Dictionary<object, object>)info[i];
+                    var entry = (Dictionary<object, object>)info[i];
                     // A record without "SubGroupID" throws and drops the entire row.
-                    subGroupIdList.Add((int)info2["SubGroupID"]);
+                    subGroupIdList.Add((int)entry["SubGroupID"]);
                 }
                 item.SubGroupIdList = subGroupIdList;
                 items.Add(id, item);

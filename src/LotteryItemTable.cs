@@ -83,13 +83,13 @@ public class LotteryItemTable : TableBase {
                     item.data.Clear();
                 }
                 for (int i = 0; i < info.Count; i++) {
-                    var info2 = (Dictionary<object, object>)info[i];
+                    var entry = (Dictionary<object, object>)info[i];
                     stLItemParam dataValue = new stLItemParam();
                     // All three keys are required; if any one is missing, the whole row is
                     // dropped.
-                    dataValue.ItemID = (int)info2["ItemID"];
-                    dataValue.ItemNum = (int)info2["ItemNum"];
-                    dataValue.ItemType = (int)info2["ItemType"];
+                    dataValue.ItemID = (int)entry["ItemID"];
+                    dataValue.ItemNum = (int)entry["ItemNum"];
+                    dataValue.ItemType = (int)entry["ItemType"];
                     item.data.Add(dataValue);
                 }
                 items.Add(id, item);
