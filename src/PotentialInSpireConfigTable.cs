@@ -40,9 +40,9 @@ public class PotentialInSpireConfigTable : TableBase
             foreach (var item in data)
             {
                 Dictionary<int, stPIConfigParam> value = item.Value;
-                foreach (var item1 in value)
+                foreach (var entry in value)
                 {
-                    item1.Value.Dispose();
+                    entry.Value.Dispose();
                 }
                 value.Clear();
             }

@@ -261,9 +261,9 @@ public class TableBase
                     FieldInfo[] ifs = ht.GetFields();
                     for (int j = 0; ifs != null && j < ifs.Length; ++j)
                     {
-                        FieldInfo info2 = ifs[j];
+                        FieldInfo field = ifs[j];
 
-                        FieldToString(instance, info2, sb);
+                        FieldToString(instance, field, sb);
                     }
                 }
                 sb.Append("]");
@@ -301,9 +301,9 @@ public class TableBase
                     FieldInfo[] ifs = ht.GetFields();
                     for (int j = 0; ifs != null && j < ifs.Length; ++j)
                     {
-                        FieldInfo info2 = ifs[j];
+                        FieldInfo field = ifs[j];
 
-                        FieldToString(v, info2, sb);
+                        FieldToString(v, field, sb);
                     }
                 }
                 sb.Append("}");
@@ -336,9 +336,9 @@ public class TableBase
                     FieldInfo[] ifs = ht.GetFields();
                     for (int j = 0; ifs != null && j < ifs.Length; ++j)
                     {
-                        FieldInfo info2 = ifs[j];
+                        FieldInfo field = ifs[j];
 
-                        FieldToString(instance, info2, sb);
+                        FieldToString(instance, field, sb);
                     }
                 }
                 sb.Append("]");
@@ -393,9 +393,9 @@ public class TableBase
                     FieldInfo[] ifs = ht.GetFields();
                     for (int j = 0; ifs != null && j < ifs.Length; ++j)
                     {
-                        FieldInfo info2 = ifs[j];
+                        FieldInfo field = ifs[j];
 
-                        FieldToString(instance, info2, sb);
+                        FieldToString(instance, field, sb);
                     }
                 }
                 sb.Append("]");
@@ -433,9 +433,9 @@ public class TableBase
                     FieldInfo[] ifs = ht.GetFields();
                     for (int j = 0; ifs != null && j < ifs.Length; ++j)
                     {
-                        FieldInfo info2 = ifs[j];
+                        FieldInfo field = ifs[j];
 
-                        FieldToString(v, info2, sb);
+                        FieldToString(v, field, sb);
                     }
                 }
                 sb.Append("}");
@@ -467,9 +467,9 @@ public class TableBase
                     FieldInfo[] ifs = ht.GetFields();
                     for (int j = 0; ifs != null && j < ifs.Length; ++j)
                     {
-                        FieldInfo info2 = ifs[j];
+                        FieldInfo field = ifs[j];
 
-                        FieldToString(instance, info2, sb);
+                        FieldToString(instance, field, sb);
                     }
                 }
                 sb.Append("]");
