@@ -1049,45 +1049,45 @@ public class RelicFightMgr
 				// matching battle ends the loop.
 				if(battle_info.right_cid == MyPlayerInfo.cid||battle_info.left_cid == MyPlayerInfo.cid)
 				{
-					ProtoNewAllianceWarJoin_player_info info = null;
-					ProtoNewAllianceWarJoin_player_info info2 =null;
+					ProtoNewAllianceWarJoin_player_info rightInfo = null;
+					ProtoNewAllianceWarJoin_player_info leftInfo =null;
 					// Resolves both participants by cid. The nested scans are O(n²) but give the
-					// same info and info2 for either order.
+					// same rightInfo and leftInfo for either order.
 					for (int j = 0; j < RelicFightInfo.player_info.Length; ++j) {
 						if(RelicFightInfo.player_info [j].cid == battle_info.right_cid) 
 						{
 						Debug.LogError ("我参与了战斗");
-						info=RelicFightInfo.player_info [j];
+						rightInfo=RelicFightInfo.player_info [j];
 							for (int k = 0; k < RelicFightInfo.player_info.Length; ++k) 
 							{
 							if(RelicFightInfo.player_info [k].cid == battle_info.left_cid) 
-								info2=RelicFightInfo.player_info [k];
+								leftInfo=RelicFightInfo.player_info [k];
 							}
 						}
 						else if( RelicFightInfo.player_info[j].cid == battle_info.left_cid)
 						{
-							info2=RelicFightInfo.player_info [j];
+							leftInfo=RelicFightInfo.player_info [j];
 							for (int k = 0; k < RelicFightInfo.player_info.Length; ++k)
                         	{
 								if(RelicFightInfo.player_info [k].cid == battle_info.right_cid)
-	                                 info=RelicFightInfo.player_info [k];
+	                                 rightInfo=RelicFightInfo.player_info [k];
 	                        }	               
                     	}
 
-					if(info2!=null && info!=null)
+					if(leftInfo!=null && rightInfo!=null)
 					{
-						// When the left side (info2) died, the right side is the killer. Both
+						// When the left side (leftInfo) died, the right side is the killer. Both
 						// names plus the dead player's kill count, which was just reset to 0
 						// above, are queued.
-						if(IsPlayerDead(info2))
+						if(IsPlayerDead(leftInfo))
 							{
-								MyInfoDataForKillOrDead data=new MyInfoDataForKillOrDead(info.nick_name,info2.nick_name,info2.kill_num);
+								MyInfoDataForKillOrDead data=new MyInfoDataForKillOrDead(rightInfo.nick_name,leftInfo.nick_name,leftInfo.kill_num);
 								MyKillData.Enqueue(data);
 
 							}
-						else if(IsPlayerDead(info))
+						else if(IsPlayerDead(rightInfo))
 							{
-								MyInfoDataForKillOrDead data=new MyInfoDataForKillOrDead(info2.nick_name,info.nick_name,info.kill_num);
+								MyInfoDataForKillOrDead data=new MyInfoDataForKillOrDead(leftInfo.nick_name,rightInfo.nick_name,rightInfo.kill_num);
 								MyKillData.Enqueue(data); 
 							}
 						Debug.LogError(MyKillData.Count);
