@@ -245,14 +245,14 @@ public class ThirdWeekActivityData
 							// Two identical items are created. The first is handed to
 							// ReceiveReward. The second is turned by GetItemCount into a net count
 							// for the popup.
-							var item1 =   VirtualItem.Creator((int)json_items[i][1].n,(int)json_items[i][0].n,(int)json_items[i][2].n);
-							var item2 =    VirtualItem.Creator((int)json_items[i][1].n,(int)json_items[i][0].n,(int)json_items[i][2].n);
+							var rewardItem =   VirtualItem.Creator((int)json_items[i][1].n,(int)json_items[i][0].n,(int)json_items[i][2].n);
+							var shownItem =    VirtualItem.Creator((int)json_items[i][1].n,(int)json_items[i][0].n,(int)json_items[i][2].n);
 							// The gain is taken relative to current holdings. The order of these
 							// two lines matters, because GetItemCount reads the player's amount
 							// before ReceiveReward changes it.
-							item2.Count=GetItemCount(item2);
-							UIUtility.ReceiveReward(item1);
-							get_items.Add(item2);
+							shownItem.Count=GetItemCount(shownItem);
+							UIUtility.ReceiveReward(rewardItem);
+							get_items.Add(shownItem);
 						}
 					}
 					if(json_equips!=null && json_equips.Count>0)
@@ -279,15 +279,15 @@ public class ThirdWeekActivityData
 					{
 						for (int i=0;i<jsonItems.Count;i++)
 						{
-							var item1 =   		VirtualItem.Creator(	(int)jsonItems[i][1].n,
+							var rewardItem =   		VirtualItem.Creator(	(int)jsonItems[i][1].n,
 								(int)jsonItems[i][0].n,
 								(int)jsonItems[i][2].n);
-							var item2 =    VirtualItem.Creator(	(int)jsonItems[i][1].n,
+							var shownItem =    VirtualItem.Creator(	(int)jsonItems[i][1].n,
 								(int)jsonItems[i][0].n,
 								(int)jsonItems[i][2].n);
-							item2.Count=GetItemCount(item2);
-							UIUtility.ReceiveReward(item1);
-							get_items.Add(item2);
+							shownItem.Count=GetItemCount(shownItem);
+							UIUtility.ReceiveReward(rewardItem);
+							get_items.Add(shownItem);
 						}
 					}
 				}
@@ -403,15 +403,15 @@ public class ThirdWeekActivityData
 					{
 						for (int i=0;i<json_items.Count;i++)
 						{
-							var item1 =   VirtualItem.Creator(	(int)json_items[i][1].n,
+							var rewardItem =   VirtualItem.Creator(	(int)json_items[i][1].n,
 								(int)json_items[i][0].n,
 								(int)json_items[i][2].n);
-							var item2 =    VirtualItem.Creator(	(int)json_items[i][1].n,
+							var shownItem =    VirtualItem.Creator(	(int)json_items[i][1].n,
 								(int)json_items[i][0].n,
 								(int)json_items[i][2].n);
-							item2.Count=GetItemCount(item2);
-							UIUtility.ReceiveReward(item1);
-							get_items.Add(item2);
+							shownItem.Count=GetItemCount(shownItem);
+							UIUtility.ReceiveReward(rewardItem);
+							get_items.Add(shownItem);
 						}
 					}
 					if(json_equips!=null && json_equips.Count>0)
@@ -438,15 +438,15 @@ public class ThirdWeekActivityData
 					{
 						for (int i=0;i<jsonItems.Count;i++)
 						{
-							var item1 =   		VirtualItem.Creator(	(int)jsonItems[i][1].n,
+							var rewardItem =   		VirtualItem.Creator(	(int)jsonItems[i][1].n,
 								(int)jsonItems[i][0].n,
 								(int)jsonItems[i][2].n);
-							var item2 =    VirtualItem.Creator(	(int)jsonItems[i][1].n,
+							var shownItem =    VirtualItem.Creator(	(int)jsonItems[i][1].n,
 								(int)jsonItems[i][0].n,
 								(int)jsonItems[i][2].n);
-							item2.Count=GetItemCount(item2);
-							UIUtility.ReceiveReward(item1);
-							get_items.Add(item2);
+							shownItem.Count=GetItemCount(shownItem);
+							UIUtility.ReceiveReward(rewardItem);
+							get_items.Add(shownItem);
 						}
 					}
 				}
