@@ -465,9 +465,9 @@ public class UICrossServiceResourceSeaPage : UIBasePage
             }
             
             UIBasePage.ActiveGo(go);
-            Button button1 = FindElement<Button>(grp, "GrpShip/ImgWay");
-            RemoveAllButtonListeners(button1);
-            AddButtonEventListener(button1, OnClickOpenShipInfo);
+            Button shipInfoButton = FindElement<Button>(grp, "GrpShip/ImgWay");
+            RemoveAllButtonListeners(shipInfoButton);
+            AddButtonEventListener(shipInfoButton, OnClickOpenShipInfo);
         }
         else
         {
@@ -480,9 +480,9 @@ public class UICrossServiceResourceSeaPage : UIBasePage
         }
 
         // 刷新的数据
-        Button button2 = FindElement<Button>(this.mSailingGo, "GrpTimes/BtnPlus");
-        RemoveAllButtonListeners(button2);
-        AddButtonEventListener(button2, OnClickBuyRobTime);
+        Button buyRobTimeButton = FindElement<Button>(this.mSailingGo, "GrpTimes/BtnPlus");
+        RemoveAllButtonListeners(buyRobTimeButton);
+        AddButtonEventListener(buyRobTimeButton, OnClickBuyRobTime);
         
         Text timesText = FindElement<Text>(this.mSailingGo, "GrpTimes/Times");
         FillText(timesText, this.mResourceMgr.RestRobNumber);

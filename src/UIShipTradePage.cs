@@ -350,17 +350,17 @@ public class UIShipTradePage : UIBasePage
 
         // 当前商品列表
         GameObject item = FindElementGo(mGrpBottom, "GrpItem/Mask/List/ItemYes");
-        GameObject item1 = FindElementGo(mGrpBottom, "GrpItem/Mask/List/ItemNo");
+        GameObject emptyItem = FindElementGo(mGrpBottom, "GrpItem/Mask/List/ItemNo");
         DisActiveGo(item);
-        DisActiveGo(item1);
+        DisActiveGo(emptyItem);
         // The previous fill's trailing empty slot is destroyed, because a fresh ItemNo1 is cloned
         // at the end each time.
-        GameObject item2 = FindElementGo(mGrpBottom, "GrpItem/Mask/List/ItemNo1");
-        if (item2 != null)
+        GameObject oldEmptyItem = FindElementGo(mGrpBottom, "GrpItem/Mask/List/ItemNo1");
+        if (oldEmptyItem != null)
         {
             // Object.Destroy takes effect at end of frame, so the old ItemNo1 still counts in
             // recordChildCnt.
-            Object.Destroy(item2);
+            Object.Destroy(oldEmptyItem);
         }
         // The parent's child count is recorded before new clones, so stale ItemYes slots beyond
         // the current goods can be hidden.
@@ -404,9 +404,9 @@ public class UIShipTradePage : UIBasePage
             }
         }
         // 空的
-        GameObject curObj = GameObject.Instantiate(item1) as GameObject;
+        GameObject curObj = GameObject.Instantiate(emptyItem) as GameObject;
         curObj.name = "ItemNo1";
-        curObj.transform.SetParent(item1.transform.parent);
+        curObj.transform.SetParent(emptyItem.transform.parent);
         curObj.transform.localScale = Vector3.one;
         ActiveGo(curObj);
     }
