@@ -854,10 +854,10 @@ public class UIPartyDayActivityPage : UIBasePage
                 }
                 this.Close(null);
                 // The page is closed before the next page opens.
-                JSONObject jsonobject2 = new JSONObject();
-                jsonobject2.AddField("sceneId", lastSceneId);
-                jsonobject2.AddField("sceneType", int.Parse(sceneInfo));
-                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonobject2);
+                JSONObject jsonobject = new JSONObject();
+                jsonobject.AddField("sceneId", lastSceneId);
+                jsonobject.AddField("sceneType", int.Parse(sceneInfo));
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonobject);
             }
         }
         else if (taskItem.Type == 12 || taskItem.Type == 30)
@@ -875,9 +875,9 @@ public class UIPartyDayActivityPage : UIBasePage
         {
             if (UIManager.Instance.CheckFunction(FunctionID.Shop))
             {
-                JSONObject jsonobject3 = new JSONObject();
-                jsonobject3.AddField("shopType", 1);
-                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SHOP, jsonobject3);
+                JSONObject jsonobject = new JSONObject();
+                jsonobject.AddField("shopType", 1);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SHOP, jsonobject);
             }
             else
             {
@@ -921,10 +921,10 @@ public class UIPartyDayActivityPage : UIBasePage
                 {
                     UIGameObjectPool.Clear();
                     this.Close(null);
-                    JSONObject jsonobject4 = new JSONObject();
-                    jsonobject4.AddField("sceneId", sceneId);
-                    jsonobject4.AddField("sceneType", sceneType);
-                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonobject4);
+                    JSONObject jsonobject = new JSONObject();
+                    jsonobject.AddField("sceneId", sceneId);
+                    jsonobject.AddField("sceneType", sceneType);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonobject);
                 }
                 else
                 {
@@ -959,10 +959,10 @@ public class UIPartyDayActivityPage : UIBasePage
                 {
                     sceneId = lastSceneId;
                 }
-                JSONObject jsonobject5 = new JSONObject();
-                jsonobject5.AddField("sceneId", sceneId);
-                jsonobject5.AddField("sceneType", sceneType);
-                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonobject5);
+                JSONObject jsonobject = new JSONObject();
+                jsonobject.AddField("sceneId", sceneId);
+                jsonobject.AddField("sceneType", sceneType);
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SCENE, jsonobject);
             }
             else
             {
@@ -1016,8 +1016,8 @@ public class UIPartyDayActivityPage : UIBasePage
             {
                 UIGameObjectPool.Clear();
                 this.Close(null);
-                JSONObject jsonobject6 = new JSONObject();
-                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_THE_WORLD_OF_ADVENTURE, jsonobject6);
+                JSONObject jsonobject = new JSONObject();
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_THE_WORLD_OF_ADVENTURE, jsonobject);
             }
             else
             {
@@ -1131,8 +1131,8 @@ public class UIPartyDayActivityPage : UIBasePage
             {
                 UIGameObjectPool.Clear();
                 this.Close(null);
-                JSONObject jsonobject7 = new JSONObject();
-                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_THE_WORLD_OF_ADVENTURE, jsonobject7);
+                JSONObject jsonobject = new JSONObject();
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_THE_WORLD_OF_ADVENTURE, jsonobject);
             }
             else
             {
@@ -1145,8 +1145,8 @@ public class UIPartyDayActivityPage : UIBasePage
             {
                 UIGameObjectPool.Clear();
                 this.Close(null);
-                JSONObject jsonobject8 = new JSONObject();
-                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_THE_WORLD_OF_ADVENTURE, jsonobject8);
+                JSONObject jsonobject = new JSONObject();
+                UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_THE_WORLD_OF_ADVENTURE, jsonobject);
             }
             else
             {
@@ -1247,9 +1247,9 @@ public class UIPartyDayActivityPage : UIBasePage
             {
                 yield return 1;
             }
-            JSONObject jsonobject2 = new JSONObject();
-            jsonobject2.AddField("sceneType", 11);
-            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_RESOURCE_DUNGEON, jsonobject2);
+            JSONObject jsonobject = new JSONObject();
+            jsonobject.AddField("sceneType", 11);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_RESOURCE_DUNGEON, jsonobject);
         }
         yield break;
     }
