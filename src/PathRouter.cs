@@ -60,9 +60,9 @@ public class PathRouter : MonoBehaviour
 		}
 		// The loop ends before reaching the curve end, so the last step snaps there; a zero or
 		// negative time jumps straight to this point.
-		var pos2 = EvalPositionTangent(1);
-		go.transform.position = transform.TransformPoint(pos2.Position);
-		TurnForward(go, transform.TransformDirection(pos2.Tangent));
+		var endPos = EvalPositionTangent(1);
+		go.transform.position = transform.TransformPoint(endPos.Position);
+		TurnForward(go, transform.TransformDirection(endPos.Tangent));
 	}
 
 	protected void TurnForward(GameObject go, Vector3 forward)
@@ -93,9 +93,9 @@ public class PathRouter : MonoBehaviour
 			delta -= Time.deltaTime;
 			yield return 1;
 		}
-		var pos2 = EvalPositionTangent(0);
-		go.transform.position = transform.TransformPoint(pos2.Position);
-		TurnForward(go, transform.TransformDirection(pos2.Tangent)*-1);
+		var startPos = EvalPositionTangent(0);
+		go.transform.position = transform.TransformPoint(startPos.Position);
+		TurnForward(go, transform.TransformDirection(startPos.Tangent)*-1);
 	}
 
 	public void Move(GameObject go, float time)
