@@ -5062,11 +5062,11 @@ public class LocalPlayerInfoData
             if(actTable != null) {
                 int groupId = 0;
                 foreach(KeyValuePair<int, TableBase> pair in actTable) {
-                    var actTable2 = (ActivitiesSummaryTable)pair.Value;
-                    if(actTable2.ActivityType == (int)EM_DOUBLE_TYPE.EMF_MULT_DROP_DOUBLE) {
-                        if(DateTimeUtil.compareCurrentTo(actTable2.StartTime) >= 0 && DateTimeUtil.compareCurrentTo(actTable2.EndTime) < 0)
+                    var activity = (ActivitiesSummaryTable)pair.Value;
+                    if(activity.ActivityType == (int)EM_DOUBLE_TYPE.EMF_MULT_DROP_DOUBLE) {
+                        if(DateTimeUtil.compareCurrentTo(activity.StartTime) >= 0 && DateTimeUtil.compareCurrentTo(activity.EndTime) < 0)
                         {
-                            groupId = actTable2.ActivityGroupId;
+                            groupId = activity.ActivityGroupId;
                             break;
                         }
                     }
@@ -5102,11 +5102,11 @@ public class LocalPlayerInfoData
             if(actTable != null) {
                 int groupId = 0;
                 foreach(KeyValuePair<int, TableBase> pair in actTable) {
-                    var actTable2 = (ActivitiesSummaryTable)pair.Value;
-                    if(actTable2.ActivityType == (int)EM_DOUBLE_TYPE.EMF_MULT_DROP_DOUBLE) {
-                        if(DateTimeUtil.compareCurrentTo(actTable2.StartTime) >= 0 && DateTimeUtil.compareCurrentTo(actTable2.EndTime) < 0)
+                    var activity = (ActivitiesSummaryTable)pair.Value;
+                    if(activity.ActivityType == (int)EM_DOUBLE_TYPE.EMF_MULT_DROP_DOUBLE) {
+                        if(DateTimeUtil.compareCurrentTo(activity.StartTime) >= 0 && DateTimeUtil.compareCurrentTo(activity.EndTime) < 0)
                         {
-                            groupId = actTable2.ActivityGroupId;
+                            groupId = activity.ActivityGroupId;
                             break;
                         }
                     }
