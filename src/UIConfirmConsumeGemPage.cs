@@ -151,10 +151,10 @@ public class UIConfirmConsumeGemPage : UIDialogPage
             int inListCount = 0;
             for (int i = 0; i < gemsForConsume.Count; i++)
             {
-                var gemData2 = gemData.GetGem(gemsForConsume[i]);
+                var gem = gemData.GetGem(gemsForConsume[i]);
                 // Only gems that exist and have level above 0 get a row. inListCount counts the
                 // rows actually filled, so row names stay contiguous even when gems are skipped.
-                if (gemData2 != null && gemData2.Level > 0)
+                if (gem != null && gem.Level > 0)
                 {
                     var child = FindElementGo(listParent, "Item" + inListCount);
                     if (child == null)
@@ -169,11 +169,11 @@ public class UIConfirmConsumeGemPage : UIDialogPage
                     }
 
                     var icon = FindElement<Image>(child, "ImgIcon");
-                    UIUtility.FillIcon(gemData2.ID, icon);
+                    UIUtility.FillIcon(gem.ID, icon);
                     var frame = FindElement<Image>(child, "ImgFrame");
-                    UIUtility.FillFrame(gemData2, frame);
+                    UIUtility.FillFrame(gem, frame);
                     var lvLabel = FindElement<Text>(child, "LblNum");
-                    FillText(lvLabel, "+" + gemData2.Level);
+                    FillText(lvLabel, "+" + gem.Level);
                     ActiveGo(child);
 
                     inListCount++;

@@ -684,8 +684,8 @@ public class UIDialogNew : MonoBehaviour
                 img.color = config.RoleNoTalkingColor;
         }
 
-        var imgs2 = talkingState.talkingAsset.GetComponentsInChildren<Image>();
-        foreach (var img in imgs2)
+        var talkingImgs = talkingState.talkingAsset.GetComponentsInChildren<Image>();
+        foreach (var img in talkingImgs)
             img.color = Color.white;
     }
 
