@@ -347,10 +347,10 @@ public class UICrossServiceResourceSeaPage : UIBasePage
         
         mEnemyShipPosition = new Dictionary<string, Vector2>();
 
-        GameObject grp2 = this.FindElementGo(this.mSailingGo, "GrpShipList");
-        for (int i = 0; i < grp2.transform.childCount; i++)
+        GameObject enemyShipGrp = this.FindElementGo(this.mSailingGo, "GrpShipList");
+        for (int i = 0; i < enemyShipGrp.transform.childCount; i++)
         {
-            var shipGo = grp2.transform.GetChild(i).gameObject;
+            var shipGo = enemyShipGrp.transform.GetChild(i).gameObject;
             RectTransform rect = shipGo.GetComponent<RectTransform>();
             Vector2 vec = new Vector2(rect.anchoredPosition.x, rect.anchoredPosition.y);
             mEnemyShipPosition.Add(shipGo.name, vec);
@@ -945,11 +945,11 @@ public class UICrossServiceResourceSeaPage : UIBasePage
                 UIBasePage.ActiveGo(next);
                 
                 name = this.FindElement<Text>(next, "Add");
-                var attibute2 = mCurrentShip.GetNextStarAttribute();
-                var itemData2 = DataTableMgr.Instance.GetItemTable(attibute2.RewardPlusID);
-                if (itemData2 != null)
+                var nextAttribute = mCurrentShip.GetNextStarAttribute();
+                var nextItemData = DataTableMgr.Instance.GetItemTable(nextAttribute.RewardPlusID);
+                if (nextItemData != null)
                 {
-                    time = itemData2.Name + "+" + attibute2.RewardPlusValue / 100 + "%";
+                    time = nextItemData.Name + "+" + nextAttribute.RewardPlusValue / 100 + "%";
                 }
                 FillText(name, time);
             }
