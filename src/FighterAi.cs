@@ -96,8 +96,8 @@ public class FighterAi
                         : this.mFighter.FighterMgr.LeftUltraCaster;
                     if (other_cost != null)
                     {
-                        var result1 = other_cost.CanDoSkill(5);
-                        if (result1 == true)
+                        var canDoSkill = other_cost.CanDoSkill(5);
+                        if (canDoSkill == true)
                             logic_delay_caster_skill = true;
                     }
                 }

@@ -238,17 +238,17 @@ public class UIFellowRelationStarUpActivePage : UIBasePage
         // its ID if not owned. Any other type shows an item icon and frame instead.
         if (virtualItem.Type == (int)EItemType.FELLOW)
         {
-            var iconTransform1 = matObj.transform.Find("GrpFellow");
-            if (iconTransform1 != null)
+            var targetIconTransform = matObj.transform.Find("GrpFellow");
+            if (targetIconTransform != null)
             {
-                if (iconTransform1.childCount > 0)
+                if (targetIconTransform.childCount > 0)
                 {
                     var fellowActor = GameMgr.Instance.LocalPlayerInfo.FellowInventory.GetFellow(relation.RelationItemID);
                     if (fellowActor == null)
                     {
                         fellowActor = PlayerActor.CreatePlayerActor(relation.RelationItemID);
                     }
-                    UIUtility.FillFellowSkin(fellowActor, iconTransform1.GetChild(0).gameObject);
+                    UIUtility.FillFellowSkin(fellowActor, targetIconTransform.GetChild(0).gameObject);
                 }
             }
             DisActiveGo(other);

@@ -2215,9 +2215,9 @@ public class UIInventoryPage : UIBasePage
                                                          KeywordsMgr.T("BTN_OK"));
                         return;
                     }
-                    var jsobj1 = new JSONObject();
-                    jsobj1.AddField("shopType", (int)SupermarketTableEnum.SupermarketShopType.Tab_Active_Shop);
-                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SHOP, jsobj1);
+                    var jo = new JSONObject();
+                    jo.AddField("shopType", (int)SupermarketTableEnum.SupermarketShopType.Tab_Active_Shop);
+                    UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SHOP, jo);
                 }
                 else if (item.ID == (int)DBItemType.ItemBoxID.STRENGTHEN_SCROLL_ID)
                 {
