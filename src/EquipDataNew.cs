@@ -2047,15 +2047,15 @@ public class EquipDataNew
 			{
 				if (EquipItems[i].EquipFight < EquipItems[j].EquipFight)
 				{
-					EquipItemNew equipItemNew = EquipItems[i];
+					EquipItemNew temp = EquipItems[i];
 					EquipItems[i] = EquipItems[j];
-					EquipItems[j] = equipItemNew;
+					EquipItems[j] = temp;
 				}
 				else if (EquipItems[i].EquipFight == EquipItems[j].EquipFight && EquipItems[i].EquipQuality < EquipItems[j].EquipQuality)
 				{
-					EquipItemNew equipItemNew2 = EquipItems[i];
+					EquipItemNew temp = EquipItems[i];
 					EquipItems[i] = EquipItems[j];
-					EquipItems[j] = equipItemNew2;
+					EquipItems[j] = temp;
 				}
 			}
 		}
@@ -2084,31 +2084,31 @@ public class EquipDataNew
 			{
 				if (list[j].EquipQuality > list[k].EquipQuality)
 				{
-					EquipItemNew equipItemNew2 = list[j];
+					EquipItemNew temp = list[j];
 					list[j] = list[k];
-					list[k] = equipItemNew2;
+					list[k] = temp;
 				}
 				else if (list[j].EquipQuality == list[k].EquipQuality)
 				{
 					if (list[j].EquipLevel > list[k].EquipLevel)
 					{
-						EquipItemNew equipItemNew3 = list[j];
+						EquipItemNew temp = list[j];
 						list[j] = list[k];
-						list[k] = equipItemNew3;
+						list[k] = temp;
 					}
 					else if (list[j].EquipLevel == list[k].EquipLevel)
 					{
 						if (list[j].EquipFight > list[k].EquipFight)
 						{
-							EquipItemNew equipItemNew4 = list[j];
+							EquipItemNew temp = list[j];
 							list[j] = list[k];
-							list[k] = equipItemNew4;
+							list[k] = temp;
 						}
 						else if (list[j].EquipFight == list[k].EquipFight && list[j].ID > list[k].ID)
 						{
-							EquipItemNew equipItemNew5 = list[j];
+							EquipItemNew temp = list[j];
 							list[j] = list[k];
-							list[k] = equipItemNew5;
+							list[k] = temp;
 						}
 					}
 				}
@@ -2139,23 +2139,23 @@ public class EquipDataNew
 			{
 				if (equipped[j].EquipQuality < equipped[k].EquipQuality)
 				{
-					EquipItemNew equipItemNew = equipped[j];
+					EquipItemNew temp = equipped[j];
 					equipped[j] = equipped[k];
-					equipped[k] = equipItemNew;
+					equipped[k] = temp;
 				}
 				else if (equipped[j].EquipQuality == equipped[k].EquipQuality)
 				{
 					if (equipped[j].EquipFight < equipped[k].EquipFight)
 					{
-						EquipItemNew equipItemNew2 = equipped[j];
+						EquipItemNew temp = equipped[j];
 						equipped[j] = equipped[k];
-						equipped[k] = equipItemNew2;
+						equipped[k] = temp;
 					}
 					else if (equipped[j].EquipFight == equipped[k].EquipFight && equipped[j].EquipID > equipped[k].EquipID)
 					{
-						EquipItemNew equipItemNew3 = equipped[j];
+						EquipItemNew temp = equipped[j];
 						equipped[j] = equipped[k];
-						equipped[k] = equipItemNew3;
+						equipped[k] = temp;
 					}
 				}
 			}
@@ -2166,23 +2166,23 @@ public class EquipDataNew
 			{
 				if (unequipped[l].EquipQuality < unequipped[m].EquipQuality)
 				{
-					EquipItemNew equipItemNew4 = unequipped[l];
+					EquipItemNew temp = unequipped[l];
 					unequipped[l] = unequipped[m];
-					unequipped[m] = equipItemNew4;
+					unequipped[m] = temp;
 				}
 				else if (unequipped[l].EquipQuality == unequipped[m].EquipQuality)
 				{
 					if (unequipped[l].EquipFight < unequipped[m].EquipFight)
 					{
-						EquipItemNew equipItemNew5 = unequipped[l];
+						EquipItemNew temp = unequipped[l];
 						unequipped[l] = unequipped[m];
-						unequipped[m] = equipItemNew5;
+						unequipped[m] = temp;
 					}
 					else if (unequipped[l].EquipFight == unequipped[m].EquipFight && unequipped[l].EquipID > unequipped[m].EquipID)
 					{
-						EquipItemNew equipItemNew6 = unequipped[l];
+						EquipItemNew temp = unequipped[l];
 						unequipped[l] = unequipped[m];
-						unequipped[m] = equipItemNew6;
+						unequipped[m] = temp;
 					}
 				}
 			}
