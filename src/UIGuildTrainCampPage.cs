@@ -552,10 +552,10 @@ public class UIGuildTrainCampPage : UIBasePage
                 redPointRect.localScale = Vector3.one;
             }
             UIBasePage.FillText(stateText, KeywordsMgr.T("MSG_GUILD_TRAIN_END"));
-            DateTime dateTime3 = new DateTime(0L);
-            TimeSpan timeSpan3 = new TimeSpan(dateTime3.Ticks);
-            this.mRestTimes = new TimeSpan(dateTime3.Ticks);
-            string restTime = string.Format("{0:00}:", Math.Floor(timeSpan3.TotalHours)) + dateTime3.ToString("mm:ss");
+            DateTime restDate = new DateTime(0L);
+            TimeSpan restSpan = new TimeSpan(restDate.Ticks);
+            this.mRestTimes = new TimeSpan(restDate.Ticks);
+            string restTime = string.Format("{0:00}:", Math.Floor(restSpan.TotalHours)) + restDate.ToString("mm:ss");
             UIBasePage.FillText(this.mLblTrainingTime, restTime);
             // For a finished slot the pending items are added after the DropShowList entries.
             for (int j = 0; j < this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx].NoGetItemList.Count; j++)
@@ -850,25 +850,25 @@ public class UIGuildTrainCampPage : UIBasePage
             // The bottom timer is redrawn only when a slot is selected.
             if (this.mCurrentIdx >= 0)
             {
-                GuildTrainingInfo guildTrainingInfo2 = this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx];
+                GuildTrainingInfo selectedInfo = this.mTrainingData.GuildTrainingInfos[this.mCurrentIdx];
                 long now = (long)TimeSync.ServerTimeSeconds;
-                DateTime dateTime2 = new DateTime(0L);
-                int trainingState2 = guildTrainingInfo2.TrainingState;
-                if (trainingState2 != -1 && trainingState2 != 0)
+                DateTime restDate = new DateTime(0L);
+                int selectedState = selectedInfo.TrainingState;
+                if (selectedState != -1 && selectedState != 0)
                 {
-                    if (trainingState2 == 1)
+                    if (selectedState == 1)
                     {
                         long serverSeconds = (long)TimeSync.ServerTimeSeconds;
-                        dateTime2 = new DateTime(Math.Max(0L, (guildTrainingInfo2.TrainingTotalTime - (serverSeconds - guildTrainingInfo2.TrainingStartTime)) * 10000000L));
+                        restDate = new DateTime(Math.Max(0L, (selectedInfo.TrainingTotalTime - (serverSeconds - selectedInfo.TrainingStartTime)) * 10000000L));
                     }
                 }
                 else
                 {
-                    dateTime2 = new DateTime(guildTrainingInfo2.TrainingTotalTime * 10000000L);
+                    restDate = new DateTime(selectedInfo.TrainingTotalTime * 10000000L);
                 }
-                TimeSpan timeSpan2 = new TimeSpan(dateTime2.Ticks);
-                this.mRestTimes = new TimeSpan(dateTime2.Ticks);
-                string restTime = string.Format("{0:00}:", Math.Floor(timeSpan2.TotalHours)) + dateTime2.ToString("mm:ss");
+                TimeSpan restSpan = new TimeSpan(restDate.Ticks);
+                this.mRestTimes = new TimeSpan(restDate.Ticks);
+                string restTime = string.Format("{0:00}:", Math.Floor(restSpan.TotalHours)) + restDate.ToString("mm:ss");
                 UIBasePage.FillText(this.mLblTrainingTime, restTime);
             }
         }
