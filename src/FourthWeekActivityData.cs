@@ -229,13 +229,13 @@ public class FourthWeekActivityData
                         for (int j = 0; j < item[0].Count; j++)
                         {
                             // The same entry is built twice. vritem is handed to ReceiveReward,
-                            // while vritem2 has the current holdings subtracted and is kept only
+                            // while shownItem has the current holdings subtracted and is kept only
                             // for the popup.
                             VirtualItem vritem = VirtualItem.Creator((int)item[0][j][1].n, (int)item[0][j][0].n, (int)item[0][j][2].n);
-                            VirtualItem vritem2 = VirtualItem.Creator((int)item[0][j][1].n, (int)item[0][j][0].n, (int)item[0][j][2].n);
-                            vritem2.Count = GetItemCount(vritem2);
+                            VirtualItem shownItem = VirtualItem.Creator((int)item[0][j][1].n, (int)item[0][j][0].n, (int)item[0][j][2].n);
+                            shownItem.Count = GetItemCount(shownItem);
                             UIUtility.ReceiveReward(vritem);
-                            itemsList.Add(vritem2);
+                            itemsList.Add(shownItem);
                         }
                     }
                     if (item[1] != null && item[1].Count > 0)//equpi
@@ -269,10 +269,10 @@ public class FourthWeekActivityData
                             for (int j = 0; j < itemTmp.Count; j++)
                             {
                                 VirtualItem vritem = VirtualItem.Creator((int)items[j][1].n, (int)items[j][0].n, (int)items[j][2].n);
-                                VirtualItem vritem2 = VirtualItem.Creator((int)items[j][1].n, (int)items[j][0].n, (int)items[j][2].n);
-                                vritem2.Count = GetItemCount(vritem2);
+                                VirtualItem shownItem = VirtualItem.Creator((int)items[j][1].n, (int)items[j][0].n, (int)items[j][2].n);
+                                shownItem.Count = GetItemCount(shownItem);
                                 UIUtility.ReceiveReward(vritem);
-                                itemsList.Add(vritem2);
+                                itemsList.Add(shownItem);
                             }
                         }
                     }
@@ -397,10 +397,10 @@ public class FourthWeekActivityData
                         for (int j = 0; j < item[0].Count; j++)
                         {
                             VirtualItem vritem = VirtualItem.Creator((int)item[0][j][1].n, (int)item[0][j][0].n, (int)item[0][j][2].n);
-                            VirtualItem vritem2 = VirtualItem.Creator((int)item[0][j][1].n, (int)item[0][j][0].n, (int)item[0][j][2].n);
-                            vritem2.Count = GetItemCount(vritem2);
+                            VirtualItem shownItem = VirtualItem.Creator((int)item[0][j][1].n, (int)item[0][j][0].n, (int)item[0][j][2].n);
+                            shownItem.Count = GetItemCount(shownItem);
                             UIUtility.ReceiveReward(vritem);
-                            itemsList.Add(vritem2);
+                            itemsList.Add(shownItem);
                         }
                     }
                     if (item[1] != null && item[1].Count > 0)//equpi
@@ -432,10 +432,10 @@ public class FourthWeekActivityData
                             for (int j = 0; j < itemTmp.Count; j++)
                             {
                                 VirtualItem vritem = VirtualItem.Creator((int)items[j][1].n, (int)items[j][0].n, (int)items[j][2].n);
-                                VirtualItem vritem2 = VirtualItem.Creator((int)items[j][1].n, (int)items[j][0].n, (int)items[j][2].n);
-                                vritem2.Count = GetItemCount(vritem2);
+                                VirtualItem shownItem = VirtualItem.Creator((int)items[j][1].n, (int)items[j][0].n, (int)items[j][2].n);
+                                shownItem.Count = GetItemCount(shownItem);
                                 UIUtility.ReceiveReward(vritem);
-                                itemsList.Add(vritem2);
+                                itemsList.Add(shownItem);
                             }
                         }
                     }
