@@ -408,14 +408,14 @@ public class MailData
                 {
                     long edid = rewards[j][0].n;
                     int itemId = (int)rewards[j][1].n;
-                    VirtualItem virtualItem2 = VirtualItem.Creator(itemId);
-                    virtualItem2.Count = 1;
-                    this.AddReward(virtualItem2);
-                    if (virtualItem2.Type == 3)
+                    VirtualItem virtualItem = VirtualItem.Creator(itemId);
+                    virtualItem.Count = 1;
+                    this.AddReward(virtualItem);
+                    if (virtualItem.Type == 3)
                     {
                         UIUtility.ReveiveGemFromServer(edid, itemId);
                     }
-                    else if (virtualItem2.Type == 7)
+                    else if (virtualItem.Type == 7)
                     {
                         UIUtility.ReceiveEquip(edid, itemId);
                     }
