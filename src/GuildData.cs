@@ -707,8 +707,7 @@ public class GuildData
             // of the common-info done event.
             if (length == 1)
             {
-                JSONObject array_1 = response[1];
-                var info = array_1[0];
+                var info = response[1][0];
                 if (info.Count == 0)
                     return;
 
