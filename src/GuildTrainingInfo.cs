@@ -345,10 +345,10 @@ public class GuildTrainingInfo
             mNoGetItemList = new List<VirtualItem>();
             for (int i = 0; i < NoGetitemArray.Count; i++)
             {
-                JSONObject json1 = NoGetitemArray[i];
-                if (json1.Count > 2)
+                JSONObject itemJson = NoGetitemArray[i];
+                if (itemJson.Count > 2)
                 {
-                    VirtualItem pending = VirtualItem.Creator((int)json1[1].n, (int)json1[0].n, (int)json1[2].n);
+                    VirtualItem pending = VirtualItem.Creator((int)itemJson[1].n, (int)itemJson[0].n, (int)itemJson[2].n);
                     mNoGetItemList.Add(pending);
                     totalNum += pending.Count;
                 }
@@ -361,11 +361,11 @@ public class GuildTrainingInfo
 
             for (int i = 0; i < GetitemArry.Count; i++)
             {
-                JSONObject json1 = GetitemArry[i];
-                if (json1.Count > 2)
+                JSONObject itemJson = GetitemArry[i];
+                if (itemJson.Count > 2)
                 {
-                    TrainingItem item = new TrainingItem((int)json1[1].n);
-                    item.Count = (int)json1[2].n;
+                    TrainingItem item = new TrainingItem((int)itemJson[1].n);
+                    item.Count = (int)itemJson[2].n;
                     item.IsMustDrop = false;
                     // Duplicate IDs from the server are skipped whole, so their counts are not
                     // added to GetCount.
@@ -374,7 +374,7 @@ public class GuildTrainingInfo
                         mHaveGetItemList.Add(item);
                         GetCount += item.Count;
                         mGetItemIDList.Add(item.ID);
-                        VirtualItem v = VirtualItem.Creator((int)json1[1].n, (int)json1[0].n, (int)json1[2].n);
+                        VirtualItem v = VirtualItem.Creator((int)itemJson[1].n, (int)itemJson[0].n, (int)itemJson[2].n);
                     }
                 }
             }
@@ -428,11 +428,11 @@ public class GuildTrainingInfo
             mHaveGetItemList = new List<TrainingItem>();
             for (int i = 0; i < GetitemArry.Count; i++)
             {
-                JSONObject json1 = GetitemArry[i];
-                if (json1.Count > 2)
+                JSONObject itemJson = GetitemArry[i];
+                if (itemJson.Count > 2)
                 {
-                    TrainingItem item = new TrainingItem((int)json1[1].n);
-                    item.Count = (int)json1[2].n;
+                    TrainingItem item = new TrainingItem((int)itemJson[1].n);
+                    item.Count = (int)itemJson[2].n;
                     item.IsMustDrop = false;
                     mHaveGetItemList.Add(item);
                 }
@@ -675,10 +675,10 @@ public class GuildTrainingInfo
                 mNoGetItemList = new List<VirtualItem>();
                 for (int i = 0; i < json.Count; i++)
                 {
-                    JSONObject json1 = json[i];
-                    if (json1.Count > 2)
+                    JSONObject itemJson = json[i];
+                    if (itemJson.Count > 2)
                     {
-                        VirtualItem pending = VirtualItem.Creator((int)json1[1].n, (int)json1[0].n, (int)json1[2].n);
+                        VirtualItem pending = VirtualItem.Creator((int)itemJson[1].n, (int)itemJson[0].n, (int)itemJson[2].n);
                         this.mNoGetItemList.Add(pending);
                         totalNum += pending.Count;
                     }
@@ -758,12 +758,12 @@ public class GuildTrainingInfo
                 }
             }
 
-            JSONObject json1 = jo[2];
-            if (json1 != null)
+            JSONObject gemList = jo[2];
+            if (gemList != null)
             {
-                for (int i = 0; i < json1.Count; ++i)
+                for (int i = 0; i < gemList.Count; ++i)
                 {
-                    GemItem item = new GemItem((int)json1[i][1].n, 0, (long)json1[i][0].n);
+                    GemItem item = new GemItem((int)gemList[i][1].n, 0, (long)gemList[i][0].n);
                     item.Count = 1;
                     GameMgr.Instance.LocalPlayerInfo.GemMgr.AddGem(item, false);
                     list.Add(item);
