@@ -411,9 +411,9 @@ public class UIDungeonChoosePage : UIBasePage
             // 触发章节开启事件
             JSONObject evtJson = new JSONObject();
             evtJson.AddField("funcKey", "STORY_MAINCHAPTER");
-            JSONObject evtJson1 = new JSONObject();
-            evtJson1.AddField("chapter", this.mSceneId);
-            evtJson.AddField("paramStr", evtJson1);
+            JSONObject evtParam = new JSONObject();
+            evtParam.AddField("chapter", this.mSceneId);
+            evtJson.AddField("paramStr", evtParam);
             EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.GUIDE_CHECK, evtJson));
 
             // 触发章节中第一个副本
@@ -422,10 +422,10 @@ public class UIDungeonChoosePage : UIBasePage
             DungeonItem dungeon = this.CurScene.GetDungeonByTurn(GameMgr.Instance.LocalPlayerInfo.SceneMgr.CurrentTurn);
             if (dungeon != null)
             {
-                JSONObject dungeonJson1 = new JSONObject();
-                dungeonJson1.AddField("chapter", this.mSceneId);
-                dungeonJson1.AddField("dungeon", dungeon.Id);
-                dungeonJson.AddField("paramStr", dungeonJson1);
+                JSONObject dungeonParam = new JSONObject();
+                dungeonParam.AddField("chapter", this.mSceneId);
+                dungeonParam.AddField("dungeon", dungeon.Id);
+                dungeonJson.AddField("paramStr", dungeonParam);
                 EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.GUIDE_CHECK, dungeonJson));
             }
 
@@ -434,11 +434,11 @@ public class UIDungeonChoosePage : UIBasePage
             {
                 JSONObject battleResultJson = new JSONObject();
                 battleResultJson.AddField("funcKey", "STORY_BATTLERESULT");
-                JSONObject battleResultJson1 = new JSONObject();
-                battleResultJson1.AddField("chapter", this.mSceneId);
-                battleResultJson1.AddField("dungeon", this.mLastDungeonID);
-                battleResultJson1.AddField("won", mBattleResult > 0 ? true : false);
-                battleResultJson.AddField("paramStr", battleResultJson1);
+                JSONObject battleResultParam = new JSONObject();
+                battleResultParam.AddField("chapter", this.mSceneId);
+                battleResultParam.AddField("dungeon", this.mLastDungeonID);
+                battleResultParam.AddField("won", mBattleResult > 0 ? true : false);
+                battleResultJson.AddField("paramStr", battleResultParam);
                 EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.GUIDE_CHECK, battleResultJson));
             }
             // mbTheFirstCall is reset in InitOpenParam, so the next open fires these events again.
@@ -449,14 +449,14 @@ public class UIDungeonChoosePage : UIBasePage
         // 触发宝箱开启
         JSONObject stroyboxJson = new JSONObject();
         stroyboxJson.AddField("funcKey", "STORY_BOX");
-        JSONObject stroyboxJson2 = new JSONObject();
-        stroyboxJson2.AddField("chapter", this.mSceneId);
+        JSONObject stroyboxParam = new JSONObject();
+        stroyboxParam.AddField("chapter", this.mSceneId);
         SceneItem currScene = GameMgr.Instance.LocalPlayerInfo.SceneMgr.CurSceneItem;
         if (currScene != null)
         {
-            stroyboxJson2.AddField("star", currScene.Star);
+            stroyboxParam.AddField("star", currScene.Star);
         }
-        stroyboxJson.AddField("paramStr", stroyboxJson2);
+        stroyboxJson.AddField("paramStr", stroyboxParam);
         mIsCheckAllGuide = true;
         EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.GUIDE_CHECK, stroyboxJson));
     }
