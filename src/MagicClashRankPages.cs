@@ -232,12 +232,12 @@ public class MagicClashRankPages : UIBasePage
         Log.d("已经点击了！！！！");
         int value = (int)obj;
     
-        JSONObject jsObj1 = new JSONObject();
-        jsObj1.AddField("OtherPlayerTeam", TeamData);
-        jsObj1.AddField("OtherPlayerName", playerName);
-        jsObj1.AddField("openIndex", value);
-        jsObj1.AddField("hideAll",true);
-        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, jsObj1);
+        JSONObject pageParam = new JSONObject();
+        pageParam.AddField("OtherPlayerTeam", TeamData);
+        pageParam.AddField("OtherPlayerName", playerName);
+        pageParam.AddField("openIndex", value);
+        pageParam.AddField("hideAll",true);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, pageParam);
         
     }
     #endregion

@@ -132,8 +132,8 @@ namespace quamevo
 
         public void onLoginFailed(string result)
         {
-            ErrorMsg result2 = JsonMapper.ToObject<ErrorMsg>(result);
-            AndroidSDK.mSDKApiCallback.onLoginFailedCallback(result2);
+            ErrorMsg errorMsg = JsonMapper.ToObject<ErrorMsg>(result);
+            AndroidSDK.mSDKApiCallback.onLoginFailedCallback(errorMsg);
         }
 
         public void onLogout(string result)
