@@ -161,15 +161,15 @@ public class ActivityBlackMarketTable : TableBase
                 foreach (var singledata in data)
                 {
                     int ItemId = (int)singledata.Key;
-                    Dictionary<object, object> singledata2 = (Dictionary<object, object>)singledata.Value;
+                    Dictionary<object, object> itemData = (Dictionary<object, object>)singledata.Value;
                     BlackMartetItem newItem = new BlackMartetItem();
                     newItem.ActivityId = id;
                     newItem.ItemId = ItemId;
-                    newItem.ChangeNum = (int)singledata2["ChangeNum"];
+                    newItem.ChangeNum = (int)itemData["ChangeNum"];
                     // Only a null value defaults to 0. A missing ShowType key still throws from
                     // the indexer and drops the whole row.
-                    newItem.ShowType = singledata2["ShowType"] == null ? 0 :(int) singledata2["ShowType"];
-                    List<object> ConsumeItemList = (List<object>)singledata2["ConsumeItemList"];
+                    newItem.ShowType = itemData["ShowType"] == null ? 0 :(int) itemData["ShowType"];
+                    List<object> ConsumeItemList = (List<object>)itemData["ConsumeItemList"];
                     newItem.ConsumeItemList = new ItemData[ConsumeItemList.Count];
                     for (int i = 0; i < ConsumeItemList.Count; i++)
                     {
@@ -178,7 +178,7 @@ public class ActivityBlackMarketTable : TableBase
                         newItem.ConsumeItemList[i] = item;
                     }
 
-                    List<object> ExchangeItemList = (List<object>)singledata2["ExchangeItemList"];
+                    List<object> ExchangeItemList = (List<object>)itemData["ExchangeItemList"];
                     newItem.ExchangeItemList = new ItemData[ExchangeItemList.Count];
                     for (int i = 0; i < ExchangeItemList.Count; i++)
                     {
@@ -187,7 +187,7 @@ public class ActivityBlackMarketTable : TableBase
                         newItem.ExchangeItemList[i] = item;
                     }
 
-                    List<object> WeekLoopList = (List<object>)singledata2["WeekLoopList"];
+                    List<object> WeekLoopList = (List<object>)itemData["WeekLoopList"];
                     newItem.WeekLoopList = new int[WeekLoopList.Count];
                     for (int i = 0; i < WeekLoopList.Count; i++)
                     {

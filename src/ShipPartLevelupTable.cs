@@ -194,9 +194,9 @@ public class ShipPartLevelupTable : TableBase
                 foreach (KeyValuePair<object, object> kvpData in jsonTable)
                 {
                     Int32 key = (Int32)kvpData.Key;
-                    Dictionary<object, object> jsonData0 = (Dictionary<object, object>)kvpData.Value;
+                    Dictionary<object, object> rowJson = (Dictionary<object, object>)kvpData.Value;
                     stShipPartLevelupParam data = new stShipPartLevelupParam();
-                    List<object> ListAttrAdd = (List<object>)jsonData0["AttrAdd"];
+                    List<object> ListAttrAdd = (List<object>)rowJson["AttrAdd"];
                     data.AttrAdd = new List<List<Int32>>(ListAttrAdd.Count);
                     for (Int32 i = 0; i < ListAttrAdd.Count; ++i)
                     {
@@ -209,7 +209,7 @@ public class ShipPartLevelupTable : TableBase
                         }
                         data.AttrAdd.Add(tempList);
                     }
-                    List<object> ListCost = (List<object>)jsonData0["Cost"];
+                    List<object> ListCost = (List<object>)rowJson["Cost"];
                     data.Cost = new ItemData[ListCost.Count];
                     for (Int32 i = 0; i < ListCost.Count; ++i)
                     {
@@ -217,7 +217,7 @@ public class ShipPartLevelupTable : TableBase
                         item.Parse(ListCost[i]);
                         data.Cost[i] = item;
                     }
-                    List<object> ListExtensionCost = (List<object>)jsonData0["ExtensionCost"];
+                    List<object> ListExtensionCost = (List<object>)rowJson["ExtensionCost"];
                     data.ExtensionCost = new ItemData[ListExtensionCost.Count];
                     for (Int32 i = 0; i < ListExtensionCost.Count; ++i)
                     {
@@ -225,7 +225,7 @@ public class ShipPartLevelupTable : TableBase
                         item.Parse(ListExtensionCost[i]);
                         data.ExtensionCost[i] = item;
                     }
-                    data.NeedRoleLevel = (Int32)jsonData0["NeedRoleLevel"];
+                    data.NeedRoleLevel = (Int32)rowJson["NeedRoleLevel"];
                     table.data.Add(key, data);
                 }
                 dic.Add(id, table);
