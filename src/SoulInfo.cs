@@ -51,18 +51,18 @@ public class SoulInfo
         }
         if (mInstance.mBuff != null)
         {
-            foreach (KeyValuePair<int, Dictionary<int, int[]>> kvp2 in mInstance.mBuff)
+            foreach (KeyValuePair<int, Dictionary<int, int[]>> kvp in mInstance.mBuff)
             {
-                kvp2.Value.Clear();
+                kvp.Value.Clear();
             }
             mInstance.mBuff.Clear();
             mInstance.mBuff = null;
         }
         if (mInstance.mBuffDsc != null)
         {
-            foreach (KeyValuePair<int, Dictionary<int, string>> kvp4 in mInstance.mBuffDsc)
+            foreach (KeyValuePair<int, Dictionary<int, string>> kvp in mInstance.mBuffDsc)
             {
-                kvp4.Value.Clear();
+                kvp.Value.Clear();
             }
             mInstance.mBuffDsc.Clear();
             mInstance.mBuffDsc = null;
@@ -87,10 +87,10 @@ public class SoulInfo
             Dictionary<int, RoleStarUpAttrTable.stRoleStarUpAttrParam> parameters = table.data;
             Dictionary<int, ItemData[]> tmpTableParams = new Dictionary<int, ItemData[]>();
 
-            foreach (KeyValuePair<int, RoleStarUpAttrTable.stRoleStarUpAttrParam> kvp0 in parameters)
+            foreach (KeyValuePair<int, RoleStarUpAttrTable.stRoleStarUpAttrParam> levelPair in parameters)
             {
-                int lv = kvp0.Key;
-                RoleStarUpAttrTable.stRoleStarUpAttrParam parameter = kvp0.Value;
+                int lv = levelPair.Key;
+                RoleStarUpAttrTable.stRoleStarUpAttrParam parameter = levelPair.Value;
                 ItemData[] consumeList = parameter.ConsumeList;
                 // Add throws if a level key repeats within one id.
                 tmpTableParams.Add(lv, consumeList);
@@ -113,10 +113,10 @@ public class SoulInfo
             Dictionary<int, RoleStarUpAttrTable.stRoleStarUpAttrParam> parameters = table.data;
             Dictionary<int, int[]> tmpTableParams = new Dictionary<int, int[]>();
 
-            foreach (KeyValuePair<int, RoleStarUpAttrTable.stRoleStarUpAttrParam> kvp0 in parameters)
+            foreach (KeyValuePair<int, RoleStarUpAttrTable.stRoleStarUpAttrParam> levelPair in parameters)
             {
-                int lv = kvp0.Key;
-                RoleStarUpAttrTable.stRoleStarUpAttrParam parameter = kvp0.Value;
+                int lv = levelPair.Key;
+                RoleStarUpAttrTable.stRoleStarUpAttrParam parameter = levelPair.Value;
                 int[] BuffSkill = parameter.Buff;
                 tmpTableParams.Add(lv, BuffSkill);
             }
@@ -138,10 +138,10 @@ public class SoulInfo
             Dictionary<int, RoleStarUpAttrTable.stRoleStarUpAttrParam> parameters = table.data;
             Dictionary<int, string> tmpTableParams = new Dictionary<int, string>();
 
-            foreach (KeyValuePair<int, RoleStarUpAttrTable.stRoleStarUpAttrParam> kvp0 in parameters)
+            foreach (KeyValuePair<int, RoleStarUpAttrTable.stRoleStarUpAttrParam> levelPair in parameters)
             {
-                int lv = kvp0.Key;
-                RoleStarUpAttrTable.stRoleStarUpAttrParam parameter = kvp0.Value;
+                int lv = levelPair.Key;
+                RoleStarUpAttrTable.stRoleStarUpAttrParam parameter = levelPair.Value;
                 string str = parameter.BuffDescription;
                 tmpTableParams.Add(lv, str);
             }
