@@ -166,10 +166,10 @@ public class ExpeditionSceneItem
         {
             mShowReward = new ItemData[0];
         }
-        YuanZhengSceneInfoTable table2 = DataTableMgr.Instance.GetYuanZhengSceneInfoTable(mTypeID);
-        if (table2 != null)
+        YuanZhengSceneInfoTable sceneInfoTable = DataTableMgr.Instance.GetYuanZhengSceneInfoTable(mTypeID);
+        if (sceneInfoTable != null)
         {
-            Dictionary<int, YuanZhengSceneInfoTable.stYuanZhengSceneInfoParam> data = table2.data;
+            Dictionary<int, YuanZhengSceneInfoTable.stYuanZhengSceneInfoParam> data = sceneInfoTable.data;
             // When the table has several rows, the last row's SceneID wins.
             foreach (KeyValuePair<int, YuanZhengSceneInfoTable.stYuanZhengSceneInfoParam> pair in data)
             {
