@@ -256,19 +256,19 @@ public class TreasureGameIslandTable : TableBase
                 {
                     int level = levelIndex;
                     // A missing level key throws, and the whole island is skipped.
-                    Dictionary<object, object> node3 = (Dictionary<object, object>)node[level];
+                    Dictionary<object, object> levelNode = (Dictionary<object, object>)node[level];
                     stTreasureGameIslandParam param = new stTreasureGameIslandParam();
-                    param.UnlockLevel = (int)node3["unlock_level"];
-                    param.Might = (int)node3["might"];
-                    param.PreIslandId = (int)node3["pre_island_id"];
-                    param.LevelName = (string)node3["level_name"];
-                    List<object> scenes = (List<object>)node3["scene_id"];
+                    param.UnlockLevel = (int)levelNode["unlock_level"];
+                    param.Might = (int)levelNode["might"];
+                    param.PreIslandId = (int)levelNode["pre_island_id"];
+                    param.LevelName = (string)levelNode["level_name"];
+                    List<object> scenes = (List<object>)levelNode["scene_id"];
                     param.SceneId = new List<int>(scenes.Count);
                     for(int j = 0; j < scenes.Count; ++j)
                     {
                         param.SceneId.Add((int)scenes[j]);
                     }
-                    List<object> dropitems = (List<object>)node3["drop_item_list"];
+                    List<object> dropitems = (List<object>)levelNode["drop_item_list"];
                     param.DropItemList = new ItemData[dropitems.Count];
                     for(int j = 0; j < dropitems.Count; ++j)
                     {

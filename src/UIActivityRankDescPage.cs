@@ -274,29 +274,29 @@ public class UIActivityRankDescPage
         {
             mRankMax = tableRankItems[idx].RankRange[1];
         }
-        Text txtTitle1 = FindElement<Text>(go, "bgTitle/Text");
+        Text txtTitle = FindElement<Text>(go, "bgTitle/Text");
         // A single value, or a range whose ends are equal, uses the one-rank text. An ascending
         // range shows "from-to". A descending range falls back to the text that shows only its
         // first value.
         if (tableRankItems[idx].RankRange.Length == 1 || tableRankItems[idx].RankRange[0] == tableRankItems[idx].RankRange[1])
         {
-            if (txtTitle1)
+            if (txtTitle)
             {
-                txtTitle1.text = string.Format(KeywordsMgr.T("MSG_ARENA_RANK_RULE_CA"), tableRankItems[idx].RankRange[0]);
+                txtTitle.text = string.Format(KeywordsMgr.T("MSG_ARENA_RANK_RULE_CA"), tableRankItems[idx].RankRange[0]);
             }
         }
         else if (tableRankItems[idx].RankRange[0] < tableRankItems[idx].RankRange[1])
         {
-            if (txtTitle1)
+            if (txtTitle)
             {
-                txtTitle1.text = string.Format(KeywordsMgr.T("MSG_ARENA_RANK_RULE_CB"), tableRankItems[idx].RankRange[0], tableRankItems[idx].RankRange[1]);
+                txtTitle.text = string.Format(KeywordsMgr.T("MSG_ARENA_RANK_RULE_CB"), tableRankItems[idx].RankRange[0], tableRankItems[idx].RankRange[1]);
             }
         }
         else
         {
-            if (txtTitle1)
+            if (txtTitle)
             {
-                txtTitle1.text = string.Format(KeywordsMgr.T("MSG_ARENA_RANK_RULE_CC"), tableRankItems[idx].RankRange[0]);
+                txtTitle.text = string.Format(KeywordsMgr.T("MSG_ARENA_RANK_RULE_CC"), tableRankItems[idx].RankRange[0]);
             }
         }
 
@@ -329,26 +329,26 @@ public class UIActivityRankDescPage
         {
             return;
         }
-        Text txtTitle1 = FindElement<Text>(go, "bgTitle/Text");
+        Text txtTitle = FindElement<Text>(go, "bgTitle/Text");
         if (tableRankItems[idx].RankRange.Length == 1 || tableRankItems[idx].RankRange[0] == tableRankItems[idx].RankRange[1])
         {
-            if (txtTitle1)
+            if (txtTitle)
             {
-                txtTitle1.text = string.Format(KeywordsMgr.T("EXPEDITION_SCORE_A"), tableRankItems[idx].RankRange[0]);
+                txtTitle.text = string.Format(KeywordsMgr.T("EXPEDITION_SCORE_A"), tableRankItems[idx].RankRange[0]);
             }
         }
         else if (tableRankItems[idx].RankRange[0] < tableRankItems[idx].RankRange[1])
         {
-            if (txtTitle1)
+            if (txtTitle)
             {
-                txtTitle1.text = string.Format(KeywordsMgr.T("EXPEDITION_SCORE_B"), tableRankItems[idx].RankRange[0], tableRankItems[idx].RankRange[1]);
+                txtTitle.text = string.Format(KeywordsMgr.T("EXPEDITION_SCORE_B"), tableRankItems[idx].RankRange[0], tableRankItems[idx].RankRange[1]);
             }
         }
         else
         {
-            if (txtTitle1)
+            if (txtTitle)
             {
-                txtTitle1.text = string.Format(KeywordsMgr.T("EXPEDITION_SCORE_A"), tableRankItems[idx].RankRange[0]);
+                txtTitle.text = string.Format(KeywordsMgr.T("EXPEDITION_SCORE_A"), tableRankItems[idx].RankRange[0]);
             }
         }
 
