@@ -1622,9 +1622,9 @@ public class UIFellowAttrPage : UIBasePage
 
                         if (lostItemList.Count > 0)
                         {
-                            ItemData lostItem1 = lostItemList[0];
-                            FiveCost = FiveCost + lostItem1.Count;
-                            Log.d("升五级第" + (j + 1) + "次增加，花费为" + lostItem1.Count);
+                            ItemData lostItem = lostItemList[0];
+                            FiveCost = FiveCost + lostItem.Count;
+                            Log.d("升五级第" + (j + 1) + "次增加，花费为" + lostItem.Count);
                             ActiveGo(FindElementGo(grpCommonSkill, "LblNoMaxFive/GrpCost"));
                         }
                         else
@@ -1644,9 +1644,9 @@ public class UIFellowAttrPage : UIBasePage
 
                         if (lostItemList.Count > 0)
                         {
-                            ItemData lostItem1 = lostItemList[0];
-                            FiveCost = lostItem1.Count;
-                            Log.d("满级时增加，花费为" + lostItem1.Count);
+                            ItemData lostItem = lostItemList[0];
+                            FiveCost = lostItem.Count;
+                            Log.d("满级时增加，花费为" + lostItem.Count);
                             ActiveGo(FindElementGo(grpCommonSkill, "LblNoMaxFive/GrpCost"));
                         }
                         else
