@@ -934,10 +934,10 @@ public class UIGemDetailInfo : UIBasePage {
             return;
         }
         GameObject parentGo = tex.transform.parent.gameObject;
-        Text tex2 = FindElement<Text>(parentGo, "Text");
-        FillAttrColor(tex2, active);
-        tex2 = FindElement<Text>(parentGo, "Effect");
-        FillAttrColor(tex2, active);
+        Text siblingText = FindElement<Text>(parentGo, "Text");
+        FillAttrColor(siblingText, active);
+        siblingText = FindElement<Text>(parentGo, "Effect");
+        FillAttrColor(siblingText, active);
     }
 
     /// <summary>
