@@ -102,9 +102,9 @@ public class UIGuildHallPage : UIBasePage
             nameInput.onValueChanged.AddListener(OnNoticeChanging);
         }
 
-        GameObject tempGo2 = FindElementGo(mRoot, "TopMenu");
-        InitMenu(tempGo2);
-		backBtn = FindElement<Button>(tempGo2, "BtnBack");
+        GameObject topMenuGo = FindElementGo(mRoot, "TopMenu");
+        InitMenu(topMenuGo);
+		backBtn = FindElement<Button>(topMenuGo, "BtnBack");
         AddButtonEventListener(backBtn, OnClickClose);
 
         mNeedDisableButtonList.Clear();

@@ -839,9 +839,9 @@ public class UIInventoryPage : UIBasePage
             }
             if (i < (rowNum - length))
             {
-                GameObject tempGo0 = UIGameObjectPool.FetchGameObject(mInstanceBg, this.mItemContainer.transform);
-                tempGo0.name = "ImgNothing" + i;
-                RectTransform rectTrans = tempGo0.GetComponent<RectTransform>();
+                GameObject emptyBgGo = UIGameObjectPool.FetchGameObject(mInstanceBg, this.mItemContainer.transform);
+                emptyBgGo.name = "ImgNothing" + i;
+                RectTransform rectTrans = emptyBgGo.GetComponent<RectTransform>();
                 // Wraps to a new row once the running x has passed the last column, which
                 // continues the layout from where the real items ended.
                 if (mItemPosX >= mItemGrid.padding.left + itemInRow * withContain)
@@ -851,7 +851,7 @@ public class UIInventoryPage : UIBasePage
                 }
                 rectTrans.anchoredPosition = new Vector2(mItemPosX + mItemGrid.cellSize.x * 0.5f, -(mItemPosY + mItemGrid.cellSize.y * 0.5f));
                 mItemPosX += withContain;
-                ActiveGo(tempGo0);
+                ActiveGo(emptyBgGo);
             }
         }
     }
