@@ -1205,15 +1205,15 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
                         needPlayAnimator = true;
                     }
                 }
-                GameObject worldObj1 = GameObject.Find( "ExpWorld" );
-                Transform worldCameraTrans1 = null;
-                if ( null != worldObj1 )
+                GameObject expWorldObj = GameObject.Find( "ExpWorld" );
+                Transform expWorldCameraTrans = null;
+                if ( null != expWorldObj )
                 {
-                    worldCameraTrans1 = worldObj1.transform.Find( "WorldCamera" );
+                    expWorldCameraTrans = expWorldObj.transform.Find( "WorldCamera" );
                 }
-                if ( null != worldCameraTrans1 )
+                if ( null != expWorldCameraTrans )
                 {
-                    Camera c1 = worldCameraTrans1.GetComponent<Camera>();
+                    Camera c1 = expWorldCameraTrans.GetComponent<Camera>();
                     if ( null != c1 && c1.enabled )
                     {
                         needPlayAnimator = true;
@@ -2283,15 +2283,15 @@ public class UIManager : MonoBehaviour, ICoreEventDispatcher
                         needBackScene = true;
                     }
                 }
-                GameObject worldObj1 = GameObject.Find( "AllianceWorld" );
-                Transform worldCameraTrans1 = null;
-                if ( null != worldObj1 )
+                GameObject allianceWorldObj = GameObject.Find( "AllianceWorld" );
+                Transform allianceWorldCameraTrans = null;
+                if ( null != allianceWorldObj )
                 {
-                    worldCameraTrans1 = worldObj1.transform.Find( "WorldCamera" );
+                    allianceWorldCameraTrans = allianceWorldObj.transform.Find( "WorldCamera" );
                 }
-                if ( null != worldCameraTrans1 )
+                if ( null != allianceWorldCameraTrans )
                 {
-                    Camera c1 = worldCameraTrans1.GetComponent<Camera>();
+                    Camera c1 = allianceWorldCameraTrans.GetComponent<Camera>();
                     if ( null != c1 && c1.enabled )
                     {
                         needBackScene = true;
