@@ -2040,14 +2040,14 @@ public class UIShipPage : UIBasePage
                 if (part != null)
                 {
                     Image imgFrame = FindElement<Image>(go, "ImgFrame");
-                    GameObject redPointGo2 = FindElementGo(go, "redpoint");
-                    if (redPointGo2 == null)
+                    GameObject redPointGo = FindElementGo(go, "redpoint");
+                    if (redPointGo == null)
                     {
-                        redPointGo2 = UIGameObjectPool.FetchGameObject(mRedPoint, go.transform);
-                        redPointGo2.name = "redpoint";
+                        redPointGo = UIGameObjectPool.FetchGameObject(mRedPoint, go.transform);
+                        redPointGo.name = "redpoint";
                     }
                     RectTransform frameTransform = imgFrame.gameObject.GetComponent<RectTransform>();
-                    RectTransform rect = redPointGo2.transform.GetComponent<RectTransform>();
+                    RectTransform rect = redPointGo.transform.GetComponent<RectTransform>();
                     rect.localScale = Vector3.one;
                     rect.localPosition = new Vector3(frameTransform.rect.width / 2, frameTransform.rect.height / 2) +
                                          RedPointMgr.Instance.GetRedPointPositon(ERedPointIDs.ERD_SHIP_UNLOCK);
@@ -2056,11 +2056,11 @@ public class UIShipPage : UIBasePage
                     // the ship being the active one.
                     if (part.ItemEnoughForLevelUp() && part.ShipPartLevel < currentChooseShip.PartLevelMax && currentChooseShip.IsAction)
                     {
-                        ActiveGo(redPointGo2);
+                        ActiveGo(redPointGo);
                     }
                     else
                     {
-                        DisActiveGo(redPointGo2);
+                        DisActiveGo(redPointGo);
                     }
                 }
             }
@@ -2655,8 +2655,8 @@ public class UIShipPage : UIBasePage
         RectTransform tabRect = FindElementGo(tabInfoGo, "Background").GetComponent<RectTransform>();
         RedPointMgr.Instance.AddRedPoint(tabInfoGo, tabRect, ERedPointIDs.ERD_SHIP_LEVEL_UP, currentChooseShip.ShipID);
         GameObject tabPartsGo = FindElementGo(MainPageInstance, "GrpRight/TabAll/Tab1");
-        RectTransform tabRect2 = FindElementGo(tabPartsGo, "Background").GetComponent<RectTransform>();
-        RedPointMgr.Instance.AddRedPoint(tabPartsGo, tabRect2, ERedPointIDs.ERD_SHIP_PART_STRENGTH, currentChooseShip.ShipID);
+        RectTransform partsTabRect = FindElementGo(tabPartsGo, "Background").GetComponent<RectTransform>();
+        RedPointMgr.Instance.AddRedPoint(tabPartsGo, partsTabRect, ERedPointIDs.ERD_SHIP_PART_STRENGTH, currentChooseShip.ShipID);
     }
 
     /// <summary>
@@ -2852,7 +2852,7 @@ public class UIShipPage : UIBasePage
         {
             GameObject itemObj = AttGoList[i];
             GameObject objUnLock = FindElementGo(itemObj, "Unlock");
-            GameObject objUnLock1 = FindElementGo(itemObj, "Lock");
+            GameObject objLock = FindElementGo(itemObj, "Lock");
             ShipAttributeData attData = attList[i];
 
             Image icon = FindElement<Image>(itemObj, "Skill/Mask/ImgSkill");
@@ -2875,15 +2875,15 @@ public class UIShipPage : UIBasePage
                 icon.material = mMaterial;
                 frame.material = mFrameMaterial;
                 ActiveGo(objUnLock);
-                DisActiveGo(objUnLock1);
+                DisActiveGo(objLock);
             }
             else
             {
-                FillText(FindElement<Text>(objUnLock1, "LblAttribute"), attData.Des);
-                FillText(FindElement<Text>(objUnLock1, "Star"), string.Format(KeywordsMgr.T("MSG_SHIP_UNLOCK_NEED_STAR"), KeywordsMgr.T("MSG_NUMBER_" + attData.ShipLevel)));
+                FillText(FindElement<Text>(objLock, "LblAttribute"), attData.Des);
+                FillText(FindElement<Text>(objLock, "Star"), string.Format(KeywordsMgr.T("MSG_SHIP_UNLOCK_NEED_STAR"), KeywordsMgr.T("MSG_NUMBER_" + attData.ShipLevel)));
                 // Only the icon is greyed; the frame keeps whatever material it last had.
                 icon.material = mGreyMaterial;
-                ActiveGo(objUnLock1);
+                ActiveGo(objLock);
                 DisActiveGo(objUnLock);
             }
             ActiveGo(itemObj);
