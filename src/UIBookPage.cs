@@ -1285,8 +1285,8 @@ public class UIBookPage : UIBasePage
                 }
             }
         });
-        Toggle tog1 = FindElement<Toggle>(element_path_tog_enchant);
-        SetToggleEventListener(tog1, b =>
+        Toggle enchantTog = FindElement<Toggle>(element_path_tog_enchant);
+        SetToggleEventListener(enchantTog, b =>
         {
             if (b)
             {

@@ -1860,9 +1860,9 @@ internal class UIDrawCardPage : UIBasePage
         Vector2 rectsizeImgBGPrice = imgBGPrice.transform.GetComponent<RectTransform>().anchoredPosition;
         transImgBGPrice.anchoredPosition = new Vector2(rectsizeImgBGPrice.x, y);
 
-		RectTransform trans1 = mOutcomeBtnOk.transform.GetComponent<RectTransform>();
-        Vector2 rectsize1 = mOutcomeBtnOk.transform.GetComponent<RectTransform>().anchoredPosition;
-        trans1.anchoredPosition = new Vector2(rectsize1.x, y);
+		RectTransform transBtnOk = mOutcomeBtnOk.transform.GetComponent<RectTransform>();
+        Vector2 rectsizeBtnOk = mOutcomeBtnOk.transform.GetComponent<RectTransform>().anchoredPosition;
+        transBtnOk.anchoredPosition = new Vector2(rectsizeBtnOk.x, y);
 
 
         DisActiveGo(mCardFrame);

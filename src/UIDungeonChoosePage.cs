@@ -1292,10 +1292,10 @@ public class UIDungeonChoosePage : UIBasePage
         }
 
         GameObject desObj = FindElementGo(GrpEnemyInfo, "LblDescribe");
-        GameObject desObj1 = FindElementGo(GrpEnemyInfo, "LblDescribeNormal");
+        GameObject normalDesObj = FindElementGo(GrpEnemyInfo, "LblDescribeNormal");
 
         UIBasePage.ActiveGo(desObj);
-        UIBasePage.DisActiveGo(desObj1);
+        UIBasePage.DisActiveGo(normalDesObj);
         txt = this.FindElement<Text>(GrpEnemyInfo, "LblDescribe");
         UIBasePage.FillText(txt, dungeon.Describe);
         txt = this.FindElement<Text>(GrpEnemyInfo, "ImgBar/LblName");
