@@ -183,17 +183,17 @@ public class FunctionOpenData
                 if (GameMgr.Instance.IsInMainCity)
                 {
                     LuaScriptMgr.Instance.DoFile("wmap/WorldMapUnLockMgr");
-                    LuaInterface.LuaTable unLockMgr1 = LuaScriptMgr.Instance.GetLuaTable("WorldMapUnLockMgr");
-                    unLockMgr1["SceneType"] = 2;
+                    LuaInterface.LuaTable unLockMgr = LuaScriptMgr.Instance.GetLuaTable("WorldMapUnLockMgr");
+                    unLockMgr["SceneType"] = 2;
                     EventMgr.Instance.DispatchEvent(new CoreEvent(EVENT_TYPE.ON_KEYMAP_OPENED, 0));
                 }
                 else
                 {
                     UIManager.Instance.CloseAllPage();
-                    LuaInterface.LuaTable unLockMgr2 = LuaScriptMgr.Instance.GetLuaTable("WorldMapUnLockMgr");
+                    LuaInterface.LuaTable unLockMgr = LuaScriptMgr.Instance.GetLuaTable("WorldMapUnLockMgr");
                     // Relies on the script table being loaded already and its SceneType field
                     // being numeric; otherwise int.Parse or the indexer throws.
-                    int SceneType = int.Parse(unLockMgr2["SceneType"].ToString());
+                    int SceneType = int.Parse(unLockMgr["SceneType"].ToString());
                     if (SceneType == 1)
                     {
                         EventMgr.Instance.DispatchEvent(new CoreEvent(EVENT_TYPE.ON_BACK_TO_CITY_CLICK, 0));
@@ -219,15 +219,15 @@ public class FunctionOpenData
                 if (GameMgr.Instance.IsInMainCity)
                 {
                     LuaScriptMgr.Instance.DoFile("wmap/WorldMapUnLockMgr");
-                    LuaInterface.LuaTable unLockMgr1 = LuaScriptMgr.Instance.GetLuaTable("WorldMapUnLockMgr");
-                    unLockMgr1["SceneType"] = 1;
+                    LuaInterface.LuaTable unLockMgr = LuaScriptMgr.Instance.GetLuaTable("WorldMapUnLockMgr");
+                    unLockMgr["SceneType"] = 1;
                     EventMgr.Instance.DispatchEvent(new CoreEvent(EVENT_TYPE.ON_KEYMAP_OPENED, 0));
                 }
                 else
                 {
                     UIManager.Instance.CloseAllPage();
-                    LuaInterface.LuaTable unLockMgr2 = LuaScriptMgr.Instance.GetLuaTable("WorldMapUnLockMgr");
-                    int SceneType = int.Parse(unLockMgr2["SceneType"].ToString());
+                    LuaInterface.LuaTable unLockMgr = LuaScriptMgr.Instance.GetLuaTable("WorldMapUnLockMgr");
+                    int SceneType = int.Parse(unLockMgr["SceneType"].ToString());
                     if (SceneType == 2)
                     {
                         EventMgr.Instance.DispatchEvent(new CoreEvent(EVENT_TYPE.ON_BACK_TO_CITY_CLICK, 0));
