@@ -670,8 +670,8 @@ public class UIFellowListPage : UIBasePage
                     itemGo.transform.SetParent(mLockListGo.transform as Transform);
                     itemGo.transform.localScale = mOrigeNFellowGo.transform.localScale;
 
-                    Button btn1 = itemGo.transform.GetChild(0).GetComponent<Button>() as Button;
-                    btn1.name = string.Format("Btn{0}", mNPlayers[j].ID);
+                    Button btn = itemGo.transform.GetChild(0).GetComponent<Button>() as Button;
+                    btn.name = string.Format("Btn{0}", mNPlayers[j].ID);
 
                     // 设置列表位置
                     rectTransform = itemGo.GetComponent<RectTransform>();
@@ -679,7 +679,7 @@ public class UIFellowListPage : UIBasePage
 
                     //激活仅仅为了显示容器里面具体数量
                     ActiveGo(itemGo);
-                    FillNHaveFellowItem(btn1.gameObject, mNPlayers[j]);
+                    FillNHaveFellowItem(btn.gameObject, mNPlayers[j]);
                 }
                 else if (mbNeedFreshFellow)
                 {
@@ -687,8 +687,8 @@ public class UIFellowListPage : UIBasePage
                     rectTransform = itemGo.GetComponent<RectTransform>();
                     rectTransform.anchoredPosition = mScrollVirtualView[i];
 
-                    Button btn1 = itemGo.transform.GetChild(0).GetComponent<Button>() as Button;
-                    FillNHaveFellowItem(btn1.gameObject, mNPlayers[j]);
+                    Button btn = itemGo.transform.GetChild(0).GetComponent<Button>() as Button;
+                    FillNHaveFellowItem(btn.gameObject, mNPlayers[j]);
                 }
 
                 ++i;

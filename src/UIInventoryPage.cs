@@ -1285,15 +1285,15 @@ public class UIInventoryPage : UIBasePage
     void FillInfoEquipBottom(InventoryItem item)
     {
         GameObject grpDesdcribe = FindElementGo(mInfoPanel, "ImgBasicInfoBG/ImgDescribeBG");
-        GameObject grpEquipment1 = FindElementGo(mInfoPanel, "ImgBasicInfoBG/GrpEquipment");
+        GameObject grpEquipment = FindElementGo(mInfoPanel, "ImgBasicInfoBG/GrpEquipment");
         GameObject grpPiece = FindElementGo(mInfoPanel, "ImgBasicInfoBG/GrpPiece");
         GameObject grpLevelBox = FindElementGo(mInfoPanel, "ImgBasicInfoBG/GrpLevelBox");
 
-        Button btnResolve = FindElement<Button>(grpEquipment1, "BtnResolve");
-        Button btnResolveMore = FindElement<Button>(grpEquipment1, "BtnResolveMore");
-        Button btnResolveMoreGem = FindElement<Button>(grpEquipment1, "BtnResolveMoreGem");
-        Button btnReset = FindElement<Button>(grpEquipment1, "BtnReset");
-        GameObject grpDetails = FindElementGo(grpEquipment1, "Mask/GrpDetails");
+        Button btnResolve = FindElement<Button>(grpEquipment, "BtnResolve");
+        Button btnResolveMore = FindElement<Button>(grpEquipment, "BtnResolveMore");
+        Button btnResolveMoreGem = FindElement<Button>(grpEquipment, "BtnResolveMoreGem");
+        Button btnReset = FindElement<Button>(grpEquipment, "BtnReset");
+        GameObject grpDetails = FindElementGo(grpEquipment, "Mask/GrpDetails");
         Text lblLevelAmount = FindElement<Text>(grpDetails, "Info/LevelAmount");
         Text lblFightAmount = FindElement<Text>(grpDetails, "Info/FightAmount");
         GameObject reward = FindElementGo(grpDetails, "Reward");
@@ -1325,8 +1325,8 @@ public class UIInventoryPage : UIBasePage
             sellPrice = item.SellPrice;
         }
 
-        Text txtStrengthBtn = FindElement<Text>(grpEquipment1, "BtnStrength/Text");
-        Button btnStrength = FindElement<Button>(grpEquipment1, "BtnStrength");
+        Text txtStrengthBtn = FindElement<Text>(grpEquipment, "BtnStrength/Text");
+        Button btnStrength = FindElement<Button>(grpEquipment, "BtnStrength");
         RemoveAllButtonListeners(btnStrength);
         AddButtonEventListener(btnStrength, (btn) => OnClickStrength(btn, item));
         RemoveAllButtonListeners(btnResolve);
@@ -1542,7 +1542,7 @@ public class UIInventoryPage : UIBasePage
         }
         DisActiveGo(grpPiece);
         DisActiveGo(grpDesdcribe);
-        ActiveGo(grpEquipment1);
+        ActiveGo(grpEquipment);
         DisActiveGo(grpLevelBox);
     }
 
@@ -1550,7 +1550,7 @@ public class UIInventoryPage : UIBasePage
     void FillInfoItemBottom(InventoryItem item)
     {
         GameObject grpDesdcribe = FindElementGo(mInfoPanel, "ImgBasicInfoBG/ImgDescribeBG");
-        GameObject grpEquipment1 = FindElementGo(mInfoPanel, "ImgBasicInfoBG/GrpEquipment");
+        GameObject grpEquipment = FindElementGo(mInfoPanel, "ImgBasicInfoBG/GrpEquipment");
         GameObject grpPiece = FindElementGo(mInfoPanel, "ImgBasicInfoBG/GrpPiece");
         GameObject grpLevelBox = FindElementGo(mInfoPanel, "ImgBasicInfoBG/GrpLevelBox");
         Text describe = FindElement<Text>(grpDesdcribe, "LblDescribe");
@@ -1693,7 +1693,7 @@ public class UIInventoryPage : UIBasePage
         }
         ActiveGo(grpDesdcribe);
         DisActiveGo(grpPiece);
-        DisActiveGo(grpEquipment1);
+        DisActiveGo(grpEquipment);
         DisActiveGo(grpLevelBox);
     }
 
