@@ -723,11 +723,11 @@ public class MusicMgr : MonoBehaviour
             // StopMusic destroys the old source only after its fade and one more frame. This waits
             // until no AudioSource is left on the music object, so only one source ever sits
             // there. TweenVolume acts on the object as a whole, not on one source.
-            audioSrc = (AudioSource)m_bg_music.GetComponent<AudioSource>();
+            audioSrc = m_bg_music.GetComponent<AudioSource>();
             while (null != audioSrc)
             {
                 yield return 1;
-                audioSrc = (AudioSource)m_bg_music.GetComponent<AudioSource>();
+                audioSrc = m_bg_music.GetComponent<AudioSource>();
             }
             //播放新的音乐
             audioSrc = (AudioSource)m_bg_music.AddComponent<AudioSource>();

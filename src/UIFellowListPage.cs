@@ -477,7 +477,7 @@ public class UIFellowListPage : UIBasePage
 
                     // The first child is the button, and its parent item carries the "actor" or
                     // "actorN" name that the handlers parse.
-                    buttonUp = itemGo.transform.GetChild(0).GetComponent<Button>() as Button;
+                    buttonUp = itemGo.transform.GetChild(0).GetComponent<Button>();
                     if (j < mPlayersToFellow.Count)
                     {
                         buttonUp.name = string.Format("Btn{0}", mPlayersToFellow[j].ID);
@@ -508,7 +508,7 @@ public class UIFellowListPage : UIBasePage
                     rectTransform = itemGo.GetComponent<RectTransform>();
                     rectTransform.anchoredPosition = mScrollVirtualView[i];
 
-                    buttonUp = itemGo.transform.GetChild(0).GetComponent<Button>() as Button;
+                    buttonUp = itemGo.transform.GetChild(0).GetComponent<Button>();
 
                     if (j < mPlayersToFellow.Count)
                     {
@@ -670,7 +670,7 @@ public class UIFellowListPage : UIBasePage
                     itemGo.transform.SetParent(mLockListGo.transform as Transform);
                     itemGo.transform.localScale = mOrigeNFellowGo.transform.localScale;
 
-                    Button btn = itemGo.transform.GetChild(0).GetComponent<Button>() as Button;
+                    Button btn = itemGo.transform.GetChild(0).GetComponent<Button>();
                     btn.name = string.Format("Btn{0}", mNPlayers[j].ID);
 
                     // 设置列表位置
@@ -687,7 +687,7 @@ public class UIFellowListPage : UIBasePage
                     rectTransform = itemGo.GetComponent<RectTransform>();
                     rectTransform.anchoredPosition = mScrollVirtualView[i];
 
-                    Button btn = itemGo.transform.GetChild(0).GetComponent<Button>() as Button;
+                    Button btn = itemGo.transform.GetChild(0).GetComponent<Button>();
                     FillNHaveFellowItem(btn.gameObject, mNPlayers[j]);
                 }
 

@@ -258,7 +258,7 @@ public class UIMessage
         // example, 30 gives 42.
         canv.sortingOrder = 2 + UIManager.Instance.PageOrderingSort + 10;
 
-        Animator animCtrl = go.GetComponent<Animator>() as Animator;
+        Animator animCtrl = go.GetComponent<Animator>();
         animCtrl.SetTrigger("play");
 
         go.SetActive(true);
