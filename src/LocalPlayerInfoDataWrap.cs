@@ -17,7 +17,7 @@ public partial class LocalPlayerInfoDataWrap
 		// _CreateLocalPlayerInfoData, which gives scripts a constructor, and "GetClassType" lets
 		// scripts fetch the underlying type. The wrapper delegates are referenced by method group,
 		// so every listed wrapper must exist with the LuaMethod delegate signature.
-		LuaMethod[] array = new LuaMethod[82]
+		LuaMethod[] methods = new LuaMethod[82]
 		{
 			new LuaMethod("GetServerById", GetServerById),
 			new LuaMethod("GetServer", GetServer),
@@ -301,6 +301,6 @@ public partial class LocalPlayerInfoDataWrap
 		// given as object, so scripts see no inherited members from a richer parent type through
 		// this registration. Registration must finish before any script touches the library,
 		// because a script that runs earlier will find the table missing.
-		LuaScriptMgr.RegisterLib(L, "LocalPlayerInfoData", typeof(LocalPlayerInfoData), array, fields, typeof(object));
+		LuaScriptMgr.RegisterLib(L, "LocalPlayerInfoData", typeof(LocalPlayerInfoData), methods, fields, typeof(object));
 	}
 }

@@ -200,8 +200,8 @@ public class LogWrap
 		if (count == 1)
 		{
 			// Slot 1 is converted from a Lua table of numbers to bytes.
-			byte[] array = LuaScriptMgr.GetArrayNumber<byte>(L, 1);
-			string o = Log.HEX(array);
+			byte[] bytes = LuaScriptMgr.GetArrayNumber<byte>(L, 1);
+			string o = Log.HEX(bytes);
 			LuaScriptMgr.Push(L, o);
 			return 1;
 		}

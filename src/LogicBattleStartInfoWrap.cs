@@ -14,7 +14,7 @@ public class LogicBattleStartInfoWrap
 	{
 		// The array length must match the number of entries, 6 here. "New" maps to the constructor
 		// wrapper, so scripts call LogicBattleStartInfo.New(...) and not a plain constructor.
-		LuaMethod[] array = new LuaMethod[6]
+		LuaMethod[] methods = new LuaMethod[6]
 		{
 			new LuaMethod("GetLeftStartFighters", GetLeftStartFighters),
 			new LuaMethod("GetRightStartFighters", GetRightStartFighters),
@@ -53,7 +53,7 @@ public class LogicBattleStartInfoWrap
 		// Fields registered with a null setter are read-only from Lua. These are isOffline, the
 		// four Ultra fields, SceneId, DungeonId, DungeonType and IsDungeonPassed. A script that
 		// assigns to one of them does not reach any setter in this class.
-		LuaScriptMgr.RegisterLib(L, "LogicBattleStartInfo", typeof(LogicBattleStartInfo), array, fields, typeof(object));
+		LuaScriptMgr.RegisterLib(L, "LogicBattleStartInfo", typeof(LogicBattleStartInfo), methods, fields, typeof(object));
 	}
 
 	/// <summary>
@@ -76,9 +76,9 @@ public class LogicBattleStartInfoWrap
 			// Argument 1 must convert to a JSONObject and argument 2 is read as a boolean. Both go
 			// straight to the matching constructor.
 			JSONObject json = (JSONObject)LuaScriptMgr.GetNetObject(L, 1, typeof(JSONObject));
-			bool b = LuaScriptMgr.GetBoolean(L, 2);
-			LogicBattleStartInfo o2 = new LogicBattleStartInfo(json, b);
-			LuaScriptMgr.PushObject(L, o2);
+			bool offline = LuaScriptMgr.GetBoolean(L, 2);
+			LogicBattleStartInfo o = new LogicBattleStartInfo(json, offline);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
 		// luaL_error raises a Lua error and does not return normally. The return that follows only
@@ -850,8 +850,8 @@ public class LogicBattleStartInfoWrap
 		// with a dot and no self shifts the arguments and fails the count or type check.
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		LogicBattleStartInfo logicBattleStartInfo = (LogicBattleStartInfo)LuaScriptMgr.GetNetObjectSelf(L, 1, "LogicBattleStartInfo");
-		bool b = LuaScriptMgr.GetBoolean(L, 2);
-		JSONObject o = logicBattleStartInfo.ToJson(b);
+		bool forceConvertFighter = LuaScriptMgr.GetBoolean(L, 2);
+		JSONObject o = logicBattleStartInfo.ToJson(forceConvertFighter);
 		LuaScriptMgr.PushObject(L, o);
 		return 1;
 	}
@@ -864,9 +864,9 @@ public class LogicBattleStartInfoWrap
 		// GetArrayNumber<int>.
 		LuaScriptMgr.CheckArgsCount(L, 3);
 		LogicBattleStartInfo logicBattleStartInfo = (LogicBattleStartInfo)LuaScriptMgr.GetNetObjectSelf(L, 1, "LogicBattleStartInfo");
-		int[] numArray = LuaScriptMgr.GetArrayNumber<int>(L, 2);
-		int[] numArray2 = LuaScriptMgr.GetArrayNumber<int>(L, 3);
-		logicBattleStartInfo.InitStartLifeByMillionPercent(numArray, numArray2);
+		int[] leftMillionPercent = LuaScriptMgr.GetArrayNumber<int>(L, 2);
+		int[] rightMillionPercent = LuaScriptMgr.GetArrayNumber<int>(L, 3);
+		logicBattleStartInfo.InitStartLifeByMillionPercent(leftMillionPercent, rightMillionPercent);
 		// Returns nothing to Lua; the effect is only on the object's own state.
 		return 0;
 	}
