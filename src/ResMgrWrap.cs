@@ -409,12 +409,12 @@ public class ResMgrWrap
 		// callback.
 		LuaTable arg1 = LuaScriptMgr.GetLuaTable(L, 4);
 		LuaLevelCallback arg2 = null;
-		LuaTypes funcType5 = LuaDLL.lua_type(L, 5);
+		LuaTypes funcType = LuaDLL.lua_type(L, 5);
 
 		// A value that is not a Lua function, nil included, goes through GetNetObject and is cast
 		// to the delegate type. This lets a callback already made on the C# side pass through Lua
 		// unchanged.
-		if (funcType5 != LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaTypes.LUA_TFUNCTION)
 		{
 			 arg2 = (LuaLevelCallback)LuaScriptMgr.GetNetObject(L, 5, typeof(LuaLevelCallback));
 		}
@@ -460,9 +460,9 @@ public class ResMgrWrap
 		string scene = LuaScriptMgr.GetLuaString(L, 2);
 		LuaTable arg0 = LuaScriptMgr.GetLuaTable(L, 3);
 		LuaLevelCallback arg1 = null;
-		LuaTypes funcType4 = LuaDLL.lua_type(L, 4);
+		LuaTypes funcType = LuaDLL.lua_type(L, 4);
 
-		if (funcType4 != LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaTypes.LUA_TFUNCTION)
 		{
 			 arg1 = (LuaLevelCallback)LuaScriptMgr.GetNetObject(L, 4, typeof(LuaLevelCallback));
 		}
@@ -510,9 +510,9 @@ public class ResMgrWrap
 		string scene = LuaScriptMgr.GetLuaString(L, 2);
 		LuaTable arg0 = LuaScriptMgr.GetLuaTable(L, 3);
 		LuaLevelCallback arg1 = null;
-		LuaTypes funcType4 = LuaDLL.lua_type(L, 4);
+		LuaTypes funcType = LuaDLL.lua_type(L, 4);
 
-		if (funcType4 != LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaTypes.LUA_TFUNCTION)
 		{
 			 arg1 = (LuaLevelCallback)LuaScriptMgr.GetNetObject(L, 4, typeof(LuaLevelCallback));
 		}
@@ -545,9 +545,9 @@ public class ResMgrWrap
 			string scene = LuaScriptMgr.GetLuaString(L, 2);
 			LuaTable arg0 = LuaScriptMgr.GetLuaTable(L, 3);
 			LuaLevelCallback arg1 = null;
-			LuaTypes funcType5 = LuaDLL.lua_type(L, 4);
+			LuaTypes funcType = LuaDLL.lua_type(L, 4);
 
-			if (funcType5 != LuaTypes.LUA_TFUNCTION)
+			if (funcType != LuaTypes.LUA_TFUNCTION)
 			{
 				 arg1 = (LuaLevelCallback)LuaScriptMgr.GetNetObject(L, 4, typeof(LuaLevelCallback));
 			}
@@ -573,9 +573,9 @@ public class ResMgrWrap
 			string arg0 = LuaScriptMgr.GetLuaString(L, 3);
 			LuaTable arg1 = LuaScriptMgr.GetLuaTable(L, 4);
 			LuaLevelCallback arg2 = null;
-			LuaTypes funcType6 = LuaDLL.lua_type(L, 5);
+			LuaTypes funcType = LuaDLL.lua_type(L, 5);
 
-			if (funcType6 != LuaTypes.LUA_TFUNCTION)
+			if (funcType != LuaTypes.LUA_TFUNCTION)
 			{
 				 arg2 = (LuaLevelCallback)LuaScriptMgr.GetNetObject(L, 5, typeof(LuaLevelCallback));
 			}
@@ -610,9 +610,9 @@ public class ResMgrWrap
 		string name = LuaScriptMgr.GetLuaString(L, 3);
 		LuaTable arg1 = LuaScriptMgr.GetLuaTable(L, 4);
 		LuaAudioLoaderCallback arg2 = null;
-		LuaTypes funcType5 = LuaDLL.lua_type(L, 5);
+		LuaTypes funcType = LuaDLL.lua_type(L, 5);
 
-		if (funcType5 != LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaTypes.LUA_TFUNCTION)
 		{
 			 arg2 = (LuaAudioLoaderCallback)LuaScriptMgr.GetNetObject(L, 5, typeof(LuaAudioLoaderCallback));
 		}
@@ -645,9 +645,9 @@ public class ResMgrWrap
 		string[] name = LuaScriptMgr.GetArrayString(L, 3);
 		LuaTable arg1 = LuaScriptMgr.GetLuaTable(L, 4);
 		LuaMultiAudioLoaderCallback arg2 = null;
-		LuaTypes funcType5 = LuaDLL.lua_type(L, 5);
+		LuaTypes funcType = LuaDLL.lua_type(L, 5);
 
-		if (funcType5 != LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaTypes.LUA_TFUNCTION)
 		{
 			 arg2 = (LuaMultiAudioLoaderCallback)LuaScriptMgr.GetNetObject(L, 5, typeof(LuaMultiAudioLoaderCallback));
 		}
@@ -680,9 +680,9 @@ public class ResMgrWrap
 		string[] name = LuaScriptMgr.GetArrayString(L, 3);
 		LuaTable arg1 = LuaScriptMgr.GetLuaTable(L, 4);
 		LuaMultiTextureCallback arg2 = null;
-		LuaTypes funcType5 = LuaDLL.lua_type(L, 5);
+		LuaTypes funcType = LuaDLL.lua_type(L, 5);
 
-		if (funcType5 != LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaTypes.LUA_TFUNCTION)
 		{
 			 arg2 = (LuaMultiTextureCallback)LuaScriptMgr.GetNetObject(L, 5, typeof(LuaMultiTextureCallback));
 		}
@@ -713,9 +713,9 @@ public class ResMgrWrap
 		string[] name = LuaScriptMgr.GetArrayString(L, 3);
 		LuaTable arg1 = LuaScriptMgr.GetLuaTable(L, 4);
 		LuaMultiSpriteCallback arg2 = null;
-		LuaTypes funcType5 = LuaDLL.lua_type(L, 5);
+		LuaTypes funcType = LuaDLL.lua_type(L, 5);
 
-		if (funcType5 != LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaTypes.LUA_TFUNCTION)
 		{
 			 arg2 = (LuaMultiSpriteCallback)LuaScriptMgr.GetNetObject(L, 5, typeof(LuaMultiSpriteCallback));
 		}
@@ -746,9 +746,9 @@ public class ResMgrWrap
 		string name = LuaScriptMgr.GetLuaString(L, 3);
 		LuaTable arg1 = LuaScriptMgr.GetLuaTable(L, 4);
 		LuaGoLoaderCallback arg2 = null;
-		LuaTypes funcType5 = LuaDLL.lua_type(L, 5);
+		LuaTypes funcType = LuaDLL.lua_type(L, 5);
 
-		if (funcType5 != LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaTypes.LUA_TFUNCTION)
 		{
 			 arg2 = (LuaGoLoaderCallback)LuaScriptMgr.GetNetObject(L, 5, typeof(LuaGoLoaderCallback));
 		}
@@ -778,9 +778,9 @@ public class ResMgrWrap
 		// The table at position 2 is the one the cancel callback receives back.
 		LuaTable arg0 = LuaScriptMgr.GetLuaTable(L, 2);
 		LuaLevelCallback arg1 = null;
-		LuaTypes funcType3 = LuaDLL.lua_type(L, 3);
+		LuaTypes funcType = LuaDLL.lua_type(L, 3);
 
-		if (funcType3 != LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaTypes.LUA_TFUNCTION)
 		{
 			 arg1 = (LuaLevelCallback)LuaScriptMgr.GetNetObject(L, 3, typeof(LuaLevelCallback));
 		}
@@ -821,9 +821,9 @@ public class ResMgrWrap
 		bool arg1 = LuaScriptMgr.GetBoolean(L, 3);
 		LuaTable arg2 = LuaScriptMgr.GetLuaTable(L, 4);
 		LuaGoLoaderCallback arg3 = null;
-		LuaTypes funcType5 = LuaDLL.lua_type(L, 5);
+		LuaTypes funcType = LuaDLL.lua_type(L, 5);
 
-		if (funcType5 != LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaTypes.LUA_TFUNCTION)
 		{
 			 arg3 = (LuaGoLoaderCallback)LuaScriptMgr.GetNetObject(L, 5, typeof(LuaGoLoaderCallback));
 		}
@@ -854,9 +854,9 @@ public class ResMgrWrap
 		string[] name = LuaScriptMgr.GetArrayString(L, 3);
 		LuaTable arg1 = LuaScriptMgr.GetLuaTable(L, 4);
 		LuaMultiGoLoaderCallback arg2 = null;
-		LuaTypes funcType5 = LuaDLL.lua_type(L, 5);
+		LuaTypes funcType = LuaDLL.lua_type(L, 5);
 
-		if (funcType5 != LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaTypes.LUA_TFUNCTION)
 		{
 			 arg2 = (LuaMultiGoLoaderCallback)LuaScriptMgr.GetNetObject(L, 5, typeof(LuaMultiGoLoaderCallback));
 		}
@@ -887,9 +887,9 @@ public class ResMgrWrap
 		string[] name = LuaScriptMgr.GetArrayString(L, 3);
 		LuaTable arg1 = LuaScriptMgr.GetLuaTable(L, 4);
 		LuaMultiGoLoaderCallback arg2 = null;
-		LuaTypes funcType5 = LuaDLL.lua_type(L, 5);
+		LuaTypes funcType = LuaDLL.lua_type(L, 5);
 
-		if (funcType5 != LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaTypes.LUA_TFUNCTION)
 		{
 			 arg2 = (LuaMultiGoLoaderCallback)LuaScriptMgr.GetNetObject(L, 5, typeof(LuaMultiGoLoaderCallback));
 		}
@@ -920,9 +920,9 @@ public class ResMgrWrap
 		string arg0 = LuaScriptMgr.GetLuaString(L, 2);
 		LuaTable arg1 = LuaScriptMgr.GetLuaTable(L, 3);
 		LuaAudioLoaderCallback arg2 = null;
-		LuaTypes funcType4 = LuaDLL.lua_type(L, 4);
+		LuaTypes funcType = LuaDLL.lua_type(L, 4);
 
-		if (funcType4 != LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaTypes.LUA_TFUNCTION)
 		{
 			 arg2 = (LuaAudioLoaderCallback)LuaScriptMgr.GetNetObject(L, 4, typeof(LuaAudioLoaderCallback));
 		}
@@ -954,9 +954,9 @@ public class ResMgrWrap
 		string[] arg0 = LuaScriptMgr.GetArrayString(L, 2);
 		LuaTable arg1 = LuaScriptMgr.GetLuaTable(L, 3);
 		LuaMultiAudioLoaderCallback arg2 = null;
-		LuaTypes funcType4 = LuaDLL.lua_type(L, 4);
+		LuaTypes funcType = LuaDLL.lua_type(L, 4);
 
-		if (funcType4 != LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaTypes.LUA_TFUNCTION)
 		{
 			 arg2 = (LuaMultiAudioLoaderCallback)LuaScriptMgr.GetNetObject(L, 4, typeof(LuaMultiAudioLoaderCallback));
 		}
@@ -986,9 +986,9 @@ public class ResMgrWrap
 		string[] arg0 = LuaScriptMgr.GetArrayString(L, 2);
 		LuaTable arg1 = LuaScriptMgr.GetLuaTable(L, 3);
 		LuaMultiGoLoaderCallback arg2 = null;
-		LuaTypes funcType4 = LuaDLL.lua_type(L, 4);
+		LuaTypes funcType = LuaDLL.lua_type(L, 4);
 
-		if (funcType4 != LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaTypes.LUA_TFUNCTION)
 		{
 			 arg2 = (LuaMultiGoLoaderCallback)LuaScriptMgr.GetNetObject(L, 4, typeof(LuaMultiGoLoaderCallback));
 		}
@@ -1018,9 +1018,9 @@ public class ResMgrWrap
 		string[] arg0 = LuaScriptMgr.GetArrayString(L, 2);
 		LuaTable arg1 = LuaScriptMgr.GetLuaTable(L, 3);
 		LuaMultiAnimCtrlCallback arg2 = null;
-		LuaTypes funcType4 = LuaDLL.lua_type(L, 4);
+		LuaTypes funcType = LuaDLL.lua_type(L, 4);
 
-		if (funcType4 != LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaTypes.LUA_TFUNCTION)
 		{
 			 arg2 = (LuaMultiAnimCtrlCallback)LuaScriptMgr.GetNetObject(L, 4, typeof(LuaMultiAnimCtrlCallback));
 		}

@@ -450,11 +450,11 @@ public class RewardProcessWrap
 		LuaScriptMgr.CheckArgsCount(L, 4);
 		ProtoItemInfo[] arg0 = LuaScriptMgr.GetArrayObject<ProtoItemInfo>(L, 1);
 		RewardProcess.SortItemInfoCallback arg1 = null;
-		LuaTypes funcType2 = LuaDLL.lua_type(L, 2);
+		LuaTypes funcType = LuaDLL.lua_type(L, 2);
 
 		// Same rule as in ProcessReward: a Lua function is wrapped, any other value is read as an
 		// existing delegate.
-		if (funcType2 != LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaTypes.LUA_TFUNCTION)
 		{
 			arg1 = (RewardProcess.SortItemInfoCallback)LuaScriptMgr.GetNetObject(L, 2, typeof(RewardProcess.SortItemInfoCallback));
 		}

@@ -375,11 +375,11 @@ public class SeaBattleManagerWrap {
 		SeaBattleManager obj = (SeaBattleManager)LuaScriptMgr.GetNetObjectSelf(L, 1, "SeaBattleManager");
 		int arg0 = (int)LuaScriptMgr.GetNumber(L, 2);
 		ResponseCallBack<ProtoGetUserShipActivity> arg1 = null;
-		LuaTypes funcType3 = LuaDLL.lua_type(L, 3);
+		LuaTypes funcType = LuaDLL.lua_type(L, 3);
 
 		// Anything other than a Lua function is read as an already-built .NET ResponseCallBack
 		// delegate. This lets C# objects passed through Lua be forwarded unchanged.
-		if (funcType3 != LuaTypes.LUA_TFUNCTION)  {
+		if (funcType != LuaTypes.LUA_TFUNCTION)  {
 			arg1 = (ResponseCallBack<ProtoGetUserShipActivity>)LuaScriptMgr.GetNetObject(L, 3, typeof(ResponseCallBack<ProtoGetUserShipActivity>));
 		} else { 
 			LuaFunction func = LuaScriptMgr.GetLuaFunction(L, 3);
@@ -447,9 +447,9 @@ public class SeaBattleManagerWrap {
 		// at this moment and later changes to the Lua table are not seen.
 		int[] chests = LuaScriptMgr.GetArrayNumber<int>(L, 2);
 		ResponseCallBack<ProtoShipActivityOver> arg1 = null;
-		LuaTypes funcType3 = LuaDLL.lua_type(L, 3);
+		LuaTypes funcType = LuaDLL.lua_type(L, 3);
 
-		if (funcType3 != LuaTypes.LUA_TFUNCTION)  {
+		if (funcType != LuaTypes.LUA_TFUNCTION)  {
 			arg1 = (ResponseCallBack<ProtoShipActivityOver>)LuaScriptMgr.GetNetObject(L, 3, typeof(ResponseCallBack<ProtoShipActivityOver>));
 		} else { 
 			LuaFunction func = LuaScriptMgr.GetLuaFunction(L, 3);

@@ -370,11 +370,11 @@ public class System_IO_StreamWrap
 		int arg1 = (int)LuaScriptMgr.GetNumber(L, 3);
 		int arg2 = (int)LuaScriptMgr.GetNumber(L, 4);
 		AsyncCallback arg3 = null;
-		LuaTypes funcType4 = LuaDLL.lua_type(L, 5);
+		LuaTypes funcType = LuaDLL.lua_type(L, 5);
 
 		// Anything other than a Lua function at argument 5 is taken as an existing .NET
 		// AsyncCallback object.
-		if (funcType4 != LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaTypes.LUA_TFUNCTION)
 		{
 			arg3 = (AsyncCallback)LuaScriptMgr.GetNetObject(L, 5, typeof(AsyncCallback));
 		}
@@ -412,9 +412,9 @@ public class System_IO_StreamWrap
 		int arg1 = (int)LuaScriptMgr.GetNumber(L, 3);
 		int arg2 = (int)LuaScriptMgr.GetNumber(L, 4);
 		AsyncCallback arg3 = null;
-		LuaTypes funcType4 = LuaDLL.lua_type(L, 5);
+		LuaTypes funcType = LuaDLL.lua_type(L, 5);
 
-		if (funcType4 != LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaTypes.LUA_TFUNCTION)
 		{
 			arg3 = (AsyncCallback)LuaScriptMgr.GetNetObject(L, 5, typeof(AsyncCallback));
 		}

@@ -980,11 +980,11 @@ public class TableBaseWrap
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		object arg0 = LuaScriptMgr.GetVarObject(L, 1);
 		TableBase.RecordConverter arg1 = null;
-		LuaTypes funcType2 = LuaDLL.lua_type(L, 2);
+		LuaTypes funcType = LuaDLL.lua_type(L, 2);
 
 		// Anything that is not a Lua function must already be a RecordConverter on the .NET side,
 		// or GetNetObject will reject it.
-		if (funcType2 != LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaTypes.LUA_TFUNCTION)
 		{
 			 arg1 = (TableBase.RecordConverter)LuaScriptMgr.GetNetObject(L, 2, typeof(TableBase.RecordConverter));
 		}

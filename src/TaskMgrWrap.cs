@@ -451,11 +451,11 @@ public class TaskMgrWrap
 		TaskMgr obj = (TaskMgr)LuaScriptMgr.GetNetObjectSelf(L, 1, "TaskMgr");
 		int arg0 = (int)LuaScriptMgr.GetNumber(L, 2);
 		TaskMgr.TaskCreator arg1 = null;
-		LuaTypes funcType2 = LuaDLL.lua_type(L, 3);
+		LuaTypes funcType = LuaDLL.lua_type(L, 3);
 
 		// Anything that is not a Lua function is passed through as an existing TaskCreator
 		// delegate object, so .NET delegates can be registered from script too.
-		if (funcType2 != LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaTypes.LUA_TFUNCTION)
 		{
 			 arg1 = (TaskMgr.TaskCreator)LuaScriptMgr.GetNetObject(L, 3, typeof(TaskMgr.TaskCreator));
 		}
@@ -706,9 +706,9 @@ public class TaskMgrWrap
 		TaskMgr obj = (TaskMgr)LuaScriptMgr.GetNetObjectSelf(L, 1, "TaskMgr");
 		int arg0 = (int)LuaScriptMgr.GetNumber(L, 2);
 		CoreEvent.EventCallback arg1 = null;
-		LuaTypes funcType2 = LuaDLL.lua_type(L, 3);
+		LuaTypes funcType = LuaDLL.lua_type(L, 3);
 
-		if (funcType2 != LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaTypes.LUA_TFUNCTION)
 		{
 			 arg1 = (CoreEvent.EventCallback)LuaScriptMgr.GetNetObject(L, 3, typeof(CoreEvent.EventCallback));
 		}
@@ -741,9 +741,9 @@ public class TaskMgrWrap
 		TaskMgr obj = (TaskMgr)LuaScriptMgr.GetNetObjectSelf(L, 1, "TaskMgr");
 		int arg0 = (int)LuaScriptMgr.GetNumber(L, 2);
 		CoreEvent.EventCallback arg1 = null;
-		LuaTypes funcType2 = LuaDLL.lua_type(L, 3);
+		LuaTypes funcType = LuaDLL.lua_type(L, 3);
 
-		if (funcType2 != LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaTypes.LUA_TFUNCTION)
 		{
 			 arg1 = (CoreEvent.EventCallback)LuaScriptMgr.GetNetObject(L, 3, typeof(CoreEvent.EventCallback));
 		}

@@ -861,9 +861,9 @@ public class UIManagerWrap
 		// The creator may be a Lua function or a delegate already built in C#. Any value that is
 		// not a function goes through GetNetObject as the delegate.
 		UIBasePage.UIPageCreator arg1 = null;
-		LuaTypes funcType2 = LuaDLL.lua_type(L, 3);
+		LuaTypes funcType = LuaDLL.lua_type(L, 3);
 
-		if (funcType2 != LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaTypes.LUA_TFUNCTION)
 		{
 			 arg1 = (UIBasePage.UIPageCreator)LuaScriptMgr.GetNetObject(L, 3, typeof(UIBasePage.UIPageCreator));
 		}
@@ -962,10 +962,10 @@ public class UIManagerWrap
 		int index = (int)LuaScriptMgr.GetNumber(L, 2);
 		JSONObject data = (JSONObject)LuaScriptMgr.GetNetObject(L, 3, typeof(JSONObject));
 		UIBasePage.DialogCallback arg2 = null;
-		LuaTypes funcType3 = LuaDLL.lua_type(L, 4);
+		LuaTypes funcType = LuaDLL.lua_type(L, 4);
 
 		// A Lua function is wrapped below. Any other value is taken as a DialogCallback delegate.
-		if (funcType3 != LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaTypes.LUA_TFUNCTION)
 		{
 			 arg2 = (UIBasePage.DialogCallback)LuaScriptMgr.GetNetObject(L, 4, typeof(UIBasePage.DialogCallback));
 		}
@@ -1174,9 +1174,9 @@ public class UIManagerWrap
 			string msg = LuaScriptMgr.GetLuaString(L, 3);
 			LuaTable btnArray = LuaScriptMgr.GetLuaTable(L, 4);
 			LuaDialogCallback arg3 = null;
-			LuaTypes funcType5 = LuaDLL.lua_type(L, 5);
+			LuaTypes funcType = LuaDLL.lua_type(L, 5);
 
-			if (funcType5 != LuaTypes.LUA_TFUNCTION)
+			if (funcType != LuaTypes.LUA_TFUNCTION)
 			{
 				 arg3 = (LuaDialogCallback)LuaScriptMgr.GetNetObject(L, 5, typeof(LuaDialogCallback));
 			}
@@ -1207,9 +1207,9 @@ public class UIManagerWrap
 			string path = LuaScriptMgr.GetLuaString(L, 4);
 			LuaTable btnArray = LuaScriptMgr.GetLuaTable(L, 5);
 			LuaDialogCallback arg4 = null;
-			LuaTypes funcType6 = LuaDLL.lua_type(L, 6);
+			LuaTypes funcType = LuaDLL.lua_type(L, 6);
 
-			if (funcType6 != LuaTypes.LUA_TFUNCTION)
+			if (funcType != LuaTypes.LUA_TFUNCTION)
 			{
 				 arg4 = (LuaDialogCallback)LuaScriptMgr.GetNetObject(L, 6, typeof(LuaDialogCallback));
 			}
@@ -1239,9 +1239,9 @@ public class UIManagerWrap
 			// This form takes the one-argument DialogCallback rather than LuaDialogCallback. The
 			// callback sits at 5, ahead of the three plain values.
 			UIBasePage.DialogCallback arg4 = null;
-			LuaTypes funcType5 = LuaDLL.lua_type(L, 5);
+			LuaTypes funcType = LuaDLL.lua_type(L, 5);
 
-			if (funcType5 != LuaTypes.LUA_TFUNCTION)
+			if (funcType != LuaTypes.LUA_TFUNCTION)
 			{
 				 arg4 = (UIBasePage.DialogCallback)LuaScriptMgr.GetNetObject(L, 5, typeof(UIBasePage.DialogCallback));
 			}
@@ -1315,9 +1315,9 @@ public class UIManagerWrap
 			string msg = LuaScriptMgr.GetLuaString(L, 3);
 			LuaTable btnArray = LuaScriptMgr.GetLuaTable(L, 4);
 			LuaDialogCallback arg3 = null;
-			LuaTypes funcType5 = LuaDLL.lua_type(L, 5);
+			LuaTypes funcType = LuaDLL.lua_type(L, 5);
 
-			if (funcType5 != LuaTypes.LUA_TFUNCTION)
+			if (funcType != LuaTypes.LUA_TFUNCTION)
 			{
 				 arg3 = (LuaDialogCallback)LuaScriptMgr.GetNetObject(L, 5, typeof(LuaDialogCallback));
 			}
@@ -1346,9 +1346,9 @@ public class UIManagerWrap
 			string path = LuaScriptMgr.GetLuaString(L, 4);
 			LuaTable btnArray = LuaScriptMgr.GetLuaTable(L, 5);
 			LuaDialogCallback arg4 = null;
-			LuaTypes funcType6 = LuaDLL.lua_type(L, 6);
+			LuaTypes funcType = LuaDLL.lua_type(L, 6);
 
-			if (funcType6 != LuaTypes.LUA_TFUNCTION)
+			if (funcType != LuaTypes.LUA_TFUNCTION)
 			{
 				 arg4 = (LuaDialogCallback)LuaScriptMgr.GetNetObject(L, 6, typeof(LuaDialogCallback));
 			}
@@ -1387,9 +1387,9 @@ public class UIManagerWrap
 		string text = LuaScriptMgr.GetLuaString(L, 2);
 		LuaTable btnArray = LuaScriptMgr.GetLuaTable(L, 3);
 		LuaDialogCallback arg2 = null;
-		LuaTypes funcType4 = LuaDLL.lua_type(L, 4);
+		LuaTypes funcType = LuaDLL.lua_type(L, 4);
 
-		if (funcType4 != LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaTypes.LUA_TFUNCTION)
 		{
 			 arg2 = (LuaDialogCallback)LuaScriptMgr.GetNetObject(L, 4, typeof(LuaDialogCallback));
 		}
@@ -1426,9 +1426,9 @@ public class UIManagerWrap
 			string key = LuaScriptMgr.GetLuaString(L, 2);
 			string msg = LuaScriptMgr.GetLuaString(L, 3);
 			UIBasePage.DialogCallback arg2 = null;
-			LuaTypes funcType4 = LuaDLL.lua_type(L, 4);
+			LuaTypes funcType = LuaDLL.lua_type(L, 4);
 
-			if (funcType4 != LuaTypes.LUA_TFUNCTION)
+			if (funcType != LuaTypes.LUA_TFUNCTION)
 			{
 				 arg2 = (UIBasePage.DialogCallback)LuaScriptMgr.GetNetObject(L, 4, typeof(UIBasePage.DialogCallback));
 			}
@@ -1456,9 +1456,9 @@ public class UIManagerWrap
 			string msg = LuaScriptMgr.GetLuaString(L, 3);
 			string path = LuaScriptMgr.GetLuaString(L, 4);
 			UIBasePage.DialogCallback arg3 = null;
-			LuaTypes funcType5 = LuaDLL.lua_type(L, 5);
+			LuaTypes funcType = LuaDLL.lua_type(L, 5);
 
-			if (funcType5 != LuaTypes.LUA_TFUNCTION)
+			if (funcType != LuaTypes.LUA_TFUNCTION)
 			{
 				 arg3 = (UIBasePage.DialogCallback)LuaScriptMgr.GetNetObject(L, 5, typeof(UIBasePage.DialogCallback));
 			}
@@ -1585,9 +1585,9 @@ public class UIManagerWrap
 		// expects.
 		LuaTable luaParams = LuaScriptMgr.GetLuaTable(L, 3);
 		LuaDialogCallback arg2 = null;
-		LuaTypes funcType4 = LuaDLL.lua_type(L, 4);
+		LuaTypes funcType = LuaDLL.lua_type(L, 4);
 
-		if (funcType4 != LuaTypes.LUA_TFUNCTION)
+		if (funcType != LuaTypes.LUA_TFUNCTION)
 		{
 			 arg2 = (LuaDialogCallback)LuaScriptMgr.GetNetObject(L, 4, typeof(LuaDialogCallback));
 		}
