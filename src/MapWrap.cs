@@ -176,10 +176,10 @@ public class MapElementWrap
 		
 		// The 'as' casts turn any non-Unity value into null. Two such values, or two destroyed
 		// objects, therefore compare equal under Unity's overloaded == operator.
-		UnityEngine.Object obj1 = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
-		UnityEngine.Object obj2 = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
+		UnityEngine.Object left = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
+		UnityEngine.Object right = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
 		
-		bool o = obj1 == obj2;
+		bool o = left == right;
 		LuaScriptMgr.Push(L, o);
 		return 1;
 	}

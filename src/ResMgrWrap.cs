@@ -1062,11 +1062,11 @@ public class ResMgrWrap
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		// The "as" cast turns any value that is not a UnityEngine.Object into null. Lua values of
 		// other kinds therefore take part in the comparison as null.
-		UnityEngine.Object obj1 = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
-		UnityEngine.Object obj2 = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
+		UnityEngine.Object left = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
+		UnityEngine.Object right = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
 		// Unity's overloaded == treats a destroyed object as equal to null. Two destroyed objects,
 		// or a destroyed object and nil, compare as true here.
-		bool o = obj1 == obj2;
+		bool o = left == right;
 		LuaScriptMgr.Push(L, o);
 		return 1;
 	}

@@ -216,11 +216,11 @@ public class TWayPointWrap {
 	[LuaInterface.MonoPInvokeCallback (typeof (LuaInterface.LuaCSFunction))]
 	private static int Lua_Eq (System.IntPtr L) {
 		LuaScriptMgr.CheckArgsCount (L, 2);
-		UnityEngine.Object obj1 = LuaScriptMgr.GetLuaObject (L, 1) as UnityEngine.Object;
-		UnityEngine.Object obj2 = LuaScriptMgr.GetLuaObject (L, 2) as UnityEngine.Object;
+		UnityEngine.Object left = LuaScriptMgr.GetLuaObject (L, 1) as UnityEngine.Object;
+		UnityEngine.Object right = LuaScriptMgr.GetLuaObject (L, 2) as UnityEngine.Object;
 		// Unity's == treats a destroyed object as null, so two destroyed objects compare equal.
 		// Non-Unity values both become null through the as cast and also compare equal.
-		bool o = obj1 == obj2;
+		bool o = left == right;
 		LuaScriptMgr.Push (L, o);
 		return 1;
 	}

@@ -2480,11 +2480,11 @@ public class UIBasePageWrap
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		// A value that is not a UnityEngine.Object becomes null through the as cast, so it
 		// compares equal to any other such value and to nil.
-		UnityEngine.Object obj1 = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
-		UnityEngine.Object obj2 = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
+		UnityEngine.Object left = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
+		UnityEngine.Object right = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
 		// Unity's == operator treats a destroyed object as equal to null, so a page destroyed on
 		// the C# side compares equal to nil and to other destroyed objects.
-		bool o = obj1 == obj2;
+		bool o = left == right;
 		LuaScriptMgr.Push(L, o);
 		return 1;
 	}

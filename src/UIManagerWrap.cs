@@ -1757,9 +1757,9 @@ public class UIManagerWrap
 		// Values that are not UnityEngine.Object become null. The comparison uses
 		// UnityEngine.Object's overloaded ==, so a destroyed instance equals null. Two values that
 		// are both null or both destroyed compare equal.
-		UnityEngine.Object obj1 = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
-		UnityEngine.Object obj2 = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
-		bool o = obj1 == obj2;
+		UnityEngine.Object left = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
+		UnityEngine.Object right = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
+		bool o = left == right;
 		LuaScriptMgr.Push(L, o);
 		return 1;
 	}

@@ -361,10 +361,10 @@ public class UIProtocolTestWrap
 	static int Lua_Eq(IntPtr L)
 	{
 		LuaScriptMgr.CheckArgsCount(L, 2);
-		UnityEngine.Object obj1 = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
-		UnityEngine.Object obj2 = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
+		UnityEngine.Object left = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
+		UnityEngine.Object right = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
 		// Unity's == overload applies here, so a destroyed component compares equal to nil.
-		bool o = obj1 == obj2;
+		bool o = left == right;
 		LuaScriptMgr.Push(L, o);
 		return 1;
 	}

@@ -38,11 +38,11 @@ public class UnityEngine_UI_LoopHorizontalScrollRectWrap
 	static int Lua_Eq(System.IntPtr L)
 	{
 		LuaScriptMgr.CheckArgsCount(L, 2);
-		UnityEngine.Object obj1 = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
-		UnityEngine.Object obj2 = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
+		UnityEngine.Object left = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
+		UnityEngine.Object right = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
 		// Unity's == treats destroyed objects as null, and non-UnityEngine.Object arguments cast
 		// to null, so two such arguments compare equal.
-		bool o = obj1 == obj2;
+		bool o = left == right;
 		LuaScriptMgr.Push(L, o);
 		return 1;
 	}

@@ -260,10 +260,10 @@ public class UnityEngine_UI_LoopScrollRectWrap
         // Requires two operands. Comparing with UnityEngine.Object's == means a destroyed
         // component compares equal to nil or to another destroyed one.
         LuaScriptMgr.CheckArgsCount(L, 2);
-        UnityEngine.Object obj = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
-        UnityEngine.Object obj2 = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
+        UnityEngine.Object left = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
+        UnityEngine.Object right = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
         // Operands that are not Unity objects become null, so two of them compare equal.
-        bool o = obj == obj2;
+        bool o = left == right;
         LuaScriptMgr.Push(L, o);
         return 1;
     }

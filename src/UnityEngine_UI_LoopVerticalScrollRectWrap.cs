@@ -37,9 +37,9 @@ public class UnityEngine_UI_LoopVerticalScrollRectWrap {
         // Same equality rule as LoopScrollRect: Unity object comparison, with non-Unity operands
         // treated as null.
         LuaScriptMgr.CheckArgsCount(L, 2);
-        UnityEngine.Object obj = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
-        UnityEngine.Object obj2 = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
-        bool o = obj == obj2;
+        UnityEngine.Object left = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
+        UnityEngine.Object right = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
+        bool o = left == right;
         LuaScriptMgr.Push(L, o);
         return 1;
     }
