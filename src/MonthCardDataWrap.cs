@@ -29,51 +29,49 @@ public class MonthCardDataWrap
     {
         // Each slot is assigned through a ref to its array element, so the array itself holds the
         // finished LuaMethod.
-        LuaMethod[] methodArray = new LuaMethod[6];
-        ref LuaMethod getMonthCardSlot = ref methodArray[0];
+        LuaMethod[] methods = new LuaMethod[6];
+        ref LuaMethod getMonthCardSlot = ref methods[0];
         string getMonthCardName = "GetMonthCard";
         if (getMonthCardFunction == null) getMonthCardFunction = new LuaInterface.LuaCSFunction(GetMonthCard);
         getMonthCardSlot = new LuaMethod(getMonthCardName, getMonthCardFunction);
-        ref LuaMethod disposeSlot = ref methodArray[1];
+        ref LuaMethod disposeSlot = ref methods[1];
         string disposeName = "Dispose";
         if (disposeFunction == null) disposeFunction = new LuaInterface.LuaCSFunction(Dispose);
         disposeSlot = new LuaMethod(disposeName, disposeFunction);
-        ref LuaMethod setCardInfoSlot = ref methodArray[2];
+        ref LuaMethod setCardInfoSlot = ref methods[2];
         string setCardInfoName = "SetCardInfo";
         if (setCardInfoFunction == null) setCardInfoFunction = new LuaInterface.LuaCSFunction(SetCardInfo);
         setCardInfoSlot = new LuaMethod(setCardInfoName, setCardInfoFunction);
-        ref LuaMethod requestStatusSlot = ref methodArray[3];
+        ref LuaMethod requestStatusSlot = ref methods[3];
         string requestStatusName = "RequestMonthCardStatus";
         if (requestMonthCardStatusFunction == null) requestMonthCardStatusFunction = new LuaInterface.LuaCSFunction(RequestMonthCardStatus);
         requestStatusSlot = new LuaMethod(requestStatusName, requestMonthCardStatusFunction);
-        ref LuaMethod createSlot = ref methodArray[4];
+        ref LuaMethod createSlot = ref methods[4];
         string createName = "New";
         if (createFunction == null) createFunction = new LuaInterface.LuaCSFunction(_CreateMonthCardData);
         createSlot = new LuaMethod(createName, createFunction);
-        ref LuaMethod getClassTypeSlot = ref methodArray[5];
+        ref LuaMethod getClassTypeSlot = ref methods[5];
         string getClassTypeName = "GetClassType";
         if (getClassTypeFunction == null) getClassTypeFunction = new LuaInterface.LuaCSFunction(GetClassType);
         getClassTypeSlot = new LuaMethod(getClassTypeName, getClassTypeFunction);
-        LuaMethod[] methods = methodArray;
-        LuaField[] fieldArray =  new LuaField[4];
-        ref LuaField notHaveSlot = ref fieldArray[0];
+        LuaField[] fields =  new LuaField[4];
+        ref LuaField notHaveSlot = ref fields[0];
         string notHaveName = "NotHave";
         if (getNotHaveFunction == null) getNotHaveFunction = new LuaInterface.LuaCSFunction(get_NotHave);
         // A null setter leaves the field read-only from Lua.
         notHaveSlot = new LuaField(notHaveName, getNotHaveFunction, null);
-        ref LuaField canDrawMoneySlot = ref fieldArray[1];
+        ref LuaField canDrawMoneySlot = ref fields[1];
         string canDrawMoneyName = "CanDrawMoney";
         if (getCanDrawMoneyFunction == null) getCanDrawMoneyFunction = new LuaInterface.LuaCSFunction(get_CanDrawMoney);
         canDrawMoneySlot = new LuaField(canDrawMoneyName, getCanDrawMoneyFunction, null);
-        ref LuaField gotMoneySlot = ref fieldArray[2];
+        ref LuaField gotMoneySlot = ref fields[2];
         string gotMoneyName = "GotMoney";
         if (getGotMoneyFunction == null) getGotMoneyFunction = new LuaInterface.LuaCSFunction(get_GotMoney);
         gotMoneySlot = new LuaField(gotMoneyName, getGotMoneyFunction, null);
-        ref LuaField monthCardsSlot = ref fieldArray[3];
+        ref LuaField monthCardsSlot = ref fields[3];
         string monthCardsName = "MonthCards";
         if (getMonthCardsFunction == null) getMonthCardsFunction = new LuaInterface.LuaCSFunction(get_MonthCards);
         monthCardsSlot = new LuaField(monthCardsName, getMonthCardsFunction, null);
-        LuaField[] fields = fieldArray;
         // The object passed as the base type gives the exposed class no further managed parent
         // type in Lua.
         LuaScriptMgr.RegisterLib(L, "MonthCardData", typeof(MonthCardData), methods, fields, typeof(object));
@@ -87,10 +85,10 @@ public class MonthCardDataWrap
     [LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
     private static int _CreateMonthCardData(System.IntPtr L)
     {
-        int argCount = LuaInterface.LuaDLL.lua_gettop(L);
+        int count = LuaInterface.LuaDLL.lua_gettop(L);
         // New accepts no arguments. Any argument raises an error, so the return 0 after it is
         // never reached normally.
-        if (argCount == 0)
+        if (count == 0)
         {
             MonthCardData data = new MonthCardData();
             LuaScriptMgr.PushObject(L, data);
