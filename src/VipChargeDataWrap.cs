@@ -28,7 +28,7 @@ public class VipChargeDataWrap
 
 	public static void Register(System.IntPtr L)
 	{
-		LuaMethod[] a = new LuaMethod[]
+		LuaMethod[] methods = new LuaMethod[]
 		{
 			new LuaMethod("GetSortedDoubleChargeTables", getSortedDoubleChargeTablesFunction ?? (getSortedDoubleChargeTablesFunction = new LuaInterface.LuaCSFunction(GetSortedDoubleChargeTables))),
 			new LuaMethod("GetSortedMonthCardTables", getSortedMonthCardTablesFunction ?? (getSortedMonthCardTablesFunction = new LuaInterface.LuaCSFunction(GetSortedMonthCardTables))),
@@ -40,7 +40,7 @@ public class VipChargeDataWrap
 
 		// Every field passes null as its setter, so scripts can read these members but not assign
 		// them.
-		LuaField[] b = new LuaField[]
+		LuaField[] fields = new LuaField[]
 		{
 			new LuaField("TypeCharge", typeChargeGetter ?? (typeChargeGetter = new LuaInterface.LuaCSFunction(get_TypeCharge)), null),
 			new LuaField("TypeMonthCard", typeMonthCardGetter ?? (typeMonthCardGetter = new LuaInterface.LuaCSFunction(get_TypeMonthCard)), null),
@@ -55,7 +55,7 @@ public class VipChargeDataWrap
 			new LuaField("GiftTables", giftTablesGetter ?? (giftTablesGetter = new LuaInterface.LuaCSFunction(get_GiftTables)), null),
 		};
 
-		LuaScriptMgr.RegisterLib(L, "VipChargeData", typeof(VipChargeData), a, b, typeof(object));
+		LuaScriptMgr.RegisterLib(L, "VipChargeData", typeof(VipChargeData), methods, fields, typeof(object));
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
@@ -63,12 +63,12 @@ public class VipChargeDataWrap
 	{
 		// New accepts only an empty argument list; any argument raises a Lua error instead of
 		// being ignored.
-		int a = LuaInterface.LuaDLL.lua_gettop(L);
+		int count = LuaInterface.LuaDLL.lua_gettop(L);
 
-		if (a == 0)
+		if (count == 0)
 		{
-			VipChargeData b = new VipChargeData();
-			LuaScriptMgr.PushObject(L, b);
+			VipChargeData o = new VipChargeData();
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
 
@@ -143,18 +143,18 @@ public class VipChargeDataWrap
 	{
 		// Slot 1 holds the object being indexed, because the getter is called as a field access on
 		// it.
-		object a = LuaScriptMgr.GetLuaObject(L, 1);
-		VipChargeData b = (VipChargeData)a;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		VipChargeData obj = (VipChargeData)o;
 
 		// luaL_error raises a Lua error and does not return, so the dereference below is reached
-		// only when b is non-null.
-		if (b == null)
+		// only when obj is non-null.
+		if (obj == null)
 		{
 			// A table in slot 1 means the script indexed a plain Lua table rather than a wrapped
 			// VipChargeData, so the message reports an unknown member instead of a nil index.
-			LuaInterface.LuaTypes c = LuaInterface.LuaDLL.lua_type(L, 1);
+			LuaInterface.LuaTypes types = LuaInterface.LuaDLL.lua_type(L, 1);
 
-			if (c == LuaInterface.LuaTypes.LUA_TTABLE)
+			if (types == LuaInterface.LuaTypes.LUA_TTABLE)
 			{
 				LuaInterface.LuaDLL.luaL_error(L, "unknown member name MonthCardTables");
 			}
@@ -164,21 +164,21 @@ public class VipChargeDataWrap
 			}
 		}
 
-		LuaScriptMgr.PushObject(L, b.MonthCardTables);
+		LuaScriptMgr.PushObject(L, obj.MonthCardTables);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	private static int get_WeekCardTables(System.IntPtr L)
 	{
-		object a = LuaScriptMgr.GetLuaObject(L, 1);
-		VipChargeData b = (VipChargeData)a;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		VipChargeData obj = (VipChargeData)o;
 
-		if (b == null)
+		if (obj == null)
 		{
-			LuaInterface.LuaTypes c = LuaInterface.LuaDLL.lua_type(L, 1);
+			LuaInterface.LuaTypes types = LuaInterface.LuaDLL.lua_type(L, 1);
 
-			if (c == LuaInterface.LuaTypes.LUA_TTABLE)
+			if (types == LuaInterface.LuaTypes.LUA_TTABLE)
 			{
 				LuaInterface.LuaDLL.luaL_error(L, "unknown member name WeekCardTables");
 			}
@@ -188,21 +188,21 @@ public class VipChargeDataWrap
 			}
 		}
 
-		LuaScriptMgr.PushObject(L, b.WeekCardTables);
+		LuaScriptMgr.PushObject(L, obj.WeekCardTables);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	private static int get_LianTongPackageData(System.IntPtr L)
 	{
-		object a = LuaScriptMgr.GetLuaObject(L, 1);
-		VipChargeData b = (VipChargeData)a;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		VipChargeData obj = (VipChargeData)o;
 
-		if (b == null)
+		if (obj == null)
 		{
-			LuaInterface.LuaTypes c = LuaInterface.LuaDLL.lua_type(L, 1);
+			LuaInterface.LuaTypes types = LuaInterface.LuaDLL.lua_type(L, 1);
 
-			if (c == LuaInterface.LuaTypes.LUA_TTABLE)
+			if (types == LuaInterface.LuaTypes.LUA_TTABLE)
 			{
 				LuaInterface.LuaDLL.luaL_error(L, "unknown member name LianTongPackageData");
 			}
@@ -212,21 +212,21 @@ public class VipChargeDataWrap
 			}
 		}
 
-		LuaScriptMgr.PushObject(L, b.LianTongPackageData);
+		LuaScriptMgr.PushObject(L, obj.LianTongPackageData);
 		return 1;
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	private static int get_GiftTables(System.IntPtr L)
 	{
-		object a = LuaScriptMgr.GetLuaObject(L, 1);
-		VipChargeData b = (VipChargeData)a;
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		VipChargeData obj = (VipChargeData)o;
 
-		if (b == null)
+		if (obj == null)
 		{
-			LuaInterface.LuaTypes c = LuaInterface.LuaDLL.lua_type(L, 1);
+			LuaInterface.LuaTypes types = LuaInterface.LuaDLL.lua_type(L, 1);
 
-			if (c == LuaInterface.LuaTypes.LUA_TTABLE)
+			if (types == LuaInterface.LuaTypes.LUA_TTABLE)
 			{
 				LuaInterface.LuaDLL.luaL_error(L, "unknown member name GiftTables");
 			}
@@ -236,7 +236,7 @@ public class VipChargeDataWrap
 			}
 		}
 
-		LuaScriptMgr.PushObject(L, b.GiftTables);
+		LuaScriptMgr.PushObject(L, obj.GiftTables);
 		return 1;
 	}
 
@@ -248,11 +248,11 @@ public class VipChargeDataWrap
 		LuaScriptMgr.CheckArgsCount(L, 1);
 		// GetNetObjectSelf checks that slot 1 holds a VipChargeData, and the name passed in is
 		// used in the error it raises otherwise.
-		VipChargeData a = (VipChargeData)LuaScriptMgr.GetNetObjectSelf(L, 1, "VipChargeData");
+		VipChargeData obj = (VipChargeData)LuaScriptMgr.GetNetObjectSelf(L, 1, "VipChargeData");
 		// The returned List is pushed to Lua as a wrapped .NET object, not converted into a Lua
 		// table, so scripts index it through the List API.
-		System.Collections.Generic.List<VipChargeTable> b = a.GetSortedDoubleChargeTables();
-		LuaScriptMgr.PushObject(L, b);
+		System.Collections.Generic.List<VipChargeTable> o = obj.GetSortedDoubleChargeTables();
+		LuaScriptMgr.PushObject(L, o);
 		return 1;
 	}
 
@@ -260,9 +260,9 @@ public class VipChargeDataWrap
 	private static int GetSortedMonthCardTables(System.IntPtr L)
 	{
 		LuaScriptMgr.CheckArgsCount(L, 1);
-		VipChargeData a = (VipChargeData)LuaScriptMgr.GetNetObjectSelf(L, 1, "VipChargeData");
-		System.Collections.Generic.List<VipChargeTable> b = a.GetSortedMonthCardTables();
-		LuaScriptMgr.PushObject(L, b);
+		VipChargeData obj = (VipChargeData)LuaScriptMgr.GetNetObjectSelf(L, 1, "VipChargeData");
+		System.Collections.Generic.List<VipChargeTable> o = obj.GetSortedMonthCardTables();
+		LuaScriptMgr.PushObject(L, o);
 		return 1;
 	}
 
@@ -270,9 +270,9 @@ public class VipChargeDataWrap
 	private static int GetSortedWeekCardTables(System.IntPtr L)
 	{
 		LuaScriptMgr.CheckArgsCount(L, 1);
-		VipChargeData a = (VipChargeData)LuaScriptMgr.GetNetObjectSelf(L, 1, "VipChargeData");
-		System.Collections.Generic.List<VipChargeTable> b = a.GetSortedWeekCardTables();
-		LuaScriptMgr.PushObject(L, b);
+		VipChargeData obj = (VipChargeData)LuaScriptMgr.GetNetObjectSelf(L, 1, "VipChargeData");
+		System.Collections.Generic.List<VipChargeTable> o = obj.GetSortedWeekCardTables();
+		LuaScriptMgr.PushObject(L, o);
 		return 1;
 	}
 
@@ -281,13 +281,13 @@ public class VipChargeDataWrap
 	{
 		// Two arguments are expected: the self object and the offer key.
 		LuaScriptMgr.CheckArgsCount(L, 2);
-		VipChargeData a = (VipChargeData)LuaScriptMgr.GetNetObjectSelf(L, 1, "VipChargeData");
+		VipChargeData obj = (VipChargeData)LuaScriptMgr.GetNetObjectSelf(L, 1, "VipChargeData");
 		// The Lua number is cast to int, so a fractional value is truncated toward zero, for
 		// example 3.9 becomes 3.
-		int b = (int)LuaScriptMgr.GetNumber(L, 2);
+		int id = (int)LuaScriptMgr.GetNumber(L, 2);
 		// Whatever GetChargeId returns for a missing key is passed back to Lua unchanged.
-		int c = a.GetChargeId(b);
-		LuaScriptMgr.Push(L, c);
+		int o = obj.GetChargeId(id);
+		LuaScriptMgr.Push(L, o);
 		return 1;
 	}
 
