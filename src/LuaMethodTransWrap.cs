@@ -12,7 +12,7 @@ public class LuaMethodTransWrap
 
 	public static void Register(IntPtr L)
 	{
-		LuaField[] fs = new LuaField[]
+		LuaField[] fields = new LuaField[]
 		{
 			new LuaField("Instance", get_Instance, null),
 		};
@@ -32,7 +32,7 @@ public class LuaMethodTransWrap
 
 		// Registers under the global name "LuaMethodTrans" with object as base, so scripts see
 		// only the members listed above.
-		LuaScriptMgr.RegisterLib(L, "LuaMethodTrans", typeof(LuaMethodTrans), regs, fs, typeof(object));
+		LuaScriptMgr.RegisterLib(L, "LuaMethodTrans", typeof(LuaMethodTrans), regs, fields, typeof(object));
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]

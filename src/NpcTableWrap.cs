@@ -13,7 +13,7 @@ public class NpcTableWrap
 	{
 		// "New" maps to _CreateNpcTable, so scripts build records with NpcTable.New() rather than
 		// a constructor call.
-		LuaMethod[] m = new LuaMethod[]
+		LuaMethod[] methods = new LuaMethod[]
 		{
 			new LuaMethod("Dispose", Dispose),
 			new LuaMethod("Serialize", Serialize),
@@ -26,7 +26,7 @@ public class NpcTableWrap
 
 		// Every field has a getter and no setter, so scripts can read a record's values but any
 		// assignment to these names fails.
-		LuaField[] f = new LuaField[]
+		LuaField[] fields = new LuaField[]
 		{
 			new LuaField("Accuracy", get_Accuracy, null),
 			new LuaField("Attack", get_Attack, null),
@@ -54,7 +54,7 @@ public class NpcTableWrap
 
 		// Passing TableBase as the base type lets scripts reach inherited members through the
 		// parent's binding, so only NpcTable's own members need listing here.
-		LuaScriptMgr.RegisterLib(L, "NpcTable", typeof(NpcTable), m, f, typeof(TableBase));
+		LuaScriptMgr.RegisterLib(L, "NpcTable", typeof(NpcTable), methods, fields, typeof(TableBase));
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]

@@ -12,7 +12,7 @@ public class ProtoDalmaCardRankItemWrap
 	{
 		// The strings are the names Lua scripts call, so renaming one breaks any script that uses
 		// the old name.
-		LuaMethod[] array = new LuaMethod[]
+		LuaMethod[] methods = new LuaMethod[]
 		{
 			new LuaMethod("ParseFromJSON", new LuaCSFunction(ProtoDalmaCardRankItemWrap.ParseFromJSON)),
 			new LuaMethod("ParseArray", new LuaCSFunction(ProtoDalmaCardRankItemWrap.ParseArray)),
@@ -21,7 +21,7 @@ public class ProtoDalmaCardRankItemWrap
 		};
 		// Each field pairs a getter with a setter. Getters receive the object at stack index 1,
 		// and setters receive the object at 1, the key at 2 and the new value at 3.
-		LuaField[] array2 = new LuaField[]
+		LuaField[] fields = new LuaField[]
 		{
 			new LuaField("cost_time", new LuaCSFunction(ProtoDalmaCardRankItemWrap.get_cost_time), new LuaCSFunction(ProtoDalmaCardRankItemWrap.set_cost_time)),
 			new LuaField("server_id", new LuaCSFunction(ProtoDalmaCardRankItemWrap.get_server_id), new LuaCSFunction(ProtoDalmaCardRankItemWrap.set_server_id)),
@@ -31,7 +31,7 @@ public class ProtoDalmaCardRankItemWrap
 		};
 		// Registers the methods and fields under the global name ProtoDalmaCardRankItem. The
 		// trailing null means no extra metamethods are added.
-		LuaScriptMgr.RegisterLib(L, "ProtoDalmaCardRankItem", typeof(ProtoDalmaCardRankItem), array, array2, null);
+		LuaScriptMgr.RegisterLib(L, "ProtoDalmaCardRankItem", typeof(ProtoDalmaCardRankItem), methods, fields, null);
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]

@@ -8,7 +8,7 @@ public class SignInMgrWrap
 	/// </summary>
 	public static void Register(System.IntPtr L)
 	{
-		LuaMethod[] array = new LuaMethod[]
+		LuaMethod[] methods = new LuaMethod[]
 		{
 			new LuaMethod("GetSignIn", GetSignIn),
 			new LuaMethod("Dispose", Dispose),
@@ -21,7 +21,7 @@ public class SignInMgrWrap
 		};
 		// A field whose setter is null is read-only from Lua. Only mbItemListGot, IsRequesting and
 		// Chest can be assigned.
-		LuaField[] array2 = new LuaField[]
+		LuaField[] fields = new LuaField[]
 		{
 			new LuaField("State_CanSign", get_State_CanSign, null),
 			new LuaField("State_Signed", get_State_Signed, null),
@@ -46,7 +46,7 @@ public class SignInMgrWrap
 		};
 		// The last argument gives object as the base type, so Lua lookups for members not
 		// registered here do not fall through to another wrapped class.
-		LuaScriptMgr.RegisterLib(L, "SignInMgr", typeof(SignInMgr), array, array2, typeof(object));
+		LuaScriptMgr.RegisterLib(L, "SignInMgr", typeof(SignInMgr), methods, fields, typeof(object));
 	}
 
 	/// <summary>

@@ -12,7 +12,7 @@ public class VirtualItemWrap
 	{
 		// Method table exposed on the VirtualItem library. Names here are the Lua-visible names.
 		// "New" is mapped to a function that only raises an error.
-		LuaMethod[] a = new LuaMethod[]
+		LuaMethod[] methods = new LuaMethod[]
 		{
 			new LuaMethod("CreateForRewardShow", CreateForRewardShow),
 			new LuaMethod("Creator", Creator),
@@ -27,7 +27,7 @@ public class VirtualItemWrap
 		};
 		// Field table. Each entry pairs a Lua-visible name with a getter and a setter. A null
 		// setter makes that field read-only from scripts.
-		LuaField[] b = new LuaField[]
+		LuaField[] fields = new LuaField[]
 		{
 			new LuaField("ID", get_ID, set_ID),
 			new LuaField("Name", get_Name, set_Name),
@@ -61,7 +61,7 @@ public class VirtualItemWrap
 		// Registers the global table "VirtualItem" with the methods and fields above. Fields given
 		// a null setter are read-only from Lua. Passing typeof(object) as the base type means no
 		// other wrapped class is searched for missing members.
-		LuaScriptMgr.RegisterLib(L, "VirtualItem", typeof(VirtualItem), a, b, typeof(object));
+		LuaScriptMgr.RegisterLib(L, "VirtualItem", typeof(VirtualItem), methods, fields, typeof(object));
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
