@@ -31,8 +31,8 @@ public class NewDalmCardWrap
     {
         // New accepts only a call with no arguments; any argument count other than zero raises a
         // Lua error instead of building an object.
-        int num = LuaDLL.lua_gettop(L);
-        if (num == 0)
+        int count = LuaDLL.lua_gettop(L);
+        if (count == 0)
         {
             NewDalmCard newDalmCard = new NewDalmCard();
             LuaScriptMgr.PushObject(L, newDalmCard);
@@ -522,8 +522,8 @@ public class NewDalmCardWrap
         // Two arguments are the object itself plus the DalmCardInformation to look up.
         LuaScriptMgr.CheckArgsCount(L, 2);
         NewDalmCard newDalmCard = (NewDalmCard)LuaScriptMgr.GetNetObjectSelf(L, 1, "NewDalmCard");
-        DalmCardInformation netObject = (DalmCardInformation)LuaScriptMgr.GetNetObject(L, 2, typeof(DalmCardInformation));
-        int[] cardsInformation = newDalmCard.GetCardsInformation(netObject);
+        DalmCardInformation card = (DalmCardInformation)LuaScriptMgr.GetNetObject(L, 2, typeof(DalmCardInformation));
+        int[] cardsInformation = newDalmCard.GetCardsInformation(card);
         LuaScriptMgr.PushArray(L, cardsInformation);
         return 1;
     }
@@ -551,11 +551,11 @@ public class NewDalmCardWrap
         // int before the request.
         LuaScriptMgr.CheckArgsCount(L, 2);
         NewDalmCard newDalmCard = (NewDalmCard)LuaScriptMgr.GetNetObjectSelf(L, 1, "NewDalmCard");
-        int num = (int)LuaScriptMgr.GetNumber(L, 2);
-        int num1 = newDalmCard.RequestCardSelectResult(num);
+        int index = (int)LuaScriptMgr.GetNumber(L, 2);
+        int result = newDalmCard.RequestCardSelectResult(index);
         // The integer result of the selection request is handed back to the script as the single
         // return value.
-        LuaScriptMgr.Push(L, num1);
+        LuaScriptMgr.Push(L, result);
         return 1;
     }
 
