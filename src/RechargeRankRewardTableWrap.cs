@@ -34,51 +34,36 @@ public class RechargeRankRewardTableWrap
 
 	public static void Register(IntPtr L)
 	{
-		LuaMethod[] array = new LuaMethod[12];
+		LuaMethod[] methods = new LuaMethod[12];
 		// The ?? assignment creates each delegate once and reuses it if Register runs again.
-		LuaMethod luaMethod = new LuaMethod("GetRewardByIndex", _fn0 ?? (_fn0 = new LuaCSFunction(RechargeRankRewardTableWrap.GetRewardByIndex)));
-		array[0] = luaMethod;
-		LuaMethod luaMethod2 = new LuaMethod("GetRewardByDoubleIndex", _fn1 ?? (_fn1 = new LuaCSFunction(RechargeRankRewardTableWrap.GetRewardByDoubleIndex)));
-		array[1] = luaMethod2;
-		LuaMethod luaMethod3 = new LuaMethod("GetRewardLengthByIndex", _fn2 ?? (_fn2 = new LuaCSFunction(RechargeRankRewardTableWrap.GetRewardLengthByIndex)));
-		array[2] = luaMethod3;
-		LuaMethod luaMethod4 = new LuaMethod("GetRankRangeByDoubleIndex", _fn3 ?? (_fn3 = new LuaCSFunction(RechargeRankRewardTableWrap.GetRankRangeByDoubleIndex)));
-		array[3] = luaMethod4;
-		LuaMethod luaMethod5 = new LuaMethod("GetLengthByIndex", _fn4 ?? (_fn4 = new LuaCSFunction(RechargeRankRewardTableWrap.GetLengthByIndex)));
-		array[4] = luaMethod5;
-		LuaMethod luaMethod6 = new LuaMethod("Dispose", _fn5 ?? (_fn5 = new LuaCSFunction(RechargeRankRewardTableWrap.Dispose)));
-		array[5] = luaMethod6;
-		LuaMethod luaMethod7 = new LuaMethod("Serialize", _fn6 ?? (_fn6 = new LuaCSFunction(RechargeRankRewardTableWrap.Serialize)));
-		array[6] = luaMethod7;
-		LuaMethod luaMethod8 = new LuaMethod("Deserialize", _fn7 ?? (_fn7 = new LuaCSFunction(RechargeRankRewardTableWrap.Deserialize)));
-		array[7] = luaMethod8;
-		LuaMethod luaMethod9 = new LuaMethod("Parser", _fn8 ?? (_fn8 = new LuaCSFunction(RechargeRankRewardTableWrap.Parser)));
-		array[8] = luaMethod9;
-		LuaMethod luaMethod10 = new LuaMethod("Converter", _fn9 ?? (_fn9 = new LuaCSFunction(RechargeRankRewardTableWrap.Converter)));
-		array[9] = luaMethod10;
-		LuaMethod luaMethod11 = new LuaMethod("New", _fn10 ?? (_fn10 = new LuaCSFunction(RechargeRankRewardTableWrap._CreateRechargeRankRewardTable)));
-		array[10] = luaMethod11;
-		LuaMethod luaMethod12 = new LuaMethod("GetClassType", _fn11 ?? (_fn11 = new LuaCSFunction(RechargeRankRewardTableWrap.GetClassType)));
-		array[11] = luaMethod12;
-		LuaMethod[] regs = array;
-		LuaField[] array2 = new LuaField[1];
+		methods[0] = new LuaMethod("GetRewardByIndex", _fn0 ?? (_fn0 = new LuaCSFunction(RechargeRankRewardTableWrap.GetRewardByIndex)));
+		methods[1] = new LuaMethod("GetRewardByDoubleIndex", _fn1 ?? (_fn1 = new LuaCSFunction(RechargeRankRewardTableWrap.GetRewardByDoubleIndex)));
+		methods[2] = new LuaMethod("GetRewardLengthByIndex", _fn2 ?? (_fn2 = new LuaCSFunction(RechargeRankRewardTableWrap.GetRewardLengthByIndex)));
+		methods[3] = new LuaMethod("GetRankRangeByDoubleIndex", _fn3 ?? (_fn3 = new LuaCSFunction(RechargeRankRewardTableWrap.GetRankRangeByDoubleIndex)));
+		methods[4] = new LuaMethod("GetLengthByIndex", _fn4 ?? (_fn4 = new LuaCSFunction(RechargeRankRewardTableWrap.GetLengthByIndex)));
+		methods[5] = new LuaMethod("Dispose", _fn5 ?? (_fn5 = new LuaCSFunction(RechargeRankRewardTableWrap.Dispose)));
+		methods[6] = new LuaMethod("Serialize", _fn6 ?? (_fn6 = new LuaCSFunction(RechargeRankRewardTableWrap.Serialize)));
+		methods[7] = new LuaMethod("Deserialize", _fn7 ?? (_fn7 = new LuaCSFunction(RechargeRankRewardTableWrap.Deserialize)));
+		methods[8] = new LuaMethod("Parser", _fn8 ?? (_fn8 = new LuaCSFunction(RechargeRankRewardTableWrap.Parser)));
+		methods[9] = new LuaMethod("Converter", _fn9 ?? (_fn9 = new LuaCSFunction(RechargeRankRewardTableWrap.Converter)));
+		methods[10] = new LuaMethod("New", _fn10 ?? (_fn10 = new LuaCSFunction(RechargeRankRewardTableWrap._CreateRechargeRankRewardTable)));
+		methods[11] = new LuaMethod("GetClassType", _fn11 ?? (_fn11 = new LuaCSFunction(RechargeRankRewardTableWrap.GetClassType)));
+		LuaField[] fields = new LuaField[1];
 		// Registered as a getter only; the null setter means scripts cannot assign
 		// RechargeRewardMap.
-		LuaField luaField = new LuaField("RechargeRewardMap", _fn12 ?? (_fn12 = new LuaCSFunction(RechargeRankRewardTableWrap.get_RechargeRewardMap)), null);
-		array2[0] = luaField;
-		LuaField[] regs2 = array2;
+		fields[0] = new LuaField("RechargeRewardMap", _fn12 ?? (_fn12 = new LuaCSFunction(RechargeRankRewardTableWrap.get_RechargeRewardMap)), null);
 		// The last argument makes TableBase the base type, so members not registered here resolve
 		// through the base registration.
-		LuaScriptMgr.RegisterLib(L, "RechargeRankRewardTable", typeof(RechargeRankRewardTable), regs, regs2, typeof(TableBase));
+		LuaScriptMgr.RegisterLib(L, "RechargeRankRewardTable", typeof(RechargeRankRewardTable), methods, fields, typeof(TableBase));
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int _CreateRechargeRankRewardTable(IntPtr L)
 	{
 		// New accepts no arguments; any value on the stack makes the call a script error.
-		int num = LuaDLL.lua_gettop(L);
+		int count = LuaDLL.lua_gettop(L);
 		int result;
-		if (num == 0)
+		if (count == 0)
 		{
 			RechargeRankRewardTable o = new RechargeRankRewardTable();
 			LuaScriptMgr.PushObject(L, o);
@@ -131,10 +116,10 @@ public class RechargeRankRewardTableWrap
 		LuaScriptMgr.CheckArgsCount(L, 4);
 		RechargeRankRewardTable rechargeRankRewardTable = (RechargeRankRewardTable)LuaScriptMgr.GetNetObjectSelf(L, 1, "RechargeRankRewardTable");
 		// Lua numbers are doubles; the cast truncates toward zero, so 2.9 becomes index 2.
-		int num = (int)LuaScriptMgr.GetNumber(L, 2);
-		int num2 = (int)LuaScriptMgr.GetNumber(L, 3);
-		int num3 = (int)LuaScriptMgr.GetNumber(L, 4);
-		ItemData[] rewardByIndex = rechargeRankRewardTable.GetRewardByIndex(num, num2, num3);
+		int actID = (int)LuaScriptMgr.GetNumber(L, 2);
+		int dayNum = (int)LuaScriptMgr.GetNumber(L, 3);
+		int idx = (int)LuaScriptMgr.GetNumber(L, 4);
+		ItemData[] rewardByIndex = rechargeRankRewardTable.GetRewardByIndex(actID, dayNum, idx);
 		// The ItemData array goes back to Lua as one value on the stack.
 		LuaScriptMgr.PushArray(L, rewardByIndex);
 		return 1;
@@ -146,12 +131,12 @@ public class RechargeRankRewardTableWrap
 		// Five slots are required: the instance plus four integer indices.
 		LuaScriptMgr.CheckArgsCount(L, 5);
 		RechargeRankRewardTable rechargeRankRewardTable = (RechargeRankRewardTable)LuaScriptMgr.GetNetObjectSelf(L, 1, "RechargeRankRewardTable");
-		int num = (int)LuaScriptMgr.GetNumber(L, 2);
-		int num2 = (int)LuaScriptMgr.GetNumber(L, 3);
-		int num3 = (int)LuaScriptMgr.GetNumber(L, 4);
-		int num4 = (int)LuaScriptMgr.GetNumber(L, 5);
+		int actID = (int)LuaScriptMgr.GetNumber(L, 2);
+		int dayNum = (int)LuaScriptMgr.GetNumber(L, 3);
+		int idx = (int)LuaScriptMgr.GetNumber(L, 4);
+		int jdx = (int)LuaScriptMgr.GetNumber(L, 5);
 		// A single ItemData is pushed, unlike GetRewardByIndex, which pushes an array.
-		ItemData rewardByDoubleIndex = rechargeRankRewardTable.GetRewardByDoubleIndex(num, num2, num3, num4);
+		ItemData rewardByDoubleIndex = rechargeRankRewardTable.GetRewardByDoubleIndex(actID, dayNum, idx, jdx);
 		LuaScriptMgr.PushObject(L, rewardByDoubleIndex);
 		return 1;
 	}
@@ -161,10 +146,10 @@ public class RechargeRankRewardTableWrap
 	{
 		LuaScriptMgr.CheckArgsCount(L, 4);
 		RechargeRankRewardTable rechargeRankRewardTable = (RechargeRankRewardTable)LuaScriptMgr.GetNetObjectSelf(L, 1, "RechargeRankRewardTable");
-		int num = (int)LuaScriptMgr.GetNumber(L, 2);
-		int num2 = (int)LuaScriptMgr.GetNumber(L, 3);
-		int num3 = (int)LuaScriptMgr.GetNumber(L, 4);
-		int rewardLengthByIndex = rechargeRankRewardTable.GetRewardLengthByIndex(num, num2, num3);
+		int actID = (int)LuaScriptMgr.GetNumber(L, 2);
+		int dayNum = (int)LuaScriptMgr.GetNumber(L, 3);
+		int idx = (int)LuaScriptMgr.GetNumber(L, 4);
+		int rewardLengthByIndex = rechargeRankRewardTable.GetRewardLengthByIndex(actID, dayNum, idx);
 		LuaScriptMgr.Push(L, rewardLengthByIndex);
 		return 1;
 	}
@@ -174,12 +159,12 @@ public class RechargeRankRewardTableWrap
 	{
 		LuaScriptMgr.CheckArgsCount(L, 5);
 		RechargeRankRewardTable rechargeRankRewardTable = (RechargeRankRewardTable)LuaScriptMgr.GetNetObjectSelf(L, 1, "RechargeRankRewardTable");
-		int num = (int)LuaScriptMgr.GetNumber(L, 2);
-		int num2 = (int)LuaScriptMgr.GetNumber(L, 3);
-		int num3 = (int)LuaScriptMgr.GetNumber(L, 4);
-		int num4 = (int)LuaScriptMgr.GetNumber(L, 5);
+		int actID = (int)LuaScriptMgr.GetNumber(L, 2);
+		int dayNum = (int)LuaScriptMgr.GetNumber(L, 3);
+		int idx = (int)LuaScriptMgr.GetNumber(L, 4);
+		int jdx = (int)LuaScriptMgr.GetNumber(L, 5);
 		// The rank range comes back as one integer.
-		int rankRangeByDoubleIndex = rechargeRankRewardTable.GetRankRangeByDoubleIndex(num, num2, num3, num4);
+		int rankRangeByDoubleIndex = rechargeRankRewardTable.GetRankRangeByDoubleIndex(actID, dayNum, idx, jdx);
 		LuaScriptMgr.Push(L, rankRangeByDoubleIndex);
 		return 1;
 	}
@@ -190,9 +175,9 @@ public class RechargeRankRewardTableWrap
 		// Three slots are required: the instance plus two indices.
 		LuaScriptMgr.CheckArgsCount(L, 3);
 		RechargeRankRewardTable rechargeRankRewardTable = (RechargeRankRewardTable)LuaScriptMgr.GetNetObjectSelf(L, 1, "RechargeRankRewardTable");
-		int num = (int)LuaScriptMgr.GetNumber(L, 2);
-		int num2 = (int)LuaScriptMgr.GetNumber(L, 3);
-		int lengthByIndex = rechargeRankRewardTable.GetLengthByIndex(num, num2);
+		int actID = (int)LuaScriptMgr.GetNumber(L, 2);
+		int dayNum = (int)LuaScriptMgr.GetNumber(L, 3);
+		int lengthByIndex = rechargeRankRewardTable.GetLengthByIndex(actID, dayNum);
 		LuaScriptMgr.Push(L, lengthByIndex);
 		return 1;
 	}
