@@ -13,97 +13,95 @@ public class ResultFellowItemWrap
 	/// </summary>
 	public static void Register(IntPtr L)
 	{
-		LuaMethod[] array = new LuaMethod[2];
+		LuaMethod[] methods = new LuaMethod[2];
 		// The slot is filled through a ref local, so the assignment below writes straight into the
 		// array element.
-		ref LuaMethod ptr = ref array[0];
+		ref LuaMethod newSlot = ref methods[0];
 		if (ResultFellowItemWrap.createFunc == null)
 		{
 			ResultFellowItemWrap.createFunc = new LuaCSFunction(ResultFellowItemWrap._CreateResultFellowItem);
 		}
-		ptr = new LuaMethod("New", ResultFellowItemWrap.createFunc);
-		ref LuaMethod ptr2 = ref array[1];
+		newSlot = new LuaMethod("New", ResultFellowItemWrap.createFunc);
+		ref LuaMethod getClassTypeSlot = ref methods[1];
 		if (ResultFellowItemWrap.getClassTypeFunc == null)
 		{
 			ResultFellowItemWrap.getClassTypeFunc = new LuaCSFunction(ResultFellowItemWrap.GetClassType);
 		}
-		ptr2 = new LuaMethod("GetClassType", ResultFellowItemWrap.getClassTypeFunc);
-		LuaMethod[] regs = array;
-		LuaField[] array2 = new LuaField[4];
-		ref LuaField ptr3 = ref array2[0];
-		string name = "Id";
+		getClassTypeSlot = new LuaMethod("GetClassType", ResultFellowItemWrap.getClassTypeFunc);
+		LuaField[] fields = new LuaField[4];
+		ref LuaField idSlot = ref fields[0];
+		string idName = "Id";
 		if (ResultFellowItemWrap.getIdFunc == null)
 		{
 			ResultFellowItemWrap.getIdFunc = new LuaCSFunction(ResultFellowItemWrap.get_Id);
 		}
-		LuaCSFunction get = ResultFellowItemWrap.getIdFunc;
+		LuaCSFunction getId = ResultFellowItemWrap.getIdFunc;
 		if (ResultFellowItemWrap.setIdFunc == null)
 		{
 			ResultFellowItemWrap.setIdFunc = new LuaCSFunction(ResultFellowItemWrap.set_Id);
 		}
-		ptr3 = new LuaField(name, get, ResultFellowItemWrap.setIdFunc);
-		ref LuaField ptr4 = ref array2[1];
-		string name2 = "PreLevel";
+		idSlot = new LuaField(idName, getId, ResultFellowItemWrap.setIdFunc);
+		ref LuaField preLevelSlot = ref fields[1];
+		string preLevelName = "PreLevel";
 		if (ResultFellowItemWrap.getPreLevelFunc == null)
 		{
 			ResultFellowItemWrap.getPreLevelFunc = new LuaCSFunction(ResultFellowItemWrap.get_PreLevel);
 		}
-		LuaCSFunction get2 = ResultFellowItemWrap.getPreLevelFunc;
+		LuaCSFunction getPreLevel = ResultFellowItemWrap.getPreLevelFunc;
 		if (ResultFellowItemWrap.setPreLevelFunc == null)
 		{
 			ResultFellowItemWrap.setPreLevelFunc = new LuaCSFunction(ResultFellowItemWrap.set_PreLevel);
 		}
-		ptr4 = new LuaField(name2, get2, ResultFellowItemWrap.setPreLevelFunc);
-		ref LuaField ptr5 = ref array2[2];
-		string name3 = "PreExp";
+		preLevelSlot = new LuaField(preLevelName, getPreLevel, ResultFellowItemWrap.setPreLevelFunc);
+		ref LuaField preExpSlot = ref fields[2];
+		string preExpName = "PreExp";
 		if (ResultFellowItemWrap.getPreExpFunc == null)
 		{
 			ResultFellowItemWrap.getPreExpFunc = new LuaCSFunction(ResultFellowItemWrap.get_PreExp);
 		}
-		LuaCSFunction get3 = ResultFellowItemWrap.getPreExpFunc;
+		LuaCSFunction getPreExp = ResultFellowItemWrap.getPreExpFunc;
 		if (ResultFellowItemWrap.setPreExpFunc == null)
 		{
 			ResultFellowItemWrap.setPreExpFunc = new LuaCSFunction(ResultFellowItemWrap.set_PreExp);
 		}
-		ptr5 = new LuaField(name3, get3, ResultFellowItemWrap.setPreExpFunc);
-		ref LuaField ptr6 = ref array2[3];
-		string name4 = "LevelUp";
+		preExpSlot = new LuaField(preExpName, getPreExp, ResultFellowItemWrap.setPreExpFunc);
+		ref LuaField levelUpSlot = ref fields[3];
+		string levelUpName = "LevelUp";
 		if (ResultFellowItemWrap.getLevelUpFunc == null)
 		{
 			ResultFellowItemWrap.getLevelUpFunc = new LuaCSFunction(ResultFellowItemWrap.get_LevelUp);
 		}
-		LuaCSFunction get4 = ResultFellowItemWrap.getLevelUpFunc;
+		LuaCSFunction getLevelUp = ResultFellowItemWrap.getLevelUpFunc;
 		if (ResultFellowItemWrap.setLevelUpFunc == null)
 		{
 			ResultFellowItemWrap.setLevelUpFunc = new LuaCSFunction(ResultFellowItemWrap.set_LevelUp);
 		}
-		ptr6 = new LuaField(name4, get4, ResultFellowItemWrap.setLevelUpFunc);
-		LuaField[] fields = array2;
+		levelUpSlot = new LuaField(levelUpName, getLevelUp, ResultFellowItemWrap.setLevelUpFunc);
 		// The name given here is the global table scripts index. Renaming it breaks every script
 		// that calls ResultFellowItem.New.
-		LuaScriptMgr.RegisterLib(L, "ResultFellowItem", typeof(ResultFellowItem), regs, fields, null);
+		LuaScriptMgr.RegisterLib(L, "ResultFellowItem", typeof(ResultFellowItem), methods, fields, null);
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int _CreateResultFellowItem(IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
+		int count = LuaDLL.lua_gettop(L);
 		int result;
-		if (num == 4)
+		if (count == 4)
 		{
 			// Lua numbers are truncated toward zero by the int cast, so 3.9 becomes 3 and -2.5
 			// becomes -2.
 			int id = (int)LuaScriptMgr.GetNumber(L, 1);
-			int num2 = (int)LuaScriptMgr.GetNumber(L, 2);
-			int num3 = (int)LuaScriptMgr.GetNumber(L, 3);
-			int num4 = (int)LuaScriptMgr.GetNumber(L, 4);
+			int preLevel = (int)LuaScriptMgr.GetNumber(L, 2);
+			int preExp = (int)LuaScriptMgr.GetNumber(L, 3);
+			int levelUp = (int)LuaScriptMgr.GetNumber(L, 4);
 			// Arguments map by position to id, earlier level, earlier experience and level gain.
 			// New(7, 10, 250, 2) builds Id 7, PreLevel 10, PreExp 250, LevelUp 2.
-			ResultFellowItem obj = new ResultFellowItem(id, num2, num3, num4);
+			ResultFellowItem obj = new ResultFellowItem(id, preLevel, preExp, levelUp);
 			LuaScriptMgr.PushValue(L, obj);
 			result = 1;
 		}
-		else if (num == 0)
+		else if (count == 0)
 		{
 			// With no arguments the pushed value is the type's default, with every field at its
 			// zero value.
