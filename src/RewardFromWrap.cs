@@ -280,7 +280,7 @@ public class RewardFromWrap
 		// count, adding a getter and a cached delegate, and filling one more slot; otherwise the
 		// new member stays invisible to scripts.
 		LuaMethod[] methods = new LuaMethod[27];
-		ref LuaMethod ptr = ref methods[0];
+		ref LuaMethod unknownSlot = ref methods[0];
 		// Each delegate is kept in a static field. The same instance is then held for as long as
 		// the class lives and stays reachable for native callbacks.
 		if (RewardFromWrap.unknownFunc == null)
@@ -289,165 +289,165 @@ public class RewardFromWrap
 		}
 		// The string is the key scripts index, so it must match the member name used in Lua, such
 		// as RewardFrom.Unknown.
-		ptr = new LuaMethod("Unknown", RewardFromWrap.unknownFunc);
-		ref LuaMethod ptr2 = ref methods[1];
+		unknownSlot = new LuaMethod("Unknown", RewardFromWrap.unknownFunc);
+		ref LuaMethod sevenDaysSlot = ref methods[1];
 		if (RewardFromWrap.sevenDaysFunc == null)
 		{
 			RewardFromWrap.sevenDaysFunc = new LuaCSFunction(RewardFromWrap.GetSevenDays);
 		}
-		ptr2 = new LuaMethod("SevenDays", RewardFromWrap.sevenDaysFunc);
-		ref LuaMethod ptr3 = ref methods[2];
+		sevenDaysSlot = new LuaMethod("SevenDays", RewardFromWrap.sevenDaysFunc);
+		ref LuaMethod shippingTradeSlot = ref methods[2];
 		if (RewardFromWrap.shippingTradeFunc == null)
 		{
 			RewardFromWrap.shippingTradeFunc = new LuaCSFunction(RewardFromWrap.GetShippingTrade);
 		}
-		ptr3 = new LuaMethod("ShippingTrade", RewardFromWrap.shippingTradeFunc);
-		ref LuaMethod ptr4 = ref methods[3];
+		shippingTradeSlot = new LuaMethod("ShippingTrade", RewardFromWrap.shippingTradeFunc);
+		ref LuaMethod guildTrainingSlot = ref methods[3];
 		if (RewardFromWrap.guildTrainingFunc == null)
 		{
 			RewardFromWrap.guildTrainingFunc = new LuaCSFunction(RewardFromWrap.GetGuildTraining);
 		}
-		ptr4 = new LuaMethod("GuildTraining", RewardFromWrap.guildTrainingFunc);
-		ref LuaMethod ptr5 = ref methods[4];
+		guildTrainingSlot = new LuaMethod("GuildTraining", RewardFromWrap.guildTrainingFunc);
+		ref LuaMethod vipGiftSlot = ref methods[4];
 		if (RewardFromWrap.vipGiftFunc == null)
 		{
 			RewardFromWrap.vipGiftFunc = new LuaCSFunction(RewardFromWrap.GetVipGift);
 		}
-		ptr5 = new LuaMethod("VipGift", RewardFromWrap.vipGiftFunc);
-		ref LuaMethod ptr6 = ref methods[5];
+		vipGiftSlot = new LuaMethod("VipGift", RewardFromWrap.vipGiftFunc);
+		ref LuaMethod fundGiftSlot = ref methods[5];
 		if (RewardFromWrap.fundGiftFunc == null)
 		{
 			RewardFromWrap.fundGiftFunc = new LuaCSFunction(RewardFromWrap.GetFundGift);
 		}
-		ptr6 = new LuaMethod("FundGift", RewardFromWrap.fundGiftFunc);
-		ref LuaMethod ptr7 = ref methods[6];
+		fundGiftSlot = new LuaMethod("FundGift", RewardFromWrap.fundGiftFunc);
+		ref LuaMethod treasureLotterySlot = ref methods[6];
 		if (RewardFromWrap.treasureLotteryFunc == null)
 		{
 			RewardFromWrap.treasureLotteryFunc = new LuaCSFunction(RewardFromWrap.GetTreasureLottery);
 		}
-		ptr7 = new LuaMethod("TreasureLottery", RewardFromWrap.treasureLotteryFunc);
-		ref LuaMethod ptr8 = ref methods[7];
+		treasureLotterySlot = new LuaMethod("TreasureLottery", RewardFromWrap.treasureLotteryFunc);
+		ref LuaMethod lotterySlot = ref methods[7];
 		if (RewardFromWrap.lotteryFunc == null)
 		{
 			RewardFromWrap.lotteryFunc = new LuaCSFunction(RewardFromWrap.GetLottery);
 		}
-		ptr8 = new LuaMethod("Lottery", RewardFromWrap.lotteryFunc);
-		ref LuaMethod ptr9 = ref methods[8];
+		lotterySlot = new LuaMethod("Lottery", RewardFromWrap.lotteryFunc);
+		ref LuaMethod buySlot = ref methods[8];
 		if (RewardFromWrap.buyFunc == null)
 		{
 			RewardFromWrap.buyFunc = new LuaCSFunction(RewardFromWrap.GetBuy);
 		}
-		ptr9 = new LuaMethod("Buy", RewardFromWrap.buyFunc);
-		ref LuaMethod ptr10 = ref methods[9];
+		buySlot = new LuaMethod("Buy", RewardFromWrap.buyFunc);
+		ref LuaMethod balanceActiveSceneSlot = ref methods[9];
 		if (RewardFromWrap.balanceActiveSceneFunc == null)
 		{
 			RewardFromWrap.balanceActiveSceneFunc = new LuaCSFunction(RewardFromWrap.GetBalanceActiveScene);
 		}
-		ptr10 = new LuaMethod("BalanceActiveScene", RewardFromWrap.balanceActiveSceneFunc);
-		ref LuaMethod ptr11 = ref methods[10];
+		balanceActiveSceneSlot = new LuaMethod("BalanceActiveScene", RewardFromWrap.balanceActiveSceneFunc);
+		ref LuaMethod endChallengeDungeonSlot = ref methods[10];
 		if (RewardFromWrap.endChallengeDungeonFunc == null)
 		{
 			RewardFromWrap.endChallengeDungeonFunc = new LuaCSFunction(RewardFromWrap.GetEndChallengeDungeon);
 		}
-		ptr11 = new LuaMethod("EndChallengeDungeon", RewardFromWrap.endChallengeDungeonFunc);
-		ref LuaMethod ptr12 = ref methods[11];
+		endChallengeDungeonSlot = new LuaMethod("EndChallengeDungeon", RewardFromWrap.endChallengeDungeonFunc);
+		ref LuaMethod endDungeonSlot = ref methods[11];
 		if (RewardFromWrap.endDungeonFunc == null)
 		{
 			RewardFromWrap.endDungeonFunc = new LuaCSFunction(RewardFromWrap.GetEndDungeon);
 		}
-		ptr12 = new LuaMethod("EndDungeon", RewardFromWrap.endDungeonFunc);
-		ref LuaMethod ptr13 = ref methods[12];
+		endDungeonSlot = new LuaMethod("EndDungeon", RewardFromWrap.endDungeonFunc);
+		ref LuaMethod sweepChallengeDungeonSlot = ref methods[12];
 		if (RewardFromWrap.sweepChallengeDungeonFunc == null)
 		{
 			RewardFromWrap.sweepChallengeDungeonFunc = new LuaCSFunction(RewardFromWrap.GetSweepChallengeDungeon);
 		}
-		ptr13 = new LuaMethod("SweepChallengeDungeon", RewardFromWrap.sweepChallengeDungeonFunc);
-		ref LuaMethod ptr14 = ref methods[13];
+		sweepChallengeDungeonSlot = new LuaMethod("SweepChallengeDungeon", RewardFromWrap.sweepChallengeDungeonFunc);
+		ref LuaMethod sweepDungeonSlot = ref methods[13];
 		if (RewardFromWrap.sweepDungeonFunc == null)
 		{
 			RewardFromWrap.sweepDungeonFunc = new LuaCSFunction(RewardFromWrap.GetSweepDungeon);
 		}
-		ptr14 = new LuaMethod("SweepDungeon", RewardFromWrap.sweepDungeonFunc);
-		ref LuaMethod ptr15 = ref methods[14];
+		sweepDungeonSlot = new LuaMethod("SweepDungeon", RewardFromWrap.sweepDungeonFunc);
+		ref LuaMethod activeSuperChallengeSlot = ref methods[14];
 		if (RewardFromWrap.activeSuperChallengeFunc == null)
 		{
 			RewardFromWrap.activeSuperChallengeFunc = new LuaCSFunction(RewardFromWrap.GetActiveSuperChallenge);
 		}
-		ptr15 = new LuaMethod("ActiveSuperChallenge", RewardFromWrap.activeSuperChallengeFunc);
-		ref LuaMethod ptr16 = ref methods[15];
+		activeSuperChallengeSlot = new LuaMethod("ActiveSuperChallenge", RewardFromWrap.activeSuperChallengeFunc);
+		ref LuaMethod taskSlot = ref methods[15];
 		if (RewardFromWrap.taskFunc == null)
 		{
 			RewardFromWrap.taskFunc = new LuaCSFunction(RewardFromWrap.GetTask);
 		}
-		ptr16 = new LuaMethod("Task", RewardFromWrap.taskFunc);
-		ref LuaMethod ptr17 = ref methods[16];
+		taskSlot = new LuaMethod("Task", RewardFromWrap.taskFunc);
+		ref LuaMethod taskAllSlot = ref methods[16];
 		if (RewardFromWrap.taskAllFunc == null)
 		{
 			RewardFromWrap.taskAllFunc = new LuaCSFunction(RewardFromWrap.GetTaskAll);
 		}
-		ptr17 = new LuaMethod("TaskAll", RewardFromWrap.taskAllFunc);
-		ref LuaMethod ptr18 = ref methods[17];
+		taskAllSlot = new LuaMethod("TaskAll", RewardFromWrap.taskAllFunc);
+		ref LuaMethod sevenDaysBuySlot = ref methods[17];
 		if (RewardFromWrap.sevenDaysBuyFunc == null)
 		{
 			RewardFromWrap.sevenDaysBuyFunc = new LuaCSFunction(RewardFromWrap.GetSevenDaysBuy);
 		}
-		ptr18 = new LuaMethod("SevenDaysBuy", RewardFromWrap.sevenDaysBuyFunc);
-		ref LuaMethod ptr19 = ref methods[18];
+		sevenDaysBuySlot = new LuaMethod("SevenDaysBuy", RewardFromWrap.sevenDaysBuyFunc);
+		ref LuaMethod sceneRewardSlot = ref methods[18];
 		if (RewardFromWrap.sceneRewardFunc == null)
 		{
 			RewardFromWrap.sceneRewardFunc = new LuaCSFunction(RewardFromWrap.GetSceneReward);
 		}
-		ptr19 = new LuaMethod("SceneReward", RewardFromWrap.sceneRewardFunc);
-		ref LuaMethod ptr20 = ref methods[19];
+		sceneRewardSlot = new LuaMethod("SceneReward", RewardFromWrap.sceneRewardFunc);
+		ref LuaMethod levelBoxSlot = ref methods[19];
 		if (RewardFromWrap.levelBoxFunc == null)
 		{
 			RewardFromWrap.levelBoxFunc = new LuaCSFunction(RewardFromWrap.GetLevelBox);
 		}
-		ptr20 = new LuaMethod("LevelBox", RewardFromWrap.levelBoxFunc);
-		ref LuaMethod ptr21 = ref methods[20];
+		levelBoxSlot = new LuaMethod("LevelBox", RewardFromWrap.levelBoxFunc);
+		ref LuaMethod treasureShipGameSlot = ref methods[20];
 		if (RewardFromWrap.treasureShipGameFunc == null)
 		{
 			RewardFromWrap.treasureShipGameFunc = new LuaCSFunction(RewardFromWrap.GetTreasureShipGame);
 		}
-		ptr21 = new LuaMethod("TreasureShipGame", RewardFromWrap.treasureShipGameFunc);
-		ref LuaMethod ptr22 = ref methods[21];
+		treasureShipGameSlot = new LuaMethod("TreasureShipGame", RewardFromWrap.treasureShipGameFunc);
+		ref LuaMethod theWorldOfAdventureSlot = ref methods[21];
 		if (RewardFromWrap.theWorldOfAdventureFunc == null)
 		{
 			RewardFromWrap.theWorldOfAdventureFunc = new LuaCSFunction(RewardFromWrap.GetTheWorldOfAdventure);
 		}
-		ptr22 = new LuaMethod("TheWorldOfAdventure", RewardFromWrap.theWorldOfAdventureFunc);
-		ref LuaMethod ptr23 = ref methods[22];
+		theWorldOfAdventureSlot = new LuaMethod("TheWorldOfAdventure", RewardFromWrap.theWorldOfAdventureFunc);
+		ref LuaMethod treasureMeltSlot = ref methods[22];
 		if (RewardFromWrap.treasureMeltFunc == null)
 		{
 			RewardFromWrap.treasureMeltFunc = new LuaCSFunction(RewardFromWrap.GetTreasureMelt);
 		}
-		ptr23 = new LuaMethod("TreasureMelt", RewardFromWrap.treasureMeltFunc);
-		ref LuaMethod ptr24 = ref methods[23];
+		treasureMeltSlot = new LuaMethod("TreasureMelt", RewardFromWrap.treasureMeltFunc);
+		ref LuaMethod badgeCombineSlot = ref methods[23];
 		if (RewardFromWrap.badgeCombineFunc == null)
 		{
 			RewardFromWrap.badgeCombineFunc = new LuaCSFunction(RewardFromWrap.GetBadgeCombine);
 		}
-		ptr24 = new LuaMethod("BadgeCombine", RewardFromWrap.badgeCombineFunc);
-		ref LuaMethod ptr25 = ref methods[24];
+		badgeCombineSlot = new LuaMethod("BadgeCombine", RewardFromWrap.badgeCombineFunc);
+		ref LuaMethod crystalCombineSlot = ref methods[24];
 		if (RewardFromWrap.crystalCombineFunc == null)
 		{
 			RewardFromWrap.crystalCombineFunc = new LuaCSFunction(RewardFromWrap.GetCrystalCombine);
 		}
-		ptr25 = new LuaMethod("CrystalCombine", RewardFromWrap.crystalCombineFunc);
-		ref LuaMethod ptr26 = ref methods[25];
+		crystalCombineSlot = new LuaMethod("CrystalCombine", RewardFromWrap.crystalCombineFunc);
+		ref LuaMethod expeditionQuickSlot = ref methods[25];
 		if (RewardFromWrap.expeditionQuickFunc == null)
 		{
 			RewardFromWrap.expeditionQuickFunc = new LuaCSFunction(RewardFromWrap.GetExpeditionQuick);
 		}
-		ptr26 = new LuaMethod("ExpeditionQuick", RewardFromWrap.expeditionQuickFunc);
-		ref LuaMethod ptr27 = ref methods[26];
+		expeditionQuickSlot = new LuaMethod("ExpeditionQuick", RewardFromWrap.expeditionQuickFunc);
+		ref LuaMethod intToEnumSlot = ref methods[26];
 		if (RewardFromWrap.intToEnumFunc == null)
 		{
 			RewardFromWrap.intToEnumFunc = new LuaCSFunction(RewardFromWrap.IntToEnum);
 		}
 		// IntToEnum sits in the last slot. Its position does not matter to lookup, but the array
 		// length must count it.
-		ptr27 = new LuaMethod("IntToEnum", RewardFromWrap.intToEnumFunc);
+		intToEnumSlot = new LuaMethod("IntToEnum", RewardFromWrap.intToEnumFunc);
 		// Publishes the finished array only after every slot is assigned, so Register never sees a
 		// partly filled table.
 		RewardFromWrap.enums = methods;
