@@ -31,178 +31,176 @@ public class SevenDaysActivityDataWrap
 	{
 		// The array sizes must match the number of entries filled in below: 5 methods and 9
 		// fields. An unfilled slot would register a default entry.
-		LuaMethod[] c = new LuaMethod[5];
-		ref LuaMethod d = ref c[0];
-		string e = "Dispose";
+		LuaMethod[] methods = new LuaMethod[5];
+		ref LuaMethod disposeSlot = ref methods[0];
+		string disposeName = "Dispose";
 
 		if (disposeFunction == null)
 		{
 			disposeFunction = new LuaCSFunction(SevenDaysActivityDataWrap.Dispose);
 		}
 
-		d = new LuaMethod(e, disposeFunction);
-		ref LuaMethod f = ref c[1];
-		string g = "RequestGetSevenDaysWelfare";
+		disposeSlot = new LuaMethod(disposeName, disposeFunction);
+		ref LuaMethod requestGetSevenDaysWelfareSlot = ref methods[1];
+		string requestGetSevenDaysWelfareName = "RequestGetSevenDaysWelfare";
 
 		if (requestGetSevenDaysWelfareFunction == null)
 		{
 			requestGetSevenDaysWelfareFunction = new LuaCSFunction(SevenDaysActivityDataWrap.RequestGetSevenDaysWelfare);
 		}
 
-		f = new LuaMethod(g, requestGetSevenDaysWelfareFunction);
-		ref LuaMethod h = ref c[2];
-		string i = "RequestBuySevenDaysGift";
+		requestGetSevenDaysWelfareSlot = new LuaMethod(requestGetSevenDaysWelfareName, requestGetSevenDaysWelfareFunction);
+		ref LuaMethod requestBuySevenDaysGiftSlot = ref methods[2];
+		string requestBuySevenDaysGiftName = "RequestBuySevenDaysGift";
 
 		if (requestBuySevenDaysGiftFunction == null)
 		{
 			requestBuySevenDaysGiftFunction = new LuaCSFunction(SevenDaysActivityDataWrap.RequestBuySevenDaysGift);
 		}
 
-		h = new LuaMethod(i, requestBuySevenDaysGiftFunction);
-		ref LuaMethod j = ref c[3];
-		string k = "New";
+		requestBuySevenDaysGiftSlot = new LuaMethod(requestBuySevenDaysGiftName, requestBuySevenDaysGiftFunction);
+		ref LuaMethod createSlot = ref methods[3];
+		string createName = "New";
 
 		if (createFunction == null)
 		{
 			createFunction = new LuaCSFunction(SevenDaysActivityDataWrap._CreateSevenDaysActivityData);
 		}
 
-		j = new LuaMethod(k, createFunction);
-		ref LuaMethod l = ref c[4];
-		string m = "GetClassType";
+		createSlot = new LuaMethod(createName, createFunction);
+		ref LuaMethod getClassTypeSlot = ref methods[4];
+		string getClassTypeName = "GetClassType";
 
 		if (getClassTypeFunction == null)
 		{
 			getClassTypeFunction = new LuaCSFunction(SevenDaysActivityDataWrap.GetClassType);
 		}
 
-		l = new LuaMethod(m, getClassTypeFunction);
-		LuaMethod[] a = c;
+		getClassTypeSlot = new LuaMethod(getClassTypeName, getClassTypeFunction);
 		// A field with a null setter is read-only from Lua. activity_quest_type, State_CanSign,
 		// ShowTaskIDs and CalculationEndTime are registered that way.
-		LuaField[] n = new LuaField[9];
-		ref LuaField o = ref n[0];
-		string p = "activity_quest_type";
+		LuaField[] fields = new LuaField[9];
+		ref LuaField activityQuestTypeSlot = ref fields[0];
+		string activityQuestTypeName = "activity_quest_type";
 
 		if (getActivityQuestTypeFunction == null)
 		{
 			getActivityQuestTypeFunction = new LuaCSFunction(SevenDaysActivityDataWrap.get_activity_quest_type);
 		}
 
-		o = new LuaField(p, getActivityQuestTypeFunction, null);
-		ref LuaField q = ref n[1];
-		string r = "State_CanSign";
+		activityQuestTypeSlot = new LuaField(activityQuestTypeName, getActivityQuestTypeFunction, null);
+		ref LuaField stateCanSignSlot = ref fields[1];
+		string stateCanSignName = "State_CanSign";
 
 		if (getStateCanSignFunction == null)
 		{
 			getStateCanSignFunction = new LuaCSFunction(SevenDaysActivityDataWrap.get_State_CanSign);
 		}
 
-		q = new LuaField(r, getStateCanSignFunction, null);
-		ref LuaField s = ref n[2];
-		string t = "mbInfoGot";
+		stateCanSignSlot = new LuaField(stateCanSignName, getStateCanSignFunction, null);
+		ref LuaField infoGotSlot = ref fields[2];
+		string infoGotName = "mbInfoGot";
 
 		if (getInfoGotFunction == null)
 		{
 			getInfoGotFunction = new LuaCSFunction(SevenDaysActivityDataWrap.get_mbInfoGot);
 		}
 
-		LuaCSFunction u = getInfoGotFunction;
+		LuaCSFunction getInfoGot = getInfoGotFunction;
 
 		if (setInfoGotFunction == null)
 		{
 			setInfoGotFunction = new LuaCSFunction(SevenDaysActivityDataWrap.set_mbInfoGot);
 		}
 
-		s = new LuaField(t, u, setInfoGotFunction);
-		ref LuaField v = ref n[3];
-		string w = "ShowTaskIDs";
+		infoGotSlot = new LuaField(infoGotName, getInfoGot, setInfoGotFunction);
+		ref LuaField showTaskIDsSlot = ref fields[3];
+		string showTaskIDsName = "ShowTaskIDs";
 
 		if (getShowTaskIDsFunction == null)
 		{
 			getShowTaskIDsFunction = new LuaCSFunction(SevenDaysActivityDataWrap.get_ShowTaskIDs);
 		}
 
-		v = new LuaField(w, getShowTaskIDsFunction, null);
-		ref LuaField x = ref n[4];
-		string y = "IsRequesting";
+		showTaskIDsSlot = new LuaField(showTaskIDsName, getShowTaskIDsFunction, null);
+		ref LuaField isRequestingSlot = ref fields[4];
+		string isRequestingName = "IsRequesting";
 
 		if (getIsRequestingFunction == null)
 		{
 			getIsRequestingFunction = new LuaCSFunction(SevenDaysActivityDataWrap.get_IsRequesting);
 		}
 
-		LuaCSFunction z = getIsRequestingFunction;
+		LuaCSFunction getIsRequesting = getIsRequestingFunction;
 
 		if (setIsRequestingFunction == null)
 		{
 			setIsRequestingFunction = new LuaCSFunction(SevenDaysActivityDataWrap.set_IsRequesting);
 		}
 
-		x = new LuaField(y, z, setIsRequestingFunction);
-		ref LuaField ao = ref n[5];
-		string ar = "SevenDayInfos";
+		isRequestingSlot = new LuaField(isRequestingName, getIsRequesting, setIsRequestingFunction);
+		ref LuaField sevenDayInfosSlot = ref fields[5];
+		string sevenDayInfosName = "SevenDayInfos";
 
 		if (getSevenDayInfosFunction == null)
 		{
 			getSevenDayInfosFunction = new LuaCSFunction(SevenDaysActivityDataWrap.get_SevenDayInfos);
 		}
 
-		LuaCSFunction @as = getSevenDayInfosFunction;
+		LuaCSFunction getSevenDayInfos = getSevenDayInfosFunction;
 
 		if (setSevenDayInfosFunction == null)
 		{
 			setSevenDayInfosFunction = new LuaCSFunction(SevenDaysActivityDataWrap.set_SevenDayInfos);
 		}
 
-		ao = new LuaField(ar, @as, setSevenDayInfosFunction);
-		ref LuaField ax = ref n[6];
-		string ay = "CalculationEndTime";
+		sevenDayInfosSlot = new LuaField(sevenDayInfosName, getSevenDayInfos, setSevenDayInfosFunction);
+		ref LuaField calculationEndTimeSlot = ref fields[6];
+		string calculationEndTimeName = "CalculationEndTime";
 
 		if (getCalculationEndTimeFunction == null)
 		{
 			getCalculationEndTimeFunction = new LuaCSFunction(SevenDaysActivityDataWrap.get_CalculationEndTime);
 		}
 
-		ax = new LuaField(ay, getCalculationEndTimeFunction, null);
-		ref LuaField bb = ref n[7];
-		string bd = "StartTime";
+		calculationEndTimeSlot = new LuaField(calculationEndTimeName, getCalculationEndTimeFunction, null);
+		ref LuaField startTimeSlot = ref fields[7];
+		string startTimeName = "StartTime";
 
 		if (getStartTimeFunction == null)
 		{
 			getStartTimeFunction = new LuaCSFunction(SevenDaysActivityDataWrap.get_StartTime);
 		}
 
-		LuaCSFunction bf = getStartTimeFunction;
+		LuaCSFunction getStartTime = getStartTimeFunction;
 
 		if (setStartTimeFunction == null)
 		{
 			setStartTimeFunction = new LuaCSFunction(SevenDaysActivityDataWrap.set_StartTime);
 		}
 
-		bb = new LuaField(bd, bf, setStartTimeFunction);
-		ref LuaField bg = ref n[8];
-		string bi = "OpenDay";
+		startTimeSlot = new LuaField(startTimeName, getStartTime, setStartTimeFunction);
+		ref LuaField openDaySlot = ref fields[8];
+		string openDayName = "OpenDay";
 
 		if (getOpenDayFunction == null)
 		{
 			getOpenDayFunction = new LuaCSFunction(SevenDaysActivityDataWrap.get_OpenDay);
 		}
 
-		LuaCSFunction bl = getOpenDayFunction;
+		LuaCSFunction getOpenDay = getOpenDayFunction;
 
 		if (setOpenDayFunction == null)
 		{
 			setOpenDayFunction = new LuaCSFunction(SevenDaysActivityDataWrap.set_OpenDay);
 		}
 
-		bg = new LuaField(bi, bl, setOpenDayFunction);
-		LuaField[] b = n;
+		openDaySlot = new LuaField(openDayName, getOpenDay, setOpenDayFunction);
 		// Registers the "SevenDaysActivityData" library with the five methods and nine fields
 		// built above, using object as its base type. Lua scripts reach every member listed here
 		// under the names given in the strings, so renaming a string breaks those scripts even if
 		// the C# compiles.
-		LuaScriptMgr.RegisterLib(L, "SevenDaysActivityData", typeof(SevenDaysActivityData), a, b, typeof(object));
+		LuaScriptMgr.RegisterLib(L, "SevenDaysActivityData", typeof(SevenDaysActivityData), methods, fields, typeof(object));
 	}
 
 	/// <summary>
@@ -214,21 +212,21 @@ public class SevenDaysActivityDataWrap
 	{
 		// The constructor is picked by argument count: no arguments uses the default constructor,
 		// and one argument passes a number. Any other count raises a Lua error.
-		int a = LuaInterface.LuaDLL.lua_gettop(L);
+		int count = LuaInterface.LuaDLL.lua_gettop(L);
 
-		if (a == 0)
+		if (count == 0)
 		{
-			SevenDaysActivityData b = new SevenDaysActivityData();
-			LuaScriptMgr.PushObject(L, b);
+			SevenDaysActivityData o = new SevenDaysActivityData();
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
-		else if (a == 1)
+		else if (count == 1)
 		{
 			// Lua numbers arrive as doubles, and the cast truncates toward zero, so 12.9 becomes
 			// 12. Whole values above 2^53 may already have lost precision before the cast.
-			long c = (long)LuaScriptMgr.GetNumber(L, 1);
-			SevenDaysActivityData d = new SevenDaysActivityData(c);
-			LuaScriptMgr.PushObject(L, d);
+			long startTime = (long)LuaScriptMgr.GetNumber(L, 1);
+			SevenDaysActivityData o = new SevenDaysActivityData(startTime);
+			LuaScriptMgr.PushObject(L, o);
 			return 1;
 		}
 		else
