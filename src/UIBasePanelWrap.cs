@@ -25,60 +25,54 @@ public class UIBasePanelWrap
 	/// </summary>
 	public static void Register(System.IntPtr L)
 	{
-		LuaMethod[] array = new LuaMethod[5];
-		LuaMethod[] array2 = array;
-		ref LuaMethod reference = ref array2[0];
-		string text = "Dispose";
+		LuaMethod[] methods = new LuaMethod[5];
+		ref LuaMethod disposeSlot = ref methods[0];
+		string disposeName = "Dispose";
 		if (cachedDispose == null)
 		{
 			cachedDispose = Dispose;
 		}
-		reference = new LuaMethod(text, cachedDispose);
-		LuaMethod[] array3 = array;
-		ref LuaMethod reference2 = ref array3[1];
-		string text2 = "FindElementGo";
+		disposeSlot = new LuaMethod(disposeName, cachedDispose);
+		ref LuaMethod findElementGoSlot = ref methods[1];
+		string findElementGoName = "FindElementGo";
 		if (cachedFindElementGo == null)
 		{
 			cachedFindElementGo = FindElementGo;
 		}
-		reference2 = new LuaMethod(text2, cachedFindElementGo);
-		LuaMethod[] array4 = array;
-		ref LuaMethod reference3 = ref array4[2];
-		string text3 = "AddButtonEventListener";
+		findElementGoSlot = new LuaMethod(findElementGoName, cachedFindElementGo);
+		ref LuaMethod addButtonEventListenerSlot = ref methods[2];
+		string addButtonEventListenerName = "AddButtonEventListener";
 		if (cachedAddButtonEventListener == null)
 		{
 			cachedAddButtonEventListener = AddButtonEventListener;
 		}
-		reference3 = new LuaMethod(text3, cachedAddButtonEventListener);
-		LuaMethod[] array5 = array;
-		ref LuaMethod reference4 = ref array5[3];
-		string text4 = "New";
+		addButtonEventListenerSlot = new LuaMethod(addButtonEventListenerName, cachedAddButtonEventListener);
+		ref LuaMethod createSlot = ref methods[3];
+		string createName = "New";
 		if (cachedCreate == null)
 		{
 			cachedCreate = _CreateUIBasePanel;
 		}
-		reference4 = new LuaMethod(text4, cachedCreate);
-		LuaMethod[] array6 = array;
-		ref LuaMethod reference5 = ref array6[4];
-		string text5 = "GetClassType";
+		createSlot = new LuaMethod(createName, cachedCreate);
+		ref LuaMethod getClassTypeSlot = ref methods[4];
+		string getClassTypeName = "GetClassType";
 		if (cachedGetClassType == null)
 		{
 			cachedGetClassType = GetClassType;
 		}
-		reference5 = new LuaMethod(text5, cachedGetClassType);
-		LuaMethod[] libs = array;
+		getClassTypeSlot = new LuaMethod(getClassTypeName, cachedGetClassType);
 		// The base type is object and the field list is empty, so this class exposes no
 		// properties.
 		LuaField[] fields = new LuaField[0];
-		LuaScriptMgr.RegisterLib(L, "UIBasePanel", typeof(UIBasePanel), libs, fields, typeof(object));
+		LuaScriptMgr.RegisterLib(L, "UIBasePanel", typeof(UIBasePanel), methods, fields, typeof(object));
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int _CreateUIBasePanel(System.IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
+		int count = LuaDLL.lua_gettop(L);
 		// The only accepted form is New(gameObject). Any other argument count raises a Lua error.
-		if (num == 1)
+		if (count == 1)
 		{
 			UnityEngine.GameObject gameObject = (UnityEngine.GameObject)LuaScriptMgr.GetUnityObject(L, 1, typeof(UnityEngine.GameObject));
 			UIBasePanel o = new UIBasePanel(gameObject);
@@ -108,24 +102,24 @@ public class UIBasePanelWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int FindElementGo(System.IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
+		int count = LuaDLL.lua_gettop(L);
 		// Dispatch is by argument count only. FindElementGo(self, name) searches the panel, and
 		// FindElementGo(self, parent, name) searches under the given GameObject.
-		if (num == 2)
+		if (count == 2)
 		{
 			UIBasePanel uIBasePanel = (UIBasePanel)LuaScriptMgr.GetNetObjectSelf(L, 1, "UIBasePanel");
-			string luaString = LuaScriptMgr.GetLuaString(L, 2);
-			UnityEngine.GameObject gameObject = uIBasePanel.FindElementGo(luaString);
+			string name = LuaScriptMgr.GetLuaString(L, 2);
+			UnityEngine.GameObject gameObject = uIBasePanel.FindElementGo(name);
 			LuaScriptMgr.Push(L, gameObject);
 			return 1;
 		}
-		if (num == 3)
+		if (count == 3)
 		{
-			UIBasePanel uIBasePanel2 = (UIBasePanel)LuaScriptMgr.GetNetObjectSelf(L, 1, "UIBasePanel");
-			UnityEngine.GameObject gameObject2 = (UnityEngine.GameObject)LuaScriptMgr.GetUnityObject(L, 2, typeof(UnityEngine.GameObject));
-			string luaString2 = LuaScriptMgr.GetLuaString(L, 3);
-			UnityEngine.GameObject gameObject3 = uIBasePanel2.FindElementGo(gameObject2, luaString2);
-			LuaScriptMgr.Push(L, gameObject3);
+			UIBasePanel uIBasePanel = (UIBasePanel)LuaScriptMgr.GetNetObjectSelf(L, 1, "UIBasePanel");
+			UnityEngine.GameObject go = (UnityEngine.GameObject)LuaScriptMgr.GetUnityObject(L, 2, typeof(UnityEngine.GameObject));
+			string name = LuaScriptMgr.GetLuaString(L, 3);
+			UnityEngine.GameObject gameObject = uIBasePanel.FindElementGo(go, name);
+			LuaScriptMgr.Push(L, gameObject);
 			return 1;
 		}
 		LuaDLL.luaL_error(L, "invalid arguments to method: UIBasePanel.FindElementGo");
@@ -135,11 +129,11 @@ public class UIBasePanelWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int AddButtonEventListener(System.IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
+		int count = LuaDLL.lua_gettop(L);
 		// All four overloads take three arguments, so CheckTypes chooses among them in this fixed
 		// order. The target is a GameObject in the first two and a Button in the last two. If a
 		// value passes for more than one listener type, the earlier branch wins.
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UIBasePanel), typeof(UnityEngine.GameObject), typeof(UIBasePanel.PointListener)))
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UIBasePanel), typeof(UnityEngine.GameObject), typeof(UIBasePanel.PointListener)))
 		{
 			UIBasePanel uIBasePanel = (UIBasePanel)LuaScriptMgr.GetNetObjectSelf(L, 1, "UIBasePanel");
 			UnityEngine.GameObject arg = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 2);
@@ -159,80 +153,80 @@ public class UIBasePanelWrap
 				// callback runs on the state that registered it.
 				arg2 = delegate(UnityEngine.GameObject param0)
 				{
-					int top3 = func.BeginPCall();
+					int top = func.BeginPCall();
 					LuaScriptMgr.Push(L, param0);
-					func.PCall(top3, 1);
-					func.EndPCall(top3);
+					func.PCall(top, 1);
+					func.EndPCall(top);
 				};
 			}
 			uIBasePanel.AddButtonEventListener(arg, arg2);
 			return 0;
 		}
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UIBasePanel), typeof(UnityEngine.GameObject), typeof(UIBasePanel.PointListenerNoParam)))
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UIBasePanel), typeof(UnityEngine.GameObject), typeof(UIBasePanel.PointListenerNoParam)))
 		{
-			UIBasePanel uIBasePanel2 = (UIBasePanel)LuaScriptMgr.GetNetObjectSelf(L, 1, "UIBasePanel");
+			UIBasePanel uIBasePanel = (UIBasePanel)LuaScriptMgr.GetNetObjectSelf(L, 1, "UIBasePanel");
 			UnityEngine.GameObject arg3 = (UnityEngine.GameObject)LuaScriptMgr.GetLuaObject(L, 2);
 			UIBasePanel.PointListenerNoParam arg4 = null;
-			LuaTypes luaTypes2 = LuaDLL.lua_type(L, 3);
-			if (luaTypes2 != LuaTypes.LUA_TFUNCTION)
+			LuaTypes luaTypes = LuaDLL.lua_type(L, 3);
+			if (luaTypes != LuaTypes.LUA_TFUNCTION)
 			{
 				arg4 = (UIBasePanel.PointListenerNoParam)LuaScriptMgr.GetLuaObject(L, 3);
 			}
 			else
 			{
-				LuaFunction func2 = LuaScriptMgr.GetLuaFunction(L, 3);
+				LuaFunction func = LuaScriptMgr.GetLuaFunction(L, 3);
 				// No-parameter listeners call the Lua function with no arguments.
 				arg4 = delegate
 				{
-					func2.Call();
+					func.Call();
 				};
 			}
-			uIBasePanel2.AddButtonEventListener(arg3, arg4);
+			uIBasePanel.AddButtonEventListener(arg3, arg4);
 			return 0;
 		}
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UIBasePanel), typeof(UnityEngine.UI.Button), typeof(UIBasePanel.ButtonListener)))
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UIBasePanel), typeof(UnityEngine.UI.Button), typeof(UIBasePanel.ButtonListener)))
 		{
-			UIBasePanel uIBasePanel3 = (UIBasePanel)LuaScriptMgr.GetNetObjectSelf(L, 1, "UIBasePanel");
+			UIBasePanel uIBasePanel = (UIBasePanel)LuaScriptMgr.GetNetObjectSelf(L, 1, "UIBasePanel");
 			UnityEngine.UI.Button arg5 = (UnityEngine.UI.Button)LuaScriptMgr.GetLuaObject(L, 2);
 			UIBasePanel.ButtonListener arg6 = null;
-			LuaTypes luaTypes3 = LuaDLL.lua_type(L, 3);
-			if (luaTypes3 != LuaTypes.LUA_TFUNCTION)
+			LuaTypes luaTypes = LuaDLL.lua_type(L, 3);
+			if (luaTypes != LuaTypes.LUA_TFUNCTION)
 			{
 				arg6 = (UIBasePanel.ButtonListener)LuaScriptMgr.GetLuaObject(L, 3);
 			}
 			else
 			{
-				LuaFunction func3 = LuaScriptMgr.GetLuaFunction(L, 3);
+				LuaFunction func = LuaScriptMgr.GetLuaFunction(L, 3);
 				arg6 = delegate(UnityEngine.UI.Button param0)
 				{
-					int top2 = func3.BeginPCall();
+					int top = func.BeginPCall();
 					LuaScriptMgr.Push(L, param0);
-					func3.PCall(top2, 1);
-					func3.EndPCall(top2);
+					func.PCall(top, 1);
+					func.EndPCall(top);
 				};
 			}
-			uIBasePanel3.AddButtonEventListener(arg5, arg6);
+			uIBasePanel.AddButtonEventListener(arg5, arg6);
 			return 0;
 		}
-		if (num == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UIBasePanel), typeof(UnityEngine.UI.Button), typeof(UIBasePanel.ButtonListenerNoParam)))
+		if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(UIBasePanel), typeof(UnityEngine.UI.Button), typeof(UIBasePanel.ButtonListenerNoParam)))
 		{
-			UIBasePanel uIBasePanel4 = (UIBasePanel)LuaScriptMgr.GetNetObjectSelf(L, 1, "UIBasePanel");
+			UIBasePanel uIBasePanel = (UIBasePanel)LuaScriptMgr.GetNetObjectSelf(L, 1, "UIBasePanel");
 			UnityEngine.UI.Button arg7 = (UnityEngine.UI.Button)LuaScriptMgr.GetLuaObject(L, 2);
 			UIBasePanel.ButtonListenerNoParam arg8 = null;
-			LuaTypes luaTypes4 = LuaDLL.lua_type(L, 3);
-			if (luaTypes4 != LuaTypes.LUA_TFUNCTION)
+			LuaTypes luaTypes = LuaDLL.lua_type(L, 3);
+			if (luaTypes != LuaTypes.LUA_TFUNCTION)
 			{
 				arg8 = (UIBasePanel.ButtonListenerNoParam)LuaScriptMgr.GetLuaObject(L, 3);
 			}
 			else
 			{
-				LuaFunction func4 = LuaScriptMgr.GetLuaFunction(L, 3);
+				LuaFunction func = LuaScriptMgr.GetLuaFunction(L, 3);
 				arg8 = delegate
 				{
-					func4.Call();
+					func.Call();
 				};
 			}
-			uIBasePanel4.AddButtonEventListener(arg7, arg8);
+			uIBasePanel.AddButtonEventListener(arg7, arg8);
 			return 0;
 		}
 		LuaDLL.luaL_error(L, "invalid arguments to method: UIBasePanel.AddButtonEventListener");
