@@ -21,68 +21,59 @@ public class UIBaseScreenWrap
 
 	public static void Register(System.IntPtr L)
 	{
-		LuaMethod[] array = new LuaMethod[6];
-		LuaMethod[] array2 = array;
-		ref LuaMethod reference = ref array2[0];
-		string text = "Open";
+		LuaMethod[] methods = new LuaMethod[6];
+		ref LuaMethod openSlot = ref methods[0];
+		string openName = "Open";
 		if (cachedOpen == null)
 		{
 			cachedOpen = Open;
 		}
-		reference = new LuaMethod(text, cachedOpen);
-		LuaMethod[] array3 = array;
-		ref LuaMethod reference2 = ref array3[1];
-		string text2 = "Close";
+		openSlot = new LuaMethod(openName, cachedOpen);
+		ref LuaMethod closeSlot = ref methods[1];
+		string closeName = "Close";
 		if (cachedClose == null)
 		{
 			cachedClose = Close;
 		}
-		reference2 = new LuaMethod(text2, cachedClose);
-		LuaMethod[] array4 = array;
-		ref LuaMethod reference3 = ref array4[2];
-		string text3 = "Show";
+		closeSlot = new LuaMethod(closeName, cachedClose);
+		ref LuaMethod showSlot = ref methods[2];
+		string showName = "Show";
 		if (cachedShow == null)
 		{
 			cachedShow = Show;
 		}
-		reference3 = new LuaMethod(text3, cachedShow);
-		LuaMethod[] array5 = array;
-		ref LuaMethod reference4 = ref array5[3];
-		string text4 = "New";
+		showSlot = new LuaMethod(showName, cachedShow);
+		ref LuaMethod createSlot = ref methods[3];
+		string createName = "New";
 		if (cachedCreate == null)
 		{
 			cachedCreate = _CreateUIBaseScreen;
 		}
-		reference4 = new LuaMethod(text4, cachedCreate);
-		LuaMethod[] array6 = array;
-		ref LuaMethod reference5 = ref array6[4];
-		string text5 = "GetClassType";
+		createSlot = new LuaMethod(createName, cachedCreate);
+		ref LuaMethod getClassTypeSlot = ref methods[4];
+		string getClassTypeName = "GetClassType";
 		if (cachedGetClassType == null)
 		{
 			cachedGetClassType = GetClassType;
 		}
-		reference5 = new LuaMethod(text5, cachedGetClassType);
-		LuaMethod[] array7 = array;
-		ref LuaMethod reference6 = ref array7[5];
-		string text6 = "__eq";
+		getClassTypeSlot = new LuaMethod(getClassTypeName, cachedGetClassType);
+		ref LuaMethod luaEqSlot = ref methods[5];
+		string luaEqName = "__eq";
 		if (cachedLuaEq == null)
 		{
 			cachedLuaEq = Lua_Eq;
 		}
-		reference6 = new LuaMethod(text6, cachedLuaEq);
-		LuaMethod[] libs = array;
+		luaEqSlot = new LuaMethod(luaEqName, cachedLuaEq);
 		// IsShow has no setter and is read-only from Lua.
-		LuaField[] array8 = new LuaField[1];
-		LuaField[] array9 = array8;
-		ref LuaField reference7 = ref array9[0];
-		string text7 = "IsShow";
+		LuaField[] fields = new LuaField[1];
+		ref LuaField isShowSlot = ref fields[0];
+		string isShowName = "IsShow";
 		if (cachedGetIsShow == null)
 		{
 			cachedGetIsShow = get_IsShow;
 		}
-		reference7 = new LuaField(text7, cachedGetIsShow, null);
-		LuaField[] fields = array8;
-		LuaScriptMgr.RegisterLib(L, "UIBaseScreen", typeof(UIBaseScreen), libs, fields, typeof(UIBasePage));
+		isShowSlot = new LuaField(isShowName, cachedGetIsShow, null);
+		LuaScriptMgr.RegisterLib(L, "UIBaseScreen", typeof(UIBaseScreen), methods, fields, typeof(UIBasePage));
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
@@ -162,9 +153,9 @@ public class UIBaseScreenWrap
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		// Values that are not a UnityEngine.Object become null. Unity's overloaded == also treats
 		// destroyed objects as null, so any two such values compare equal.
-		UnityEngine.Object x = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
-		UnityEngine.Object y = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
-		bool o = x == y;
+		UnityEngine.Object left = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
+		UnityEngine.Object right = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
+		bool o = left == right;
 		LuaScriptMgr.Push(L, o);
 		return 1;
 	}
