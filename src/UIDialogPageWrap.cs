@@ -28,113 +28,100 @@ public class UIDialogPageWrap
 
 	public static void Register(System.IntPtr L)
 	{
-		LuaMethod[] array = new LuaMethod[5];
-		LuaMethod[] array2 = array;
-		ref LuaMethod reference = ref array2[0];
-		string text = "Open";
+		LuaMethod[] methods = new LuaMethod[5];
+		ref LuaMethod openSlot = ref methods[0];
+		string openName = "Open";
 		if (cachedOpen == null)
 		{
 			cachedOpen = Open;
 		}
-		reference = new LuaMethod(text, cachedOpen);
-		LuaMethod[] array3 = array;
-		ref LuaMethod reference2 = ref array3[1];
-		string text2 = "Show";
+		openSlot = new LuaMethod(openName, cachedOpen);
+		ref LuaMethod showSlot = ref methods[1];
+		string showName = "Show";
 		if (cachedShow == null)
 		{
 			cachedShow = Show;
 		}
-		reference2 = new LuaMethod(text2, cachedShow);
-		LuaMethod[] array4 = array;
-		ref LuaMethod reference3 = ref array4[2];
-		string text3 = "New";
+		showSlot = new LuaMethod(showName, cachedShow);
+		ref LuaMethod createSlot = ref methods[2];
+		string createName = "New";
 		if (cachedCreate == null)
 		{
 			cachedCreate = _CreateUIDialogPage;
 		}
-		reference3 = new LuaMethod(text3, cachedCreate);
-		LuaMethod[] array5 = array;
-		ref LuaMethod reference4 = ref array5[3];
-		string text4 = "GetClassType";
+		createSlot = new LuaMethod(createName, cachedCreate);
+		ref LuaMethod getClassTypeSlot = ref methods[3];
+		string getClassTypeName = "GetClassType";
 		if (cachedGetClassType == null)
 		{
 			cachedGetClassType = GetClassType;
 		}
-		reference4 = new LuaMethod(text4, cachedGetClassType);
-		LuaMethod[] array6 = array;
-		ref LuaMethod reference5 = ref array6[4];
-		string text5 = "__eq";
+		getClassTypeSlot = new LuaMethod(getClassTypeName, cachedGetClassType);
+		ref LuaMethod luaEqSlot = ref methods[4];
+		string luaEqName = "__eq";
 		if (cachedLuaEq == null)
 		{
 			cachedLuaEq = Lua_Eq;
 		}
-		reference5 = new LuaMethod(text5, cachedLuaEq);
-		LuaMethod[] libs = array;
+		luaEqSlot = new LuaMethod(luaEqName, cachedLuaEq);
 		// BUTTON_CANCEL, BUTTON_OK, BUTTON_MID and MostTop are read-only. ButtonCallback and
 		// ShowCamDepth also get setters.
-		LuaField[] array7 = new LuaField[6];
-		LuaField[] array8 = array7;
-		ref LuaField reference6 = ref array8[0];
-		string text6 = "BUTTON_CANCEL";
+		LuaField[] fields = new LuaField[6];
+		ref LuaField buttonCancelSlot = ref fields[0];
+		string buttonCancelName = "BUTTON_CANCEL";
 		if (cachedGetButtonCancel == null)
 		{
 			cachedGetButtonCancel = get_BUTTON_CANCEL;
 		}
-		reference6 = new LuaField(text6, cachedGetButtonCancel, null);
-		LuaField[] array9 = array7;
-		ref LuaField reference7 = ref array9[1];
-		string text7 = "BUTTON_OK";
+		buttonCancelSlot = new LuaField(buttonCancelName, cachedGetButtonCancel, null);
+		ref LuaField buttonOkSlot = ref fields[1];
+		string buttonOkName = "BUTTON_OK";
 		if (cachedGetButtonOk == null)
 		{
 			cachedGetButtonOk = get_BUTTON_OK;
 		}
-		reference7 = new LuaField(text7, cachedGetButtonOk, null);
-		LuaField[] array10 = array7;
-		ref LuaField reference8 = ref array10[2];
-		string text8 = "BUTTON_MID";
+		buttonOkSlot = new LuaField(buttonOkName, cachedGetButtonOk, null);
+		ref LuaField buttonMidSlot = ref fields[2];
+		string buttonMidName = "BUTTON_MID";
 		if (cachedGetButtonMid == null)
 		{
 			cachedGetButtonMid = get_BUTTON_MID;
 		}
-		reference8 = new LuaField(text8, cachedGetButtonMid, null);
-		LuaField[] array11 = array7;
-		ref LuaField reference9 = ref array11[3];
-		string text9 = "ButtonCallback";
+		buttonMidSlot = new LuaField(buttonMidName, cachedGetButtonMid, null);
+		ref LuaField buttonCallbackSlot = ref fields[3];
+		string buttonCallbackName = "ButtonCallback";
 		if (cachedGetButtonCallback == null)
 		{
 			cachedGetButtonCallback = get_ButtonCallback;
 		}
 		// The getter is fixed here, before the setter cache is filled, and both go into the same
 		// LuaField.
-		LuaCSFunction luaCSFunction = cachedGetButtonCallback;
+		LuaCSFunction getButtonCallback = cachedGetButtonCallback;
 		if (cachedSetButtonCallback == null)
 		{
 			cachedSetButtonCallback = set_ButtonCallback;
 		}
-		reference9 = new LuaField(text9, luaCSFunction, cachedSetButtonCallback);
-		LuaField[] array12 = array7;
-		ref LuaField reference10 = ref array12[4];
-		string text10 = "MostTop";
+		buttonCallbackSlot = new LuaField(buttonCallbackName, getButtonCallback, cachedSetButtonCallback);
+		ref LuaField mostTopSlot = ref fields[4];
+		string mostTopName = "MostTop";
 		if (cachedGetMostTop == null)
 		{
 			cachedGetMostTop = get_MostTop;
 		}
-		reference10 = new LuaField(text10, cachedGetMostTop, null);
-		LuaField[] array13 = array7;
-		ref LuaField reference11 = ref array13[5];
-		string text11 = "ShowCamDepth";
+		mostTopSlot = new LuaField(mostTopName, cachedGetMostTop, null);
+		ref LuaField showCamDepthSlot = ref fields[5];
+		string showCamDepthName = "ShowCamDepth";
 		if (cachedGetShowCamDepth == null)
 		{
 			cachedGetShowCamDepth = get_ShowCamDepth;
 		}
-		LuaCSFunction luaCSFunction3 = cachedGetShowCamDepth;
+		LuaCSFunction getShowCamDepth = cachedGetShowCamDepth;
 		if (cachedSetShowCamDepth == null)
 		{
 			cachedSetShowCamDepth = set_ShowCamDepth;
 		}
-		reference11 = new LuaField(text11, luaCSFunction3, cachedSetShowCamDepth);
-		LuaField[] fields = array7;
-		LuaScriptMgr.RegisterLib(L, "UIDialogPage", typeof(UIDialogPage), libs, fields, typeof(UIBasePage));
+		showCamDepthSlot = new LuaField(showCamDepthName, getShowCamDepth, cachedSetShowCamDepth);
+		LuaScriptMgr.RegisterLib(L, "UIDialogPage", typeof(UIDialogPage), methods, fields, typeof(UIBasePage));
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
@@ -258,8 +245,8 @@ public class UIDialogPageWrap
 			}
 		}
 		// The assigned value is read from stack index 3, after the object and the member name.
-		LuaTypes luaTypes2 = LuaDLL.lua_type(L, 3);
-		if (luaTypes2 != LuaTypes.LUA_TFUNCTION)
+		LuaTypes funcType = LuaDLL.lua_type(L, 3);
+		if (funcType != LuaTypes.LUA_TFUNCTION)
 		{
 			// A value that is not a Lua function must already be a UIBasePage.DialogCallback
 			// delegate.
@@ -272,10 +259,10 @@ public class UIDialogPageWrap
 			// the captured state L.
 			uIDialogPage.ButtonCallback = delegate(int param0)
 			{
-				int top2 = func.BeginPCall();
+				int top = func.BeginPCall();
 				LuaScriptMgr.Push(L, param0);
-				func.PCall(top2, 1);
-				func.EndPCall(top2);
+				func.PCall(top, 1);
+				func.EndPCall(top);
 			};
 		}
 		return 0;
@@ -331,9 +318,9 @@ public class UIDialogPageWrap
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		// Non-Unity values become null, and destroyed Unity objects compare as null, so either
 		// kind equals nil-like operands.
-		UnityEngine.Object x = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
-		UnityEngine.Object y = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
-		bool o = x == y;
+		UnityEngine.Object left = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
+		UnityEngine.Object right = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
+		bool o = left == right;
 		LuaScriptMgr.Push(L, o);
 		return 1;
 	}
