@@ -6,22 +6,22 @@ public class UIMessageWrap
 
 	public static void Register(System.IntPtr L)
 	{
-		LuaMethod[] array = new LuaMethod[13];
-		array[0] = new LuaMethod("Dispose", new LuaInterface.LuaCSFunction(UIMessageWrap.Dispose));
-		array[1] = new LuaMethod("MessagePopUpProtoItems", new LuaInterface.LuaCSFunction(UIMessageWrap.MessagePopUpProtoItems));
-		array[2] = new LuaMethod("MessagePopUp", new LuaInterface.LuaCSFunction(UIMessageWrap.MessagePopUp));
-		array[3] = new LuaMethod("ShowGetHeroToPeace", new LuaInterface.LuaCSFunction(UIMessageWrap.ShowGetHeroToPeace));
-		array[4] = new LuaMethod("ShowDetailInfo", new LuaInterface.LuaCSFunction(UIMessageWrap.ShowDetailInfo));
-		array[5] = new LuaMethod("ShowDetailInfoByIDWithDes", new LuaInterface.LuaCSFunction(UIMessageWrap.ShowDetailInfoByIDWithDes));
-		array[6] = new LuaMethod("ShowDetailInfoByID", new LuaInterface.LuaCSFunction(UIMessageWrap.ShowDetailInfoByID));
-		array[7] = new LuaMethod("ShowMultiGetInfo", new LuaInterface.LuaCSFunction(UIMessageWrap.ShowMultiGetInfo));
-		array[8] = new LuaMethod("ShowStringInfo", new LuaInterface.LuaCSFunction(UIMessageWrap.ShowStringInfo));
-		array[9] = new LuaMethod("ShowEnemyInfo", new LuaInterface.LuaCSFunction(UIMessageWrap.ShowEnemyInfo));
-		array[10] = new LuaMethod("HideEnemyInfo", new LuaInterface.LuaCSFunction(UIMessageWrap.HideEnemyInfo));
+		LuaMethod[] methods = new LuaMethod[13];
+		methods[0] = new LuaMethod("Dispose", new LuaInterface.LuaCSFunction(UIMessageWrap.Dispose));
+		methods[1] = new LuaMethod("MessagePopUpProtoItems", new LuaInterface.LuaCSFunction(UIMessageWrap.MessagePopUpProtoItems));
+		methods[2] = new LuaMethod("MessagePopUp", new LuaInterface.LuaCSFunction(UIMessageWrap.MessagePopUp));
+		methods[3] = new LuaMethod("ShowGetHeroToPeace", new LuaInterface.LuaCSFunction(UIMessageWrap.ShowGetHeroToPeace));
+		methods[4] = new LuaMethod("ShowDetailInfo", new LuaInterface.LuaCSFunction(UIMessageWrap.ShowDetailInfo));
+		methods[5] = new LuaMethod("ShowDetailInfoByIDWithDes", new LuaInterface.LuaCSFunction(UIMessageWrap.ShowDetailInfoByIDWithDes));
+		methods[6] = new LuaMethod("ShowDetailInfoByID", new LuaInterface.LuaCSFunction(UIMessageWrap.ShowDetailInfoByID));
+		methods[7] = new LuaMethod("ShowMultiGetInfo", new LuaInterface.LuaCSFunction(UIMessageWrap.ShowMultiGetInfo));
+		methods[8] = new LuaMethod("ShowStringInfo", new LuaInterface.LuaCSFunction(UIMessageWrap.ShowStringInfo));
+		methods[9] = new LuaMethod("ShowEnemyInfo", new LuaInterface.LuaCSFunction(UIMessageWrap.ShowEnemyInfo));
+		methods[10] = new LuaMethod("HideEnemyInfo", new LuaInterface.LuaCSFunction(UIMessageWrap.HideEnemyInfo));
 		// "New" is bound to a function that always raises an error, so scripts cannot construct
 		// UIMessage and must go through Instance.
-		array[11] = new LuaMethod("New", new LuaInterface.LuaCSFunction(UIMessageWrap._CreateUIMessage));
-		array[12] = new LuaMethod("GetClassType", new LuaInterface.LuaCSFunction(UIMessageWrap.GetClassType));
+		methods[11] = new LuaMethod("New", new LuaInterface.LuaCSFunction(UIMessageWrap._CreateUIMessage));
+		methods[12] = new LuaMethod("GetClassType", new LuaInterface.LuaCSFunction(UIMessageWrap.GetClassType));
 		LuaField[] fields = new LuaField[]
 		{
 			new LuaField("Instance", new LuaInterface.LuaCSFunction(UIMessageWrap.get_Instance), null),
@@ -30,7 +30,7 @@ public class UIMessageWrap
 		// Registers the methods and fields under the Lua name "UIMessage", with object as the base
 		// type. Each name in the table is what scripts call, so renaming one breaks every script
 		// that uses it.
-		LuaScriptMgr.RegisterLib(L, "UIMessage", typeof(UIMessage), array, fields, typeof(object));
+		LuaScriptMgr.RegisterLib(L, "UIMessage", typeof(UIMessage), methods, fields, typeof(object));
 	}
 
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
@@ -126,8 +126,8 @@ public class UIMessageWrap
 		// Picks an overload from the argument count, then from the argument types. The three
 		// two-argument checks run in this order: single VirtualItem, then VirtualItem array, then
 		// List. A call that matches none of them falls through to the error at the end.
-		int num = LuaInterface.LuaDLL.lua_gettop(L);
-		if (num == 2 && LuaScriptMgr.CheckTypes(L, 1, new System.Type[]
+		int count = LuaInterface.LuaDLL.lua_gettop(L);
+		if (count == 2 && LuaScriptMgr.CheckTypes(L, 1, new System.Type[]
 		{
 			typeof(UIMessage),
 			typeof(VirtualItem)
@@ -138,37 +138,37 @@ public class UIMessageWrap
 			uimessage.MessagePopUp(item);
 			return 0;
 		}
-		if (num == 2 && LuaScriptMgr.CheckTypes(L, 1, new System.Type[]
+		if (count == 2 && LuaScriptMgr.CheckTypes(L, 1, new System.Type[]
 		{
 			typeof(UIMessage),
 			typeof(VirtualItem[])
 		}))
 		{
-			UIMessage uimessage2 = (UIMessage)LuaScriptMgr.GetNetObjectSelf(L, 1, "UIMessage");
+			UIMessage uimessage = (UIMessage)LuaScriptMgr.GetNetObjectSelf(L, 1, "UIMessage");
 			VirtualItem[] items = LuaScriptMgr.GetArrayObject<VirtualItem>(L, 2);
-			uimessage2.MessagePopUp(items);
+			uimessage.MessagePopUp(items);
 			return 0;
 		}
-		if (num == 2 && LuaScriptMgr.CheckTypes(L, 1, new System.Type[]
+		if (count == 2 && LuaScriptMgr.CheckTypes(L, 1, new System.Type[]
 		{
 			typeof(UIMessage),
 			typeof(System.Collections.Generic.List<VirtualItem>)
 		}))
 		{
-			UIMessage uimessage3 = (UIMessage)LuaScriptMgr.GetNetObjectSelf(L, 1, "UIMessage");
+			UIMessage uimessage = (UIMessage)LuaScriptMgr.GetNetObjectSelf(L, 1, "UIMessage");
 			System.Collections.Generic.List<VirtualItem> list = (System.Collections.Generic.List<VirtualItem>)LuaScriptMgr.GetLuaObject(L, 2);
-			uimessage3.MessagePopUp(list);
+			uimessage.MessagePopUp(list);
 			return 0;
 		}
 		// The four-argument form is taken on count alone, without a type check. Slot 2 is the
 		// message string, slot 3 the VirtualItem and slot 4 the time.
-		if (num == 4)
+		if (count == 4)
 		{
-			UIMessage uimessage4 = (UIMessage)LuaScriptMgr.GetNetObjectSelf(L, 1, "UIMessage");
-			string luaString = LuaScriptMgr.GetLuaString(L, 2);
-			VirtualItem title = (VirtualItem)LuaScriptMgr.GetNetObject(L, 3, typeof(VirtualItem));
+			UIMessage uimessage = (UIMessage)LuaScriptMgr.GetNetObjectSelf(L, 1, "UIMessage");
+			string message = LuaScriptMgr.GetLuaString(L, 2);
+			VirtualItem item = (VirtualItem)LuaScriptMgr.GetNetObject(L, 3, typeof(VirtualItem));
 			float time = (float)LuaScriptMgr.GetNumber(L, 4);
-			uimessage4.MessagePopUp(luaString, title, time);
+			uimessage.MessagePopUp(message, item, time);
 			return 0;
 		}
 		// luaL_error raises a Lua error and does not return, so the return below is never reached.
@@ -184,8 +184,8 @@ public class UIMessageWrap
 		// Lua numbers arrive as doubles, and the int cast truncates toward zero. For example 2.7
 		// becomes 2 and -2.7 becomes -2.
 		int heroId = (int)LuaScriptMgr.GetNumber(L, 2);
-		int num = (int)LuaScriptMgr.GetNumber(L, 3);
-		uimessage.ShowGetHeroToPeace(heroId, num);
+		int sortingOrder = (int)LuaScriptMgr.GetNumber(L, 3);
+		uimessage.ShowGetHeroToPeace(heroId, sortingOrder);
 		return 0;
 	}
 
@@ -209,8 +209,8 @@ public class UIMessageWrap
 		int vID = (int)LuaScriptMgr.GetNumber(L, 2);
 		UnityEngine.RectTransform parentTransform = (UnityEngine.RectTransform)LuaScriptMgr.GetUnityObject(L, 3, typeof(UnityEngine.RectTransform));
 		float xPoint = (float)LuaScriptMgr.GetNumber(L, 4);
-		string text = LuaScriptMgr.GetLuaString(L, 5);
-		uimessage.ShowDetailInfoByIDWithDes(vID, parentTransform, xPoint, text);
+		string description = LuaScriptMgr.GetLuaString(L, 5);
+		uimessage.ShowDetailInfoByIDWithDes(vID, parentTransform, xPoint, description);
 		return 0;
 	}
 
