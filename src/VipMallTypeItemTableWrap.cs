@@ -59,10 +59,10 @@ public class VipMallTypeItemTableWrap
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	private static int _CreateVipMallTypeItemTable(IntPtr L)
 	{
-		int num = LuaInterface.LuaDLL.lua_gettop(L);
+		int count = LuaInterface.LuaDLL.lua_gettop(L);
 		// New takes no arguments. Any argument at all, for example New(1), is rejected with a Lua
 		// error instead of being ignored.
-		if (num == 0)
+		if (count == 0)
 		{
 			VipMallTypeItemTable o = new VipMallTypeItemTable();
 			LuaScriptMgr.PushObject(L, o);

@@ -42,10 +42,10 @@ public class VipXiaowoRewardTableWrap
 	[LuaInterface.MonoPInvokeCallback(typeof(LuaInterface.LuaCSFunction))]
 	private static int _CreateVipXiaowoRewardTable(IntPtr L)
 	{
-		int num = LuaInterface.LuaDLL.lua_gettop(L);
+		int count = LuaInterface.LuaDLL.lua_gettop(L);
 		// New only accepts a call with no arguments. Any argument raises "invalid arguments to
 		// method".
-		if (num == 0)
+		if (count == 0)
 		{
 			VipXiaowoRewardTable o = new VipXiaowoRewardTable();
 			LuaScriptMgr.PushObject(L, o);
