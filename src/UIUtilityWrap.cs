@@ -237,13 +237,13 @@ public class UIUtilityWrap
 	static int FillGuildFlagWithAchievementLevel(IntPtr L)
 	{
 		LuaScriptMgr.CheckArgsCount(L, 6);
-		Image image = (Image)LuaScriptMgr.GetUnityObject(L, 1, typeof(Image));
-		Image image2 = (Image)LuaScriptMgr.GetUnityObject(L, 2, typeof(Image));
-		Image image3 = (Image)LuaScriptMgr.GetUnityObject(L, 3, typeof(Image));
-		int flag = (int)LuaScriptMgr.GetNumber(L, 4);
-		int level = (int)LuaScriptMgr.GetNumber(L, 5);
-		int type = (int)LuaScriptMgr.GetNumber(L, 6);
-		UIUtility.FillGuildFlagWithAchievementLevel(image, image2, image3, flag, level, type);
+		Image iconImg = (Image)LuaScriptMgr.GetUnityObject(L, 1, typeof(Image));
+		Image bgImg = (Image)LuaScriptMgr.GetUnityObject(L, 2, typeof(Image));
+		Image achievementIcon = (Image)LuaScriptMgr.GetUnityObject(L, 3, typeof(Image));
+		int iconID = (int)LuaScriptMgr.GetNumber(L, 4);
+		int colorID = (int)LuaScriptMgr.GetNumber(L, 5);
+		int achievementLevel = (int)LuaScriptMgr.GetNumber(L, 6);
+		UIUtility.FillGuildFlagWithAchievementLevel(iconImg, bgImg, achievementIcon, iconID, colorID, achievementLevel);
 		return 0;
 	}
 
@@ -251,11 +251,11 @@ public class UIUtilityWrap
 	static int FillGuildFlag(IntPtr L)
 	{
 		LuaScriptMgr.CheckArgsCount(L, 4);
-		Image image = (Image)LuaScriptMgr.GetUnityObject(L, 1, typeof(Image));
-		Image image2 = (Image)LuaScriptMgr.GetUnityObject(L, 2, typeof(Image));
-		int flag = (int)LuaScriptMgr.GetNumber(L, 3);
-		int type = (int)LuaScriptMgr.GetNumber(L, 4);
-		UIUtility.FillGuildFlag(image, image2, flag, type);
+		Image iconImg = (Image)LuaScriptMgr.GetUnityObject(L, 1, typeof(Image));
+		Image colorImg = (Image)LuaScriptMgr.GetUnityObject(L, 2, typeof(Image));
+		int iconID = (int)LuaScriptMgr.GetNumber(L, 3);
+		int colorID = (int)LuaScriptMgr.GetNumber(L, 4);
+		UIUtility.FillGuildFlag(iconImg, colorImg, iconID, colorID);
 		return 0;
 	}
 
@@ -1536,8 +1536,8 @@ public class UIUtilityWrap
 	{
 		LuaScriptMgr.CheckArgsCount(L, 2);
 		System.Object obj = LuaScriptMgr.GetVarObject(L, 1);
-		bool flag = LuaScriptMgr.GetBoolean(L, 2);
-		UIUtility.SetGameObjectActive(obj, flag);
+		bool active = LuaScriptMgr.GetBoolean(L, 2);
+		UIUtility.SetGameObjectActive(obj, active);
 		return 0;
 	}
 
@@ -1882,8 +1882,8 @@ public class UIUtilityWrap
 	}
 
 	/// <summary>
-	/// The two speeds are forwarded separately, and StopRunTimeMoveUIElement on the same object
-	/// ends the movement.
+	/// The move time and the start delay are forwarded separately, and StopRunTimeMoveUIElement
+	/// on the same object ends the movement.
 	/// </summary>
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	static int RunTimeMoveUIElement(IntPtr L)
@@ -1892,9 +1892,9 @@ public class UIUtilityWrap
 		GameObject go = (GameObject)LuaScriptMgr.GetUnityObject(L, 1, typeof(GameObject));
 		Vector3 start = LuaScriptMgr.GetVector3(L, 2);
 		Vector3 end = LuaScriptMgr.GetVector3(L, 3);
-		float speed1 = (float)LuaScriptMgr.GetNumber(L, 4);
-		float speed2 = (float)LuaScriptMgr.GetNumber(L, 5);
-		UIUtility.RunTimeMoveUIElement(go, start, end, speed1, speed2);
+		float time = (float)LuaScriptMgr.GetNumber(L, 4);
+		float delayStartTime = (float)LuaScriptMgr.GetNumber(L, 5);
+		UIUtility.RunTimeMoveUIElement(go, start, end, time, delayStartTime);
 		return 0;
 	}
 
