@@ -154,34 +154,34 @@ public partial class PlayerActorWrap
         if (count == 2)
         {
             PlayerActor self = (PlayerActor)LuaScriptMgr.GetNetObjectSelf(L, 1, "PlayerActor");
-            int id = (int)LuaScriptMgr.GetNumber(L, 2);
-            self.SetAttributeNPC(id);
+            int groupId = (int)LuaScriptMgr.GetNumber(L, 2);
+            self.SetAttributeNPC(groupId);
             return 0;
         }
 
         if (count == 5)
         {
             PlayerActor self = (PlayerActor)LuaScriptMgr.GetNetObjectSelf(L, 1, "PlayerActor");
-            int lvl = (int)LuaScriptMgr.GetNumber(L, 2);
-            int power = (int)LuaScriptMgr.GetNumber(L, 3);
-            int potential = (int)LuaScriptMgr.GetNumber(L, 4);
+            int level = (int)LuaScriptMgr.GetNumber(L, 2);
+            int star = (int)LuaScriptMgr.GetNumber(L, 3);
+            int quality = (int)LuaScriptMgr.GetNumber(L, 4);
             // The skill list must be a Lua array of numbers. Each element is converted to int.
-            int[] skills = LuaScriptMgr.GetArrayNumber<int>(L, 5);
-            self.SetAttributeNPC(lvl, power, potential, skills);
+            int[] skillLvs = LuaScriptMgr.GetArrayNumber<int>(L, 5);
+            self.SetAttributeNPC(level, star, quality, skillLvs);
             return 0;
         }
 
         if (count == 7)
         {
             PlayerActor self = (PlayerActor)LuaScriptMgr.GetNetObjectSelf(L, 1, "PlayerActor");
-            int value1 = (int)LuaScriptMgr.GetNumber(L, 2);
-            int value2 = (int)LuaScriptMgr.GetNumber(L, 3);
-            int value3 = (int)LuaScriptMgr.GetNumber(L, 4);
-            int value4 = (int)LuaScriptMgr.GetNumber(L, 5);
-            int value5 = (int)LuaScriptMgr.GetNumber(L, 6);
+            int level = (int)LuaScriptMgr.GetNumber(L, 2);
+            int star = (int)LuaScriptMgr.GetNumber(L, 3);
+            int quality = (int)LuaScriptMgr.GetNumber(L, 4);
+            int equip = (int)LuaScriptMgr.GetNumber(L, 5);
+            int enchant = (int)LuaScriptMgr.GetNumber(L, 6);
             // The trailing argument of the seven-slot form is likewise read as an int array.
-            int[] values = LuaScriptMgr.GetArrayNumber<int>(L, 7);
-            self.SetAttributeNPC(value1, value2, value3, value4, value5, values);
+            int[] skillLvs = LuaScriptMgr.GetArrayNumber<int>(L, 7);
+            self.SetAttributeNPC(level, star, quality, equip, enchant, skillLvs);
             return 0;
         }
 
@@ -193,33 +193,34 @@ public partial class PlayerActorWrap
     private static int SetAttribute(IntPtr L)
     {
         // Only 5 or 8 slots are accepted. The 8-slot form extends the 5-slot form with a potential
-        // object and two title arrays, so the first four script arguments mean the same in both.
+        // object and the equipment id and level arrays, so the first four script arguments mean
+        // the same in both.
         int count = LuaDLL.lua_gettop(L);
 
         if (count == 5)
         {
             PlayerActor self = (PlayerActor)LuaScriptMgr.GetNetObjectSelf(L, 1, "PlayerActor");
-            int zs = (int)LuaScriptMgr.GetNumber(L, 2);
-            int value1 = (int)LuaScriptMgr.GetNumber(L, 3);
-            int value2 = (int)LuaScriptMgr.GetNumber(L, 4);
-            int[] val = LuaScriptMgr.GetArrayNumber<int>(L, 5);
-            self.SetAttribute(zs, value1, value2, val);
+            int level = (int)LuaScriptMgr.GetNumber(L, 2);
+            int star = (int)LuaScriptMgr.GetNumber(L, 3);
+            int quality = (int)LuaScriptMgr.GetNumber(L, 4);
+            int[] skillLv = LuaScriptMgr.GetArrayNumber<int>(L, 5);
+            self.SetAttribute(level, star, quality, skillLv);
             return 0;
         }
 
         if (count == 8)
         {
             PlayerActor self = (PlayerActor)LuaScriptMgr.GetNetObjectSelf(L, 1, "PlayerActor");
-            int zs = (int)LuaScriptMgr.GetNumber(L, 2);
-            int value1 = (int)LuaScriptMgr.GetNumber(L, 3);
-            int value2 = (int)LuaScriptMgr.GetNumber(L, 4);
-            int[] val = LuaScriptMgr.GetArrayNumber<int>(L, 5);
+            int level = (int)LuaScriptMgr.GetNumber(L, 2);
+            int star = (int)LuaScriptMgr.GetNumber(L, 3);
+            int quality = (int)LuaScriptMgr.GetNumber(L, 4);
+            int[] skillLv = LuaScriptMgr.GetArrayNumber<int>(L, 5);
             // A RolePotentialData userdata is expected in slot 6. The two arrays after it are read
             // as separate int arrays, and the wrapper does not check them against each other.
             RolePotentialData potential = (RolePotentialData)LuaScriptMgr.GetNetObject(L, 6, typeof(RolePotentialData));
-            int[] titleAttr = LuaScriptMgr.GetArrayNumber<int>(L, 7);
-            int[] titleParam = LuaScriptMgr.GetArrayNumber<int>(L, 8);
-            self.SetAttribute(zs, value1, value2, val, potential, titleAttr, titleParam);
+            int[] equipIds = LuaScriptMgr.GetArrayNumber<int>(L, 7);
+            int[] equipLevels = LuaScriptMgr.GetArrayNumber<int>(L, 8);
+            self.SetAttribute(level, star, quality, skillLv, potential, equipIds, equipLevels);
             return 0;
         }
 
@@ -232,10 +233,10 @@ public partial class PlayerActorWrap
     {
         LuaScriptMgr.CheckArgsCount(L, 4);
         PlayerActor self = (PlayerActor)LuaScriptMgr.GetNetObjectSelf(L, 1, "PlayerActor");
-        int zs = (int)LuaScriptMgr.GetNumber(L, 2);
-        int power = (int)LuaScriptMgr.GetNumber(L, 3);
-        int skillPoint = (int)LuaScriptMgr.GetNumber(L, 4);
-        self.SetAttributeWithFullSkill(zs, power, skillPoint);
+        int level = (int)LuaScriptMgr.GetNumber(L, 2);
+        int star = (int)LuaScriptMgr.GetNumber(L, 3);
+        int quality = (int)LuaScriptMgr.GetNumber(L, 4);
+        self.SetAttributeWithFullSkill(level, star, quality);
         return 0;
     }
 
@@ -244,8 +245,8 @@ public partial class PlayerActorWrap
     {
         LuaScriptMgr.CheckArgsCount(L, 2);
         PlayerActor self = (PlayerActor)LuaScriptMgr.GetNetObjectSelf(L, 1, "PlayerActor");
-        int val = (int)LuaScriptMgr.GetNumber(L, 2);
-        self.LevelUp(val);
+        int exp = (int)LuaScriptMgr.GetNumber(L, 2);
+        self.LevelUp(exp);
         return 0;
     }
 
