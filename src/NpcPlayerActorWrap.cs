@@ -58,8 +58,8 @@ public class NpcPlayerActorWrap
 		{
 			// A fractional number is truncated toward zero before it reaches the constructor. For
 			// example, 12.9 becomes 12.
-			int a1 = (int)LuaScriptMgr.GetNumber(L, 1);
-			NpcPlayerActor obj = new NpcPlayerActor(a1);
+			int id = (int)LuaScriptMgr.GetNumber(L, 1);
+			NpcPlayerActor obj = new NpcPlayerActor(id);
 			// This pushes the new actor to Lua and returns 1, the count of values left on the
 			// stack for the caller.
 			LuaScriptMgr.PushObject(L, obj);
