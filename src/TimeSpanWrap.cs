@@ -197,8 +197,8 @@ public class TimeSpanWrap
 	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
 	static int get_Days(IntPtr L)
 	{
-		object vault = LuaScriptMgr.GetLuaObject(L, 1);
-		if (vault == null)
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		if (o == null)
 		{
 			// A table at index 1 means the member was looked up on the class rather than on an
 			// instance. Anything else is reported as a nil index.
@@ -208,7 +208,7 @@ public class TimeSpanWrap
 			else
                 LuaDLL.luaL_error(L, "attempt to index Days on a nil value");
 		}
-		TimeSpan obj = (TimeSpan)vault;
+		TimeSpan obj = (TimeSpan)o;
 		LuaScriptMgr.Push(L, obj.Days);
 		return 1;
 	}
@@ -216,8 +216,8 @@ public class TimeSpanWrap
 	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
 	static int get_Hours(IntPtr L)
 	{
-		object vault = LuaScriptMgr.GetLuaObject(L, 1);
-		if (vault == null)
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		if (o == null)
 		{
 			LuaTypes type = LuaDLL.lua_type(L, 1);
 			if(type == LuaInterface.LuaTypes.LUA_TTABLE) 
@@ -225,7 +225,7 @@ public class TimeSpanWrap
 			else
                 LuaDLL.luaL_error(L, "attempt to index Hours on a nil value");
 		}
-		TimeSpan obj = (TimeSpan)vault;
+		TimeSpan obj = (TimeSpan)o;
 		LuaScriptMgr.Push(L, obj.Hours);
 		return 1;
 	}
@@ -233,8 +233,8 @@ public class TimeSpanWrap
 	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
 	static int get_Milliseconds(IntPtr L)
 	{
-		object vault = LuaScriptMgr.GetLuaObject(L, 1);
-		if (vault == null)
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		if (o == null)
 		{
 			LuaTypes type = LuaDLL.lua_type(L, 1);
 			if(type == LuaInterface.LuaTypes.LUA_TTABLE) 
@@ -242,7 +242,7 @@ public class TimeSpanWrap
 			else
                 LuaDLL.luaL_error(L, "attempt to index Milliseconds on a nil value");
 		}
-		TimeSpan obj = (TimeSpan)vault;
+		TimeSpan obj = (TimeSpan)o;
 		LuaScriptMgr.Push(L, obj.Milliseconds);
 		return 1;
 	}
@@ -250,8 +250,8 @@ public class TimeSpanWrap
 	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
 	static int get_Minutes(IntPtr L)
 	{
-		object vault = LuaScriptMgr.GetLuaObject(L, 1);
-		if (vault == null)
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		if (o == null)
 		{
 			LuaTypes type = LuaDLL.lua_type(L, 1);
 			if(type == LuaInterface.LuaTypes.LUA_TTABLE) 
@@ -259,7 +259,7 @@ public class TimeSpanWrap
 			else
                 LuaDLL.luaL_error(L, "attempt to index Minutes on a nil value");
 		}
-		TimeSpan obj = (TimeSpan)vault;
+		TimeSpan obj = (TimeSpan)o;
 		LuaScriptMgr.Push(L, obj.Minutes);
 		return 1;
 	}
@@ -267,8 +267,8 @@ public class TimeSpanWrap
 	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
 	static int get_Seconds(IntPtr L)
 	{
-		object vault = LuaScriptMgr.GetLuaObject(L, 1);
-		if (vault == null)
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		if (o == null)
 		{
 			LuaTypes type = LuaDLL.lua_type(L, 1);
 			if(type == LuaInterface.LuaTypes.LUA_TTABLE) 
@@ -276,7 +276,7 @@ public class TimeSpanWrap
 			else
                 LuaDLL.luaL_error(L, "attempt to index Seconds on a nil value");
 		}
-		TimeSpan obj = (TimeSpan)vault;
+		TimeSpan obj = (TimeSpan)o;
 		LuaScriptMgr.Push(L, obj.Seconds);
 		return 1;
 	}
@@ -288,8 +288,8 @@ public class TimeSpanWrap
 	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
 	static int get_Ticks(IntPtr L)
 	{
-		object vault = LuaScriptMgr.GetLuaObject(L, 1);
-		if (vault == null)
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		if (o == null)
 		{
 			LuaTypes type = LuaDLL.lua_type(L, 1);
 			if(type == LuaInterface.LuaTypes.LUA_TTABLE) 
@@ -297,7 +297,7 @@ public class TimeSpanWrap
 			else
                 LuaDLL.luaL_error(L, "attempt to index Ticks on a nil value");
 		}
-		TimeSpan obj = (TimeSpan)vault;
+		TimeSpan obj = (TimeSpan)o;
 		LuaScriptMgr.Push(L, obj.Ticks);
 		return 1;
 	}
@@ -308,8 +308,8 @@ public class TimeSpanWrap
 	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
 	static int get_TotalDays(IntPtr L)
 	{
-		object vault = LuaScriptMgr.GetLuaObject(L, 1);
-		if (vault == null)
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		if (o == null)
 		{
 			LuaTypes type = LuaDLL.lua_type(L, 1);
 			if(type == LuaInterface.LuaTypes.LUA_TTABLE) 
@@ -317,7 +317,7 @@ public class TimeSpanWrap
 			else
                 LuaDLL.luaL_error(L, "attempt to index TotalDays on a nil value");
 		}
-		TimeSpan obj = (TimeSpan)vault;
+		TimeSpan obj = (TimeSpan)o;
 		LuaScriptMgr.Push(L, obj.TotalDays);
 		return 1;
 	}
@@ -325,8 +325,8 @@ public class TimeSpanWrap
 	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
 	static int get_TotalHours(IntPtr L)
 	{
-		object vault = LuaScriptMgr.GetLuaObject(L, 1);
-		if (vault == null)
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		if (o == null)
 		{
 			LuaTypes type = LuaDLL.lua_type(L, 1);
 			if(type == LuaInterface.LuaTypes.LUA_TTABLE) 
@@ -334,7 +334,7 @@ public class TimeSpanWrap
 			else
                 LuaDLL.luaL_error(L, "attempt to index TotalHours on a nil value");
 		}
-		TimeSpan obj = (TimeSpan)vault;
+		TimeSpan obj = (TimeSpan)o;
 		LuaScriptMgr.Push(L, obj.TotalHours);
 		return 1;
 	}
@@ -342,8 +342,8 @@ public class TimeSpanWrap
 	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
 	static int get_TotalMilliseconds(IntPtr L)
 	{
-		object vault = LuaScriptMgr.GetLuaObject(L, 1);
-		if (vault == null)
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		if (o == null)
 		{
 			LuaTypes type = LuaDLL.lua_type(L, 1);
 			if(type == LuaInterface.LuaTypes.LUA_TTABLE) 
@@ -351,7 +351,7 @@ public class TimeSpanWrap
 			else
                 LuaDLL.luaL_error(L, "attempt to index TotalMilliseconds on a nil value");
 		}
-		TimeSpan obj = (TimeSpan)vault;
+		TimeSpan obj = (TimeSpan)o;
 		LuaScriptMgr.Push(L, obj.TotalMilliseconds);
 		return 1;
 	}
@@ -359,8 +359,8 @@ public class TimeSpanWrap
 	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
 	static int get_TotalMinutes(IntPtr L)
 	{
-		object vault = LuaScriptMgr.GetLuaObject(L, 1);
-		if (vault == null)
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		if (o == null)
 		{
 			LuaTypes type = LuaDLL.lua_type(L, 1);
 			if(type == LuaInterface.LuaTypes.LUA_TTABLE) 
@@ -368,7 +368,7 @@ public class TimeSpanWrap
 			else
                 LuaDLL.luaL_error(L, "attempt to index TotalMinutes on a nil value");
 		}
-		TimeSpan obj = (TimeSpan)vault;
+		TimeSpan obj = (TimeSpan)o;
 		LuaScriptMgr.Push(L, obj.TotalMinutes);
 		return 1;
 	}
@@ -376,8 +376,8 @@ public class TimeSpanWrap
 	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
 	static int get_TotalSeconds(IntPtr L)
 	{
-		object vault = LuaScriptMgr.GetLuaObject(L, 1);
-		if (vault == null)
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		if (o == null)
 		{
 			LuaTypes type = LuaDLL.lua_type(L, 1);
 			if(type == LuaInterface.LuaTypes.LUA_TTABLE) 
@@ -385,7 +385,7 @@ public class TimeSpanWrap
 			else
                 LuaDLL.luaL_error(L, "attempt to index TotalSeconds on a nil value");
 		}
-		TimeSpan obj = (TimeSpan)vault;
+		TimeSpan obj = (TimeSpan)o;
 		LuaScriptMgr.Push(L, obj.TotalSeconds);
 		return 1;
 	}
@@ -395,8 +395,8 @@ public class TimeSpanWrap
 	{
 		// When index 1 holds no .NET object, for example the class table itself, this returns a
 		// fixed label instead of raising an error.
-		object vault = LuaScriptMgr.GetLuaObject(L, 1);
-		if (vault != null) LuaScriptMgr.Push(L, vault.ToString()); else LuaScriptMgr.Push(L, "Table: System.TimeSpan");
+		object o = LuaScriptMgr.GetLuaObject(L, 1);
+		if (o != null) LuaScriptMgr.Push(L, o.ToString()); else LuaScriptMgr.Push(L, "Table: System.TimeSpan");
 		return 1;
 	}
 
