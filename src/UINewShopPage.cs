@@ -205,7 +205,7 @@ internal class UINewShopPage : UIBasePage
             }
 
             // Tab 4 is left out when the player has no guild.
-            if (info.shopType == 4 && mLocal.GuildID == 0)
+            if (info.shopType == (int)EShopType.GUILD && mLocal.GuildID == 0)
             {
                 continue;
             }
@@ -557,22 +557,22 @@ internal class UINewShopPage : UIBasePage
         if (shopType == (int)EShopType.CROSS_SERVICE_ARENA_HIGH_COIN)
         {
             mCurrentShowTabIndex = 2;
-            return 1;
+            return (int)EShopType.NORMAL;
         }
         else if (shopType == (int)EShopType.CROSS_SERVICE_ARENA_LOW_COIN)
         {
             mCurrentShowTabIndex = 1;
-            return 1;
+            return (int)EShopType.NORMAL;
         }
         else if (shopType == (int)EShopType.GUILD_BATTLE)
         {
             mCurrentShowTabIndex = 1;
-            return 4;
+            return (int)EShopType.GUILD;
         }
         else if (shopType == (int)EShopType.GUILD_WAR)
         {
             mCurrentShowTabIndex = 2;
-            return 4;
+            return (int)EShopType.GUILD;
         }
         return shopType;
     }
