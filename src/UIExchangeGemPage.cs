@@ -94,7 +94,7 @@ public class UIExchangeGemPage : UIBasePage
         // 头部店铺数据的填充
         // filling in data for the head shop
         mShop = this.mPlayerData.Shop;
-        this.mShopItems = this.mShop.GetShopItems(5);
+        this.mShopItems = this.mShop.GetShopItems(ShopData.TypeBox);
         if (this.mShopItems != null)
         {
             FillItemList();
@@ -108,7 +108,7 @@ public class UIExchangeGemPage : UIBasePage
         base.FillContent();
         // The shop list is requested again on every open, so prices and stock are refreshed even
         // though InitializePage has already asked for them.
-        this.mPlayerData.Shop.RequestShopList(5);
+        this.mPlayerData.Shop.RequestShopList(ShopData.TypeBox);
         Show();
     }
 
@@ -118,7 +118,7 @@ public class UIExchangeGemPage : UIBasePage
     {
         // A return value of 0 shows the loading animation. OnShopDataGot clears it using
         // mAnimActionId.
-        int requestId = this.mShop.RequestShopList(5);
+        int requestId = this.mShop.RequestShopList(ShopData.TypeBox);
         if (requestId == 0)
             this.mAnimActionId = UIManager.Instance.PopupAnimLoading();
     }
@@ -136,7 +136,7 @@ public class UIExchangeGemPage : UIBasePage
         if (this.ExchangeOrige==null)
             return;
 
-        System.Collections.Generic.List<ShopItem> exchange = buyPlayer.Shop.GetShopItems(5);
+        System.Collections.Generic.List<ShopItem> exchange = buyPlayer.Shop.GetShopItems(ShopData.TypeBox);
         // Reset clears the old cells before totalCount changes. A null list gives an empty scroll
         // view instead of throwing.
         mGemItemListScrollRect.Reset();
@@ -205,7 +205,7 @@ public class UIExchangeGemPage : UIBasePage
         // 判断道具是否充足
         // determine if there are enough props
         LocalPlayerInfoData buyPlayer = GameMgr.Instance.LocalPlayerInfo;
-        System.Collections.Generic.List<ShopItem> exchange = buyPlayer.Shop.GetShopItems(5);
+        System.Collections.Generic.List<ShopItem> exchange = buyPlayer.Shop.GetShopItems(ShopData.TypeBox);
         if (exchange != null)
         {
             //物品购买按钮点击事件
@@ -533,7 +533,7 @@ public class UIExchangeGemPage : UIBasePage
 
         // The request carries the list index and the item's full stack count. The quantity typed
         // in the sell page input is not used here.
-        mShop.SellItem(5, index, item.Count);
+        mShop.SellItem(ShopData.TypeBox, index, item.Count);
     }
 
     private int GetItemShowType(ShopItem item)
@@ -549,7 +549,7 @@ public class UIExchangeGemPage : UIBasePage
         // Event 169 is sent before the loading animation is cleared and the list is rebuilt.
         EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_GEM_CONSUME_CHANGE, 0));
         UIManager.Instance.CleanAnimLoading(this.mAnimActionId);
-        mShopItems = mShop.GetShopItems(5);
+        mShopItems = mShop.GetShopItems(ShopData.TypeBox);
         if (mShopItems != null)
         {
             FillItemList();
