@@ -243,7 +243,7 @@ public class UIExpeditionChooseBattlefieldPage : UIBasePage
     private void OnClickShop()
     {
         JSONObject param = new JSONObject();
-        param.AddField("shopType", 2);
+        param.AddField("shopType", (int)EShopType.GLOBAL_ARENA);
         UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SHOP, param);
     }
 

@@ -1163,7 +1163,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 			if(UIManager.Instance.CheckFunction(FunctionID.Shop))
 			{
 				JSONObject pageParam = new JSONObject();
-				pageParam.AddField("shopType",1);
+				pageParam.AddField("shopType",(int)EShopType.NORMAL);
 				UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SHOP, pageParam);
 			}
 			else

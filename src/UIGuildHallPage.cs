@@ -818,7 +818,7 @@ public class UIGuildHallPage : UIBasePage
 			return;
 		}
         JSONObject info = new JSONObject();
-        info.AddField("shopType", 4);
+        info.AddField("shopType", (int)EShopType.GUILD);
         UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SHOP, info);
 	}
 

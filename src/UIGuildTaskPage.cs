@@ -1200,7 +1200,7 @@ class UIGuildTaskPage : UIBasePage
             if (UIManager.Instance.CheckFunction(FunctionID.Shop))
             {
                 JSONObject param1 = new JSONObject();     
-                param1.AddField("shopType", 1); //默认首页是{id=1,name="每日",shopids = {10005,10006,10007,10008,10009,10010}}，可购10005-10010
+                param1.AddField("shopType", (int)EShopType.NORMAL); //默认首页是{id=1,name="每日",shopids = {10005,10006,10007,10008,10009,10010}}，可购10005-10010
                 UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UINewShopPage).Name), param1);
             }
             else
@@ -1766,7 +1766,7 @@ class UIGuildTaskPage : UIBasePage
             if (UIManager.Instance.CheckFunction(FunctionID.Shop))
             {
                 JSONObject param1 = new JSONObject();
-                param1.AddField("shopType", 1); //默认首页是{id=1,name="每日",shopids = {10005,10006,10007,10008,10009,10010}}，可购10005-10010
+                param1.AddField("shopType", (int)EShopType.NORMAL); //默认首页是{id=1,name="每日",shopids = {10005,10006,10007,10008,10009,10010}}，可购10005-10010
                 UIManager.Instance.OpenPage(UIManager.ParseUIPageName(typeof(UINewShopPage).Name), param1);
             }
             else

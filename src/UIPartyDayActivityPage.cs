@@ -876,7 +876,7 @@ public class UIPartyDayActivityPage : UIBasePage
             if (UIManager.Instance.CheckFunction(FunctionID.Shop))
             {
                 JSONObject jsonobject = new JSONObject();
-                jsonobject.AddField("shopType", 1);
+                jsonobject.AddField("shopType", (int)EShopType.NORMAL);
                 UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_SHOP, jsonobject);
             }
             else

@@ -1280,7 +1280,7 @@ public class UISevenDaysActivityPage : UIBasePage
             if (UIManager.Instance.CheckFunction((int)EFucntionID.EFT_SHOP_CLOTH))
             {
                 JSONObject jd = new JSONObject();
-                jd.AddField("shopType", 1);
+                jd.AddField("shopType", (int)EShopType.NORMAL);
                 UIManager.Instance.OpenPage((int)EPageType.Clothing_Store, jd);
             }
             else
