@@ -655,10 +655,9 @@ public class LotteryData
                 GameMgr.Instance.LocalPlayerInfo.Inventory.SetItem(VirtualItem.Creator(itemInfo.item_id, itemInfo.item_type, itemInfo.item_num));
             }
 
-            // These literals match TypeGoldOne/TypeGoldTen and TypeDiamondOne/TypeDiamondTen. The
-            // type comes from mCurrentLotteryType because the response does not say which pool it
+            // The type comes from mCurrentLotteryType because the response does not say which pool it
             // belongs to.
-            if (mCurrentLotteryType == 1 || mCurrentLotteryType == 2)
+            if (mCurrentLotteryType == TypeGoldOne || mCurrentLotteryType == TypeGoldTen)
             {
                 FreeGoldCount = response.lotteryBox.FreeNum;
                 // The +1 mirrors the adjustment made when the full status is read, so both paths
@@ -667,14 +666,14 @@ public class LotteryData
                 TotalGoldCount = response.lotteryBox.TotalNum;
                 GoldFavourableExp = response.lotteryBox.TotalFavourableExp;
             }
-            else if (mCurrentLotteryType == 3 || mCurrentLotteryType == 4)
+            else if (mCurrentLotteryType == TypeDiamondOne || mCurrentLotteryType == TypeDiamondTen)
             {
                 FreeDiamondCount = response.lotteryBox.FreeNum;
                 FreeDiamondLastTime = response.lotteryBox.LotteryUpdateTime + 1;
                 TotalDiamondCount = response.lotteryBox.TotalNum;
                 DiamondFavourableExp = response.lotteryBox.TotalFavourableExp;
 
-                if (mCurrentLotteryType == 3)
+                if (mCurrentLotteryType == TypeDiamondOne)
                 {
                     // The local draw counter grows by the number of cards drawn: 1 for a single
                     // premium draw and 10 for a ten-draw.
