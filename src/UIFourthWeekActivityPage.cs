@@ -864,7 +864,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 					TaskItem task = TaskMgr.Instance.GetTask(taskList[j].ID, 3);
 					taskList[j] = task;
 				}
-				TaskMgr.Instance.TaskSort(ref taskList, 1);
+				TaskMgr.Instance.TaskSort(ref taskList, (int)TaskMgr.ETaskSort.STATUS);
 			}
 		}
 	}
@@ -1661,7 +1661,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 		// Marks the task locally before re-sorting so the claimed task takes its new place without
 		// waiting for a full task refresh.
 		mCompleteTask.IsDone = true;
-		TaskMgr.Instance.TaskSort(ref mTaskList, 1);
+		TaskMgr.Instance.TaskSort(ref mTaskList, (int)TaskMgr.ETaskSort.STATUS);
 		FillTaskPart();
 		
 		FillTaskRedPoint();
