@@ -953,7 +953,7 @@ public class UISevenDaysActivityPage : UIBasePage
                 List<TaskItem> taskItems = curDaysItem.TodayTarget;
                 for (int j = 0; taskItems != null && j < taskItems.Count; j++)
                 {
-                    TaskItem taskItem = TaskMgr.Instance.GetTask(taskItems[j].ID, 3);
+                    TaskItem taskItem = TaskMgr.Instance.GetTask(taskItems[j].ID, SevenDaysActivityData.activity_quest_type);
                     taskItems[j] = taskItem;
                 }
                 TaskMgr.Instance.TaskSort(ref taskItems, (int)ETaskFilterType.ETD_ALL);
