@@ -1048,11 +1048,11 @@ class UIGuildTaskPage : UIBasePage
             {
                 int sceneId = int.Parse(str);
                 int lastId = 0;
-                if (sceneType == 1)
+                if (sceneType == SceneData.SCENE_TYPE_COMMON)
                 {
                     lastId = mSceneMgr.GetLastSceneID();
                 }
-                else if (sceneType == 2)
+                else if (sceneType == SceneData.SCENE_TYPE_ELITE)
                 {
                     lastId = mSceneMgr.GetLastEliteSceneID();
                 }
@@ -1091,11 +1091,11 @@ class UIGuildTaskPage : UIBasePage
             int sceneId = int.Parse(str);
             int sceneType = int.Parse(str.Substring(0, 1));
             int lastId = 0;
-            if (sceneType == 1)
+            if (sceneType == SceneData.SCENE_TYPE_COMMON)
             {
                 lastId = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastSceneID();
             }
-            else if (sceneType == 2)
+            else if (sceneType == SceneData.SCENE_TYPE_ELITE)
             {
                 lastId = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
             }
@@ -1256,7 +1256,7 @@ class UIGuildTaskPage : UIBasePage
                     UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_LOCKED_COPY"));
                 }
             }
-            else if (sceneType == 1)
+            else if (sceneType == SceneData.SCENE_TYPE_COMMON)
             {
                 int sceneCount = mSceneMgr.GetSceneCount(sceneType);
                 if (sceneCount >= sceneId - 10000)
@@ -1287,7 +1287,7 @@ class UIGuildTaskPage : UIBasePage
             // that type. For example, Param 2 gives sceneId 20001.
             int sceneId = int.Parse(str + "0001");
             int sceneType = int.Parse(str);
-            if (sceneType == 1)
+            if (sceneType == SceneData.SCENE_TYPE_COMMON)
             {
                 UIGameObjectPool.Clear();
                 this.Close();
@@ -1622,11 +1622,11 @@ class UIGuildTaskPage : UIBasePage
             {
                 int sceneId = int.Parse(str);
                 int lastId = 0;
-                if (sceneType == 1)
+                if (sceneType == SceneData.SCENE_TYPE_COMMON)
                 {
                     lastId = mSceneMgr.GetLastSceneID();
                 }
-                else if (sceneType == 2)
+                else if (sceneType == SceneData.SCENE_TYPE_ELITE)
                 {
                     lastId = mSceneMgr.GetLastEliteSceneID();
                 }
@@ -1663,11 +1663,11 @@ class UIGuildTaskPage : UIBasePage
             int sceneId = int.Parse(str);
             int sceneType = int.Parse(str.Substring(0, 1));
             int lastId = 0;
-            if (sceneType == 1)
+            if (sceneType == SceneData.SCENE_TYPE_COMMON)
             {
                 lastId = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastSceneID();
             }
-            else if (sceneType == 2)
+            else if (sceneType == SceneData.SCENE_TYPE_ELITE)
             {
                 lastId = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
             }
@@ -1817,7 +1817,7 @@ class UIGuildTaskPage : UIBasePage
                     UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_LOCKED_COPY"));
                 }
             }
-            else if (sceneType == 1)
+            else if (sceneType == SceneData.SCENE_TYPE_COMMON)
             {
                 int sceneCount = mSceneMgr.GetSceneCount(sceneType);
                 if (sceneCount >= sceneId - 10000)
@@ -1846,7 +1846,7 @@ class UIGuildTaskPage : UIBasePage
             str = task.Param.ToString();
             int sceneId = int.Parse(str + "0001");
             int sceneType = int.Parse(str);
-            if (sceneType == 1)
+            if (sceneType == SceneData.SCENE_TYPE_COMMON)
             {
                 UIGameObjectPool.Clear();
                 this.Close();
