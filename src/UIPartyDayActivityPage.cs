@@ -673,11 +673,11 @@ public class UIPartyDayActivityPage : UIBasePage
     private IEnumerator GetEliteSceneList(int sceneID, int sceneType)
     {
         SceneData sceneMgr = GameMgr.Instance.LocalPlayerInfo.SceneMgr;
-        if (!sceneMgr.IsGotSceneList(2))
+        if (!sceneMgr.IsGotSceneList(SceneData.SCENE_TYPE_ELITE))
         {
-            sceneMgr.RequestSceneList(2);
+            sceneMgr.RequestSceneList(SceneData.SCENE_TYPE_ELITE);
         }
-        while (!sceneMgr.IsGotSceneList(2))
+        while (!sceneMgr.IsGotSceneList(SceneData.SCENE_TYPE_ELITE))
         {
             yield return 1;
         }
@@ -737,11 +737,11 @@ public class UIPartyDayActivityPage : UIBasePage
             {
                 int sceneId = int.Parse(sceneInfo);
                 int lastSceneId = 0;
-                if (sceneType == 1)
+                if (sceneType == SceneData.SCENE_TYPE_COMMON)
                 {
                     lastSceneId = sceneMgr.GetLastSceneID();
                 }
-                else if (sceneType == 2)
+                else if (sceneType == SceneData.SCENE_TYPE_ELITE)
                 {
                     lastSceneId = sceneMgr.GetLastEliteSceneID();
                 }
@@ -776,11 +776,11 @@ public class UIPartyDayActivityPage : UIBasePage
             int sceneId = int.Parse(sceneInfo);
             int sceneType = int.Parse(sceneInfo.Substring(0, 1));
             int lastSceneId = 0;
-            if (sceneType == 1)
+            if (sceneType == SceneData.SCENE_TYPE_COMMON)
             {
                 lastSceneId = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastSceneID();
             }
-            else if (sceneType == 2)
+            else if (sceneType == SceneData.SCENE_TYPE_ELITE)
             {
                 lastSceneId = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
             }
@@ -914,7 +914,7 @@ public class UIPartyDayActivityPage : UIBasePage
                     UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_LOCKED_COPY"));
                 }
             }
-            else if (sceneType == 1)
+            else if (sceneType == SceneData.SCENE_TYPE_COMMON)
             {
                 int sceneCount = sceneMgr.GetSceneCount(sceneType);
                 if (sceneCount >= sceneId - 10000)
@@ -942,7 +942,7 @@ public class UIPartyDayActivityPage : UIBasePage
             // Appending "0001" builds the first scene ID of the given type from the type string.
             int sceneId = int.Parse(sceneInfo + "0001");
             int sceneType = int.Parse(sceneInfo);
-            if (sceneType == 1)
+            if (sceneType == SceneData.SCENE_TYPE_COMMON)
             {
                 UIGameObjectPool.Clear();
                 this.Close(null);
@@ -1233,7 +1233,7 @@ public class UIPartyDayActivityPage : UIBasePage
                 yield return 1;
             }
             JSONObject jsonobject = new JSONObject();
-            jsonobject.AddField("sceneType", 3);
+            jsonobject.AddField("sceneType", SceneData.SCENE_TYPE_RESOURCE_GOLD);
             UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_RESOURCE_DUNGEON, jsonobject);
         }
         else if (functionID == FunctionID.ExpResourceDungeon)
@@ -1248,7 +1248,7 @@ public class UIPartyDayActivityPage : UIBasePage
                 yield return 1;
             }
             JSONObject jsonobject = new JSONObject();
-            jsonobject.AddField("sceneType", 11);
+            jsonobject.AddField("sceneType", SceneData.SCENE_TYPE_RESOURCE_EXP);
             UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_RESOURCE_DUNGEON, jsonobject);
         }
         yield break;
