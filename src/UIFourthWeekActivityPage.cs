@@ -878,10 +878,10 @@ public class UIFourthWeekActivityPage : UIBasePage {
 	/// </summary>
 	private IEnumerator GetEliteSceneList (int sceneID, int sceneType)
 	{
-		if (!mSceneMgr.IsGotSceneList (2)) {
-			mSceneMgr.RequestSceneList (2);
+		if (!mSceneMgr.IsGotSceneList (SceneData.SCENE_TYPE_ELITE)) {
+			mSceneMgr.RequestSceneList (SceneData.SCENE_TYPE_ELITE);
 		}
-		while (!mSceneMgr.IsGotSceneList (2)) {
+		while (!mSceneMgr.IsGotSceneList (SceneData.SCENE_TYPE_ELITE)) {
 			yield return 1;
 		}
 		
@@ -920,7 +920,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 	/// </summary>
 	private IEnumerator OpenChallengePage()
 	{
-		int mSceneType = 5;
+		int mSceneType = SceneData.SCENE_TYPE_CHALLENGE;
 		if(!mSceneMgr.IsGotSceneList(mSceneType)) {
 			mSceneMgr.RequestSceneList(mSceneType);
 		}
@@ -1050,11 +1050,11 @@ public class UIFourthWeekActivityPage : UIBasePage {
 			int mSceneType = int.Parse(mSceneID.Substring(0, 1));
 			int localscenelastid = 0;
 			
-			if (mSceneType == 1)
+			if (mSceneType == SceneData.SCENE_TYPE_COMMON)
 			{
 				localscenelastid = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastSceneID();
 			}
-			else if (mSceneType == 2)
+			else if (mSceneType == SceneData.SCENE_TYPE_ELITE)
 			{
 				localscenelastid = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetLastEliteSceneID();
 			}
@@ -1066,7 +1066,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 				} else {
 					UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_LOCKED_COPY"));
 				}
-			} else if (mSceneType == 1) {
+			} else if (mSceneType == SceneData.SCENE_TYPE_COMMON) {
 				int mSceneCount = mSceneMgr.GetSceneCount(mSceneType);
 				
 				if(mSceneCount >= mSceneChangTargetID - 10000)
@@ -1197,7 +1197,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 				} else {
 					UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_LOCKED_COPY"));
 				}
-			} else if (mSceneType == 1) {
+			} else if (mSceneType == SceneData.SCENE_TYPE_COMMON) {
 				int mSceneCount = mSceneMgr.GetSceneCount(mSceneType);
 				
 				if(mSceneCount >= mSceneChangTargetID - 10000)
@@ -1242,7 +1242,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 				mSceneID1 = localscenelastid;
 			}
 			
-			if (mSceneType == 1)
+			if (mSceneType == SceneData.SCENE_TYPE_COMMON)
 			{
 				UIGameObjectPool.Clear();
 				Close (null);
@@ -1270,7 +1270,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 			int mSceneID1 = int.Parse(mSceneID + "0001");
 			int mSceneType = int.Parse(mSceneID);
 			
-			if (mSceneType == 1)
+			if (mSceneType == SceneData.SCENE_TYPE_COMMON)
 			{
 				UIGameObjectPool.Clear();
 				Close (null);
@@ -1521,7 +1521,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 			}
 			
 			JSONObject param = new JSONObject();
-			param.AddField("sceneType", 3);
+			param.AddField("sceneType", SceneData.SCENE_TYPE_RESOURCE_GOLD);
 			UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_RESOURCE_DUNGEON, param);
 		}
 		else if (functionID == FunctionID.ExpResourceDungeon)       //打经验
@@ -1538,7 +1538,7 @@ public class UIFourthWeekActivityPage : UIBasePage {
 				yield return 1;
 			}
 			JSONObject param = new JSONObject();
-			param.AddField("sceneType", 11);
+			param.AddField("sceneType", SceneData.SCENE_TYPE_RESOURCE_EXP);
 			UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_RESOURCE_DUNGEON, param);
 		}
 	}
