@@ -146,7 +146,7 @@ public class UIChallengePage : UIBasePage
     {
         // This local shadows the field; the tower always loads scene type 5 whatever was passed in
         // the open parameters.
-        int mSceneType = 5;
+        int mSceneType = SceneData.SCENE_TYPE_CHALLENGE;
         if (!mSceneMgr.IsGotSceneList(mSceneType))
         {
             mSceneMgr.RequestSceneList(mSceneType);

@@ -969,10 +969,10 @@ public class UIThirdWeekActivityPage : UIBasePage
     {
         // Waits for the elite scene list (type 2) before counting scenes; the loop yields one
         // frame at a time until the list arrives.
-        if (!mSceneMgr.IsGotSceneList(2))
-            mSceneMgr.RequestSceneList(2);
+        if (!mSceneMgr.IsGotSceneList(SceneData.SCENE_TYPE_ELITE))
+            mSceneMgr.RequestSceneList(SceneData.SCENE_TYPE_ELITE);
 
-        while (!mSceneMgr.IsGotSceneList(2))
+        while (!mSceneMgr.IsGotSceneList(SceneData.SCENE_TYPE_ELITE))
             yield return 1;
 
         int scenecount = this.mSceneMgr.GetSceneCount(sceneType);
@@ -1015,7 +1015,7 @@ public class UIThirdWeekActivityPage : UIBasePage
     {
         // Challenge scene 50001 is opened on demand: if it is missing, it is requested, then the
         // scene list is reloaded before the page opens.
-        int mSceneType = 5; // 试炼关卡
+        int mSceneType = SceneData.SCENE_TYPE_CHALLENGE; // 试炼关卡
         if (!mSceneMgr.IsGotSceneList(mSceneType))
             mSceneMgr.RequestSceneList(mSceneType);
 
