@@ -534,7 +534,7 @@ public class SceneData
         int animActionId = UIManager.Instance.PopupAnimLoading();
         // Each step waits for the shared request flag to clear, so the scene list is fetched only
         // after the open-scene reply.
-        RequestOpenNewScene(1, 10001);
+        RequestOpenNewScene(SCENE_TYPE_COMMON, 10001);
 
         while (mbRequesting)
         {
@@ -630,7 +630,7 @@ public class SceneData
     [NoToLua]
     public int GetStar()
     {
-        List<SceneItem> sceneItems = GetSceneItemsByType(1);
+        List<SceneItem> sceneItems = GetSceneItemsByType(SCENE_TYPE_COMMON);
         if (null == sceneItems)
         {
             return 0;
@@ -1006,7 +1006,7 @@ public class SceneData
         if (response.Result == (int)ServerRetCode.Success)
         {
             LocalPlayerInfoData player = GameMgr.Instance.LocalPlayerInfo;
-            if (player.SceneMgr.CurSceneItem.CurrentDungeon.Type == 2)
+            if (player.SceneMgr.CurSceneItem.CurrentDungeon.Type == SCENE_TYPE_ELITE)
             {
                 player.SceneMgr.CurSceneItem.CurrentDungeon.Rushed = player.SceneMgr.CurSceneItem.CurrentDungeon.Rushed + sweepnum;
                 sweepnum = 1;
@@ -1121,7 +1121,7 @@ public class SceneData
             // Only the result list is cleared up front. The extra-drop list is cleared only when
             // new extra items arrive.
             player.SceneMgr.CurSceneItem.CurrentDungeon.mResultDropList.Clear();
-            if (player.SceneMgr.CurSceneItem.CurrentDungeon.Type == 2)
+            if (player.SceneMgr.CurSceneItem.CurrentDungeon.Type == SCENE_TYPE_ELITE)
             {
                 player.SceneMgr.CurSceneItem.CurrentDungeon.Rushed = player.SceneMgr.CurSceneItem.CurrentDungeon.Rushed + sweepnum;
                 sweepnum = 1;
