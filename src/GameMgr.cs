@@ -344,15 +344,15 @@ public IEnumerator PrepareBasicDataForOffline() {
     InitCacheResPoolMgr();
 
     LocalPlayerInfo.InitForOffline();
-    LocalPlayerInfo.SceneMgr.RequestOpenNewScene(1, 10001);
+    LocalPlayerInfo.SceneMgr.RequestOpenNewScene(SceneData.SCENE_TYPE_COMMON, 10001);
     while (LocalPlayerInfo.SceneMgr.IsRequesting) {
         yield return 1;
     }
-    LocalPlayerInfo.SceneMgr.RequestSceneList(1);
+    LocalPlayerInfo.SceneMgr.RequestSceneList(SceneData.SCENE_TYPE_COMMON);
     while (LocalPlayerInfo.SceneMgr.IsRequesting) {
         yield return 1;
     }
-    LocalPlayerInfo.SceneMgr.RequestSceneList(2);
+    LocalPlayerInfo.SceneMgr.RequestSceneList(SceneData.SCENE_TYPE_ELITE);
 }
 public void Dispose() {
     if (m_LocalPlayerInfo != null) {

@@ -2546,7 +2546,7 @@ public class UIDungeonChoosePage : UIBasePage
         // Nothing in this page sets mRefreshing, so every day change sends a request.
         if (!mRefreshing)
         {
-            GameMgr.Instance.LocalPlayerInfo.SceneMgr.RequestSceneList(2);
+            GameMgr.Instance.LocalPlayerInfo.SceneMgr.RequestSceneList(SceneData.SCENE_TYPE_ELITE);
         }
     }
     //-----------------------------顶部提示-------------------------//

@@ -1162,7 +1162,7 @@ public class UIGMPage : UIBasePage
         int j = (int)(id % 100);
         for (int i = 1; i <= j; i++)
         {
-            GameMgr.Instance.LocalPlayerInfo.SceneMgr.RequestOpenNewScene(1, 10000 + i);
+            GameMgr.Instance.LocalPlayerInfo.SceneMgr.RequestOpenNewScene(SceneData.SCENE_TYPE_COMMON, 10000 + i);
 
             while (GameMgr.Instance.LocalPlayerInfo.SceneMgr.IsRequesting)
             {
@@ -1193,7 +1193,7 @@ public class UIGMPage : UIBasePage
         if (ret == 0)
         {
             UIManager.Instance.MessagePopUp("解锁成功");
-            GameMgr.Instance.LocalPlayerInfo.SceneMgr.RequestSceneList(1);
+            GameMgr.Instance.LocalPlayerInfo.SceneMgr.RequestSceneList(SceneData.SCENE_TYPE_COMMON);
         }
     }
 
@@ -1244,7 +1244,7 @@ public class UIGMPage : UIBasePage
             sceneid = 10001;
         }
 
-        SceneItem scene = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetSceneItem(1, sceneid);
+        SceneItem scene = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetSceneItem(SceneData.SCENE_TYPE_COMMON, sceneid);
         DungeonItem dungeon = scene.GetDungeonByTurn(turn);
 
         if (dungeon != null)
