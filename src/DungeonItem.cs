@@ -369,7 +369,7 @@ public class DungeonItem : IComparable<DungeonItem>
 		// with scene type 1.
 		int sceneId = ScreenId - 10000;
 		
-        SceneItem item = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetSceneItem(1, sceneId);
+        SceneItem item = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetSceneItem(SceneData.SCENE_TYPE_COMMON, sceneId);
 
         if (item == null)
             return null;

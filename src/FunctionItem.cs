@@ -327,7 +327,7 @@ public class FunctionItem
         {
             case (int)DataTable.DTConditionKey.Cond_PassDungeonSceneType:
                 {
-                    SceneItem sc = player.SceneMgr.GetSceneItem(1, param.argument);
+                    SceneItem sc = player.SceneMgr.GetSceneItem(SceneData.SCENE_TYPE_COMMON, param.argument);
                     if (sc != null)
                     {
                         var dc = sc.GetDungeonItem(param.exArgument);

@@ -554,13 +554,13 @@ public class ShipItem : VirtualItem
                 }
             case UnlockByPassScene:
                 {
-                    if (playerInfo.SceneMgr.GetSceneItem(1, param.argument) == null)
+                    if (playerInfo.SceneMgr.GetSceneItem(SceneData.SCENE_TYPE_COMMON, param.argument) == null)
                     {
                         hasAchieved = false;
                     }
                     else
                     {
-                        hasAchieved = playerInfo.SceneMgr.GetSceneItem(1, param.argument).HasPassed;
+                        hasAchieved = playerInfo.SceneMgr.GetSceneItem(SceneData.SCENE_TYPE_COMMON, param.argument).HasPassed;
                     }
                     break;
                 }

@@ -389,7 +389,7 @@ public class ShipSkillData
             case UnlockByPassScene:
                 {
                     // A scene that cannot be found counts as not passed.
-                    var scene = player.SceneMgr.GetSceneItem(1, param.argument);
+                    var scene = player.SceneMgr.GetSceneItem(SceneData.SCENE_TYPE_COMMON, param.argument);
                     if (scene == null)
                     {
                         ret = false;

@@ -487,7 +487,7 @@ public class TreasureShipGameData
             case 13:
                 // Dungeon conditions always look in map 1, with argument as the scene and
                 // exArgument as the dungeon.
-                SceneItem sitem = localPlayerData.SceneMgr.GetSceneItem(1, param.argument);
+                SceneItem sitem = localPlayerData.SceneMgr.GetSceneItem(SceneData.SCENE_TYPE_COMMON, param.argument);
                 if (sitem != null)
                 {
                     DungeonItem dItem = sitem.GetDungeonItem(param.exArgument);
