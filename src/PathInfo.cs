@@ -164,7 +164,7 @@ public class PathInfo
 				DungeonItem dungeonItem = sceneItem.GetDungeonItem(Argument);
 				if (dungeonItem != null)
 				{
-					if (sceneItem.Type == 2)
+					if (sceneItem.Type == SceneData.SCENE_TYPE_ELITE)
 					{
 						SceneItem playerSceneItem = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetSceneItem(sceneItem.Type, sceneItem.Id);
 						if (playerSceneItem != null)
@@ -194,7 +194,7 @@ public class PathInfo
 							result = false;
 						}
 					}
-					else if (sceneItem.Type == 1)
+					else if (sceneItem.Type == SceneData.SCENE_TYPE_COMMON)
 					{
 						SceneItem playerSceneItem = GameMgr.Instance.LocalPlayerInfo.SceneMgr.GetSceneItem(sceneItem.Type, sceneItem.Id);
 						DungeonItem playerDungeonItem = null;
