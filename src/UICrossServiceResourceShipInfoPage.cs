@@ -339,7 +339,7 @@ public class UICrossServiceResourceShipInfoPage : UIBasePage
 
         // The raid runs in a fixed scene and dungeon; the same ids are passed to the battle calls
         // in OnRequestEnterDungeon.
-        SceneItem tmpScene = new SceneItem(19001, 19);
+        SceneItem tmpScene = new SceneItem(19001, SceneType.SceneType_19);
         DungeonItem tmpDungeon = new DungeonItem(19001, 1900101);
         mLocalData.SceneMgr.CurSceneItem = tmpScene;
         mLocalData.SceneMgr.CurSceneItem.CurrentDungeon = tmpDungeon;

@@ -1099,7 +1099,7 @@ public class UIMagicClashDungeonPage : UIBasePage {
             {
                 mMagicClashData.CurrentScene = mCurSceneItem;
                 //根据玩家选择的难度，找到相应战斗地图ID所对应的fighting_ground.sceneID,从而贯穿扫荡协议
-                SceneItem scOnGo = new SceneItem(30003, 20);
+                SceneItem scOnGo = new SceneItem(30003, SceneType.MagicClash);
                 DungeonItem dong = new DungeonItem(30003, mCurSceneItem.FightDungeonID);
                 scOnGo.CurrentDungeon = dong;
                 mLocalPlayer.SceneMgr.CurSceneItem = scOnGo;
@@ -1197,7 +1197,7 @@ public class UIMagicClashDungeonPage : UIBasePage {
             else
             {
                 mMagicClashData.CurrentScene = mCurSceneItem;
-                svStart = new SceneItem(30003, 20);
+                svStart = new SceneItem(30003, SceneType.MagicClash);
                 dongStart = new DungeonItem(30003, mCurSceneItem.FightDungeonID);
 
 
