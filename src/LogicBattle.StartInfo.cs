@@ -546,9 +546,9 @@ public class LogicBattleStartInfo {
             return false;
         }
 		try {
-            if (this.dungeonItem.Type == 1) {
+            if (this.dungeonItem.Type == (int)DungeonSceneType.Normal) {
                 return dungeonItem == GameMgr.Instance.LocalPlayerInfo.SceneMgr.CurSceneItem.CurrentDungeon && GameMgr.Instance.LocalPlayerInfo.SceneMgr.CommonTurn > this.dungeonItem.Turn;
-            } else if (dungeonItem.Type == 2) {
+            } else if (dungeonItem.Type == (int)DungeonSceneType.Elite) {
 				return dungeonItem == GameMgr.Instance.LocalPlayerInfo.SceneMgr.CurSceneItem.CurrentDungeon && GameMgr.Instance.LocalPlayerInfo.SceneMgr.EliteTurn > this.dungeonItem.Turn;
             } else if (dungeonItem.Type == 22) {
                 // Type 22 mutates player state. The first check on a new day of the month, or with
