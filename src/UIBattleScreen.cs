@@ -264,7 +264,7 @@ public class UIBattleScreen : UIBaseScreen
         // The coin camera effect is loaded only for dungeon types 3 and 21. ShowCoinEffect uses
         // mShowCamCoinGo without a null check, so it must only be called in those modes and after
         // the load has finished.
-        if (mBattle.DungeonType == 3 || mBattle.DungeonType == 21)
+        if (mBattle.DungeonType == (int)BattleDungeonType.GoldResource || mBattle.DungeonType == (int)BattleDungeonType.GoldClash)
         {
             mResLoaderHelper.LoadOneInstanceGameObject("fight-effect", "EFX_Cam_Coin", delegate (GameObject go)
             {
@@ -341,7 +341,7 @@ public class UIBattleScreen : UIBaseScreen
         {
             // The AR toggles appear only for dungeon type 9 on devices that support AR and have it
             // enabled.
-            if (ArHelper.Instance.IsSupport && ArHelper.Instance.EnableAr && mBattle.DungeonType == 9)
+            if (ArHelper.Instance.IsSupport && ArHelper.Instance.EnableAr && mBattle.DungeonType == DungeonType.Arena)
             {
                 arGroundToggle.gameObject.SetActive(true);
                 arGroundToggle.isOn = ArHelper.Instance.IsShowGround;
@@ -365,7 +365,7 @@ public class UIBattleScreen : UIBaseScreen
         UnityEngine.UI.Toggle arCameraToggle = this.FindElement<UnityEngine.UI.Toggle>(element_path_toggle_ar_camera);
         if (arCameraToggle != null)
         {
-            if (ArHelper.Instance.IsSupport && ArHelper.Instance.EnableAr && mBattle.DungeonType == 9)
+            if (ArHelper.Instance.IsSupport && ArHelper.Instance.EnableAr && mBattle.DungeonType == DungeonType.Arena)
             {
                 arCameraToggle.gameObject.SetActive(true);
                 arCameraToggle.isOn = ArHelper.Instance.LockFieldToCamera;
@@ -956,7 +956,7 @@ public class UIBattleScreen : UIBaseScreen
             seconds = UnityEngine.Mathf.CeilToInt(mBattle.CurrentBattleField.MaxFightingTime - mBattle.CurrentBattleField.FightingTime);
         }
 
-        if (mBattle.DungeonType == 21)
+        if (mBattle.DungeonType == (int)BattleDungeonType.GoldClash)
         {
             // mLastSetTime holds whole seconds while milliseconds is usually not a multiple of
             // 1000, so this early return seldom fires and the timer text, the TimeCost write and
@@ -1018,13 +1018,13 @@ public class UIBattleScreen : UIBaseScreen
                     && mBattle.CurrentBattleField != null
                     && mBattle.CurrentBattleField.CurrentState == LogicBattleFieldStateType.Fighting
                     && mBattle.BattleScene.TotalBattleTime > 5
-                    && (mBattle.DungeonType == 9 || mBattle.DungeonType == 7 || mBattle.DungeonType == 19));
+                    && (mBattle.DungeonType == DungeonType.Arena || mBattle.DungeonType == 7 || mBattle.DungeonType == 19));
             }
             // Stored as whole seconds by integer division, e.g. 9750 ms becomes 9; the next frame
             // compares it against milliseconds scaled back by 1000.
             mLastSetTime = milliseconds / 1000;
         }
-        else if(mBattle.DungeonType == 20)
+        else if(mBattle.DungeonType == (int)BattleDungeonType.MagicClash)
         {
             if (milliseconds == mLastSetTime * 1000)
             {
@@ -1070,7 +1070,7 @@ public class UIBattleScreen : UIBaseScreen
                     && mBattle.CurrentBattleField != null
                     && mBattle.CurrentBattleField.CurrentState == LogicBattleFieldStateType.Fighting
                     && mBattle.BattleScene.TotalBattleTime > 5
-                    && (mBattle.DungeonType == 9 || mBattle.DungeonType == 7 || mBattle.DungeonType == 19));
+                    && (mBattle.DungeonType == DungeonType.Arena || mBattle.DungeonType == 7 || mBattle.DungeonType == 19));
             }
             mLastSetTime = milliseconds / 1000;
         }
@@ -1123,7 +1123,7 @@ public class UIBattleScreen : UIBaseScreen
                     && mBattle.CurrentBattleField != null
                     && mBattle.CurrentBattleField.CurrentState == LogicBattleFieldStateType.Fighting
                     && mBattle.BattleScene.TotalBattleTime > 5
-                    && (mBattle.DungeonType == 9 || mBattle.DungeonType == 7 || mBattle.DungeonType == 19 || mBattle.DungeonType == 22));
+                    && (mBattle.DungeonType == DungeonType.Arena || mBattle.DungeonType == 7 || mBattle.DungeonType == 19 || mBattle.DungeonType == 22));
             }
             // Stored so that the next frame can skip work, and can tell an added-time jump from
             // normal ticking.
