@@ -396,7 +396,7 @@ public class LogicBattleFieldStateStartingFight : LogicBattleFieldState
 				if(BattleSystemNew.Instance.IsShowBossIntro) {
 					mCurrentStartingState = StartingState.Show_Boss_Intro;
 					mCurrentStartingStateTime = 0f;
-				} else if(mField.Battle.DungeonType == 9 ||
+				} else if(mField.Battle.DungeonType == DungeonType.Arena ||
 					mField.Battle.DungeonType == 8) {
 					BattleSystemNew.Instance.ShowArenaStarting();
 					mCurrentStartingState = StartingState.Show_Arena_Battle_Start;
@@ -409,7 +409,7 @@ public class LogicBattleFieldStateStartingFight : LogicBattleFieldState
 
 			} else if(mCurrentStartingState == StartingState.Show_Boss_Intro) {
 				if(!BattleSystemNew.Instance.IsShowBossIntro) {
-					if(mField.Battle.DungeonType == 9 ||
+					if(mField.Battle.DungeonType == DungeonType.Arena ||
 					mField.Battle.DungeonType == 8) {
 						BattleSystemNew.Instance.ShowArenaStarting();
 						mCurrentStartingState = StartingState.Show_Arena_Battle_Start;

@@ -732,7 +732,7 @@ public class LogicBattleFieldStateFighting : LogicBattleFieldState
     {
         // Dungeon types 11 and 3 treat a timeout as a win outright; any type other than these and
         // 8 treats it as a loss.
-        if (mField.Battle.DungeonType == 11 || mField.Battle.DungeonType == 3)
+        if (mField.Battle.DungeonType == (int)BattleDungeonType.ExpResource || mField.Battle.DungeonType == (int)BattleDungeonType.GoldResource)
         {
             return true;
         }

@@ -83,10 +83,10 @@ public class LogicBattleStateBattle : LogicBattleState
 	/// </summary>
 	void OnFightingTimeout()
 	{
-		if(mBattle.DungeonType == 3 ||
-			mBattle.DungeonType == 11 ||
-			mBattle.DungeonType == 20 ||
-			mBattle.DungeonType == 21) {
+		if(mBattle.DungeonType == (int)BattleDungeonType.GoldResource ||
+			mBattle.DungeonType == (int)BattleDungeonType.ExpResource ||
+			mBattle.DungeonType == (int)BattleDungeonType.MagicClash ||
+			mBattle.DungeonType == (int)BattleDungeonType.GoldClash) {
 			if(mBattle.IsPlayRecord && mBattle.Recorder.SwapReplay) {
 				ChangeState(LogicBattleStateType.DungeonFailed);
 			} else {
@@ -256,7 +256,7 @@ public class LogicBattleStateEnd : LogicBattleState
 			BattleSystemNew.Instance.HideBattleUI();
 			BattleSystemNew.SetSpeedUp(false);
 
-			if(mBattle.DungeonType == 9 &&
+			if(mBattle.DungeonType == DungeonType.Arena &&
 				!mBattle.StartInfo.isPlayingAutoBattle &&
 				ArHelper.Instance.EnableAr &&
 				ArHelper.Instance.IsSupport &&
@@ -287,7 +287,7 @@ public class LogicBattleStateEnd : LogicBattleState
 					mBattle.BattleScore > 0,
 					mBattle.BattleScore
 				);
-			} else if(mBattle.DungeonType == 9 && !mBattle.StartInfo.isPlayingAutoBattle) {
+			} else if(mBattle.DungeonType == DungeonType.Arena && !mBattle.StartInfo.isPlayingAutoBattle) {
 				GameMgr.Instance.LocalPlayerInfo.BattleStartEndMgr.LeaveBattleField(
 					mBattle.BattleScore > 0,
 					mBattle.BattleScore
