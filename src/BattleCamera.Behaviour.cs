@@ -1972,7 +1972,7 @@ public class BattleCamera : MonoBehaviour
             SetCameraMode(CameraMode.Camera_None);
             SetCameraWithFocus(mDefaultFieldCameraPosition, mDefaultFieldCameraFocus, Config.defaultFov);
         }
-        if (mCurrentField.Battle.DungeonType == 9
+        if (mCurrentField.Battle.DungeonType == DungeonType.Arena
             && ArHelper.Instance.EnableAr && ArHelper.Instance.IsSupport)
         {
             ArHelper.Instance.EnableArkit(mCurrentField.Battle);

@@ -326,7 +326,7 @@ public class SkillHitFighterInfo
             Damage = 0f;
         }
 
-        if (Caster.Battle.DungeonType == 9 && Caster.Battle.LeftForce > 0 && Caster.Battle.RightForce > 0)
+        if (Caster.Battle.DungeonType == DungeonType.Arena && Caster.Battle.LeftForce > 0 && Caster.Battle.RightForce > 0)
         {
             if (Caster.TeamSide == 0 && Caster.Battle.LeftForce > Caster.Battle.RightForce)
             {
