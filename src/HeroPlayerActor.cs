@@ -1228,8 +1228,8 @@ public class HeroPlayerActor : PlayerActor
 
 			List<int> candidates = new List<int>();
 			SceneData sceneMgr = GameMgr.Instance.LocalPlayerInfo.SceneMgr;
-			int normalTurn = sceneMgr.GetCurrentTurn(1);
-			int eliteTurn = sceneMgr.GetCurrentTurn(2);
+			int normalTurn = sceneMgr.GetCurrentTurn(SceneData.SCENE_TYPE_COMMON);
+			int eliteTurn = sceneMgr.GetCurrentTurn(SceneData.SCENE_TYPE_ELITE);
 
 			List<List<int>> equipLists = new List<List<int>>();
 			equipLists.Add(table.EquipmentGreen);
