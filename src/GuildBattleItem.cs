@@ -873,7 +873,7 @@ public class GuildBattleMemberData
             GuildBattleMemberData otherData =GameMgr.Instance.LocalPlayerInfo.GuildBattleData
                 .EnemyGuildItem.GetMember(EnemyIDUse);
 
-            GameMgr.Instance.LocalPlayerInfo.SceneMgr.CurSceneItem = new SceneItem(80001, 8);
+            GameMgr.Instance.LocalPlayerInfo.SceneMgr.CurSceneItem = new SceneItem(80001, SceneData.SCENE_TYPE_GUILD_FIGHT);
             GameMgr.Instance.LocalPlayerInfo.SceneMgr.CurSceneItem.CurrentDungeon = new DungeonItem(80001, 8000101);
 
             PlayerActor[] selfActorData = GameMgr.Instance.LocalPlayerInfo.FightTeamData.
