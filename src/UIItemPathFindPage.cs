@@ -594,7 +594,7 @@ public class UIItemPathFindPage : UIBasePage
         SceneData mSceneMgr = mLocal.SceneMgr;
 		
         // The dungeon-choose type needs its function unlocked before any scene request is sent.
-        if (SceneType == 2 && !UIManager.Instance.CheckFunction((int)ChapterUnlockData.UnLockTypeEnum.DungeonChoose))
+        if (SceneType == SceneData.SCENE_TYPE_ELITE && !UIManager.Instance.CheckFunction((int)ChapterUnlockData.UnLockTypeEnum.DungeonChoose))
 		{
 			UIManager.Instance.MessagePopUp(KeywordsMgr.T("MSG_DUNGEONCHOOSE_LOCKED"));
             yield break;
