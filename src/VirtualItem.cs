@@ -406,7 +406,7 @@ public class VirtualItem
             {
                 // Item type 29 is the same code that the ProtoItemInfo overload maps to
                 // EnchantItem.
-                if (itemTable.ItemType == 29)
+                if (itemTable.ItemType == (int)EItemType.BADGE_ENCHANT_ITEM)
                 {
                     virtualItem = new EnchantItem(id);
                 }
@@ -473,23 +473,23 @@ public class VirtualItem
         VirtualItem virtualItem = null;
         switch (itemInfo.item_type)
         {
-        case 3:
+        case (int)EItemType.GEM:
             virtualItem = new GemItem(itemInfo.item_id, 1, itemInfo.UID);
             break;
-        case 5:
+        case (int)EItemType.FELLOW:
             virtualItem = PlayerActor.CreatePlayerActor(itemInfo.item_id);
             break;
-        case 7:
+        case (int)EItemType.EQUIP:
             virtualItem = new EquipItemNew(itemInfo.item_id, itemInfo.UID, 1);
             break;
-        case 17:
+        case (int)EItemType.GEM_FRAGMENT:
             virtualItem = new FragmentItem(itemInfo.item_id);
             virtualItem.Count = itemInfo.item_num;
             break;
-        case 28:
+        case (int)EItemType.BADGE_ITEM:
             virtualItem = new BadgeItem(itemInfo.item_id, itemInfo.UID, itemInfo.BadgeLevel);
             break;
-        case 29:
+        case (int)EItemType.BADGE_ENCHANT_ITEM:
             virtualItem = new EnchantItem(itemInfo.item_id);
             virtualItem.Count = itemInfo.item_num;
             break;
