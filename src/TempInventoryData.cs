@@ -110,7 +110,7 @@ public class TempInventoryData
     /// </summary>
     public void AddItem(int id, int type, int count)
     {
-        if (type == 32)
+        if (type == (int)EItemType.FESTIVAL_SCORE)
         {
             return;
         }
@@ -139,7 +139,7 @@ public class TempInventoryData
 
     public void AddItem(VirtualItem item)
     {
-        if (item.Type == 32)
+        if (item.Type == (int)EItemType.FESTIVAL_SCORE)
         {
             return;
         }
@@ -323,7 +323,7 @@ public class TempInventoryData
                 // Types 3, 7 and 28 always get an entry of their own, even when the id repeats.
                 // Other repeated ids add their count to the first entry. If that first entry had a
                 // count of zero it was never stored, so GetItem returns null here.
-                if (!tempItemId.Contains(itemId) || itemType == 3 || itemType == 7 || itemType == 28)
+                if (!tempItemId.Contains(itemId) || itemType == (int)EItemType.GEM || itemType == (int)EItemType.EQUIP || itemType == (int)EItemType.BADGE_ITEM)
                 {
                     VirtualItem item = VirtualItem.Creator(itemId);
                     item.Count = (int)items[i][2].n;
@@ -395,7 +395,7 @@ public class TempInventoryData
                     ProtoItemInfo item = response.items[j];
 
                     // Types 7, 3 and 28 are removed from the bag outright once they are claimed.
-                    if (item.item_type == 7 || item.item_type == 3 || item.item_type == 28)
+                    if (item.item_type == (int)EItemType.EQUIP || item.item_type == (int)EItemType.GEM || item.item_type == (int)EItemType.BADGE_ITEM)
                     {
                         for (int k = 0; k < mAllItem.Count; k++)
                         {

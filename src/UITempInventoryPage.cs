@@ -139,8 +139,8 @@ public class UITempInventoryPage : UIBasePage
 
             // Item types 7 and 3 hide the count label; all other types show it, and the label is
             // switched back on because pooled rows keep their previous state.
-            if (item.Type == 7 ||
-                item.Type == 3)
+            if (item.Type == (int)EItemType.EQUIP ||
+                item.Type == (int)EItemType.GEM)
             {
                 //隐藏由游戏内的money类型物品转换字符串组成的数量gameobject
                 DisActiveGo(tempItemNumLabel.gameObject);
@@ -195,7 +195,7 @@ public class UITempInventoryPage : UIBasePage
         {
             List<InventoryItem> sortedWeaponList = GameMgr.Instance.LocalPlayerInfo.Equip.SortEquipItemForInventory();
             List<InventoryItem> sortedGemList = GameMgr.Instance.LocalPlayerInfo.GemMgr.SortGemItemForInventory();
-            if (itemType == 3)
+            if (itemType == (int)EItemType.GEM)
             {
                 // An empty or null sorted list falls through to the general check against
                 // MaxNumInInventory (100) instead of the 300/400 limits.
