@@ -386,7 +386,7 @@ public class MailData
                     int itemType = (int)rewards[j][0].n;
                     int total = (int)rewards[j][2].n;
                     VirtualItem virtualItem = null;
-                    if (itemType == 1)
+                    if (itemType == (int)EItemType.BASE)
                     {
                         // The server sends the new total, so the gained amount is the total minus
                         // what is held now. For example, a total of 150 with 100 held gives 50.
@@ -411,11 +411,11 @@ public class MailData
                     VirtualItem virtualItem = VirtualItem.Creator(itemId);
                     virtualItem.Count = 1;
                     this.AddReward(virtualItem);
-                    if (virtualItem.Type == 3)
+                    if (virtualItem.Type == (int)EItemType.GEM)
                     {
                         UIUtility.ReveiveGemFromServer(edid, itemId);
                     }
-                    else if (virtualItem.Type == 7)
+                    else if (virtualItem.Type == (int)EItemType.EQUIP)
                     {
                         UIUtility.ReceiveEquip(edid, itemId);
                     }

@@ -366,7 +366,7 @@ public class MailItem : IComparable<MailItem>
 				if (rewardJson.Count >= 3)
 				{
 					int itemType = (int)rewards[i][0].n;
-					if (itemType == 5)
+					if (itemType == (int)EItemType.FELLOW)
 					{
 						GameMgr.Instance.LocalPlayerInfo.FellowInventory.AddFellow((int)rewards[i][1].n);
 					}
@@ -381,11 +381,11 @@ public class MailItem : IComparable<MailItem>
 					long instanceId = rewards[i][0].n;
 					int itemId = (int)rewards[i][1].n;
 					VirtualItem virtualItem = VirtualItem.Creator(itemId);
-					if (virtualItem.Type == 3)
+					if (virtualItem.Type == (int)EItemType.GEM)
 					{
 						UIUtility.ReveiveGemFromServer(instanceId, itemId);
 					}
-					else if (virtualItem.Type == 7)
+					else if (virtualItem.Type == (int)EItemType.EQUIP)
 					{
 						UIUtility.ReceiveEquip(instanceId, itemId);
 					}
