@@ -485,7 +485,7 @@ public sealed class RewardProcess
         {
             ProcessGemFragmentItem(itemInfo);
         }
-        else if (itemInfo.item_type == 32)
+        else if (itemInfo.item_type == (int)EItemType.FESTIVAL_SCORE)
         {
             return;
 		}
@@ -593,7 +593,7 @@ public sealed class RewardProcess
             case EItemID.ExpeditionLowCoin:
             case EItemID.ExpeditionHighCoin:
                 {
-                    GameMgr.Instance.LocalPlayerInfo.Inventory.SetItem(VirtualItem.Creator(id, 2, total));
+                    GameMgr.Instance.LocalPlayerInfo.Inventory.SetItem(VirtualItem.Creator(id, (int)EItemType.CONSUMABLE, total));
                 }
                 break;
             case EItemID.DIAMOND:

@@ -492,7 +492,7 @@ public class UIQuickBattlePopupGetPage : UIBasePage
             }
         }
         
-        if(itemInfo.item_type == 5)
+        if(itemInfo.item_type == (int)EItemType.FELLOW)
         {
             isstop = false;
             
