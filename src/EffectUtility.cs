@@ -430,15 +430,15 @@ public class EffectUtility
             // Quality effects apply only to these item types; other types get none.
             switch (item.Type)
             {
-                case 2:
-                case 7:
-                case 8:
-                case 15:
-                case 16:
-                case 17:
-                case 21:
-                case 28:
-                case 29:
+                case (int)EItemType.CONSUMABLE:
+                case (int)EItemType.EQUIP:
+                case (int)EItemType.EQUIP_UP_MATERAIL:
+                case (int)EItemType.EQUIP_CONBINE_SCROLL:
+                case (int)EItemType.GEM_QUALITY_UP_MATERIAL:
+                case (int)EItemType.GEM_FRAGMENT:
+                case (int)EItemType.SHIP_UP_FRAGMENT:
+                case (int)EItemType.BADGE_ITEM:
+                case (int)EItemType.BADGE_ENCHANT_ITEM:
                     {
                         ShowEffectNewSync(parentGo, effectCfg, effectNames[1], sortingOrder, true);
                         break;
@@ -449,15 +449,15 @@ public class EffectUtility
         {
             switch (item.Type)
             {
-                case 2:
-                case 7:
-                case 8:
-                case 15:
-                case 16:
-                case 17:
-                case 21:
-                case 28:
-                case 29:
+                case (int)EItemType.CONSUMABLE:
+                case (int)EItemType.EQUIP:
+                case (int)EItemType.EQUIP_UP_MATERAIL:
+                case (int)EItemType.EQUIP_CONBINE_SCROLL:
+                case (int)EItemType.GEM_QUALITY_UP_MATERIAL:
+                case (int)EItemType.GEM_FRAGMENT:
+                case (int)EItemType.SHIP_UP_FRAGMENT:
+                case (int)EItemType.BADGE_ITEM:
+                case (int)EItemType.BADGE_ENCHANT_ITEM:
                     {
                         ShowEffectNewSync(parentGo, effectCfg, effectNames[0], sortingOrder, true);
                         break;
@@ -466,7 +466,7 @@ public class EffectUtility
         }
 
         // Types 5 and 6 may additionally show a flicker by role mark: 2 or 3 use [2], 4 uses [3].
-        if (item.Type == 5 || item.Type == 6)
+        if (item.Type == (int)EItemType.FELLOW || item.Type == (int)EItemType.SOUL)
         {
             switch (PlayerActorUtil.GetRoleMarkById(item.ID))
             {
