@@ -639,11 +639,11 @@ public class UIBasePage : MonoBehaviour
             }
             s = ResMgr.Instance.LoadSprite("ui/comm/equiplib", item.IconName);
         }
-        else if (item.Type == 20)
+        else if (item.Type == (int)EItemType.SHIP)
         {
             s = ResMgr.Instance.LoadSprite("ui/icon/ship", item.IconName);
         }
-        else if (item.Type == 17)
+        else if (item.Type == (int)EItemType.GEM_FRAGMENT)
         {
             s = ResMgr.Instance.LoadSprite("ui/icon/treasure", item.IconName);
         }

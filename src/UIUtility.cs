@@ -450,7 +450,7 @@ public static class UIUtility
         {
             return "ui/comm/herolib";
         }
-        else if (itemType == (int)EItemType.EQUIP || itemType == 15)
+        else if (itemType == (int)EItemType.EQUIP || itemType == (int)EItemType.EQUIP_CONBINE_SCROLL)
         {
             return "ui/comm/equiplib";
         }
@@ -458,7 +458,7 @@ public static class UIUtility
         {
             return "ui/icon/ship";
         }
-        else if (itemType == 17)
+        else if (itemType == (int)EItemType.GEM_FRAGMENT)
         {
             return "ui/icon/treasure";
         }
