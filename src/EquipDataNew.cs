@@ -2298,7 +2298,7 @@ public class EquipDataNew
 		List<EquipItemNew> list = new List<EquipItemNew>();
 		for (int i = 0; i < allEquipItem.Count; i++)
 		{
-			if (allEquipItem[i].ID == id && allEquipItem[i].Type == 7)
+			if (allEquipItem[i].ID == id && allEquipItem[i].Type == (int)EItemType.EQUIP)
 			{
 				list.Add(allEquipItem[i]);
 			}

@@ -1223,7 +1223,7 @@ public class HeroPlayerActor : PlayerActor
 		{
 			EquipItemNew currentEquip = new EquipItemNew(currentEquipID, 1);
 			int quality = 2;
-			if (currentEquip.Type == 7)
+			if (currentEquip.Type == (int)EItemType.EQUIP)
 				quality = currentEquip.Quality;
 
 			List<int> candidates = new List<int>();

@@ -166,7 +166,7 @@ public class UIEquipResetPage : UIBasePage
 
         // Items of type 7 show a level of "1" and no count; all others show their count and no
         // level.
-        if (item.Type == 7)
+        if (item.Type == (int)EItemType.EQUIP)
         {
             FillText(lblLevel, "1");
             FillText(lblNum, string.Empty);

@@ -1341,7 +1341,7 @@ public class UIInventoryPage : UIBasePage
 
         // Type 7 selects the equipment layout. Every other type reaching here is laid out as a
         // gem.
-        if (item.Type == 7)
+        if (item.Type == (int)EItemType.EQUIP)
         {
             if (btnResolveMore != null)
             {
