@@ -269,7 +269,7 @@ public class UIEquipLotterySFellowPage : UIBasePage
             if(param.RewardItemList.Length > 0)
             {
                 ItemData data = param.RewardItemList[0];
-                if (data.Type == 15)
+                if (data.Type == (int)EItemType.EQUIP_CONBINE_SCROLL)
                 {
                     EquipCombineNewTable equipTable = DataTableMgr.Instance.GetEquipCombineNewTable(mSelectEquipId);
                     if (equipTable != null)
