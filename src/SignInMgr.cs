@@ -641,16 +641,16 @@ public class SignInMgr
                 VirtualItem vi = VirtualItem.Creator(id, type, quantity);
                 // Currencies go through ReceiveReward; type 5 is handled below, and every other
                 // type is written to the inventory.
-                if (type == 1)
+                if (type == (int)EItemType.BASE)
                 {
                     UIUtility.ReceiveReward(vi);
                 }
 
                 switch (type)
                 {
-                    case 1:
+                    case (int)EItemType.BASE:
                         break;
-                    case 5:
+                    case (int)EItemType.FELLOW:
                         break;
                     default:
                         GameMgr.Instance.LocalPlayerInfo.Inventory.SetItem(id, type, quantity);
@@ -658,7 +658,7 @@ public class SignInMgr
                 }
 
                 // A type 5 id names a hero.
-                if (type == 5)
+                if (type == (int)EItemType.FELLOW)
                 {
                     // 已有此将，替换成将魂
                     if (GameMgr.Instance.LocalPlayerInfo.FellowInventory.ContainsID(id))
