@@ -210,7 +210,7 @@ public class RolePotentialData
             ItemData item = needItem[i];
             // Type 1 entries are currencies read from base money; all others are counted in the
             // inventory.
-            if (needItem[i].Type == 1)
+            if (needItem[i].Type == (int)EItemType.BASE)
             {
                 // 货币类型
                 if (GameMgr.Instance.LocalPlayerInfo.GetBaseMoney(item.ID) < item.Count * times)

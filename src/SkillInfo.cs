@@ -115,7 +115,7 @@ public class SkillInfo
             ItemData VI = VIs[i];
             // Type 1 is checked against base money and every other type against inventory
             // quantity.
-            if (VI.Type == 1)
+            if (VI.Type == (int)EItemType.BASE)
             {
                 if (GameMgr.Instance.LocalPlayerInfo.GetBaseMoney(VI.ID) < VI.Count)
                 {
