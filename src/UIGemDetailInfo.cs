@@ -500,7 +500,7 @@ public class UIGemDetailInfo : UIBasePage {
                 VirtualItem virtualItem = qualityUpMaterial[j];
                 // Money goes into the shared cost label instead of a slot. Its index j is skipped,
                 // so slot names can have gaps.
-                if (virtualItem.Type == 1) {
+                if (virtualItem.Type == (int)EItemType.BASE) {
                     label = FindElement<Text>(nomaxGo, "ImgCost/LblCost");
                     if (mPlayerData.GetBaseMoney(virtualItem.ID) >= virtualItem.Count) {
                         FillText(label, string.Format("<color={0}>{1}</color>", ColorInfo.white, virtualItem.Count));
@@ -533,13 +533,13 @@ public class UIGemDetailInfo : UIBasePage {
                 int owned = 0;
                 // Gem materials count only the gems that can be consumed for this gem. Other
                 // materials count inventory quantity.
-                owned = ((virtualItem.Type != 3) ? GameMgr.Instance.LocalPlayerInfo.Inventory.GetItemQuantity(virtualItem.ID) : mPlayerData.GemMgr.GetCanUseGemCount(mCurGem.GemID, virtualItem.ID));
+                owned = ((virtualItem.Type != (int)EItemType.GEM) ? GameMgr.Instance.LocalPlayerInfo.Inventory.GetItemQuantity(virtualItem.ID) : mPlayerData.GemMgr.GetCanUseGemCount(mCurGem.GemID, virtualItem.ID));
                 GameObject choose = FindElementGo(slot, "Choose");
                 GameObject plusGo = FindElementGo(slot, "ImgPlus");
                 string colorStr = ColorInfo.red;
                 if (owned >= virtualItem.Count) {
                     DisActiveGo(plusGo);
-                    if (virtualItem.Type == 3) {
+                    if (virtualItem.Type == (int)EItemType.GEM) {
                         // For gems, having enough is not sufficient. The player must pick them
                         // (GemForConsume), so "Choose" stays visible until enough are selected.
                         if (mCurGem.GemForConsume.Count >= virtualItem.Count) {
@@ -626,7 +626,7 @@ public class UIGemDetailInfo : UIBasePage {
     /// </summary>
     private void OnFindPath(object param) {
         VirtualItem virtualItem = (VirtualItem)param;
-        if (virtualItem.Type == 3) {
+        if (virtualItem.Type == (int)EItemType.GEM) {
             JSONObject pageParam = new JSONObject();
             pageParam.AddField("ID", virtualItem.ID);
             pageParam.AddField("needCount", 1);
@@ -777,7 +777,7 @@ public class UIGemDetailInfo : UIBasePage {
         GameObject coinCost = FindElementGo(BlessPart, "GrpCost/ImgCoin");
         for (int i = 0; i < blessMaterial.Count; i++) {
             bool enough = false;
-            if (blessMaterial[i].Type == 1) {
+            if (blessMaterial[i].Type == (int)EItemType.BASE) {
                 hasMoneyCost = true;
                 label = FindElement<Text>(BlessPart, "GrpCost/ImgCoin/LblAmount");
                 if (mPlayerData.GetBaseMoney(blessMaterial[i].ID) >= blessMaterial[i].Count) {
@@ -1330,8 +1330,8 @@ public class UIGemDetailInfo : UIBasePage {
         int index = (int)param;
         if (index >= 0 && index < qualityUpMaterial.Count) {
             VirtualItem virtualItem = qualityUpMaterial[index];
-            if (virtualItem.Type != 1) {
-                if (virtualItem.Type == 3) {
+            if (virtualItem.Type != (int)EItemType.BASE) {
+                if (virtualItem.Type == (int)EItemType.GEM) {
                     JSONObject pageParam = new JSONObject();
                     pageParam.AddField("id", mCurGem.ID);
                     pageParam.AddField("gemid", mCurGem.GemID);
