@@ -548,7 +548,7 @@ public partial class DataTableMgr
         RoleStarUpAttrTable.stRoleStarUpAttrParam param = table.data[star];
         foreach (ItemData item in param.ConsumeList)
         {
-            if (item.Type == 6) //魂晶
+            if (item.Type == (int)EItemType.SOUL) //魂晶
             {
                 return item.Count;
             }

@@ -219,7 +219,7 @@ public class SoulInfo
                 for (int i = 0; i < cost.Length; i++)
                 {
                     // Type 6 entries count as souls; the first one found is returned.
-                    if (cost[i].Type == 6)
+                    if (cost[i].Type == (int)EItemType.SOUL)
                     {
                         return cost[i].Count;
                     }
@@ -240,7 +240,7 @@ public class SoulInfo
             {
                 for (int i = 0; i < cost.Length; i++)
                 {
-                    if (cost[i].Type != 6)
+                    if (cost[i].Type != (int)EItemType.SOUL)
                     {
                         // Below star 19 the first non-soul entry is returned as gold; from 19 on,
                         // GetStarUpStone returns it instead.
@@ -266,7 +266,7 @@ public class SoulInfo
             {
                 for (int i = 0; i < cost.Length; i++)
                 {
-                    if (cost[i].Type != 6)
+                    if (cost[i].Type != (int)EItemType.SOUL)
                     {
                         // The mirror of GetStarUpGold: non-soul cost counts as stone only from
                         // star 19.

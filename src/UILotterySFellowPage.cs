@@ -275,7 +275,7 @@ public class UILotterySFellowPage : UIBasePage
         if (lotteryFavourableTable != null && lotteryFavourableTable.AddItemList != null && lotteryFavourableTable.AddItemList.Length > 0)
         {
             ItemData tempItem = lotteryFavourableTable.AddItemList[0];
-            if(tempItem.Type == 6)
+            if(tempItem.Type == (int)EItemType.SOUL)
             {
                 // When the first reward item of the current favour tier has type 6, the id sent to
                 // the server is offset by 10000, so fellow 25 is requested as 10025. The stored

@@ -186,7 +186,7 @@ public class UIRandomBoxPage : UIBasePage
                     int rleationId = item.ID;
                     // For type 6 items the relation id is the item id minus 10000. For example,
                     // item 10123 checks relation 123.
-                    if (item.Type == 6)
+                    if (item.Type == (int)EItemType.SOUL)
                         rleationId = item.ID - 10000;
                     // The relation marker shows only when the active team uses this relation and
                     // the player does not yet own the fellow.
