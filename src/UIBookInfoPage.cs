@@ -668,7 +668,7 @@ public class UIBookInfoPage : UIBasePage
     private void OnClickIcon(Button btn, object param)
     {
         VirtualItem item = (VirtualItem) param;
-        if (item.Type == 5)
+        if (item.Type == (int)EItemType.FELLOW)
         {
             PlayerActor fellow = mLocalPlayer.FellowInventory.GetFellow(item.ID);
             if (fellow == null)

@@ -1740,7 +1740,7 @@ class UIMysteryPubPage : UIBasePage
             FillText(lblNum, string.Empty + items[i].Count);
             FillText(lblName, string.Format("<color={0}>{1}</color>", EnumInfo.FontColorInfo.ColorQualitiy[items[i].Quality - 1], items[i].Name));
 
-            if (items[i].Type == 5)//is fellow
+            if (items[i].Type == (int)EItemType.FELLOW)//is fellow
             {
                 isstop = false;
                 JSONObject parameter = new JSONObject();
