@@ -461,7 +461,7 @@ public class SnatchData
 					int type = (int)_newProps[i][0].n;
 					// Entries of type 17 carry fragment id and count and go to the gem manager;
 					// other entries are not shown as rewards.
-					if (type == 17)	// 碎片类型
+					if (type == (int)EItemType.GEM_FRAGMENT)	// 碎片类型
 					{
 						mbHasGotFragment = true;
 						GameMgr.Instance.LocalPlayerInfo.GemMgr.SetFragment((int)_newProps[i][1].n, (int)_newProps[i][2].n);
@@ -545,7 +545,7 @@ public class SnatchData
 				for (int i = 0; i < _NewProps.Count; i++)
 				{
 					int type = (int)_NewProps[i][0].n;
-					if (type == 17)	//    碎片类型
+					if (type == (int)EItemType.GEM_FRAGMENT)	//    碎片类型
 					{
 						mbHasGotFragment = true;
 						GameMgr.Instance.LocalPlayerInfo.GemMgr.SetFragment((int)_NewProps[i][1].n, (int)_NewProps[i][2].n);
