@@ -164,7 +164,7 @@ public class UIFellowRelationPage : UIBasePage
                             var itemTable = DataTableMgr.Instance.GetItemTable(relation.RelationItemID);
                             if (itemTable != null)
                             {
-                                if (itemTable.ItemType == 3)
+                                if (itemTable.ItemType == (int)EItemType.GEM)
                                 {
                                     // An item of type 3 counts as activatable only when it is the
                                     // gem this hero wears. Any other match sets the flag to false

@@ -223,7 +223,7 @@ public class UISeaBattleActivity : UIBasePage
         VirtualItem vitem = VirtualItem.Creator(id);
         // Items of type 21 map to a ship item ID 5000 lower, so 5123 becomes 123, before the ship
         // lookup.
-        if (vitem.Type == 21)
+        if (vitem.Type == (int)EItemType.SHIP_UP_FRAGMENT)
         {
             id = vitem.ID - 5000;
         }
