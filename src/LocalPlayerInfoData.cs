@@ -1356,9 +1356,9 @@ public class LocalPlayerInfoData
         ItemTable table = DataTableMgr.Instance.GetItemTable(id);
         if(table != null) {
             int type = table.ItemType;
-            if(type == 1) {
+            if(type == (int)EItemType.BASE) {
                 return GetBaseMoney(id);
-            } else if(type == 3) {
+            } else if(type == (int)EItemType.GEM) {
                 int count = 0;
                 var gemItems = GemMgr.AllGems;
                 for(int i = 0; i < gemItems.Count; ++i) {
