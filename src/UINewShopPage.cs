@@ -1473,7 +1473,7 @@ internal class UINewShopPage : UIBasePage
             {
                 DisActiveGo(countText.gameObject);
 
-                if (itemData.Type == 28) //徽章指引
+                if (itemData.Type == (int)EItemType.BADGE_ITEM) //徽章指引
                 {
                     ActiveGo(starGo);
                     FillStar(starGo, itemData);
@@ -2766,7 +2766,7 @@ internal class UINewShopPage : UIBasePage
             {
                 DisActiveGo(countText.gameObject);
 
-                if (mCurShopItem.Type == 28) //徽章指引
+                if (mCurShopItem.Type == (int)EItemType.BADGE_ITEM) //徽章指引
                 {
                     ActiveGo(starGo);
                     FillStar(starGo, mCurShopItem);
