@@ -549,7 +549,7 @@ public class SignInMgr
             VirtualItem ia = VirtualItem.Creator(mItemId);
             // For currencies the popup amount is the reply amount minus the player's current
             // balance of that currency.
-            if (mItemType == 1)
+            if (mItemType == (int)EItemType.BASE)
             {
                 switch (mItemId)
                 {
@@ -579,7 +579,7 @@ public class SignInMgr
                         break;
                 }
             }
-            else if (mItemType == 5)
+            else if (mItemType == (int)EItemType.FELLOW)
             {
                 // Type 5 entries are shown as they are, with no difference taken.
                 ia = vi;
