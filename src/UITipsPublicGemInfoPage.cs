@@ -136,7 +136,7 @@ public class UITipsPublicGemInfoPage : UIBasePage
 	private void FillGemInfo()
 	{
 		int itemId = mItemId;
-		if (mItemType == 17) {
+		if (mItemType == (int)EItemType.GEM_FRAGMENT) {
 			// For item type 17 the gem id is the item id with its last two digits dropped by
 			// integer division, e.g. item 123405 gives gem 1234.
 			itemId = mItemId/100;

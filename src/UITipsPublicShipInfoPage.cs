@@ -127,7 +127,7 @@ public class UITipsPublicShipInfoPage : UIBasePage
 	private void FillShipInfo()
 	{
 		int itemId = mItemId;
-		if (mItemType == 21) {
+		if (mItemType == (int)EItemType.SHIP_UP_FRAGMENT) {
 			// For item type 21 the ship id is the item id minus 5000, e.g. item 5012 gives ship
 			// 12. The same offset is used below to match the owned ship.
 			itemId = mItemId - 5000;
@@ -149,7 +149,7 @@ public class UITipsPublicShipInfoPage : UIBasePage
 			UIUtility.FillText (grpInfo, "GrpShip/Name", string.Format ("<color={0}>{1}</color>", EnumInfo.FontColorInfo.ColorQualitiy [mShipItem.Quality - 1], mShipItem.Name));
 			trans = grpInfo.Find ("GrpShip/SliderFellowStone");
 			// The shard slider applies only to item type 21. Every other type hides it.
-			if (mItemType == 21) {
+			if (mItemType == (int)EItemType.SHIP_UP_FRAGMENT) {
 				long curNum = local.Inventory.GetItemQuantity (mItemId);
 	            // totalNum starts at 1, which is used when no owned ship matches. An unlocked ship
 	            // uses its SoulMax count (0 when SoulMax is null). A locked ship uses the amount
