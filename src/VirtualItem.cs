@@ -622,7 +622,7 @@ public class VirtualItem
     {
         // Type 30 items are level boxes. They can be used once the player reaches the table's use
         // level.
-        return this.mItemType == 30 && playerLevel >= this.mUseLevel;
+        return this.mItemType == (int)EItemType.LEVEL_BOX && playerLevel >= this.mUseLevel;
     }
 
     /// <summary>
@@ -631,7 +631,7 @@ public class VirtualItem
     /// </summary>
     public bool IsCanCombine()
     {
-        if (this.mItemType == 15)
+        if (this.mItemType == (int)EItemType.EQUIP_CONBINE_SCROLL)
         {
             EquipCombineNewTable equipCombineNewTable = DataTableMgr.Instance.GetEquipCombineNewTable(this.mId);
             if (equipCombineNewTable != null)
