@@ -60,7 +60,7 @@ public class UIActivityLotteryBarViewPage : UIBasePage
     public override void InitOpenParam()
     {
         base.InitOpenParam();
-        mShowItemType = 5;
+        mShowItemType = (int)EItemType.FELLOW;
         mLotterData = GameMgr.Instance.LocalPlayerInfo.ActivityLottery;
     }
 
@@ -112,8 +112,8 @@ public class UIActivityLotteryBarViewPage : UIBasePage
             Toggle t0 = FindElement<Toggle>(mGoTap.gameObject, "Tab0");
             // The last argument is the item type sent to OnClickTap. Tab0 and Tab3 are shown; Tab4
             // (15) and Tab5 (2) stay hidden, and FillCurrentInfo has no case for them.
-            AddToggleEventListener(t0, OnClickTap, 5);
-            if (t0 != null && mShowItemType == 5)
+            AddToggleEventListener(t0, OnClickTap, (int)EItemType.FELLOW);
+            if (t0 != null && mShowItemType == (int)EItemType.FELLOW)
             {
                 // Setting isOn here can fire OnClickTap before FillContent, so the list may be
                 // filled twice; the init flags keep the second fill from doing anything.
@@ -124,8 +124,8 @@ public class UIActivityLotteryBarViewPage : UIBasePage
                 UIUtility.SetGameObjectActive(t0.gameObject, true);
             }
             Toggle t3 = FindElement<Toggle>(mGoTap.gameObject, "Tab3");
-            AddToggleEventListener(t3, OnClickTap, 6);
-            if (t3 != null && mShowItemType == 6)
+            AddToggleEventListener(t3, OnClickTap, (int)EItemType.SOUL);
+            if (t3 != null && mShowItemType == (int)EItemType.SOUL)
             {
                 t3.isOn = true;
             }
@@ -134,8 +134,8 @@ public class UIActivityLotteryBarViewPage : UIBasePage
                 UIUtility.SetGameObjectActive(t3.gameObject, true);
             }
             Toggle t4 = FindElement<Toggle>(mGoTap.gameObject, "Tab4");
-            AddToggleEventListener(t4, OnClickTap, 15);
-            if (t4 != null && mShowItemType == 15)
+            AddToggleEventListener(t4, OnClickTap, (int)EItemType.EQUIP_CONBINE_SCROLL);
+            if (t4 != null && mShowItemType == (int)EItemType.EQUIP_CONBINE_SCROLL)
             {
                 t4.isOn = true;
             }
@@ -144,8 +144,8 @@ public class UIActivityLotteryBarViewPage : UIBasePage
                 UIUtility.SetGameObjectActive(t4.gameObject, false);
             }
             Toggle t5 = FindElement<Toggle>(mGoTap.gameObject, "Tab5");
-            AddToggleEventListener(t5, OnClickTap, 2);
-            if (t5 != null && mShowItemType == 2)
+            AddToggleEventListener(t5, OnClickTap, (int)EItemType.CONSUMABLE);
+            if (t5 != null && mShowItemType == (int)EItemType.CONSUMABLE)
             {
                 t5.isOn = true;
             }
@@ -237,10 +237,10 @@ public class UIActivityLotteryBarViewPage : UIBasePage
         // Types other than 5 and 6 only update the title and leave the current panel as it is.
         switch (mShowItemType)
         {
-            case 5:
+            case (int)EItemType.FELLOW:
                 FillFellowPart();
                 break;
-            case 6:
+            case (int)EItemType.SOUL:
                 FillFellowFramementPart();
                 break;
         }

@@ -55,7 +55,7 @@ public class UIEquipLotteryBarViewPage : UIBasePage
         base.InitOpenParam();
         // Type 7 opens on the equipment tab; InitializePage turns that Tab2 toggle on to match, so
         // this must run before InitializePage.
-        mShowItemType = 7;
+        mShowItemType = (int)EItemType.EQUIP;
         mLotterData = GameMgr.Instance.LocalPlayerInfo.EquipLottery;
     }
 
@@ -96,9 +96,9 @@ public class UIEquipLotteryBarViewPage : UIBasePage
             // Each toggle passes its item type as the listener argument, and OnClickTap casts it
             // back to int. Tabs 0, 3 and 5 are wired but hidden, so only Tab4 (15) and Tab2 (7)
             // can be picked.
-            AddToggleEventListener(toggleEquip, OnClickTap, 5);
+            AddToggleEventListener(toggleEquip, OnClickTap, (int)EItemType.FELLOW);
 
-            if (toggleEquip != null && mShowItemType == 5)
+            if (toggleEquip != null && mShowItemType == (int)EItemType.FELLOW)
             {
                 toggleEquip.isOn = true;
             }
@@ -109,9 +109,9 @@ public class UIEquipLotteryBarViewPage : UIBasePage
             }
 
             toggleEquip = FindElement<Toggle>(mGoTap.gameObject, "Tab3");
-            AddToggleEventListener(toggleEquip, OnClickTap, 6);
+            AddToggleEventListener(toggleEquip, OnClickTap, (int)EItemType.SOUL);
 
-            if (toggleEquip != null && mShowItemType == 6)
+            if (toggleEquip != null && mShowItemType == (int)EItemType.SOUL)
             {
                 toggleEquip.isOn = true;
             }
@@ -122,9 +122,9 @@ public class UIEquipLotteryBarViewPage : UIBasePage
             }
 
             toggleEquip = FindElement<Toggle>(mGoTap.gameObject, "Tab4");
-            AddToggleEventListener(toggleEquip, OnClickTap, 15);
+            AddToggleEventListener(toggleEquip, OnClickTap, (int)EItemType.EQUIP_CONBINE_SCROLL);
 
-            if (toggleEquip != null && mShowItemType == 15)
+            if (toggleEquip != null && mShowItemType == (int)EItemType.EQUIP_CONBINE_SCROLL)
             {
                 toggleEquip.isOn = true;
             }
@@ -135,9 +135,9 @@ public class UIEquipLotteryBarViewPage : UIBasePage
             }
 
             toggleEquip = FindElement<Toggle>(mGoTap.gameObject, "Tab5");
-            AddToggleEventListener(toggleEquip, OnClickTap, 2);
+            AddToggleEventListener(toggleEquip, OnClickTap, (int)EItemType.CONSUMABLE);
 
-            if (toggleEquip != null && mShowItemType == 2)
+            if (toggleEquip != null && mShowItemType == (int)EItemType.CONSUMABLE)
             {
                 toggleEquip.isOn = true;
             }
@@ -148,9 +148,9 @@ public class UIEquipLotteryBarViewPage : UIBasePage
             }
 
             toggleEquip = FindElement<Toggle>(mGoTap.gameObject, "Tab2");
-            AddToggleEventListener(toggleEquip, OnClickTap, 7);
+            AddToggleEventListener(toggleEquip, OnClickTap, (int)EItemType.EQUIP);
 
-            if (toggleEquip != null && mShowItemType == 7)
+            if (toggleEquip != null && mShowItemType == (int)EItemType.EQUIP)
             {
                 toggleEquip.isOn = true;
             }
@@ -219,10 +219,10 @@ public class UIEquipLotteryBarViewPage : UIBasePage
         FillText(mTextTitle, KeywordsMgr.T("LOTTERY_EQUIP"));
         switch (mShowItemType)
         {
-            case 7:
+            case (int)EItemType.EQUIP:
                 FillEquipPart();
                 break;
-            case 15:
+            case (int)EItemType.EQUIP_CONBINE_SCROLL:
                 FillEquipFramementPart();
                 break;
         }
