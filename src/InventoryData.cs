@@ -1152,7 +1152,7 @@ public class InventoryData
 
                 EventMgr.Instance.DispatchEvent(new CoreEvent(EventId.FellowExpItemUsed, fellowParam));
             }
-            else if ((int)items[0].n == 10)
+            else if ((int)items[0].n == (int)EItemType.STAMINA_ITEM)
             {
                 VirtualItem vItem = VirtualItem.Creator((int)EItemID.STAMINA);
                 if (vItem != null)
@@ -1164,7 +1164,7 @@ public class InventoryData
                 }
                 GameMgr.Instance.LocalPlayerInfo.CurrentStamina = (int)itemParam[1].n;
             }
-            else if ((int)items[0].n == 11)
+            else if ((int)items[0].n == (int)EItemType.ENEGY_ITEM)
             {
                 VirtualItem vItem = VirtualItem.Creator((int)EItemID.ENEGY);
                 if (vItem != null)
