@@ -2611,7 +2611,7 @@ public class HeroPlayerActor : PlayerActor
 			JSONObject costLists = datas[1];//道具，非装备中的货币
 			for (int i = 0; i < costLists.Count; i++)
 			{
-				if ((int)costLists[i][0].n == 1)
+				if ((int)costLists[i][0].n == (int)EItemType.BASE)
 					playerInfo.SetBaseData((int)costLists[i][1].n, (int)costLists[i][2].n);
 				else
 					playerInfo.Inventory.SetItem((int)costLists[i][1].n,(int)costLists[i][0].n, (int)costLists[i][2].n);
