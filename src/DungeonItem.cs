@@ -409,7 +409,7 @@ public class DungeonItem : IComparable<DungeonItem>
                             if (actor.valid)
                             {
                                 actor.IsDropBox = false;
-                                actor.Type = 5; // 怪物为5
+                                actor.Type = (int)EItemType.FELLOW; // 怪物为5
                                 actors.Add(actor);
                             }
                         }

@@ -37,7 +37,7 @@ public partial class PlayerActor
 	{
 		PlayerActor ret = InnerCreatePlayerActor(id);
 		// 客户端 伙伴的道具Type 要设置的与配置表不一样，要做这个特殊处理
-		ret.Type = 5;
+		ret.Type = (int)EItemType.FELLOW;
 		ret.Count = 1;
 		ret.Initialize(id, 1);
 		return ret;
