@@ -545,7 +545,7 @@ public sealed class RewardProcess
         {
             try
             {
-                GameMgr.Instance.LocalPlayerInfo.Inventory.AddItem(10000 + itemInfo.item_id, 6,
+                GameMgr.Instance.LocalPlayerInfo.Inventory.AddItem(10000 + itemInfo.item_id, (int)EItemType.SOUL,
                                                                DataTableMgr.Instance.GetHeroCombineStoneNum(
                                                                    itemInfo.item_id));
                 Log.D("add fellow stone: {0} {1}", 10000 + itemInfo.item_id,

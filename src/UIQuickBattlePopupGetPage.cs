@@ -274,7 +274,7 @@ public class UIQuickBattlePopupGetPage : UIBasePage
                     addSpeItems[i] = protoItems[i];
                 }
                 
-                addSpeItems[protocnt] = new ProtoItemInfo((int)EItemID.ExpeditionScore, 2, GameMgr.Instance.LocalPlayerInfo.ExpeditionScore, null);
+                addSpeItems[protocnt] = new ProtoItemInfo((int)EItemID.ExpeditionScore, (int)EItemType.CONSUMABLE, GameMgr.Instance.LocalPlayerInfo.ExpeditionScore, null);
                 
                 for (int i = startIdx; i < addSpeItems.Length; i++)
                 {
