@@ -1429,23 +1429,23 @@ public class EquipDataNew
 			VirtualItem[] shownRewards = new VirtualItem[rewardList.Count];
 			for (int j = 0; j < rewardList.Count; j++)
 			{
-				int id = (int)rewardList[j][0].n;
-				int type = (int)rewardList[j][1].n;
+				int itemType = (int)rewardList[j][0].n;
+				int itemId = (int)rewardList[j][1].n;
 				int count = (int)rewardList[j][2].n;
-				rewards[j] = VirtualItem.Creator(type, id, count);
-				shownRewards[j] = VirtualItem.Creator(type, id, count);
-				if (type == 1)
+				rewards[j] = VirtualItem.Creator(itemId, itemType, count);
+				shownRewards[j] = VirtualItem.Creator(itemId, itemType, count);
+				if (itemId == (int)EItemID.GOLD)
 				{
 					// The popup count is the reply amount minus the current balance, read before
 					// ReceiveReward applies it. This relies on the reply carrying the new total,
 					// not the amount gained.
 					shownRewards[j].Count = rewards[j].Count - GameMgr.Instance.LocalPlayerInfo.Gold;
 				}
-				else if (type == 2)
+				else if (itemId == (int)EItemID.DIAMOND)
 				{
 					shownRewards[j].Count = rewards[j].Count - GameMgr.Instance.LocalPlayerInfo.Credit;
 				}
-				else if (type == 7)
+				else if (itemId == (int)EItemID.LEAGUE_EXP)
 				{
 					shownRewards[j].Count = rewards[j].Count - GameMgr.Instance.LocalPlayerInfo.CurrentExp;
 				}
