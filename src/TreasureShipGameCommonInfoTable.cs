@@ -67,6 +67,7 @@ public class TreasureShipGameCommonInfoTable: TableBase
     public override void Serialize (ref Stream stream)
     {
         this.stream = stream;
+        WriteInteger(id);
         WriteInteger(DailyDiceNumber);
         WriteIntegerArray(DiceNumber);
         WriteIntegerArray(DicePrice);
@@ -102,8 +103,7 @@ public class TreasureShipGameCommonInfoTable: TableBase
 
     public override void Deserialize (Stream stream)
     {
-        // The binary format holds no id for this table, so rows read here keep the default id, and
-        // Parser adds every row under that same key.
+        id = ReadInteger(stream);
         DailyDiceNumber = ReadInteger(stream);
         DiceNumber = ReadIntegerArray(stream);
         DicePrice = ReadIntegerArray(stream);

@@ -32,6 +32,27 @@ public class TablesAndMessagesTests
         Assert.Equal(new List<int> { 12 }, read.GetSceneQuicklyFightUnlockConditionsByIndex(0)[0].param1);
     }
 
+    // the dice tables' rows, two of each, come back from the binary table under their own ids
+    [Fact]
+    public void DiceTableRowsComeBackFromTheBinaryTableUnderTheirIds()
+    {
+        var common = new Dictionary<object, object>
+        {
+            { "number", 5 }, { "dice_number", new List<object> { 5 } }, { "dice_price", new List<object> { 20 } }, { "boss_cost", 50 },
+            { "boss_reward_percent", 50 }, { "boss_item", new List<object> { 7001 } }, { "normal_item", new List<object> { 30001 } },
+            { "call_captain_conditions", new List<object>() }, { "play_ten_times_conditions", new List<object>() },
+            { "free_dice_info", new List<object> { new List<object> { 12, 0 } } }, { "count_captain_rewards_win_min", 3 },
+        };
+        var rows = TreasureShipGameCommonInfoTable.Converter(new Dictionary<object, object> { { 1, common }, { 2, common } });
+        Stream stream = new MemoryStream();
+        TableBase.WriteVariant(ref stream, rows.Count);
+        foreach (var row in rows.Values) row.Serialize(ref stream);
+        stream.Position = 0;
+        var read = TreasureShipGameCommonInfoTable.Parser(stream);
+        Assert.Equal(new[] { 1, 2 }, read.Keys);
+        Assert.Equal(720, ((TreasureShipGameCommonInfoTable)read[2]).FreeDiceTimeList[0]);
+    }
+
     // The table packer the system table's rows are read with (ConfigMsgPack) reads back a list and a string of more than
     // 32767, which it writes as array 16 and str 16, and an int 8 that holds a positive number
     [Fact]
