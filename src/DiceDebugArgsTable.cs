@@ -22,23 +22,21 @@ public class DiceDebugArgsTable : TableBase
     }
 
     /// <summary>
-    /// No id is written, only the four values in this order.
+    /// The id, then the four values in this order.
     /// </summary>
     public override void Serialize(ref System.IO.Stream stream)
     {
         this.stream = stream;
+        WriteInteger(id);
         this.WriteFloat(ShakeMaxValidInterval);
         this.WriteFloat(MaxShakeTime);
         this.WriteFloat(ShakeThreshold);
         WriteInteger(ClickTypePlayAnimationTimes);
     }
 
-    /// <summary>
-    /// id is never read, so every row from Parser gets the default id; a second row makes
-    /// Dictionary.Add throw.
-    /// </summary>
     public override void Deserialize(System.IO.Stream stream)
     {
+        id = ReadInteger(stream);
         ShakeMaxValidInterval = ReadFloat(stream);
         MaxShakeTime = ReadFloat(stream);
         ShakeThreshold = ReadFloat(stream);

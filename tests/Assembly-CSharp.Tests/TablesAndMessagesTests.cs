@@ -51,6 +51,19 @@ public class TablesAndMessagesTests
         var read = TreasureShipGameCommonInfoTable.Parser(stream);
         Assert.Equal(new[] { 1, 2 }, read.Keys);
         Assert.Equal(720, ((TreasureShipGameCommonInfoTable)read[2]).FreeDiceTimeList[0]);
+
+        var args = new Dictionary<object, object>
+        {
+            { "ShakeMaxValidInterval", 0.5f }, { "MaxShakeTime", 2f }, { "ShakeThreshold", 1.5f }, { "ClickTypePlayAnimationTimes", 3 },
+        };
+        rows = DiceDebugArgsTable.Converter(new Dictionary<object, object> { { 1, args }, { 2, args } });
+        stream = new MemoryStream();
+        TableBase.WriteVariant(ref stream, rows.Count);
+        foreach (var row in rows.Values) row.Serialize(ref stream);
+        stream.Position = 0;
+        read = DiceDebugArgsTable.Parser(stream);
+        Assert.Equal(new[] { 1, 2 }, read.Keys);
+        Assert.Equal(3, ((DiceDebugArgsTable)read[2]).ClickTypePlayAnimationTimes);
     }
 
     // The table packer the system table's rows are read with (ConfigMsgPack) reads back a list and a string of more than
