@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text;
+using LORLEREN.Net.Simple;
 using Xunit;
 
 public class TablesAndMessagesTests
@@ -124,5 +126,29 @@ public class TablesAndMessagesTests
 
         Assert.ThrowsAny<Exception>(() => SelreNo.MsgPack.SerializeBytes(new List<object> { 1, new object() }));
         Assert.Equal(new byte[] { 0x91, 0x02 }, SelreNo.MsgPack.SerializeBytes(new List<object> { 2 }));
+    }
+
+    // The gateway's replies are decrypted on the socket's thread (SocketConn.OnRecvData) while the main thread encrypts
+    // the next request (SimpleRPC.OnSend): each comes out whole.
+    [Fact]
+    public void AReplyDecryptedWhileARequestIsEncryptedComesOutWhole()
+    {
+        byte[] key = Encoding.ASCII.GetBytes("12345678");
+        string reply = "{\"return_code\":1,\"server_info\":[]}";
+        byte[] received = EncryptHelper.EncryptDES(Encoding.ASCII.GetBytes(reply), key);
+        byte[] request = Encoding.ASCII.GetBytes("game_api/server_list_v2");
+        string sent = Convert.ToBase64String(EncryptHelper.EncryptDES(request, key));
+        int wholeReplies = 0, wholeRequests = 0;
+        var socket = new System.Threading.Thread(() =>
+        {
+            for (int i = 0; i < 20000; i++)
+                if (Encoding.ASCII.GetString(EncryptHelper.DecryptDES(received, key) ?? new byte[0]) == reply) wholeReplies++;
+        });
+        socket.Start();
+        for (int i = 0; i < 20000; i++)
+            if (Convert.ToBase64String(EncryptHelper.EncryptDES(request, key) ?? new byte[0]) == sent) wholeRequests++;
+        socket.Join();
+        Assert.Equal(20000, wholeReplies);
+        Assert.Equal(20000, wholeRequests);
     }
 }

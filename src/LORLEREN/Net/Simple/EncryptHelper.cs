@@ -9,7 +9,6 @@ public class EncryptHelper
 {
     private static byte[] rgbIV = new byte[] { 0x12, 0x34, 0x56, 0x78, 0x90, 0xAB, 0xCD, 0xEF };
 
-    private static MemoryStream mStream = new MemoryStream();
     private static DESCryptoServiceProvider dcsp = new DESCryptoServiceProvider();
 
     public EncryptHelper()
@@ -22,8 +21,7 @@ public class EncryptHelper
     {
         try
         {
-            mStream.Position = 0;
-            mStream.SetLength(0);
+            MemoryStream mStream = new MemoryStream();
             CryptoStream cs = new CryptoStream(mStream, dcsp.CreateEncryptor(rgbKey, rgbIV), CryptoStreamMode.Write);
             cs.Write(encryptBuffer, 0, encryptBuffer.Length);
             cs.FlushFinalBlock();
@@ -49,8 +47,7 @@ public class EncryptHelper
     {
         try
         {
-            mStream.Position = 0;
-            mStream.SetLength(0);
+            MemoryStream mStream = new MemoryStream();
             CryptoStream cs = new CryptoStream(mStream, dcsp.CreateDecryptor(rgbKey, rgbIV), CryptoStreamMode.Write);
             cs.Write(decryptBuffer, start, length);
             cs.FlushFinalBlock();
