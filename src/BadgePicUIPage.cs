@@ -98,12 +98,12 @@ public class BadgePicUIPage : UIBasePage
                 mScrollRectRight.Cell = mScrollItemBadgeDetail;
                 mScrollRectRight.CellCallback = UpdateBadgeDetailCell;
 
+                // Switching tabs always resets the selection to the first group, before the left
+                // cells mark it; with no groups the right list keeps its previous count.
+                mSelectIdx = 0;
                 mScrollRectLeft.totalCount = mBadgeItems.Count;
                 mScrollRectLeft.RefreshCells();
 
-                // Switching tabs always resets the selection to the first group; with no groups
-                // the right list keeps its previous count.
-                mSelectIdx = 0;
                 if(mBadgeItems.Count > mSelectIdx)
                 {
                     mScrollRectRight.totalCount = mBadgeItems[mSelectIdx].Count;
@@ -124,10 +124,10 @@ public class BadgePicUIPage : UIBasePage
                 mScrollRectRight.CellCallback = UpdateEnchantDetailCell;
 
 
+                mSelectIdx = 0;
                 mScrollRectLeft.totalCount = mEnchantItems.Count;
                 mScrollRectLeft.RefreshCells();
 
-                mSelectIdx = 0;
                 if(mEnchantItems.Count > mSelectIdx)
                 {
                     mScrollRectRight.totalCount = mEnchantItems[mSelectIdx].Count;

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Action = System.Action;
 using UnityEngine;
 using UnityEngine.UI;
@@ -68,6 +69,39 @@ public class PagesTests
                 Assert.True(page != null && page.IsShow, "page " + id);
                 page.Close();
                 PlayerLoop.Run(10);
+            }
+        }
+    }
+
+    // The badge book (266) with a second enchant group: a group chosen on the enchant tab, the badge tab then lists its
+    // groups and shows the first one's badges, and the first group's cell is the one marked.
+    [Fact]
+    public void TheBadgeBookMarksTheFirstGroupOnTheTabItSwitchesTo()
+    {
+        using (new ServerGame(player => player.DataReady))
+        {
+            var enchants = DataTableMgr.Instance.GetTableByName("enchants");
+            enchants.Add(60102, EnchantTable.Converter(new Dictionary<object, object> { { 60102, new Dictionary<object, object> {
+                { "EnchantType", 2 }, { "BuffID", 0 }, { "EnchantDescribe", "Gale Glyph" }, { "NeedBadgeStar", 1 },
+                { "ConsumeItem", new List<object>() }, { "PrefixName", "Gale" } } } })[60102]);
+            try
+            {
+                var page = Open<BadgePicUIPage>(UIPageIDs.PAGE_ID_BADGE_PIC, null);
+                Toggle badges = page.FindElement<Toggle>("BadgePicUIPage/ImgFrame/GrpTap/Tab0");
+                Toggle enchantTab = page.FindElement<Toggle>("BadgePicUIPage/ImgFrame/GrpTap/Tab1");
+                Transform left = page.FindElementGo("BadgePicUIPage/ImgFrame/ListLeft/List").transform;
+                badges.isOn = false;                                             // as the tabs' group switches them
+                enchantTab.isOn = true;
+                PlayerLoop.Run(1);
+                left.GetComponentsInChildren<Toggle>()[1].isOn = true;           // the second enchant group
+                enchantTab.isOn = false;
+                badges.isOn = true;
+                PlayerLoop.Run(1);
+                Assert.True(left.GetComponentsInChildren<Toggle>()[0].isOn);
+            }
+            finally
+            {
+                enchants.Remove(60102);
             }
         }
     }
