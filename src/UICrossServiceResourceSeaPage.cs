@@ -181,6 +181,10 @@ public class UICrossServiceResourceSeaPage : UIBasePage
 
         mRreshBtnBg = FindElement<Image>(this.mSailingGo, "BtnRefresh");
 
+        GameObject freightWorld = GameObject.Find("FreightWorld");
+        mPortWorldGo = freightWorld.transform.Find("Port").gameObject;
+        mSeaWorldGo = freightWorld.transform.Find("Sea").gameObject;
+
         // The port view is built locally only when the page was opened for the port and no ship is
         // at sea. Otherwise the sea info is requested and the view is built in OnGetSeaInfo.
         if (this.mIsAtPort && !this.mResourceMgr.IsSailing)
@@ -196,10 +200,6 @@ public class UICrossServiceResourceSeaPage : UIBasePage
                 mAnimActionId = UIManager.Instance.PopupAnimLoading();
             }
         }
-
-        GameObject freightWorld = GameObject.Find("FreightWorld");
-        mPortWorldGo = freightWorld.transform.Find("Port").gameObject;
-        mSeaWorldGo = freightWorld.transform.Find("Sea").gameObject;
 
         GameObject cameraObj = GameObject.Find("FreightWorld/WorldCamera");
         if (cameraObj != null) 

@@ -53,4 +53,39 @@ public partial class AfterLoginTests
             Assert.Contains("GameServer: freight_end_fight [19,19001,1900101,1,\"freight-token\",null]", m_Started.Server.Heard);
         }
     }
+
+    // The freight's sea page (280) opened at the port, as the freight world opens it once a difficulty is chosen on 277
+    // (its BtnGo): no ship is at sea, so the page fills the port part and the freight world shows its port, not its sea.
+    [Fact]
+    public void TheFreightSeaPageOpenedAtThePortShowsThePortWorld()
+    {
+        ResMgr.Instance.StartCoroutine(ResMgr.Instance.LoadCommonAsset("ui/comm/herolib"));   // as above
+        Assert.True(ServerGame.PlayUntil(() => ResMgr.Instance.LoadSprite("ui/comm/herolib", "port_tortuga") != null));
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DAILY_ACTIVITY, new JSONObject());
+        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UIDailyActivityPage daily && daily.IsShow));
+        UIManager.Instance.CurrentPage.FindElement<Button>("DailyActivityUIPage/CrossServiceMaskContent/GrpActivity/GrpCrossServiceResource/GrpFunction/ButtonGo").onClick.Invoke();
+        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UICrossServiceResourceDifficultyPage ports && ports.IsShow));
+        Func<Button> go = () => UIManager.Instance.CurrentPage.GetComponentsInChildren<Button>().FirstOrDefault(b => b.name == "BtnGo" && b.transform.parent.name == "TaskItem0");
+        Assert.True(ServerGame.PlayUntil(() => go() != null));                     // the open port's first difficulty
+        go().onClick.Invoke();
+        var world = new GameObject("FreightWorld");                                // the freight world's scene
+        var port = new GameObject("Port");
+        var sea = new GameObject("Sea");
+        port.transform.SetParent(world.transform, false);
+        sea.transform.SetParent(world.transform, false);
+        port.SetActive(false);                                                     // as the sea's view left it
+        try
+        {
+            var param = new JSONObject();
+            param.AddField("isAtPort", true);
+            UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SEA, param);
+            Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UICrossServiceResourceSeaPage page && page.IsShow));
+            Assert.True(port.activeSelf);
+            Assert.False(sea.activeSelf);
+        }
+        finally
+        {
+            UnityEngine.Object.DestroyImmediate(world);
+        }
+    }
 }
