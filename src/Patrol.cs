@@ -67,14 +67,12 @@ public class Patrol : MonoBehaviour
     private PatrolPathState mPatrolPathState;
 
     /// <summary>
-    /// The getter resets mCurrentScreen to 0 on every read, so reads always return 0. Only the
-    /// setter's change check marks the path dirty.
+    /// Only the setter's change check marks the path dirty.
     /// </summary>
     public int currentScreen
     {
         get
         {
-            mCurrentScreen = 0;
             return mCurrentScreen;
         }
         set
