@@ -230,7 +230,7 @@ public class UIRelicWarPage : UIBasePage
     /// <param name="evt"></param>
     private void OnInfomation(CoreEvent evt)
     {
-        UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_RELIC_START);
+        UIManager.Instance.OpenOverlapPage(UIPageIDs.PAGE_ID_RELIC_INFORMATION);
     }
 
     private void OnRefreshEffect(CoreEvent evt)

@@ -46,4 +46,15 @@ public partial class AfterLoginTests
         Assert.Equal(new[] { "Player_101_100", "Player_102_100" }, map.GetComponentsInChildren<FillRelicPlayer>().Select(p => p.name).OrderBy(n => n));
         Assert.False(UIManager.Instance.ShowAnimLoading);
     }
+
+    // The relic war's page (392): the participants' update, which its details button waits for, opens the details page (393)
+    // over it.
+    [Fact]
+    public void TheRelicWarPageOpensItsDetailsPageOnTheParticipantsUpdate()
+    {
+        UIBasePage war = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_RELIC_START);
+        Assert.True(ServerGame.PlayUntil(() => war.IsShow));
+        EventMgr.Instance.DispatchEvent(new CoreEvent(EventID.UPDATE_ALLIANCE_WAR_PARTICIPANT, null));
+        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UIRelicsInformationPage shown && shown.IsShow));
+    }
 }
