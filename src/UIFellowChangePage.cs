@@ -233,7 +233,7 @@ public class UIFellowChangePage : UIBasePage
         {
             return;
         }
-        // The loop has no exit; only the Abort in OnClickClose ends it.
+        // The loop has no exit; only the Abort in OnClickClose or Dispose ends it.
         while (true)
         {
             mDictActorPowerDataMutex.WaitOne();
@@ -735,6 +735,14 @@ public class UIFellowChangePage : UIBasePage
 
         mFellowChangeScrollRect = null;
         mTeamData = null;
+        // A page closed or disposed by another path than OnClickClose stops the calculation thread
+        // here, before the team it calculates with goes.
+        if (mCalculateCombatPowerThread != null)
+        {
+            mAllowCloseMutex.WaitOne();
+            mCalculateCombatPowerThread.Abort();
+            mAllowCloseMutex.ReleaseMutex();
+        }
         mTeamPrefab = null;
         mIsAdjutant = false;
         base.Dispose();

@@ -31,6 +31,26 @@ public partial class AfterLoginTests
         lock (m_Started.Server.Heard) Assert.Contains("GameServer: edit_team_fellow [0,10004,10003]", m_Started.Server.Heard);
     }
 
+    // The fellow list (214) disposed as the manager disposes its pages (a screen opened, the game's quit), not closed by its
+    // own close button: its combat power thread ends.
+    [Fact]
+    public void TheFellowListDisposedByTheManagerEndsItsCombatPowerThread()
+    {
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM, null);
+        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UITeamChoosePage shown && shown.IsShow));
+        UIBasePage page = UIManager.Instance.CurrentPage;
+        page.FindElement<Button>("DungeonTeamUIPage/GrpBottom/GridContent/BtnFellow2").onClick.Invoke();
+        page.FindElement<Button>("DungeonTeamUIPage/GrpBottom/BtnChange").onClick.Invoke();
+        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UIFellowChangePage shown && shown.IsShow));
+        UIBasePage list = UIManager.Instance.CurrentPage;
+        var thread = (System.Threading.Thread)typeof(UIFellowChangePage).GetField("mCalculateCombatPowerThread",
+            System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(list);
+        Assert.True(thread.IsAlive);
+
+        list.Dispose();
+        Assert.True(ServerGame.PlayUntil(() => !thread.IsAlive));
+    }
+
     // The presets as the preset page keeps them (PresetTeamPage's add, a row's delete): two added, the first deleted, and
     // one more added gets a name of its own.
     [Fact]
