@@ -465,6 +465,9 @@ public class UIInventoryPage : UIBasePage
                     }
                 }
             }
+            // Tab 0 is on already, so turning it on again raises no toggle callback: the first tab
+            // is refilled here from the list just got.
+            FreshItems();
         }
         else
         {

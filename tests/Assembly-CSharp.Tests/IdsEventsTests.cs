@@ -89,6 +89,24 @@ public class IdsEventsTests : IDisposable
         }
     }
 
+    // The bag (106) of a player whose login pushed no items, equipment or gems asks for its items (item_list) and lists the
+    // one the answer brings (three Stamina Rations) in its first tab, which it opened on.
+    [Fact]
+    public void TheBagListsTheItemsItsItemListRequestBrings()
+    {
+        var player = new JSONObject(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "player.json")));
+        foreach (JSONObject push in player["pushMethods"].list.FindAll(p => p["name"].str.EndsWith("item_list") || p["name"].str.EndsWith("equip_list") || p["name"].str.EndsWith("treasure_list")))
+            push.SetField("responseData", new JSONObject(JSONObject.Type.ARRAY));
+        Directory.CreateDirectory(m_Dir);
+        File.WriteAllText(Path.Combine(m_Dir, "player.json"), player.ToString());
+        File.WriteAllText(Path.Combine(m_Dir, "methods.json"), "{\"remoteMethods\":[{\"name\":\"item_list\",\"retCode\":0,\"responseData\":[[10,248,3]]}]}");
+        m_Started = new ServerGame(p => p.DataReady, Path.Combine(m_Dir, "methods.json"), Path.Combine(m_Dir, "player.json"));
+
+        UIBasePage page = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_INVENTORY);
+        Assert.True(ServerGame.PlayUntil(() => page.IsShow && Array.Exists(page.PageBody.GetComponentsInChildren<DoubleClickItemPointerEvent>(),
+            c => c.mItem != null && c.mItem.ID == 248)));
+    }
+
     public void Dispose()
     {
         if (m_Started != null) m_Started.Dispose();
