@@ -276,9 +276,12 @@ public class GuildDungeonItem
                 }
                 mGuildDungeonInfo.Add(info);
             }
-            // If no stage has progress, BattleIndex keeps its earlier value; at 0 this index is -1
-            // and the call throws.
-            GameMgr.Instance.LocalPlayerInfo.GuildMgr.CurGuildItem.CurrentGuildDungeonInfo = mGuildDungeonInfo[mBattleIndex-1];
+            // If no stage has progress (every stage passed), BattleIndex keeps its earlier value and
+            // the current stage's info is left as it was.
+            if (battleIndex != 0)
+            {
+                GameMgr.Instance.LocalPlayerInfo.GuildMgr.CurGuildItem.CurrentGuildDungeonInfo = mGuildDungeonInfo[mBattleIndex-1];
+            }
             List<int> indexNumbers = new List<int>();
 
             // The second part of the reply lists chest IDs already taken; matching chests are set

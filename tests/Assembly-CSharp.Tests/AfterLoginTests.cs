@@ -282,6 +282,27 @@ public partial class AfterLoginTests : IDisposable
         page.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new[] { arg });
     }
 
+    // A guild dungeon's scene info (alliance_scene_info's reply, which GuildDungeonItem reads) for scene 10001 whose two
+    // stages have nothing left, both passed: the stages read as passed (2) and the reply is raised (9991) with its result.
+    [Fact]
+    public void AGuildDungeonsSceneInfoWithEveryStagePassedIsReadAndRaised()
+    {
+        var dungeon = new GuildDungeonItem { DungeonID = 10001 };
+        int answer = -1;
+        CoreEvent.EventCallback heard = evt => answer = (int)evt.Data;
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GET_GUILD_DUNGEON_INFO, heard);
+        try
+        {
+            Handler(dungeon, "OnRequestAllianceSceneInfo", new JSONObject("[0,[{\"1000101\":[0,[]],\"1000102\":[0,[]]},[]]]"));
+        }
+        finally
+        {
+            EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GET_GUILD_DUNGEON_INFO, heard);
+        }
+        Assert.Equal(0, answer);
+        Assert.Equal(new[] { 2, 2 }, dungeon.GuildDungeonInfo.Select(stage => stage.State));
+    }
+
     // The draw page (108): its gold draw's button draws one for the pool's price (lottery_group 1: one Draw Ticket, item 8,
     // of the player's five). The ticket comes off with the reply; when the draw's animation ends (its clip's end event,
     // which is art, calls DisActiveAnimEffect) the drawn Skill Notes and the extra Shop Voucher are in the inventory and
