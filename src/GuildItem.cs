@@ -1275,13 +1275,13 @@ public class GuildItem {
         if (won == 1) {
             // Runs only on a win. mCurrentSceneType is one-based, so type 1 reads mDungeons[0]. A
             // chest is marked claimable when the stage index matches one of the one-based BoxIndex
-            // entries.
+            // entries; then the stage index moves on by one.
             for (int i = 0; i < this.mDungeons[this.mCurrentSceneType - 1].BoxIndex.Count; i++) {
                 if (this.mDungeons[this.mCurrentSceneType - 1].BattleIndex == this.mDungeons[this.mCurrentSceneType - 1].BoxIndex[i]) {
                     this.mDungeons[this.mCurrentSceneType - 1].Chests[i].State = 1;
                 }
-                this.mDungeons[this.mCurrentSceneType - 1].BattleIndex++;
             }
+            this.mDungeons[this.mCurrentSceneType - 1].BattleIndex++;
 
             this.mCurrentWon = true;
         }

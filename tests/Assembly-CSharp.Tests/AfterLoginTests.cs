@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -301,6 +302,21 @@ public partial class AfterLoginTests : IDisposable
         }
         Assert.Equal(0, answer);
         Assert.Equal(new[] { 2, 2 }, dungeon.GuildDungeonInfo.Select(stage => stage.State));
+    }
+
+    // A guild dungeon's first stage won (GuildItem.RequestEndGuildDungeon(1)) in a scene of three stages with a chest after
+    // each of the first two: the stage reached moves on to the second, and only the first stage's chest can be claimed.
+    [Fact]
+    public void AGuildDungeonStageWonMovesOnOneStageAndOpensOnlyItsChest()
+    {
+        var dungeon = new GuildDungeonItem { BattleIndex = 1, BoxIndex = { 1, 2 }, Chests = { new BoxData(30001), new BoxData(30001) } };
+        dungeon.GuildDungeonInfo = new List<GuildDungeonInfo> { new GuildDungeonInfo(), new GuildDungeonInfo(), new GuildDungeonInfo() };
+        var guild = new GuildItem { CurrentSceneType = 1, GulidDungeons = new List<GuildDungeonItem> { dungeon }, CurrentGuildDungeonInfo = new GuildDungeonInfo() };
+        guild.CurrentGuildDungeonInfo.EmeryInfo.Add(60001, 100);               // an NPC of the shipped rows, hurt
+        m_Game.LocalPlayerInfo.SceneMgr.CurSceneItem = m_Game.LocalPlayerInfo.SceneMgr.GetSceneFromConfig(10001);
+        guild.RequestEndGuildDungeon(1);
+        Assert.Equal(2, dungeon.BattleIndex);
+        Assert.Equal(new[] { 1, 0 }, dungeon.Chests.Select(chest => chest.State));
     }
 
     // The draw page (108): its gold draw's button draws one for the pool's price (lottery_group 1: one Draw Ticket, item 8,
