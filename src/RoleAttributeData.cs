@@ -39,7 +39,7 @@ public class RoleAttributeData
     /// <summary>
     /// Only slots 0 to 7, 9, 21 and 22 are filled; the rest stay 0.
     /// </summary>
-    public int[] attrs = new int[23];
+    public float[] attrs = new float[23];
 
     public RoleAttributeData(int id)
     {
@@ -72,9 +72,8 @@ public class RoleAttributeData
         attrs[6] = (int)roleTable.PhysicsDefense;
         attrs[5] = (int)roleTable.MagicAttack;
         attrs[7] = (int)roleTable.MagicDefense;
-        // The cast binds before the division, so the table value is integer-divided by 10000; e.g.
-        // 25000 gives 2.
-        attrs[9] = (int)roleTable.Crit / 10000;
+        // The table holds the crit rate in ten-thousandths; e.g. 500 gives 0.05.
+        attrs[9] = (int)roleTable.Crit / 10000f;
         autoSkill01 = roleTable.AutoSkill01;
         autoSkill02 = roleTable.AutoSkill02;
         autoSkill03 = roleTable.AutoSkill03;
@@ -101,7 +100,7 @@ public class RoleAttributeData
     /// <summary>
     /// Attribute ids start at 1; an id outside 1..23 returns 0.
     /// </summary>
-    public int GetAttr(int attrId)
+    public float GetAttr(int attrId)
     {
         if (attrId < 1 || attrId > attrs.Length)
         {

@@ -67,6 +67,8 @@ public class TablesTests
             Assert.Equal(40001, new EquipItemNew(41001, 1).GetCombineID());
             Assert.Equal(3000303, new ResourceSceneItem(10, 1, 6).FightDungeonID);
             Assert.Equal(1, tables.GetSceneAllianceTable(10001, 1000101).id);
+            // a hero's crit rate: its role's Crit (5) in ten-thousandths
+            Assert.Equal(0.0005f, PlayerActor.CreateForRewardShow(10001).GetCrit());
             // equip_enchant_open keyed by required level (rows 10 and 20): a level-15 equipment may enchant once
             GameMgr.Instance.LocalPlayerInfo.Equip.SyncEquipItemList(new JSONObject("[]"));
             Assert.Equal(1, new EquipItemNew(41001, 15).CanRefineCount);
