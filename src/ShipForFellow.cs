@@ -41,8 +41,8 @@ public class ShipForFellow
     }
 
     /// <summary>
-    /// Calling this twice does nothing the second time. It disposes and clears the ship list it was
-    /// given, which is shared with whoever passed it to SetAtt.
+    /// Calling this twice does nothing the second time. The ship list it was given stays whole: it
+    /// and its ships belong to whoever passed it to SetAtt, so only the reference is dropped.
     /// </summary>
     public void Dispose()
     {
@@ -69,19 +69,7 @@ public class ShipForFellow
             mAddScaleCopy.Clear();
             mAddScaleCopy = null;
         }
-        if (mUnlockShips != null)
-        {
-            for (int i = 0; i < mUnlockShips.Count; i++)
-            {
-                if (mUnlockShips[i] != null)
-                {
-                    mUnlockShips[i].Dispose();
-                    mUnlockShips[i] = null;
-                }
-            }
-            mUnlockShips.Clear();
-            mUnlockShips = null;
-        }
+        mUnlockShips = null;
         mbDisposed = true;
     }
 

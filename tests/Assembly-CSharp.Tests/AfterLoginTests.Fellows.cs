@@ -43,6 +43,19 @@ public partial class AfterLoginTests
         Assert.False(UIManager.Instance.ShowAnimLoading);
     }
 
+    // A fellow's ship bonuses (ShipAdd) filled with the player's unlocked ships (the pushed Sloop), as ShipData fills
+    // them: dropping them, as a fellow's Dispose does, leaves the player's ship whole.
+    [Fact]
+    public void DroppingAFellowsShipBonusesLeavesThePlayersShipsWhole()
+    {
+        var bonuses = new ShipForFellow(m_Game.LocalPlayerInfo.FellowInventory.GetFellow(10001));
+        bonuses.SetAtt();
+        ShipItem sloop = Assert.Single(bonuses.UnlockShips);
+        bonuses.Dispose();
+        Assert.False(sloop.IsDisposed);
+        Assert.Same(sloop, Assert.Single(m_Game.LocalPlayerInfo.Ship.AllShips, s => s.IsUnLock));
+    }
+
     // The fellow page (110) of the captain, once its later part has loaded.
     UIBasePage OpenTheCaptain()
     {
