@@ -386,7 +386,8 @@ namespace simulate_test
             if(SimulateRandomCfg.Instance.EnableRandomGemBless)
             {
                 var bless_attrs = RandomGemBlessAttr(gem.ID, gem.Level);
-                gem.InitGem(bless_attrs[0][1], bless_attrs[1][1]);
+                // A gem with no limit row for its level gets no bless, as with the bless off.
+                gem.InitGem(bless_attrs.Length > 0 ? bless_attrs[0][1] : 0, bless_attrs.Length > 0 ? bless_attrs[1][1] : 0);
             }
             else
             {
