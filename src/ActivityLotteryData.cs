@@ -31,7 +31,6 @@ public class ActivityLotteryData
     {
         mbRequesting = false;
         GetGroupID();
-        // This listener is never removed in Dispose, unlike the networking one.
         EventMgr.Instance.AddEventListener(GameEventIDs.EID_SERVER_TIME_NOTIFY, OnServerTimeNotify);
         AddEventListener();
     }
@@ -156,6 +155,7 @@ public class ActivityLotteryData
             mFavourableReward = null;
         }
 
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_SERVER_TIME_NOTIFY, OnServerTimeNotify);
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CONNECTION_EVENT, OnNetworkingState);
         mbDisposed = true;
     }

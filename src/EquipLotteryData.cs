@@ -34,8 +34,6 @@ public class EquipLotteryData
     {
         mbRequesting = false;
         GetGroupID();
-        // The heartbeat listener is added here and never removed in Dispose, unlike the networking
-        // listener.
         EventMgr.Instance.AddEventListener(EventIDEnum.LocalTimeHeartbeat, OnServerTimeNotify);
         AddEventListener();
     }
@@ -194,6 +192,7 @@ public class EquipLotteryData
             mFavourableReward.Clear();
             mFavourableReward = null;
         }
+        EventMgr.Instance.RemoveEventListener(EventIDEnum.LocalTimeHeartbeat, OnServerTimeNotify);
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CONNECTION_EVENT, OnNetworkingState);
         mbDisposed = true;
     }

@@ -123,7 +123,7 @@ public class LotteryData
     public void Dispose()
     {
         // The dispose flag makes repeated calls no-ops, so the rewards are disposed and the
-        // listener removed only once.
+        // listeners removed only once.
         if (mbDisposed)
         {
             return;
@@ -143,6 +143,7 @@ public class LotteryData
             mFavourableReward = null;
         }
 
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_SERVER_TIME_NOTIFY, OnServerTimeNotify);
         EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_CONNECTION_EVENT, OnNetworkingState);
 
         mbDisposed = true;

@@ -159,6 +159,23 @@ public partial class AfterLoginTests : IDisposable
         Assert.Equal(credits, m_Game.LocalPlayerInfo.Credit);
     }
 
+    // A relogin drops the player's lottery data (LocalPlayerInfo.InitDataState, as GameMgr.OnReloginOk calls it); the
+    // day's reset (EID_SERVER_TIME_NOTIFY with GAME_RESET_HOUR, as GameMgr sends it) then asks none of it for its status.
+    [Fact]
+    public void TheDaysResetAsksNoLotteryDroppedByARelogin()
+    {
+        LocalPlayerInfoData player = m_Game.LocalPlayerInfo;
+        Assert.NotNull(player.Lottery);
+        Assert.NotNull(player.ActivityLottery);
+        Assert.NotNull(player.EquipLottery);
+        player.InitDataState();
+        Func<int> asked = () => { lock (m_Started.Server.Heard) return m_Started.Server.Heard.Count(h => h.Contains("get_lottery_status") || h.Contains("get_activity_lottery_info")); };
+        int before = asked();
+        EventMgr.Instance.DispatchEvent(new CoreEvent((int)GameEvent.SERVER_RESET_TIME, TimeInfo.GAME_RESET_HOUR));
+        ServerGame.PlayUntil(() => false, 500);
+        Assert.Equal(before, asked());
+    }
+
     // The daily tasks: once the player's data is in, TaskMgr asks for them (daily_quest_task_list).
     [Fact]
     public void TaskMgrHoldsTheStandInsDailyTasks()
