@@ -98,8 +98,9 @@ internal class ChatDataMgr
     }
 
     /// <summary>
-    /// Reset runs first so every cache is emptied while the instance is still whole; the next
-    /// Instance access builds a fresh manager and calls Init again.
+    /// Reset runs first so every cache is emptied while the instance is still whole; the remote
+    /// method and listeners Init registered go with it, and the next Instance access builds a fresh
+    /// manager and calls Init again.
     /// </summary>
     public static void Dispose()
     {
@@ -107,6 +108,11 @@ internal class ChatDataMgr
             return;
 
         s_Instance.Reset();
+
+        GameMgr.Instance.rpc.RemoveRemoteMethod("sync_chat");
+        EventMgr.Instance.RemoveEventListener(EventID.EVENT_SYSTEM_MERRY_SEND_CHAT, s_Instance.OnGMBroadcast);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_ADD_FORBIDDEN_PLAYER, s_Instance.OnForbiddenPlayer);
+        EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_Join_Guild, s_Instance.OnJoinGuild);
 
         // The ban-word filter may still be building when this runs, so the worker thread is
         // stopped before the word list it reads from is cleared.

@@ -95,6 +95,18 @@ public partial class AfterLoginTests : IDisposable
         Assert.Equal("Captain", page.FindElement<Text>(bubble.gameObject, "Name/BtnName/LblName").text);
     }
 
+    // The chat manager disposed (as the game's quit disposes it) and made anew: a world chat sent (gs_chat) comes back
+    // (sync_chat) into the new manager's world list.
+    [Fact]
+    public void AChatManagerMadeAnewAfterItsDisposeHearsTheChatsPushed()
+    {
+        Type chat = typeof(GameMgr).Assembly.GetType("ChatDataMgr");         // internal
+        chat.GetMethod("Dispose").Invoke(null, null);
+        var world = (System.Collections.IList)chat.GetProperty("WorldChatList").GetValue(chat.GetProperty("Instance").GetValue(null));
+        m_Game.rpc.Call("gs_chat", new object[] { 1, "fair winds", 0 }, response => { });
+        Assert.True(ServerGame.PlayUntil(() => world.Count == 1));
+    }
+
     // The chat page opened on a whisper to a player (its private channel, 3): a plain whisper sent goes to the server
     // (gs_chat) with no cheat report (addCheatList), and the sender's own bubble shows it.
     [Fact]

@@ -65,12 +65,12 @@ sealed class ServerGame : IDisposable
 
     public void Dispose()
     {
+        typeof(GameMgr).Assembly.GetType("ChatDataMgr").GetMethod("Dispose").Invoke(null, null);   // the chat the login started (internal), before the client, as QuitGame does
         SelreNo.Client.Instance.Close();
         SelreNo.Client.Instance.Dispose();
         BattleShareData.ShutdownBattle();                                      // a battle entered is left
         TaskMgr.Instance.Dispose();                                            // the tasks go with the player, as QuitGame drops them
         BadgeManager.Instance.Dispose();                                       // and the badges
-        typeof(GameMgr).Assembly.GetType("ChatDataMgr").GetMethod("Dispose").Invoke(null, null);   // and the chat the login started (internal), as QuitGame does
         foreach (var name in new[] { "BattleSystem", "BattleSceneLoader", "SeaBattleSceneLoader" }) Object.DestroyImmediate(GameObject.Find(name));
         if (Game != null) StartedGame.Stop(Game);
         Object.DestroyImmediate(m_Check);
