@@ -387,7 +387,10 @@ namespace simulate_test
             {
                 var bless_attrs = RandomGemBlessAttr(gem.ID, gem.Level);
                 // A gem with no limit row for its level gets no bless, as with the bless off.
-                gem.InitGem(bless_attrs.Length > 0 ? bless_attrs[0][1] : 0, bless_attrs.Length > 0 ? bless_attrs[1][1] : 0);
+                if (bless_attrs.Length > 0)
+                    gem.InitGem(bless_attrs[0][1], bless_attrs[1][1]);
+                else
+                    gem.InitGem(0, 0);
             }
             else
             {
