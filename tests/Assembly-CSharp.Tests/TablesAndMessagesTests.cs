@@ -45,12 +45,15 @@ public class TablesAndMessagesTests
             { "call_captain_conditions", new List<object>() }, { "play_ten_times_conditions", new List<object>() },
             { "free_dice_info", new List<object> { new List<object> { 12, 0 } } }, { "count_captain_rewards_win_min", 3 },
         };
-        var rows = TreasureShipGameCommonInfoTable.Converter(new Dictionary<object, object> { { 1, common }, { 2, common } });
-        Stream stream = new MemoryStream();
-        TableBase.WriteVariant(ref stream, rows.Count);
-        foreach (var row in rows.Values) row.Serialize(ref stream);
-        stream.Position = 0;
-        var read = TreasureShipGameCommonInfoTable.Parser(stream);
+        Func<Dictionary<int, TableBase>, Func<Stream, Dictionary<int, TableBase>>, Dictionary<int, TableBase>> writeAndParse = (rows, parser) =>
+        {
+            Stream stream = new MemoryStream();
+            TableBase.WriteVariant(ref stream, rows.Count);
+            foreach (var row in rows.Values) row.Serialize(ref stream);
+            stream.Position = 0;
+            return parser(stream);
+        };
+        var read = writeAndParse(TreasureShipGameCommonInfoTable.Converter(new Dictionary<object, object> { { 1, common }, { 2, common } }), TreasureShipGameCommonInfoTable.Parser);
         Assert.Equal(new[] { 1, 2 }, read.Keys);
         Assert.Equal(720, ((TreasureShipGameCommonInfoTable)read[2]).FreeDiceTimeList[0]);
 
@@ -58,12 +61,7 @@ public class TablesAndMessagesTests
         {
             { "ShakeMaxValidInterval", 0.5f }, { "MaxShakeTime", 2f }, { "ShakeThreshold", 1.5f }, { "ClickTypePlayAnimationTimes", 3 },
         };
-        rows = DiceDebugArgsTable.Converter(new Dictionary<object, object> { { 1, args }, { 2, args } });
-        stream = new MemoryStream();
-        TableBase.WriteVariant(ref stream, rows.Count);
-        foreach (var row in rows.Values) row.Serialize(ref stream);
-        stream.Position = 0;
-        read = DiceDebugArgsTable.Parser(stream);
+        read = writeAndParse(DiceDebugArgsTable.Converter(new Dictionary<object, object> { { 1, args }, { 2, args } }), DiceDebugArgsTable.Parser);
         Assert.Equal(new[] { 1, 2 }, read.Keys);
         Assert.Equal(3, ((DiceDebugArgsTable)read[2]).ClickTypePlayAnimationTimes);
     }
