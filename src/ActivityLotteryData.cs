@@ -13,6 +13,7 @@ public class ActivityLotteryData
     private int mTotalFavourableExp = 0; //好感度经验
     private int mTotalScore = 0;//总分
     private int mMyRank = 0; //我的排名
+    private int mRankStartIndex = 0; //请求的排行起始位置
     /// <summary>
     /// Set while a request is pending; cleared by each response and by any networking state event,
     /// so a lost reply does not block later requests.
@@ -316,8 +317,9 @@ public class ActivityLotteryData
             return (int)ErrorCode.TIMEOUT;
         }
         mbRequesting = true;
-        // When not clearing, new rows are appended for paging, but their ranks restart at 1 for
-        // each page.
+        // When not clearing, new rows are appended for paging; their ranks continue from the
+        // start index.
+        mRankStartIndex = startIndex;
         if (isClear)
         {
             mRankInfoList.Clear();
@@ -338,7 +340,7 @@ public class ActivityLotteryData
             JSONObject _Info = response[1][0];
             for (int i = 0; i < _Info.Count; i++)
             {
-                LotteryRankItem _Item = new LotteryRankItem(i + 1, _Info[i]);
+                LotteryRankItem _Item = new LotteryRankItem(mRankStartIndex + i + 1, _Info[i]);
                 mRankInfoList.Add(_Item);
             }
             EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_ACTIVITY_LOTTERY_GET_RANK_LIST, (object) _Result));
@@ -629,7 +631,7 @@ public class ActivityLotteryData
 
 #region 排行榜
 /// <summary>
-/// One row of the lottery rank list; its rank is the row's position within the page it came in.
+/// One row of the lottery rank list; its rank is the page's start index plus its position in the page.
 /// </summary>
 public class LotteryRankItem
 {

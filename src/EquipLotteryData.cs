@@ -19,6 +19,7 @@ public class EquipLotteryData
     private int mTotalFavourableExp;
     private int mTotalScore;
     private int mMyRank;
+    private int mRankStartIndex;
     private bool mbRequesting;
     List<LotteryRankItem> mRankInfoList = new List<LotteryRankItem>();
     private bool mbDisposed = false;
@@ -363,7 +364,8 @@ public class EquipLotteryData
         mbRequesting = true;
 
         // Clearing only on request keeps earlier pages, so the caller can page through the list by
-        // appending.
+        // appending; the new rows are ranked on from the start index.
+        mRankStartIndex = startIndex;
         if (isClear)
         {
             mRankInfoList.Clear();
@@ -387,9 +389,7 @@ public class EquipLotteryData
             var jInfo = response[1][0];
             for (int i = 0; i < jInfo.Count; i++)
             { 
-                // Ranks are numbered from 1 within this reply only, so a later page starting past
-                // 0 numbers its entries from 1 again.
-                LotteryRankItem item = new LotteryRankItem(i + 1, jInfo[i]);
+                LotteryRankItem item = new LotteryRankItem(mRankStartIndex + i + 1, jInfo[i]);
                 mRankInfoList.Add(item);
             }
             EventMgr.Instance.DispatchEvent(new CoreEvent(GameEventIDs.EID_ACTIVITY_LOTTERY_GET_RANK_LIST, ret));

@@ -188,6 +188,28 @@ public partial class AfterLoginTests : IDisposable
         Assert.Equal(before, asked());
     }
 
+    // The lottery rank list paged on: the top row (get_activity_lottery_rank_list [1, 0, 1]), then the page after it
+    // ([1, 1, 100]) appended without clearing: its row (Bosun) is ranked second, on from its start index, in the mystery
+    // pub's lottery and the equipment pub's alike.
+    [Fact]
+    public void ALotteryRankPageAppendedIsRankedOnFromItsStartIndex()
+    {
+        int[] Ranks(Func<int, int, bool, int> request, Func<bool> requesting, List<LotteryRankItem> rows)
+        {
+            foreach (int start in new[] { 0, 1 })
+            {
+                Assert.True(ServerGame.PlayUntil(() => !requesting()));
+                Assert.Equal(0, request(start, start == 0 ? 1 : 100, start == 0));
+            }
+            Assert.True(ServerGame.PlayUntil(() => !requesting() && rows.Count == 2));
+            return rows.Select(row => row.Rank).ToArray();
+        }
+        ActivityLotteryData activity = m_Game.LocalPlayerInfo.ActivityLottery;
+        EquipLotteryData equip = m_Game.LocalPlayerInfo.EquipLottery;
+        Assert.Equal(new[] { 1, 2 }, Ranks(activity.RequestLotteryRank, () => activity.BRequesting, activity.RankInfoList));
+        Assert.Equal(new[] { 1, 2 }, Ranks(equip.RequestLotteryRank, () => equip.BRequesting, equip.RankInfoList));
+    }
+
     // The daily tasks: once the player's data is in, TaskMgr asks for them (daily_quest_task_list).
     [Fact]
     public void TaskMgrHoldsTheStandInsDailyTasks()
