@@ -291,7 +291,7 @@ public class ActivityLotteryData
                 {
                     mLotterBox.LotteryUpdateTime = 0;
                 }
-                mTotalScore = _GroupData[5][0].i;
+                mTotalScore = _GroupData[5][0][0].i;
                 mTotalFavourableExp = _GroupData[6][0].i;
             }
             // The response event is sent whether or not the data held any group.

@@ -340,9 +340,9 @@ public class EquipLotteryData
                 {
                     mLotterBox.LotteryUpdateTime = 0;
                 }
-                // Score and favour are the first entries of the nested arrays at indices 5 and 6;
-                // indices 3 and 4 are not read.
-                mTotalScore = jdata[5][0].i;
+                // The score is in the object that opens the array at index 5 ({"0": score}), the
+                // favour the first entry of the array at 6; indices 3 and 4 are not read.
+                mTotalScore = jdata[5][0][0].i;
                 mTotalFavourableExp = jdata[6][0].i;
             }
 

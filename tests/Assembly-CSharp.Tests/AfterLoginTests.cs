@@ -210,6 +210,21 @@ public partial class AfterLoginTests : IDisposable
         Assert.Equal(new[] { 1, 2 }, Ranks(equip.RequestLotteryRank, () => equip.BRequesting, equip.RankInfoList));
     }
 
+    // The lottery status (get_activity_lottery_info) holds the player's score in entry 5 as [{"0": score}, rank]: both
+    // lotteries read its 20 points.
+    [Fact]
+    public void TheLotteryStatusGivesTheScoreItHolds()
+    {
+        ActivityLotteryData activity = m_Game.LocalPlayerInfo.ActivityLottery;
+        EquipLotteryData equip = m_Game.LocalPlayerInfo.EquipLottery;
+        Assert.True(ServerGame.PlayUntil(() => !activity.BRequesting && !equip.BRequesting));
+        activity.TotalScore = equip.TotalScore = 0;
+        Assert.Equal(0, activity.RequestLotteryStatus());
+        Assert.Equal(0, equip.RequestLotteryStatus());
+        Assert.True(ServerGame.PlayUntil(() => !activity.BRequesting && !equip.BRequesting));
+        Assert.Equal(new[] { 20, 20 }, new[] { activity.TotalScore, equip.TotalScore });
+    }
+
     // The daily tasks: once the player's data is in, TaskMgr asks for them (daily_quest_task_list).
     [Fact]
     public void TaskMgrHoldsTheStandInsDailyTasks()
