@@ -149,4 +149,35 @@ public class TablesAndMessagesTests
         Assert.Equal(20000, wholeReplies);
         Assert.Equal(20000, wholeRequests);
     }
+
+    // The gateway's replies are queued on the socket's thread (SimpleRPC.OnRecv) while the main thread's Update takes them
+    // off (ProcessMsg): each reply sent reaches the invoker once.
+    [Fact]
+    public void EveryGatewayReplyQueuedOnTheSocketsThreadReachesTheInvokerOnce()
+    {
+        var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        listener.Start();
+        var invoker = new CountingInvoker();
+        var rpc = new SimpleRPC("test");
+        rpc.Init(invoker);
+        rpc.Connect("127.0.0.1", ((System.Net.IPEndPoint)listener.LocalEndpoint).Port);
+        using (System.Net.Sockets.Socket gateway = listener.AcceptSocket())
+        {
+            byte[] replies = new byte[8 * 50];                                  // 50 replies a write: length 4, seq 0, opcode 1
+            for (int i = 0; i < replies.Length; i += 8) { replies[i] = 4; replies[i + 6] = 1; }
+            var socket = new System.Threading.Thread(() => { for (int i = 0; i < 1000; i++) gateway.Send(replies); });
+            socket.Start();
+            for (var clock = System.Diagnostics.Stopwatch.StartNew(); invoker.Count < 50000 && clock.ElapsedMilliseconds < 10000;) rpc.Update();
+            socket.Join();
+            rpc.Disconnect(true);
+        }
+        listener.Stop();
+        Assert.Equal(50000, invoker.Count);
+    }
+
+    class CountingInvoker : IInvoker
+    {
+        public int Count;
+        public void Invoke(Command cmd) { Count++; }
+    }
 }

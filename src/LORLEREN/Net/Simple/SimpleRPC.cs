@@ -223,7 +223,10 @@ namespace LORLEREN.Net.Simple
             Log.d("Disconnect[{0}]", Name);
             _sockConn.Disconnect(ignoreEvent);
             _sendQueue.Clear();
-            _recvQueue.Clear();
+            lock (_locker)
+            {
+                _recvQueue.Clear();
+            }
 
             _sendSize = 0;
             _recvSize = 0;
@@ -353,7 +356,11 @@ namespace LORLEREN.Net.Simple
         {
             while (_recvQueue.Count > 0)
             {
-                Packet pack = _recvQueue.Dequeue();
+                Packet pack;
+                lock (_locker)
+                {
+                    pack = _recvQueue.Dequeue();
+                }
                 if (pack == null)
                 {
                     continue;
@@ -448,7 +455,10 @@ namespace LORLEREN.Net.Simple
                 }
 
                 Packet pack = new Packet(data);
-                _recvQueue.Enqueue(pack);
+                lock (_locker)
+                {
+                    _recvQueue.Enqueue(pack);
+                }
 
                 _recvSize -= dataLen + 4;
                 if (_recvSize > 0)
