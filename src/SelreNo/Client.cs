@@ -282,14 +282,17 @@ namespace SelreNo
 
         void CleanCalling()
         {
-            for(int i = m_htRequestsInCalling.Count - 1; i >= 0; --i)
+            lock (m_htRequestsInCalling)
             {
-                CallEntry entry = m_htRequestsInCalling[i];
-                string func = entry.func;
-                if (func == "login" || func == "register" || func == "reconnect")
+                for(int i = m_htRequestsInCalling.Count - 1; i >= 0; --i)
                 {
-                    m_htRequestsInCalling.RemoveAt(i);
-                    continue;
+                    CallEntry entry = m_htRequestsInCalling[i];
+                    string func = entry.func;
+                    if (func == "login" || func == "register" || func == "reconnect")
+                    {
+                        m_htRequestsInCalling.RemoveAt(i);
+                        continue;
+                    }
                 }
             }
         }
@@ -299,7 +302,10 @@ namespace SelreNo
             Log.d("begainlogin.................");
             Next(GeminiClientStatus.AUTHENTICATING);
             SetLastMissRequest(null);
-            m_htRequestsInCalling.Clear();
+            lock (m_htRequestsInCalling)
+            {
+                m_htRequestsInCalling.Clear();
+            }
             m_qEvents.Clear();
             RsaCall("login", m_arrLoginParams, null);
         }
@@ -322,7 +328,10 @@ namespace SelreNo
             if (!mbCallReconnect)
             {
                 SetLastMissRequest(null);
-                m_htRequestsInCalling.Clear();
+                lock (m_htRequestsInCalling)
+                {
+                    m_htRequestsInCalling.Clear();
+                }
             }
             else
             {
@@ -724,7 +733,10 @@ namespace SelreNo
                             string func = result_info.func;
                             SelreNoCallback cbk = result_info.callback;
                             SelreNoObjCallback objCbk = result_info.callbackForObj;
-                            m_htRequestsInCalling.Remove(result_info);
+                            lock (m_htRequestsInCalling)
+                            {
+                                m_htRequestsInCalling.Remove(result_info);
+                            }
                             result_info.Dispose();
                             List<object> meta = (List<object>)result[0];
                             int retCode = (int)(long)meta[0];
@@ -773,12 +785,15 @@ namespace SelreNo
         {
             entry = null;   //entry must be assign here.
 
-            for (int i = 0; i < m_htRequestsInCalling.Count; ++i)
+            lock (m_htRequestsInCalling)
             {
-                if (m_htRequestsInCalling[i].seq == ar_id)
+                for (int i = 0; i < m_htRequestsInCalling.Count; ++i)
                 {
-                    entry = m_htRequestsInCalling[i];
-                    return true;
+                    if (m_htRequestsInCalling[i].seq == ar_id)
+                    {
+                        entry = m_htRequestsInCalling[i];
+                        return true;
+                    }
                 }
             }
 
@@ -1093,10 +1108,13 @@ namespace SelreNo
             if (((callback != null || objCallback != null) && m_htRequestsInCalling != null) ||
                 func == "login" || func == "register" || func == "reconnect") //只有login和reconnect可以接受null的callback
             {
-                if(objCallback != null)
-                    m_htRequestsInCalling.Add(new CallEntry(m_iSeq, m_iEncrytionType, args, func, objCallback));
-                else
-				    m_htRequestsInCalling.Add(new CallEntry(m_iSeq, m_iEncrytionType, args, func, callback));
+                lock (m_htRequestsInCalling)
+                {
+                    if(objCallback != null)
+                        m_htRequestsInCalling.Add(new CallEntry(m_iSeq, m_iEncrytionType, args, func, objCallback));
+                    else
+				        m_htRequestsInCalling.Add(new CallEntry(m_iSeq, m_iEncrytionType, args, func, callback));
+                }
 
 				Next (GeminiClientStatus.CALLING);
 			}
@@ -1536,8 +1554,12 @@ namespace SelreNo
                         // last time calls.
                         if (m_htRequestsInCalling != null)
                         {
-                            CallEntry[] calleds = m_htRequestsInCalling.ToArray();
-                            m_htRequestsInCalling.Clear();
+                            CallEntry[] calleds;
+                            lock (m_htRequestsInCalling)
+                            {
+                                calleds = m_htRequestsInCalling.ToArray();
+                                m_htRequestsInCalling.Clear();
+                            }
 
                             for (int i = 0; i < calleds.Length; ++i)
                             {

@@ -49,6 +49,17 @@ public class LoginTests : IDisposable
         Assert.True(player.GotJack);                                        // the push
     }
 
+    // Calls sent one after another while their replies come in on the client's listener thread, which takes each call off
+    // the pending list as the main thread adds the next: every call's callback is called.
+    [Fact]
+    public void EveryCallSentWhileRepliesComeInReachesItsCallback()
+    {
+        GameMgr game = StartGame(0, player => Status() == GeminiClientStatus.LOGINED && player.GotJack);
+        int answered = 0;
+        for (int i = 0; i < 5000; i++) game.rpc.Call("explore_get_explore_count", (object)null, response => answered++);
+        Assert.True(ServerGame.PlayUntil(() => answered == 5000, 20000));
+    }
+
     [Fact]
     public void FailedLoginStatusEndsInTheClientsFailedState()
     {
