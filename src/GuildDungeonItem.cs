@@ -225,8 +225,8 @@ public class GuildDungeonItem
                     for (int z = 0; z < da.Count; z++)
                     {
                         // Each enemy entry holds an NPC ID and a remaining share in
-                        // ten-thousandths; a later duplicate NPC ID throws when it is added to
-                        // EmeryInfo.
+                        // ten-thousandths; an NPC ID listed again keeps one EmeryInfo entry, the
+                        // later one's.
                         dungeonIds.Add(da[z][0].n);
                         dungeonds.Add((int)da[z][1].n);
 
@@ -254,7 +254,7 @@ public class GuildDungeonItem
                         // remaining share. Life 1000, bonus 2000 and share 5000 give 1000 × 1.2 ×
                         // 0.5 = 600.
                         long currentHp = (long)(actor.Life * (1f + actor.NpcData.currentLife / 10000f) * dungeonds[x] / 10000f);
-                        info.EmeryInfo.Add(dungeonIds[x], currentHp);
+                        info.EmeryInfo[dungeonIds[x]] = currentHp;
                         // Total blood adds up full life at 100%, so the current HP values divided
                         // by it give the remaining fraction.
                         info.TotalBlood += (long)(actor.Life * (1f + actor.NpcData.currentLife / 10000f));

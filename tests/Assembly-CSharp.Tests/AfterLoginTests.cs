@@ -370,6 +370,28 @@ public partial class AfterLoginTests : IDisposable
         Assert.Equal(new[] { 2, 2 }, dungeon.GuildDungeonInfo.Select(stage => stage.State));
     }
 
+    // A guild dungeon's stage being fought whose two enemy groups both hold the same NPC (60001, of the shipped rows):
+    // the reply is read and raised, the stage is the current one, and both its enemies are there to fight.
+    [Fact]
+    public void AGuildDungeonStageWhoseGroupsShareAnNpcIsReadAndRaised()
+    {
+        var dungeon = new GuildDungeonItem { DungeonID = 10001 };
+        m_Game.LocalPlayerInfo.GuildMgr.CurGuildItem = new GuildItem();
+        int answer = -1;
+        CoreEvent.EventCallback heard = evt => answer = (int)evt.Data;
+        EventMgr.Instance.AddEventListener(GameEventIDs.EID_GET_GUILD_DUNGEON_INFO, heard);
+        try
+        {
+            Handler(dungeon, "OnRequestAllianceSceneInfo", new JSONObject("[0,[{\"1000101\":[5000,[[[60001,5000]],[[60001,10000]]]]},[]]]"));
+        }
+        finally
+        {
+            EventMgr.Instance.RemoveEventListener(GameEventIDs.EID_GET_GUILD_DUNGEON_INFO, heard);
+        }
+        Assert.Equal(0, answer);
+        Assert.Equal(2, m_Game.LocalPlayerInfo.GuildMgr.CurGuildItem.CurrentGuildDungeonInfo.EmeryList.Count);
+    }
+
     // A guild dungeon's first stage won (GuildItem.RequestEndGuildDungeon(1)) in a scene of three stages with a chest after
     // each of the first two: the stage reached moves on to the second, and only the first stage's chest can be claimed.
     [Fact]
