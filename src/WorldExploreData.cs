@@ -308,8 +308,7 @@ public class WorldExploreData
 
     protected bool mbDisposed = false;
     /// <summary>
-    /// This also clears the static caches and the link table. After it, CanMoveFromTo throws until
-    /// those static fields are assigned again; they are not rebuilt automatically.
+    /// This also clears the static caches, which their getters build again; the link table stays.
     /// </summary>
     public void Dispose()
     {
@@ -353,7 +352,6 @@ public class WorldExploreData
         }
 
         pointPositionMap = null;
-        explorePointConnectInfo = null;
 
         instance = null;
 

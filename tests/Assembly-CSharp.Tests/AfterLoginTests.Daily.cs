@@ -55,9 +55,11 @@ public partial class AfterLoginTests
     // The world explore (260), opened as the week activity pages' GetDailyPlaying opens it once the day's count is in: its
     // map is the server's 19 points (explore_get_map_info), the ship at the start point; started and a point next to it
     // tapped, the ship sails there and the move is answered (explore_on_move), after which the ship stands on that point.
+    // The explore is made anew after one dropped (GameMgr.QuitGame's Dispose), as a game started again in the same run has it.
     [Fact]
     public void TheWorldExploresShipSailsToAPointTappedAndTheMoveIsAnswered()
     {
+        WorldExploreData.Instance.Dispose();
         WorldExploreData explore = WorldExploreData.Instance;
         explore.RequestWorldExploreCount(false);
         Assert.True(ServerGame.PlayUntil(() => explore.GetExploreCount));
