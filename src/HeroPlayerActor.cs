@@ -1622,9 +1622,9 @@ public class HeroPlayerActor : PlayerActor
             mShipForFellow = null;
         }
 		
+		// the fellow inventory's overflow list, shared by every hero: let go, not cleared
 		if (mFellowIDs != null)
 		{
-		   mFellowIDs.Clear();
 		   mFellowIDs = null;
 		}
 		mFellowData = null;

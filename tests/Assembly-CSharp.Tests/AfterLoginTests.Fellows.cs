@@ -56,6 +56,16 @@ public partial class AfterLoginTests
         Assert.Same(sloop, Assert.Single(m_Game.LocalPlayerInfo.Ship.AllShips, s => s.IsUnLock));
     }
 
+    // Exp past the fellows' level cap marks the captain in the fellow inventory's exp overflow list, which every hero
+    // shares: a hero made apart and dropped (the fellow info page's, of a fellow not owned) leaves the mark.
+    [Fact]
+    public void DroppingAHeroLeavesTheCaptainsExpOverflowMark()
+    {
+        m_Game.LocalPlayerInfo.FellowInventory.GetFellow(10001).LevelUp(int.MaxValue);
+        PlayerActor.CreatePlayerActor(10002).Dispose();
+        Assert.Equal(10001, Assert.Single(m_Game.LocalPlayerInfo.FellowInventory.ExpOverflowFellowIDs));
+    }
+
     // The fellow page (110) of the captain, once its later part has loaded.
     UIBasePage OpenTheCaptain()
     {
