@@ -134,9 +134,9 @@ public class NpcBaseData
         star = fightGroup.NpcStar;
         defence = fightGroup.PhysicsDefense;
 
-        // The int overload of Random.Range excludes its maximum, so MaxLevel itself is never
-        // rolled.
-        level = UnityEngine.Random.Range(fightGroup.MinLevel, fightGroup.MaxLevel);
+        // The int overload of Random.Range excludes its maximum, so MaxLevel + 1 lets MaxLevel
+        // itself be rolled.
+        level = UnityEngine.Random.Range(fightGroup.MinLevel, fightGroup.MaxLevel + 1);
 
         isvalid = true;
     }

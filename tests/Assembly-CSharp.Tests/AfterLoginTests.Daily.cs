@@ -78,4 +78,20 @@ public partial class AfterLoginTests
         Assert.False(UIManager.Instance.ShowAnimLoading);
         lock (m_Started.Server.Heard) Assert.Contains("GameServer: explore_on_move [[1,4],[0]]", m_Started.Server.Heard);
     }
+
+    // The enemies of a world explore fight (WorldExploreData builds a fight point's team through
+    // NpcBaseData.CreateWorldExploreNpcData) roll their level from their explore_fight_group row's MinLevel to its
+    // MaxLevel, both in.
+    [Fact]
+    public void TheWorldExploresEnemiesRollUpToTheirGroupsMaxLevel()
+    {
+        var row = new System.Collections.Generic.Dictionary<object, object>();
+        foreach (var key in new[] { "GroupId", "SceneId", "Attack", "MagicAttack", "PhysicsDefense", "MagicDefense", "Life", "Buff1", "Buff2",
+            "NpcQuality", "NpcStar" }) row[key] = 1;
+        row["MinLevel"] = 4; row["MaxLevel"] = 5;
+        DataTableMgr.Instance.ConvertJsonData2Table("explore_fight_group", new System.Collections.Generic.Dictionary<object, object> { { 1, row } }, false);
+        int top = 0;
+        for (int i = 0; i < 64; i++) top = Math.Max(top, NpcBaseData.CreateWorldExploreNpcData(1, 1).level);
+        Assert.Equal(5, top);
+    }
 }
