@@ -88,7 +88,7 @@ public class Patrol : MonoBehaviour
 
     /// <summary>
     /// Setup only runs when "CameraContainer/Camera" exists. Without it anim stays null, and
-    /// UpdateOtherPath would throw on anim.Play.
+    /// both path updates return at once.
     /// </summary>
     void Start()
     {
@@ -493,6 +493,8 @@ public class Patrol : MonoBehaviour
     /// </summary>
     private void UpdateOtherPath()
     {
+        if (anim == null) return;
+
         if (PathUtils.s_OtherPathMgr == null || PathUtils.s_OtherPathMgr.PathNum == 0)
         {
             return;

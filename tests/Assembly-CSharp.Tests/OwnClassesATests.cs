@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -97,5 +98,23 @@ public class OwnClassesATests
         PlayerLoop.Run(holdFrames * 2);
         Assert.Equal(1, fired);
         Object.DestroyImmediate(go);
+    }
+
+    // Another player's city avatar (Patrol) whose Start finds no camera ("CameraContainer/Camera") has no animator: on
+    // the other players' paths (PathMgr), at the second a path may be chosen (PathUtils.CanRandomPath), its frame runs
+    // through without an error.
+    [Fact]
+    public void AnotherPlayersAvatarWithoutTheCityCameraPlaysItsFrameOnThePaths()
+    {
+        var paths = new GameObject("OtherPaths").AddComponent<PathMgr>();
+        paths.AddPath(paths.gameObject.AddComponent<PathBezier>());
+        var avatar = new GameObject("Avatar").AddComponent<Patrol>();
+        PlayerLoop.Run(1);                                                     // its Start
+        avatar.enabled = false;                                                // its frame played below
+        PlayerLoop.Run(Mathf.CeilToInt(1f / PlayerLoop.FrameTime) + 1);
+        var update = typeof(Patrol).GetMethod("Update", BindingFlags.NonPublic | BindingFlags.Instance);
+        Assert.Null(Record.Exception(() => update.Invoke(avatar, null)));
+        Object.DestroyImmediate(avatar.gameObject);
+        Object.DestroyImmediate(paths.gameObject);
     }
 }
