@@ -289,7 +289,7 @@ public class SkillHitFighterInfo
     void RandomHitFlyFlag()
     {
         // Combo hits always pass the launch check. IsCombo is only set later in ComboDamage, so at
-        // this point it still holds false from the constructor.
+        // this point it still holds false from the constructor and ComboDamage passes the check.
         HitflyCheckFlag = IsCombo || Battle.RandomValue(true) >= 1f - Target.BeHitFlyRate;
     }
 
@@ -355,6 +355,7 @@ public class SkillHitFighterInfo
         IsCombo = Damage > 0f && Target.WillBeComboByHit(AttackInfo.HitLevel);
         if (IsCombo)
         {
+            HitflyCheckFlag = true;
             if (Caster.TeamSide == 0)
             {
                 // The combo count goes up once per attack info, unless the count has been reset to

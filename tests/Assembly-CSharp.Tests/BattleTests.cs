@@ -386,6 +386,38 @@ public class BattleTests
     }
 
     [Fact]
+    public void AComboHitLaunchesATargetThatResistsLaunches()
+    {
+        // 990208 takes all of the target's launch rate (Hit_Fly_Ratio_Change -100%); the target is in the air (SBeHit),
+        // so the left's strike is a combo hit, which passes the launch check all the same.
+        InGame((int)GameMode.GameMode_Normal, map =>
+        {
+            Table("role_buff", new Dictionary<object, object> { { 990208, Buff(0) } });
+            Table("role_buff_function", new Dictionary<object, object> { { 990208, Function(Buff_Function_Type.Hit_Fly_Ratio_Change, -10000) } });
+            Roles(new[] { Front, 1000, 100 }, new[] { Front, 1000, 0 });
+            var battle = new LogicBattle(new LogicBattleStartInfo(0, map, Npcs(990101, 1, 992), Npcs(990102, 1, 992)), true);
+            battle.Start(1);
+            try
+            {
+                while (battle.FighterMgr.AllFighters.Count < 2 || battle.CurrentBattleField == null) battle.Update(1f / 30f);
+                Fighter caster = battle.FighterMgr.AllFighters.Find(f => f.TeamSide == TeamSide.Left);
+                Fighter target = battle.FighterMgr.AllFighters.Find(f => f.TeamSide != TeamSide.Left);
+                target.BuffMgr.AddBuff(null, null, 990208);
+                target.StateData.ChangeState(FighterStateType.SBeHit);
+                var hit = new SkillHitFighterInfo(caster, target, new SkillActionAttackInfo { skill = caster.FightSkills[0], HitLevel = 1 });
+                hit.CalculateDamage();
+
+                Assert.True(hit.IsCombo);
+                Assert.True(hit.HitflyCheckFlag);
+            }
+            finally
+            {
+                battle.Clear();
+            }
+        });
+    }
+
+    [Fact]
     public void ADelayedEventQueuedWhileOneFiresCostsNoWaitingOneAndNoneFiresTwice()
     {
         // The battle's delayed events (trigger events, delayed hits, fly words) run on TimeDelayManager; here the
