@@ -307,10 +307,9 @@ public class FighterManager
                 buffList = DataTableMgr.Instance.GetSceneAllianceBuffList(Battle.SceneId, Battle.DungeonId);
                 if (buffList != null && buffList.Length > 0)
                 {
-                    // Here index 1 is read whenever the array is non-empty. Only the base boss
-                    // branch below checks the length first.
+                    // A list with a single entry gives no right scene buffs.
                     mSceneLeftBuffs = new List<int>(buffList[0]);
-                    mSceneRightBuffs = new List<int>(buffList[1]);
+                    mSceneRightBuffs = buffList.Length > 1 ? new List<int>(buffList[1]) : null;
                 }
             }
             catch (Exception ex)
