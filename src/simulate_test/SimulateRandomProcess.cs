@@ -172,7 +172,7 @@ namespace simulate_test
             if (treasure_bless_limit_info.ContainsKey(id))
             {
                 var limitRows = treasure_bless_limit_info[id];
-                for (int i = 0; i < limitRows.Length - 1; ++i)
+                for (int i = 0; i < limitRows.Length; ++i)
                 {
                     if(level <= (int)(((object[])limitRows[i])[0]))
                     {

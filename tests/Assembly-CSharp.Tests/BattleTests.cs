@@ -307,10 +307,11 @@ public class BattleTests
                 var right = (simulate_test.SimulateTeamInfo)Simulate("simulate_test.SimulateRandomProcess.RandomTeam");
                 Assert.Equal(new[] { 10001, 10002, 10003, 10004, 10005 }, Array.ConvertAll(left.actors, a => a.ID).OrderBy(id => id));
                 Assert.Equal(7001, left.actors[0].EquipmentNew[0].ID);              // equip group 1's first piece
-                object cfg = Simulate("simulate_test.SimulateRandomCfg.Instance");     // the gems' bless on: gem 1 at levels 1-2,
-                cfg.GetType().GetProperty("EnableRandomGemBless").SetValue(cfg, true); // which no limit row covers, goes unblessed
+                object cfg = Simulate("simulate_test.SimulateRandomCfg.Instance");     // the gems' bless on: gem 1 at levels 1-2
+                cfg.GetType().GetProperty("EnableRandomGemBless").SetValue(cfg, true); // takes its last limit row (10: 100, 400)
                 var blessed = (simulate_test.SimulateTeamInfo)Simulate("simulate_test.SimulateRandomProcess.RandomTeam");
-                Assert.All(blessed.actors, hero => Assert.Equal(0, hero.Gem.BlessMainAttr + hero.Gem.BlessFightAttr));
+                Assert.All(blessed.actors, hero => Assert.True(hero.Gem.BlessMainAttr <= 100 && hero.Gem.BlessFightAttr <= 400));
+                Assert.Contains(blessed.actors, hero => hero.Gem.BlessMainAttr + hero.Gem.BlessFightAttr > 0);
                 foreach (PlayerActor hero in left.actors)                            // at least its role row's Life, not another slot's
                     Assert.True(hero.Life >= DataTableMgr.Instance.GetRoleTable(hero.ID).Life, hero.ID + ": " + hero.Life);
                 var info = new LogicBattleStartInfo((int)Simulate("simulate_test.SimulateRandomCfg.SceneId"), (int)Simulate("simulate_test.SimulateRandomCfg.DungeonId"), true);
