@@ -295,7 +295,7 @@ public class DungeonStartPagePVP : UIBasePage
 			
 			GameObject goNew = null;
 			for (int i=0; i<lstActor.Count; ++i) {
-				if (((GameMgr.Instance.LocalPlayerInfo.SceneMgr.CurSceneItem.Id == 50001) && (lstActor[i].Level<25))) {
+				if (((mCurrentScene != null && mCurrentScene.Id == 50001) && (lstActor[i].Level<25))) {
 					continue;
 				}
 				goNew = GameObject.Instantiate (goHero) as GameObject;

@@ -65,4 +65,21 @@ public partial class AfterLoginTests
         Assert.Contains(second, teams.PrefabTeamNames);
         Assert.Contains(third, teams.PrefabTeamNames);
     }
+
+    // A preset edited as a preset row's adjust opens it (211 with edit_prefab), with no dungeon entered since the login:
+    // the page shows and lists the fellows.
+    [Fact]
+    public void APresetOpenedForEditingBeforeAnyDungeonListsTheFellows()
+    {
+        BattleTeamData teams = m_Game.LocalPlayerInfo.TeamMgr;
+        string name = teams.CreatePrefabTeam(null);
+        JSONObject para = new JSONObject();
+        para.AddField("edit_prefab", name);
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM_PVP, para);
+        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is DungeonStartPagePVP shown && shown.IsShow));
+        UIBasePage page = UIManager.Instance.CurrentPage;
+        string heroes = "DungeonStartPagePVP/GrpHeroList/GrpAutoArray/ScrollRectContent/HeroContent/";
+        string level = m_Game.LocalPlayerInfo.FellowInventory.GetFellow(10002).Level.ToString();
+        Assert.Equal(level, page.FindElement<Text>(heroes + "Hero10002/ImgLevelBg/LblNumberLevel").text);
+    }
 }
