@@ -603,8 +603,10 @@ public class UICrossServiceResourceSeaPage : UIBasePage
         }
         
         // 刷新的数据
-        this.FillShipInfo();
+        // The slots come first: FillAllShip records the chosen ship's slot, which FillShipInfo
+        // places the info panel beside.
         this.FillAllShip();
+        this.FillShipInfo();
     }
     
     private void FillAllSailingShip()

@@ -56,6 +56,7 @@ public partial class AfterLoginTests
 
     // The freight's sea page (280) opened at the port, as the freight world opens it once a difficulty is chosen on 277
     // (its BtnGo): no ship is at sea, so the page fills the port part and the freight world shows its port, not its sea.
+    // A ship chosen already (as freight_getCommonInfo leaves a voyage ended and not yet collected) shows in its info.
     [Fact]
     public void TheFreightSeaPageOpenedAtThePortShowsThePortWorld()
     {
@@ -78,10 +79,13 @@ public partial class AfterLoginTests
         {
             var param = new JSONObject();
             param.AddField("isAtPort", true);
+            CrossServiceResourceData freight = m_Game.LocalPlayerInfo.CrossServiceResourceMgr;
+            freight.CurrentShip = freight.ResourceShipList[0];
             UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_CROSS_SERVICE_RESOURCE_SEA, param);
             Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UICrossServiceResourceSeaPage page && page.IsShow));
             Assert.True(port.activeSelf);
             Assert.False(sea.activeSelf);
+            Assert.Equal(freight.CurrentShip.Name, UIManager.Instance.CurrentPage.FindElement<Text>("CrossServiceResourceUISeaPage/GrpPort/BG/GrpShipInfo/Name").text);
         }
         finally
         {
