@@ -4089,12 +4089,13 @@ public class UIInventoryPage : UIBasePage
     /// <summary>
     /// Held-button auto-repeat for the quantity dialog. A step repeats every 0.1 s during the first
     /// second and every 0.01 s after that. For the ten-step buttons, after 4 seconds the value
-    /// jumps straight to the limit. int.Parse expects the input to hold digits only.
+    /// jumps straight to the limit. While the input holds no number (cleared), nothing steps, as
+    /// with the buttons' clicks.
     /// </summary>
     void Update()
     {
         if (mCommonInfoGo != null && mCommonInfoGo.activeSelf &&
-            mInput != null && mDownFlag != 0)
+            mInput != null && mDownFlag != 0 && int.TryParse(mInput.text, out _))
         {
             if (mDownFlag == POINT_ADD_ONE)
             {

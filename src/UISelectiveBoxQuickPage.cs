@@ -115,7 +115,7 @@ public class UISelectiveBoxQuickPage : UIBasePage
         if (mInput != null)
         {
             // The input text is the single source of the box count; Update and the open request
-            // both parse it, so it must always hold a whole number.
+            // both parse it, and neither acts while it holds no number.
             mInput.text = "1";
             mSellNum = 1;
         }
@@ -436,7 +436,7 @@ public class UISelectiveBoxQuickPage : UIBasePage
 
     private void Update()
     {
-        if (operateInfoGo != null && mInput != null && mDownFlag != 0)
+        if (operateInfoGo != null && mInput != null && mDownFlag != 0 && int.TryParse(mInput.text, out _))
         {
             if (mDownFlag == POINT_ADD_ONE)
             {

@@ -487,6 +487,42 @@ public partial class AfterLoginTests : IDisposable
         Assert.False(UIManager.Instance.ShowAnimLoading);                        // no spinner left
     }
 
+    // The bag's quantity popup (the Draw Tickets' sell) and the selective box's (89771, as the bag opens it for a stack):
+    // with the field cleared and the plus held, a frame steps nothing, as the plus tapped does; with a number typed the
+    // hold steps it.
+    [Fact]
+    public void AQuantityHeldOnAClearedFieldStepsNothingUntilANumberIsTyped()
+    {
+        UIBasePage bag = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_INVENTORY);
+        Assert.True(ServerGame.PlayUntil(() => bag.IsShow));
+        bag.FindElement<RectTransform>("InventoryUIPage/InventoryContent/Mask").sizeDelta = new Vector2(3000, 100);   // as above
+        Transform list = bag.FindElementGo("InventoryUIPage/InventoryContent/Mask/List").transform;
+        Func<Button> tickets = () => list.GetComponentsInChildren<DoubleClickItemPointerEvent>().Where(c => c.mItem != null && c.mItem.ID == 8).Select(c => c.GetComponent<Button>()).FirstOrDefault();
+        Assert.True(ServerGame.PlayUntil(() => tickets() != null));
+        tickets().onClick.Invoke();
+        bag.FindElement<Button>("InventoryUIPage/InventoryInfo/ImgBasicInfoBG/ImgDescribeBG/BtnBack").onClick.Invoke();   // sell: the quantity popup
+        HoldPlusOnAClearedField(bag, "InventoryUIPage/GrpSell/ImgFrame/ImgOperateInfoBG/");
+
+        var para = new JSONObject();
+        para.AddField("count", 5);
+        UIBasePage box = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_SELECTIVE_BOX_QUICK, para);
+        Assert.True(ServerGame.PlayUntil(() => box.IsShow));
+        HoldPlusOnAClearedField(box, "SelectiveBoxQuickUIPage/ImgFrame/ImgOperateInfoBG/");
+    }
+
+    static void HoldPlusOnAClearedField(UIBasePage page, string popup)
+    {
+        InputField field = page.FindElement<InputField>(popup + "ImgSellNumBG");
+        field.text = "";
+        page.FindElement<UIEventTriggerListener>(popup + "BtnAdd").OnPointerDown(null);
+        MethodInfo update = page.GetType().GetMethod("Update", BindingFlags.NonPublic | BindingFlags.Instance);   // a frame's, which logs what it throws
+        update.Invoke(page, null);
+        Assert.Equal("", field.text);
+        field.text = "2";
+        update.Invoke(page, null);
+        Assert.Equal("3", field.text);
+    }
+
     // The month card page (161) shows the card the login pushed (sync_send_month_card_info: vip_charge 4 held, last claimed
     // on a past day) with its claim button; the claim (month_card_gift with the server's key) shows the page's spinner
     // while it is asked and brings the card's daily credits (100), and the page, hearing the answer (964), shows the
