@@ -724,10 +724,10 @@ public class DungeonStartPagePVP : UIBasePage
 		// leaves the team unchanged.
 		string teamName = evt.Data as string;
 		if (!string.IsNullOrEmpty (teamName)) {
-			teamData = mPlayerInfo.TeamMgr.GetPrefabTeamData(teamName);
+			teamData = (int[])mPlayerInfo.TeamMgr.GetPrefabTeamData(teamName).Clone();
 			captain = mPlayerInfo.TeamMgr.GetPrefabTeamCaptain(teamName);
-			// A preset can hold more heroes than this map allows, so it is trimmed before the
-			// lists are redrawn.
+			// A preset can hold more heroes than this map allows, so its copy is trimmed before
+			// the lists are redrawn; the preset itself stays as it is.
 			CheckMaxHeroCount();
 			FillHeroList ();
 			FillBattleTeamList();

@@ -82,4 +82,22 @@ public partial class AfterLoginTests
         string level = m_Game.LocalPlayerInfo.FellowInventory.GetFellow(10002).Level.ToString();
         Assert.Equal(level, page.FindElement<Text>(heroes + "Hero10002/ImgLevelBg/LblNumberLevel").text);
     }
+
+    // A preset picked for a battle on the team page (211 on the chapter's first dungeon; its preset tab, then a row's choose,
+    // event 541) and a fellow taken off the battle's team there: the preset keeps its team.
+    [Fact]
+    public void APresetPickedForABattleKeepsItsTeamWhenTheBattlesTeamChanges()
+    {
+        BattleTeamData teams = m_Game.LocalPlayerInfo.TeamMgr;
+        string name = teams.CreatePrefabTeam(null);
+        teams.SetPrefabTeam(name, new[] { 10001, 10002, 0, 0, 0 }, 0);
+        m_Game.LocalPlayerInfo.SceneMgr.CurSceneItem = new SceneItem { Type = SceneData.SCENE_TYPE_COMMON, CurrentDungeon = new DungeonItem(1000101) };
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_DUNGEON_SELECT_TEAM_PVP, null);
+        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is DungeonStartPagePVP shown && shown.IsShow));
+        UIBasePage page = UIManager.Instance.CurrentPage;
+        page.FindElement<Button>("DungeonStartPagePVP/GrpTap/BtnTyplePreset").onClick.Invoke();
+        EventMgr.Instance.DispatchEvent(new CoreEvent(CEvent.PrefabTeamSelected, name));
+        page.FindElement<Button>("DungeonStartPagePVP/GrpHeroListBattle/ImgHero4/Hero0").onClick.Invoke();   // one taken off
+        Assert.Equal(new[] { 10001, 10002, 0, 0, 0 }, teams.GetPrefabTeamData(name));
+    }
 }
