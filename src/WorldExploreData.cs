@@ -521,8 +521,11 @@ public class WorldExploreData
         if ((int)response.Result == ErrorCodes.OK)
         {
             // The point being left is marked passed locally, not from the server reply, so
-            // HasPassBy blocks going back immediately.
-            WorldExploreInfo.point_infos[CurrentPoint].status = (int)ExplorePointStatus.EXPLORE_MAP_POINT_STATUS_PASS_BY;
+            // HasPassBy blocks going back immediately. The first move to the start point leaves none.
+            if (CurrentPoint >= 0)
+            {
+                WorldExploreInfo.point_infos[CurrentPoint].status = (int)ExplorePointStatus.EXPLORE_MAP_POINT_STATUS_PASS_BY;
+            }
             WorldExploreInfo.current_pos = WorldExploreInfo.point_infos[requestingMovePoint].pos;
             CurrentPoint = requestingMovePoint;
 

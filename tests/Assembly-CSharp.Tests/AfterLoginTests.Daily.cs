@@ -79,6 +79,25 @@ public partial class AfterLoginTests
         lock (m_Started.Server.Heard) Assert.Contains("GameServer: explore_on_move [[1,4],[0]]", m_Started.Server.Heard);
     }
 
+    // A map whose ship stands on none of its points lets it move to the start point alone (CanMove); that first move,
+    // answered, puts the ship on the start point, there being no point it leaves.
+    [Fact]
+    public void TheWorldExploresFirstMoveFromNoPointPutsTheShipOnTheStartPoint()
+    {
+        WorldExploreData.Instance.Dispose();
+        WorldExploreData explore = WorldExploreData.Instance;
+        explore.RequestWorldExploreMap();
+        Assert.True(ServerGame.PlayUntil(() => explore.WorldExploreInfo != null));
+        explore.WorldExploreInfo.current_pos = new int[] { 0, 0 };                  // the map as answered, the ship on no point
+        explore.OnRequestWorldExploreMap(explore.WorldExploreInfo);
+        Assert.Equal(-1, explore.CurrentPoint);
+        Assert.True(explore.CanMove(WorldExploreData.start_point));
+
+        explore.RequestWorldExploreMove(WorldExploreData.start_point);
+        Assert.True(ServerGame.PlayUntil(() => explore.CurrentPoint == WorldExploreData.start_point));
+        Assert.Equal(new int[] { 1, 3 }, explore.WorldExploreInfo.current_pos);
+    }
+
     // The enemies of a world explore fight (WorldExploreData builds a fight point's team through
     // NpcBaseData.CreateWorldExploreNpcData) roll their level from their explore_fight_group row's MinLevel to its
     // MaxLevel, both in.
