@@ -192,7 +192,7 @@ namespace SelreNo
 
 			object DeSerializeValue (string stream)
 			{
-				mStream = Encoding.Default.GetBytes (stream);
+				mStream = Encoding.GetEncoding (28591).GetBytes (stream);
 				mOffset = 0;
 				mDataCount = (int)mStream.Length;
 				object result = _unpackb ();
@@ -484,9 +484,9 @@ namespace SelreNo
 
 			string SerializeValue (object obj)
 			{
-				// Encoding.Default can change or drop bytes that do not map to text, so the string
-				// form may not parse back to the same value.
-				string result = Encoding.Default.GetString(_SerializeBytes (obj));
+				// ISO-8859-1 (code page 28591) turns each byte into one char and back, so the string
+				// form parses back to the same value.
+				string result = Encoding.GetEncoding(28591).GetString(_SerializeBytes (obj));
 				return result;
 			}
 

@@ -126,6 +126,14 @@ public class TablesAndMessagesTests
         Assert.Equal(new byte[] { 0x91, 0x02 }, SelreNo.MsgPack.SerializeBytes(new List<object> { 2 }));
     }
 
+    // The wire packer's string form (SelreNo.MsgPack.Serialize) reads back through Deserialize, also a value whose bytes
+    // are 0x80 or above, as the 0xcc 0xc8 of 200
+    [Fact]
+    public void MessagesStringFormReadsBackBytesAbove0x7f()
+    {
+        Assert.Equal(200L, SelreNo.MsgPack.Deserialize(SelreNo.MsgPack.Serialize(200)));
+    }
+
     // The gateway's replies are decrypted on the socket's thread (SocketConn.OnRecvData) while the main thread encrypts
     // the next request (SimpleRPC.OnSend): each comes out whole.
     [Fact]
