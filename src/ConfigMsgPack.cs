@@ -25,8 +25,7 @@ public class ConfigMsgPack
     }
 
     /// <summary>
-    /// The string is turned back into bytes with Encoding.Default, so it only round-trips with
-    /// Serialize when both sides use the same default encoding.
+    /// The string is turned back into bytes with ISO-8859-1, one byte a char, as Serialize made it.
     /// </summary>
     public static object Deserialize(string stream)
     {
@@ -198,7 +197,7 @@ public class ConfigMsgPack
 
         private object DeSerializeValue(string stream)
         {
-            this.mStream = Encoding.Default.GetBytes(stream);
+            this.mStream = Encoding.GetEncoding(28591).GetBytes(stream);
             this.mOffset = 0;
             this.mReadCount = 0;
             // mDataCount is the encoded byte count of the string.
@@ -613,9 +612,9 @@ public class ConfigMsgPack
 
         public string SerializeValue(object obj)
         {
-            // Returns raw bytes as a string through Encoding.Default; Deserialize(string) reverses
-            // it with the same encoding.
-            return Encoding.Default.GetString(_SerializeBytes(obj));
+            // Returns raw bytes as a string through ISO-8859-1 (code page 28591), one char a byte;
+            // Deserialize(string) reverses it with the same encoding.
+            return Encoding.GetEncoding(28591).GetString(_SerializeBytes(obj));
         }
 
         private void _pack_nil()

@@ -79,6 +79,14 @@ public class TablesAndMessagesTests
         Assert.Equal(5, ConfigMsgPack.DeserializeBytes(new byte[] { 0xd0, 5 }));
     }
 
+    // The table packer's string form (ConfigMsgPack.Serialize) reads back through Deserialize, also a value whose bytes
+    // are 0x80 or above, as the 0xcc 0xc8 of 200
+    [Fact]
+    public void TheTablePackersStringFormReadsBackBytesAbove0x7f()
+    {
+        Assert.Equal(200, ConfigMsgPack.Deserialize(ConfigMsgPack.Serialize(200)));
+    }
+
     [Fact]
     public void EndDungeonReplyIsReadByPositionAndAnErrorLeavesItEmpty()
     {
