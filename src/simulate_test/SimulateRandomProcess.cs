@@ -243,11 +243,12 @@ namespace simulate_test
                     }
                 }
 
-                // Stops early when no candidate survives the filter.
+                // A picked fellow leaves the candidates, so none repeats; stops early when none is left.
                 for (int i = 0; i < cnt && tmp_list_for_select_relation_fellow.Count > 0; ++i)
                 {
                     int index = _rand.Next(tmp_list_for_select_relation_fellow.Count - 1);
                     tmp_list_for_select_relation_fellow_result.Add(new int[] { tmp_list_for_select_relation_fellow[index], _rand.Next(SimulateRandomCfg.Instance.MinRoleStar, SimulateRandomCfg.Instance.MaxRoleStar) });
+                    tmp_list_for_select_relation_fellow.RemoveAt(index);
                 }
                 return tmp_list_for_select_relation_fellow_result.ToArray();
             }
