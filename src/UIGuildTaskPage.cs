@@ -499,7 +499,7 @@ class UIGuildTaskPage : UIBasePage
         // existed before this fill. For example, with 3 slots and 1 reward, slots 1 and 2 are
         // hidden.
         int rewardCount = reward.transform.childCount;
-        // A slot hidden by an earlier fill is not re-activated here.
+        // A slot hidden by an earlier fill of this reused cell is shown again.
         for (int i = 0; i < task.Rewards.Count; i++)
         {
             GameObject holder = FindElementGo(reward, "GrpRewardsDetail" + i);
@@ -510,6 +510,7 @@ class UIGuildTaskPage : UIBasePage
                 holder.transform.SetParent(reward.transform);
                 holder.transform.localScale = rewardTpl.transform.localScale;
             }
+            ActiveGo(holder);
 
             ItemData rewardData = task.Rewards[i];
             Image icon = FindElement<Image>(holder, "Image");

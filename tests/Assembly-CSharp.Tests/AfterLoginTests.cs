@@ -407,6 +407,51 @@ public partial class AfterLoginTests : IDisposable
         Assert.Equal(new[] { 1, 0 }, dungeon.Chests.Select(chest => chest.State));
     }
 
+    // The guild's mission page (174, opened as the hall's Mission opens it) on a guild made.
+    UIBasePage OpenGuildTasks()
+    {
+        UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GUILD);
+        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UICreateGuildPage create && create.IsShow));
+        CreateGuild(UIManager.Instance.CurrentPage, "Gulls");
+        var json = new JSONObject();
+        json.AddField("tabType", 2);
+        UIBasePage page = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_GUILD_TASK, json);
+        Assert.True(ServerGame.PlayUntil(() => page.IsShow));
+        return page;
+    }
+
+    // A task row of the given number of rewards (gold).
+    static Dictionary<object, object> TaskRow(int rewards)
+    {
+        var row = new Dictionary<object, object> { { "description", "Pass a stage" }, { "task_aim", new List<object> { 0, 1 } }, { "rewards", new List<object>() } };
+        for (int i = 0; i < rewards; i++) ((List<object>)row["rewards"]).Add(new List<object> { 1, 1, 100 + i });
+        return row;
+    }
+
+    // The list's cell of the first of a task list's two tasks, handed the second, then the first again, as the list
+    // reuses its cells: the reward slots the cell shows.
+    static bool[] RewardsShownInAReusedCell(LoopVerticalScrollRect list)
+    {
+        list.totalCount = 1;
+        list.RefreshCells();
+        GameObject cell = list.content.GetChild(0).gameObject;
+        list.CellCallback(cell, 1);
+        list.CellCallback(cell, 0);
+        Transform grid = cell.transform.Find("GrpRewards/GridContent");
+        return Array.ConvertAll(new[] { 0, 1, 2 }, i => grid.Find("GrpRewardsDetail" + i).gameObject.activeSelf);
+    }
+
+    // A guild dungeon task cell filled for a task of three rewards, then one of one, then the first again: all three
+    // rewards show again.
+    [Fact]
+    public void AReusedGuildDungeonTaskCellShowsEveryRewardOfItsTask()
+    {
+        DataTableMgr.Instance.ConvertJsonData2Table("alliance_honor_scene_task", new Dictionary<object, object> { { 69, new Dictionary<object, object> { { 1, TaskRow(3) }, { 2, TaskRow(1) } } } }, false);
+        UIBasePage page = OpenGuildTasks();
+        m_Game.LocalPlayerInfo.GuildMgr.CurGuildItem.GuildDungeonTask = new List<GuildDungeonTaskItem> { new GuildDungeonTaskItem(69, 1), new GuildDungeonTaskItem(69, 2) };
+        Assert.Equal(new[] { true, true, true }, RewardsShownInAReusedCell(page.FindElement<LoopVerticalScrollRect>("GuildQuestUIPage/ImgFrame/GrpGuildDungeon/GrpRank/Mask")));
+    }
+
     // The draw page (108): its gold draw's button draws one for the pool's price (lottery_group 1: one Draw Ticket, item 8,
     // of the player's five). The ticket comes off with the reply; when the draw's animation ends (its clip's end event,
     // which is art, calls DisActiveAnimEffect) the drawn Skill Notes and the extra Shop Voucher are in the inventory and
