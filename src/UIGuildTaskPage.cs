@@ -650,6 +650,7 @@ class UIGuildTaskPage : UIBasePage
                 holder.transform.SetParent(reward.transform);
                 holder.transform.localScale = rewardTpl.transform.localScale;
             }
+            ActiveGo(holder);
 
             ItemData rewardData = task.Rewards[i];
             Image icon = FindElement<Image>(holder, "Image");

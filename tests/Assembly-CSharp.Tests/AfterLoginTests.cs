@@ -452,6 +452,19 @@ public partial class AfterLoginTests : IDisposable
         Assert.Equal(new[] { true, true, true }, RewardsShownInAReusedCell(page.FindElement<LoopVerticalScrollRect>("GuildQuestUIPage/ImgFrame/GrpGuildDungeon/GrpRank/Mask")));
     }
 
+    // A personal guild task cell filled for a task of three rewards, then one of one, then the first again: all three
+    // rewards show again.
+    [Fact]
+    public void AReusedPersonalGuildTaskCellShowsEveryRewardOfItsTask()
+    {
+        var rows = new Dictionary<object, object> { { 1, TaskRow(3) }, { 2, TaskRow(1) } };
+        foreach (Dictionary<object, object> row in rows.Values) { row["honor_build_limit"] = 0; row["task_type"] = 1; row["vip_limit"] = 0; row["honor"] = 10; }
+        DataTableMgr.Instance.ConvertJsonData2Table("alliance_honor_daily_task", rows, false);
+        UIBasePage page = OpenGuildTasks();
+        m_Game.LocalPlayerInfo.GuildMgr.CurGuildItem.HonourPersonalTask = new List<PersonalHonourTaskItem> { new PersonalHonourTaskItem(1), new PersonalHonourTaskItem(2) };
+        Assert.Equal(new[] { true, true, true }, RewardsShownInAReusedCell(page.FindElement<LoopVerticalScrollRect>("GuildQuestUIPage/ImgFrame/GrpMe/GrpRank/Mask")));
+    }
+
     // The draw page (108): its gold draw's button draws one for the pool's price (lottery_group 1: one Draw Ticket, item 8,
     // of the player's five). The ticket comes off with the reply; when the draw's animation ends (its clip's end event,
     // which is art, calls DisActiveAnimEffect) the drawn Skill Notes and the extra Shop Voucher are in the inventory and
