@@ -407,17 +407,15 @@ public partial class AfterLoginTests : IDisposable
         Assert.Equal(new[] { 1, 0 }, dungeon.Chests.Select(chest => chest.State));
     }
 
-    // The guild's mission page (174, opened as the hall's Mission opens it) on a guild made.
+    // The guild's mission page (174), opened by the hall's Mission on a guild made.
     UIBasePage OpenGuildTasks()
     {
         UIManager.Instance.OpenPage(UIPageIDs.PAGE_ID_GUILD);
         Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage is UICreateGuildPage create && create.IsShow));
-        CreateGuild(UIManager.Instance.CurrentPage, "Gulls");
-        var json = new JSONObject();
-        json.AddField("tabType", 2);
-        UIBasePage page = UIManager.Instance.OpenPageWithRet(UIPageIDs.PAGE_ID_GUILD_TASK, json);
-        Assert.True(ServerGame.PlayUntil(() => page.IsShow));
-        return page;
+        UIBasePage hall = CreateGuild(UIManager.Instance.CurrentPage, "Gulls");
+        hall.FindElement<Button>("GuildHallUIPage/GrpBuildings/Mission").onClick.Invoke();
+        Assert.True(ServerGame.PlayUntil(() => UIManager.Instance.CurrentPage?.PageID == UIPageIDs.PAGE_ID_GUILD_TASK && UIManager.Instance.CurrentPage.IsShow));
+        return UIManager.Instance.CurrentPage;
     }
 
     // A task row of the given number of rewards (gold).
